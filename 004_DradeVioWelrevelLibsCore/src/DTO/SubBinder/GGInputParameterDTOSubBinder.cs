@@ -1,0 +1,59 @@
+using DradeVio.Welrevel.Libs.Core.DTO;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using System;
+using System.Linq;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// Binds stored GGInputParameterDTO names to GGInputParameterDTO_V1 only; other names give
+    /// false and a null t.
+    /// </summary>
+    public class GGInputParameterDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        private string _assemblyName;
+
+        public string BaseTypeName => nameof(GGInputParameterDTO);
+
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = default;
+
+            // The full name includes the version, so records from a differently versioned assembly
+            // return false.
+            if (assemblyName != _assemblyName)
+            {
+                return false;
+            }
+
+            string typeName;
+            if (typeFullName.Contains(@"+"))
+            {
+                typeName = typeFullName.Split(new char[] { '+' })[1];
+            }
+            else
+            {
+                typeName = typeFullName.Split(new char[] { '.' }).Last();
+            }
+
+            // This is a cheap filter; the exact match below decides.
+            if (!typeName.StartsWith(BaseTypeName))
+            {
+                return false;
+            }
+
+            if (typeName == @"GGInputParameterDTO_V1")
+            {
+                t = typeof(GGInputParameterDTO_V1);
+                return true;
+            }
+
+            t = default;
+            return false;
+        }
+        public GGInputParameterDTOSubBinder()
+        {
+            _assemblyName = typeof(GGInputParameterDTO).Assembly.FullName;
+        }
+    }
+}

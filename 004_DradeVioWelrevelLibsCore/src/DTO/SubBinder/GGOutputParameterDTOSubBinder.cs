@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// GGOutputParameterDTOSubBinderクラス
+    /// </summary>
+    public class GGOutputParameterDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        /// <summary>
+        /// アセンブリ名
+        /// </summary>
+        private string _assemblyName;
+        
+        /// <summary>
+        /// 基底クラス名
+        /// </summary>
+        public string BaseTypeName {
+            // Only the first four characters of the class name are kept, so
+            // "GGOutputParameterDTO_V1" gives "GGOu".
+            get {
+                return nameof(GGOutputParameterDTO_V1).Substring(0, "NULL".Length);
+            }
+        }
+        /// <summary>
+        /// Fails unless the assembly name matches exactly; typeFullName must not be null. Any short
+        /// name starting with BaseTypeName maps to V1.
+        /// </summary>
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+            if (this._assemblyName != assemblyName) return false;
+            var type = typeFullName;
+            // For a nested name, the segment after the first '+' is kept; otherwise the segment
+            // after the last '.'.
+            if (type.Contains('+'))
+            {
+                type = type.Split('+')[1];
+            }
+            else
+            {
+                type = type.Split('.').Last();
+            }
+            if (!type.StartsWith(this.BaseTypeName)) return false;
+
+            t = typeof(GGOutputParameterDTO_V1);
+            return true;
+        }
+
+        /// <summary>
+        /// GGOutputParameterDTOSubBinder
+        /// </summary>
+        public GGOutputParameterDTOSubBinder()
+        {
+            this._assemblyName = "DradeVio.Welrevel.Core.Lib";
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// InstrumentScreenDisplaySettingsDTOSubBinderクラス
+    /// </summary>
+    public class InstrumentScreenDisplaySettingsDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        /// <summary>
+        /// アセンブリ名
+        /// </summary>
+        private string _assemblyName;
+        
+        /// <summary>
+        /// 基底クラス名
+        /// </summary>
+        public string BaseTypeName {
+            // The first four characters of "InstrumentScreenDisplaySettingsDTO_V1" give "Inst", so
+            // any short name starting with "Inst" passes the prefix check.
+            get {
+                return nameof(InstrumentScreenDisplaySettingsDTO_V1).Substring(0, "NULL".Length);
+            }
+        }
+        /// <summary>
+        /// Returns false for a different assembly name. typeFullName must not be null. Every name
+        /// that passes the prefix check maps to V1.
+        /// </summary>
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+            if (this._assemblyName != assemblyName) return false;
+            var type = typeFullName;
+            // Nested names keep the segment after the first '+'; other names keep the text after
+            // the last '.'.
+            if (type.Contains('+'))
+            {
+                type = type.Split('+')[1];
+            }
+            else
+            {
+                type = type.Split('.').Last();
+            }
+            if (!type.StartsWith(this.BaseTypeName)) return false;
+
+            t = typeof(InstrumentScreenDisplaySettingsDTO_V1);
+            return true;
+        }
+
+        /// <summary>
+        /// InstrumentScreenDisplaySettingsDTOSubBinder
+        /// </summary>
+        public InstrumentScreenDisplaySettingsDTOSubBinder()
+        {
+            this._assemblyName = "DradeVio.Welrevel.Core.Lib";
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// OriginalDataHistoryDTOSubBinderクラス
+    /// </summary>
+    public class OriginalDataHistoryDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        /// <summary>
+        /// アセンブリ名
+        /// </summary>
+        private string _assemblyName;
+        
+        /// <summary>
+        /// 基底クラス名
+        /// </summary>
+        public string BaseTypeName {
+            // The first four characters of "OriginalDataHistoryDTO_V1" give "Orig", which is all
+            // the prefix check compares.
+            get {
+                return nameof(OriginalDataHistoryDTO_V1).Substring(0, "NULL".Length);
+            }
+        }
+        /// <summary>
+        /// Returns false for another assembly. typeFullName must not be null. Every match binds to
+        /// V1.
+        /// </summary>
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+            if (this._assemblyName != assemblyName) return false;
+            var type = typeFullName;
+            // Nested names keep the segment after the first '+'; others keep the segment after the
+            // last '.'.
+            if (type.Contains('+'))
+            {
+                type = type.Split('+')[1];
+            }
+            else
+            {
+                type = type.Split('.').Last();
+            }
+            if (!type.StartsWith(this.BaseTypeName)) return false;
+
+            t = typeof(OriginalDataHistoryDTO_V1);
+            return true;
+        }
+
+        /// <summary>
+        /// OriginalDataHistoryDTOSubBinder
+        /// </summary>
+        public OriginalDataHistoryDTOSubBinder()
+        {
+            this._assemblyName = "DradeVio.Welrevel.Core.Lib";
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// シグナルカラー号機別設定のオブジェクトバインド定義クラス
+    /// </summary>
+    public class SignalColorIndexRuleDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        /// <summary>アセンブリ名</summary>
+        private string _assemblyName;
+
+        /// <summary>
+        /// 簡易シリアライズ対象クラス名
+        /// </summary>
+        public string BaseTypeName => nameof(SignalColorIndexRuleDTO);
+
+        /// <summary>
+        /// [簡易シリアライズ用]型名からシグナルカラー号機別設定のオブジェクトバインド対象の型を解決する
+        /// </summary>
+        /// <param name="assemblyName">アセンブリ名</param>
+        /// <param name="typeFullName">型名</param>
+        /// <param name="t">解決した型</param>
+        /// <returns>解決可否</returns>
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+
+            // A different assembly full name means the name belongs elsewhere, so false is
+            // returned and t stays null.
+            if (assemblyName != this._assemblyName)
+            {
+                return false;
+            }
+
+            string targetName = typeFullName;
+            // "Ns.SignalColorIndexRuleDTO_V1" becomes "SignalColorIndexRuleDTO_V1". For a nested
+            // name, only the segment after the first '+' is kept.
+            if (typeFullName.Contains('+'))
+            {
+                // ネストされた親情報であれば親情報側の型名を使用するように加工する　(例： A+B => B)
+                targetName = typeFullName.Split('+')[1];
+            }
+            else
+            {
+                // 一つ下の階層の型名のみ使用するように加工する　(例： A.B.C => C)
+                targetName = typeFullName.Split('.').Last();
+            }
+
+            // The prefix check is case-sensitive, so "signalColorIndexRuleDTO" is rejected.
+            if (!targetName.StartsWith(BaseTypeName))
+            {
+                return false;
+            }
+
+            // ここから設定対象のバージョン毎編集エリア
+            // 判定順が早い方に新の定義を記載してください
+            t = typeof(SignalColorIndexRuleDTO_V1);
+            // A single version exists, so every accepted name resolves to V1.
+            return true;
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public SignalColorIndexRuleDTOSubBinder()
+        {
+            /// アセンブリ名は本クラスの型から取得する
+            this._assemblyName = this.GetType().Assembly.FullName;
+        }
+    }
+}

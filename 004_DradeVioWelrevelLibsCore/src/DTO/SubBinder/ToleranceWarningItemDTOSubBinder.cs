@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
+{
+    /// <summary>
+    /// 警告表示情報のオブジェクトバインド定義クラス
+    /// </summary>
+    public class ToleranceWarningItemDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        /// <summary>アセンブリ名</summary>
+        private string _assemblyName;
+
+        /// <summary>
+        /// 簡易シリアライズ対象クラス名
+        /// </summary>
+        public string BaseTypeName => nameof(ToleranceWarningItemDTO);
+
+        /// <summary>
+        /// [簡易シリアライズ用]型名から警告表示情報のオブジェクトバインド対象の型を解決する
+        /// </summary>
+        /// <param name="assemblyName">アセンブリ名</param>
+        /// <param name="typeFullName">型名</param>
+        /// <param name="t">解決した型</param>
+        /// <returns>解決可否</returns>
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+
+            // Records from another assembly full name are not bound here.
+            if (assemblyName != this._assemblyName)
+            {
+                return false;
+            }
+
+            string targetName = typeFullName;
+            // "Ns.ToleranceWarningItemDTO_V1" reduces to "ToleranceWarningItemDTO_V1". For a
+            // nested name, the segment after the first '+' is kept.
+            if (typeFullName.Contains('+'))
+            {
+                // ネストされた親情報であれば親情報側の型名を使用するように加工する　(例： A+B => B)
+                targetName = typeFullName.Split('+')[1];
+            }
+            else
+            {
+                // 一つ下の階層の型名のみ使用するように加工する　(例： A.B.C => C)
+                targetName = typeFullName.Split('.').Last();
+            }
+
+            // This is a case-sensitive prefix check on the base type name.
+            if (!targetName.StartsWith(BaseTypeName))
+            {
+                return false;
+            }
+
+            // ここから設定対象のバージョン毎編集エリア
+            // 判定順が早い方に新の定義を記載してください
+            t = typeof(ToleranceWarningItemDTO_V1);
+            // Only V1 is defined, so every accepted prefix maps to it.
+            return true;
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public ToleranceWarningItemDTOSubBinder()
+        {
+            /// アセンブリ名は本クラスの型から取得する
+            this._assemblyName = this.GetType().Assembly.FullName;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace DradeVio.Welrevel.Libs.Core
+{
+  /// <summary>
+  /// Where a data item came from. Value 5 is unused. Each *_Copy member is its source value plus 8
+  /// from Demo through Averaged (0 to 8, 3 to 11), but Uploaded_Copy is 12, which is Uploaded (6)
+  /// plus 6.
+  /// </summary>
+  public enum DataAttribute
+  {
+    Demo = 0,
+    Measured = 1,
+    ManualInput = 2,
+    Averaged = 3,
+    Copied = 4,
+    Uploaded = 6,
+    DemoAveraged = 7,
+    Demo_Copy = 8,
+    Measured_Copy = 9,
+    ManualInput_Copy = 10, // 0x0000000A
+    Averaged_Copy = 11, // 0x0000000B
+    Uploaded_Copy = 12, // 0x0000000C
+    DemoAveraged_Copy = 13, // 0x0000000D
+  }
+}

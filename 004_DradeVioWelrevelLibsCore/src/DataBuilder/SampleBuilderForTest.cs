@@ -1,0 +1,10 @@
+namespace DradeVio.Welrevel.Libs.Core.DataBuilder
+{
+  /// <summary>
+  /// Test-only sample builder.
+  /// </summary>
+  public class SampleBuilderForTest : SampleBuilder
+  {
+    private MeasuredDataBuilderForTest _dataBuilderForTest;
+  }
+}

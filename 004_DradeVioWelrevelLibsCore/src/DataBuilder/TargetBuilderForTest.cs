@@ -1,0 +1,10 @@
+namespace DradeVio.Welrevel.Libs.Core.DataBuilder
+{
+  /// <summary>
+  /// Test-only target builder.
+  /// </summary>
+  public class TargetBuilderForTest : TargetBuilder
+  {
+    private MeasuredDataBuilderForTest _dataBuilderForTest;
+  }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Infrastructure;
+namespace DradeVio.Welrevel.Libs.Core.Property.DTO.SubBinder
+{
+    /// <summary>
+    /// Maps any saved DeviceEnvironmentTemperatureDTO type name from the Device assembly to
+    /// DeviceEnvironmentTemperatureDTO_V1.
+    /// </summary>
+    public class DeviceEnvironmentTemperatureDTOSubBinder : IWelrevelSerializationSubBinder
+    {
+        private string _assemblyName = "DradeVio.Welrevel.Libs.Core.Device";
+
+        public string BaseTypeName => "DeviceEnvironmentTemperatureDTO";
+
+        public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+        {
+            t = null;
+            // Names from other assemblies return false, with t still null.
+            if (assemblyName != _assemblyName)
+                return false;
+            var name = typeFullName;
+            if (name.Contains('+'))
+            {
+                // For a nested name, only the segment after the first plus sign is checked.
+                name = name.Split('+')[1];
+            }
+            else
+            {
+                name = name.Split('.').Last();
+            }
+            // The name is matched by prefix, so every saved version binds to V1.
+            if (!name.StartsWith(BaseTypeName))
+                return false;
+            t = typeof(DeviceEnvironmentTemperatureDTO_V1);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DradeVio.Welrevel.Libs.Core.Property
+{
+  /// <summary>
+  /// Manual is the 0 default.
+  /// </summary>
+  public enum ManualAverageMethodEnum
+  {
+    Manual,
+    SMC,
+  }
+}

@@ -1,0 +1,78 @@
+namespace DradeVio.Welrevel.Libs.Core.Property
+{
+    using System;
+    using DradeVio.Welrevel.Libs.Infrastructure;
+    using DradeVio.Welrevel.Libs.Core.Property.DTO;
+    
+    
+    /// <summary>
+    /// Start of the wavelength range as a plain int with no range check; the display text is the
+    /// number itself.
+    /// </summary>
+    public class SensorWavelengthFrom : PropertyBase<int>
+    {
+        
+        public SensorWavelengthFrom(int value) : 
+                base(PropertyCode.WavelengthFrom, PropertyScope.Component, value)
+        {
+        }
+        
+        public override string DispString
+        {
+            get
+            {
+                return this.Value.ToString();
+            }
+        }
+        
+        /// <summary>
+        /// Lets the property be used where an int is expected; a null reference throws
+        /// NullReferenceException.
+        /// </summary>
+        public static implicit operator int(SensorWavelengthFrom n)
+        {
+            return n.Value;
+        }
+        
+        /// <summary>
+        /// A null record is reported as a read-data error; any version other than 1 throws
+        /// NotImplementedException.
+        /// </summary>
+        public static SensorWavelengthFrom FromDTO(ISensorWavelengthFromDTO dto)
+        {
+            if ((dto == null))
+            {
+                throw new InvalidReadDataApplicationException("SensorWavelengthFrom", "");
+            }
+            if ((dto.Version == 1))
+            {
+                return FromDTO_V1(dto);
+            }
+            throw new NotImplementedException();
+        }
+        
+        /// <summary>
+        /// The record must be the concrete V1 type; any other implementation of the interface is
+        /// rejected.
+        /// </summary>
+        private static SensorWavelengthFrom FromDTO_V1(ISensorWavelengthFromDTO dto)
+        {
+            SensorWavelengthFromDTO_V1 dto_V = (dto as SensorWavelengthFromDTO_V1);
+            if ((dto is SensorWavelengthFromDTO_V1))
+            {
+                return new SensorWavelengthFrom(dto_V.Value);
+            }
+            throw new InvalidReadDataApplicationException("Not supported DTO type", "");
+        }
+        
+        public ISensorWavelengthFromDTO ToDTO()
+        {
+            return new SensorWavelengthFromDTO_V1(this.ID, this.Scope, this.Value);
+        }
+        
+        public override IPropertyDTO ToIPropertyDTO()
+        {
+            return (this.ToDTO() as IPropertyDTO);
+        }
+    }
+}

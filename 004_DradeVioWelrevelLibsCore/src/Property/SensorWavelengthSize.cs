@@ -1,0 +1,77 @@
+namespace DradeVio.Welrevel.Libs.Core.Property
+{
+    using System;
+    using DradeVio.Welrevel.Libs.Infrastructure;
+    using DradeVio.Welrevel.Libs.Core.Property.DTO;
+    
+    
+    /// <summary>
+    /// Wavelength size as a plain int with no range check; the display text is the number itself.
+    /// </summary>
+    public class SensorWavelengthSize : PropertyBase<int>
+    {
+        
+        public SensorWavelengthSize(int value) : 
+                base(PropertyCode.WavelengthSize, PropertyScope.Component, value)
+        {
+        }
+        
+        public override string DispString
+        {
+            get
+            {
+                return this.Value.ToString();
+            }
+        }
+        
+        /// <summary>
+        /// Lets the property be used where an int is expected; a null reference throws
+        /// NullReferenceException.
+        /// </summary>
+        public static implicit operator int(SensorWavelengthSize n)
+        {
+            return n.Value;
+        }
+        
+        /// <summary>
+        /// A null record is reported as a read-data error; any version other than 1 throws
+        /// NotImplementedException.
+        /// </summary>
+        public static SensorWavelengthSize FromDTO(ISensorWavelengthSizeDTO dto)
+        {
+            if ((dto == null))
+            {
+                throw new InvalidReadDataApplicationException("SensorWavelengthSize", "");
+            }
+            if ((dto.Version == 1))
+            {
+                return FromDTO_V1(dto);
+            }
+            throw new NotImplementedException();
+        }
+        
+        /// <summary>
+        /// The record must be the concrete V1 type; any other implementation of the interface is
+        /// rejected.
+        /// </summary>
+        private static SensorWavelengthSize FromDTO_V1(ISensorWavelengthSizeDTO dto)
+        {
+            SensorWavelengthSizeDTO_V1 dto_V = (dto as SensorWavelengthSizeDTO_V1);
+            if ((dto is SensorWavelengthSizeDTO_V1))
+            {
+                return new SensorWavelengthSize(dto_V.Value);
+            }
+            throw new InvalidReadDataApplicationException("Not supported DTO type", "");
+        }
+        
+        public ISensorWavelengthSizeDTO ToDTO()
+        {
+            return new SensorWavelengthSizeDTO_V1(this.ID, this.Scope, this.Value);
+        }
+        
+        public override IPropertyDTO ToIPropertyDTO()
+        {
+            return (this.ToDTO() as IPropertyDTO);
+        }
+    }
+}

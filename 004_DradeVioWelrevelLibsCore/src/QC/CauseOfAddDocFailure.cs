@@ -1,0 +1,17 @@
+namespace DradeVio.Welrevel.Libs.Core.QC
+{
+  /// <summary>
+  /// The values that are set are powers of two (1, 2, 4, 16, 32, 64) and can be OR-ed together,
+  /// although the enum has no [Flags] attribute. 8 is unused.
+  /// </summary>
+  public enum CauseOfAddDocFailure
+  {
+    None = 0,
+    UserInfoNumLimit = 1,
+    UserEquationNumLimit = 2,
+    UserIlluminantNumLimit = 4,
+    UserEquationSameName = 16, // 0x00000010
+    UserIlluminantSameName = 32, // 0x00000020
+    UserInfoSameName = 64, // 0x00000040
+  }
+}

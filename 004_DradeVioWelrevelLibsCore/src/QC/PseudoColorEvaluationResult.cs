@@ -1,0 +1,27 @@
+using System.Drawing;
+using DradeVio.Welrevel.Libs.Core.QC;
+
+namespace DradeVio.Welrevel.Libs.Core.QC
+{
+    public class PseudoColorEvaluationResult : EvaluationResultBase<Color>, IEvaluationResult
+    {
+        public PseudoColorEvaluationResult(Color c)
+            : base(c)
+        {
+        }
+
+        public Judgement Judgement
+        {
+            get
+            {
+                // A pseudo-color is shown for display only and gives no pass or fail.
+                return Judgement.NotApplicable;
+            }
+        }
+
+        public void Accept(IEvaluationResultVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+    }
+}

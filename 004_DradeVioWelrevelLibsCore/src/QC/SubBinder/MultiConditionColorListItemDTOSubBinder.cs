@@ -1,0 +1,63 @@
+namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
+{
+	using System;
+	using System.Linq;
+	using DradeVio.Welrevel.Libs.Core.QC.DTO;
+	using DradeVio.Welrevel.Libs.Infrastructure;
+
+	/// <summary>
+	/// Picks the MultiConditionColorListItemDTO record class for a saved type name from this
+	/// assembly.
+	/// </summary>
+	public class MultiConditionColorListItemDTOSubBinder : IWelrevelSerializationSubBinder
+	{
+		private string _assemblyName;
+
+		public MultiConditionColorListItemDTOSubBinder()
+		{
+			_assemblyName = typeof(MultiConditionColorListItemDTOSubBinder).Assembly.GetName().Name;
+		}
+
+		public string BaseTypeName => nameof(MultiConditionColorListItemDTO);
+
+		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
+		{
+			t = null;
+
+			if (assemblyName != _assemblyName)
+			{
+				return false;
+			}
+
+			// Templateによるインスタンスは除外して、クラス名だけ取り出す。
+			var classFullName = typeFullName;
+			if (typeFullName.Contains('+'))
+			{
+				// "A+MultiConditionColorListItemDTO_V1" reduces to
+				// "MultiConditionColorListItemDTO_V1".
+				classFullName = typeFullName.Split('+')[1];
+			}
+			else
+			{
+				classFullName = typeFullName.Split('.').Last();
+			}
+
+			// Names not starting with the base name return false with t null.
+			if (!classFullName.StartsWith(this.BaseTypeName))
+			{
+				return false;
+			}
+
+			// Only an exact "MultiConditionColorListItemDTO_V1" keeps the old class.
+			if (classFullName == nameof(MultiConditionColorListItemDTO_V1))
+			{
+				t = typeof(MultiConditionColorListItemDTO_V1);
+				return true;
+			}
+
+			// Any other matching name is read as V2.
+			t = typeof(MultiConditionColorListItemDTO_V2);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace DradeVio.Welrevel.Libs.Sensor
+{
+    public interface ISensorMode
+    {
+        SensorModeEnum Mode { get; }
+    }
+}

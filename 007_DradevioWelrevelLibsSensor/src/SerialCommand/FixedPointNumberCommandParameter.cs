@@ -1,0 +1,84 @@
+using System;
+using System.Globalization;
+using System.Text;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
+{
+    /// <summary>
+    /// 6.6キャストオフした浮動小数点
+    /// </summary>
+    public class FixedPointNumberCommandParameter : SerialCommandParameter_t<double>
+    {
+        private readonly string _format;
+        private readonly int _decimal;
+        /// <summary>
+        /// 指定子を作成
+        /// </summary>
+        public static FixedPointNumberCommandParameter CreateFixedLength(int length, int decimalPlace, string name = "")
+        {
+            return new FixedPointNumberCommandParameter(length, decimalPlace, name);
+        }
+
+        /// <summary>
+        /// 指定子を作成(decimal)
+        /// </summary>
+        public static FixedPointNumberCommandParameter Create(int decimalPlace, string name = "")
+        {
+            return new FixedPointNumberCommandParameter(decimalPlace, name);
+        }
+
+        private FixedPointNumberCommandParameter(int length, int decimalPlace, string name = "") :base(name)
+        {
+            _decimal = decimalPlace;
+            // One character of the length goes to the decimal point; e.g. length 6 with 2 decimals
+            // leaves 3 integer digits.
+            var intLength = length - decimalPlace - 1;
+            WelrevelAssert.Assert(intLength > 0);
+
+            var leadingZero = new string('0', intLength);
+            var tailingZero = new string('0', decimalPlace);
+            _format = "\\d" + leadingZero + "." + tailingZero + "}";
+        }
+
+        private FixedPointNumberCommandParameter(int decimalPlace, string name = "") : base(name)
+        {
+            _decimal = decimalPlace;
+            var tailingZero = new string('0', decimalPlace);
+            // Builds a format such as {0:F00}; F with a multi-digit precision of zeros still means
+            // zero decimals for the runtime, so rounding below carries the precision.
+            _format = "{0:F" + tailingZero + "}";
+        }
+
+        public static Tuple<int, double> ParsePacket(byte[] buffer, int from, int length)
+        {
+            var strValue = Encoding.ASCII.GetString(buffer, from, length);
+            var value = 0.0;
+            // Parsed with the invariant culture so a period is always the decimal separator
+            // regardless of system locale.
+            if(!double.TryParse(strValue, NumberStyles.Number, CultureInfo.InvariantCulture, out value))
+            {
+                throw new ArgumentOutOfRangeException("FixedPointNumberCommandParameter Error:" + strValue);
+            }
+            return new Tuple<int, double>(from + length, value);
+        }
+
+        public override int FromPacket(byte[] buffer, int from, int length)
+        {
+            var result = ParsePacket(buffer, from, length);
+            Value = result.Item2;
+            return result.Item1;
+        }
+
+        public override byte[] ToPacket()
+        {
+            // Rounds to the configured decimals before formatting; the format uses the current
+            // culture, unlike the parser.
+            var strValue = string.Format(_format, Math.Round(Value, _decimal));
+            // Removes the backslashes that escape digits in the fixed-length format string.
+            strValue = strValue.Replace("\\", "");
+
+            return Encoding.ASCII.GetBytes(strValue);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using DradeVio.Welrevel;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// ＡＰＲ-トリガースイッチスキャン属性通知
+    /// </summary>
+    internal class APR_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter responseCode;
+        private readonly IntCommandParameter onOffAttribute;
+
+        /// <summary>
+        /// Reads the trigger-switch scan attribute. It has no Send_ parameters; only the response
+        /// code and the attribute come back.
+        /// </summary>
+        public override string Id => "APR";
+
+        public override string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
+        /// <summary>
+        /// On/off attribute as the instrument reports it, carried as a plain integer.
+        /// </summary>
+        public IntCommandParameter Recv_OnOffAttribute => this.onOffAttribute;
+    }
+}

@@ -1,0 +1,505 @@
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Core.QC;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Infrastructure.Log;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.Exception;
+using DradeVio.Welrevel.Libs.Sensor.Extension;
+using DradeVio.Welrevel.Libs.Sensor.Interface;
+using DradeVio.Welrevel.Libs.Sensor.Metadata;
+using DradeVio.Welrevel.Libs.Sensor.QC;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+using DradeVio.Welrevel.Sensors.CM700dSensor.Comm;
+using ModuleBaseLight;
+using ModuleBaseLight.LOGGING;
+using Prism.Events;
+using Prism.Ioc;
+using Prism.Mvvm;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IResultParser = DradeVio.Welrevel.Sensors.CM700dSensor.Comm.IResultParser;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// CM700dシリーズセンサ関連のクラス
+    /// </summary>
+    public abstract partial class AbstractCM700dSeries : BindableBase, ISensor, ISensorInspection
+    {
+        private void SetTTSCommandFirstIlluminant(ICalcColorListItem calcColorListItem, ITolerance tolerance, LegacyParametricCoefficient legacyParametricCoefficient, ref TTS_Command ttsCommand)
+        {
+            var partCode = (ListItemCode)calcColorListItem.Id;
+            var upperLowerTolerance = tolerance as UpperLowerTolerance;
+            var normTolerance = tolerance as NormTolerance;
+            switch (partCode)
+            {
+                // Each group of factors shares the slot for its position in the colour space: the
+                // first component uses A, the second uses B, and the third uses C. Upper limits go
+                // to the positive parameter and lower limits to the negative one.
+                case ListItemCode.ColorFactor_dX:
+                case ListItemCode.ColorFactor_dL:
+                case ListItemCode.ColorFactor_dL_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaAUsePresence, ttsCommand.Send_Illum1PosDeltaAValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaAUsePresence, ttsCommand.Send_Illum1NegDeltaAValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dY:
+                    // dY is stored in a different slot depending on the displayed colour space:
+                    // slot A in Yxy and slot B in XYZ. In any other space no dY limit is written.
+                    if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.YXY)
+                    {
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaAUsePresence, ttsCommand.Send_Illum1PosDeltaAValue, upperLowerTolerance.Upper);
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaAUsePresence, ttsCommand.Send_Illum1NegDeltaAValue, upperLowerTolerance.Lower);
+                    }
+                    else if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.XYZ)
+                    {
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaBUsePresence, ttsCommand.Send_Illum1PosDeltaBValue, upperLowerTolerance.Upper);
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaBUsePresence, ttsCommand.Send_Illum1NegDeltaBValue, upperLowerTolerance.Lower);
+                    }
+                    break;
+                case ListItemCode.ColorFactor_da:
+                case ListItemCode.ColorFactor_dC:
+                case ListItemCode.ColorFactor_dx:
+                case ListItemCode.ColorFactor_da_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaBUsePresence, ttsCommand.Send_Illum1PosDeltaBValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaBUsePresence, ttsCommand.Send_Illum1NegDeltaBValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dZ:
+                case ListItemCode.ColorFactor_db:
+                case ListItemCode.ColorFactor_dH:
+                case ListItemCode.ColorFactor_dy:
+                case ListItemCode.ColorFactor_db_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaCUsePresence, ttsCommand.Send_Illum1PosDeltaCValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaCUsePresence, ttsCommand.Send_Illum1NegDeltaCValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dE_CIE:
+                case ListItemCode.ColorFactor_dE_CMC:
+                case ListItemCode.ColorFactor_dE_DIN99d:
+                case ListItemCode.ColorFactor_dE_DIN99dE:
+                case ListItemCode.ColorFactor_dEab_2000:
+                    if (IsMatchParametricCoefficient(calcColorListItem, legacyParametricCoefficient))
+                    {
+                        ttsCommand.Send_Illum1DeltaEUsePresence.Value = GetToleranceEnabled(normTolerance.Distance.Enabled);
+                        // The distance is sent in tenths and truncated; for example, 2.37 becomes
+                        // 23. The value is written only when the item's parametric coefficients
+                        // match the legacy ones.
+                        ttsCommand.Send_Illum1DeltaEValue.Value = (int)(normTolerance.Distance.Value * 10);
+                    }
+                    break;
+                case ListItemCode.ColorFactor_dEab:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaIUsePresence, ttsCommand.Send_Illum1PosDeltaIValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaIUsePresence, ttsCommand.Send_Illum1NegDeltaIValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_WI_Gd:
+                case ListItemCode.ColorFactor_WI_ASTM:
+                case ListItemCode.ColorFactor_WI_CIE:
+                case ListItemCode.ColorFactor_YI_D1925:
+                case ListItemCode.ColorFactor_YI_D1925C:
+                case ListItemCode.ColorFactor_YI_E313:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaIUsePresence, ttsCommand.Send_Illum1PosDeltaIValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaIUsePresence, ttsCommand.Send_Illum1NegDeltaIValue, upperLowerTolerance.Lower);
+                    break;
+            }
+        }
+
+        private void SetTTSCommandSecondIlluminant(ICalcColorListItem calcColorListItem, ITolerance tolerance, LegacyParametricCoefficient legacyParametricCoefficient, ref TTS_Command ttsCommand)
+        {
+            var partCode = (ListItemCode)calcColorListItem.Id;
+            var upperLowerTolerance = tolerance as UpperLowerTolerance;
+            var normTolerance = tolerance as NormTolerance;
+            switch (partCode)
+            {
+                case ListItemCode.ColorFactor_dX:
+                case ListItemCode.ColorFactor_dL:
+                case ListItemCode.ColorFactor_dL_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaAUsePresence, ttsCommand.Send_Illum2PosDeltaAValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaAUsePresence, ttsCommand.Send_Illum2NegDeltaAValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dY:
+                    // This follows the same slot choice as for the first illuminant: A in Yxy and
+                    // B in XYZ, and nothing otherwise.
+                    if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.YXY)
+                    {
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaAUsePresence, ttsCommand.Send_Illum2PosDeltaAValue, upperLowerTolerance.Upper);
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaAUsePresence, ttsCommand.Send_Illum2NegDeltaAValue, upperLowerTolerance.Lower);
+                    }
+                    else if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.XYZ)
+                    {
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaBUsePresence, ttsCommand.Send_Illum2PosDeltaBValue, upperLowerTolerance.Upper);
+                        SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaBUsePresence, ttsCommand.Send_Illum2NegDeltaBValue, upperLowerTolerance.Lower);
+                    }
+                    break;
+                case ListItemCode.ColorFactor_da:
+                case ListItemCode.ColorFactor_dC:
+                case ListItemCode.ColorFactor_dx:
+                case ListItemCode.ColorFactor_da_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaBUsePresence, ttsCommand.Send_Illum2PosDeltaBValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaBUsePresence, ttsCommand.Send_Illum2NegDeltaBValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dZ:
+                case ListItemCode.ColorFactor_db:
+                case ListItemCode.ColorFactor_dH:
+                case ListItemCode.ColorFactor_dy:
+                case ListItemCode.ColorFactor_db_Hunter:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaCUsePresence, ttsCommand.Send_Illum2PosDeltaCValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaCUsePresence, ttsCommand.Send_Illum2NegDeltaCValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_dE_CIE:
+                case ListItemCode.ColorFactor_dE_CMC:
+                case ListItemCode.ColorFactor_dE_DIN99d:
+                case ListItemCode.ColorFactor_dE_DIN99dE:
+                case ListItemCode.ColorFactor_dEab_2000:
+                    if (IsMatchParametricCoefficient(calcColorListItem, legacyParametricCoefficient))
+                    {
+                        ttsCommand.Send_Illum2DeltaEUsePresence.Value = GetToleranceEnabled(normTolerance.Distance.Enabled);
+                        ttsCommand.Send_Illum2DeltaEValue.Value = (int)(normTolerance.Distance.Value * 10);
+                    }
+                    break;
+                case ListItemCode.ColorFactor_dEab:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaIUsePresence, ttsCommand.Send_Illum2PosDeltaIValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaIUsePresence, ttsCommand.Send_Illum2NegDeltaIValue, upperLowerTolerance.Lower);
+                    break;
+                case ListItemCode.ColorFactor_WI_Gd:
+                case ListItemCode.ColorFactor_WI_ASTM:
+                case ListItemCode.ColorFactor_WI_CIE:
+                case ListItemCode.ColorFactor_YI_D1925:
+                case ListItemCode.ColorFactor_YI_D1925C:
+                case ListItemCode.ColorFactor_YI_E313:
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaIUsePresence, ttsCommand.Send_Illum2PosDeltaIValue, upperLowerTolerance.Upper);
+                    SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaIUsePresence, ttsCommand.Send_Illum2NegDeltaIValue, upperLowerTolerance.Lower);
+                    break;
+            }
+        }
+
+        private TDS_MeasCondAreaEnum ConvertToTdsMeasCondArea(Target target)
+        {
+            var propertyMeasurementArea = GetProperties<MeasurementArea>(target, PropertyCode.MeasurementArea).FirstOrDefault(); ;
+            // The default is SAV; any area other than the 8 mm one keeps SAV.
+            TDS_MeasCondAreaEnum measCondArea = TDS_MeasCondAreaEnum.SAV;
+
+            switch (propertyMeasurementArea.Value)
+            {
+                case MeasurementAreaEnum.AreaDia30mm_Measure_circle_diameter_30:
+                    measCondArea = TDS_MeasCondAreaEnum.SAV;
+                    break;
+                case MeasurementAreaEnum.AreaDia8mm_Measure_circle_diameter_8mm:
+                    measCondArea = TDS_MeasCondAreaEnum.MAV;
+                    break;
+            }
+            return measCondArea;
+        }
+
+        private TDS_MeasCondModeEnum ConvertToTdsMeasCondMode(Target target)
+        {
+            var propertySpecularComponents = GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).ToArray();
+            // More than one specular property on the target means that both SCI and SCE were
+            // requested.
+            if (propertySpecularComponents.Length > 1)
+            {
+                return TDS_MeasCondModeEnum.SCISCE;
+            }
+            TDS_MeasCondModeEnum measCondMode = TDS_MeasCondModeEnum.SCI;
+            // Any value other than SCI or SCE falls back to SCI.
+            switch (propertySpecularComponents[0].Value)
+            {
+                case SpecularComponentEnum.SCI:
+                    measCondMode = TDS_MeasCondModeEnum.SCI;
+                    break;
+                case SpecularComponentEnum.SCE:
+                    measCondMode = TDS_MeasCondModeEnum.SCE;
+                    break;
+            }
+            return measCondMode;
+        }
+
+        /// <summary>
+        /// 許容値をUsePresenceとValueにセット
+        /// </summary>
+        private void SetSendUsePresenceValue(ListItemCode listItemCode, EnumCommandParameter<TTS_UsePresenceEnum> usePresenceParam, IntCommandParameter valueParam, IToleranceItem item)
+        {
+            usePresenceParam.Value = GetToleranceEnabled(item.Enabled);
+            // The sign is dropped because positive and negative limits go to separate parameters.
+            // Decimal is used so that scaling does not add binary rounding.
+            var value = Math.Abs((decimal)item.Value);
+            if (listItemCode == ListItemCode.ColorFactor_dx || listItemCode == ListItemCode.ColorFactor_dy)
+            {
+                // Chromaticity x and y are sent in thousandths; for example, 0.0125 becomes 12,
+                // because the cast truncates.
+                valueParam.Value = (int)(value * 1000);
+                return;
+            }
+            // All other limits are sent in tenths; for example, 1.25 becomes 12, because the cast
+            // truncates toward zero.
+            valueParam.Value = (int)(value * 10);
+        }
+
+        /// <summary>
+        /// パラメトリック係数が指定のものと一致するかを判定する
+        /// </summary>
+        /// <param name="listItem">一致するかを確認する対象</param>
+        /// <param name="item">比較するパラメトリック係数</param>
+        /// <returns>true : 一致、false : 一致ではない</returns>
+        private bool IsMatchParametricCoefficient(IListItem listItem, LegacyParametricCoefficient item)
+        {
+            if (listItem is ColorListItem colorItem)
+            {
+                // An item with no parametric parameters is treated as matching any coefficient
+                // set.
+                if (colorItem.CalcColorParameters == null || !colorItem.CalcColorParameters.Any())
+                {
+                    return true;
+                }
+
+                var existL = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientL, out var l);
+                var existC = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientC, out var c);
+                var existH = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientH, out var h);
+
+                // When all of L, C and H are present, all three must be equal. Otherwise only L
+                // and C are compared, with any missing value left at its default.
+                if (existL && existC && existH)
+                {
+                    if (item.ParametricCoefficientL == l && item.ParametricCoefficientC == c && item.ParametricCoefficientH == h)
+                    {
+                        return true;
+                    }
+                }
+                else if (item.ParametricCoefficientL == l && item.ParametricCoefficientC == c)
+                {
+                    return true;
+                }
+            }
+
+            // Items that are not ColorListItem never match, so no distance limit is written for
+            // them.
+            return false;
+        }
+
+        /// <summary>
+        /// 許容値判定設定として、UNUSEDかUSEの結果を返却
+        /// </summary>
+        private TTS_UsePresenceEnum GetToleranceEnabled(bool enabled)
+        {
+            TTS_UsePresenceEnum result = TTS_UsePresenceEnum.UNUSED;
+            if (enabled)
+            {
+                result = TTS_UsePresenceEnum.USE;
+            }
+            return result;
+        }
+
+        private IEnumerable<T> GetProperties<T>(Sample sample, PropertyCode pCode)
+        {
+            // This returns one element per bank that has the code. The element is the first
+            // property of type T in that bank, or the default when no property of that type is
+            // present.
+            return sample.Data.Banks
+                .Where(b => b.Properties.Any(p => p.Code == pCode))
+                .Select(b => b.Properties.Where(p => p.Code == pCode).OfType<T>().FirstOrDefault());
+        }
+        /// <summary>
+        /// 指定した Target から MeasuredDate を取得
+        /// </summary>
+        /// <param name="target">Targetオブジェクト</param>
+        /// <returns>日時情報</returns>
+        private DateTimeOffset GetMeasuredDateFromTarget(Target target)
+        {
+            DateTimeOffset? dateTime = null;
+            // Background data takes its date from the creation date. All other data takes the
+            // latest measured date across its banks.
+            if (DataAttribute.Background == target.Data.DataAttribute ||
+               DataAttribute.BackgroundTempValue == target.Data.DataAttribute)
+            {
+                dateTime = target.CreatedDate.Value.Value;
+            }
+            else
+            {
+                // Target.Data.Banks に含まれる PropertyItemCollection を木構造からたどって
+                // MeasurementDate の Value プロパティ から DateTimeOffset を取得
+                dateTime = GetProperties<MeasuredDate>(target, PropertyCode.MeasuredDate).Select(x => x.Value).Max();
+            }
+            return dateTime.Value;
+        }
+        /// <summary>
+        /// センサー情報を、QC設定情報のObserverに変換します。
+        /// </summary>
+        private SensorObserverEnum ConvertToSensorObserver(ECR_DispCondObsEnum value)
+        {
+            // Observers other than 10 degrees map to 2 degrees.
+            SensorObserverEnum observer = SensorObserverEnum.DegTwo;
+            switch (value)
+            {
+                case ECR_DispCondObsEnum.ANGLE2:
+                    observer = SensorObserverEnum.DegTwo;
+                    break;
+                case ECR_DispCondObsEnum.ANGLE10:
+                    observer = SensorObserverEnum.DegTen;
+                    break;
+            }
+            return observer;
+        }
+        /// <summary>
+        /// センサー情報を、QC設定情報のIlluminantに変換します。
+        /// </summary>
+        private SensorIlluminantEnum ConvertToSensorIlluminant(ECR_DispCondIllEnum value)
+        {
+            // Unlisted illuminant codes map to None.
+            SensorIlluminantEnum illuminant = SensorIlluminantEnum.None;
+            switch (value)
+            {
+                case ECR_DispCondIllEnum.A:
+                    illuminant = SensorIlluminantEnum.A;
+                    break;
+                case ECR_DispCondIllEnum.C:
+                    illuminant = SensorIlluminantEnum.C;
+                    break;
+                case ECR_DispCondIllEnum.D50:
+                    illuminant = SensorIlluminantEnum.D50;
+                    break;
+                case ECR_DispCondIllEnum.D65:
+                    illuminant = SensorIlluminantEnum.D65;
+                    break;
+                case ECR_DispCondIllEnum.F2:
+                    illuminant = SensorIlluminantEnum.F2;
+                    break;
+                case ECR_DispCondIllEnum.F6:
+                    illuminant = SensorIlluminantEnum.F6;
+                    break;
+                case ECR_DispCondIllEnum.F7:
+                    illuminant = SensorIlluminantEnum.F7;
+                    break;
+                case ECR_DispCondIllEnum.F8:
+                    illuminant = SensorIlluminantEnum.F8;
+                    break;
+                case ECR_DispCondIllEnum.F10:
+                    illuminant = SensorIlluminantEnum.F10;
+                    break;
+                case ECR_DispCondIllEnum.F11:
+                    illuminant = SensorIlluminantEnum.F11;
+                    break;
+                case ECR_DispCondIllEnum.F12:
+                    illuminant = SensorIlluminantEnum.F12;
+                    break;
+                case ECR_DispCondIllEnum.NONE:
+                    illuminant = SensorIlluminantEnum.None;
+                    break;
+            }
+            return illuminant;
+        }
+
+        /// <summary>
+        /// TTSコマンド作成処理
+        /// </summary>
+        private IEnumerable<TTS_Command> CreateTTSCommand(
+            int targetNumber,
+            BankToleranceCollection bankToleranceCollection,
+            SensorObserverIlluminant[] sensorObserverIlluminants,
+            LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
+            TPR_Command tprCommand)
+        {
+            // One command may be produced per measurement condition the instrument reported. A
+            // count of zero yields an empty sequence.
+            for (var tprIndex = 0; tprIndex < tprCommand.Receive_ReadingMeasCondCount.Value; tprIndex++)
+            {
+                var ttsCommand = new TTS_Command(targetNumber);
+                // Each measurement condition index gets its own fresh command, so limits from one
+                // condition never carry over into the next.
+                ttsCommand.Initialize(tprIndex);
+                var partCode = (PartCode)tprCommand.Receive_ReadingMeasCondType[tprIndex].Value;
+                var requiredPartCode = false;
+                foreach (var bankTolerance in bankToleranceCollection)
+                {
+                    // Illuminantが異なる場合は判定を処理しない。
+                    var observerIlluminant = sensorObserverIlluminants.FirstOrDefault(x => x.Observer == bankTolerance.Observer);
+
+                    if(observerIlluminant == null)
+                    {
+                        continue;
+                    }
+
+                    // The instrument reports the illuminant code as the setting's enum value plus
+                    // 63052, so an enum value of 3 must match a received code of 63055. A mismatch
+                    // skips this bank tolerance instead of writing limits for a different
+                    // illuminant.
+                    if (tprCommand.Receive_ReadingDispCondIll.Length >= 1 && tprCommand.Receive_ReadingDispCondIll[0].Value != (int)(63052 + (int)observerIlluminant.Illuminant))
+                    {
+                        continue;
+                    }
+
+                    // 3つめの光源に対応しないため、先頭要素で比較する
+                    if (tprCommand.Receive_ReadingDispCondObs[0].Value != ((int)(observerIlluminant.Observer) + 63050))
+                    {
+                        continue;
+                    }
+
+                    var calcColorListItems = bankTolerance.ColorItems
+                        .Where(x => (ListItemCode)x.CalcColorListItem.Id == (ListItemCode)partCode)
+                        .Select(x => x.CalcColorListItem).OfType<ICalcColorListItem>();
+
+                    // Union removes duplicates, so an item present in both the colour items and
+                    // the factor items is considered only once. The factor items are not filtered
+                    // by part code here; the part-code match happens in the predicate below.
+                    var calcColorList = calcColorListItems.Union(bankTolerance.FactorItems.Select(x => x.CalcFactorListItem).OfType<ICalcColorListItem>());
+
+                    // 計算式の設定ととれているか。
+                    var calc = calcColorList.FirstOrDefault(x =>
+                    {
+                        var id = (ListItemCode)partCode;
+
+                        var result = false;
+                        var types = this.CapabilityProvider.FetchCalcInformation(CalcBase.Key(this.SensorName));
+                        if(types.TryGetValue(id, out var list))
+                        {
+                            result = list.Any(x =>
+                            {
+                                // The reading's calculate type is converted to the application's
+                                // parameter before comparison. A list item is kept only when the
+                                // sensor's capability list for this part code contains that
+                                // parameter.
+                                return (int)x == this.CalcParameterConverter.ConvertToCalcParameter((int)tprCommand.Receive_ReadingCalculateType.Value).Value;
+                            });
+                        }
+
+                        return result;
+                    });
+
+                    ITolerance tolerance = calc switch
+                    {
+                        ICalcColorListItem calcColorListItem => calcColorListItem.Tolerance,
+                        _ => null
+                    };
+
+                    // Bank tolerances with no matching calculation, or with no tolerance, leave
+                    // the command unchanged.
+                    if(tolerance == null)
+                    {
+                        continue;
+                    }
+
+                    // 取得した許容範囲とPartCodeを元にTTSコマンドを更新する
+                    if (observerIlluminant.SensorObserverIlluminantEnum == SensorObserverIlluminantEnum.FirstIlluminant)
+                    {
+                        // The first illuminant always takes coefficient entry 0 and the second
+                        // always takes entry 1. The collection must therefore hold at least two
+                        // entries when a second illuminant is in use.
+                        this.SetTTSCommandFirstIlluminant(calc, tolerance, legacyParametricCoefficientCollection[0], ref ttsCommand);
+                        requiredPartCode = true;
+                    }
+                    else
+                    {
+                        this.SetTTSCommandSecondIlluminant(calc, tolerance, legacyParametricCoefficientCollection[1], ref ttsCommand);
+                        requiredPartCode = true;
+                    }
+                }
+
+                // A command is yielded only if at least one bank tolerance wrote limits into it.
+                // Measurement conditions with no matching tolerance send nothing.
+                if (requiredPartCode == true)
+                {
+                    yield return ttsCommand;
+                }
+            }
+        }
+
+    }
+}

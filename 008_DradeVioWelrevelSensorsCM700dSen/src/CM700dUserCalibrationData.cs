@@ -1,0 +1,26 @@
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+  using DradeVio.Welrevel.Libs.Infrastructure;
+
+  /// <summary>
+  /// Holds the user calibration as one value for each of the 31 wavelengths.
+  /// </summary>
+  public class CM700dUserCalibrationData
+  {
+    private double[] _calData;
+
+    public CM700dUserCalibrationData(double[] calData)
+    {
+      // The array is stored without copying, so changes made by the caller show up here.
+      WelrevelAssert.Assert(calData.Length == 31, "必ず31波長データを指定してください", Resx.MessageLevel.E, 11);
+
+      this._calData = calData;
+    }
+
+    public double[] CalData
+    {
+      get { return this._calData; }
+      private set { this._calData = value; }
+    }
+  }
+}

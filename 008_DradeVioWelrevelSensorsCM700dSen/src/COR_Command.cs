@@ -1,0 +1,81 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [COR]Calibration Output－Read Command
+	/// 校正用データ(CIE測色値)を読み出します。
+    /// </summary>
+    class COR_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [COR]ID値の取得
+        /// </summary>
+        public string Id => nameof(COR_Command);
+
+        /// <summary>
+        /// [COR]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 送信 Measurement condition mode: 
+        /// </summary>
+        public IntCommandParameter Send_MeasCondMode { get; } =
+            new IntCommandParameter()
+            {
+                Key = 2,
+                ValueFormat = "{0:0}",
+                ValueParser =
+                    (value) => value,
+            };
+
+        /// <summary>
+        /// 受信 Color value: ~占7桁  校正が異常終了した場合 ”-99.99999E-9“ を返信する
+        /// </summary>
+        public PoweredFloatCommandParameter Recv_ColorValue { get; } =
+            new PoweredFloatCommandParameter()
+            {
+                Key = 3,
+                ValueFormat = "{0:+0.00000E+0}",
+            };
+
+        /// <summary>
+        /// 受信 Display condition: 
+        /// </summary>
+        public IntCommandParameter Recv_DispCondObs { get; } =
+            new IntCommandParameter()
+            {
+                Key = 4,
+            };
+
+        /// <summary>
+        /// 受信 Display condition: 
+        /// </summary>
+        public IntCommandParameter Recv_DispCondIll { get; } =
+            new IntCommandParameter()
+            {
+                Key = 5,
+            };
+
+        /// <summary>
+        /// 受信 Kind of color value: 
+        /// </summary>
+        public PoweredFloatCommandParameter Recv_KindofColorValue { get; } =
+            new PoweredFloatCommandParameter()
+            {
+                Key = 6,
+                ValueFormat = "{0:0}",
+            };
+    }
+}

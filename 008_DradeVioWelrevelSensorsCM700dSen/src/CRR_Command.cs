@@ -1,0 +1,107 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Reads the display conditions; the received fields match, one for one, those CRS_Command
+    /// sends.
+    /// </summary>
+    internal class CRR_Command : SerialCommandBase
+    {
+        public string Id => "CRR";
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode
+        {
+            get
+            {
+                return this.recv_ResCode;
+            }
+        }
+
+        /// <summary>
+        /// Display condition values come back as plain integers, not enums, so meanings are not
+        /// checked here.
+        /// </summary>
+        public IntCommandParameter Recv_DispCondObs1
+        {
+            get
+            {
+                return this.recv_dispCondObs1;
+            }
+        }
+
+        /// <summary>
+        /// First and second illuminant are separate fields; keep their order the same as in
+        /// CRS_Command.
+        /// </summary>
+        public IntCommandParameter Recv_DispCondIll1
+        {
+            get
+            {
+                return this.recv_dispCondIll1;
+            }
+        }
+
+        public IntCommandParameter Recv_DispCondIll2
+        {
+            get
+            {
+                return this.recv_dispCondIll2;
+            }
+        }
+
+        public IntCommandParameter Recv_DispCondType
+        {
+            get
+            {
+                return this.recv_dispCondType;
+            }
+        }
+
+        public IntCommandParameter Recv_DispCondColorSpace
+        {
+            get
+            {
+                return this.recv_dispCondColorSpace;
+            }
+        }
+
+        public IntCommandParameter Recv_DispCondEquation
+        {
+            get
+            {
+                return this.recv_dispCondEquation;
+            }
+        }
+
+        /// <summary>
+        /// Index received along with the display conditions; CRS_Command sends its own matching
+        /// Send_Index.
+        /// </summary>
+        public IntCommandParameter Recv_Index
+        {
+            get
+            {
+                return this.recv_index;
+            }
+        }
+
+        private readonly ResponseCommandParameter recv_ResCode;
+
+        private readonly IntCommandParameter recv_dispCondObs1;
+
+        private readonly IntCommandParameter recv_dispCondIll1;
+
+        private readonly IntCommandParameter recv_dispCondIll2;
+
+        private readonly IntCommandParameter recv_dispCondType;
+
+        private readonly IntCommandParameter recv_dispCondColorSpace;
+
+        private readonly IntCommandParameter recv_dispCondEquation;
+
+        private readonly IntCommandParameter recv_index;
+    }
+}

@@ -1,0 +1,35 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that sends the date format to the instrument. It returns only a response code.
+    /// </summary>
+    internal class DFS_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// Only YearMonthDay is mapped, and it goes on the wire as "0". Any other enum value has no
+        /// matching argument in this table.
+        /// </summary>
+        private readonly EnumCommandParameter<DFS_DateFormatEnum> _dateFormat = new EnumCommandParameter<DFS_DateFormatEnum>("pm", new EnumCommandParameterArgument[1]
+        {
+            new EnumCommandParameterArgument(DFS_DateFormatEnum.YearMonthDay.ToString(), "0", DFS_DateFormatEnum.YearMonthDay),
+        }, "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(6694);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public EnumCommandParameter<DFS_DateFormatEnum> Send_DateFormat => _dateFormat;
+    }
+}

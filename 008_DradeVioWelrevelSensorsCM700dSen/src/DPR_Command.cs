@@ -1,0 +1,69 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that reads back the data protection and screen/list layout settings. The four values
+    /// are parsed from the reply in the order the fields are declared.
+    /// </summary>
+    internal class DPR_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// Only Off ("0") is listed here, while the matching send command DPS maps Off and On. A
+        /// reply of "1" has no matching argument in this table.
+        /// </summary>
+        private readonly EnumCommandParameter<DPR_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPR_DataProtectEnum>("pm", new EnumCommandParameterArgument[1]
+        {
+            new EnumCommandParameterArgument(DPR_DataProtectEnum.Off.ToString(), "0", DPR_DataProtectEnum.Off),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// Only Target ("0") is mapped. DPS_Command can send codes "0" to "3" for this setting, so
+        /// a reply of "1" to "3" has no matching argument here.
+        /// </summary>
+        private readonly EnumCommandParameter<DPR_ListIndicationEnum> _listIndication = new EnumCommandParameter<DPR_ListIndicationEnum>("pm", new EnumCommandParameterArgument[1]
+        {
+            new EnumCommandParameterArgument(DPR_ListIndicationEnum.Target.ToString(), "0", DPR_ListIndicationEnum.Target),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// Only LabRelative ("0") is mapped, while DPS_Command sends codes "0" to "2" for this
+        /// setting.
+        /// </summary>
+        private readonly EnumCommandParameter<DPR_MeasureScreenSettingEnum> _measureScreenSetting = new EnumCommandParameter<DPR_MeasureScreenSettingEnum>("pm", new EnumCommandParameterArgument[1]
+        {
+            new EnumCommandParameterArgument(DPR_MeasureScreenSettingEnum.LabRelative.ToString(), "0", DPR_MeasureScreenSettingEnum.LabRelative),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// Only ClosestColor ("0") is mapped, while DPS_Command sends codes "0" to "3" for this
+        /// setting.
+        /// </summary>
+        private readonly EnumCommandParameter<DPR_TargetScreenSettingEnum> _targetScreenSetting = new EnumCommandParameter<DPR_TargetScreenSettingEnum>("pm", new EnumCommandParameterArgument[1]
+        {
+            new EnumCommandParameterArgument(DPR_TargetScreenSettingEnum.ClosestColor.ToString(), "0", DPR_TargetScreenSettingEnum.ClosestColor),
+        }, "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(6734);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public EnumCommandParameter<DPR_DataProtectEnum> Recv_DataProtect => _dataProtect;
+
+        public EnumCommandParameter<DPR_ListIndicationEnum> Recv_ListIndication => _listIndication;
+
+        public EnumCommandParameter<DPR_MeasureScreenSettingEnum> Recv_MeasureScreenSetting => _measureScreenSetting;
+
+        public EnumCommandParameter<DPR_TargetScreenSettingEnum> Recv_TargetScreenSetting => _targetScreenSetting;
+    }
+}

@@ -1,0 +1,81 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that sends data protection and the list and screen layouts in one message. All four
+    /// values must be set before sending. The order of the fields follows the instrument's
+    /// parameter order.
+    /// </summary>
+    internal class DPS_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// Protection is a two-state flag: Off is "0" and On is "1".
+        /// </summary>
+        private readonly EnumCommandParameter<DPS_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPS_DataProtectEnum>("pm", new EnumCommandParameterArgument[2]
+        {
+            new EnumCommandParameterArgument(DPS_DataProtectEnum.Off.ToString(), "0", DPS_DataProtectEnum.Off),
+            new EnumCommandParameterArgument(DPS_DataProtectEnum.On.ToString(), "1", DPS_DataProtectEnum.On),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// The wire codes are the argument positions "0" to "3". Reordering the entries does not
+        /// change the codes, but adding one needs the next free digit.
+        /// </summary>
+        private readonly EnumCommandParameter<DPS_ListIndicationEnum> _listIndication = new EnumCommandParameter<DPS_ListIndicationEnum>("pm", new EnumCommandParameterArgument[4]
+        {
+            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target.ToString(), "0", DPS_ListIndicationEnum.Target),
+            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_StandardIlluminant.ToString(), "1", DPS_ListIndicationEnum.Target_StandardIlluminant),
+            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_Black.ToString(), "2", DPS_ListIndicationEnum.Target_Black),
+            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_Sample_StandardIlluminant.ToString(), "3", DPS_ListIndicationEnum.Target_Sample_StandardIlluminant),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// Three layouts map to "0" to "2". Lab, for example, is sent as "2".
+        /// </summary>
+        private readonly EnumCommandParameter<DPS_MeasureScreenSettingEnum> _measureScreenSetting = new EnumCommandParameter<DPS_MeasureScreenSettingEnum>("pm", new EnumCommandParameterArgument[3]
+        {
+            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.LabRelative.ToString(), "0", DPS_MeasureScreenSettingEnum.LabRelative),
+            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.TotalColorDifference.ToString(), "1", DPS_MeasureScreenSettingEnum.TotalColorDifference),
+            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.Lab.ToString(), "2", DPS_MeasureScreenSettingEnum.Lab),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// This follows the same 0 to 3 pattern as the list indication, with ClosestColor variants
+        /// in place of Target variants.
+        /// </summary>
+        private readonly EnumCommandParameter<DPS_TargetScreenSettingEnum> _targetScreenSetting = new EnumCommandParameter<DPS_TargetScreenSettingEnum>("pm", new EnumCommandParameterArgument[4]
+        {
+            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor.ToString(), "0", DPS_TargetScreenSettingEnum.ClosestColor),
+            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_StandardIlluminant.ToString(), "1", DPS_TargetScreenSettingEnum.ClosestColor_StandardIlluminant),
+            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_Black.ToString(), "2", DPS_TargetScreenSettingEnum.ClosestColor_Black),
+            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_Sample_StandardIlluminant.ToString(), "3", DPS_TargetScreenSettingEnum.ClosestColor_Sample_StandardIlluminant),
+        }, "No", false, false, false);
+
+        /// <summary>
+        /// The command identifier comes from a shared string table keyed by this number. Each
+        /// command class uses its own key.
+        /// </summary>
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(6780);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public EnumCommandParameter<DPS_DataProtectEnum> Send_DataProtect => _dataProtect;
+
+        public EnumCommandParameter<DPS_ListIndicationEnum> Send_ListIndication => _listIndication;
+
+        public EnumCommandParameter<DPS_MeasureScreenSettingEnum> Send_MeasureScreenSetting => _measureScreenSetting;
+
+        public EnumCommandParameter<DPS_TargetScreenSettingEnum> Send_TargetScreenSetting => _targetScreenSetting;
+    }
+}

@@ -1,0 +1,35 @@
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
+
+using System.Collections.Generic;
+using DradeVio.Welrevel.Libs.DemoLegacySDK;
+using Dradevio.CMMISDK.API;
+
+/// <summary>
+/// Simulated CM-700d instrument.
+/// </summary>
+public class DemoCM700dSdk : DemoCM700dSeriesSdk
+{
+    public DemoCM700dSdk() : base()
+    {
+    }
+
+    protected override void InitInstInfo(ref InstrumentInfo instrumentInfo, ref int whiteCalPlateId)
+    {
+        this.InstInfoCommInit(ref whiteCalPlateId);
+        var serialNumber = "Test Model CM-700d";
+        // The same fixed data as the sibling models; only the serial string differs.
+        instrumentInfo = new(serialNumber, 99999999, 1, 0, 9999, 400, 700, 10);
+    }
+
+    protected override void InitMeasArea(ref MeasArea area)
+    {
+        // Two areas are offered and the default is 2, which is in the list.
+        List<int> capability = new()
+        {
+            2,
+            1,
+        };
+        area.Capability.SetProperty(capability);
+        area.Data = 2;
+    }
+}

@@ -1,0 +1,95 @@
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
+
+using System;
+using System.Collections.Generic;
+using DradeVio.Welrevel.Libs.DemoLegacySDK;
+using Dradevio.CMMISDK.API;
+
+/// <summary>
+/// Shared demo data for the CM-700d series SDKs. The empty overrides leave type, UV, method and
+/// mask settings at the base defaults.
+/// </summary>
+public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
+{
+    protected DemoCM700dSeriesSdk() : base()
+    {
+    }
+
+    protected void InstInfoCommInit(ref int whiteCalId)
+    {
+        // The same white calibration plate id is used for every model in the series.
+        whiteCalId = 12345678;
+    }
+
+    protected override void InitMeasType(ref MeasType type)
+    {
+    }
+
+    protected override void InitMeasScie(ref MeasScie scie, ref Dictionary<int, _CMMISDK_SpecularComponent> convertMeasScieTable)
+    {
+        // Key 3 maps to SPECULAR_CONTROLLED but is not in the capability list below, so it cannot
+        // be selected.
+        convertMeasScieTable[0] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_NONE;
+        convertMeasScieTable[1] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_EXCLUDED;
+        convertMeasScieTable[2] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_INCLUDED;
+        convertMeasScieTable[3] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_CONTROLLED;
+
+        List<int> capability = new()
+        {
+            0,
+            1,
+            2,
+        };
+        scie.Capability.SetProperty(capability);
+        // The default must be one of the capability values 0 to 2.
+        scie.Data = 2;
+    }
+
+    protected override void InitMeasUV(ref MeasUv uv, ref MeasUvCut uvCutConv, ref MeasUvLightIntensity uvLightIntensity)
+    {
+    }
+
+    protected override void InitMeasMethod(ref MeasMethod method)
+    {
+    }
+
+    protected override void InitMaskDetection(ref MaskDetection maskDetection)
+    {
+    }
+
+    /// <summary>
+    /// Only these codes get a message; others fall back to whatever the base does for unmapped
+    /// codes.
+    /// </summary>
+    protected override void InitErrorTable(ref Dictionary<LegacySdkError, string> inConvertReturnCodeTable)
+    {
+        inConvertReturnCodeTable[LegacySdkError.COMMUNICATION_ERROR] = "Communication error.";
+        inConvertReturnCodeTable[LegacySdkError.CALIBRATION_ERROR] = "Calibration error.";
+        inConvertReturnCodeTable[LegacySdkError.MEASURE_ZERO_ADJUST_ERROR] = "Zero adjustment error.";
+        inConvertReturnCodeTable[LegacySdkError.GET_MEAS_DATA_ERROR] = "Failed to get measurement data.";
+    }
+
+    protected override void InitCalStatusTable(ref Dictionary<_CMMISDK_CalStatus, int> inConvertCalibrationStatusTable)
+    {
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGUSER] = 0;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGDARK] = 1;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGWHITE] = 2;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGUNKNOWN] = 3;
+    }
+
+    protected override void InitDataTypeTable(ref Dictionary<Tuple<int, int>, _CMMISDK_DataType> inConvertDataTypeTable)
+    {
+        // A second component of -1 appears in every key here.
+        inConvertDataTypeTable[new(1, -1)] = _CMMISDK_DataType.CMMISDK_DataType_SPD_D50;
+        inConvertDataTypeTable[new(2, -1)] = _CMMISDK_DataType.CMMISDK_DataType_SPD_D65;
+    }
+
+    protected override LegacySdkError InitTestMeasurement(Dictionary<string, string> inParam, TestMeasurement inTest, MeasArea inMeasArea, MeasType inMeasType, MeasScie inMeasScie)
+    {
+        // Only flare is enabled among the optional test measurements, and data is spectral.
+        TestMeasCapability measCapability = new(measUV: false, measPhosphor: false, measFlare: true, measRef: false);
+
+        inTest.Initialize(inParam, measCapability, inMeasArea, inMeasType, inMeasScie, useSpectralData: true);
+        return LegacySdkError.NONE;
+    }
+}

@@ -1,0 +1,54 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+using System;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [EIR]Environment Information－Read Command
+	/// 反射測定用の環境条件コメント情報を読み出します。
+    /// </summary>
+    class EIR_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [EIR]ID値の取得
+        /// </summary>
+        public string Id => nameof(EIR_Command);
+
+        /// <summary>
+        /// [EIR]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 送信 Environment No.
+        /// </summary>
+        public IntCommandParameter Send_EnvironmentNo { get; } =
+            new IntCommandParameter()
+            {
+                Key = 2,
+                ValueFormat = "{0:000}",
+                ValueParser =
+                    (value) => value,
+            };
+
+        /// <summary>
+        /// 受信 Comment
+        /// </summary>
+        public VariableLengthStringCommandParameter Recv_Comment { get; } =
+            new VariableLengthStringCommandParameter()
+            {
+                Key = 3,
+                EndKeyDetector = EndKeyDetector,
+            };
+    }
+}

@@ -1,0 +1,53 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+using System;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [EIS]Environment Information－Set Command
+	/// 反射測定用の環境条件コメント情報を設定します。
+    /// </summary>
+    class EIS_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [EIS]ID値の取得
+        /// </summary>
+        public string Id => nameof(EIS_Command);
+
+        /// <summary>
+        /// [EIS]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 送信 Environment No.:
+        /// </summary>
+        public IntCommandParameter Send_EnvironmentNo { get; } =
+            new IntCommandParameter()
+            {
+                Key = 2,
+                ValueFormat = "{0:000}",
+                ValueParser =
+                    (value) => value,
+            };
+
+        /// <summary>
+        /// 送信 Comment (0-20 characters)
+        /// </summary>
+        public IntCommandParameter Send_Comment { get; } =
+            new IntCommandParameter()
+            {
+                Key = 3,
+            };
+    }
+}

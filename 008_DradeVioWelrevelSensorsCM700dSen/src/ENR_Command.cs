@@ -1,0 +1,44 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+using System;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [ENR]Environment No.－Read Command
+	/// 本装置に設定されている環境番号を読み出します。
+    /// </summary>
+    class ENR_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [ENR]ID値の取得
+        /// </summary>
+        public string Id => nameof(ENR_Command);
+
+        /// <summary>
+        /// [ENR]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 受信 Environment No.:
+        /// </summary>
+        public IntCommandParameter Recv_EnvironmentNo { get; } =
+            new IntCommandParameter()
+            {
+                Key = 2,
+                ValueFormat = "{0:000}",
+                ValueParser =
+                    (value) => value,
+            };
+    }
+}

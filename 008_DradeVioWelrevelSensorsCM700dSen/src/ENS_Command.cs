@@ -1,0 +1,44 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+using System;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [ENS]Environment No.－Set Command
+	/// 本装置に設定する環境番号 (ユーザー用）を選択します。
+    /// </summary>
+    class ENS_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [ENS]ID値の取得
+        /// </summary>
+        public string Id => nameof(ENS_Command);
+
+        /// <summary>
+        /// [ENS]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 送信 Environment No.
+        /// </summary>
+        public IntCommandParameter Send_EnvironmentNo { get; } =
+            new IntCommandParameter()
+            {
+                Key = 2,
+                ValueFormat = "{0:000}",
+                ValueParser =
+                    (value) => value,
+            };
+    }
+}

@@ -1,0 +1,32 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that reads the standby transfer time.
+    /// </summary>
+    internal class LPR_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// The value is an integer from 0 to 1800. The unit is defined by the instrument and is not
+        /// converted here.
+        /// </summary>
+        private readonly IntCommandParameter _standbyTransferTime = new IntCommandParameter("1800", "0", "pm", "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(6984);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public IntCommandParameter Recv_StandbyTransferTime => _standbyTransferTime;
+    }
+}

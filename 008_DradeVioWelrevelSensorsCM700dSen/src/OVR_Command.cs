@@ -1,0 +1,36 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that reads an on/off attribute as an enum. ATR_Command reads a flag the same way,
+    /// but as an integer from 0 to 1.
+    /// </summary>
+    internal class OVR_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// Off is "0" and On is "1". Any other reply has no matching argument.
+        /// </summary>
+        private readonly EnumCommandParameter<OVR_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVR_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
+        {
+            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.Off.ToString(), "0", OVR_OnOffAttributeEnum.Off),
+            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.On.ToString(), "1", OVR_OnOffAttributeEnum.On),
+        }, "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7094);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public EnumCommandParameter<OVR_OnOffAttributeEnum> Recv_OnOffAttribute => _onOffAttribute;
+    }
+}

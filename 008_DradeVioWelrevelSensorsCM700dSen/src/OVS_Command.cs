@@ -1,0 +1,36 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that writes the on/off attribute, which is the counterpart of OVR_Command.
+    /// </summary>
+    internal class OVS_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// These codes must match OVR_Command so that a value read and then written back is
+        /// unchanged.
+        /// </summary>
+        private readonly EnumCommandParameter<OVS_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVS_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
+        {
+            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.Off.ToString(), "0", OVS_OnOffAttributeEnum.Off),
+            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.On.ToString(), "1", OVS_OnOffAttributeEnum.On),
+        }, "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7148);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public EnumCommandParameter<OVS_OnOffAttributeEnum> Send_OnOffAttribute => _onOffAttribute;
+    }
+}

@@ -1,0 +1,48 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Reads reflectance data for the mode sent; it has the same shape as MDR_Command but its own
+    /// enum type for the mode.
+    /// </summary>
+    internal class RDR_Command : SerialCommandBase
+    {
+        internal string Id => "RDR";
+
+        internal string Info => string.Empty;
+
+        internal EnumCommandParameter<RDR_MeasCondModeEnum> Send_MeasCondMode
+        {
+            get
+            {
+                return this.send_MeasCondMode;
+            }
+        }
+
+        internal ResponseCommandParameter Recv_ResponseCode
+        {
+            get
+            {
+                return this.recv_ResponseCode;
+            }
+        }
+
+        /// <summary>
+        /// Received reflectance values as powered floats, one per array element.
+        /// </summary>
+        internal PoweredFloatCommandParameter[] Recv_Ref
+        {
+            get
+            {
+                return this.recv_Ref;
+            }
+        }
+
+        private readonly EnumCommandParameter<RDR_MeasCondModeEnum> send_MeasCondMode;
+
+        private readonly ResponseCommandParameter recv_ResponseCode;
+
+        private readonly PoweredFloatCommandParameter[] recv_Ref;
+    }
+}

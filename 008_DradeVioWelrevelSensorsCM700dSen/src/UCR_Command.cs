@@ -1,0 +1,212 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// [UCR]User Calibration Data－Read Command
+	/// ユーザーキャリブレーションデータを読み出します。
+    /// </summary>
+    class UCR_Command
+         : SerialCommandBase
+    {
+        /// <summary>
+        /// [UCR]ID値の取得
+        /// </summary>
+        public string Id => nameof(UCR_Command);
+
+        /// <summary>
+        /// [UCR]情報値の取得
+        /// </summary>
+        public string Info => string.Empty;
+
+        /// <summary>
+        /// 受信 The response code.
+        /// </summary>
+        public ResponseCommandParameter Recv_ResponseCode { get; } =
+            new ResponseCommandParameter()
+            {
+                Key = 1,
+            };
+
+        /// <summary>
+        /// 送信 Measurement Condition Area: 
+        /// </summary>
+        public EnumCommandParameter<UCR_MeasCondAreaEnum> Send_MeasCondArea { get; } =
+            new EnumCommandParameter<UCR_MeasCondAreaEnum>()
+            {
+                Key = 2,
+            };
+
+        /// <summary>
+        /// 受信 User calibration coefficient: ~占7桁 Format: ±xxxxxE±X
+        /// </summary>
+        public PoweredFloatCommandParameter[] Recv_UserCalData { get; } =
+            new PoweredFloatCommandParameter[31]
+            {
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 3,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 4,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 5,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 6,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 7,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 8,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 9,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 10,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 11,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 12,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 13,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 14,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 15,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 16,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 17,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 18,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 19,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 20,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 21,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 22,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 23,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 24,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 25,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 26,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 27,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 28,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 29,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 30,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 31,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 32,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+                new PoweredFloatCommandParameter()
+                {
+                    Key = 33,
+                    ValueFormat = "{0:+0.00000E+0}",
+                },
+            };
+
+        /// <summary>
+        /// 送信 Measurement Condition Mode: 
+        /// </summary>
+        public EnumCommandParameter<UCR_MeasCondModeEnum> Send_MeasCondMode { get; } =
+            new EnumCommandParameter<UCR_MeasCondModeEnum>()
+            {
+                Key = 34,
+            };
+    }
+}

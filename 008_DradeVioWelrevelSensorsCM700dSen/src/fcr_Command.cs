@@ -1,0 +1,31 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+    /// <summary>
+    /// Command that reads the flash count.
+    /// </summary>
+    internal class fcr_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
+
+        /// <summary>
+        /// The upper and lower bounds are both "1", so 1 is the only value in range.
+        /// </summary>
+        private readonly IntCommandParameter _flashCount = new IntCommandParameter("1", "1", "pm", "No", false, false, false);
+
+        public string Id
+        {
+            get
+            {
+                return IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7386);
+            }
+        }
+
+        public string Info => string.Empty;
+
+        public ResponseCommandParameter Recv_ResponseCode => _responseCode;
+
+        public IntCommandParameter Recv_FlashCount => _flashCount;
+    }
+}

@@ -1,0 +1,28 @@
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
+{
+	/// <summary>
+	/// Command "zcr" runs zero calibration and uses the same parameter layout as "mes", so changes
+	/// to one usually need matching changes to the other.
+	/// </summary>
+	internal class zcr_Command : SerialCommandBase
+	{
+		private readonly PoweredFloatCommandParameter[] reflectance = PoweredFloatCommandParameter.generate_PowerArray(-5m, 5m, 0.001m, 36, 1m);
+
+		private readonly IntCommandParameter specularComponent = new IntCommandParameter(0m, 2uL, 1uL);
+
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter();
+
+		public string Id => "zcr";
+
+		public string Info => string.Empty;
+
+		internal PoweredFloatCommandParameter[] Recv_Ref => reflectance;
+
+		public IntCommandParameter Send_SpecularComponent => specularComponent;
+
+		public ResponseCommandParameter Recv_ResponseCode => responseCode;
+	}
+}

@@ -1,0 +1,18 @@
+namespace DradeVio.NewCMSA.Core
+{
+    /// <summary>
+    /// On/OffEnum
+    /// </summary>
+    public enum OnOFFEnum
+    {
+        /// <summary>
+        /// Off
+        /// </summary>
+        Off,
+
+        /// <summary>
+        /// On
+        /// </summary>
+        On
+    };
+}

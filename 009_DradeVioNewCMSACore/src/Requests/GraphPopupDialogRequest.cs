@@ -1,0 +1,26 @@
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.ColorDifference;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Nx.CanvasItem;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.NewCMSA.Core.Extensions;
+
+
+namespace DradeVio.NewCMSA.Core.Requests
+{
+    public class GraphPopupDialogRequest : IWelrevelRequest
+    {
+        /// <summary>
+        /// CanvasItemModel is settable so the handler can return an updated model. The category is
+        /// fixed for the lifetime of the request.
+        /// </summary>
+        public GraphPopupDialogRequest(ICanvasItemModel canvasItemModel, TwoAxisGraphCategoryEnum twoAxisGraphCategoryEnum)
+        {
+            CanvasItemModel = canvasItemModel;
+            TwoAxisGraphCategoryEnum = twoAxisGraphCategoryEnum;
+        }
+
+        public ICanvasItemModel CanvasItemModel { get; set; }
+        public TwoAxisGraphCategoryEnum TwoAxisGraphCategoryEnum { get; }
+    }
+}

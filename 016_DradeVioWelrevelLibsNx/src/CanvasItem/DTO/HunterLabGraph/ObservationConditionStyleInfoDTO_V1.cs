@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+
+using DradeVio.Welrevel.Libs.Core.DTO;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.HunterLabGraph
+{
+    /// <summary>
+    /// Holds the same three marker style sets as the LabGraph class, with the same JSON names,
+    /// stored as parallel key and value lists.
+    /// </summary>
+    [JsonObject("ObservationConditionStyleInfo")]
+    public class ObservationConditionStyleInfoDTO_V1 : IObservationConditionStyleInfoDTO, IWelrevelSerializable
+    {
+        #region IObservationConditionStyleInfoDTO members
+        /// <summary>
+        /// Entry i of each Key list pairs with entry i of the matching Value list, so both lists
+        /// must keep the same length and order.
+        /// </summary>
+        [JsonProperty("SampleMarkerStyleInfoKey")]
+        public IList<IGroupTraitDTO> SampleMarkerStyleInfoKey { get; set; }
+
+        [JsonProperty("SampleMarkerStyleInfoValue")]
+        public IList<IMarkerSeriesStyleInfoDTO> SampleMarkerStyleInfoValue { get; set; }
+
+        [JsonProperty("TargetMarkerStyleInfoKey")]
+        public IList<IGroupTraitDTO> TargetMarkerStyleInfoKey { get; set; }
+
+        [JsonProperty("TargetMarkerStyleInfoValue")]
+        public IList<IMarkerSeriesStyleInfoDTO> TargetMarkerStyleInfoValue { get; set; }
+
+        [JsonProperty("UnselectedSampleMarkerStyleInfoKey")]
+        public IList<IGroupTraitDTO> UnselectedSampleMarkerStyleInfoKey { get; set; }
+
+        [JsonProperty("UnselectedSampleMarkerStyleInfoValue")]
+        public IList<IMarkerSeriesStyleInfoDTO> UnselectedSampleMarkerStyleInfoValue { get; set; }
+
+        /// <summary>
+        /// Version is ignored by JSON and fixed at 1, so it is never read from stored data.
+        /// </summary>
+        private readonly int _version = 1;
+        [JsonIgnore]
+        public int Version => _version;
+
+        /// <summary>
+        /// Each collection is converted once, so its keys and values come from the same snapshot
+        /// and stay paired.
+        /// </summary>
+        public ObservationConditionStyleInfoDTO_V1(
+            MarkerSeriesStyleInfoCollection targetMarkerStyleInfo, 
+            MarkerSeriesStyleInfoCollection sampleMarkerStyleInfo, 
+            MarkerSeriesStyleInfoCollection unselectedSampleMarkerStyleInfo)
+        {
+            var target = targetMarkerStyleInfo.ToDTO();
+            TargetMarkerStyleInfoKey = new List<IGroupTraitDTO>(target.Keys);
+            TargetMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(target.Values);
+
+            var sample = sampleMarkerStyleInfo.ToDTO();
+            SampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(sample.Keys);
+            SampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(sample.Values);
+
+            var unselected = unselectedSampleMarkerStyleInfo.ToDTO();
+            UnselectedSampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(unselected.Keys);
+            UnselectedSampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(unselected.Values);
+        }
+        #endregion IObservationConditionStyleInfoDTO members
+    }
+}

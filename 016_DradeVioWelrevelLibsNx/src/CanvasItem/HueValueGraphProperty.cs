@@ -1,0 +1,758 @@
+using System;
+using System.Drawing;
+using DradeVio.Welrevel.Libs.Core.QC;
+using DradeVio.Welrevel.Libs.Gui.CanvasElements;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Runtime;
+using Convert = System.Convert;
+using FontFamily = DradeVio.Welrevel.Libs.Infrastructure.WelrevelFont;
+
+namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
+{
+    public partial class HueValueGraphProperty : ApplicableBase
+    {
+        #region MetaData
+
+        private HueValueGraphModel _hueValueGraphModel;
+        private DataTree _dataTree;
+        private SessionInfo _sessionInfo;
+        #endregion
+
+        #region ctor
+
+        /// <summary>
+        /// Nothing is held while suspended; all refreshing happens in Resume.
+        /// </summary>
+        public override void Suspend()
+        {
+        }
+
+        /// <summary>
+        /// Redraws the graph from the stored data tree and session each time the panel resumes, so
+        /// the chart reflects settings applied since the last redraw.
+        /// </summary>
+        public override void Resume()
+        {
+            _hueValueGraphModel.UpdateData(_dataTree, _sessionInfo);
+        }
+
+        /// <summary>
+        /// Builds every setting from the current model values. Each setter lambda writes straight
+        /// back into the same model object, so applying a property changes the model passed in
+        /// here. Construction order matters: the tick-spacing ceilings read the manual min and max
+        /// properties, so those are created first inside each axis method.
+        /// </summary>
+        public HueValueGraphProperty(HueValueGraphModel graph, DataTree dataTree, SessionInfo sessionInfo)
+        {
+            _hueValueGraphModel = graph;
+            _dataTree = dataTree;
+            _sessionInfo = sessionInfo;
+
+            // Three child panels are added per group, in target, sample, unselected order, so
+            // every group gets its own marker settings. An empty group list simply yields no
+            // marker panels.
+            foreach (var g in graph.GroupList)
+            {
+                Children.Add(new SeriesTargetProperty(g, graph));
+                Children.Add(new SeriesSampleProperty(g, graph));
+                Children.Add(new SeriesUnselectedSampleProperty(g, graph));
+            }
+
+            CreateDisplayProperty(graph); 
+            CreateAxisXProperty(graph); 
+            CreateAxisYProperty(graph); 
+            CreateOthersProperty(graph);
+
+            // Runs after all children and properties exist, so the registration sees the full set.
+            AddChildrenProperty(Children);
+
+            // The message id is the caption shown when X validation fails. It is checked together
+            // with Y when settings are applied.
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo("IDS_LIBS_WINDOW_TITLE_CANVAS_ITEM_XVALIDATION", ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo("IDS_LIBS_WINDOW_TITLE_CANVAS_ITEM_YVALIDATION", ValidateAxisYProperty));
+        }
+
+        /// <summary>
+        /// Checks the X axis as a whole: the auto flags for min, max and tick spacing, together
+        /// with the manual values. The manual numbers are read from the current edit values, so
+        /// unapplied input is what gets checked. Any failure text comes back through errmsg.
+        /// </summary>
+        public void ValidateAxisXProperty(object obj, out string errmsg)
+        {
+            GraphDataUtil.ValidateAxisProperty(AxisScaleXMinAuto.Value, AxisScaleXMaxAuto.Value,
+                AxisScaleXMainScaleAuto.Value, AxisScaleXMinManualValue.Value.EditValue,
+                AxisScaleXMaxManualValue.Value.EditValue, AxisScaleXMainScaleManualValue.Value.EditValue, out errmsg);
+        }
+
+        /// <summary>
+        /// Same check as for X, applied to the Y axis settings.
+        /// </summary>
+        public void ValidateAxisYProperty(object obj, out string errmsg)
+        {
+            GraphDataUtil.ValidateAxisProperty(AxisScaleYMinAuto.Value, AxisScaleYMaxAuto.Value,
+                AxisScaleYMainScaleAuto.Value, AxisScaleYMinManualValue.Value.EditValue,
+                AxisScaleYMaxManualValue.Value.EditValue, AxisScaleYMainScaleManualValue.Value.EditValue, out errmsg);
+        }
+
+        #endregion
+
+        #region Graph表示条件
+
+        private ApplicableProperty<bool> gco;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION","IDS_LIBS_NX_GRAPH_DISPLAY_ALL_SAMPLE")]
+        public ApplicableProperty<bool> DisplayAllSample
+        {
+            get { return gco; }
+            private set { gco = value; }
+        }
+
+        private ApplicableProperty<bool> gcp;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION","IDS_LIBS_NX_GRAPH_DISPLAY_GRID")]
+        public ApplicableProperty<bool> GridVisible
+        {
+            get { return gcp; }
+            private set { gcp = value; }
+        }
+
+        private ApplicableProperty<bool> gcq;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION", "IDS_LIBS_NX_GRAPH_DISPLAY_LEGEND")]
+        public ApplicableProperty<bool> LegendVisible
+        {
+            get { return gcq; }
+            private set { gcq = value; }
+        }
+
+        #endregion
+
+        #region X表示条件
+
+        private ApplicableProperty<bool> gcr;
+
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE")]
+        public ApplicableProperty<bool> AxisTitleXVisible
+        {
+            get { return gcr; }
+            private set { gcr = value; }
+        }
+
+        private ApplicableProperty<WelrevelEditableText> gcs;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
+        public ApplicableProperty<WelrevelEditableText> AxisTitleX
+        {
+            get { return gcs; }
+            private set { gcs = value; }
+        }
+
+        private ApplicableProperty<FontFamily> gct;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
+        public ApplicableProperty<FontFamily> AxisTitleXFont
+        {
+            get { return gct; }
+            private set { gct = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gcu;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR")]
+        public ApplicableProperty<WelrevelColor> AxisTitleXColor
+        {
+            get { return gcu; }
+            private set { gcu = value; }
+        }
+
+        private ApplicableProperty<bool> gcv;
+
+        [WelrevelCategory( "IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO")]
+        public ApplicableProperty<bool> AxisScaleXMinAuto
+        {
+            get { return gcv; }
+            private set { gcv = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gcw;
+
+        [WelrevelCategory( "IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMinManualValue
+        {
+            get { return gcw; }
+            private set { gcw = value; }
+        }
+
+        private ApplicableProperty<bool> gcx;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO")]
+        public ApplicableProperty<bool> AxisScaleXMaxAuto
+        {
+            get { return gcx; }
+            private set { gcx = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gcy;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMaxManualValue
+        {
+            get { return gcy; }
+            private set { gcy = value; }
+        }
+
+        private ApplicableProperty<bool> gcz;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO")]
+        public ApplicableProperty<bool> AxisScaleXMainScaleAuto
+        {
+            get { return gcz; }
+            private set { gcz = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gda;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMainScaleManualValue
+        {
+            get { return gda; }
+            private set { gda = value; }
+        }
+
+        private ApplicableProperty<bool> gdb;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE")]
+        public ApplicableProperty<bool> AxisScaleXSubScaleVisible
+        {
+            get { return gdb; }
+            private set { gdb = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gdc;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisXDecimalPlace
+        {
+            get { return gdc; }
+            private set { gdc = value; }
+        }
+
+        #endregion
+
+        #region Y表示条件
+
+        private ApplicableProperty<bool> gdd;
+
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE")]
+        public ApplicableProperty<bool> AxisTitleYVisible
+        {
+            get { return gdd; }
+            private set { gdd = value; }
+        }
+
+        private ApplicableProperty<WelrevelEditableText> gde;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
+        public ApplicableProperty<WelrevelEditableText> AxisTitleY
+        {
+            get { return gde; }
+            private set { gde = value; }
+        }
+
+        private ApplicableProperty<FontFamily> gdf;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
+        public ApplicableProperty<FontFamily> AxisTitleYFont
+        {
+            get { return gdf; }
+            private set { gdf = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gdg;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR")]
+        public ApplicableProperty<WelrevelColor> AxisTitleYColor
+        {
+            get { return gdg; }
+            private set { gdg = value; }
+        }
+
+        private ApplicableProperty<bool> gdh;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO")]
+        public ApplicableProperty<bool> AxisScaleYMinAuto
+        {
+            get { return gdh; }
+            private set { gdh = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gdi;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMinManualValue
+        {
+            get { return gdi; }
+            private set { gdi = value; }
+        }
+
+        private ApplicableProperty<bool> gdj;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO")]
+        public ApplicableProperty<bool> AxisScaleYMaxAuto
+        {
+            get { return gdj; }
+            private set { gdj = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gdk;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMaxManualValue
+        {
+            get { return gdk; }
+            private set { gdk = value; }
+        }
+
+        private ApplicableProperty<bool> gdl;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO")]
+        public ApplicableProperty<bool> AxisScaleYMainScaleAuto
+        {
+            get { return gdl; }
+            private set { gdl = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gdm;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMainScaleManualValue
+        {
+            get { return gdm; }
+            private set { gdm = value; }
+        }
+
+        private ApplicableProperty<bool> gdn;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE")]
+        public ApplicableProperty<bool> AxisScaleYSubScaleVisible
+        {
+            get { return gdn; }
+            private set { gdn = value; }
+        }
+
+        private ApplicableProperty<WelrevelNumericalValue> gdo;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE")]
+        public ApplicableProperty<WelrevelNumericalValue> AxisYDecimalPlace
+        {
+            get { return gdo; }
+            private set { gdo = value; }
+        }
+
+        #endregion
+
+        #region その他
+
+        private ApplicableProperty<bool> gdp;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_VISIBLE")]
+        public ApplicableProperty<bool> TitleVisible
+        {
+            get { return gdp; }
+            private set { gdp = value; }
+        }
+
+        private ApplicableProperty<WelrevelEditableText> gdq;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_TEXT")]
+        public ApplicableProperty<WelrevelEditableText> Title
+        {
+            get { return gdq; }
+            private set { gdq = value; }
+        }
+
+        private ApplicableProperty<FontFamily> gdr;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_FONT")]
+        public ApplicableProperty<FontFamily> TitleFont
+        {
+            get { return gdr; }
+            private set { gdr = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gds;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_COLOR")]
+        public ApplicableProperty<WelrevelColor> TitleColor
+        {
+            get { return gds; }
+            private set { gds = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gdt;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_BACKGROUND", "IDS_LIBS_NX_GRAPH_BACKGROUND_COLOR")]
+        public ApplicableProperty<WelrevelColor> BackGroundColor
+        {
+            get { return gdt; }
+            private set { gdt = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gdu;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_PANE", "IDS_LIBS_NX_GRAPH_PANE_COLOR")]
+        public ApplicableProperty<WelrevelColor> PaneBackGroundColor
+        {
+            get { return gdu; }
+            private set { gdu = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gdv;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_PANE", "IDS_LIBS_NX_GRAPH_PANE_BORDER_COLOR")]
+        public ApplicableProperty<WelrevelColor> PaneBorderColor
+        {
+            get { return gdv; }
+            private set { gdv = value; }
+        }
+
+        private ApplicableProperty<WelrevelColor> gdw;
+
+        [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_GRID", "IDS_LIBS_NX_GRAPH_PANE_GRID_COLOR")]
+        public ApplicableProperty<WelrevelColor> PaneGridColor
+        {
+            get { return gdw; }
+            private set { gdw = value; }
+        }
+
+        #endregion
+
+        #region CreatePropertyMethod
+
+        private void CreateDisplayProperty(HueValueGraphModel graph)
+        {
+            AddProperty(DisplayAllSample =
+                new ApplicableProperty<bool>(graph.AllSampleVisible, b => graph.AllSampleVisible = b));
+            AddProperty(GridVisible = new ApplicableProperty<bool>(graph.GridVisible, b => graph.GridVisible = b));
+            AddProperty(LegendVisible =
+                new ApplicableProperty<bool>(graph.LegendLabel.Label.Visible, b => graph.LegendLabel.Label.Visible = b));
+            
+        }
+
+        private void CreateAxisXProperty(HueValueGraphModel graph)
+        {
+            // Both manual limits share this range. Min and max are bounded separately, so their
+            // order is only enforced by validation.
+            int xMinimumValue = -20000;
+            int xMaximumValue = 20000;
+            // Upper bound for the axis label decimal places, matching the four-decimal spin
+            // increment used for the scale values.
+            int xDecimalMax = 4;
+
+            AddProperty(AxisTitleXVisible =
+                new ApplicableProperty<bool>(graph.AxisTitleX.Label.Visible,
+                    b => graph.AxisTitleX.Label.Visible = b));
+            AddProperty(AxisTitleX = new ApplicableProperty<WelrevelEditableText>(
+                new WelrevelEditableText(graph.AxisTitleX.Label.Text, GraphDataUtil.TextMaxLength,
+                    GraphDataUtil.TextWidth, true), s => graph.AxisTitleX.Label.Text = s.Value));
+            AddProperty(AxisTitleXColor =
+                new ApplicableProperty<WelrevelColor>(graph.AxisTitleX.Label.Color,
+                    c => graph.AxisTitleX.Label.Color = c));
+
+            // The model keeps the family name, style, weight and size separately. They are merged
+            // into one font for editing and split back on apply, so style and weight pass through
+            // the HtFont converters in both directions.
+            AddProperty(AxisTitleXFont = new ApplicableProperty<FontFamily>(new FontFamily(
+                new System.Drawing.FontFamily(graph.AxisTitleX.Label.Font.Font),
+                HtFont.ConvertHtFontStyleToFontStyle(graph.AxisTitleX.Label.Font.Style,
+                    graph.AxisTitleX.Label.Font.Weight),
+                (float) graph.AxisTitleX.Label.Font.SizeInPoints), f =>
+            {
+                // Only the family name is stored, so the family object itself is not kept by the
+                // model.
+                graph.AxisTitleX.Label.Font.Font = f.FontFamily.Name;
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out HtFontStyle fontStyle,
+                    out HtFontweight fontweight);
+                graph.AxisTitleX.Label.Font.Style = fontStyle;
+                graph.AxisTitleX.Label.Font.Weight = fontweight;
+                graph.AxisTitleX.Label.Font.SizeInPoints = f.FontSize;
+            }));
+            AddProperty(AxisScaleXMinAuto = new ApplicableProperty<bool>(graph.AxisX.Min.Auto,
+                b => graph.AxisX.Min.Auto = b));
+            // The edit value is converted to double on apply because the model stores manual
+            // limits as double.
+            AddProperty(AxisScaleXMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisX.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = xMinimumValue,
+                    MaxValue = xMaximumValue,
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.AxisX.Min.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleXMaxAuto = new ApplicableProperty<bool>(graph.AxisX.Max.Auto,
+                b => graph.AxisX.Max.Auto = b));
+            AddProperty(AxisScaleXMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisX.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = xMinimumValue,
+                    MaxValue = xMaximumValue,
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.AxisX.Max.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleXMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleX.MainScale.GridSpacing.Auto,
+                b => graph.ScaleX.MainScale.GridSpacing.Auto = b));
+            // The manual tick-spacing ceiling is fixed here from the manual min and max read at
+            // construction, so it must come after both are created. Example: min -10 and max 90
+            // give a ceiling of 100. Editing min or max afterwards does not move this ceiling;
+            // only the X validation checks the final combination. The floor of 0.0001 matches the
+            // four-decimal increment, so zero or negative spacing can never be entered.
+            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue,
+                    GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = .0001m,
+                    MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) -
+                               Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.ScaleX.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleXSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleXVisible,
+                b => graph.SubScaleXVisible = b));
+            // Decimal places are stored as an int, hence ToInt32 on apply. The range is 0 to 4
+            // inclusive.
+            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement)
+                {
+                    MinValue = 0,
+                    MaxValue = xDecimalMax,
+                    Mask = GraphDataUtil.DecimalPlaceSpinEditMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, i => graph.AxisX.DecimalPlace = Convert.ToInt32(i.EditValue)));
+        }
+
+        private void CreateAxisYProperty(HueValueGraphModel graph)
+        {
+            // Same range as the X axis, so both axes accept identical manual limits.
+            int yMinimumValue = -20000;
+            int yMaximumValue = 20000;
+            int yDecimalMax = 4;
+
+
+            AddProperty(AxisTitleYVisible =
+                new ApplicableProperty<bool>(graph.AxisTitleY.Label.Visible,
+                    b => graph.AxisTitleY.Label.Visible = b));
+            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelEditableText>(
+                new WelrevelEditableText(graph.AxisTitleY.Label.Text, GraphDataUtil.TextMaxLength,
+                    GraphDataUtil.TextWidth, true), s => graph.AxisTitleY.Label.Text = s.Value));
+            AddProperty(AxisTitleYColor =
+                new ApplicableProperty<WelrevelColor>(graph.AxisTitleY.Label.Color,
+                    c => graph.AxisTitleY.Label.Color = c));
+            // Same font round trip as the X title: the family name plus style, weight and point
+            // size are rebuilt into one font and split back on apply.
+            AddProperty(AxisTitleYFont = new ApplicableProperty<FontFamily>(new FontFamily(
+                new System.Drawing.FontFamily(graph.AxisTitleY.Label.Font.Font),
+                HtFont.ConvertHtFontStyleToFontStyle(graph.AxisTitleY.Label.Font.Style,
+                    graph.AxisTitleY.Label.Font.Weight),
+                (float) graph.AxisTitleY.Label.Font.SizeInPoints), f =>
+            {
+                graph.AxisTitleY.Label.Font.Font = f.FontFamily.Name;
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out HtFontStyle fontStyle,
+                    out HtFontweight fontweight);
+                graph.AxisTitleY.Label.Font.Style = fontStyle;
+                graph.AxisTitleY.Label.Font.Weight = fontweight;
+                graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
+            }));
+            AddProperty(AxisScaleYMinAuto = new ApplicableProperty<bool>(graph.AxisY.Min.Auto,
+                b => graph.AxisY.Min.Auto = b));
+            AddProperty(AxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = yMinimumValue,
+                    MaxValue = yMaximumValue,
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.AxisY.Min.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleYMaxAuto = new ApplicableProperty<bool>(graph.AxisY.Max.Auto,
+                b => graph.AxisY.Max.Auto = b));
+            AddProperty(AxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = yMinimumValue,
+                    MaxValue = yMaximumValue,
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.AxisY.Max.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleY.MainScale.GridSpacing.Auto,
+                b => graph.ScaleY.MainScale.GridSpacing.Auto = b));
+            // The manual tick-spacing ceiling is fixed here from the manual Y min and max read at
+            // construction, so this must follow both. Example: min 0 and max 50 give a ceiling of
+            // 50. If the stored max is not above the stored min, the ceiling falls below the
+            // 0.0001 floor. Later edits to min or max leave this ceiling unchanged.
+            AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue,
+                    GraphDataUtil.SpinEditFourDecimalPointIncrement)
+                {
+                    MinValue = .0001m,
+                    MaxValue = (decimal)(Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue) -
+                               Convert.ToDouble(AxisScaleYMinManualValue.Value.EditValue)),
+                    Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, d => graph.ScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleYSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleYVisible,
+                b => graph.SubScaleYVisible = b));
+            AddProperty(AxisYDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(
+                new WelrevelNumericalValue(graph.AxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement)
+                {
+                    MinValue = 0,
+                    MaxValue = yDecimalMax,
+                    Mask = GraphDataUtil.DecimalPlaceSpinEditMask,
+                    Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth,
+                }, i => graph.AxisY.DecimalPlace = Convert.ToInt32(i.EditValue)));
+        }
+
+        private void CreateOthersProperty(HueValueGraphModel graph)
+        {
+            AddProperty(TitleVisible = new ApplicableProperty<bool>(graph.Title.Label.Visible,
+                b => graph.Title.Label.Visible = b));
+            AddProperty(Title = new ApplicableProperty<WelrevelEditableText>(
+                new WelrevelEditableText(graph.Title.Label.Text, GraphDataUtil.TextMaxLength, GraphDataUtil.TextWidth,
+                    true), s => graph.Title.Label.Text = s.Value));
+            AddProperty(TitleColor =
+                new ApplicableProperty<WelrevelColor>(graph.Title.Label.Color, c => graph.Title.Label.Color = c));
+            // Same font round trip as the axis titles.
+            AddProperty(TitleFont = new ApplicableProperty<FontFamily>(
+                new FontFamily(new System.Drawing.FontFamily(graph.Title.Label.Font.Font),
+                    HtFont.ConvertHtFontStyleToFontStyle(graph.Title.Label.Font.Style, graph.Title.Label.Font.Weight),
+                    (float) graph.Title.Label.Font.SizeInPoints), f =>
+                {
+                    graph.Title.Label.Font.Font = f.FontFamily.Name;
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out HtFontStyle fontStyle,
+                        out HtFontweight fontweight);
+                    graph.Title.Label.Font.Style = fontStyle;
+                    graph.Title.Label.Font.Weight = fontweight;
+                    graph.Title.Label.Font.SizeInPoints = f.FontSize;
+                }));
+            // The background colours are wrapped with extra flags, unlike the border and grid
+            // colours, which take the model colour as it stands.
+            AddProperty(BackGroundColor =
+                new ApplicableProperty<WelrevelColor>(new WelrevelColor(graph.BackGround.BackColor, true, true), c =>
+                    graph.BackGround.BackColor = c));
+            AddProperty(PaneBackGroundColor =
+                new ApplicableProperty<WelrevelColor>(new WelrevelColor(graph.Pane.BackColor, true, true),
+                    c => graph.Pane.BackColor = c));
+            AddProperty(PaneBorderColor =
+                new ApplicableProperty<WelrevelColor>(graph.Pane.BorderColor, c => graph.Pane.BorderColor = c));
+            AddProperty(
+                PaneGridColor = new ApplicableProperty<WelrevelColor>(graph.GridColor, c => graph.GridColor = c));
+        }
+
+        #endregion
+        
+        #region SeriesProperty
+
+        public partial class SeriesTargetProperty : ChildPropertyBase
+        {
+            public override void Suspend()
+            {
+            }
+
+            #region ターゲット
+
+            private readonly ApplicableProperty<WelrevelColor> gdx;
+
+            /// <summary>
+            /// ターゲットマーカーの色プロパティ
+            /// </summary>
+            [WelrevelCategory( "IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
+            public ApplicableProperty<WelrevelColor> TargetMarkerColorProperty => gdx;
+            
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gdy;
+            /// <summary>
+            /// ターゲットマーカーの種類プロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
+            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> TargetMarkerTypeProperty => gdy;
+            
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gdz;
+            /// <summary>
+            /// ターゲットマーカーの大きさプロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
+            public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty =>
+                gdz;
+            #endregion
+        }
+
+        public partial class SeriesSampleProperty : ChildPropertyBase
+        {
+            public override void Suspend()
+            {
+            }
+
+            #region サンプル
+
+            private readonly ApplicableProperty<WelrevelColor> ged;
+
+            /// <summary>
+            /// サンプルマーカーの色プロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
+            public ApplicableProperty<WelrevelColor> SampleMarkerColorProperty => ged;
+            
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gee;
+            /// <summary>
+            /// サンプルマーカーの種類プロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
+            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> SampleMarkerTypeProperty => gee;
+            
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gef;
+            /// <summary>
+            /// サンプルマーカーの大きさプロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
+            public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty =>
+                gef;
+            #endregion
+        }
+
+        public partial class SeriesUnselectedSampleProperty : ChildPropertyBase
+        {
+            public override void Suspend()
+            {
+            }
+
+            #region サンプル
+
+            private readonly ApplicableProperty<WelrevelColor> gej;
+
+            /// <summary>
+            /// 非選択サンプルマーカーの色プロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
+            public ApplicableProperty<WelrevelColor> UnselectedSampleMarkerColorProperty => gej;
+            
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gek;
+            /// <summary>
+            /// 非選択サンプルマーカーの種類プロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
+            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> UnselectedSampleMarkerTypeProperty =>
+                gek;
+            
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gel;
+            /// <summary>
+            /// 非選択サンプルマーカーの大きさプロパティ
+            /// </summary>
+            [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE",
+                "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
+            public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>
+                UnselectedSampleMarkerSizeProperty => gel;
+            #endregion
+        }
+
+        #endregion
+    }
+}

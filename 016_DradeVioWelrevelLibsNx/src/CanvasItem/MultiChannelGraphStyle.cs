@@ -1,0 +1,40 @@
+using DradeVio.Welrevel.Libs.Gui.CanvasElements;
+using DradeVio.Welrevel.Libs.Infrastructure;
+
+namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
+{
+    public partial class MultiChannelGraphStyle : ICanvasItemStyle
+    {
+        private readonly CanvasItemCode _itemCode;
+        private readonly string _itemIconStyleId;
+        private readonly string _itemCustomStyleId;
+        private readonly string _displayString;
+        private readonly CanvasObjectType _canvasObjectType;
+
+        /// <summary>
+        /// All values are fixed when the instance is built, so the display string keeps the
+        /// language active at that moment and does not follow a later language change.
+        /// </summary>
+        public MultiChannelGraphStyle()
+        {
+            // IconStyleId is not defined in this file and so comes from another part of this
+            // partial class.
+            _itemCode = CanvasItemCode.MultiChannelGraph;
+            _itemIconStyleId = IconStyleId;
+            _itemCustomStyleId = "CustomStyle_MultiChannelGraph";
+            _displayString = TheGlobalization.Default.T(IDs.MultiChannelGraph);
+            _canvasObjectType = CanvasObjectType.MeasureItem;
+
+        }
+        
+        public CanvasItemCode ItemId => _itemCode;
+
+        public string ItemIconStyleId => _itemIconStyleId;
+
+        public string ItemCustomStyleId => _itemCustomStyleId;
+
+        public string DisplayString => _displayString;
+
+        public CanvasObjectType ObjectType => _canvasObjectType;
+    }
+}

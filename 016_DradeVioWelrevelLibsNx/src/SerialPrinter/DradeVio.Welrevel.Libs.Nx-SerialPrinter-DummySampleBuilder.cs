@@ -1,0 +1,19 @@
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
+using DradeVio.Welrevel.Libs.Core.Configuration;
+using DradeVio.Welrevel.Libs.Nx.MeasuredDataBuilder;
+using DradeVio.Welrevel.Libs.Core.Device;
+
+namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
+{
+    /// <summary>
+    /// Test builder that adds nothing to SampleBuilder; it only narrows the constructor to a
+    /// MeasuredDataBuilderForTest.
+    /// </summary>
+    public class DummySampleBuilder : SampleBuilder
+    {
+        public DummySampleBuilder(MeasuredDataBuilderForTest builder) : base(builder)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DradeVio.Welrevel.Libs.Runtime
+{
+	/// <summary>
+	/// Selects which caller is running calibration, QC or UV adjustment.
+	/// </summary>
+	public enum CalibrationUser
+	{
+		QC,
+		UvAdjustment,
+	}
+}

@@ -1,0 +1,478 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DradeVio.Welrevel.InfraGetter;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Configure;
+using DradeVio.Welrevel.Libs.Core.Eq;
+using DradeVio.Welrevel.Libs.Core.MeasurementBlock;
+using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Core.QC;
+using DradeVio.Welrevel.Libs.Core.UV;
+using DradeVio.Welrevel.Libs.Infrastructure.Messages;
+using DradeVio.Welrevel.Libs.Infrastructure.Messages.Requests;
+using DradeVio.Welrevel.Libs.Infrastructure.Messages.Responses;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.DeviceCommunication;
+using DradeVio.Welrevel.Libs.Sensor.Exceptions;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
+using DradeVio.Welrevel.Libs.Sensor.SerialPort;
+using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.DataParser;
+using MethodTimer;
+using Newtonsoft.Json;
+using Prism.Mvvm;
+using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
+
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    public abstract partial class AbstractCM2600dSeries : BindableBase, ISensor, IDisposable
+    {
+        /// <summary>
+        /// 測定範囲外のエラーが発生するコードリスト
+        /// </summary>
+        public static readonly IList<string> MeasurementOutOfRangeCodes = new List<string>
+        {
+            "3002", "3102", "3202", "3302", "3402", "5000", "5002", "5400", "5404", "5500", "6000",
+        };
+
+        #region Commands
+        /// <summary>
+        /// Receive timeout, in milliseconds, used when no command-specific timeout is given.
+        /// </summary>
+        protected const int DEFAULT_RECEIVE_TIMEOUT_MSEC = 5000;
+        #endregion Commands
+
+        #region Field
+        #region Table
+        /// <summary>
+        /// GG output parameters keyed by specular component and measurement area.
+        /// </summary>
+        internal Dictionary<(CM2600dConst.CM2600dSpecularComponentEnum, CM2600dConst.CM2600dMeasurementAreaEnum), IGGOutputParameter>
+            _ggParameterConditionList;
+        /// <summary>
+        /// Sample table cache keyed by (environment, number). The key is the same pair that
+        /// GetEnvironmentAndSampleNumber produces from a packed number, so both must keep the
+        /// factor of 10000.
+        /// </summary>
+        private Dictionary<(int environment, int number), SDR_Command> _sampleTable;
+
+        /// <summary>
+        /// Per-number caches of ECR and IPR responses, so repeated reads can reuse the stored
+        /// command objects.
+        /// </summary>
+        private Dictionary<int, ECR_Command> _ecrCommandCacheTable;
+        private Dictionary<int, IPR_Command> _iprCommandCacheTable;
+        /// <summary>
+        /// Maps a specular component and UV condition to the device measurement mode. With UV
+        /// condition Uvc, both Sci and Sce collapse to Mav, so this map cannot be inverted one to
+        /// one.
+        /// </summary>
+        private static readonly Dictionary<Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>,
+                CM2600dMeasurementModeEnum>
+            _measurementConditionToMeasurementModeDictionary = new Dictionary<Tuple<CM2600dSpecularComponentEnum,
+                    CM2600dUvConditionEnum>,
+                CM2600dMeasurementModeEnum>
+            {
+                {Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uvc), CM2600dMeasurementModeEnum.Mav},
+                {Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uvc), CM2600dMeasurementModeEnum.Mav},
+                {Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uve), CM2600dMeasurementModeEnum.Sci},
+                {Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uve), CM2600dMeasurementModeEnum.Sce}
+            };
+
+        /// <summary>
+        /// Reverse of the table above. Because Sci+Uvc and Sce+Uvc both map to Mav, a round trip
+        /// through Mav always comes back as Sci with Uvc, and an Sce with Uvc condition is lost.
+        /// The two tables must be changed together.
+        /// </summary>
+        private static readonly Dictionary<CM2600dMeasurementModeEnum,
+                Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>>
+            _measurementModeToMeasurementConditionDictionary =
+                new Dictionary<CM2600dMeasurementModeEnum, Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>>
+                {
+                    {CM2600dMeasurementModeEnum.Mav, Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uvc)},
+                    {CM2600dMeasurementModeEnum.Sci, Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uve)},
+                    {CM2600dMeasurementModeEnum.Sce, Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uve)}
+                };
+
+        /// <summary>
+        /// Calibration status digit to check for white calibration per measurement mode on the
+        /// first area setting. Only Mav differs from the second table; the Sci and Sce entries are
+        /// the same in both.
+        /// </summary>
+        private static readonly Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
+            _mavWhiteCalibrationExistenceDic =
+                new Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
+                {
+                    {CM2600dMeasurementModeEnum.Mav, CM2600dCalibrationStatusDigitEnum.CalibrationStatus144},
+                    {CM2600dMeasurementModeEnum.Sci, CM2600dCalibrationStatusDigitEnum.CalibrationStatus190},
+                    {CM2600dMeasurementModeEnum.Sce, CM2600dCalibrationStatusDigitEnum.CalibrationStatus191}
+                };
+
+        /// <summary>
+        /// The same lookup as the table above for the other area setting. Mav uses its own status
+        /// digit here, while Sci and Sce share the digits of the first table.
+        /// </summary>
+        private static readonly Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
+            _savWhiteCalibrationExistenceDic =
+                new Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
+                {
+                    {CM2600dMeasurementModeEnum.Mav, CM2600dCalibrationStatusDigitEnum.CalibrationStatus154},
+                    {CM2600dMeasurementModeEnum.Sci, CM2600dCalibrationStatusDigitEnum.CalibrationStatus190},
+                    {CM2600dMeasurementModeEnum.Sce, CM2600dCalibrationStatusDigitEnum.CalibrationStatus191}
+                };
+
+
+        /// <summary>
+        /// Expands a specular component into the CDR parameters to send. Sci yields a single entry,
+        /// while Sce yields the whole set of Sci and Sce variants, including the three numbered
+        /// components.
+        /// </summary>
+        private static readonly Dictionary<CM2600dSpecularComponentEnum, List<CDR_SpecularComponentEnum>>
+            _specularComponentCdrParameterTable =
+                new Dictionary<CM2600dSpecularComponentEnum, List<CDR_SpecularComponentEnum>>
+                {
+                    {
+                        CM2600dSpecularComponentEnum.Sci, new List<CDR_SpecularComponentEnum>
+                        {
+                            CDR_SpecularComponentEnum.Sci
+                        }
+                    },
+                    {
+                        CM2600dSpecularComponentEnum.Sce, new List<CDR_SpecularComponentEnum>
+                        {
+                            CDR_SpecularComponentEnum.SciP,
+                            CDR_SpecularComponentEnum.SciV,
+                            CDR_SpecularComponentEnum.SciT,
+                            CDR_SpecularComponentEnum.SceP,
+                            CDR_SpecularComponentEnum.SceV,
+                            CDR_SpecularComponentEnum.SceT,
+                            CDR_SpecularComponentEnum.SpecularComponents141,
+                            CDR_SpecularComponentEnum.SpecularComponents142,
+                            CDR_SpecularComponentEnum.SpecularComponents143
+                        }
+                    }
+                };
+
+        /// <summary>
+        /// Maps the sample geometry stored in the device to the components it covers. The combined
+        /// value yields both Sci and Sce, so callers must handle a list of more than one.
+        /// </summary>
+        private static readonly Dictionary<SDR_MeasCondGeometryEnum, List<CM2600dSpecularComponentEnum>>
+            _sdrMeasCondGeometryToSpecularComponent =
+                new Dictionary<SDR_MeasCondGeometryEnum, List<CM2600dSpecularComponentEnum>>
+                {
+                    {SDR_MeasCondGeometryEnum.SpecularComponentIncluded, new List<CM2600dSpecularComponentEnum>{CM2600dSpecularComponentEnum.Sci}},
+                    {SDR_MeasCondGeometryEnum.SpecularComponentExcluded, new List<CM2600dSpecularComponentEnum>{CM2600dSpecularComponentEnum.Sce}},
+                    {
+                        SDR_MeasCondGeometryEnum.SpecularComponentIncludedExcludedAll, new List<CM2600dSpecularComponentEnum>
+                        {
+                            CM2600dSpecularComponentEnum.Sci,
+                            CM2600dSpecularComponentEnum.Sce
+                        }
+                    }
+                };
+
+        private static readonly Dictionary<SDR_MeasUVEnum, CM2600dMeasUvConditionEnum > _sdrMeasUvToUvCondition
+            = new Dictionary<SDR_MeasUVEnum, CM2600dMeasUvConditionEnum>
+            {
+                {SDR_MeasUVEnum.UVI, CM2600dMeasUvConditionEnum.Uvi },
+                {SDR_MeasUVEnum.UVC, CM2600dMeasUvConditionEnum.Uvc },
+                {SDR_MeasUVEnum.UVE, CM2600dMeasUvConditionEnum.Uve },
+                {SDR_MeasUVEnum.UVS, CM2600dMeasUvConditionEnum.Uvs },
+                {SDR_MeasUVEnum.UVG, CM2600dMeasUvConditionEnum.Uvg },
+            };
+
+
+        /// <summary>
+        /// The three area maps above and below are keyed the same way for the UCR and UCS commands.
+        /// An area or component added to one needs the matching entry in the other, or that lookup
+        /// fails with KeyNotFoundException.
+        /// </summary>
+        private readonly Dictionary<SensorMeasAreaEnum, UCR_MeasCondAreaEnum> _measAreaToUcrMeasCondArea = new Dictionary<SensorMeasAreaEnum, UCR_MeasCondAreaEnum>
+        {
+            { SensorMeasAreaEnum.StandardArea14, UCR_MeasCondAreaEnum.MeasAreaMValue140},
+            { SensorMeasAreaEnum.AdditionalArea4, UCR_MeasCondAreaEnum.MeasAreaMValue141},
+            { SensorMeasAreaEnum.AdditionalArea8, UCR_MeasCondAreaEnum.MeasAreaMValue142 }
+        };
+        private readonly Dictionary<SensorSpecularComponentEnum, UCR_SpecularComponentEnum> _measCondModeToUcrMeasCondMode = new Dictionary<SensorSpecularComponentEnum, UCR_SpecularComponentEnum>
+        {
+            { SensorSpecularComponentEnum.None, UCR_SpecularComponentEnum.MeasCondSpecularComponentNone },
+            { SensorSpecularComponentEnum.SpecularComponentIncluded, UCR_SpecularComponentEnum.MeasCondSpecularComponentIncluded },
+            { SensorSpecularComponentEnum.SpecularComponentExcluded, UCR_SpecularComponentEnum.MeasCondSpecularComponentExcluded }
+        };
+        private readonly Dictionary<SensorMeasAreaEnum, UCS_MeasCondAreaEnum> _measAreaToUcsMeasCondArea = new Dictionary<SensorMeasAreaEnum, UCS_MeasCondAreaEnum>
+        {
+            { SensorMeasAreaEnum.StandardArea14, UCS_MeasCondAreaEnum.Mas14},
+            { SensorMeasAreaEnum.AdditionalArea4, UCS_MeasCondAreaEnum.Mas4},
+            { SensorMeasAreaEnum.AdditionalArea8, UCS_MeasCondAreaEnum.Mas8 }
+        };
+        private readonly Dictionary<SensorSpecularComponentEnum, UCS_SpecularComponentEnum> _measCondModeToUcsSpecularComponent = new Dictionary<SensorSpecularComponentEnum, UCS_SpecularComponentEnum>
+        {
+            { SensorSpecularComponentEnum.None, UCS_SpecularComponentEnum.NoOfSc},
+            { SensorSpecularComponentEnum.SpecularComponentIncluded, UCS_SpecularComponentEnum.Sci },
+            { SensorSpecularComponentEnum.SpecularComponentExcluded, UCS_SpecularComponentEnum.Sce }
+        };
+
+        /// <summary>
+        /// Several application colour spaces share one device code. Rgb and D65Rgb both send the
+        /// D65 RGB code, and Rgbi2020 and D50Rgb both send the D50 RGB code, so the reverse lookup
+        /// is not unique.
+        /// </summary>
+        private readonly Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum> _colorSpaceToTdsDispCondColorSpace = new Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum>
+        {
+            { ColorSpaceEnum.Lab, TDS_DispCondColorSpaceEnum.ColorSpaceLab },
+            { ColorSpaceEnum.Xyz, TDS_DispCondColorSpaceEnum.ColorSpaceXYZ },
+            { ColorSpaceEnum.Yxy, TDS_DispCondColorSpaceEnum.ColorSpaceYXY },
+            { ColorSpaceEnum.Luv, TDS_DispCondColorSpaceEnum.ColorSpaceLUV },
+            { ColorSpaceEnum.Vyl, TDS_DispCondColorSpaceEnum.ColorSpaceVYL },
+            { ColorSpaceEnum.Msh, TDS_DispCondColorSpaceEnum.ColorSpaceMSHAB },
+            { ColorSpaceEnum.Munsell, TDS_DispCondColorSpaceEnum.ColorSpaceMunsell },
+            { ColorSpaceEnum.Apca, TDS_DispCondColorSpaceEnum.ColorSpaceAPCA },
+            { ColorSpaceEnum.Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD65Rgb },
+            { ColorSpaceEnum.D65Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD65Rgb },
+            { ColorSpaceEnum.Rgbi2020, TDS_DispCondColorSpaceEnum.ColorSpaceD50Rgb },
+            { ColorSpaceEnum.D50Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD50Rgb },
+            { ColorSpaceEnum.AdobeRgb, TDS_DispCondColorSpaceEnum.ColorSpaceAdobeRgb },
+            { ColorSpaceEnum.ProPhotoRgb, TDS_DispCondColorSpaceEnum.ColorSpaceProPhotoRgb },
+            { ColorSpaceEnum.Srgb, TDS_DispCondColorSpaceEnum.ColorSpaceSRGB },
+            { ColorSpaceEnum.Cymk, TDS_DispCondColorSpaceEnum.ColorSpaceCymkC },
+        };
+
+        private readonly Dictionary<ObserverEnum, TDS_DispCondObsEnum> _observerToTdsDispCondObs = new Dictionary<ObserverEnum, TDS_DispCondObsEnum>
+        {
+            { ObserverEnum.Observer2degrees, TDS_DispCondObsEnum.Observer2degrees },
+            { ObserverEnum.Observer10degrees, TDS_DispCondObsEnum.Observer10degrees },
+                    { ObserverEnum.Observer2degreesCie2012, TDS_DispCondObsEnum.Observer2degreesCie2012 },
+        };
+
+        private readonly Dictionary<IlluminantEnum, TDS_DispCondIllEnum> _illuminantToTdsDispCondIll = new Dictionary<IlluminantEnum, TDS_DispCondIllEnum>
+        {
+            { IlluminantEnum.IlluminantA, TDS_DispCondIllEnum.IlluminantA },
+            { IlluminantEnum.IlluminantC, TDS_DispCondIllEnum.IlluminantC },
+            { IlluminantEnum.IlluminantD50, TDS_DispCondIllEnum.IlluminantD50 },
+            { IlluminantEnum.IlluminantD65, TDS_DispCondIllEnum.IlluminantD65 },
+            { IlluminantEnum.IlluminantF2, TDS_DispCondIllEnum.IlluminantF2 },
+            { IlluminantEnum.IlluminantF6, TDS_DispCondIllEnum.IlluminantF6 },
+            { IlluminantEnum.IlluminantF7, TDS_DispCondIllEnum.IlluminantF7 },
+            { IlluminantEnum.IlluminantF8, TDS_DispCondIllEnum.IlluminantF8 },
+            { IlluminantEnum.IlluminantF11, TDS_DispCondIllEnum.IlluminantF11 },
+            { IlluminantEnum.IlluminantLED1, TDS_DispCondIllEnum.IlluminantLED1 },
+            { IlluminantEnum.IlluminantD55, TDS_DispCondIllEnum.IlluminantD55 },
+            { IlluminantEnum.IlluminantD75, TDS_DispCondIllEnum.IlluminantD75 },
+        };
+
+        // マルチ測定モードに対応したので追加 tdr_sdr_cal.mod より
+        private static readonly Dictionary<TDR_SpecularComponentEnum, (CM2600dMeasurementAreaEnum, CM2600dSpecularComponentEnum[])> _specularComponentToMeasurementAreaSpecularComponent =
+            new Dictionary<TDR_SpecularComponentEnum, (CM2600dMeasurementAreaEnum, CM2600dSpecularComponentEnum[])>
+            {
+                {TDR_SpecularComponentEnum.Sci, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SpecularComponents141, (CM2600dMeasurementAreaEnum.MultiArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SceP, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SceV, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SceT, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SciP, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
+                {TDR_SpecularComponentEnum.SciV, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
+                {TDR_SpecularComponentEnum.SciT, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
+                {TDR_SpecularComponentEnum.SpecularComponents142, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
+                {TDR_SpecularComponentEnum.SpecularComponents143, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
+            };
+
+        private static readonly Dictionary<TDR_MeasUVEnum, CM2600dMeasUvConditionEnum> _measUvToUvCondition = new Dictionary<TDR_MeasUVEnum, CM2600dMeasUvConditionEnum>
+        {
+            {TDR_MeasUVEnum.UVI, CM2600dMeasUvConditionEnum.Uvi },
+            {TDR_MeasUVEnum.UVC, CM2600dMeasUvConditionEnum.Uvc},
+            {TDR_MeasUVEnum.UVE, CM2600dMeasUvConditionEnum.Uve},
+            {TDR_MeasUVEnum.UVS, CM2600dMeasUvConditionEnum.Uvs},
+            {TDR_MeasUVEnum.UVG, CM2600dMeasUvConditionEnum.Uvg},
+        };
+
+        /// <summary>
+        /// Reverse maps for reading display conditions back from TDR responses. They must cover the
+        /// same observers and illuminants as the TDS maps above for conditions to round-trip.
+        /// </summary>
+        private readonly Dictionary<TDR_DispCondObsEnum, ObserverEnum> _tdrDispCondObsToObserver = new Dictionary<TDR_DispCondObsEnum, ObserverEnum>
+        {
+            { TDR_DispCondObsEnum.Observer10degrees, ObserverEnum.Observer10degrees },
+            { TDR_DispCondObsEnum.Observer2degrees, ObserverEnum.Observer2degrees },
+            {TDR_DispCondObsEnum.Observer2degreesCie2012, ObserverEnum.Observer2degreesCie2012 },
+        };
+
+        private readonly Dictionary<TDR_DispCondIllEnum, IlluminantEnum> _TdrDispCondIllToIilluminant = new Dictionary<TDR_DispCondIllEnum, IlluminantEnum>
+        {
+            { TDR_DispCondIllEnum.IlluminantA, IlluminantEnum.IlluminantA },
+            { TDR_DispCondIllEnum.IlluminantC, IlluminantEnum.IlluminantC },
+            { TDR_DispCondIllEnum.IlluminantD50, IlluminantEnum.IlluminantD50 },
+            { TDR_DispCondIllEnum.IlluminantD65, IlluminantEnum.IlluminantD65 },
+            { TDR_DispCondIllEnum.IlluminantF2, IlluminantEnum.IlluminantF2 },
+            { TDR_DispCondIllEnum.IlluminantF6, IlluminantEnum.IlluminantF6 },
+            { TDR_DispCondIllEnum.IlluminantF7, IlluminantEnum.IlluminantF7 },
+            { TDR_DispCondIllEnum.IlluminantF8, IlluminantEnum.IlluminantF8 },
+            { TDR_DispCondIllEnum.IlluminantF11, IlluminantEnum.IlluminantF11 },
+            { TDR_DispCondIllEnum.IlluminantLED1, IlluminantEnum.IlluminantLED1 },
+            { TDR_DispCondIllEnum.IlluminantD55, IlluminantEnum.IlluminantD55 },
+            { TDR_DispCondIllEnum.IlluminantD75, IlluminantEnum.IlluminantD75 },
+        };
+
+        /// <summary>
+        /// Maps a response code to the action that raises the matching warning.
+        /// </summary>
+        private readonly Dictionary<string, Action> _responsCodeToWarningTable;
+        #endregion
+        /// <summary>
+        /// Main UnitからPCへ一度に送信できる測定データ件数
+        /// EQモードの場合 ：　40
+        /// EQモード以外の場合 ：　20
+        /// 最小値: 1, 最大値: 40
+        /// </summary>
+        private int _maximumDataCount = 0;
+
+        private SerialCommandRunner _serialCommandRunner;
+
+        private Action<MeasuredData> _onRemoteMeasured;
+
+        /// <summary>
+        /// The second argument is a resource key and is kept as written.
+        /// </summary>
+        private SensorInfo _info = new SensorInfo("CM-2600d", "SensorInfoCM2500d");
+        private SensorCapability _capability;
+        private ISensorCapabilityOnDeviceCondition _capabilityOnDeviceCondition;
+        private SensorStatus _status = SensorStatus.Pending;
+        private SensorWarningStatus _warnings;
+        private SensorMode _mode;
+        private bool _isRemoteMesured;
+        /// <summary>
+        /// Holds the pending remote measurement so that its result can be handed to
+        /// _onRemoteMeasured.
+        /// </summary>
+        private MES_Command _remoteMeasureCommand;
+        private CM2600dMeasurementModeEnum _measurementMode;
+        private CM2600dMeasurementAreaEnum _measurementArea;
+        private CM2600dSpecularComponentEnum _specularComponent;
+        private CM2600dUvConditionEnum _uvCondition;
+        private CM2600dUvCutEnum _uvCut;
+        private CM2600dMeasCondModeEnum _measCondMode;
+        private bool _userCalibrationModeMavSci;
+        private bool _userCalibrationModeMavSce;
+        private bool _userCalibrationModeSavSci;
+        private bool _userCalibrationModeSavSce;
+        private int _measurementDataCount;
+        private int _standardDataCount;
+        private bool _canUseJig;
+
+        private WhiteCalibrationPlateId _whiteCalibrationPlateId;
+
+        private CM2600dSensorLanguageEnum _sensorLanguage;
+        private AutoAverageTimesEnum _autoAverageTimes;
+        /// <summary>
+        /// A separate value kept for the stored setting, apart from the one used when measuring.
+        /// </summary>
+        private AutoAverageTimesEnum _autoAverageTimesForStore;
+        private IEnumerable<IlluminantEnum> _availableIlluminants;
+        /// <summary>
+        /// Device error codes mapped to the exception to raise for each.
+        /// </summary>
+        private Dictionary<string, WelrevelSensorException> _errorCodeTable = new Dictionary<string, WelrevelSensorException>();
+        private bool _stateFlag;
+        private int _stateCounter;
+        private bool _pendingFlag;
+        private bool _updateFlag;
+        private DateTime _lastUpdateTime;
+        private HazeBackingEnum _hazeBacking;
+        #endregion
+
+        public abstract List<ListItemCode> GetListItemCodes(EnvironmentCondition_ColorSpaceEnum colorSpace);
+
+        /// <summary>
+        /// 測定種類のListを取得
+        /// </summary>
+        /// <returns></returns>
+        protected abstract IEnumerable<MeasuredType> GetUsableMeasuredTypes();
+
+        /// <summary>
+        /// 測定エリアとのListを取得
+        /// </summary>
+        /// <returns></returns>
+        protected abstract IEnumerable<MeasurementArea> GetUsableMeasurementAreas();
+
+        /// <summary>
+        /// 測定モードのListを取得
+        /// </summary>
+        /// <returns></returns>
+        protected abstract IEnumerable<Geometry> GetUsableGeometries();
+
+        /// <summary>
+        /// UV CUTモードのListを取得
+        /// </summary>
+        /// <returns></returns>
+        protected abstract IEnumerable<UvCondition> GetUsableUvConditions();
+
+        /// <summary>
+        /// Gross 使用可否
+        /// </summary>
+        /// <returns></returns>
+        protected abstract bool IsUsableGross();
+
+        /// <summary>
+        /// firmwareバージョンによる使用可否
+        /// </summary>
+        protected abstract bool UsableByFirmwareVersion(DeviceFirmwareVersion deviceFirmwareVersion);
+        /// <summary>
+        /// Returned by each concrete model; the value is model specific.
+        /// </summary>
+        protected abstract int CalEnabledOn();
+
+        protected abstract IMeasurementCondition GetMeasurementCondition(MeasuredData measuredData);
+        internal abstract TDS_SpecularComponentEnum GetGeometry(MeasuredData measuredData);
+
+        internal abstract TDS_MeasUVEnum GetUvCondition(MeasuredData measuredData);
+        /// <summary>
+        /// InstrumentCodeを返す
+        /// </summary>
+        /// <returns>InstrumentCode</returns>
+        public abstract CM2600dInstrumentCodeEnum GetInstrumentCode();
+        /// <summary>
+        /// The [Execute] decorator is applied on the abstract declaration. It does not pass to
+        /// overrides unless the decorator library applies it to them.
+        /// </summary>
+        [Execute]
+        public abstract void SetMeasurementCondition(IMeasurementCondition measurementCondition);
+
+        /// <summary>
+        /// Concrete models derive the device model from the identification response.
+        /// </summary>
+        internal abstract DeviceModel GetDeviceName(IDR_Command idrCommand);
+
+        /// <summary>
+        /// Get the SensorCapability for capability the device.
+        /// </summary>
+        /// <returns>SensorCapability object.</returns>
+        protected abstract SensorCapability DecideCapability();
+
+        /// <summary>
+        /// Create SensorCapabilityOnDeviceCondition object.
+        /// </summary>
+        /// <returns>SensorCapabilityOnDeviceCondition object.</returns>
+        protected abstract ISensorCapabilityOnDeviceCondition CreateSensorCapabilityOnDeviceCondition();
+
+        /// <summary>
+        /// Reads the measurement condition from the device and returns it.
+        /// UpdateMeasurementConditionData below only updates the held data.
+        /// </summary>
+        public abstract IMeasurementCondition ReadAndGetMeasurementCondition();
+
+        public abstract void UpdateMeasurementConditionData(IMeasurementCondition measurementCondition);
+
+        /// <summary>
+        /// Returns the data unchanged unless a concrete model needs to adjust it.
+        /// </summary>
+        public abstract MeasuredData ModifyMeasuredDataIfNeed(MeasuredData data);
+
+        /// <summary>
+        /// Splits a packed sample number into its environment and sample number, four decimal
+        /// digits each, matching the keys of the sample table. Example: 30012 gives (3, 12); 9999
+        /// gives (0, 9999). A negative input gives a negative or zero environment and a negative
+        /// remainder, since C# integer division truncates toward zero.
+        /// </summary>
+        private static (int environment, int number) GetEnvironmentAndSampleNumber(int number) => (number / 10000, number % 10000);
+    }
+}

@@ -1,0 +1,74 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    /// <summary>
+    /// Reads one environment's L, C and H parameters; environment number, specular component and
+    /// kind are sent, and the response code comes back before the three values.
+    /// </summary>
+    internal class IPR_Command : SerialCommandBase
+    {
+        readonly IntCommandParameter environmentNo;
+        readonly EnumCommandParameter<IPR_SpecularComponentEnum> specularComponent;
+        readonly EnumCommandParameter<IPR_KindEnum> kind;
+        readonly ResponseCommandParameter responseCode;
+        readonly PoweredFloatCommandParameter parameterL;
+        readonly PoweredFloatCommandParameter parameterC;
+        readonly PoweredFloatCommandParameter parameterH;
+        internal string Id
+            => "IPR";
+        internal string Info => string.Empty;
+        internal IntCommandParameter Send_EnvironmentNo => environmentNo;
+        internal EnumCommandParameter<IPR_SpecularComponentEnum> Send_SpecularComponent => specularComponent;
+        internal EnumCommandParameter<IPR_KindEnum> Send_Kind => kind;
+        internal ResponseCommandParameter Recv_ResponseCode => responseCode;
+        /// <summary>
+        /// The lowercase l, c and h in these property names stand for the L, C and H fields they
+        /// expose.
+        /// </summary>
+        internal PoweredFloatCommandParameter Recv_Parameterl => parameterL;
+        internal PoweredFloatCommandParameter Recv_Parameterc => parameterC;
+        internal PoweredFloatCommandParameter Recv_Parameterh => parameterH;
+    }
+
+    /// <summary>
+    /// Write counterpart of IPR: the L, C and H values are sent along with the environment
+    /// selector, and only a response code is received.
+    /// </summary>
+    internal class IPS_Command : SerialCommandBase
+    {
+        readonly IntCommandParameter environmentNo;
+        readonly EnumCommandParameter<IPS_SpecularComponentEnum> specularComponent;
+        readonly EnumCommandParameter<IPS_KindEnum> kind;
+        readonly PoweredFloatCommandParameter parameterL;
+        readonly PoweredFloatCommandParameter parameterC;
+        readonly PoweredFloatCommandParameter parameterH;
+        /// <summary>
+        /// Declared after the send parameters, unlike IPR, where the response code comes first.
+        /// </summary>
+        readonly ResponseCommandParameter responseCode;
+        internal string Id
+            => "IPS";
+        internal string Info => string.Empty;
+        internal IntCommandParameter Send_EnvironmentNo => environmentNo;
+        internal EnumCommandParameter<IPS_SpecularComponentEnum> Send_SpecularComponent => specularComponent;
+        internal EnumCommandParameter<IPS_KindEnum> Send_Kind => kind;
+        internal PoweredFloatCommandParameter Send_Parameterl => parameterL;
+        internal PoweredFloatCommandParameter Send_Parameterc => parameterC;
+        internal PoweredFloatCommandParameter Send_Parameterh => parameterH;
+        internal ResponseCommandParameter Recv_ResponseCode => responseCode;
+    }
+
+    /// <summary>
+    /// Sends no parameters; the reply is kept as a raw string instead of a
+    /// ResponseCommandParameter.
+    /// </summary>
+    internal class TAD_Command : SerialCommandBase
+    {
+        readonly StringCommandParameter responseCode;
+        internal string Id
+            => "TAD";
+        internal string Info => string.Empty;
+        internal StringCommandParameter Recv_ResponseCode => responseCode;
+    }
+}

@@ -1,0 +1,11 @@
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    internal enum ECR_DispCondTypeEnum : int
+    {
+        ColorDiffAbsoluteValue,
+        OkNg,
+        ColorChart,
+        SpectrumGraph,
+        Evaluation
+    }
+}

@@ -1,0 +1,15 @@
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    public enum EnvironmentCondition_GeometryEnum : int
+    {
+        /// <summary>
+        /// Area and specular choice are combined into one value: 0 to 2 are Mav and 3 to 5 are Sav.
+        /// </summary>
+        MavSciSce,
+        MavSci,
+        MavSce,
+        SavSciSce,
+        SavSci,
+        SavSce
+    }
+}

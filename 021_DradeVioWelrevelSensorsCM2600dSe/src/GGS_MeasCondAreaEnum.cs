@@ -1,0 +1,8 @@
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    internal enum GGS_MeasCondAreaEnum : int
+    {
+        Mav,
+        Sav
+    }
+}

@@ -1,0 +1,17 @@
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    /// <summary>
+    /// Companion mode command to SWD; its reply is only a response code.
+    /// </summary>
+    internal class SWE_Command : SerialCommandBase
+    {
+        private readonly ResponseCommandParameter recv_ResponseCode;
+
+        internal string Id => "261";
+        internal string Info => string.Empty;
+
+        internal ResponseCommandParameter Recv_ResponseCode => recv_ResponseCode;
+    }
+}

@@ -1,0 +1,9 @@
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    internal enum TDS_MeasUVEnum : int
+    {
+        Normal,
+        Cut,
+        Adjust
+    }
+}

@@ -1,0 +1,20 @@
+using DradeVio.Welrevel.Libs.Sensor.Exceptions;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
+
+namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
+{
+    /// <summary>
+    /// Sets whether user calibration is enabled; the reply holds only a response code.
+    /// </summary>
+    class USS_Command : SerialCommandBase
+    {
+        internal string Id => CommandTable.Uss;
+        internal string Info => string.Empty;
+
+        readonly IntCommandParameter send_UserCalEnable;
+        readonly ResponseCommandParameter recv_ResponseCode;
+
+        internal IntCommandParameter Send_UserCalEnable => send_UserCalEnable;
+        internal ResponseCommandParameter Recv_ResponseCode => recv_ResponseCode;
+    }
+}
