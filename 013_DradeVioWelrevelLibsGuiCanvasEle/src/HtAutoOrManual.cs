@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // Only version 1 is understood; any other version throws NotImplementedException
             // rather than InvalidReadDataApplicationException.
@@ -141,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             // class, or reading fails.
             if (!(dto is HtAutoOrManualDTO_V1<T> htAutoOrManualDTO))
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             return new HtAutoOrManual<T>(htAutoOrManualDTO.IsAuto, htAutoOrManualDTO.ManualValue, htAutoOrManualDTO.AutoValue);
         }

@@ -130,7 +130,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             return (dto.Version == 1) ? FromDTO_V1(dto) : throw new NotImplementedException();
         }
@@ -145,7 +145,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtAxisDTO_V1 htAxisDTO))
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // Restoration goes in order Min, Max, label, then the plain values. Any nested part
             // that is null or of the wrong version throws before an axis is built.

@@ -13,6 +13,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         #region Constructor
 
         /// <summary>
+        /// Initializes a new instance of <see cref="HtAxisLabel"/> class: visible, black, default font.
+        /// </summary>
+        public HtAxisLabel()
+            : this(true, Color.Black, new HtFont())
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of <see cref="HtAxisLabel"/> class.
         /// </summary>
         /// <param name="visible">show label or not</param>
@@ -67,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // Only version 1 is read; other versions throw NotImplementedException.
             return (dto.Version == 1) ? FromDTO_V1(dto) : throw new NotImplementedException();
@@ -84,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             // Both checks must pass: the version says 1 and the concrete type is the V1 class.
             if (!(dto is HtAxisLabelDTO_V1 htAxisLabelDTO))
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // A null or unsupported font DTO throws inside HtFont.FromDTO, so the whole label
             // fails to load.

@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // Only version 1 is supported; other versions throw NotImplementedException.
             return (dto.Version == 1) ? FromDTO_V1(dto) : throw new NotImplementedException();
@@ -72,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtAxisTitleDTO_V1 htAxisTitleDTO))
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // The title is rebuilt from the restored label's parts, so the HtLabel returned here
             // is not kept itself. Its font object is passed on as it is.

@@ -13,6 +13,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         #region Constructor
 
         /// <summary>
+        /// Initializes a new instance of <see cref="HtBackGround"/> class with a white background.
+        /// </summary>
+        public HtBackGround()
+            : this(Color.White)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of <see cref="HtBackGround"/> class.
         /// </summary>
         /// <param name="backColor">background color</param>
@@ -37,7 +45,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // Only version 1 is read; any other version throws NotImplementedException.
             return (dto.Version == 1) ? FromDTO_V1(dto) : throw new NotImplementedException();
@@ -53,7 +61,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtBackGroundDTO_V1 htBackGroundDTO))
             {
-                throw new InvalidReadDataApplicationException(Resources.Message.UNSUPPORTED_SAVED_DATA_FORMAT, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
             // The V1 DTO calls this value Color, while this class calls it BackColor; both names
             // refer to the same setting.

@@ -28,6 +28,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             this._seriesLegendLabel = new HtSeriesLegendLabel(seriesLegendLabel.Visible, seriesLegendLabel.Text, seriesLegendLabel.TextColor);
         }
 
+        /// <summary>
+        /// A bar series with a hidden data label and a hidden legend label.
+        /// </summary>
+        public HtBarSeries(string name, IList<HtBar> bars, bool visible)
+            : this(name, bars, visible, new HtDataLabel(), new HtSeriesLegendLabel())
+        {
+        }
+
         public string Name
         {
             get

@@ -40,6 +40,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             }
         }
 
+        /// <summary>
+        /// A black border of the default thickness.
+        /// </summary>
+        public HtBorder()
+            : this(Color.Black, new HtNumericalValue())
+        {
+        }
+
         public HtBorder(Color borderColor, HtNumericalValue borderThickness)
         {
             this.BorderColor = borderColor;
@@ -54,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_38, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             switch (dto.Version)
@@ -87,7 +95,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             // unreadable data.
             if (!(dto is HtBorderDTO_V1 dtoV1))
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_XC_2, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             return new HtBorder(dtoV1.BorderColor, HtNumericalValue.FromDTO(dtoV1.BorderThickness));

@@ -19,6 +19,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private HtFontweight _weight;
         private double _sizeInPoints;
 
+        /// <summary>
+        /// The default font: empty face name, normal style and weight, 10.5 points.
+        /// </summary>
+        public HtFont()
+            : this(DefaultFont, HtFontStyle.Normal, HtFontweight.Normal, DefaultSizeInPoints)
+        {
+        }
+
         public HtFont(String font, HtFontStyle style, HtFontweight weight, double sizeInPoints)
         {
             this.Font = font;
@@ -128,7 +136,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_38, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             switch (dto.Version)
@@ -144,7 +152,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtFontDTO_V1 dtoV1))
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_XC_2, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             return new HtFont(dtoV1.Font, dtoV1.Style, dtoV1.Weight, dtoV1.SizeInPoints);

@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_38, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             switch (dto.Version)
@@ -91,7 +91,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtInformationCaptionLabelDTO_V1 dtoV1))
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_XC_2, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             var label = HtLabel.FromDTO(dtoV1.Label);

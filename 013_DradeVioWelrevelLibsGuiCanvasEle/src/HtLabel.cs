@@ -20,6 +20,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         /// Without a font argument, the label gets an empty face name, normal style and weight, and
         /// size 10.5 points.
         /// </summary>
+        /// <summary>
+        /// A hidden, empty, black label with the default font.
+        /// </summary>
+        public HtLabel()
+            : this(false, String.Empty, Color.Black)
+        {
+        }
+
         public HtLabel(bool visible, string text, Color color)
         {
             this.Visible = visible;
@@ -93,7 +101,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_38, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             switch (dto.Version)
@@ -113,7 +121,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtLabelDTO_V1 dtoV1))
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_XC_2, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             return new HtLabel(dtoV1.Visible, dtoV1.Text, dtoV1.Color, HtFont.FromDTO(dtoV1.Font));

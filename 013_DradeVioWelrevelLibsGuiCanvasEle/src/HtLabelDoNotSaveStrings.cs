@@ -16,6 +16,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private Color _color;
         private readonly HtFont _font;
 
+        /// <summary>
+        /// A hidden, empty, black label with the default font.
+        /// </summary>
+        public HtLabelDoNotSaveStrings()
+            : this(false, String.Empty, Color.Black)
+        {
+        }
+
         public HtLabelDoNotSaveStrings(bool visible, string text, Color color)
         {
             this.Visible = visible;
@@ -81,7 +89,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_38, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             switch (dto.Version)
@@ -97,7 +105,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             if (!(dto is HtLabelDoNotSaveStringsDTO_V1 dtoV1))
             {
-                throw new InvalidReadDataApplicationException(RcGui.ERR_MSG_XC_2, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR, "");
             }
 
             // Text is always restored as an empty string, whatever was on screen when it was

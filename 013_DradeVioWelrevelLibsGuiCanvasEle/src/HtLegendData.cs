@@ -24,6 +24,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             this._text = text;
         }
 
+        /// <summary>
+        /// A marker-only legend entry: no line, the marker in the given colour.
+        /// </summary>
+        public HtLegendData(HtMarkerStyle markerStyle, Color markerColor, String text)
+            : this(HtLineStyle.None, markerColor, markerStyle, markerColor, text)
+        {
+        }
+
         public HtLineStyle LineStyle
         {
             get

@@ -34,6 +34,15 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             htSeriesLegendLabel = new HtSeriesLegendLabel(seriesLegendLabel.Visible, seriesLegendLabel.Text);
         }
 
+        /// <summary>
+        /// A line series without markers or data label; the legend label shows the name when
+        /// isLegendDisplay is true.
+        /// </summary>
+        public HtLineSeries(string name, IList<HtMarkerPoint> markerPoints, bool isLine, bool isLegendDisplay, HtLineOptions lineOptions)
+            : this(name, markerPoints, isLine, false, lineOptions, new HtDataLabel(), new HtSeriesLegendLabel(isLegendDisplay, name))
+        {
+        }
+
         #region Public Functions
         public string Name
         {

@@ -14,6 +14,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         #endregion Private Variables
 
         /// <summary>
+        /// Four margins, each its own default value.
+        /// </summary>
+        public HtMargin()
+            : this(new HtNumericalValue(), new HtNumericalValue(), new HtNumericalValue(), new HtNumericalValue())
+        {
+        }
+
+        /// <summary>
         /// The arguments are kept by reference with no null check, so a null margin only fails when
         /// it is first used.
         /// </summary>

@@ -33,6 +33,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         }
 
         /// <summary>
+        /// A marker without label text.
+        /// </summary>
+        public HtMarkerPoint(HtPoint point, HtMarkerStyle markerStyle, double size, Color color, Color outerColor)
+            : this(point, markerStyle, size, color, outerColor, string.Empty)
+        {
+        }
+
+        /// <summary>
         /// HtPoint is a struct, so this returns a copy; setting X on the returned value does not
         /// change the marker, so assign a whole new point.
         /// </summary>

@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         /// </summary>
         public static HtNumericCaptionLabel FromDTO(IHtNumericCaptionLabelDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (dto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             switch (dto.Version)
             {
                 case 1:
@@ -87,7 +87,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
                 case 2:
                     return FromDTO_V2(dto);
                 default:
-                    throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+                    throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             }
         }
 
@@ -117,7 +117,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private static HtNumericCaptionLabel FromDTO_V1(IHtNumericCaptionLabelDTO dto)
         {
             var castedDto = dto as HtNumericCaptionLabelDTO_V1;
-            if (castedDto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (castedDto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             var label = HtLabel.FromDTO(castedDto.Label);
             return new HtNumericCaptionLabel(
                 label.Visible,
@@ -135,7 +135,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private static HtNumericCaptionLabel FromDTO_V2(IHtNumericCaptionLabelDTO dto)
         {
             var castedDto = dto as HtNumericCaptionLabelDTO_V2;
-            if (castedDto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (castedDto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             var label = HtLabelDoNotSaveStrings.FromDTO(castedDto.Label);
             return new HtNumericCaptionLabel(
                 label.Visible,

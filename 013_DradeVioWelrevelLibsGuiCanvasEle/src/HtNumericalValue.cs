@@ -45,11 +45,11 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         /// <exception cref="InvalidReadDataApplicationException"> </exception>
         public static HtNumericalValue FromDTO(IHtNumericalValueDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (dto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
 
             if (dto.Version == 1) return FromDTO_V1(dto);
 
-            throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             var usedDto = dto as HtNumericalValueDTO_V1;
 
             if (!(dto is HtNumericalValueDTO_V1))
-                throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+                throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
 
             return new HtNumericalValue(usedDto.EditValue);
         }

@@ -14,6 +14,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
 
         private Color _borderColor;
 
+        /// <summary>
+        /// A white pane with a black border.
+        /// </summary>
+        public HtPane()
+            : this(Color.White, Color.Black)
+        {
+        }
+
         public HtPane(Color backColor, Color borderColor)
         {
             BackColor = backColor;
@@ -35,16 +43,16 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         /// </summary>
         public static HtPane FromDTO(IHtPaneDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (dto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             if (dto.Version == 1) return FromDTO_V1(dto);
-            throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
         }
 
 
         private static HtPane FromDTO_V1(IHtPaneDTO dto)
         {
             var castedDto = dto as HtPaneDTO_V1;
-            if (castedDto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (castedDto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             return new HtPane(castedDto.BackColor, castedDto.BorderColor);
         }
 

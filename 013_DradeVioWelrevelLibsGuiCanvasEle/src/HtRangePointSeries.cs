@@ -32,6 +32,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             htSeriesLegendLabel = new HtSeriesLegendLabel(seriesLegendLabel.Visible, seriesLegendLabel.Text);
         }
 
+        /// <summary>
+        /// A range series with a hidden legend label.
+        /// </summary>
+        public HtRangePointSeries(string name, IList<HtRangePoint> points, bool visible, Color color)
+            : this(name, points, visible, color, new HtSeriesLegendLabel())
+        {
+        }
+
         public string Name
         {
             get

@@ -35,9 +35,9 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         }
         public static HtScale FromDTO(IHtScaleDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (dto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             if (dto.Version == 1) return FromDTO_V1(dto);
-            throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
         }
         /// <summary>
         /// Loads into the existing items through CopyFrom to keep the readonly instances in place.
@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private static HtScale FromDTO_V1(IHtScaleDTO dto)
         {
             var castedDto = dto as HtScaleDTO_V1;
-            if (castedDto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (castedDto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             var instance = new HtScale();
             instance.MainScale.CopyFrom(HtScaleItem.FromDTO(castedDto.MainScale));
             instance.SubScale.CopyFrom(HtScaleItem.FromDTO(castedDto.SubScale));

@@ -91,9 +91,9 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
 
         public static HtScaleItem FromDTO(IHtScaleItemDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (dto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             if (dto.Version == 1) return FromDTO_V1(dto);
-            throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         private static HtScaleItem FromDTO_V1(IHtScaleItemDTO dto)
         {
             var castedDto = dto as HtScaleItemDTO_V1;
-            if (castedDto == null) throw new InvalidReadDataApplicationException(Resources.WS_READ_ERROR);
+            if (castedDto == null) throw new InvalidReadDataApplicationException(Properties.Resources.WS_READ_ERROR);
             return new HtScaleItem(
                 HtAutoOrManual<double>.FromDTO(castedDto.GridSpacing),
                 castedDto.TickMarkVisible,

@@ -20,6 +20,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             _textColor;
 
         /// <summary>
+        /// A hidden label with empty text.
+        /// </summary>
+        public HtSeriesLegendLabel()
+            : this(false, string.Empty)
+        {
+        }
+
+        /// <summary>
         /// The text color defaults to black when no color is given.
         /// </summary>
         public HtSeriesLegendLabel(bool visible, string text)

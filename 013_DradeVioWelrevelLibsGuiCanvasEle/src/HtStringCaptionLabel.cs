@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         /// </summary>
         public static HtStringCaptionLabel FromDTO(IHtStringCaptionLabelDTO dto)
         {
-            if (dto == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.HtStringCaptionLabel_1, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.WS_READ_ERROR, ""); }
 
             switch (dto.Version)
             {
@@ -112,7 +112,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             HtStringCaptionLabelDTO_V1 dto1 = dto as HtStringCaptionLabelDTO_V1;
             // A record whose Version says 1 but whose runtime type is not V1 is rejected here.
-            if (dto1 == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.HtStringCaptionLabel_2, ""); }
+            if (dto1 == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.WS_READ_ERROR, ""); }
 
             HtLabel label = HtLabel.FromDTO(dto1.Label);
             // Goes through a constructor overload so that the alignment field of the V1 record is
@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
             HtStringCaptionLabelDTO_V2 dto1 = dto as HtStringCaptionLabelDTO_V2;
             // A record that claims version 2 must really be HtStringCaptionLabelDTO_V2.
-            if (dto1 == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.HtStringCaptionLabel_2, ""); }
+            if (dto1 == null) { throw new InvalidReadDataApplicationException(/* "Invalid （ {0} ) input！" */ Properties.Resources.WS_READ_ERROR, ""); }
 
             HtLabel label = HtLabel.FromDTO(dto1.Label);
             return new HtStringCaptionLabel(label.Visible, label.Text, label.Color, label.Font, dto1.TextHorizontalAlignment);

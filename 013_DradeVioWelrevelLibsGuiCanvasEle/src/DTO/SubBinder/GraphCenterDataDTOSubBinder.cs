@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using static DradeVio.Welrevel.Libs.Infrastructure.LocalizationString.Localization;
 
 namespace DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO.SubBinder
 {
@@ -12,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO.SubBinder
 
         public string BaseTypeName
         {
-            get { return ObjectDto.GraphCenterData; }
+            get { return "GraphCenterData"; }
         }
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
@@ -37,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO.SubBinder
             // following lines show, all map to the V1 type.
             if (!pureTypeName.StartsWith(BaseTypeName)) { return false; }
 
-            if (pureTypeName == ObjectDto.GraphCenterData) { t = typeof(GraphCenterDataDTO_V1); return true; }
+            if (pureTypeName == "GraphCenterData") { t = typeof(GraphCenterDataDTO_V1); return true; }
 
             t = typeof(GraphCenterDataDTO_V1);
             return true;
@@ -45,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO.SubBinder
 
         public GraphCenterDataDTOSubBinder()
         {
-            _assemblyName = CoreCanvasElementAssemlyName;
+            _assemblyName = "Welrevel.Libs.Gui.CanvasElements";
         }
     }
 }
