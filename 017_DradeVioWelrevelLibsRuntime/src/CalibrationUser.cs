@@ -7,5 +7,9 @@ namespace DradeVio.Welrevel.Libs.Runtime
 	{
 		QC,
 		UvAdjustment,
+		/// <summary>
+		/// The measurement screen.
+		/// </summary>
+		Measurement,
 	}
 }

@@ -100,7 +100,7 @@ namespace DradeVio.Welrevel.Libs.Runtime
         /// <summary>
         /// 変更イベントのデリケート
         /// </summary>
-        private void Child_CanExecuteChanged(object sender, EventArgs args)
+        private void Child_CanExecuteChanged(object sender, System.EventArgs args)
         {
             // Forwards the original sender, so handlers see the innermost macro rather than this
             // decorator as the sender.

@@ -39,10 +39,19 @@ namespace DradeVio.Welrevel.Libs.Sentinel
 
         public static HaspRuntime GetInstance()
         {
+            try
+            {
             var sc = new ServiceController("hasplms");
             if ((sc.Status != ServiceControllerStatus.Running))
             {
                 sc.Start();
+            }
+            }
+            catch (Exception e) when (e is InvalidOperationException || e is NotImplementedException)
+            {
+                // The licence service can't be reached (not installed, not startable, or no service
+                // control on Mono): every login then finds no key, so the product counts as unlicensed.
+                TheLogger.Warning(e.Message, "GetInstance", "HaspRuntime", 47);
             }
             if ((_haspInstance == null))
             {

@@ -63,6 +63,18 @@ namespace DradeVio.Welrevel.Libs.Sentinel
         }
 
         /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="hostname">対象ホスト名</param>
+        /// <param name="cookie">SentinelEMSから取得したEMSSessionIdの値。以降のリクエストで送られる。</param>
+        SentinelEmsService(string hostname, string proxyusername, string proxypassword, string cookie)
+            : this(hostname, proxyusername, proxypassword, Enumerable.Empty<Cookie>())
+        {
+                _handler.CookieContainer.SetCookies(new Uri(hostname), "EMSSessionId=" + cookie);
+                this._cookies = _handler.CookieContainer.GetCookies(new Uri(hostname)).Cast<Cookie>().ToList();
+        }
+
+        /// <summary>
         /// Create HttpClientHaindler with proxy settings
         /// </summary>
         /// <param name="proxyUserName">Proxy username</param>
