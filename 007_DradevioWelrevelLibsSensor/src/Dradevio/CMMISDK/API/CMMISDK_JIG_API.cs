@@ -7,7 +7,7 @@ namespace Dradevio.CMMISDK.API {
     /// and returns the native status code unchanged, so callers compare it with CMMISDK_NOERR
     /// themselves.
     /// </summary>
-    internal class CMMISDK_JIG_API {
+    public class CMMISDK_JIG_API {
         
         /// <summary>
         ///Function Name:CMMISDK_SetSupportMemo
