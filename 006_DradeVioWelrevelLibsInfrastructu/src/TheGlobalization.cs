@@ -79,6 +79,24 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         }
 
         /// <summary>
+        /// 現在の言語のID(カルチャ名)
+        /// </summary>
+        public string LanguageId
+        {
+            get { return _translator.CurrentCulture.Name; }
+        }
+
+        /// <summary>
+        /// 番号で指定された文字列リソースを翻訳する
+        /// </summary>
+        /// <param name="id">文字列リソースの番号</param>
+        /// <returns>翻訳された文字列</returns>
+        public string ResStr(int id)
+        {
+            return Translate(new IDString(LanguageId, id));
+        }
+
+        /// <summary>
         /// ダイアログボックス用の文字列を翻訳する
         /// </summary>
         /// <param name="id">そのまま表示する場合は[none]を指定</param>

@@ -58,6 +58,20 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             set { _compareName = value; }
         }
 
+        /// <summary>
+        /// ページと名前だけを指定する
+        /// </summary>
+        public WelrevelCategoryAttribute(string page, string name) : this(page, string.Empty, string.Empty, string.Empty, name, string.Empty)
+        {
+        }
+
+        /// <summary>
+        /// ページ、グループと名前を指定する
+        /// </summary>
+        public WelrevelCategoryAttribute(string page, string group1, string name) : this(page, group1, string.Empty, string.Empty, name, string.Empty)
+        {
+        }
+
         public WelrevelCategoryAttribute(string page, string group1, string group2, string group3, string name, string compareName)
         {
             Page = TheGlobalization.Default.T(page);

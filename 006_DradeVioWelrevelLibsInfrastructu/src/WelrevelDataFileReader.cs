@@ -13,6 +13,13 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
     {
         private readonly WelrevelCipher htSqliteCipher;
 
+        /// <summary>
+        /// 拡張子を問わないリーダを作る
+        /// </summary>
+        public WelrevelDataFileReader() : this(string.Empty)
+        {
+        }
+
         public WelrevelDataFileReader(string extension)
         {
             this.Extension = extension;
@@ -32,6 +39,26 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             {
                 this.extension = value;
             }
+        }
+
+        /// <summary>
+        /// 圧縮・暗号化されていないファイルを読む
+        /// </summary>
+        public string Read(string filePath)
+        {
+            return Read(filePath, false);
+        }
+
+        /// <summary>
+        /// ファイルを読む。このバージョンのファイルはチェックサムを持たないので、checkSumCompatibleは読み方を変えない。
+        /// </summary>
+        /// <param name="filePath">ファイルパス</param>
+        /// <param name="isCompress">圧縮と暗号がかかっているかどうか</param>
+        /// <param name="checkSumCompatible">チェックサム互換で読むかどうか</param>
+        /// <param name="isreadonly">読み取り専用で開くかどうか</param>
+        public string Read(string filePath, bool isCompress, bool checkSumCompatible, bool isreadonly = false)
+        {
+            return Read(filePath, isCompress, isreadonly);
         }
 
         public string Read(string filePath, bool needDecompressAndDecrypt, bool isreadonly = false)

@@ -35,8 +35,8 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         /// </summary>
         /// <param name="filePath">ファイルパス</param>
         /// <param name="writeData">書き込みデータ</param>
-        /// <param name="compressAndEncrypt">圧縮と暗号をかけるかどうか</param>
-        public void Write(string filePath, string writeData, bool compressAndEncrypt)
+        /// <param name="isCompress">圧縮と暗号をかけるかどうか</param>
+        public void Write(string filePath, string writeData, bool isCompress = false)
         {
             try
             {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
                 }
                 else
                 {
-                    if (compressAndEncrypt)
+                    if (isCompress)
                     {
                         writeData = Compress(writeData);
                         WriteFileWithEncrypt(filePath, writeData);

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Models.Exceptions;
 
 namespace DradeVio.Welrevel.Libs.Infrastructure.Exceptions
 {

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Models.Exceptions;
 using System;
 
 namespace DradeVio.Welrevel.Libs.Infrastructure.Exceptions

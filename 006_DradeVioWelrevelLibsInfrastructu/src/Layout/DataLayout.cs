@@ -4,8 +4,6 @@ using Prism.Mvvm;
 
 using DradeVio.Welrevel.Libs.Infrastructure.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure.Exceptions;
-using DradeVio.Welrevel.Libs.Logger;
-using DradeVio.Welrevel.Libs.Models.Exceptions;
 
 namespace DradeVio.Welrevel.Libs.Infrastructure.Layout
 {

@@ -1,6 +1,4 @@
 using DradeVio.Welrevel.Libs.Infrastructure.DTO;
-using DradeVio.Welrevel.Libs.Models.DataModule;
-using DradeVio.Welrevel.Libs.Modules.DataModules;
 using System;
 using System.Collections.ObjectModel;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 
-using DradeVio.Welrevel.Libs.Models.DataModule;
-using DradeVio.Welrevel.Libs.Models.Exceptions;
-using DradeVio.Welrevel.Libs.Modules.DataModules;
 
 namespace DradeVio.Welrevel.Libs.Infrastructure.Macros
 {

@@ -20,11 +20,11 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
         /// the constructor itself. No connection is ever held at that point, so the null check
         /// always passes.
         /// </summary>
-        public HtSqliteDatabase(string databaseFilepath, string password = "")
+        public HtSqliteDatabase(string filepath, string password = "")
         {
             if (_connection == null)
             {
-                Open(databaseFilepath, password);
+                Open(filepath, password);
             }
         }
 

@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
         }
 
 
-        public string JsonStringify(Object obj)
+        public string JsonStringify<T>(T obj)
         {
             try
             {

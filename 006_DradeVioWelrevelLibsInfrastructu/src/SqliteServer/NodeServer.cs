@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 
-using DradeVio.Welrevel.Libs.Infrastructure.SqliteClient;
 
 namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
 {

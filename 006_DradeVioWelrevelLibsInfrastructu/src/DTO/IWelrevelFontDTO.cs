@@ -1,0 +1,9 @@
+namespace DradeVio.Welrevel.Libs.Infrastructure.DTO
+{
+    /// <summary>
+    /// WelrevelFontのDTOインタフェース
+    /// </summary>
+    public interface IWelrevelFontDTO : IWelrevelSerializable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
+{
+    /// <summary>
+    /// SQLiteデータベースのインタフェース
+    /// </summary>
+    public interface IHtSqliteDatabase
+    {
+    }
+}

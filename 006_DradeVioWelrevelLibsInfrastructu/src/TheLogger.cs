@@ -1,0 +1,91 @@
+namespace DradeVio.Welrevel.Libs.Infrastructure
+{
+    /// <summary>
+    /// アプリケーション全体のロガー。Registerされたロガーへ記録を渡す。
+    /// </summary>
+    public static class TheLogger
+    {
+        private static ILogger _logger = new DebugOutputLogger();
+
+        /// <summary>
+        /// 記録先のロガーを登録する
+        /// </summary>
+        /// <param name="logger">記録先のロガー</param>
+        public static void Register(ILogger logger)
+        {
+            _logger = logger ?? new DebugOutputLogger();
+        }
+
+        /// <summary>
+        /// Fatalログ記録
+        /// </summary>
+        public static void Fatal(string message, string method = "", string path = "", int lineNumber = 0)
+        {
+            _logger.Fatal(message, method, path, lineNumber);
+        }
+
+        /// <summary>
+        /// Fatalログ記録(分類・優先度付き)
+        /// </summary>
+        public static void Fatal(string message, Category category, Priority priority)
+        {
+            Fatal(message, category.ToString(), priority.ToString());
+        }
+
+        /// <summary>
+        /// Errorログ記録
+        /// </summary>
+        public static void Error(string message, string method = "", string path = "", int lineNumber = 0)
+        {
+            _logger.Error(message, method, path, lineNumber);
+        }
+
+        /// <summary>
+        /// Errorログ記録(分類・優先度付き)
+        /// </summary>
+        public static void Error(string message, Category category, Priority priority)
+        {
+            Error(message, category.ToString(), priority.ToString());
+        }
+
+        /// <summary>
+        /// Warningログ記録
+        /// </summary>
+        public static void Warning(string message, string method = "", string path = "", int lineNumber = 0)
+        {
+            _logger.Warning(message, method, path, lineNumber);
+        }
+
+        /// <summary>
+        /// Warningログ記録(分類・優先度付き)
+        /// </summary>
+        public static void Warning(string message, Category category, Priority priority)
+        {
+            Warning(message, category.ToString(), priority.ToString());
+        }
+
+        /// <summary>
+        /// Infoログ記録
+        /// </summary>
+        public static void Info(string message, string method = "", string path = "", int lineNumber = 0)
+        {
+            _logger.Info(message, method, path, lineNumber);
+        }
+
+        /// <summary>
+        /// Infoログ記録(分類・優先度付き)
+        /// </summary>
+        public static void Info(string message, Category category, Priority priority)
+        {
+            Info(message, category.ToString(), priority.ToString());
+        }
+
+        /// <summary>
+        /// 解析用Debugログ記録
+        /// </summary>
+        public static void AnalyseDebug(string message, string method = "", string path = "", int lineNumber = 0)
+        {
+            _logger.Debug(message, method, path, lineNumber);
+        }
+    }
+}
