@@ -10,9 +10,8 @@ namespace Prism.Commands
     /// <summary>
     /// An <see cref="ICommand"/> whose members are delegates.
     /// </summary>
-    public abstract class DelegateCommandBase : ICommand, IActiveAware
+    public abstract class DelegateCommandBase : ICommand
     {
-        private bool _isActive;
         private readonly SynchronizationContext _synchronizationContext;
         private readonly HashSet<string> _observedPropertiesExpressions = new HashSet<string>();
 
@@ -88,26 +87,5 @@ namespace Prism.Commands
             }
             PropertyObserver.Observes(propertyExpression, RaiseCanExecuteChanged);
         }
-
-        /// <summary>
-        /// Gets or sets whether the command is active.
-        /// </summary>
-        public bool IsActive
-        {
-            get { return _isActive; }
-            set
-            {
-                if (_isActive != value)
-                {
-                    _isActive = value;
-                    IsActiveChanged?.Invoke(this, EventArgs.Empty);
-                }
-            }
-        }
-
-        /// <summary>
-        /// Raised when <see cref="IsActive"/> changes.
-        /// </summary>
-        public virtual event EventHandler IsActiveChanged;
     }
 }
