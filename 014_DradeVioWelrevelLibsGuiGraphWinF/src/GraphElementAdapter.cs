@@ -66,7 +66,11 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         public static double GetWinFormsDpiScale ()
         {
             // The scale is the Form's DPI divided by 96, the DPI at 100 %. Example: 144 gives 1.5.
-            return new Form().DeviceDpi / 96d;
+            // Form.DeviceDpi is missing under Mono; the form's Graphics gives the same DPI.
+            using (var graphics = new Form().CreateGraphics())
+            {
+                return graphics.DpiX / 96d;
+            }
         }
 
         public static HtGraphTitle MakeBinded (this ChartTitle dst)
@@ -407,6 +411,28 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         }
 
         /// <summary>
+        /// モデルの折れ線型を散布折れ線に変換（点を与えられた順に結ぶ）
+        /// </summary>
+        /// <param name="item"></param>
+        /// <returns></returns>
+        public static Series ConvertScatterLineSeries (HtLineSeries item)
+        {
+            var series = new Series(item.Name, ViewType.ScatterLine);
+
+            var view = (ScatterLineSeriesView)series.View;
+
+            view.Color = item.LineOptions.Color;
+            view.LineStyle.Thickness = (int)item.LineOptions.Size;
+            view.LineStyle.DashStyle = DashStyle(item.LineOptions.Style);
+            view.MarkerVisibility = ToBoolean(item.MarkerVisible);
+            series.Points.AddRange(item.MarkerPoints.Select(p => new SeriesPoint(p.Point.X, new double[] { p.Point.Y })).ToArray());
+
+            series.ShowInLegend = item.SeriesLegendLabel.Visible;
+            series.LegendText = item.SeriesLegendLabel.Text;
+            return series;
+        }
+
+        /// <summary>
         /// モデルの点型を変換
         /// </summary>
         /// <param name="item"></param>
@@ -464,7 +490,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             }
             catch (ArgumentException ex)
             {
-                TheLogger.Error(ex.Message, nameof(HtAbChartControl));
+                TheLogger.Error(ex.Message, nameof(GraphElementAdapter));
             }
 
             foreach (HtBar p in item.Bars)
@@ -772,11 +798,11 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         {
             switch (style)
             {
-                case HtLineStyle.Dashed:
+                case HtLineStyle.Dash:
                     return DevExpress.XtraCharts.DashStyle.Dash;
-                case HtLineStyle.Dotted:
+                case HtLineStyle.Dot:
                     return DevExpress.XtraCharts.DashStyle.Dot;
-                case HtLineStyle.Fine:
+                case HtLineStyle.Line:
                     return DevExpress.XtraCharts.DashStyle.Solid;
                 // Any style not listed here is drawn dotted.
                 default:
@@ -798,7 +824,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
                 case HtMarkerStyle.Cross:
                   return DevExpress.XtraCharts.MarkerKind.Cross;
                 // Star is shown with the Plus marker.
-                case HtMarkerStyle.Star:
+                case HtMarkerStyle.Plus:
                     return DevExpress.XtraCharts.MarkerKind.Plus;
                 case HtMarkerStyle.Triangle:
                     return DevExpress.XtraCharts.MarkerKind.Triangle;

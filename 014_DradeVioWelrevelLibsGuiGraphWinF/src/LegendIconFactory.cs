@@ -38,13 +38,13 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 		/// </summary>
 		public static IconType ConvertHtMarkerStyleToIconType(HtLineStyle lineStyle, HtMarkerStyle markerStyle)
 		{
-			if (lineStyle == HtLineStyle.NoLine)
+			if (lineStyle == HtLineStyle.None)
 			{
 				switch (markerStyle)
 				{
 					case HtMarkerStyle.Cross: return IconType.Cross;
 					// A diamond marker is drawn as an ellipse icon.
-					case HtMarkerStyle.Diamond: return IconType.Ellipse;
+					case HtMarkerStyle.Circle: return IconType.Ellipse;
 					case HtMarkerStyle.Square: return IconType.Rectangle;
 					case HtMarkerStyle.Triangle: return IconType.Triangle;
 					default: break;
@@ -54,9 +54,9 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 			{
 				switch (lineStyle)
 				{
-					case HtLineStyle.Solid: return IconType.SolidLine;
-					case HtLineStyle.Dashed: return IconType.DashedLine;
-					case HtLineStyle.Dotted: return IconType.DottedLine;
+					case HtLineStyle.Line: return IconType.SolidLine;
+					case HtLineStyle.Dash: return IconType.DashedLine;
+					case HtLineStyle.Dot: return IconType.DottedLine;
 					default: break;
 				}
 			}
@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 				switch (markerStyle)
 				{
 					case HtMarkerStyle.Square: return IconType.LineWithRectangle;
-					case HtMarkerStyle.Diamond: return IconType.LineWithEllipse;
+					case HtMarkerStyle.Circle: return IconType.LineWithEllipse;
 					case HtMarkerStyle.Cross: return IconType.LineWithCross;
 					default: break;
 				}

@@ -639,6 +639,20 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         }
 
         /// <summary>
+        /// Toleranceエリアを追加
+        /// </summary>
+        /// <param name="toleranceAreaSeriesList"></param>
+        private void DrawToleranceAreaSeries(List<HtRangePointSeries> toleranceAreaSeriesList)
+        {
+            foreach (HtRangePointSeries series in toleranceAreaSeriesList)
+            {
+                Series seriesToAdd = GraphElementAdapter.ConvertRangeSeries(series);
+                ((BarSeriesView)seriesToAdd.View).AxisY = _diagramChartControl.SecondaryAxesY[SecondaryAxesYIndex];
+                _spectralGraphView.Series.Add(seriesToAdd);
+            }
+        }
+
+        /// <summary>
         /// Tolerance折れ線を追加
         /// </summary>
         /// <param name="toleranceLineSeriesList"></param>
