@@ -515,7 +515,7 @@ EXIT:
                     goto EXIT;
                 }
 
-                var datas = this.ToMeasDataTypes(model.Value).ToArray();
+                var datas = ToMeasDataTypes(model.Value).ToArray();
                 int obs = 0;
                 int ily = 0;
                 errorCode = CMMISDK_API.CMMISDK_GetObserverAndIlluminant(num.Value, 0, ref obs, ref ily);
@@ -758,11 +758,11 @@ EXIT:
 
                 if (dataForm.IrradiationDirection == IrradiationDirection.LEFT_DIRECTION)
                 {
-                    caldatatype = _CMMISDK_CalDataType.CALTYPE_ANGLE_L + (int)irrad;
+                    caldatatype = _CMMISDK_CalDataType.CALTYPE_L_ANGLE_M15 + (int)irrad;
                 }
                 else if (dataForm.IrradiationDirection == IrradiationDirection.RIGHT_DIRECTION)
                 {
-                    caldatatype = _CMMISDK_CalDataType.CALTYPE_ANGLE_R + (int)irrad;
+                    caldatatype = _CMMISDK_CalDataType.CALTYPE_R_ANGLE_M15 + (int)irrad;
                 }
                 else
                 {
@@ -884,7 +884,7 @@ EXIT:
                             caldatatype = _CMMISDK_CalDataType.CALTYPE_LAV + (int)dataForm.DataType;
                             break;
                         case MeasArea.AREA_LMAV:
-                            caldatatype = _CMMISDK_CalDataType.CALTYPE_LMAV + (int)dataForm.DataType;
+                            caldatatype = _CMMISDK_CalDataType.CALTYPE_LMAV_SCI + (int)dataForm.DataType;
                             break;
                     }
                 }

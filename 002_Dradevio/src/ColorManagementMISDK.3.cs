@@ -275,7 +275,7 @@ namespace Dradevio
                                     // the property and the save are performed.
                                     switch (target.Mode)
                                     {
-                                        case MeasCondMode.MeasModeColorGloss:
+                                        case MeasCondMode.MeasModeColorAndGloss:
                                             setSpec();
                                             setGloss();
                                             break;
@@ -628,7 +628,7 @@ namespace Dradevio
                 var result = GetObserverAndIlluminant(0, out var observ, out var illum, comPort);
                 if (ErrorDefine.IsNormalCode(result.errorCode))
                 {
-                    result = GetInstrumentInfo(out var instrumentInfo, comPort);
+                    result = GetInstrumentInfo(out InstrumentInfoEx instrumentInfo, comPort);
                     if (ErrorDefine.IsNormalCode(result.errorCode))
                     {
                         var color = new double[3];

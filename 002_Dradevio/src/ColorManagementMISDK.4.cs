@@ -79,7 +79,7 @@ namespace Dradevio
                 }
                 // Only normal data is returned. Any other attribute ends with code 190 and leaves
                 // the target's fields unchanged.
-                if (targetProperty.data_attr != (int)DataAttr.DATA_NORMAL)
+                if (targetProperty.data_attr != (int)DataAttr.DATAATTR_SPEC)
                 {
                     result = 190;  // 190:引数等により正常終了しているがユーザの意図したデータ形式で測定されなかった。  
                     goto End;
@@ -274,7 +274,7 @@ namespace Dradevio
 
                 // Normal data is read as raw lists per data id. Any other attribute is read as
                 // colour values under two conditions instead.
-                if (target.data_attr == DataAttr.DATA_NORMAL)
+                if (target.data_attr == DataAttr.DATAATTR_SPEC)
                 {
                     target.data = new Dictionary<DataId, List<double>>();
                     foreach (DataId dataId in dataIds)
@@ -322,7 +322,7 @@ namespace Dradevio
                                 }
 
                                 dataTable[dataId] = data.data.ToList();
-                                if (model.Value != InstrumentModel.CM_M6 && dataId == DataId.SPECULAR_DATA)
+                                if (model.Value != InstrumentModel.CM_M6 && dataId == DataId.DATAID_GLOSS)
                                 {
                                     // On models other than CM-M6, specular data keeps only its
                                     // first value. Every other data id keeps its first three
@@ -452,7 +452,7 @@ namespace Dradevio
                 {
                     goto End;
                 }
-                if (targetProperty.data_attr != (int)DataAttr.DATA_NORMAL)
+                if (targetProperty.data_attr != (int)DataAttr.DATAATTR_SPEC)
                 {
                     result = 190;  // 190:引数等により正常終了しているがユーザの意図したデータ形式で測定されなかった。  
                     goto End;

@@ -167,7 +167,7 @@ namespace Dradevio
         /// Tells whether a model supports the fourth (ΔE94SP) coefficient set; a null model returns
         /// false.
         /// </summary>
-        private bool IsParametricE94SP(InstrumentModel? model)
+        private static bool IsParametricE94SP(InstrumentModel? model)
         {
             if (model == null) return false;
             switch ((InstrumentModel)model)
@@ -686,7 +686,7 @@ namespace Dradevio
                     // LEFT" gives 0 when they match. So LEFT keeps only the L_ANGLE types, and any
                     // other single direction keeps only the R_ANGLE types. This depends on every
                     // left-angle value being lower than every right-angle value in MeasDataType.
-                    if (direction != LightDirection.DIRECTION_BILATERAL && ((direction != LightDirection.DIRECTION_LEFT ? 1 : 0) ^ (type <= MeasDataType.DTYPE_L_ANGLE_110 ? 0 : ((type <= MeasDataType.DTYPE_R_ANGLE_45 ? 1 : 0) != 0 ? 1 : 0))) != 0) continue;
+                    if (direction != LightDirection.LDIRECTION_DP && ((direction != LightDirection.LDIRECTION_L ? 1 : 0) ^ (type <= MeasDataType.DTYPE_L_ANGLE_110 ? 0 : ((type <= MeasDataType.DTYPE_R_ANGLE_45 ? 1 : 0) != 0 ? 1 : 0))) != 0) continue;
                 }
 
                 // Gloss-only mode yields DTYPE_GLOSS and nothing else.
@@ -703,14 +703,14 @@ namespace Dradevio
 
                 // An SCI-only measurement has no SCE data of any UV kind, so those types are
                 // skipped.
-                if (scie == MeasCondScie.MeasCondSCI && (type == MeasDataType.DTYPE_SCE || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCE_UVADJ || type == MeasDataType.DTYPE_SCE_UVCUT)) continue;
+                if (scie == MeasCondScie.SC_SCI && (type == MeasDataType.DTYPE_SCE || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCE_UVADJ || type == MeasDataType.DTYPE_SCE_UVCUT)) continue;
                 // An SCE-only measurement has no SCI UV variants, so those are skipped. DTYPE_SPEC
                 // is still kept.
-                if (scie == MeasCondScie.MeasCondSCE && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCI_UVADJ)) continue;
+                if (scie == MeasCondScie.SC_SCE && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCI_UVADJ)) continue;
                 // Each UV condition keeps only its own UV variant and drops the other two.
-                if (uv == MeasCondUv.MeasCondFull && (type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCE_UVCUT || type == MeasDataType.DTYPE_SCI_UVADJ || type == MeasDataType.DTYPE_SCE_UVADJ)) continue;
-                if (uv == MeasCondUv.MeasCondCut && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCI_UVADJ || type == MeasDataType.DTYPE_SCE_UVADJ)) continue;
-                if (uv == MeasCondUv.MeasCondUvAdj && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCE_UVCUT)) continue;
+                if (uv == MeasCondUv.UV_100 && (type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCE_UVCUT || type == MeasDataType.DTYPE_SCI_UVADJ || type == MeasDataType.DTYPE_SCE_UVADJ)) continue;
+                if (uv == MeasCondUv.UV_CUT400 && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCI_UVADJ || type == MeasDataType.DTYPE_SCE_UVADJ)) continue;
+                if (uv == MeasCondUv.UV_ADJ && (type == MeasDataType.DTYPE_SCI_UVFULL || type == MeasDataType.DTYPE_SCE_UVFULL || type == MeasDataType.DTYPE_SCI_UVCUT || type == MeasDataType.DTYPE_SCE_UVCUT)) continue;
 
                 yield return (DataId)type;
             }

@@ -144,7 +144,7 @@ namespace Dradevio
 					// The password goes into a fixed 8-byte field of the native structure. The
 					// summary says GetAdminPassword must be called first when changing the
 					// password. Nothing in this method checks that it was.
-					p.password = ByteArrayFromString(adminPass, 8, mustBeByteLength: true);
+					p.password = ByteArrayFromString(adminPass, 8, isErrCheck: true);
 
 					returnCode = CMMISDK_API.CMMISDK_SetAdminPassword(instNum.Value, ref p);
 				}
@@ -899,7 +899,7 @@ namespace Dradevio
 						// The name is packed into a fixed 32-byte field because the native
 						// structure has a fixed size. The mustBeByteLength flag is passed so the
 						// helper works to that exact byte length.
-						p.name = ByteArrayFromString(info.name, 32, mustBeByteLength: true);
+						p.name = ByteArrayFromString(info.name, 32, isErrCheck: true);
 
 						returnCode = CMMISDK_API.CMMISDK_SetJobInfo(instNum.Value, jobNum, ref p);
 					}
@@ -1026,8 +1026,8 @@ namespace Dradevio
 					// The name and comment fill fixed 64-byte and 128-byte fields of the native
 					// step structure. A null name or comment goes straight to ByteArrayFromString,
 					// so what happens with null depends on that helper.
-					p.name = ByteArrayFromString(jobStep.name, 64, mustBeByteLength: true);
-					p.comment = ByteArrayFromString(jobStep.comment, 128, mustBeByteLength: true);
+					p.name = ByteArrayFromString(jobStep.name, 64, isErrCheck: true);
+					p.comment = ByteArrayFromString(jobStep.comment, 128, isErrCheck: true);
 
 					returnCode = CMMISDK_API.CMMISDK_SetJobStepForOperation(instNum.Value, jobNum, stepNum, ref p);
 				}
@@ -1220,7 +1220,7 @@ namespace Dradevio
 					pStruct.width = jobImage.width;
 					pStruct.height = jobImage.height;
 					pStruct.data = ArrayFromList(jobImage.data, dataLength);
-					pStruct.name = ByteArrayFromString(jobImage.name, 32, mustBeByteLength: true);
+					pStruct.name = ByteArrayFromString(jobImage.name, 32, isErrCheck: true);
 
 					// The structure is marshalled into unmanaged memory because the native call
 					// takes a raw pointer. The using block frees that memory after the call,

@@ -59,7 +59,7 @@ namespace Dradevio
                                 // The list length must equal exactly the model's calibration
                                 // count; a null list or any other length is rejected with 25
                                 // before anything is sent to the instrument.
-                                if (calData.Data == null || calData.Data.Count != this.CalibrationDataCount(instrumentModel.Value))
+                                if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                                 {
                                     status = 25;
                                 }
@@ -109,7 +109,7 @@ namespace Dradevio
                     }
                     else
                     {
-                        if (calData.Data == null || calData.Data.Count != this.CalibrationDataCount(instrumentModel.Value))
+                        if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                         {
                             status = 25;
                         }
@@ -174,7 +174,7 @@ namespace Dradevio
                                 {
                                     calData.PlateId = plateId;
                                     calData.Data = new List<double>(data.data);
-                                    if (this.IsMeasurementDataSize31(instrumentModel.Value))
+                                    if (IsMeasurementDataSize31(instrumentModel.Value))
                                     {
                                         // The device always returns a 39-element buffer; for
                                         // models whose spectra have 31 points, the trailing 8
@@ -219,7 +219,7 @@ namespace Dradevio
                         calData.PlateId = profileId;
                         calData.Data = new List<double>(data.data);
                         InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
-                        if (instrumentModel != null && this.IsMeasurementDataSize31(instrumentModel.Value))
+                        if (instrumentModel != null && IsMeasurementDataSize31(instrumentModel.Value))
                         {
                             // Trimming happens only when the model can be resolved; if the model
                             // lookup returns null, the full 39-element buffer is returned
@@ -397,7 +397,7 @@ namespace Dradevio
                         }
                         else
                         {
-                            if (calData.Data == null || calData.Data.Count != this.CalibrationDataCount(instrumentModel.Value))
+                            if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                             {
                                 status = 25;
                             }
@@ -513,7 +513,7 @@ namespace Dradevio
                         return this.ReturnMessageFromErrorCode(status, instrumentNumber);
                     }
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
-                    if (instrumentModel != null && this.IsMeasurementDataSize31(instrumentModel.Value))
+                    if (instrumentModel != null && IsMeasurementDataSize31(instrumentModel.Value))
                     {
                         // Same trimming as the other getters: the 39-element buffer is cut to 31
                         // values for models whose measurement data size is 31. If the model is

@@ -1417,14 +1417,14 @@ namespace Dradevio
             }
             // Only the reflectance members from REFRECTANCE_A through REFRECTANCE_C10 map to a
             // device data type; anything else returns null before any index is computed.
-            if (dataType < DataType.REFRECTANCE_A || DataType.REFRECTANCE_C10 < dataType)
+            if (dataType < DataType.ANGLE_M15 || DataType.ANGLE_110 < dataType)
             {
                 return null;
             }
             // Offset of dataType from REFRECTANCE_A picks the slot in the six-element block.
             // Example: REFRECTANCE_A gives index 0, the next member gives 1; any offset of 6 or
             // more falls outside the block.
-            var arrIndex = (int)dataType - (int)DataType.REFRECTANCE_A;
+            var arrIndex = (int)dataType - (int)DataType.ANGLE_M15;
             // An offset outside the six-element block yields data type 0 instead of null, so
             // callers get a value even when the range check above passes but the block is shorter
             // than the enum span.

@@ -550,17 +550,17 @@ namespace Dradevio {
                             CMMISDK_ParametricCoef apiData= new CMMISDK_ParametricCoef {
                                 coef= ArrayFromList(parametric.CMC, ColorManagementMISDK.ParametricCoefCount),
                             };
-                            result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_CMC, ref apiData);
+                            result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_CMC, ref apiData);
                             if (ErrorDefine.IsNormalCode(result)) {
                                 apiData= new CMMISDK_ParametricCoef {
                                     coef= ArrayFromList(parametric.DeltaE94, ColorManagementMISDK.ParametricCoefCount),
                                 };
-                                result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_DELTAE94, ref apiData);
+                                result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_DE94, ref apiData);
                                 if (ErrorDefine.IsNormalCode(result)) {
                                     apiData= new CMMISDK_ParametricCoef {
                                         coef= ArrayFromList(parametric.DeltaE00, ColorManagementMISDK.ParametricCoefCount),
                                     };
-                                    result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_DELTAE00, ref apiData);
+                                    result= CMMISDK_API.CMMISDK_SetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_DE00, ref apiData);
                                     if (ErrorDefine.IsNormalCode(result)) {
                                         // On other models result keeps the ΔE00 outcome, so the
                                         // save below still runs.
@@ -615,17 +615,17 @@ namespace Dradevio {
                             result= ColorManagementMISDK.NoParameterError;
                         } else {
                             CMMISDK_ParametricCoef apiData= new CMMISDK_ParametricCoef();
-                            result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_CMC, ref apiData);
+                            result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_CMC, ref apiData);
                             if (ErrorDefine.IsNormalCode(result)) {
                                 parametric.CMC= apiData.coef.ToList();
 
                                 apiData= new CMMISDK_ParametricCoef();
-                                result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_DELTAE94, ref apiData);
+                                result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_DE94, ref apiData);
                                 if (ErrorDefine.IsNormalCode(result)) {
                                     parametric.DeltaE94= apiData.coef.ToList();
 
                                     apiData= new CMMISDK_ParametricCoef();
-                                    result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_MultiColour_ParametricId._MULTICOLOUR_ID_PARAM_DELTAE00, ref apiData);
+                                    result= CMMISDK_API.CMMISDK_GetParametric(instrumentNumber.Value, (int)toleranceType.Value, (int)_CMMISDK_ParametricId.PARAMETRIC_ID_DE00, ref apiData);
                                     if (ErrorDefine.IsNormalCode(result)) {
                                         parametric.DeltaE00= apiData.coef.ToList();
                                         if (ColorManagementMISDK.IsParametricE94SP(model)) {

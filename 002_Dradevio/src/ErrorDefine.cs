@@ -86,3 +86,26 @@ namespace Dradevio
         }
     }
 }
+
+namespace Dradevio
+{
+    /// <summary>
+    /// Result codes the facade itself sets before or instead of an SDK call.
+    /// </summary>
+    public enum ErrorDefineCode
+    {
+        SUCCESS = ErrorDefine.KmSuccess,
+        ERROR_PARAMREGALITY = ErrorDefine.KmErInvalidParameter,
+        ERROR_LIGHTSOURCE_NOT_ACQUIRED = ErrorDefine.KmErNoData,
+        ERROR_MEASCOND_MISMATCH = ErrorDefine.KmErDisagreeCond,
+    }
+
+    /// <summary>
+    /// Result codes for a rejected argument or an instrument model the call does not support.
+    /// </summary>
+    public enum ErrorType
+    {
+        ERR_INVALIID_PARAM = ErrorDefine.KmErInvalidParameter,
+        ERR_INVALID_MODEL = ErrorDefine.KmErNotSupported,
+    }
+}

@@ -460,7 +460,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             _CMMISDK_DataType[] ret;
             // Any other measurement mode yields an empty list, so callers iterating it read no
             // data.
-            if (measMode == _CMMISDK_MeasMode.MEASMODE_BOTH)
+            if (measMode == _CMMISDK_MeasMode.MEASMODE_COLORANDGLOSS)
             {
                 ret = new _CMMISDK_DataType[] { _CMMISDK_DataType.DATATYPE_SPEC, _CMMISDK_DataType.DATATYPE_GLOSS };
             }

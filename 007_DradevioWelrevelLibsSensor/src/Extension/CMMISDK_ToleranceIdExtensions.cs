@@ -50,7 +50,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // Only the 2 degree observer with illuminant C gives a list item; any other pair
                 // falls through to the 0 result.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_WI_E:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_C)
                     {
                         return ListItemCode.WINBS;
@@ -72,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                     break;
                 // Same rule as the E whiteness case: 2 degree observer and illuminant C only.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_YI_E:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_C)
                     {
                         return ListItemCode.YINBS;
@@ -132,12 +132,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // One tolerance identifier yields two list items, chosen by illuminant C or A,
                 // both under the 2 degree observer.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_DOPACITY:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_C)
                     {
                         return ListItemCode.OFTENCSIN;
                     }
-                    else if (observer == _CMMISDK_Observer.OBS_2
+                    else if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_A)
                     {
                         return ListItemCode.OFTENASIN;
@@ -146,7 +146,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // The D65 branch needs the 2 degree observer, while the C branch accepts any
                 // observer; a 10 degree observer with D65 gives 0.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_DGRAYSCALE:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_D65)
                     {
                         return ListItemCode.GrayScaleE313;
@@ -175,7 +175,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // 2 degree with C and 10 degree with D65 map to different list items; mixed pairs
                 // such as 10 degree with C give 0.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_KSSTRENGTH_DE:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_C)
                     {
                         return ListItemCode.DSRSTRENGTHDE;
@@ -193,7 +193,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // Like the strength case, the chosen item depends on which of the two standard
                 // pairs is in use.
                 case _CMMISDK_ToleranceId.TOLERANCE_ID_STAIN_TEST:
-                    if (observer == _CMMISDK_Observer.OBS_2
+                    if (observer == _CMMISDK_Observer.OBS_02
                         && illuminant == _CMMISDK_Illuminant.ILL_C)
                     {
                         return ListItemCode.StainTestWhOffset;

@@ -1,5 +1,35 @@
 namespace Dradevio.CMMISDK.API
 {
+    /// <summary>
+    /// Custom display items; the values follow the instrument's custom item list, NONE first.
+    /// </summary>
+    public enum _CMMISDK_CustomIndex
+    {
+        CUSTOM_NONE,
+        CUSTOM_L,
+        CUSTOM_A,
+        CUSTOM_B,
+        CUSTOM_C,
+        CUSTOM_H,
+        CUSTOM_HL,
+        CUSTOM_HA,
+        CUSTOM_HB,
+        CUSTOM_X,
+        CUSTOM_Y,
+        CUSTOM_Z,
+        CUSTOM_SX,
+        CUSTOM_SY,
+        CUSTOM_MSL_H,
+        CUSTOM_MSL_V,
+        CUSTOM_MSL_C,
+        CUSTOM_WI_E,
+        CUSTOM_WI_C,
+        CUSTOM_TINT_C,
+        CUSTOM_YI_E,
+        CUSTOM_YI_D,
+        CUSTOM_B_ISO,
+        CUSTOM_GU,
+    }
     public enum _CMMISDK_DataAttr
     {
         DATAATTR_SPEC,
@@ -558,6 +588,101 @@ namespace Dradevio.CMMISDK.API
         SC_SCIE,
         SC_NONE = -1
     }
+    /// <summary>
+    /// Tolerance item ids. Absolute items come first (X to MI), then the difference items in the
+    /// order of the QC item list (dE to dE94 SP); NONE marks an item the SDK has no tolerance for.
+    /// </summary>
+    public enum _CMMISDK_ToleranceId
+    {
+        TOLERANCE_ID_X = 0,
+        TOLERANCE_ID_Y,
+        TOLERANCE_ID_Z,
+        TOLERANCE_ID_L,
+        TOLERANCE_ID_A,
+        TOLERANCE_ID_B,
+        TOLERANCE_ID_C,
+        TOLERANCE_ID_H,
+        TOLERANCE_ID_HL,
+        TOLERANCE_ID_HA,
+        TOLERANCE_ID_HB,
+        TOLERANCE_ID_SX,
+        TOLERANCE_ID_SY,
+        TOLERANCE_ID_WI_E,
+        TOLERANCE_ID_WI_C,
+        TOLERANCE_ID_TINT_C,
+        TOLERANCE_ID_YI_E,
+        TOLERANCE_ID_YI_D,
+        TOLERANCE_ID_B_ISO,
+        TOLERANCE_ID_GU,
+        TOLERANCE_ID_MI,
+        TOLERANCE_ID_DE,
+        TOLERANCE_ID_CMC,
+        TOLERANCE_ID_DE94,
+        TOLERANCE_ID_DE00,
+        TOLERANCE_ID_DEH,
+        TOLERANCE_ID_DEP_DIN6175,
+        TOLERANCE_ID_DEC_DIN6175,
+        TOLERANCE_ID_FF,
+        TOLERANCE_ID_DE99O,
+        TOLERANCE_ID_DEC_AUDI2000,
+        TOLERANCE_ID_MDEC_AUDI2000,
+        TOLERANCE_ID_DECM_AUDI2000,
+        TOLERANCE_ID_DEP_AUDI2000,
+        TOLERANCE_ID_MDEP_AUDI2000,
+        TOLERANCE_ID_DEPM_AUDI2000,
+        TOLERANCE_ID_DSTRENGTH_XYZ,
+        TOLERANCE_ID_DSTRENGTH_X,
+        TOLERANCE_ID_DSTRENGTH_Y,
+        TOLERANCE_ID_DSTRENGTH_Z,
+        TOLERANCE_ID_DOPACITY,
+        TOLERANCE_ID_DGRAYSCALE,
+        TOLERANCE_ID_WI_G,
+        TOLERANCE_ID_TINT_G,
+        TOLERANCE_ID_KSSTRENGTH_DE,
+        TOLERANCE_ID_KSSTRENGTH_MAX,
+        TOLERANCE_ID_KSSTRENGTH_APPARENT,
+        TOLERANCE_ID_STAIN_TEST,
+        TOLERANCE_ID_FMC2,
+        TOLERANCE_ID_FMC2_DL,
+        TOLERANCE_ID_FMC2_DCRG,
+        TOLERANCE_ID_FMC2_DCYB,
+        TOLERANCE_ID_DGLOSS8,
+        TOLERANCE_ID_DBLACKNESS,
+        TOLERANCE_ID_DJETNESS,
+        TOLERANCE_ID_DBLACKNESS_HUE,
+        TOLERANCE_ID_DE94SP,
+        TOLERANCE_ID_RE,
+        TOLERANCE_ID_ZCIE,
+        TOLERANCE_ID_NONE = -1
+    }
+    /// <summary>
+    /// TOLETYPE_SPEC and TOLETYPE_SCE share 0 and 1 with the first two left-angle members, as the
+    /// data types do: the angle members run in blocks of six (L, R, DP), block * 6 + angle position.
+    /// </summary>
+    public enum _CMMISDK_ToleranceType
+    {
+        TOLETYPE_SPEC = 0,
+        TOLETYPE_SCE = 1,
+        TOLETYPE_L_ANGLE_M15 = 0,
+        TOLETYPE_L_ANGLE_15 = 1,
+        TOLETYPE_L_ANGLE_25 = 2,
+        TOLETYPE_L_ANGLE_45 = 3,
+        TOLETYPE_L_ANGLE_75 = 4,
+        TOLETYPE_L_ANGLE_110 = 5,
+        TOLETYPE_R_ANGLE_M15 = 6,
+        TOLETYPE_R_ANGLE_15 = 7,
+        TOLETYPE_R_ANGLE_25 = 8,
+        TOLETYPE_R_ANGLE_45 = 9,
+        TOLETYPE_R_ANGLE_75 = 10,
+        TOLETYPE_R_ANGLE_110 = 11,
+        TOLETYPE_DP_ANGLE_M15 = 12,
+        TOLETYPE_DP_ANGLE_15 = 13,
+        TOLETYPE_DP_ANGLE_25 = 14,
+        TOLETYPE_DP_ANGLE_45 = 15,
+        TOLETYPE_DP_ANGLE_75 = 16,
+        TOLETYPE_DP_ANGLE_110 = 17,
+        TOLETYPE_NONE = -1
+    }
     public enum _CMMISDK_TraceAttr
     {
         TRACEATTR_EXCLUDE,
@@ -630,5 +755,53 @@ namespace Dradevio.CMMISDK.API
         WLAN_SEC_WPA = 0,
         WLAN_SEC_WPA2 = 1,
         WLAN_SEC_WPA3 = 2,
+    }
+
+    /// <summary>
+    /// Result codes of the CMMISDK functions. KmSuccess and KmWarning mean the call succeeded;
+    /// KmExecuting means the instrument is still busy with an earlier request and the call may be
+    /// retried. The error values are the same as those of ErrorDefine in the SDK facade.
+    /// </summary>
+    public enum _error_km
+    {
+        KmSuccess = 0,
+        KmWarning = 1,
+        KmExecuting = 2,
+        KmErNoConnect = 10,
+        KmErInvalidParameter = 25,
+        KmErCannotCommand = 30,
+        KmErNoData = 45,
+        KmErDataProtected = 46,
+        KmErOutOfRangeValue = 50,
+        KmErConnectFailed = 100,
+        KmErDevice = 110,
+        KmErAd = 111,
+        KmErCharge = 112,
+        KmErFlash = 113,
+        KmErFinder = 114,
+        KmErCalculation = 115,
+        KmErCamera = 116,
+        KmErMeasuring = 117,
+        KmErMotorDriving = 118,
+        KmErMask = 119,
+        KmErCalibration = 120,
+        KmErCalibrationRequired = 130,
+        KmErNoCalibrationData = 131,
+        KmErTiltDetection = 140,
+        KmErNotUse = 170,
+        KmErDisagreeCond = 171,
+        KmErUvAdjust = 172,
+        KmErChangedArea = 173,
+        KmErUSBModuleNone = 174,
+        KmErPointerPos = 175,
+        KmErSubSystem = 176,
+        KmErBattery = 180,
+        KmErMemory = 181,
+        KmErMotor = 182,
+        KmErNotSupported = 190,
+        KmErCalculateColor = 195,
+        KmErCalculateCoef = 196,
+        KmErUuid = 198,
+        KmEr = 200,
     }
 }

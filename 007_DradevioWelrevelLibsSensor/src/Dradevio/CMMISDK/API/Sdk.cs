@@ -1137,6 +1137,13 @@ namespace Dradevio.CMMISDK.API
 
     #region enum
     /// <summary>
+    /// Selects which zero calibration CMMISDK_GetZeroCalibrationDate reports.
+    /// </summary>
+    public enum _CMMISDK_CalbSelect
+    {
+        CALBSELECT_NORMAL = 0,
+    }
+    /// <summary>
     /// Several groups of names share the same numbers (for example CALTYPE_MAV, CALTYPE_MAV_SCI and
     /// CALTYPE_L_ANGLE_M15 are all 0), so a value cannot be mapped back to a single name; ToString
     /// and Enum.GetName return only one of the matching names.

@@ -245,12 +245,12 @@ namespace DradeVio.Welrevel.Libs.DemoLegacySDK
             if (_isUserEnable)
             {
                 /** Returns  the StatusUser/StatusOk object according to whether the user calibration flag is complete or undone. **/
-                status = (user) ? _CMMISDK_CalStatus.StatusOk : _CMMISDK_CalStatus.StatusUser;
+                status = (user) ? _CMMISDK_CalStatus.StatusMeasure : _CMMISDK_CalStatus.StatusUser;
             }
             else
             {
                 /** Returns  the StatusWhite/StatusOk object according to whether the white calibration flag is complete or undone. **/
-                status = (white) ? _CMMISDK_CalStatus.StatusOk : _CMMISDK_CalStatus.StatusWhite;
+                status = (white) ? _CMMISDK_CalStatus.StatusMeasure : _CMMISDK_CalStatus.StatusWhite;
             }
 
             return status;
@@ -432,9 +432,9 @@ namespace DradeVio.Welrevel.Libs.DemoLegacySDK
                  *  DATATYPE_SCE, DATATYPE_SCE_UVFULL, DATATYPE_SCE_UVCUT, DATATYPE_SCE_UVADJ, DATATYPE_SCI_UVADJ, DATATYPE_TRA are all good.
                  * **/
                 /** Check the value of the argument measScie. **/
-                if (this.capability.IsScie && this._measScie != (int)_CMMISDK_SpecularComponent.ALL)
+                if (this.capability.IsScie && this._measScie != (int)_CMMISDK_SpecularComponent.SC_SCIE)
                 {
-                    if (this._measScie == (int)_CMMISDK_SpecularComponent.SCI_ONLY)
+                    if (this._measScie == (int)_CMMISDK_SpecularComponent.SC_SCI)
                     {
                         switch (inDataType)
                         {
@@ -451,7 +451,7 @@ namespace DradeVio.Welrevel.Libs.DemoLegacySDK
 
                         }
                     }
-                    else if (this._measScie == (int)_CMMISDK_SpecularComponent.SCE_ONLY)
+                    else if (this._measScie == (int)_CMMISDK_SpecularComponent.SC_SCE)
                     {
                         switch (inDataType)
                         {
