@@ -61,6 +61,13 @@ namespace DradeVio.Welrevel.Libs.Camera
             get { return _settings; }
         }
 
+        /// <summary>
+        /// Used by the test setter; the device arguments are not used by Open either.
+        /// </summary>
+        internal CameraSdkAdaptorForO() : this(0, string.Empty)
+        {
+        }
+
         internal CameraSdkAdaptorForO(
             int deviceId,
             string deviveIdStr)
