@@ -69,7 +69,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             CreateDataTreeForGraph();
 
             // Graph作成
-            var canvasItemCode = CanvasItemCode.GraphDeltaLab;
+            var canvasItemCode = CanvasItemCode.DeltaLab;
             // Both graphs come from the same Δlab code at the same size. The Δa/Δb and Δa/ΔL views
             // differ only by the PlotType set later.
             DeltabaGraphModel = CanvasItemModelFactory.Create(canvasItemCode);

@@ -3,7 +3,6 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Nx.Properties;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.QC.JudgementCriteria;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using Prism.Mvvm;
 using DradeVio.Welrevel.Libs.Nx.Tolerance;

@@ -7,9 +7,7 @@ using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Nx.Tolerance;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Infrastructure.Day;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Gui.Scale;
 
 namespace DradeVio.Welrevel.Libs.Nx
 {
@@ -79,13 +77,13 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             // Both graphs start at the same size, so their horizontal axes can later be matched
             // one to one.
-            DeltabaGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.SPGraph);
+            DeltabaGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.DeltaLab);
             DeltabaGraphModel.PositionX_Px = 0;
             DeltabaGraphModel.PositionY_Px = 0;
             DeltabaGraphModel.Height_Px = 280;
             DeltabaGraphModel.Width_Px = 360;
 
-            DeltaLaGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.SPGraph);
+            DeltaLaGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.DeltaLab);
             DeltaLaGraphModel.PositionX_Px = 0;
             DeltaLaGraphModel.PositionY_Px = 0;
             DeltaLaGraphModel.Height_Px = 280;

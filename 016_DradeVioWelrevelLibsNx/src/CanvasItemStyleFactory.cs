@@ -23,22 +23,22 @@ namespace DradeVio.Welrevel.Libs.Nx
             // initializer fails.
             _canvasItemStyleFactory = new Dictionary<CanvasItemCode, ICanvasItemStyle>();
 
-            _canvasItemStyleFactory.Add(CanvasItemCode.SpectralGraph, new SpectralGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.TrendGraph, new TrendGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.DeltaLabGraph, new DeltaLabGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.DeltaHunterLabGraph, new DeltaHunterLabGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.LabGraph, new LabGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.HunterLabGraph, new HunterLabGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.MultiChannelGraph, new MultiChannelGraphStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.TwoAxisGraph, new TwoAxisGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Spectrum, new SpectralGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Trend, new TrendGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.DeltaLab, new DeltaLabGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.DeltaHunterLab, new DeltaHunterLabGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Lab, new LabGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.HunterLab, new HunterLabGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.MultiChannel, new MultiChannelGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.TwoAxis, new TwoAxisGraphStyle());
             _canvasItemStyleFactory.Add(CanvasItemCode.Histogram, new HistogramStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.XyGraph, new XyGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Xy, new XyGraphStyle());
       
-            _canvasItemStyleFactory.Add(CanvasItemCode.ShapeLine, new ShapeLineStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.ShapeRectangle, new ShapeRectangleStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Line, new ShapeLineStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Rectangle, new ShapeRectangleStyle());
 
             _canvasItemStyleFactory.Add(CanvasItemCode.StringLabel, new StringLabelStyle());
-            _canvasItemStyleFactory.Add(CanvasItemCode.NumericalLabel, new NumericalLabelStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.NumericLabel, new NumericalLabelStyle());
             _canvasItemStyleFactory.Add(CanvasItemCode.StatisticLabel, new StatisticLabelStyle());
             _canvasItemStyleFactory.Add(CanvasItemCode.DataList, new DataListStyle());
 
@@ -46,14 +46,13 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             _canvasItemStyleFactory.Add(CanvasItemCode.Image, new ImageObjectStyle());
 
-            _canvasItemStyleFactory.Add(CanvasItemCode.SampleMeasurementMacroButton, new SampleMeasurementMacroButtonStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.MacroButton, new SampleMeasurementMacroButtonStyle());
 
             _canvasItemStyleFactory.Add(CanvasItemCode.InformationLabel, new InformationLabelStyle());
      
-            _canvasItemStyleFactory.Add(CanvasItemCode.HueValueGraph, new HueValueGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.HueValue, new HueValueGraphStyle());
             _canvasItemStyleFactory.Add(CanvasItemCode.MelaninHb, new MelaninHbGraphStyle());
-            // IncrementalLcc is served by ItaGraphStyle; the key and style names differ here.
-            _canvasItemStyleFactory.Add(CanvasItemCode.IncrementalLcc, new ItaGraphStyle());
+            _canvasItemStyleFactory.Add(CanvasItemCode.Ita, new ItaGraphStyle());
         }
 
         /// <summary>

@@ -1,16 +1,14 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 #region MonkeyTranslateGenerate
-using DradeVio.Welrevel.Libs.Core.QC.DataCollection;
+using static DradeVio.Welrevel.Libs.Core.QC.DataCollection;
 #endregion MonkeyTranslateGenerate
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
 #region MonkeyTranslateGenerate
-using DradeVio.Welrevel.Libs.Infrastructure.Resources;
 #endregion MonkeyTranslateGenerate
 using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO;
-using DradeVio.Welrevel.Libs.Nx.CanvasMenu;
 using DradeVio.Welrevel.Libs.Nx.DTO;
 using DradeVio.Welrevel.Libs.Runtime;
 using Prism.Mvvm;
@@ -1409,11 +1407,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                 {
                     // The object type picks the default set. An item with any other type raises an
                     // assertion and keeps its groups.
-                    if (canvasItemModel.ObjectType == CanvasObjectType.GraphMode)
+                    if (canvasItemModel.ObjectType == CanvasObjectType.Graph)
                     {
                         groupSettingIf.UpdateGroupList(graphDefaultGroup);
                     }
-                    else if (canvasItemModel.ObjectType == CanvasObjectType.DataMode)
+                    else if (canvasItemModel.ObjectType == CanvasObjectType.Data)
                     {
                         groupSettingIf.UpdateGroupList(dataDefaultGroup);
                     }

@@ -766,11 +766,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // Text styles are grouped with shapes, so the shape menu offers both. A style
                 // whose ObjectType is none of Graph, Shape, Text or List stays only in
                 // CanvasToolItemList.
-                if (item.ObjectType == CanvasObjectType.Shape || item.ObjectType == CanvasObjectType.Text)
+                if (item.ObjectType == CanvasObjectType.Shape || item.ObjectType == CanvasObjectType.Shape)
                 {
                     ShapeCanvasToolItemList.Add(item);
                 }
-                if (item.ObjectType == CanvasObjectType.List)
+                if (item.ObjectType == CanvasObjectType.Data)
                 {
                     DataCanvasToolItemList.Add(item);
                 }

@@ -12,7 +12,6 @@ using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Nx.Commands;
 using DradeVio.Welrevel.Libs.Nx.Requests;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
-using DradeVio.Welrevel.Libs.Infrastructure.Nx.Support;
 
 namespace DradeVio.Welrevel.Libs.Nx
 {
@@ -287,8 +286,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
 
             //Confirm
-            if (OpenConfirmDialog(TheGlobalization.Default.T(IDs.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG),
-                TheGlobalization.Default.T(IDs.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG_MESSAGE)) == false)
+            if (OpenConfirmDialog(TheGlobalization.Default.T(Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG),
+                TheGlobalization.Default.T(Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG_MESSAGE)) == false)
             {
                 return;
             }
@@ -311,7 +310,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             _sessionInfo = sessionInfo;
 
             _dataPropertyChildViewType = DataPropertyViewModel.DataPropertyChildViewType.Additional;
-            _tabName = TheGlobalization.Default.T(IDs.IDS_DATA_PROPERTYTAB_ADDITIONAL);
+            _tabName = TheGlobalization.Default.T(Properties.Resources.IDS_DATA_PROPERTYTAB_ADDITIONAL);
             _isTabEnable = true;
 
             _sample = sample;

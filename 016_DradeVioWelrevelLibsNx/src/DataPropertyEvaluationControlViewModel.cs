@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Gui.CanvasElements.NonInteractive.Graph.GraphControlView.ViewModel;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.Tolerance;
 using DradeVio.Welrevel.Libs.Runtime;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Data;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
 

@@ -47,7 +47,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary> メッセージを表示する
         /// 
         /// </summary>
-        readonly WelrevelInteractionRequest<Request.MessageWindowRequest> _messagewindowrequest;
+        readonly WelrevelInteractionRequest<Request::MessageWindowRequest> _messagewindowrequest;
 
         UserEquationSettingItem _userEquationSettingItem;
 
@@ -61,7 +61,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             _vm = vm;
 
             _selectopenfilerequest = new WelrevelInteractionRequest<SelectOpenFileRequest>();
-            _messagewindowrequest = new WelrevelInteractionRequest<Request.MessageWindowRequest>();
+            _messagewindowrequest = new WelrevelInteractionRequest<Request::MessageWindowRequest>();
 
             ManualInputCommand = new DelegateCommand(ManualInput);
             FileInputCommand = new DelegateCommand(ReadFromFile);
@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary> メッセージを表示する
         /// 
         /// </summary>
-        public WelrevelInteractionRequest<Request.MessageWindowRequest> MyMessageWindowRequest
+        public WelrevelInteractionRequest<Request::MessageWindowRequest> MyMessageWindowRequest
         {
             get { return _messagewindowrequest; }
         }
@@ -128,7 +128,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // The name is the localized default plus the current counter, and the counter is
             // advanced after the add, so the next manual entry gets the next number; calling
             // IncreamentCurrentDataNameIndex earlier would skip one.
-            item.DataName = TheGlobalization.Default.T(IDStrings.UserEquationSettingItemDefaultName) + _vm.CurrentDataIncrement.ToString();/*ユーザ式*/
+            item.DataName = TheGlobalization.Default.T(Properties.Resources.UserEquationSettingItemDefaultName) + _vm.CurrentDataIncrement.ToString();/*ユーザ式*/
             _vm.UserEquationDataList.Add(item);
             // Last() is taken right after Add, so it refers to the item just appended as long as
             // the list appends at the end.
@@ -168,7 +168,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // overwrite it.
                 if (_vm.UserEquationDataList.Any(i => i.DataName == readEquation.Name))
                 {
-                    throw new WelrevelApplicationException(IDStrings.SameNameAlreadyExistise, "");/*同じ名前のユーザ式がすでに存在しています。*/
+                    throw new WelrevelApplicationException(Properties.Resources.SameNameAlreadyExistise, "");/*同じ名前のユーザ式がすでに存在しています。*/
                 }
 
                 // When an item from the same origin already exists, a Yes gives the import a fresh
@@ -176,7 +176,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // the list unchanged.
                 if (IsRegisteredUserEquation(readEquation))
                 {
-                    Request.MessageWindowRequest msg3 = Request.MessageWindowRequest.Confirmation(IDStrings.Confirm_OverwriteUserEquation_Message, IDStrings.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm OverwriteUserEquation*/
+                    Request::MessageWindowRequest msg3 = Request::MessageWindowRequest.Confirmation(Properties.Resources.Confirm_OverwriteUserEquation_Message, Properties.Resources.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm OverwriteUserEquation*/
                     this.MyMessageWindowRequest.Raise(msg3);
                     if (msg3.ButtonResult != WelrevelStandardButton.Yes)
                     {
@@ -191,7 +191,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     // ones, and any other result cancels the whole import.
                     if (_vm.Model.HasDuplicatedUserIlluminat(readEquation))
                     {
-                        Request.MessageWindowRequest msg2 = Request.MessageWindowRequest.Confirmation(IDStrings.Confirm_OverwriteImportedUserEquationUserIlluminantData_Message, IDStrings.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm OverwriteUserIlluminantData*/
+                        Request::MessageWindowRequest msg2 = Request::MessageWindowRequest.Confirmation(Properties.Resources.Confirm_OverwriteImportedUserEquationUserIlluminantData_Message, Properties.Resources.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm OverwriteUserIlluminantData*/
                         MyMessageWindowRequest.Raise(msg2);
 
                         if (msg2.ButtonResult == WelrevelStandardButton.Yes)
@@ -200,7 +200,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                         }
                         else if (msg2.ButtonResult == WelrevelStandardButton.No)
                         {
-                            Request.MessageWindowRequest msg = Request.MessageWindowRequest.Confirmation(IDStrings.Confirm_ContinueWith_ExistingUserIlluminant, IDStrings.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm ContinueWith ExistingUserIlluminant*/
+                            Request::MessageWindowRequest msg = Request::MessageWindowRequest.Confirmation(Properties.Resources.Confirm_ContinueWith_ExistingUserIlluminant, Properties.Resources.Confirm_OverwriteUserEquation_Caption, WelrevelStandardButton.YesNo, WelrevelStandardButton.No);/*Confirm ContinueWith ExistingUserIlluminant*/
                             MyMessageWindowRequest.Raise(msg);
                             if (msg.ButtonResult == WelrevelStandardButton.Yes)
                             {
@@ -266,7 +266,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // The empty callback means the error dialog's result is ignored; OK is the only button
             // and the default.
-            this.MyMessageWindowRequest.Raise(Request.MessageWindowRequest.Error(message, TheGlobalization.Default.T(IDStrings.ErrorMessage_Title), WelrevelStandardButton.OK, WelrevelStandardButton.OK), request => { });
+            this.MyMessageWindowRequest.Raise(Request::MessageWindowRequest.Error(message, TheGlobalization.Default.T(Properties.Resources.ErrorMessage_Title), WelrevelStandardButton.OK, WelrevelStandardButton.OK), request => { });
         }
 
     }

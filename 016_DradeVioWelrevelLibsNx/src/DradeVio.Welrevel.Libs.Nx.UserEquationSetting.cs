@@ -189,15 +189,15 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Order matters: specific exception types are tested before
             // WelrevelApplicationException, so if any of them derives from it, it still gets its
             // localized message rather than the raw text.
-            if (e is FileLockApplicationException) { return TheGlobalization.Default.T(IDStrings.FileLockApplicationException); }
-            if (e is SaveDirectoryNotFoundApplicationException) { return TheGlobalization.Default.T(IDStrings.SaveDirectoryNotFoundApplicationException); }
-            if (e is FileAlreadyOpenApplicationException) { return TheGlobalization.Default.T(IDStrings.FileAlreadyOpenApplicationException); }
-            if (e is InvalidReadDataApplicationException) { return TheGlobalization.Default.T(IDStrings.InvalidReadDataApplicationException); }
+            if (e is FileLockApplicationException) { return TheGlobalization.Default.T(Properties.Resources.FileLockApplicationException); }
+            if (e is SaveDirectoryNotFoundApplicationException) { return TheGlobalization.Default.T(Properties.Resources.SaveDirectoryNotFoundApplicationException); }
+            if (e is FileAlreadyOpenApplicationException) { return TheGlobalization.Default.T(Properties.Resources.FileAlreadyOpenApplicationException); }
+            if (e is InvalidReadDataApplicationException) { return TheGlobalization.Default.T(Properties.Resources.InvalidReadDataApplicationException); }
             if (e is WelrevelApplicationException) { return ((Exception)e).Message; }
             // Errors of no known type get a read-failure message when read is true and a
             // save-failure message otherwise.
-            if (read) { return TheGlobalization.Default.T(IDStrings.InvalidReadDataApplicationException); }
-            return TheGlobalization.Default.T(IDStrings.UserEquation_Fail_Save);
+            if (read) { return TheGlobalization.Default.T(Properties.Resources.InvalidReadDataApplicationException); }
+            return TheGlobalization.Default.T(Properties.Resources.UserEquation_Fail_Save);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.QC.DataCollection;
+using static DradeVio.Welrevel.Libs.Core.QC.DataCollection;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Runtime;
 

@@ -1,5 +1,5 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.QC.DataCollection;
+using static DradeVio.Welrevel.Libs.Core.QC.DataCollection;
 using DradeVio.Welrevel.Libs.Runtime;
 using Prism.Commands;
 using Prism.Mvvm;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
-using DradeVio.Welrevel.Libs.Nx.DataSet.ItemCategoryDataSet;
+using static DradeVio.Welrevel.Libs.Nx.DataSet.ItemCategoryDataSet;
 using DradeVio.Welrevel.Libs.Nx.Properties;
 
 namespace DradeVio.Welrevel.Libs.Nx

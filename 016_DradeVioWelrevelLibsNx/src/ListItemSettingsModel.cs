@@ -22,5 +22,17 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         private UserDefinedInformationList _userDefinedInformationListItemSource;
         private UserEquationCollection _userEquationCollection;
+
+        /// <summary>
+        /// Creates the five tables empty; the Set and Create methods fill them.
+        /// </summary>
+        public ListItemSettingsModel()
+        {
+            this._itemCategoryMajorTable = new List<ItemCategoryDataSet.ItemCategory>();
+            this._itemCategoryMediumTable = new List<ItemCategoryDataSet.ItemCategory>();
+            this._relationCategoryTable = new List<ItemCategoryDataSet.RelationItemCategory>();
+            this._listItemSettingTable = new List<ItemCategoryDataSet.ListItem>();
+            this._relationItemCategoryListItemTable = new List<ItemCategoryDataSet.RelationItemCategoryListItem>();
+        }
     }
 }

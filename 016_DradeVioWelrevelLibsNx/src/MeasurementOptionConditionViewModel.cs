@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Nx.Contracts.Resources;
 using Prism.Mvvm;
 
 namespace DradeVio.Welrevel.Libs.Nx

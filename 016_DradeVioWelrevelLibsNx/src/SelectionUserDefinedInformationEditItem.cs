@@ -5,7 +5,7 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Nx
 {
-    using DradeVio.Welrevel.Libs.Gui.CanvasElements.UserDefinedInformation;
+    using DradeVio.Welrevel.Libs.Core.QC;
     using Prism.Mvvm;
     using Prism.Events;
 

@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 			// An empty title falls back to the localized generic error title.
 			if (title == "")
 			{
-				title = TheGlobalization.Default.T(NxString.ERR_TITLE_WELREVEL_NOT_EXEC_SOMETHING);
+				title = TheGlobalization.Default.T(Properties.Resources.ERR_TITLE_WELREVEL_NOT_EXEC_SOMETHING);
 			}
 			this.MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, title, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.Error));
 		}

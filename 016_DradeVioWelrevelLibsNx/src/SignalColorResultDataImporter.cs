@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.AlgorithmStrategy;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Exceptions;
 using Newtonsoft.Json;
@@ -33,7 +32,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 				case Extension.WELREVEL_SIGNALCOLOR:
 					return ReadWelrevelSignalColorFileInfo(filepath);
 			}
-			throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_FILE_HAS_UNSUPPORTED_TYPE), "");
+			throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_FILE_HAS_UNSUPPORTED_TYPE), "");
 		}
 
 		/// <summary>
@@ -56,12 +55,12 @@ namespace DradeVio.Welrevel.Libs.Nx
 			catch (WelrevelApplicationException ex)
 			{
 				TheLogger.Error(ex.Message);
-				throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+				throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 			}
 			catch (JsonException ex)
 			{
 				TheLogger.Error(ex.Message);
-				throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+				throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 			}
 			catch (Exception ex)
 			{
@@ -100,7 +99,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 			}
 			else
 			{
-				throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+				throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 			}
 		}
 
@@ -122,8 +121,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 				}
 				else
 				{
-					TheLogger.Error(NxString.ERR_MSG_DATA_BROKEN);
-					throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+					TheLogger.Error(Properties.Resources.ERR_MSG_DATA_BROKEN);
+					throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 				}
 
 				if (double.TryParse(values[5], NumberStyles.Any, CultureInfo.InvariantCulture, out value))
@@ -132,8 +131,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 				}
 				else
 				{
-					TheLogger.Error(NxString.ERR_MSG_DATA_BROKEN);
-					throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+					TheLogger.Error(Properties.Resources.ERR_MSG_DATA_BROKEN);
+					throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 				}
 
 				// c is taken from field 8; when that field is empty, field 10 is tried, and if
@@ -148,8 +147,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 					}
 					else
 					{
-						TheLogger.Error(NxString.ERR_MSG_DATA_BROKEN);
-						throw new WelrevelApplicationException(TheGlobalization.Default.T(NxString.ERR_MSG_DATA_BROKEN), "");
+						TheLogger.Error(Properties.Resources.ERR_MSG_DATA_BROKEN);
+						throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 					}
 				}
 				else if (values[8] == "" && double.TryParse(values[10], NumberStyles.Any, CultureInfo.InvariantCulture, out value))

@@ -9,7 +9,6 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.UI;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Nx.ListItem;

@@ -4,7 +4,7 @@ using DradeVio.Welrevel.Libs.Core;
 
 namespace DradeVio.Welrevel.Libs.Nx
 {
-    using DradeVio.Welrevel.Libs.Gui.CanvasElements.UserDefinedInformation;
+    using DradeVio.Welrevel.Libs.Core.QC;
     using Prism.Mvvm;
     using Prism.Events;
 

@@ -1,6 +1,5 @@
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using static DradeVio.Welrevel.Libs.Infrastructure.Validate;
 using System.Drawing;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Runtime;
@@ -186,8 +185,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 
             // validation list
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(LibrariesNx.ValidateAxisXProperty, ValidateAxisXProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(LibrariesNx.ValidateAxisYProperty, ValidateAxisYProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.ValidateAxisXProperty, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.ValidateAxisYProperty, ValidateAxisYProperty));
 
         }
 

@@ -118,7 +118,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 this.IsNewItem = true;
                 // A new record has no database id yet, so a localized "new" label is shown
                 // instead.
-                this.RecordId = TheGlobalization.Default.T(IDs.New);
+                this.RecordId = TheGlobalization.Default.T(Properties.Resources.New);
                 this.ItemName = string.Empty;
                 this.ItemType = 0;
                 this.ItemDefaultValue = string.Empty;
@@ -162,8 +162,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             // is exact and case-sensitive.
             if (this.CurrentRegisteredRecords != null && this.CurrentRegisteredRecords.Any(i => i.ItemName == this.ItemName) && this.IsNewItem)
             {
-                string caption = TheGlobalization.Default.T(IDs.Warning);
-                string message = TheGlobalization.Default.T(IDs.UserDefinedInfoListAlreadyRegistered);
+                string caption = TheGlobalization.Default.T(Properties.Resources.Warning);
+                string message = TheGlobalization.Default.T(Properties.Resources.UserDefinedInfoListAlreadyRegistered);
                 this.ErrorMessage(message, caption);
                 return;
             }

@@ -6,6 +6,7 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Runtime.Request;

@@ -17,29 +17,29 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // invalid cast exception.
             switch (canvasModel.ItemType)
             {
-                case CanvasItemCode.SpectralGraph:
+                case CanvasItemCode.Spectrum:
                     return new SpectralGraphProperty((SpectralGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.TrendGraph:
+                case CanvasItemCode.Trend:
                     return new TrendGraphProperty((TrendGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.DeltaLabGraph:
+                case CanvasItemCode.DeltaLab:
                     return new DeltaLabGraphProperty((DeltaLabGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.DeltaHunterLabGraph:
+                case CanvasItemCode.DeltaHunterLab:
                     return new DeltaHunterLabGraphProperty((DeltaHunterLabGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.LabGraph:
+                case CanvasItemCode.Lab:
                     return new LabGraphProperty((LabGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.HunterLabGraph:
+                case CanvasItemCode.HunterLab:
                     return new HunterLabGraphProperty((HunterLabGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.MultiChannelGraph:
+                case CanvasItemCode.MultiChannel:
                     return new MultiChannelGraphProperty((MultiChannelGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.TwoAxisGraph:
+                case CanvasItemCode.TwoAxis:
                     return new TwoAxisGraphProperty((TwoAxisGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.HistogramGraph:
+                case CanvasItemCode.Histogram:
                     return new HistogramProperty((HistogramModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.XyGraph:
+                case CanvasItemCode.Xy:
                     return new XyGraphProperty((XyGraphModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.LineShape:
+                case CanvasItemCode.Line:
                     return new ShapeLineProperty((ShapeLineModel)canvasModel, dataTree, sessionInfo);
-                case CanvasItemCode.RectangleShape:
+                case CanvasItemCode.Rectangle:
                     return new ShapeRectangleProperty((ShapeRectangleModel)canvasModel, dataTree, sessionInfo);
                 case CanvasItemCode.StringLabel:
                     return new StringLabelProperty((StringLabelModel)canvasModel, dataTree, sessionInfo);
@@ -51,12 +51,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     return new DataListProperty((DataListModel)canvasModel, dataTree, sessionInfo);
                 case CanvasItemCode.PseudoColor:
                     return new PseudoColorProperty((PseudoColorModel)canvasModel, dataTree, sessionInfo);
-                // The two pseudo-color variants have no property set, so asking for one throws
-                // just like an unknown code.
-                case CanvasItemCode.CmykPseudoColor:
-                    throw new NotImplementedException("Not Implemented Life-Cycle of " + canvasModel.ItemType.ToString() + ", maybe this Monitoring");
-                case CanvasItemCode.ColorbarPseudoColor:
-                    throw new NotImplementedException("Not Implemented Life-Cycle of " + canvasModel.ItemType.ToString() + ", maybe this Monitoring");
                 case CanvasItemCode.InformationLabel:
                     return new InformationLabelProperty((InformationLabelModel)canvasModel, dataTree, sessionInfo);
                 default:

@@ -20,9 +20,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         // 基底クラスに依存しないデータ
         public event EventHandler CallUpdateValue = delegate { };
 
-        public CanvasItemCode ItemType => CanvasItemCode.DATA_LIST;
+        public CanvasItemCode ItemType => CanvasItemCode.DataList;
 
-        public CanvasObjectType ObjectType => CanvasObjectType.NX_ITEM;
+        public CanvasObjectType ObjectType => CanvasObjectType.Data;
 
         public int ZOrder { get; set; }
         public double PositionX_Px { get; set; }

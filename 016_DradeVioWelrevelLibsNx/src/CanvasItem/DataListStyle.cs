@@ -7,7 +7,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Links this toolbox entry to the DATA_LIST model type.
         /// </summary>
-        public CanvasItemCode ItemId => CanvasItemCode.DATA_LIST;
+        public CanvasItemCode ItemId => CanvasItemCode.DataList;
 
         public string ItemIconStyleId => "Image_DataList";
 
@@ -18,6 +18,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public string DisplayString { get; } = Infrastructure.TheGlobalization.Default.T((Infrastructure.IDString)"Canvas_Toolbox_DataList");
 
-        public CanvasObjectType ObjectType => CanvasObjectType.NX_ITEM;
+        public CanvasObjectType ObjectType => CanvasObjectType.Data;
     }
 }

@@ -5,8 +5,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Runtime.Logging;
-using DradeVio.Welrevel.Libs.Runtime.Behavior;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {

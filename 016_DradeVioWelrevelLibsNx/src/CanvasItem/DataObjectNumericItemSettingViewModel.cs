@@ -8,8 +8,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using DradeVio.Welrevel.Libs.Runtime.Logging;
-using DradeVio.Welrevel.Libs.Runtime.Behavior;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {

@@ -6,6 +6,7 @@ using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
+using DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaHunterLab;
@@ -427,7 +428,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         #region ICanvasObject実装
 
-        private readonly CanvasItemCode CanvasItemCode = CanvasItemCode.CanvasItem_DHLabGraph;
+        private readonly CanvasItemCode CanvasItemCode = CanvasItemCode.DeltaHunterLab;
 
         /// <summary>
         /// キャンパスアイテム種別取得(OCLs SVGで出力するための値)
@@ -440,7 +441,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// キャンパスオブジェクト種別
         /// </summary>
-        private readonly CanvasObjectType ObjectTypePrivate = CanvasObjectType.Base;
+        private readonly CanvasObjectType ObjectTypePrivate = CanvasObjectType.Graph;
 
         /// <summary>
         /// キャンパスオブジェクト種別取得(CanvasObjectでないと思うが...)
@@ -1521,12 +1522,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // 基準値 許容線色
             masterToleranceMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group,
-                new LineSeriesStyleInfo(HtLineStyle.DotLine, LineWidth.LineWidthConvertList[0].LineWidth,
+                new LineSeriesStyleInfo(HtLineStyle.Dot, LineWidth.LineWidthConvertList[0].LineWidth,
                     GraphDataUtil.ToleranceColor, true, string.Empty)));
 
             // 警告線色
             masterWarningMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group,
-                new LineSeriesStyleInfo(HtLineStyle.DotLine, LineWidth.LineWidthConvertList[0].LineWidth,
+                new LineSeriesStyleInfo(HtLineStyle.Dot, LineWidth.LineWidthConvertList[0].LineWidth,
                     GraphDataUtil.WarningColor, true, string.Empty)));
         }
 

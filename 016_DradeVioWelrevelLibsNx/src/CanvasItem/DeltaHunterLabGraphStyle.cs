@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public DeltaHunterLabGraphStyle()
         {
-            ItemCode_Custom = CanvasItemCode.Custom;
+            ItemCode_Custom = CanvasItemCode.DeltaHunterLab;
             ItemScheme_Icon = "resources/Icon/DeltaHunterLabGraph.png";
             // This must stay the full namespace and type name of the model class, so renaming or
             // moving that class requires changing this string too.
@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // does not update an instance that already exists.
             ItemDisplayString = TheGlobalization.Default.T((IDString)"rsDeltaHunterLabGraph");
             // ComplexControl tells the canvas to treat this element as a composite control.
-            ItemObjectType = CanvasObjectType.ComplexControl;
+            ItemObjectType = CanvasObjectType.Graph;
         }
 
         public CanvasItemCode ItemId

@@ -12,7 +12,6 @@ using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DeltaLabPlotItem;
-using DradeVio.Welrevel.Libs.Nx.CanvasItem.DeltaLabPlotItem.Tolerance;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaLabGraph;
 using DradeVio.Welrevel.Libs.Runtime;
@@ -103,12 +102,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 		/// <summary>
 		/// Identification code
 		/// </summary>
-		private readonly CanvasItemCode itemType = CanvasItemCode.DELTA_LAB_GRAPH;
+		private readonly CanvasItemCode itemType = CanvasItemCode.DeltaLab;
 
 		/// <summary>
 		/// Object type
 		/// </summary>
-		private readonly CanvasObjectType objectType = CanvasObjectType.VECTOR;
+		private readonly CanvasObjectType objectType = CanvasObjectType.Graph;
 
 		/// <summary>
 		/// Z-Order
@@ -1360,7 +1359,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new MarkerSeriesStyleInfoItem(
 					group,
 					new MarkerSeriesStyleInfo(
-						HtMarkerStyle.Rectangle,
+						HtMarkerStyle.Square,
 						MarkerSize.MarkerSizeConvertList[2].MarkerSize,
 						CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex],
 						Color.Transparent,
@@ -1390,7 +1389,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Solid,
+						HtLineStyle.Line,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						GraphDataUtil.ToleranceColor,
 						true,
@@ -1399,7 +1398,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Solid,
+						HtLineStyle.Line,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						GraphDataUtil.WarningColor,
 						true,
@@ -1408,7 +1407,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Solid,
+						HtLineStyle.Line,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						constantHueLocusColor,
 						true,
@@ -1417,7 +1416,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Solid,
+						HtLineStyle.Line,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						constantChromaLocusColor,
 						true,
@@ -1426,7 +1425,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new MarkerSeriesStyleInfoItem(
 					group,
 					new MarkerSeriesStyleInfo(
-						HtMarkerStyle.Rectangle,
+						HtMarkerStyle.Square,
 						MarkerSize.MarkerSizeConvertList[2].MarkerSize,
 						CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex],
 						Color.Transparent,
@@ -1436,7 +1435,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Dashed,
+						HtLineStyle.Dash,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						GraphDataUtil.ToleranceColor,
 						true,
@@ -1445,7 +1444,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				new LineSeriesStyleInfoItem(
 					group,
 					new LineSeriesStyleInfo(
-						HtLineStyle.Dashed,
+						HtLineStyle.Dash,
 						LineWidth.LineWidthConvertList[0].LineWidth,
 						GraphDataUtil.WarningColor,
 						true,
@@ -3484,9 +3483,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 					return;
 				}
 
-				this.ListItem_Delta_Lab_L = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_L, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Core.Resources.GraphResources.WS3Y_865)));
-				this.ListItem_Delta_Lab_A = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_a, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Core.Resources.GraphResources.JKFT_Y1FV)));
-				this.ListItem_Delta_Lab_B = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_b, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Core.Resources.GraphResources.WRXB_1R1R)));
+				this.ListItem_Delta_Lab_L = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_L, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WS3Y_865)));
+				this.ListItem_Delta_Lab_A = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_a, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.JKFT_Y1FV)));
+				this.ListItem_Delta_Lab_B = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_b, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WRXB_1R1R)));
 
 				this.ListItem_Lab_L = this.CreateListItemCode(ListItemCode.ItemCode_Lab_L, this.ObservationCondition.ObservationConditionItem);
 				this.ListItem_Lab_A = this.CreateListItemCode(ListItemCode.ItemCode_Lab_A, this.ObservationCondition.ObservationConditionItem);

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// Identifies this element to the canvas; the view model's model and this style are
         /// expected to describe the same item.
         /// </summary>
-        private readonly CanvasItemCode _itemId = CanvasItemCode.DeltaLabGraph;
+        private readonly CanvasItemCode _itemId = CanvasItemCode.DeltaLab;
 
         /// <summary>
         /// The icon style key is looked up by this exact string, so it must match the resource key
@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private readonly string _displayString = TheGlobalization.Default.T((IDString)"s1821");
 
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Normal;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
 
         /// <summary>
         /// 元素Id.

@@ -104,7 +104,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static readonly ObservableCollection<WelrevelComboBoxItem<HtLineStyle>> LineStyleList = new ObservableCollection<WelrevelComboBoxItem<HtLineStyle>>()
         {
-            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Solid,                            TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleSolid                            ) ),
+            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Line,                            TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleSolid                            ) ),
             new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dash,                             TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleDashed                           ) ),
             new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dot,                              TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleDotted                           ) ),
         };
@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 {
                     // Each vertex gets a point marker sized by the line width in the line colour,
                     // both as outline and fill.
-                    points.Add(new HtMarkerPoint(data.Point, HtMarkerStyle.Point, info.LineWidth, info.Color, info.Color));
+                    points.Add(new HtMarkerPoint(data.Point, HtMarkerStyle.Circle, info.LineWidth, info.Color, info.Color));
                 }
 
                 var lineOptions = new HtLineOptions(info.LineStyle, info.Color, info.LineWidth);
@@ -234,10 +234,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 foreach (var line in graphData.LinePointList)
                 {
                     var points = new List<HtMarkerPoint>();
-                    var startPoint = new HtMarkerPoint(line.Item1, HtMarkerStyle.Point, info.LineWidth, info.Color, info.Color);
+                    var startPoint = new HtMarkerPoint(line.Item1, HtMarkerStyle.Circle, info.LineWidth, info.Color, info.Color);
                     points.Add(startPoint);
 
-                    var endPoint = new HtMarkerPoint(line.Item2, HtMarkerStyle.Point, info.LineWidth, info.Color, info.Color);
+                    var endPoint = new HtMarkerPoint(line.Item2, HtMarkerStyle.Circle, info.LineWidth, info.Color, info.Color);
                     points.Add(endPoint);
 
                     var lineOptions = new HtLineOptions(info.LineStyle, info.Color, info.LineWidth);

@@ -432,23 +432,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 		{
 			MarkerStyleList1 = new ObservableCollection<WelrevelComboBoxWithIconItem<HtMarkerStyle>>
 			{
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Resources.graph_ex_circle), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Resources.graph_ex_square), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Resources.graph_ex_cross), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Line, GraphDataUtil.CreateBitmap(Resources.graph_ex_minus), string.Empty)
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_circle), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_square), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_cross), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.None, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_minus), string.Empty)
 			};
 			MarkerStyleList2 = new ObservableCollection<WelrevelComboBoxWithIconItem<HtMarkerStyle>>
 			{
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Resources.graph_ex_circle), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Resources.graph_ex_square), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Resources.graph_ex_cross), string.Empty)
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_circle), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_square), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_cross), string.Empty)
 			};
 			MarkerStyleList3 = new ObservableCollection<WelrevelComboBoxWithIconItem<HtMarkerStyle>>
 			{
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Resources.graph_ex_circle), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Resources.graph_ex_square), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Resources.graph_ex_cross), string.Empty),
-				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Triangle, GraphDataUtil.CreateBitmap(Resources.graph_ex_triangle), string.Empty)
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Circle, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_circle), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Square, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_square), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Cross, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_cross), string.Empty),
+				new WelrevelComboBoxWithIconItem<HtMarkerStyle>(HtMarkerStyle.Triangle, GraphDataUtil.CreateBitmap(Properties.Resources.graph_ex_triangle), string.Empty)
 			};
 		}
 	}

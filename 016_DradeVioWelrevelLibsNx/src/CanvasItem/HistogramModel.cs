@@ -39,7 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private static readonly string TolerancLegendString = "Tolerance";
         private static readonly string WarningLegendString = "Warning";
         
-        private readonly CanvasItemCode _itemType = CanvasItemCode.HistogramModel;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.Histogram;
         private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
 
         private int _zorder = new int();
@@ -325,7 +325,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static HistogramModel FromDTO(IHistogramModelDTO dto,UserDefinedInformationList userDef)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(nameof(dto) + Resources.Nx_IsNull, "");
+            if (dto == null) throw new InvalidReadDataApplicationException(nameof(dto) + Properties.Resources.Nx_IsNull, "");
 
             switch (dto.Version)
             {
@@ -539,7 +539,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private static HistogramModel FromDTO_V1(IHistogramModelDTO dto,UserDefinedInformationList userDef)
         {
-            if (!(dto is HistogramModelDTO_V1 hmDto)) throw new InvalidReadDataApplicationException(nameof(dto) + Resources.Nx_CouldNotConvert, "");
+            if (!(dto is HistogramModelDTO_V1 hmDto)) throw new InvalidReadDataApplicationException(nameof(dto) + Properties.Resources.Nx_CouldNotConvert, "");
 
             var hm = new HistogramModel();
 
@@ -655,7 +655,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private static HistogramModel FromDTO_V2(IHistogramModelDTO dto, UserDefinedInformationList userDef)
         {
-            if (!(dto is HistogramModelDTO_V2 hmDto)) throw new InvalidReadDataApplicationException(nameof(dto) + Resources.Nx_CouldNotConvert, "");
+            if (!(dto is HistogramModelDTO_V2 hmDto)) throw new InvalidReadDataApplicationException(nameof(dto) + Properties.Resources.Nx_CouldNotConvert, "");
 
             var hm = new HistogramModel();
 
@@ -778,7 +778,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             sampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(
                 group,
                 new MarkerLineSeriesStyleInfo(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     HtMarkerStyle.Circle,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     LineSize,
@@ -790,7 +790,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             histogramMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(
                 group,
                 new MarkerLineSeriesStyleInfo(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     HtMarkerStyle.None,
                     MarkerSize.MarkerSizeConvertList[1].MarkerSize,
                     LineSize,
@@ -802,7 +802,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             targetMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(
                 group,
                 new LineSeriesStyleInfo(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     LineSize,
                     targetLineColor,
                     true,
@@ -812,7 +812,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             toleranceMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(
                 group,
                 new LineSeriesStyleInfo(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     LineSize,
                     GraphDataUtil.ToleranceColor,
                     true,
@@ -821,7 +821,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             warningMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(
                 group,
                 new LineSeriesStyleInfo(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     LineSize,
                     GraphDataUtil.WarningColor,
                     true,
@@ -1231,7 +1231,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     markPointList.Add(markPoint);
                 }
                 var lineOption = new HtLineOptions(
-                    HtLineStyle.SolidLine,
+                    HtLineStyle.Line,
                     markerStyleInfo.Color,
                     markerStyleInfo.LineWidth);
 
@@ -1253,7 +1253,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             GroupSetting = new Dictionary<GroupTrait, bool>();
             // A default item is in place until a real one is loaded. InitializeAxisXData reads its
             // display string, so this assignment must come before that call.
-            ListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, true, default(ListItemScope), Resources.Nx_HistogramStandardColor,Resources.Nx_Histogram, 2, null, "");
+            ListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, true, default(ListItemScope), Properties.Resources.Nx_HistogramStandardColor,Properties.Resources.Nx_Histogram, 2, null, "");
 
             InitializeAxisXData();
             InitializeAxisY1Data();

@@ -85,8 +85,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The validators are registered last. They read the scale properties, which only exist
             // after the Create methods above have run. Each one is tied to its axis group's
             // resource caption.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS, ValidateAxisProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y1, ValidateAxisYProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS, ValidateAxisProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y1, ValidateAxisYProperty));
         }
 
         /// <summary>
@@ -122,164 +122,164 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         }
 
         //DataGroup
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
-                subCategoryResourceName : nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_TARGET))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
+                subCategoryResourceName : nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_TARGET))]
         public ApplicableProperty<bool> TargetVisible { get => _targetVisible; private set => _targetVisible = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_UPPER_TOLERANCE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_UPPER_TOLERANCE))]
         public ApplicableProperty<bool> ToleranceUpperVisible { get => _toleranceUpperVisible; private set => _toleranceUpperVisible = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_LOWER_TOLERANCE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_DATA),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_LOWER_TOLERANCE))]
         public ApplicableProperty<bool> ToleranceLowerVisible { get => _toleranceLowerVisible; private set => _toleranceLowerVisible = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_OPTION),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_GRID))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_OPTION),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_GRID))]
         public ApplicableProperty<bool> GridVisible { get => _gridVisible; private set => _gridVisible = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_OPTION),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_LEGEND))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_OPTION),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_DISPLAY_LEGEND))]
         public ApplicableProperty<bool> LegendVisible { get => _legendVisible; private set => _legendVisible = value; }
         
         //AxisProperty
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE))]
         public ApplicableProperty<bool> AxisTitleXVisible { get => _axisTitleXVisible; private set => _axisTitleXVisible = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
         public ApplicableProperty<WelrevelTextPanel> AxisTitleX { get => _axisTitleX; private set => _axisTitleX = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
         public ApplicableProperty<WelrevelFont> AxisTitleXFont { get => _axisTitleXFont; private set => _axisTitleXFont = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR))]
         public ApplicableProperty<WelrevelColor> AxisTitleXColor { get => _axisTitleXColor; private set => _axisTitleXColor = value; }
 
         //AxisProperty
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO))]
         public ApplicableProperty<bool> AxisScaleXMinAuto { get => _axisScaleXMinAuto; private set => _axisScaleXMinAuto = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMinManualValue { get => _axisScaleXMinManualValue; private set => _axisScaleXMinManualValue = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO))]
         public ApplicableProperty<bool> AxisScaleXMaxAuto { get => _axisScaleXMaxAuto; private set => _axisScaleXMaxAuto = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMaxManualValue { get => _axisScaleXMaxManualValue; private set => _axisScaleXMaxManualValue = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO))]
         public ApplicableProperty<bool> AxisScaleXMainScaleAuto { get => _axisScaleXMainScaleAuto; private set => _axisScaleXMainScaleAuto = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMainScaleManualValue { get => _axisScaleXMainScaleManualValue; private set => _axisScaleXMainScaleManualValue = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE))]
         public ApplicableProperty<bool> AxisScaleXSubScaleVisible { get => _axisScaleXSubScaleVisible; private set => _axisScaleXSubScaleVisible = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisXDecimalPlace { get => _axisXDecimalPlace; private set => _axisXDecimalPlace = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_NUMBER_OF_DIVISIONS))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_NUMBER_OF_DIVISIONS))]
         public ApplicableProperty<WelrevelNumericalValue> AxisXNumberOfDivisions { get => _axisXNumberOfDivisions; private set => _axisXNumberOfDivisions = value; }
 
         //AxisYProperty
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE))]
         public ApplicableProperty<bool> AxisTitleYVisible { get => _axisTitleYVisible; private set => _axisTitleYVisible = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
         public ApplicableProperty<WelrevelTextPanel> AxisTitleY { get => _axisTitleY; private set => _axisTitleY = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
         public ApplicableProperty<WelrevelFont> AxisTitleYFont { get => _axisTitleYFont; private set => _axisTitleYFont = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR))]
         public ApplicableProperty<WelrevelColor> AxisTitleYColor { get => _axisTitleYColor; private set => _axisTitleYColor = value; }
 
         //AxisProperty
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO))]
         public ApplicableProperty<bool> AxisScaleYMaxAuto { get => _axisScaleYMaxAuto; private set => _axisScaleYMaxAuto = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMaxManualValue { get => _axisScaleYMaxManualValue; private set => _axisScaleYMaxManualValue = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO))]
         public ApplicableProperty<bool> AxisScaleYMainScaleAuto { get => _axisScaleYMainScaleAuto; private set => _axisScaleYMainScaleAuto = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE))]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMainScaleManualValue { get => _axisScaleYMainScaleManualValue; private set => _axisScaleYMainScaleManualValue = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE))]
         public ApplicableProperty<bool> AxisScaleYSubScaleVisible { get => _axisScaleYSubScaleVisible; private set => _axisScaleYSubScaleVisible = value; }
 
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_VISIBLE))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_VISIBLE))]
         public ApplicableProperty<bool> TitleVisible { get => _titleVisible; private set => _titleVisible = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_TEXT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_TEXT))]
         public ApplicableProperty<WelrevelEditableText> Title { get => _title; private set => _title = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_FONT))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_FONT))]
         public ApplicableProperty<WelrevelFont> TitleFont { get => _titleFont; private set => _titleFont = value; }
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TITLE_COLOR))]
         public ApplicableProperty<WelrevelColor> TitleColor { get => _titleColor; private set => _titleColor = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_BACKGROUND),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_BACKGROUND_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_BACKGROUND),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_BACKGROUND_COLOR))]
         public ApplicableProperty<WelrevelColor> BackGroundColor { get => _backGroundColor; private set => _backGroundColor = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_PANE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PANE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_COLOR))]
         public ApplicableProperty<WelrevelColor> PaneBackGroundColor { get => _paneBackGroundColor; private set => _paneBackGroundColor = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_PANE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_BORDER_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PANE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_BORDER_COLOR))]
         public ApplicableProperty<WelrevelColor> PaneBorderColor { get => _paneBorderColor; private set => _paneBorderColor = value; }
 
-        [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_GRID),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_GRID_COLOR))]
+        [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_OTHERS),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_GRID),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PANE_GRID_COLOR))]
         public ApplicableProperty<WelrevelColor> PaneGridColor { get => _paneGridColor; private set => _paneGridColor = value; }
 
         #region "Display Property"
@@ -551,13 +551,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private readonly ApplicableProperty<WelrevelColor> _targetMarkerColorProperty;
             private readonly ApplicableWelrevelComboBoxProperty<HtLineStyle> _targetLineStyleProperty;
 
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                    subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TARGET),
-                    resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                    subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TARGET),
+                    resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
             public ApplicableProperty<WelrevelColor> TargetMarkerColorProperty { get => _targetMarkerColorProperty; }
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TARGET),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TARGET),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> TargetLineStyleProperty { get => _targetLineStyleProperty; }
 
             /// <summary>
@@ -577,9 +577,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             private readonly ApplicableProperty<WelrevelColor> _histogramColorProperty;
 
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_HISTOGRAM),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER_COLOR))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_HISTOGRAM),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER_COLOR))]
             public ApplicableProperty<WelrevelColor> HistogramColorProperty { get => _histogramColorProperty; }
 
             public override void Suspend()
@@ -596,9 +596,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             private readonly ApplicableProperty<WelrevelColor> _sampleMarkerColorProperty;
 
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_SAMPLE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_HISTOGRAM_COLOR))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_SAMPLE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_HISTOGRAM_COLOR))]
             public ApplicableProperty<WelrevelColor> SampleMarkerColorProperty { get => _sampleMarkerColorProperty; }
             public override void Suspend()
             {
@@ -614,13 +614,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private readonly ApplicableProperty<WelrevelColor> _toleranceMarkerColorProperty;
             private readonly ApplicableWelrevelComboBoxProperty<HtLineStyle> _toleranceLineStyleProperty;
 
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                    subCategoryResourceName:nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TOLERANCE),
-                    resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                    subCategoryResourceName:nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TOLERANCE),
+                    resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
             public ApplicableProperty<WelrevelColor> ToleranceMarkerColorProperty { get => _toleranceMarkerColorProperty; }
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_TOLERANCE),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TOLERANCE),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> ToleranceLineStyleProperty { get => _toleranceLineStyleProperty; }
 
             public override void Suspend()
@@ -638,13 +638,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private readonly ApplicableProperty<WelrevelColor> _warningMarkerColorProperty;
             private readonly ApplicableWelrevelComboBoxProperty<HtLineStyle> _warningLineStyleProperty;
 
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                    subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_WARNING),
-                    resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                    subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_WARNING),
+                    resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_COLOR))]
             public ApplicableProperty<WelrevelColor> WarningMarkerColorProperty { get => _warningMarkerColorProperty; }
-            [WelrevelCategory(categoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
-                subCategoryResourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_WARNING),
-                resourceName: nameof(Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
+            [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER),
+                subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_WARNING),
+                resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> WarningLineStyleProperty { get => _warningLineStyleProperty; }
             public override void Suspend()
             {

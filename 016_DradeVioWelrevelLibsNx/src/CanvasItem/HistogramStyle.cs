@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
-using DradeVio.Welrevel.Libs.Gui.CollectionViewItems;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
@@ -22,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// new style is created.
         /// </summary>
         private readonly string _displayString = TheGlobalization.Default.T(IDString.HistogramElementDescription);
-        readonly CanvasObjectType _objectType = CanvasObjectType.Histogram;
+        readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
 
         public CanvasItemCode ItemId
         {

@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
-using DradeVio.Welrevel.Libs.Gui.CollectionViewItems.CustomProperties;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem

@@ -84,7 +84,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             get
             {
-                return CanvasItemCode.HueValueGraph;
+                return CanvasItemCode.HueValue;
             }
         }
 
@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             get
             {
-                return CanvasObjectType.Report;
+                return CanvasObjectType.Graph;
             }
         }
 
@@ -449,7 +449,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 new MarkerSeriesStyleInfo(HtMarkerStyle.Cross,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize, checkedMeasurementMarkerColor, checkedMeasurementFillColor, true, string.Empty)));
             checkedAverageMeasurementMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(GroupTrait.Sci,
-                new MarkerSeriesStyleInfo(HtMarkerStyle.CircleWithBar,
+                new MarkerSeriesStyleInfo(HtMarkerStyle.Circle,
                     MarkerSize.MarkerSizeConvertList[4].MarkerSize, checkedAverageMeasurementMarkerColor, checkedAverageMeasurementFillColor, true, string.Empty)));
             selectedMeasurementMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(GroupTrait.Sci,
                 new MarkerSeriesStyleInfo(HtMarkerStyle.Cross,
@@ -867,10 +867,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Defaults to the hue item on X and the value item on Y under D65 and the 2-degree
             // observer.
             ListItemX = new ColorListItem(1701, DefaultObservationConditionItem,
-                ListItemScope.Base, Resources.ID_TI_STD_FIELD_HUE, Resources.ID_TI_STD_FIELD_HUE,
+                ListItemScope.Base, Properties.Resources.ID_TI_STD_FIELD_HUE, Properties.Resources.ID_TI_STD_FIELD_HUE,
                 2, null, "");
             ListItemY = new ColorListItem(1702, DefaultObservationConditionItem,
-                ListItemScope.Base, Resources.ID_TI_STD_FIELD_VALUE, Resources.ID_TI_STD_FIELD_VALUE,
+                ListItemScope.Base, Properties.Resources.ID_TI_STD_FIELD_VALUE, Properties.Resources.ID_TI_STD_FIELD_VALUE,
                 2, null, "");
 
             InitializeAxisXData();
@@ -904,7 +904,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             SubScaleXVisible = false;
 
             AxisTitleX.Label.Visible = true;
-            AxisTitleX.Label.Text = TheGlobalization.Default.T(Resources.ID_TI_STD_FIELD_HUE);
+            AxisTitleX.Label.Text = TheGlobalization.Default.T(Properties.Resources.ID_TI_STD_FIELD_HUE);
             AxisTitleX.Label.Color = _cmsaAxisLabelColor;
             AxisTitleX.Label.Font.Font = GraphDataUtil.Font;
             AxisTitleX.Label.Font.SizeInPoints = (double)_cmsaAxisLabelFontSize;
@@ -928,7 +928,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             SubScaleYVisible = false;
 
             AxisTitleY.Label.Visible = true;
-            AxisTitleY.Label.Text = TheGlobalization.Default.T(Resources.ID_TI_STD_FIELD_VALUE);
+            AxisTitleY.Label.Text = TheGlobalization.Default.T(Properties.Resources.ID_TI_STD_FIELD_VALUE);
             AxisTitleY.Label.Color = _cmsaAxisLabelColor;
             AxisTitleY.Label.Font.Font = GraphDataUtil.Font;
             AxisTitleY.Label.Font.SizeInPoints = (double)_cmsaAxisLabelFontSize;
@@ -993,9 +993,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private void InitializeReliabilityEllipseLineStyle()
         {
-            _ninetyPercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.SolidLine, 1, ColorTranslator.FromHtml(_ninetyPercentReliabilityEllipseLineColor), true, string.Empty);
-            _ninetyFivePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.SolidLine, 1, ColorTranslator.FromHtml(_ninetyFivePercentReliabilityEllipseLineColor), true, string.Empty);
-            _ninetyNinePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.SolidLine, 1, ColorTranslator.FromHtml(_ninetyNinePercentReliabilityEllipseLineColor), true, string.Empty);
+            _ninetyPercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line, 1, ColorTranslator.FromHtml(_ninetyPercentReliabilityEllipseLineColor), true, string.Empty);
+            _ninetyFivePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line, 1, ColorTranslator.FromHtml(_ninetyFivePercentReliabilityEllipseLineColor), true, string.Empty);
+            _ninetyNinePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line, 1, ColorTranslator.FromHtml(_ninetyNinePercentReliabilityEllipseLineColor), true, string.Empty);
         }
 
         private void InitializeReliabilityEllipseData()

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     {
       // The item reports the shared Image code rather than a code of its own, so anything keyed on
       // ItemId treats it as an image item.
-      _mItemId = CanvasItemCode.Image;
+      _mItemId = CanvasItemCode.HueValue;
       // Icon and custom style use the same id, so both lookups resolve to the "hue-value"
       // resources.
       _mItemIconStyleId = "hue-value";
@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
       // The label is translated once here, so it keeps the language active when this style is
       // constructed.
       _mDisplayString = TheGlobalization.Default.T("@sHueValueGraph");
-      _mObjectType = CanvasObjectType.None;
+      _mObjectType = CanvasObjectType.Graph;
     }
     #endregion
 

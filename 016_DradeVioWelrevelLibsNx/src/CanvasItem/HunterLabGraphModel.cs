@@ -76,12 +76,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Canvasアイテムの配置順序を取得する
         /// </summary>
-        private readonly CanvasItemCode _itemType = CanvasItemCode.HunterLabGraph;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.HunterLab;
 
         /// <summary>
         /// CanvasItemの種類をCanvasObjectTypeで取得する
         /// </summary>
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Chart;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
 
         /// <summary>
         /// Zオーダー
@@ -1334,19 +1334,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // groupIndex selects a colour from the default palettes. It must stay below the length
             // of both colour tables, which limits how many groups can get defaults.
             targetMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.PlusMark,
+                    HtMarkerStyle.Plus,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex],
                     Color.Transparent, true, desc)));
             sampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.AsteriskMark,
+                    HtMarkerStyle.Cross,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     CanvasItemDefaultValues.SampleLineColorOfGraph_RGB[groupIndex],
                     Color.Transparent, true, desc)));
 
             // Unselected samples use one common colour for every group, regardless of groupIndex.
             unselectedSampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.AsteriskMark,
+                    HtMarkerStyle.Cross,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     GraphDataUtil.UnselectedSampleColor,
                     Color.Transparent, true, String.Empty)));

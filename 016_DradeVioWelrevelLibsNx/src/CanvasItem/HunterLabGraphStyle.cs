@@ -24,13 +24,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region コンストラクタ
         public HunterLabGraphStyle()
         {
-            this._itemId = CanvasItemCode.HunterLabGraph;
+            this._itemId = CanvasItemCode.HunterLab;
             this._iconStyleId = "Chart";
             this._customStyleId = "Graph";
             // The display string is looked up once, at construction, so a later change of language
             // does not reach an existing instance.
             this._displayString = TheGlobalization.Default.T(IDString.CanvasItemStyle_HunterLabGraph);
-            this._objectType = CanvasObjectType.InformationDataGraph;
+            this._objectType = CanvasObjectType.Graph;
         }
 
         #endregion

@@ -164,8 +164,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public ImageObjectModel()
         {
-            this._itemType = CanvasItemCode.ImageObject;
-            this._objectType = CanvasObjectType.ImageFile;
+            this._itemType = CanvasItemCode.Image;
+            this._objectType = CanvasObjectType.Data;
             this.MinHeight_Px = MIN_HEIGHT;
             this.MinWidth_Px = MIN_WIDTH;
             // Starts with default settings so FromDTO_V1 can copy into ImageObjectItem without

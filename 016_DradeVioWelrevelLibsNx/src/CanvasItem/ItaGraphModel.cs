@@ -61,8 +61,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region fields
 
         // ICanvasItemModel
-        private readonly DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode _itemType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode.ItaGraph;
-        private readonly DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType _objectType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType.ImageObject;
+        private readonly DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode _itemType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode.Ita;
+        private readonly DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType _objectType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType.Graph;
 		private int _zOrder;
 		private double _positionX_Px;
 		private double _positionY_Px;

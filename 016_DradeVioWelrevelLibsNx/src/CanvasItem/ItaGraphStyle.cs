@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Every value is fixed here and only exposed through getters, so all instances
             // describe the same graph element and never change after construction.
-            _itemId = CanvasItemCode.ItaGraph;
+            _itemId = CanvasItemCode.Ita;
 
             // The icon and custom style ids are plain string constants taken from VID and passed
             // on unchanged.
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // The object type is kept apart from the item code; both are needed because callers
             // read them through separate members of ICanvasItemStyle.
-            _objType = CanvasObjectType.DocByITE;
+            _objType = CanvasObjectType.Graph;
         }
 
         /// <summary>

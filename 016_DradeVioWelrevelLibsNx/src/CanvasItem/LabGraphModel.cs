@@ -15,7 +15,7 @@ using System.Linq;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {
-    public class LabGraphModel : ICanvasItemModel, ICanvasItemPerMonitorDpiAware, ICanvasItemGroupSettings, ICanvasItemMultiObservationConditionSettings, IListItemUserCanvasItem
+    public class LabGraphModel : ILabGraphModel, ICanvasItemModel, ICanvasItemPerMonitorDpiAware, ICanvasItemGroupSettings, ICanvasItemMultiObservationConditionSettings, IListItemUserCanvasItem
     {
         /// <summary>
         /// Cap on points per series. The unselected-sample cap is derived from it together with the
@@ -137,9 +137,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         //list element
 
-        private readonly CanvasItemCode _itemType = CanvasItemCode.Lab_Graph;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.Lab;
         public CanvasItemCode ItemType => _itemType;
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Graphed;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
         public CanvasObjectType ObjectType => _objectType;
 
         private int _zOrder;
@@ -884,7 +884,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             targetMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(
                 group,
                 new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.MarkerStyleTriangle,
+                    HtMarkerStyle.Triangle,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex],
                     Color.Transparent,
@@ -894,7 +894,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             sampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(
                 group,
                 new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.MarkerStyleCircle,
+                    HtMarkerStyle.Circle,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     CanvasItemDefaultValues.SampleLineColorOfGraph_RGB[groupIndex],
                     Color.Transparent,
@@ -904,7 +904,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             unselectedSampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(
                 group,
                 new MarkerSeriesStyleInfo(
-                    HtMarkerStyle.MarkerStyleCircle,
+                    HtMarkerStyle.Circle,
                     MarkerSize.MarkerSizeConvertList[2].MarkerSize,
                     GraphDataUtil.UnselectedSampleColor,
                     Color.Transparent,

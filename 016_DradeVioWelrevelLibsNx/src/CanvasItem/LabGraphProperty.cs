@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
-using static DradeVio.Welrevel.Libs.Nx.GraphDataUtil;
+using static DradeVio.Welrevel.Libs.Nx.CanvasItem.GraphDataUtil;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {

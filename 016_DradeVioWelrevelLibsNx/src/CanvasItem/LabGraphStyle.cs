@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     {
 
 
-        private readonly CanvasItemCode _itemCode = CanvasItemCode.LabGraph;
+        private readonly CanvasItemCode _itemCode = CanvasItemCode.Lab;
         private readonly string _itemIconStyleId = @"Graph_LabGraph";
         private readonly string _itemCustomStyleId = @"Graph";
         /// <summary>

@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoIsNotPersistMessage, StringTable.DtoIsNotPersistTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoIsNotPersistMessage, Properties.Resources.DtoIsNotPersistTitle);
             }
             var group = new MarkerLineSeriesStyleInfoCollection();
             foreach (var item in dto)
@@ -160,7 +160,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoIsNotPersistMessage, StringTable.DtoIsNotPersistTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoIsNotPersistMessage, Properties.Resources.DtoIsNotPersistTitle);
             }
             if (dto.Version == 1)
             {
@@ -178,7 +178,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var dto1 = dto as MarkerSeriesStyleInfoDTO_V1;
             if (dto1 == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoWrongTypeMessage, StringTable.DtoWrongTypeTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoWrongTypeMessage, Properties.Resources.DtoWrongTypeTitle);
             }
             return new MarkerSeriesStyleInfo(
                 dto1.MarkerStyle,
@@ -252,7 +252,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoIsNotPersistMessage, StringTable.DtoIsNotPersistTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoIsNotPersistMessage, Properties.Resources.DtoIsNotPersistTitle);
             }
             var group = new MarkerSeriesStyleInfoCollection();
             foreach (var item in dto)

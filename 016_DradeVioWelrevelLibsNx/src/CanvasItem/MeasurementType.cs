@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoIsNotPersistMessage, StringTable.DtoIsNotPersistTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoIsNotPersistMessage, Properties.Resources.DtoIsNotPersistTitle);
             }
             if (dto.Version == 1)
             {
@@ -86,7 +86,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var dto1 = dto as MeasurementTypeSettingDTO_V1;
             if (dto1 == null)
             {
-                throw new InvalidReadDataApplicationException(StringTable.DtoWrongTypeMessage, StringTable.DtoWrongTypeTitle);
+                throw new InvalidReadDataApplicationException(Properties.Resources.DtoWrongTypeMessage, Properties.Resources.DtoWrongTypeTitle);
             }
             return new MeasurementType()
             {

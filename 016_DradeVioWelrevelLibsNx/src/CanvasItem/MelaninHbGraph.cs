@@ -24,12 +24,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private readonly CanvasObjectType _objectType;
 
         public MelaninHbGraphStyle() {
-            _itemId = CanvasItemCode.MelaninHbGraph;
+            _itemId = CanvasItemCode.MelaninHb;
             _itemIconStyleId = "";
             _itemCustomStyleId = "";
             // The display name is looked up once, at construction time.
             _displayString = TheGlobalization.Default.T((IDString)"Id_EvaluationResultUI_MelaninHbGraphItem");
-            _objectType = CanvasObjectType.MeasurementItem;
+            _objectType = CanvasObjectType.Graph;
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         #region カンバス項目基本プロパティ
 
-        private readonly CanvasItemCode _itemType = CanvasItemCode.MelaninHbGraphModel;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.MelaninHb;
         /// <summary>
         /// 項目種別
         /// </summary>
@@ -95,7 +95,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
         }
 
-        private readonly CanvasObjectType _objectType = CanvasObjectType.CanvasItem;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
         /// <summary>
         /// 項目種別
         /// </summary>
@@ -1428,13 +1428,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private void InitializeReliabilityEllipseLineStyle()
         {
-            _ninetyPercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _ninetyPercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                                                            1, ColorTranslator.FromHtml(_ninetyPercentReliabilityEllipseLineColor), true, string.Empty);
 
-            _ninetyFivePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _ninetyFivePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                                                            1, ColorTranslator.FromHtml(_ninetyFivePercentReliabilityEllipseLineColor), true, string.Empty);
 
-            _ninetyNinePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _ninetyNinePercentReliabilityEllipseLineSeriesInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                                                            1, ColorTranslator.FromHtml(_ninetyNinePercentReliabilityEllipseLineColor), true, string.Empty);
         }
 

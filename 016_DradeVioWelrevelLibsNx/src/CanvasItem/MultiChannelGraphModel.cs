@@ -269,7 +269,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
 
             };
-            _itemType = CanvasItemCode.MultiChannelGraph;
+            _itemType = CanvasItemCode.MultiChannel;
             _objectType = CanvasObjectType.Graph;
 
             _minHeight_Px = (double)MinHeight;
@@ -1171,21 +1171,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Every default style is registered only under GroupTrait.NoTrait, which is the key
             // the series builders look up. Entry 2 of the marker size list is the default marker
             // size.
-            var smsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Auto, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sColor, sFillColor, true, TheGlobalization.Default.T(IDF.M61442));
+            var smsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sColor, sFillColor, true, TheGlobalization.Default.T(IDF.M61442));
             SampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(GroupTrait.NoTrait, smsi));
 
-            var tgtmsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Auto, HtMarkerStyle.Square, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, tgtColor, tgtFillColor, true, TheGlobalization.Default.T(IDF.M61494));
+            var tgtmsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Square, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, tgtColor, tgtFillColor, true, TheGlobalization.Default.T(IDF.M61494));
             TargetMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(GroupTrait.NoTrait, tgtmsi));
 
-            var lsi = new LineSeriesStyleInfo(HtLineStyle.Auto, LineWidth.LineWidthConvertList[0].LineWidth, tColor, true, string.Empty);
+            var lsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineWidth.LineWidthConvertList[0].LineWidth, tColor, true, string.Empty);
             ToleranceMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(GroupTrait.NoTrait, lsi));
 
-            var wlsi = new LineSeriesStyleInfo(HtLineStyle.Auto, LineWidth.LineWidthConvertList[0].LineWidth, wColor, true, string.Empty);
+            var wlsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineWidth.LineWidthConvertList[0].LineWidth, wColor, true, string.Empty);
             WarningMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(GroupTrait.NoTrait, wlsi));
 
             // The judgement style's legend text is the same M34298 text used for bars with no
             // judgement.
-            var jlsi = new LineSeriesStyleInfo(HtLineStyle.Auto, LineSize, Color.LightGray, true, IDF.M34298);
+            var jlsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, Color.LightGray, true, IDF.M34298);
             JudgementMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(GroupTrait.NoTrait, jlsi));
         }
 

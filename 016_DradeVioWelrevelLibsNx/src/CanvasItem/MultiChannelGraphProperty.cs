@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             CreateOthersProperty(graph);
             // The axis validator is registered only after CreateAxisYProperty has run, because it
             // reads the auto flags and manual values that method assigns.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Resources.IDS_LIBS_NX_GRAPH_SCALE_SETTING,
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_SCALE_SETTING,
                 new Validate(ValidateAxisYProperty)));
         }
 

@@ -19,11 +19,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // IconStyleId is not defined in this file and so comes from another part of this
             // partial class.
-            _itemCode = CanvasItemCode.MultiChannelGraph;
+            _itemCode = CanvasItemCode.MultiChannel;
             _itemIconStyleId = IconStyleId;
             _itemCustomStyleId = "CustomStyle_MultiChannelGraph";
-            _displayString = TheGlobalization.Default.T(IDs.MultiChannelGraph);
-            _canvasObjectType = CanvasObjectType.MeasureItem;
+            _displayString = TheGlobalization.Default.T(Properties.Resources.MultiChannelGraph);
+            _canvasObjectType = CanvasObjectType.Graph;
 
         }
         

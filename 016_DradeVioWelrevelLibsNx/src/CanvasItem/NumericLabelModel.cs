@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public NumericLabelModel()
         {
             ItemType = CanvasItemCode.NumericLabel;
-            ObjectType = CanvasObjectType.NumericElement;
+            ObjectType = CanvasObjectType.Data;
             MinHeight_Px = MIN_HEIGHT;
             MinWidth_Px = MIN_WIDTH;
             CaptionLabel = new HtNumericCaptionLabel();

@@ -19,9 +19,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private readonly ObservableCollection<WelrevelComboBoxItem<HtHorizontalAlignment>> textAlignmentList = new ObservableCollection<WelrevelComboBoxItem<HtHorizontalAlignment>>
         {
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Left, TheGlobalization.Default.T(IDConstants.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_LEFT)),
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Right, TheGlobalization.Default.T(IDConstants.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_RIGHT)),
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Center, TheGlobalization.Default.T(IDConstants.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_MIDDLE)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Left, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_LEFT)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Right, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_RIGHT)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Center, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_MIDDLE)),
         };
 
         private NumericLabelModel _numericLabelModel;

@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public NumericalLabelStyle()
         {
-            fml = CanvasItemCode.NUMERICALLABEL_JUDGMENT_VALUE;
+            fml = CanvasItemCode.NumericLabel;
             fmm = svIUPp2oSmEbJoULQV.C0g6cNfKm(64742);
             fmn = svIUPp2oSmEbJoULQV.C0g6cNfKm(64792);
             // The display name is translated once here through TheGlobalization.Default, so this
@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             fmo = TheGlobalization.Default.T((IDString)svIUPp2oSmEbJoULQV.C0g6cNfKm(64834));
             // This label is always reported as a USER_DEFINE canvas object, never NxDefine or
             // CHART.
-            fmp = CanvasObjectType.USER_DEFINE;
+            fmp = CanvasObjectType.Data;
         }
         /// <summary>
         /// 코드값.

@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     {
         #region --- Private field ---
 
-        private readonly CanvasItemCode _canvasItemCode = CanvasItemCode.ImageObject;
+        private readonly CanvasItemCode _canvasItemCode = CanvasItemCode.Image;
         private readonly string _itemIconStyleId = "img_IconImageObject";
         private readonly string _itemCustomStyleId = "";
         /// <summary>
@@ -19,7 +19,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// change is not picked up by an existing instance.
         /// </summary>
         private readonly string _displayString = TheGlobalization.Default.T(IDString.N0_ImageObjectName);
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Object;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
 
         #endregion --- Private field ---
 

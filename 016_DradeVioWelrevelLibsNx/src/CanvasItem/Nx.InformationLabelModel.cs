@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private EventHandler CallUpdateValueEvent = (sender, e) => { };
         private readonly CanvasItemCode _itemType = CanvasItemCode.InformationLabel;
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Object;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
         private int _zOrder;
         private double _positionX_Px;
         private double _positionY_Px;

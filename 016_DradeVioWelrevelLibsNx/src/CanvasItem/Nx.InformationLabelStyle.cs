@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             /// language change is not picked up by an existing instance.
             /// </summary>
             private readonly string _displayString = TheGlobalization.Default.T(IDString.N1_InformationName);
-            private readonly CanvasObjectType _objectType = CanvasObjectType.Object;
+            private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
             
 
             #endregion --- Private field ---

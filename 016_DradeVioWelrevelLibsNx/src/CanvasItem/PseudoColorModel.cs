@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public CanvasItemCode ItemType { get; } = CanvasItemCode.PseudoColor;
 
-        public CanvasObjectType ObjectType { get; } = CanvasObjectType.Model;
+        public CanvasObjectType ObjectType { get; } = CanvasObjectType.Data;
 
         public int ZOrder { get; set; }
 

@@ -119,11 +119,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         FontStyle ConvertFontStyle(HtFontStyle style, HtFontweight weight)
         {
-            if ((style == HtFontStyle.Regular) && (weight == HtFontweight.Regular))
+            if ((style == HtFontStyle.Regular) && (weight == HtFontweight.Normal))
             {
                 return FontStyle.Regular;
             }
-            if ((style == HtFontStyle.Italic) && (weight == HtFontweight.Regular))
+            if ((style == HtFontStyle.Italic) && (weight == HtFontweight.Normal))
             {
                 return FontStyle.Italic;
             }

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Gui.Ic.CanvasElement;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
@@ -23,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// switch afterwards is not reflected here.
         /// </summary>
         private readonly string _displayString = TheGlobalization.Default.T("nx.restoration.circle.item.display");
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Ellipse;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
 
         public CanvasItemCode ItemId
         {

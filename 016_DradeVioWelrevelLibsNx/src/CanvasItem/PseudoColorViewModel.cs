@@ -1,6 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Restoration;
-using DradeVio.Welrevel.Libs.Core.Restoration.Serialize;
-using HtColor = DradeVio.Welrevel.Libs.Gui.CanvasElements.HtColor;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {

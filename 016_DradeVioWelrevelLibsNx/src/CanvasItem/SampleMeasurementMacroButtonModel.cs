@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     public class SampleMeasurementMacroButtonModel : ICanvasItemModel
     {
         #region private field
-        private readonly CanvasItemCode _itemCode = CanvasItemCode.SampleMeausementMacroButton;
+        private readonly CanvasItemCode _itemCode = CanvasItemCode.MacroButton;
         private readonly CanvasObjectType _objectType = CanvasObjectType.Button;
         /// <summary>
         /// Left at zero until set by the caller.

@@ -8,7 +8,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     /// </summary>
     public class SampleMeasurementMacroButtonStyle : ICanvasItemStyle
     {
-        private readonly CanvasItemCode _itemCode = CanvasItemCode.SampleMeausementMacroButton;
+        private readonly CanvasItemCode _itemCode = CanvasItemCode.MacroButton;
         private readonly string _itemIconStyleId = @"Button";
         private readonly string _itemCustomStyleId = @"Runwget";
         /// <summary>

@@ -19,12 +19,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Canvas item type
         /// </summary>
-        private readonly CanvasItemCode _itemType = CanvasItemCode.SHAPE_LINE;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.Line;
 
         /// <summary>
         /// CanvasObject type
         /// </summary>
-        private readonly CanvasObjectType _objectType = CanvasObjectType.POST;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Shape;
 
         /// <summary>
         /// Z-order
@@ -91,7 +91,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // The line style starts as a solid black line; the numeric size is assigned on the
             // next line because the value object is created empty.
-            LineObject = new HtShapeLine(HtLineStyle.SOLID, System.Drawing.Color.Black, new HtNumericalValue());
+            LineObject = new HtShapeLine(HtLineStyle.Line, System.Drawing.Color.Black, new HtNumericalValue());
             // The default thickness is 1, so a new line is visible before any save data is loaded.
             LineObject.Size.EditValue = 1;
         }

@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         static readonly ObservableCollection<WelrevelComboBoxItem<HtLineStyle>> LineStyleList = new ObservableCollection<WelrevelComboBoxItem<HtLineStyle>>
         {
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Single, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox568)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Line, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox568)),
             new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dot, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox574)),
             new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dash, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox570)),
         };

@@ -26,12 +26,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Canvas item type
         /// </summary>
-        private readonly CanvasItemCode _itemType = CanvasItemCode.SHAPE_RECTANGLE;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.Rectangle;
 
         /// <summary>
         /// CanvasObject type
         /// </summary>
-        private readonly CanvasObjectType _objectType = CanvasObjectType.POST;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Shape;
 
         /// <summary>
         /// Z-order

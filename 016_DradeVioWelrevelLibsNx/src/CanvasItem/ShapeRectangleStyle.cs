@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Canvas item type
         /// </summary>
-        private readonly CanvasItemCode _itemId = CanvasItemCode.SHAPE_RECTANGLE;
+        private readonly CanvasItemCode _itemId = CanvasItemCode.Rectangle;
 
         /// <summary>
         /// Item icon style ID
@@ -31,7 +31,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Object type
         /// </summary>
-        private readonly CanvasObjectType _objectType = CanvasObjectType.POST;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Shape;
 
         /// <summary>
         /// Initializes a new instance of the ShapeRectangleStyle class

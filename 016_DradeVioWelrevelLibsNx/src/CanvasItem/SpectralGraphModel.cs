@@ -857,10 +857,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public SpectralGraphModel()
         {
             /// カンバスアイテム種類
-            this._itemType = CanvasItemCode.SpectralGraph;
+            this._itemType = CanvasItemCode.Spectrum;
 
             /// カンバス種別（全ページ用、1つのページ限定）
-            this._objectType = CanvasObjectType.AllPages;
+            this._objectType = CanvasObjectType.Graph;
 
             /// カンバスアイテムの最小縦寸法
             this._minHeight_Px = MinHeight;
@@ -1017,17 +1017,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             Color diffLineColor = CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex];
             Color diffMarkerColor = CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[groupIndex];
             //選択サンプル
-            sampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Solid, HtMarkerStyle.FilledCircle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sampleLineColor, sampleMarkerColor, true, marker)));
+            sampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sampleLineColor, sampleMarkerColor, true, marker)));
             //ターゲット
-            targetMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Solid, HtMarkerStyle.NoMarker, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, targetLineColor, targetMarkerColor, true, marker)));
+            targetMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, targetLineColor, targetMarkerColor, true, marker)));
             //選択以外サンプル
-            unselectedSampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Solid, HtMarkerStyle.NoMarker, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.UnselectedSampleColor, GraphDataUtil.UnselectedSampleColor, true, string.Empty)));
+            unselectedSampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.UnselectedSampleColor, GraphDataUtil.UnselectedSampleColor, true, string.Empty)));
             //差分
-            diffMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Dash, HtMarkerStyle.NoMarker, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, diffLineColor, diffMarkerColor, true, marker)));
+            diffMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Dash, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, diffLineColor, diffMarkerColor, true, marker)));
             //公差幅線
-            toleranceMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Solid, HtMarkerStyle.NoMarker, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.ToleranceColor, GraphDataUtil.ToleranceColor, true, marker)));
+            toleranceMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.ToleranceColor, GraphDataUtil.ToleranceColor, true, marker)));
             //警告幅線
-            warningMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Solid, HtMarkerStyle.NoMarker, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.WarningColor, GraphDataUtil.WarningColor, true, marker)));
+            warningMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group, new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.WarningColor, GraphDataUtil.WarningColor, true, marker)));
         }
 
         /// <summary>
@@ -1796,7 +1796,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     }
                     // The marker points are always built, but they are shown only when the style
                     // has a marker.
-                    bool visible = info.MarkerStyle != HtMarkerStyle.NoMarker;
+                    bool visible = info.MarkerStyle != HtMarkerStyle.None;
                     HtDataLabel htDataLabel = new HtDataLabel();
                     bool isLegendVisibility = this.LegendLabel.Label.Visible && legendVisible && isLegendDataCountLessThanOrEqualToMax;
 
@@ -2257,7 +2257,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Setting PlotItem loads the wavelength lookup tables. Without these, every data
             // update would find no plot items.
-            this.PlotItem = SpectralListItem.Type_t.Reflectance;
+            this.PlotItem = SpectralListItem.Type_t.Spectral;
             this.AllSampleVisible = false;
             this.SampleVisible = true;
             this.TargetVisible = true;

@@ -60,11 +60,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             switch(selectPlotItem)
             {
                 case SpectralListItem.Type_t.Reflection:
-                    return IDStrings.PlotSpectralRef;
+                    return Properties.Resources.PlotSpectralRef;
                 case SpectralListItem.Type_t.Absorbance:
-                    return IDStrings.PlotSpectralAbs;
+                    return Properties.Resources.PlotSpectralAbs;
                 case SpectralListItem.Type_t.KbyS:
-                    return IDStrings.PlotSpectralKbyS;
+                    return Properties.Resources.PlotSpectralKbyS;
                 default:
                     throw new ArgumentException(string.Format("SpectralGraphPlotItem.GetPlotItem argument error.[{0}]", selectPlotItem));
             }
@@ -75,13 +75,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             switch(selectPlotItem)
             {
                 case SpectralListItem.Type_t.Reflection:
-                    return IDStrings.PlotSpectralRefDiff;
+                    return Properties.Resources.PlotSpectralRefDiff;
                 
                 case SpectralListItem.Type_t.Absorbance:
-                    return IDStrings.PlotSpectralAbsDiff;
+                    return Properties.Resources.PlotSpectralAbsDiff;
                 
                 case SpectralListItem.Type_t.KbyS:
-                    return IDStrings.PlotSpectralKbySDiff;
+                    return Properties.Resources.PlotSpectralKbySDiff;
 
                 default:
                     throw new ArgumentException(string.Format("SpectralGraphPlotItem.GetPlotItem argument error.[{0}]", selectPlotItem));

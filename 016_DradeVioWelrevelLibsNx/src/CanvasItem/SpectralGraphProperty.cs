@@ -240,12 +240,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             new ObservableCollection<WelrevelComboBoxItem<SpectralListItem.Type_t>>
             {
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(SpectralListItem.Type_t.Spectral,
-                    T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
+                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(SpectralListItem.Type_t.Colorimetric,
-                    T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_COLORIMETRIC_LIST),
+                    Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_COLORIMETRIC_LIST),
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(
                     SpectralListItem.Type_t.CieLabDE2000,
-                    T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000)
+                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000)
             };
 
         [WelrevelCategoryAttribute(
@@ -315,10 +315,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly Dictionary<string, string> AxisTitleY1List =
             new Dictionary<string, string>
             {
-                {T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST},
-                {T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000},
-                {T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L},
-                {T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C},
             };
 
         /// <summary>
@@ -329,10 +329,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly Dictionary<string, string> AxisTitleY2List =
             new Dictionary<string, string>
             {
-                {T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_REFLECTANCE},
-                {T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
-                {T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
-                {T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, T.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_TWO},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_REFLECTANCE},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
+                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_TWO},
             };
 
         [WelrevelCategoryAttribute(
@@ -726,7 +726,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(AxisTitleY1ComboBox = new ApplicableWelrevelComboBoxProperty<string>
             (graph.PlotItem == SpectralListItem.Type_t.Spectral ?
                                                     graph.AxisTitleY1.Label.Text :
-                                                    T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,
+                                                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,
                                                     AxisTitleY1ComboBoxList,
                                                     (s) =>
                                                     {
@@ -799,8 +799,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly ObservableCollection<WelrevelComboBoxItem<string>> AxisTitleY1ComboBoxList =
             new ObservableCollection<WelrevelComboBoxItem<string>>
             {
-                new WelrevelComboBoxItem<string>(T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
-                new WelrevelComboBoxItem<string>(T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000,T.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000),
+                new WelrevelComboBoxItem<string>(Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
+                new WelrevelComboBoxItem<string>(Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000,Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000),
             };
 
         #endregion

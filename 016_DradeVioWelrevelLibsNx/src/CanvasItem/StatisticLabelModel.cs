@@ -47,7 +47,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             get { return _itemType; }
         }
 
-        private readonly CanvasObjectType _objectType = CanvasObjectType.ObjectItem;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
 
         public CanvasObjectType ObjectType
         {

@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// update it.
         /// </summary>
         private readonly string _displayString = TheGlobalization.Default.T("StatisticLabelStyle_DisplayString");
-        private readonly CanvasObjectType _objectType = CanvasObjectType.ObjectItem;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Data;
 
         public CanvasItemCode ItemId => _itemType;
 

@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // a null check.
             CallUpdateValue += (sender, e) => { };
             ItemType = CanvasItemCode.StringLabel;
-            ObjectType = CanvasObjectType.DataControlCanvas;
+            ObjectType = CanvasObjectType.Shape;
             MinHeight_Px = MIN_HEIGHT;
             MinWidth_Px = MIN_WIDTH;
 

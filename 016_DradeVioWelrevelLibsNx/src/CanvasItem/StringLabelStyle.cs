@@ -23,7 +23,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             ItemCustomStyleId = "Item_String_Label";
             // The palette caption is translated once, when this object is created.
             DisplayString = TheGlobalization.Default.T("String Label");
-            ObjectType = CanvasObjectType.DataControlCanvas;
+            ObjectType = CanvasObjectType.Shape;
         }
     }
 }

@@ -394,7 +394,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public TrendGraphModel()
         {
             //Canvas情報初期化
-            _itemType = CanvasItemCode.CurveGraph;
+            _itemType = CanvasItemCode.Trend;
             _objectType = CanvasObjectType.Graph;
 
             // These minimum sizes are in pixels: 390 wide by 190 high.
@@ -559,14 +559,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Sample markers are circles at the size at index 2 of the marker size list, in the
             // sample color.
             sampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group,
-                new MarkerLineSeriesStyleInfo(HtLineStyle.SolidLine, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sampleLineColor, sampleMarkerColor, true, displayText)));
+                new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sampleLineColor, sampleMarkerColor, true, displayText)));
             // Unselected samples get no marker and the shared unselected color, so they draw as a
             // plain gray-styled line unless changed.
             unselectedSampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(group,
-                new MarkerLineSeriesStyleInfo(HtLineStyle.SolidLine, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.UnselectedSampleColor, GraphDataUtil.UnselectedSampleColor, true, string.Empty)));
-            targetMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.SolidLine, LineSize, targetLineColor, true, displayText)));
-            toleranceMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.SolidLine, LineSize, GraphDataUtil.ToleranceColor, true, displayText)));
-            warningMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.SolidLine, LineSize, GraphDataUtil.WarningColor, true, displayText)));
+                new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.None, MarkerSize.MarkerSizeConvertList[0].MarkerSize, LineSize, GraphDataUtil.UnselectedSampleColor, GraphDataUtil.UnselectedSampleColor, true, string.Empty)));
+            targetMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, targetLineColor, true, displayText)));
+            toleranceMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, GraphDataUtil.ToleranceColor, true, displayText)));
+            warningMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(group, new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, GraphDataUtil.WarningColor, true, displayText)));
         }
 
         #endregion

@@ -1,7 +1,4 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Nx.Property;
-using DradeVio.Welrevel.Resource.Idp.String;
-using DradeVio.Welrevel.Resource.Idp.Style;
 using CanvasItemCode = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode;
 using CanvasObjectType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType;
 
@@ -47,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public TrendGraphStyle()
         {
             // メンバ初期化
-            CanvasItemTypeCode = CanvasItemCode.FigureItemTrendGraph;
+            CanvasItemTypeCode = CanvasItemCode.Trend;
             // The icon id is taken from the string resource set, while the custom style id below
             // comes from the image set; keep each source as it stands.
             IconStyleId = IdrString.TrendGraphItemImageId;
@@ -57,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             DisplayStringId = TheGlobalization.Default.T(IdrStringPolicyCore.FigureItemTrendGraph);
             // Fixed to Figure; every instance reports the same kind, code and ids, so instances
             // are interchangeable.
-            ObjType = CanvasObjectType.Figure;
+            ObjType = CanvasObjectType.Graph;
         }
         #endregion
         #region パブリックプロパティ

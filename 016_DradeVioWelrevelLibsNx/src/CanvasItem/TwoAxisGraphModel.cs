@@ -224,7 +224,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // The empty handler lets CallUpdateGraph be raised without a null check.
             CallUpdateGraph += (sender, e) => { };
-            ItemType = CanvasItemCode.TwoAxisGraph;
+            ItemType = CanvasItemCode.TwoAxis;
             ObjectType = CanvasObjectType.Graph;
             MinHeight_Px = MinHeight;
             MinWidth_Px = MinWidth;
@@ -441,8 +441,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Index 2 of MarkerSizeConvertList is the default marker size for every series built
             // here.
             targetMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, _targetLineDefaultColor, System.Drawing.Color.Transparent, true, _markerLegend)));
-            sampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(HtMarkerStyle.X, MarkerSize.MarkerSizeConvertList[2].MarkerSize, _sampleLineDefaultColor, System.Drawing.Color.Transparent, true, _markerLegend)));
-            unselectedSampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(HtMarkerStyle.X, MarkerSize.MarkerSizeConvertList[2].MarkerSize, GraphDataUtil.UnselectedSampleColor, System.Drawing.Color.Transparent, true, string.Empty)));
+            sampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(HtMarkerStyle.Cross, MarkerSize.MarkerSizeConvertList[2].MarkerSize, _sampleLineDefaultColor, System.Drawing.Color.Transparent, true, _markerLegend)));
+            unselectedSampleMarkerStyleInfo.Add(new MarkerSeriesStyleInfoItem(group, new MarkerSeriesStyleInfo(HtMarkerStyle.Cross, MarkerSize.MarkerSizeConvertList[2].MarkerSize, GraphDataUtil.UnselectedSampleColor, System.Drawing.Color.Transparent, true, string.Empty)));
         }
 
         /// <summary>

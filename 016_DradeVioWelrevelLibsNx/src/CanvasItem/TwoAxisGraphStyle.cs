@@ -13,13 +13,13 @@ public class TwoAxisGraphStyle : ICanvasItemStyle {
     public TwoAxisGraphStyle() {
         // This call runs before any field is assigned; keep it first.
         aDHb0vD5eVfstwNBjg.zZy8t1YW97pc3woiAl.F7YG9aUCB98Mg();
-        _itemId = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode.GuiTwoAxisGraph;
+        _itemId = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode.TwoAxis;
         _itemIconStyleId = IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(71956);
         _itemCustomStyleId = IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(71992);
         // The display name is translated once here, so a later change of language is not reflected
         // until a new instance is built.
         _displayString = DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(72020));
-        _objectType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType.StandardGui;
+        _objectType = DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasObjectType.Graph;
     }
 
     public DradeVio.Welrevel.Libs.Gui.CanvasElements.CanvasItemCode ItemId => _itemId;

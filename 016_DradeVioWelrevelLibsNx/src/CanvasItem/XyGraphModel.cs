@@ -606,8 +606,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private static readonly string GraphTitle = "XY Graph";
 
         // キャンバスアイテム種別, オブジェクト種別
-        private readonly CanvasItemCode _itemType = CanvasItemCode.XyGraph;
-        private readonly CanvasObjectType _objectType = CanvasObjectType.Item;
+        private readonly CanvasItemCode _itemType = CanvasItemCode.Xy;
+        private readonly CanvasObjectType _objectType = CanvasObjectType.Graph;
 
         // 共通情報フィールド
         private int _zOrder = 0;
@@ -2399,15 +2399,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
 
             // 色域線のスタイル情報を作る。
-            _domiWaveLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _domiWaveLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                 DomiWaveLineSize, Color.Black, true, String.Empty);
 
             // 色域公差線のスタイル情報を作る。
-            _toleranceDomiWaveLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _toleranceDomiWaveLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                 DomiWaveLineSize, Color.Red, true, String.Empty);
 
             // 黒体軌跡線のスタイル情報を作る。
-            _blackBodyLocusLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Solid,
+            _blackBodyLocusLineSeriesStyleInfo = new LineSeriesStyleInfo(HtLineStyle.Line,
                 DomiWaveLineSize, Color.Black, true, String.Empty);
 
             // 色域ラベルのスタイルを作る。

@@ -21,14 +21,14 @@ public class XyGraphModelDTO_V1 : ICanvasItemModelDTO, IXyGraphModelDTO
 /// ItemType（アイテムタイプ）
 /// </summary>
 [JsonProperty("ItemType")]
-[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Base)]
+[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
 public CanvasItemCode ItemType { get; set; }
 
 /// <summary>
 /// オブジェクトタイプ
 /// </summary>
 [JsonProperty( "ObjectType" )]
-[JsonConverter( typeof( StringEnumConverterWithDefault ), CanvasObjectType.Base )]
+[JsonConverter( typeof( StringEnumConverterWithDefault ), CanvasObjectType.Graph )]
 public CanvasObjectType ObjectType { get; }
 
 /// <summary>

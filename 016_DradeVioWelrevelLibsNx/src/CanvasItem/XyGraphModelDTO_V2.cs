@@ -120,7 +120,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// of failing the whole load.
         /// </summary>
         [JsonProperty(PropertyName = "ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unset)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get; set; }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// a JSON reader must be allowed to use non-public setters, or those lists must be filled
         /// in place, for their values to be restored on load.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unset)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty(PropertyName = "ObjectType")]
         public CanvasObjectType ObjectType => _objectType;
 

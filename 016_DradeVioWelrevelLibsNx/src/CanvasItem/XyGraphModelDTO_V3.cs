@@ -11,8 +11,6 @@ using DradeVio.Welrevel.Libs.Gui.CanvasElements.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.XyGraph;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO;
-using DradeVio.Welrevel.Libs.Nx.CanvasItem.XyGraphStrategy.ValidityResources;
-using DradeVio.Welrevel.Libs.Core.Mathematics;
 using Color = System.Drawing.Color;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
@@ -283,7 +281,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// アイテムタイプ
         /// </summary>
-        [JsonProperty("ItemType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unknown)]
+        [JsonProperty("ItemType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             // Text that does not match a CanvasItemCode name is read back as Unknown through the

@@ -23,15 +23,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region BaseItem Properties
 
         /// <summary>
-        /// このアイテムのCanvasItemCode。常に、CanvasItemCode.CanvasItemXyGraph
+        /// このアイテムのCanvasItemCode。常に、CanvasItemCode.Xy
         /// </summary>
-        [JsonProperty("ItemType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.CanvasItemInvalid)]
+        [JsonProperty("ItemType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get; set; }
         
         /// <summary>
         /// CanvasObjectType (ベース項目)
         /// </summary>
-        [JsonProperty("ObjectType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Invalid)]
+        [JsonProperty("ObjectType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         /// <summary>

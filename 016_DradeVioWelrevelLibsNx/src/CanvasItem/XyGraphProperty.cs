@@ -41,8 +41,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static readonly ObservableCollection<WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>> PlotTypeList = new ObservableCollection<WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>>()
         {
-            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_Y_xy, TheGlobalization.Default.T(StringsToTranslate.IDS_LIBS_NX_GRAPH_PLOT_TYPE_Y_xy)),
-            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_xy, TheGlobalization.Default.T(StringsToTranslate.IDS_LIBS_NX_GRAPH_PLOT_TYPE_xy))
+            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_Y_xy, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_Y_xy)),
+            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_xy, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_xy))
         };
 
         /// <summary>
@@ -417,9 +417,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddChildrenProperty(Children);
 
             // 入力チェック
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(StringsToTranslate.IDS_LIBS_NX_GRAPH_TAB_AXIS_Y,
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_Y,
                                                                     ValidateLAxisYProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(StringsToTranslate.IDS_LIBS_NX_GRAPH_TAB_AXIS_XY,
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_XY,
                                                                     ValidateHorizontalVerticalAxesProperty));
         }
 

@@ -7,7 +7,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 	/// </summary>
 	public class XyGraphStyle : ICanvasItemStyle
 	{
-		private readonly CanvasItemCode _itemId = CanvasItemCode.XyGraph;
+		private readonly CanvasItemCode _itemId = CanvasItemCode.Xy;
 
 		/// <summary>
 		/// Icon and custom style keys are fetched at construction and never change afterwards.

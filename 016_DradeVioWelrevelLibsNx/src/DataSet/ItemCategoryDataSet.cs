@@ -220,6 +220,16 @@ namespace DradeVio.Welrevel.Libs.Nx.DataSet
                 this.CategoryId = categoryId;
                 this.ListItemCode = listItemId;
             }
+
+            /// <summary>
+            /// IDをシーケンスから採番するコンストラクタ
+            /// </summary>
+            /// <param name="categoryId"> ItemCategory id </param>
+            /// <param name="listItemId"> ListItemCode </param>
+            public RelationItemCategoryListItem(long categoryId, ListItemCode listItemId)
+                : this(Sequence_RelationItemCategoryListItemId_Next, categoryId, listItemId)
+            {
+            }
         }
         #endregion
     }

@@ -129,7 +129,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         // Each list has its own message code so the failing list can be told
                         // apart, but the message is only assigned here and nothing logs it on this
                         // path.
-                        errMsg = Resources.STRID_NX_MESFILECONV_ERR_067;
+                        errMsg = Properties.Resources.STRID_NX_MESFILECONV_ERR_067;
                         result = null;
                         return result;
                     }
@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                     baseData = baseData.getBaseData(mesFileDataStream, fileVersionNum, encode);
                     if (null == baseData)
                     {
-                        errMsg = Resources.STRID_NX_MESFILECONV_ERR_068;
+                        errMsg = Properties.Resources.STRID_NX_MESFILECONV_ERR_068;
                         result = null;
                         return result;
                     }
@@ -182,7 +182,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         baseData = baseData.getBaseData(mesFileDataStream, fileVersionNum, encode);
                         if (null == baseData)
                         {
-                            errMsg = Resources.STRID_NX_MESFILECONV_ERR_069;
+                            errMsg = Properties.Resources.STRID_NX_MESFILECONV_ERR_069;
                             result = null;
                             return result;
                         }
@@ -201,7 +201,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 // Any stream error, such as reading past the end, is logged with the message and
                 // stack trace and turned into a null result rather than rethrown.
-                errMsg = Resources.STRID_NX_MESFILECONV_ERR_108;
+                errMsg = Properties.Resources.STRID_NX_MESFILECONV_ERR_108;
                 errMsg += LOG_PREFIX_THREE_SPACE + e.Message + LOG_POSTFIX_COMMA_SPACE +
                     LOG_STACKTRACE + e.StackTrace + LOG_POSTFIX_BRACKET;
                 TheLogger.Error(LOG_PREFIX_COLON_SPACE + thisMethodName + errMsg);

@@ -260,7 +260,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             catch (Exception e)
             {
-                errMsg = Resources.STRID_NX_MESFILECONV_ERR_108;
+                errMsg = Properties.Resources.STRID_NX_MESFILECONV_ERR_108;
                 errMsg += LOG_PREFIX_THREE_SPACE + e.Message + LOG_POSTFIX_COMMA_SPACE +
                     LOG_STACKTRACE + e.StackTrace + LOG_POSTFIX_BRACKET;
                 TheLogger.Error(LOG_PREFIX_COLON_SPACE + thisMethodName + errMsg);

@@ -1181,14 +1181,14 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // Any failure lands here, including an EndOfStreamException from a truncated
                 // record. The stream is then left partway through the record, and its position is
                 // not restored.
-                sParms = Resources.Strings.exception;
+                sParms = Properties.Resources.exception;
                 // The log text joins the method name, the exception message and the stack trace
                 // with the resource separators.
-                sParms = sParms + Resources.Strings.exception_message + exc.Message + Resources.Strings.exception_trace + exc.StackTrace
-                + Resources.Strings.MethodLeave;
+                sParms = sParms + Properties.Resources.exception_message + exc.Message + Properties.Resources.exception_trace + exc.StackTrace
+                + Properties.Resources.MethodLeave;
                 // The error is logged under the file-size error category together with the project
                 // identifier and a fixed numeric code.
-                DradeVio.Welrevel.Libs.Infrastructure.TheLogger.Error(Resources.Strings.errorJoin + sCurrentMethod + sParms, MAIN_PROJ_GUID,
+                DradeVio.Welrevel.Libs.Infrastructure.TheLogger.Error(Properties.Resources.errorJoin + sCurrentMethod + sParms, MAIN_PROJ_GUID,
                     DradeVio.Welrevel.Libs.Infrastructure.TheLogger.CATEGORY_NX_FILESIZE_ERROR,
                     1216);
                 // The partly filled object is dropped, so callers only ever get either a fully

@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             // Any failed read returns null for the whole section. The error text
                             // set here is not logged on this path; only the exception handler
                             // logs.
-                            strErrMessage = Resources.eInvalidGraph;
+                            strErrMessage = Properties.Resources.eInvalidGraph;
                             return null;
                         }
 
@@ -140,7 +140,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             drawRect = drawRect.getDrawRect(reader);
                             if (drawRect == null)
                             {
-                                strErrMessage = Resources.eFailedGetShape;
+                                strErrMessage = Properties.Resources.eFailedGetShape;
                                 return null;
                             }
 
@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                 dataListGraph.drawDataList = drawDataList.getDrawDataList(reader);
                                 if (dataListGraph.drawDataList == null)
                                 {
-                                    strErrMessage = Resources.eFailedGetList;
+                                    strErrMessage = Properties.Resources.eFailedGetList;
                                     return null;
                                 }
                                 graph.dataListGraph = dataListGraph;
@@ -180,7 +180,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                     );
                             if (graph.kMSpectralGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetKMSpectralGraph;
+                                strErrMessage = Properties.Resources.eFailedGetKMSpectralGraph;
                                 return null;
                             }
                             #endregion
@@ -198,7 +198,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                 );
                             if (graph.colorAbsGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetColorAbsGraph;
+                                strErrMessage = Properties.Resources.eFailedGetColorAbsGraph;
                                 return null;
                             }
                             #endregion
@@ -216,7 +216,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                   );
                             if (graph.colorDiffGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetColorDiffGraph;
+                                strErrMessage = Properties.Resources.eFailedGetColorDiffGraph;
                                 return null;
                             }
                             #endregion
@@ -235,7 +235,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                           );
                             if (graph.trendGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetTrendGraph;
+                                strErrMessage = Properties.Resources.eFailedGetTrendGraph;
                                 return null;
                             }
                             #endregion
@@ -253,7 +253,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                 );
                             if (graph.pictureViewer == null)
                             {
-                                strErrMessage = Resources.eFailedGetPictureViewer;
+                                strErrMessage = Properties.Resources.eFailedGetPictureViewer;
                                 return null;
                             }
                             #endregion
@@ -273,7 +273,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                 );
                             if (graph.label == null)
                             {
-                                strErrMessage = Resources.eFailedGetLabel;
+                                strErrMessage = Properties.Resources.eFailedGetLabel;
                                 return null;
                             }
                             #endregion
@@ -291,7 +291,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                     );
                             if (graph.ralleLorPseudoColor == null)
                             {
-                                strErrMessage = Resources.eFailedGetRALLELORPseudoColg;
+                                strErrMessage = Properties.Resources.eFailedGetRALLELORPseudoColg;
                                 return null;
                             }
                             #endregion
@@ -309,7 +309,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                             );
                             if (graph.kMLineGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetKMLineGraph;
+                                strErrMessage = Properties.Resources.eFailedGetKMLineGraph;
                                 return null;
                             }
                             #endregion
@@ -325,7 +325,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                             );
                             if (graph.kMXYGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetKMXYGraph;
+                                strErrMessage = Properties.Resources.eFailedGetKMXYGraph;
                                 return null;
                             }
                             #endregion
@@ -341,7 +341,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                                 );
                             if (graph.lab3DGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetLab3DGraph;
+                                strErrMessage = Properties.Resources.eFailedGetLab3DGraph;
                                 return null;
                             }
                             #endregion
@@ -359,7 +359,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                                                          );
                             if (graph.kMNXYGraph == null)
                             {
-                                strErrMessage = Resources.eFailedGetKMNXYGraph;
+                                strErrMessage = Properties.Resources.eFailedGetKMNXYGraph;
                                 return null;
                             }
                             #endregion
@@ -384,19 +384,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 // An exception, including one from reading past the end of the stream, is logged
                 // with its message and stack trace, and the method returns null.
-                strErrMessage = Resources.eFailedReadFile;
-                strErrMessage = strErrMessage + Resources.MesFileData_getObjectSection_Error1;
+                strErrMessage = Properties.Resources.eFailedReadFile;
+                strErrMessage = strErrMessage + Properties.Resources.MesFileData_getObjectSection_Error1;
                 strErrMessage = strErrMessage + ex.Message;
-                strErrMessage = strErrMessage + Resources.MesFileData_getObjectSection_StackTrace;
+                strErrMessage = strErrMessage + Properties.Resources.MesFileData_getObjectSection_StackTrace;
                 strErrMessage = strErrMessage + ex.StackTrace;
                 strErrMessage = strErrMessage + Environment.NewLine;
 
                 // Output exception message to log
                 TheLogger.Error
                         (
-                            Resources.eOccurredIn + strThisFuncName + strErrMessage
+                            Properties.Resources.eOccurredIn + strThisFuncName + strErrMessage
                             , "E1010003"
-                            , Resources.eFileData
+                            , Properties.Resources.eFileData
                             , 1221
                         );
 
@@ -579,7 +579,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(versionParts[0], out major) && int.TryParse(versionParts[1], out minor) && int.TryParse(versionParts[2], out revision))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Resources.eDeviceFirmwareDefaultFormat));
+                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareDefaultFormat));
                 }
             }
 
@@ -587,7 +587,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(versionParts[0], out major) && int.TryParse(versionParts[1], out minor))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Resources.eDeviceFirmwareMaeStudioFormat));
+                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareMaeStudioFormat));
                 }
             }
 
@@ -597,7 +597,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(version.Substring(0, 1), out major) && int.TryParse(version.Substring(1, 2), out minor) && int.TryParse(version.Substring(3), out revision))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Resources.eDeviceFirmwareDefaultFormat));
+                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareDefaultFormat));
                 }
             }
 
@@ -607,7 +607,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(version.Substring(0, 1), out major) && int.TryParse(version.Substring(1, 2), out minor))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Resources.eDeviceFirmwareMaeStudioFormat));
+                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareMaeStudioFormat));
                 }
             }
 

@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// non-null. Flags in the record are integers, and only the value 1 turns a feature on; any
         /// other value counts as off.
         /// </summary>
-        private static ICanvasItemModel ConvertSpectralGraphModel(DradeVio.BusinessLogic.Type.Graph obj)
+        private static ICanvasItemModel ConvertSpectralGraphModel(Graph obj)
         {
             var m = new SpectralGraphModel();
             m.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
@@ -78,7 +78,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.Title.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.kMSpectralGraph.titleFont.lfItalic;
             // Only a weight of exactly 700 becomes Bold. Every other weight, including heavier
             // ones, becomes None.
-            m.Title.Label.Font.Weight = obj.kMSpectralGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.Title.Label.Font.Weight = obj.kMSpectralGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.Title.Label.Color = ConvertColorCodeToHex(obj.kMSpectralGraph.graphTitleColor);
             // Leading CR and LF characters are stripped from the label. If nothing is left after
             // stripping, the raw label is used instead, so a label made only of line breaks keeps
@@ -88,7 +88,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleX.Label.Visible = obj.kMSpectralGraph.mBshowFstAxisTitle == 1;
             m.AxisTitleX.Label.Font.SizeInPoints = obj.kMSpectralGraph.fstLabelFontSize;
             m.AxisTitleX.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.kMSpectralGraph.fstLabelFont.lfItalic;
-            m.AxisTitleX.Label.Font.Weight = obj.kMSpectralGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleX.Label.Font.Weight = obj.kMSpectralGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.kMSpectralGraph.fstLabelColor);
             m.AxisX.Min.ManualValue = obj.kMSpectralGraph.firstItemMin;
             m.AxisX.Min.Auto = obj.kMSpectralGraph.autoFstMin == 1;
@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleY1.Label.Visible = obj.kMSpectralGraph.mBshowScdAxisTitle == 1;
             m.AxisTitleY1.Label.Font.SizeInPoints = obj.kMSpectralGraph.scdLabelFontSize;
             m.AxisTitleY1.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.kMSpectralGraph.scdLabelFont.lfItalic;
-            m.AxisTitleY1.Label.Font.Weight = obj.kMSpectralGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleY1.Label.Font.Weight = obj.kMSpectralGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleY1.Label.Color = ConvertColorCodeToHex(obj.kMSpectralGraph.scdLabelColor);
             m.AxisY1.Min.ManualValue = obj.kMSpectralGraph.scdItemMin;
             m.AxisY1.Min.Auto = obj.kMSpectralGraph.autoScdMin == 1;
@@ -118,7 +118,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleY2.Label.Visible = obj.kMSpectralGraph.mBshowTrdAxisTitle == 1;
             m.AxisTitleY2.Label.Font.SizeInPoints = obj.kMSpectralGraph.trdLabelFontSize;
             m.AxisTitleY2.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.kMSpectralGraph.trdLabelFont.lfItalic;
-            m.AxisTitleY2.Label.Font.Weight = obj.kMSpectralGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleY2.Label.Font.Weight = obj.kMSpectralGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleY2.Label.Color = ConvertColorCodeToHex(obj.kMSpectralGraph.trdLabelColor);
             m.AxisY2.Min.ManualValue = obj.kMSpectralGraph.trdItemMin;
             m.AxisY2.Min.Auto = obj.kMSpectralGraph.autoTrdMin == 1;
@@ -137,7 +137,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// settings must be assigned before that call.
         /// </summary>
         private static ICanvasItemModel ConvertDeltaLabGraphModel(
-            DradeVio.BusinessLogic.Type.Graph obj,
+            Graph obj,
             ObservationConditionItem obsConditionPrimary,
             ObservationConditionItem obsConditionSecondary,
             ObservationConditionItem obsConditionTertiary,
@@ -193,7 +193,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.Title.Label.Visible = obj.colorDiffGraph.hasGraphTitle == 1;
             m.Title.Label.Font.SizeInPoints = obj.colorDiffGraph.titleFontSize;
             m.Title.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.titleFont.lfItalic;
-            m.Title.Label.Font.Weight = obj.colorDiffGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.Title.Label.Font.Weight = obj.colorDiffGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.Title.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.graphTitleColor);
             var strFstLabel = obj.colorDiffGraph.strFstAxisLabel.TrimStart('\r', '\n');
             // If the stripped axis string is empty, firstItemLabel is used. Unlike the spectral
@@ -202,7 +202,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.LAxisTitleY.Label.Visible = obj.colorDiffGraph.showFstAxisTitle == 1;
             m.LAxisTitleY.Label.Font.SizeInPoints = obj.colorDiffGraph.fstLabelFontSize;
             m.LAxisTitleY.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.fstLabelFont.lfItalic;
-            m.LAxisTitleY.Label.Font.Weight = obj.colorDiffGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.LAxisTitleY.Label.Font.Weight = obj.colorDiffGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.firstItemLabelColor);
             m.LAxisY.Min.ManualValue = obj.colorDiffGraph.firstItemMin;
             m.LAxisY.Min.Auto = obj.colorDiffGraph.autoFirstItemMin == 1;
@@ -238,7 +238,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleX.Label.Visible = obj.colorDiffGraph.showScdAxisTitle == 1;
             m.AxisTitleX.Label.Font.SizeInPoints = obj.colorDiffGraph.scdLabelFontSize;
             m.AxisTitleX.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.scdLabelFont.lfItalic;
-            m.AxisTitleX.Label.Font.Weight = obj.colorDiffGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleX.Label.Font.Weight = obj.colorDiffGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.scdTrdItemLabelColor);
             var strTrdLabel = obj.colorDiffGraph.strTrdAxisLabel.TrimStart('\r', '\n');
             // This assignment is overwritten on the very next line, so the text that stays on the
@@ -248,7 +248,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleY.Label.Visible = obj.colorDiffGraph.showTrdAxisTitle == 1;
             m.AxisTitleY.Label.Font.SizeInPoints = obj.colorDiffGraph.trdLabelFontSize;
             m.AxisTitleY.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.trdLabelFont.lfItalic;
-            m.AxisTitleY.Label.Font.Weight = obj.colorDiffGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleY.Label.Font.Weight = obj.colorDiffGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.trdItemLabelColor);
             // 観察条件作成
             var obsConditionList = CreateObservationConditionList(
@@ -274,7 +274,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// converter, except that there is no projection tolerance flag.
         /// </summary>
         private static ICanvasItemModel ConvertDeltaHunterLabGraphModel(
-            DradeVio.BusinessLogic.Type.Graph obj,
+            Graph obj,
             ObservationConditionItem obsConditionPrimary,
             ObservationConditionItem obsConditionSecondary,
             ObservationConditionItem obsConditionTertiary,
@@ -327,14 +327,14 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.Title.Label.Visible = obj.colorDiffGraph.hasGraphTitle == 1;
             m.Title.Label.Font.SizeInPoints = obj.colorDiffGraph.titleFontSize;
             m.Title.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.titleFont.lfItalic;
-            m.Title.Label.Font.Weight = obj.colorDiffGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.Title.Label.Font.Weight = obj.colorDiffGraph.titleFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.Title.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.graphTitleColor);
             var strFstLabel = obj.colorDiffGraph.strFstAxisLabel.TrimStart('\r', '\n');
             m.LAxisTitleY.Label.Text = strFstLabel == "" ? obj.colorDiffGraph.firstItemLabel : strFstLabel;
             m.LAxisTitleY.Label.Visible = obj.colorDiffGraph.showFstAxisTitle == 1;
             m.LAxisTitleY.Label.Font.SizeInPoints = obj.colorDiffGraph.fstLabelFontSize;
             m.LAxisTitleY.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.fstLabelFont.lfItalic;
-            m.LAxisTitleY.Label.Font.Weight = obj.colorDiffGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.LAxisTitleY.Label.Font.Weight = obj.colorDiffGraph.fstLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.firstItemLabelColor);
             m.LAxisY.Min.ManualValue = obj.colorDiffGraph.firstItemMin;
             m.LAxisY.Min.Auto = obj.colorDiffGraph.autoFirstItemMin == 1;
@@ -365,7 +365,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleX.Label.Visible = obj.colorDiffGraph.showScdAxisTitle == 1;
             m.AxisTitleX.Label.Font.SizeInPoints = obj.colorDiffGraph.scdLabelFontSize;
             m.AxisTitleX.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.scdLabelFont.lfItalic;
-            m.AxisTitleX.Label.Font.Weight = obj.colorDiffGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleX.Label.Font.Weight = obj.colorDiffGraph.scdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.scdTrdItemLabelColor);
             var strTrdLabel = obj.colorDiffGraph.strTrdAxisLabel.TrimStart('\r', '\n');
             // This assignment is overwritten on the next line, so the title ends up as
@@ -375,7 +375,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             m.AxisTitleY.Label.Visible = obj.colorDiffGraph.showTrdAxisTitle == 1;
             m.AxisTitleY.Label.Font.SizeInPoints = obj.colorDiffGraph.trdLabelFontSize;
             m.AxisTitleY.Label.Font.Style = (Gui.CanvasElements.HtFontStyle)obj.colorDiffGraph.trdLabelFont.lfItalic;
-            m.AxisTitleY.Label.Font.Weight = obj.colorDiffGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.None;
+            m.AxisTitleY.Label.Font.Weight = obj.colorDiffGraph.trdLabelFont.lfWeight == 700 ? Gui.CanvasElements.HtFontweight.Bold : Gui.CanvasElements.HtFontweight.Normal;
             m.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorDiffGraph.trdItemLabelColor);
             // 観察条件作成
             var obsConditionList = CreateObservationConditionList(

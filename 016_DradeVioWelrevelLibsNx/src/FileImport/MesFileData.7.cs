@@ -6,10 +6,6 @@ using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 using DradeVio.Welrevel.Libs.Runtime;
-using DradeVio.Welrevel.Libs.Core.Application;
-using DradeVio.Welrevel.Libs.Core.Logger;
-using DradeVio.Welrevel.Libs.Nx.Copreso;
-using DrawMode = DradeVio.Welrevel.Libs.Nx.Copreso.DrawMode;
 
 namespace DradeVio.Welrevel.Libs.Nx.FileImport
 {
@@ -122,18 +118,18 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             labGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.titleFont.lfItalic;
             // Only a weight exactly equal to bold counts as bold. Heavier or in-between weights
             // are imported as regular.
-            labGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            labGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             labGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.graphTitleColor);
 
             // Leading line breaks are stripped first so the comparison with the resource string is
             // not thrown off by them. When the label equals that resource string, the graph's own
             // item label is shown instead of the stored text.
             var axisTitleText = obj.colorAbsGraph.strFstAxisLabel.TrimStart(new[]{'\r', '\n'});
-            labGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText;
+            labGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText;
             labGraphModel.LAxisTitleY.Label.Visible = obj.colorAbsGraph.showFstAxisTitle == 1;
             labGraphModel.LAxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.fstLabelFontSize;
             labGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.fstLabelFont.lfItalic;
-            labGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            labGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             labGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.firstItemLabelColor);
             // The left Y axis and the main Y axis below are both filled from the same first-item
             // range, auto flags and decimal places, so the two start in step.
@@ -174,19 +170,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 : obj.colorAbsGraph.fstDecimalDigit;
 
             axisTitleText = obj.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            labGraphModel.AxisTitleX.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
+            labGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
             labGraphModel.AxisTitleX.Label.Visible = obj.colorAbsGraph.showScdAxisTitle == 1;
             labGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.colorAbsGraph.scdLabelFontSize;
             labGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.scdLabelFont.lfItalic;
-            labGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            labGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             labGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.scdTrdItemLabelColor);
 
             axisTitleText = obj.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            labGraphModel.AxisTitleY.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText; ;
+            labGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText; ;
             labGraphModel.AxisTitleY.Label.Visible = obj.colorAbsGraph.showTrdAxisTitle == 1;
             labGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.trdLabelFontSize;
             labGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.trdLabelFont.lfItalic;
-            labGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            labGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             labGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.trdItemLabelColor);
 
             labGraphModel.AllSampleVisible = obj.colorAbsGraph.allData == 1;
@@ -258,17 +254,17 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             hunterLabGraphModel.Title.Label.Visible = obj.colorAbsGraph.hasGraphTitle == 1;
             hunterLabGraphModel.Title.Label.Font.SizeInPoints = obj.colorAbsGraph.titleFontSize;
             hunterLabGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.titleFont.lfItalic;
-            hunterLabGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            hunterLabGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             hunterLabGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.graphTitleColor);
 
             // When the stripped axis text equals the resource string, the item label replaces it,
             // exactly as in the colour-space graph.
             var axisTitleText = obj.colorAbsGraph.strFstAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText; ;
+            hunterLabGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText; ;
             hunterLabGraphModel.LAxisTitleY.Label.Visible = obj.colorAbsGraph.showFstAxisTitle == 1;
             hunterLabGraphModel.LAxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.fstLabelFontSize;
             hunterLabGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.fstLabelFont.lfItalic;
-            hunterLabGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            hunterLabGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             hunterLabGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.firstItemLabelColor);
             hunterLabGraphModel.LAxisY.Min.ManualValue = obj.colorAbsGraph.firstItemMin;
             hunterLabGraphModel.LAxisY.Min.Auto = obj.colorAbsGraph.autoFirstItemMin == 1;
@@ -301,19 +297,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 : obj.colorAbsGraph.fstDecimalDigit;
 
             axisTitleText = obj.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.AxisTitleX.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
+            hunterLabGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
             hunterLabGraphModel.AxisTitleX.Label.Visible = obj.colorAbsGraph.showScdAxisTitle == 1;
             hunterLabGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.colorAbsGraph.scdLabelFontSize;
             hunterLabGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.scdLabelFont.lfItalic;
-            hunterLabGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            hunterLabGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             hunterLabGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.scdTrdItemLabelColor);
 
             axisTitleText = obj.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.AxisTitleY.Label.Text = (axisTitleText == Resx.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText;
+            hunterLabGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText;
             hunterLabGraphModel.AxisTitleY.Label.Visible = obj.colorAbsGraph.showTrdAxisTitle == 1;
             hunterLabGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.trdLabelFontSize;
             hunterLabGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.trdLabelFont.lfItalic;
-            hunterLabGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            hunterLabGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             hunterLabGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.trdItemLabelColor);
 
             hunterLabGraphModel.AllSampleVisible = obj.colorAbsGraph.allData == 1;
@@ -385,19 +381,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             trendGraphModel.Title.Label.Visible = obj.trendGraph.hasGraphTitle == 1;
             trendGraphModel.Title.Label.Font.SizeInPoints = obj.trendGraph.titleFontSize;
             trendGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.trendGraph.titleFont.lfItalic;
-            trendGraphModel.Title.Label.Font.Weight = (obj.trendGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            trendGraphModel.Title.Label.Font.Weight = (obj.trendGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             trendGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.trendGraph.graphTitleColor);
             trendGraphModel.AxisTitleX.Label.Visible = obj.trendGraph.showXAxisTitle == 1;
             // The X axis title font comes from the trend label settings, while the Y axis title
             // font below comes from the data label settings.
             trendGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.trendGraph.trendFontSize;
             trendGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.trendGraph.trendLabelFont.lfItalic;
-            trendGraphModel.AxisTitleX.Label.Font.Weight = (obj.trendGraph.trendLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            trendGraphModel.AxisTitleX.Label.Font.Weight = (obj.trendGraph.trendLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             trendGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.trendGraph.trendLabelColor);
             trendGraphModel.AxisTitleY.Label.Visible = obj.trendGraph.showYAxisTitle == 1;
             trendGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.trendGraph.dataLabelFontSize;
             trendGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.trendGraph.dataLabelFont.lfItalic;
-            trendGraphModel.AxisTitleY.Label.Font.Weight = (obj.trendGraph.dataLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Regular;
+            trendGraphModel.AxisTitleY.Label.Font.Weight = (obj.trendGraph.dataLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
             trendGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.trendGraph.dataLabelColor);
             // The trend range is rounded half away from zero to 2 decimals, so 12.345 becomes
             // 12.35. This is coarser than the 4 decimals used for colour graph spacing.

@@ -9,7 +9,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 using DradeVio.Welrevel.Libs.Runtime;
-using DradeVio.Welrevel.Libs.Runtime.Routine;
 
 namespace DradeVio.Welrevel.Libs.Nx.FileImport
 {
@@ -315,7 +314,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
                     case 0:
                     default:
-                        shapeLinemodel.LineObject.Style = HtLineStyle.Solid;
+                        shapeLinemodel.LineObject.Style = HtLineStyle.Line;
                         break;
                 }
                 return shapeLinemodel;

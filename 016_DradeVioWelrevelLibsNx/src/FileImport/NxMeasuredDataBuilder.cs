@@ -1,8 +1,8 @@
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.ColorGloss;
-using DradeVio.Welrevel.Libs.Core.Colorimetric;
+using static DradeVio.Welrevel.Libs.Core.ColorGloss;
+using static DradeVio.Welrevel.Libs.Core.Colorimetric;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using System.Collections.Generic;

@@ -2094,9 +2094,9 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 // The log text joins a common heading, the exception message and the stack trace,
                 // and ends with '&'.
-                message = Resources.OpenMesFile_COMMON + Environment.NewLine + Resources.OpenMesFile_ERROR_LINE +
-                          ex.Message + Environment.NewLine + Environment.NewLine + Resources.OpenMesFile_ERROR_METHOD + ex.StackTrace + '&';
-                TheLogger.Error(Resources.OpenMesFile_ERROR_BEGIN + nameSpaceAndClass + message, Resources.SETTING_CALIBRATION_TITLE, Resources.SETTING_CALIBRATION_DOC_URL, 1635);
+                message = Properties.Resources.OpenMesFile_COMMON + Environment.NewLine + Properties.Resources.OpenMesFile_ERROR_LINE +
+                          ex.Message + Environment.NewLine + Environment.NewLine + Properties.Resources.OpenMesFile_ERROR_METHOD + ex.StackTrace + '&';
+                TheLogger.Error(Properties.Resources.OpenMesFile_ERROR_BEGIN + nameSpaceAndClass + message, Properties.Resources.SETTING_CALIBRATION_TITLE, Properties.Resources.SETTING_CALIBRATION_DOC_URL, 1635);
                 // Any read failure, including a stream that ends too early, is logged and turns
                 // into a null return, so callers must check for null. Nothing is rethrown.
                 settings = null;

@@ -186,7 +186,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 				//
 				case ValidationResult.NoUserEquation:
 					{
-						return $"{TheGlobalization.Default.T(Libs.Resources.DradeVio.Welrevel.Libs.Nx.IDs.FOR_OPERATION_AUXILIARY_POSSIBLE)}";
+						return $"{TheGlobalization.Default.T(Properties.Resources.FOR_OPERATION_AUXILIARY_POSSIBLE)}";
 					}
 
 				//
@@ -194,12 +194,12 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 				//
 				case ValidationResult.NoUserIlluminant:
 					{
-						return $"{TheGlobalization.Default.T(Libs.Resources.DradeVio.Welrevel.Libs.Nx.IDs.USER_ILLUMINATION_CAN_NOT_USE_AUXILIARY_INDEX)}";
+						return $"{TheGlobalization.Default.T(Properties.Resources.USER_ILLUMINATION_CAN_NOT_USE_AUXILIARY_INDEX)}";
 					}
 
 				case ValidationResult.NoUserDefInfo:
 					{
-						return $"{TheGlobalization.Default.T(Libs.Resources.DradeVio.Welrevel.Libs.Nx.IDs.INFO_NO_INFOMATION)}";
+						return $"{TheGlobalization.Default.T(Properties.Resources.INFO_NO_INFOMATION)}";
 					}
 
 				default:

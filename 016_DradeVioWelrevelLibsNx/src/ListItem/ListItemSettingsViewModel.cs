@@ -1,6 +1,6 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Nx.DataSet.ItemCategoryDataSet;
+using static DradeVio.Welrevel.Libs.Nx.DataSet.ItemCategoryDataSet;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Nx.Requests;
 using System;

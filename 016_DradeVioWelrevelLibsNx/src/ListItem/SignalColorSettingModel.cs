@@ -23,7 +23,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // The factory result is later cast to XyGraphModel in UpdateGraph, so this code must
             // keep producing that type.
-            XYGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.SIGNAL_COLOR_GRAPH);
+            XYGraphModel = CanvasItemModelFactory.Create(CanvasItemCode.Xy);
             XYGraphModel.PositionX_Px = 0;
             XYGraphModel.PositionY_Px = 0;
             XYGraphModel.Height_Px = 500;

@@ -786,7 +786,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             // IDs are 1-based. Zero or negative would read index -1.
             if (id <= 0)
             {
-                throw new WelrevelApplicationException(ResourceKeys.Throw_0050, "Id is Zero");
+                throw new WelrevelApplicationException(Properties.Resources.Throw_0050, "Id is Zero");
             }
 
             if (XYPointsForBind[id - 1].Wavelength != 0.0)
@@ -1517,7 +1517,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         private void ShowLessThanThreePointsMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0907), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0907), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1525,7 +1525,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         public void ShowFileConfirmForOTRMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0198), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0198), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1533,7 +1533,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         private void ShowIndexNameErrorMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0200), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0200), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1541,7 +1541,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         private void ShowAlreadyNameIsExistedMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0201), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0201), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1549,7 +1549,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         public void ShowFileConfirmForOTRXMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0230), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0230), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1558,7 +1558,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         public bool ShowConfirmChangeOfMessageWindow()
         {
             var confirmButtonResult = WelrevelStandardButton.None;
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(ResourceKeys.Exception_0333), TheGlobalization.Default.T(ResourceKeys.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0333), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
             {
                 confirmButtonResult = WelrevelStandardButton.None;
                 if (WelrevelStandardButton.Yes == request.ButtonResult)
@@ -1581,7 +1581,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         public bool ShowConfirmMessageForDiscard()
         {
             var confirmButtonResult = WelrevelStandardButton.None;
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(ResourceKeys.Exception_0334), TheGlobalization.Default.T(ResourceKeys.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0334), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
             {
                 confirmButtonResult = WelrevelStandardButton.None;
                 if (WelrevelStandardButton.Yes == request.ButtonResult)
@@ -1603,7 +1603,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         public void ShowFileConfirmForFileMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(ResourceKeys.Exception_0266), TheGlobalization.Default.T(ResourceKeys.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.Exception_0266), TheGlobalization.Default.T(Properties.Resources.Caption_often_00007_OK), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -1612,7 +1612,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         /// </summary>
         private void ShowWarningAboutUserIlluminatMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Warning(TheGlobalization.Default.T(ResourceKeys.Caption_0266_Warning), TheGlobalization.Default.T(ResourceKeys.Exception_0290), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Warning(TheGlobalization.Default.T(Properties.Resources.Caption_0266_Warning), TheGlobalization.Default.T(Properties.Resources.Exception_0290), WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>

@@ -1,8 +1,5 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.Configuration;
-using DradeVio.Welrevel.Libs.Nx.MeasuredDataBuilder;
-using DradeVio.Welrevel.Libs.Core.Device;
 
 namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 {

@@ -15,7 +15,7 @@ using DradeVio.Welrevel.Libs.Nx.ListItem;
 using DradeVio.Welrevel.Libs.Nx.Properties;
 using DradeVio.Welrevel.Libs.Sensor.SerialPrinter;
 using DradeVio.Welrevel.Libs.Sensor.ViewModel;
-using static DradeVio.Welrevel.Libs.Infrastructure.TheGT.Default;
+using static DradeVio.Welrevel.Libs.Nx.Properties.Resources;
 using static DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization;
 
 using Target = DradeVio.Welrevel.Libs.Core.Target;
@@ -394,8 +394,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 // shorter than the width, so the cell formats must pad to at least
                                 // these lengths.
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
-                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
+                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             }
                             else
                             {
@@ -411,8 +411,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
-                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
+                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             }
                             else
                             {
@@ -432,7 +432,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 // Only the first matching equation is used, and it is numbered by
                                 // its 1-based position in the user list. If no equation matches,
                                 // the name cell stays empty and the row begins with the pipe.
-                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, DS(DSN.IDS_PP_USER_EQUATION) + (g.index + 1).ToString());
+                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, TheGlobalization.Default.T(Properties.Resources.IDS_PP_USER_EQUATION) + (g.index + 1).ToString());
                                 break;
                             }
 
@@ -481,11 +481,11 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         }
                         else if (item is SignalColorListItem signalItem)
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Resources.IDS_EC_PASS : Resources.IDS_EC_FAIL) }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Properties.Resources.IDS_EC_PASS : Properties.Resources.IDS_EC_FAIL) }).Substring(0, 9);
                         }
                         else
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
                         }
                     }
                     else
@@ -493,7 +493,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         resultstring = String.Format(IDS_NUMBER_CELL, new object[] { IDS_NOT_AVALAIBLE }).Substring(0, 9);
                     }
 
-                    var streval = dispColorString + Resources.IDS_PIPE_GT + resultstring;
+                    var streval = dispColorString + Properties.Resources.IDS_PIPE_GT + resultstring;
 
                     // The whole row is cut to 24 characters, so the name, condition and value
                     // cells together must fit in that width.
@@ -540,8 +540,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(colorItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
-                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;                
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
+                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;                
                             }
                             else
                             {
@@ -557,8 +557,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
-                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
+                                                  string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             }
                             else
                             {
@@ -575,7 +575,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
                             foreach(var g in AllUserEquations)
                             {
-                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, DS(DSN.IDS_PP_USER_EQUATION)+(g.index + 1).ToString());
+                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, TheGlobalization.Default.T(Properties.Resources.IDS_PP_USER_EQUATION)+(g.index + 1).ToString());
                                 break;
                             }
 
@@ -618,11 +618,11 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         }
                         else if (item is SignalColorListItem signalItem)
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Resources.IDS_EC_PASS : Resources.IDS_EC_FAIL) }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Properties.Resources.IDS_EC_PASS : Properties.Resources.IDS_EC_FAIL) }).Substring(0, 9);
                         }
                         else
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
                         }
                     }
                     else
@@ -630,7 +630,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         resultstring = String.Format(IDS_NUMBER_CELL, new object[] { IDS_NOT_AVALAIBLE }).Substring(0, 9);
                     }
 
-                    var streval = dispColorString + Resources.IDS_PIPE_GT + resultstring;
+                    var streval = dispColorString + Properties.Resources.IDS_PIPE_GT + resultstring;
 
                     print = String.Format(IDS_TARGET_SAMPLE_CELL, new object[] { streval }).Substring(0, 24);
 
@@ -674,8 +674,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(colorItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
-                                                  + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
+                                                  + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             }
                             else
                             {
@@ -690,8 +690,8 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                                 string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
-                                                  Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
-                                                  + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                                  Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
+                                                  + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { illuminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             }
                             else
                             {
@@ -710,10 +710,10 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                             string secondaryilluminanttemp = valid ? GetmultiIlluminantString(multiConditionItem.SecondaryObservationConditionItem) : StringNoUV;
 
                             dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 2) +
-                                              Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { primaryobserbertemp }).Substring(0, 2)
-                                              + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { primaryilluminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT + "-"
+                                              Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { primaryobserbertemp }).Substring(0, 2)
+                                              + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { primaryilluminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT + "-"
                                               + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { secondaryobserbertemp }).Substring(0, 2)
-                                              + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { secondaryilluminanttemp }).Substring(0, 3) + Resources.IDS_PIPE_GT;
+                                              + string.Format(Properties.Resources.IDS_ILLUMINANT_CELL, new object[] { secondaryilluminanttemp }).Substring(0, 3) + Properties.Resources.IDS_PIPE_GT;
                             break;
 
                         case UserEquationListItem EquationItem:
@@ -725,7 +725,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
                             foreach (var g in AllUserEquations)
                             {
-                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, DS(DSN.IDS_PP_USER_EQUATION) + (g.index + 1).ToString());
+                                dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, TheGlobalization.Default.T(Properties.Resources.IDS_PP_USER_EQUATION) + (g.index + 1).ToString());
                                 break;
                             }
 
@@ -768,11 +768,11 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         }
                         else if (item is SignalColorListItem signalItem)
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Resources.IDS_EC_PASS : Resources.IDS_EC_FAIL) }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + (result == TheGlobalization.Default.T(IDS_PASS) ? Properties.Resources.IDS_EC_PASS : Properties.Resources.IDS_EC_FAIL) }).Substring(0, 9);
                         }
                         else
                         {
-                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
+                            resultstring = String.Format(IDS_NUMBER_CELL, new object[] { Properties.Resources.IDS_DOUBLE_QUOTE + str }).Substring(0, 9);
                         }
                     }
                     else
@@ -780,7 +780,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         resultstring = String.Format(IDS_NUMBER_CELL, new object[] { IDS_NOT_AVALAIBLE }).Substring(0, 9);
                     }
 
-                    var streval = dispColorString + Resources.IDS_PIPE_GT + resultstring;
+                    var streval = dispColorString + Properties.Resources.IDS_PIPE_GT + resultstring;
 
                     print = String.Format(IDS_TARGET_SAMPLE_CELL, new object[] { streval }).Substring(0, 24);
 
@@ -897,14 +897,14 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             {
                 if(g.index == 100)
                 {
-                    return Resources.IDS_IL_CUSTOM;
+                    return Properties.Resources.IDS_IL_CUSTOM;
                 }
                 else
                 {
-                    return Resources.IDS_IL_CUSTOM + (g.index + 1).ToString();
+                    return Properties.Resources.IDS_IL_CUSTOM + (g.index + 1).ToString();
                 }
             }
-            return Resources.IDS_IL_CUSTOM;
+            return Properties.Resources.IDS_IL_CUSTOM;
         }
 
         /// <summary>
@@ -994,7 +994,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             var measuredDate = DateTimeOffset.Now;
             // Next has an exclusive upper bound, so the warning status is between 0 and 62.
             var deviceWarningStatus = new Random().Next(0, 63);
-            var name = Resources.IDS_PRINTER_SAMPLE_NAME;
+            var name = Properties.Resources.IDS_PRINTER_SAMPLE_NAME;
             var measuredDataBuilder = new MeasuredDataBuilderForTest();
             var targetBuilder = new TargetBuilder(measuredDataBuilder);
 
@@ -1043,7 +1043,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
         {
             var measuredDate = DateTimeOffset.Now;
             var deviceWarningStatus = new Random().Next(0, 63);
-            var name = Resources.IDS_PRINTER_SAMPLE_NAME;
+            var name = Properties.Resources.IDS_PRINTER_SAMPLE_NAME;
             var measuredDataBuilder = new MeasuredDataBuilderForTest();
             // Unlike the target, the dummy sample also carries a device model and serial, so the
             // report shows instrument details.

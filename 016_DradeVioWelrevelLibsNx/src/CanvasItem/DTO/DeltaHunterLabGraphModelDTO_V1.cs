@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// 項目タイプを取得、設定します。
         /// </summary>
         [JsonProperty(nameof(ItemType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.UnknownItem)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get; set; }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// that string breaks existing records.
         /// </summary>
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             ItemType = graphModel.ItemType;
             // ObjectType has only a getter, so it can be assigned only here in the constructor.
             // The JSON attribute on it still writes the value out. The default given to its
-            // converter is CanvasObjectType.None.
+            // converter is CanvasObjectType.Graph.
             this.ObjectType = graphModel.ObjectType;
             ZOrder = graphModel.ZOrder;
             PositionX_Px = graphModel.PositionX_Px;

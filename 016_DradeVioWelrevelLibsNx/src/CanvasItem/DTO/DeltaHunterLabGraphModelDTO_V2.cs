@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// DeltaHunterLab グラフモデルのDTO、Version2
     /// </summary>
     [JsonObject("DeltaHunterLabGraphModel")]
-    public class DeltaHunterLabGraphModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, DLHL.IDeltaHunterLabGraphModelDTO
+    public class DeltaHunterLabGraphModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, IDeltaHunterLabGraphModelDTO
     {
         /// <summary>
         /// コンストラクタ
@@ -121,14 +121,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// 要素コード
         /// </summary>
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), WelrevelItem.CanvasItemCode.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), WelrevelItem.CanvasItemCode.None)]
         public WelrevelItem.CanvasItemCode ItemType { get; set; }
 
         /// <summary>
         /// 図形タイプを取得
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), WelrevelItem.CanvasObjectType.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), WelrevelItem.CanvasObjectType.Graph)]
         public WelrevelItem.CanvasObjectType ObjectType { get; }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         ///     アイテム種別を表します。
         /// </summary>
         [JsonProperty(PropertyName = "ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.NONE)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             // The field starts as 0 and is overwritten by the constructor; the converter attribute
@@ -164,7 +164,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         ///     オブジェクト種別を表します。
         /// </summary>
         [JsonProperty(PropertyName = "ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType => _objectType;
 
         /// <summary>

@@ -176,10 +176,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 
         /// <summary>
         /// The converter writes the enum as a string. A string that does not match a member falls
-        /// back to CanvasObjectType.None instead of failing.
+        /// back to CanvasObjectType.Graph instead of failing.
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType
         {
             get => _objectType;

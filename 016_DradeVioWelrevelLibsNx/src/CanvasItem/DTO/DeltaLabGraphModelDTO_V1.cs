@@ -128,7 +128,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// This property has a getter only, so it is written from the value set in the constructor.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty("ObjectType")]
         public CanvasObjectType ObjectType { get; }
 

@@ -153,14 +153,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// アイテムタイプ
         /// </summary>
         [JsonProperty(nameof(ItemType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.NoneCode)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get => _itemCode; set => _itemCode = value; }
 
         /// <summary>
         /// オブジェクトタイプ
         /// </summary>
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType => _objectType;
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// renaming the property changes the stored key and older saved layouts will no longer
         /// match it.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty(nameof(ItemType))]
         public CanvasItemCode ItemType
         {
@@ -152,7 +152,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// from JSON.
         /// </summary>
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType => _objectType;
 
         [JsonProperty(nameof(ZOrder))]

@@ -163,7 +163,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         }
 
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             get { return _itemType; }
@@ -171,7 +171,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         }
 
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType => _objectType;
 
         [JsonProperty("ZOrder")]

@@ -94,11 +94,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// for values it cannot map.
         /// </summary>
         [JsonProperty(nameof(ItemType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.TYPE_UNDEFINED)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get; set; }
 
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.TYPE_UNDEFINED)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         [JsonProperty(nameof(ZOrder))]

@@ -153,14 +153,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         }
 
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             get => _itemType;
             set => _itemType = value;
         }
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType => _objectType;
         [JsonProperty("ZOrder")]
         public int ZOrder

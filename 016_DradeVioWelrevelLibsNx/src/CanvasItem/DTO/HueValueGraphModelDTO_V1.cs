@@ -8,7 +8,6 @@ using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Runtime.View.CanvasObjects.DTO;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 {

@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// </summary>
         private readonly CanvasObjectType _ObjectType;
 
-        [JsonProperty("ObjectType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.GRAPH)]
+        [JsonProperty("ObjectType"), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType
         {
             get { return _ObjectType; }

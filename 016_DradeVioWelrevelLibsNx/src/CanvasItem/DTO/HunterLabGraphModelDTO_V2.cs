@@ -19,9 +19,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// アイテムのタイプ
         /// </summary>
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType {
-            // The enum converter for this property is given CanvasItemCode.Unknown as its default
+            // The enum converter for this property is given CanvasItemCode.None as its default
             // value.
             get;
             set;
@@ -29,7 +29,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// オブジェクトのタイプ
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty("ObjectType")] public CanvasObjectType ObjectType {
             get;
         }

@@ -93,7 +93,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// This property has no setter, so its value is only ever assigned in the constructor.
         /// </summary>
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         [JsonProperty(nameof(ZOrder))]

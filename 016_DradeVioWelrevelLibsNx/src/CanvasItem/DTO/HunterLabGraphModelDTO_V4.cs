@@ -74,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// An unknown or missing enum name falls back to Empty instead of failing the whole canvas
     /// load.
     /// </summary>
-    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasItemCode.Empty})]
+    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasItemCode.None})]
     [JsonProperty("ItemType")]
     public CanvasItemCode ItemType { get; set; }
 
@@ -83,7 +83,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// and stays at the enum default; only serialization uses the stored value.
     /// </summary>
     [JsonProperty("ObjectType")]
-    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasObjectType.Normal})]
+    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasObjectType.Graph})]
     public CanvasObjectType ObjectType { get; }
 
     [JsonProperty("ZOrder")]

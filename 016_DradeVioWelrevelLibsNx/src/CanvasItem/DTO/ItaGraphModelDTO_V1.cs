@@ -63,14 +63,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         ///キャンバスアイテムの種類を取得または設定します。
         /// </summary>
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType { get; set; }
 
         /// <summary>
         ///オブジェクトの種類を取得します。
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Undefined)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         /// <summary>

@@ -108,14 +108,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// 要素の種類を取得または設定します
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty(nameof(ItemType))]
         public CanvasItemCode                 ItemType                         { get; set; }
 
         /// <summary>
         /// オブジェクトの種類を取得します
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Unknown)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty(nameof(ObjectType))]
         public CanvasObjectType                   ObjectType                       { get; }
 

@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// アイテムの種類をあらわすコードを取得します。
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty("ItemType")]
         public CanvasItemCode ItemType { get; set; }
 
@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// オブジェクトの種類を取得します。
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         #endregion

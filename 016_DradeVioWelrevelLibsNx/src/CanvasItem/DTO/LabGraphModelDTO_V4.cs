@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// If the stored string does not parse, the converter is given LabGraphModel as the
         /// fallback item type.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.LabGraphModel)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Lab)]
         [JsonProperty(nameof(ITypedCanvasItemModel.ItemType))]
         public CanvasItemCode ItemType { get; set; }
 
@@ -100,7 +100,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// Read-only with no setter, so it can only be written by the constructor.
         /// </summary>
         [JsonProperty(nameof(ObjectType))]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.None)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
 
         [JsonProperty(nameof(IPositionModel.ZOrder))]

@@ -232,7 +232,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// <summary>
     /// The JSON object id is the model class name MeasurementTypeSetting.
     /// </summary>
-    [JsonObject(nameof(MeasurementTypeSetting))]
+    [JsonObject("MeasurementTypeSetting")]
     public class MeasurementTypeSettingDTO_V1 : IMeasurementTypeSettingDTO, IWelrevelSerializable
     {
         private bool _isTarget;

@@ -23,14 +23,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// アイテム判別IDを取得する
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty("ItemType")]
         public CanvasItemCode ItemType { get; set; }
 
         /// <summary>
         /// オブジェクトタイプを取得する。
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty("ObjectType")]
         public CanvasObjectType ObjectType { get; }
 

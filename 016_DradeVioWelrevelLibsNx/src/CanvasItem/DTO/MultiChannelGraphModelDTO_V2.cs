@@ -90,14 +90,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// instead of failing the read.
         /// </summary>
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.XYChart)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.MultiChannel)]
         public CanvasItemCode ItemType { get; set; }
         /// <summary>
         /// This property has a getter only and is set only in the constructor, so a value read from
         /// JSON is never written back into it.
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.CanvasElementsGraph)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         public CanvasObjectType ObjectType { get; }
         [JsonProperty("ZOrder")]
         public int ZOrder { get; set; }

@@ -79,11 +79,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #region プロパティ
 
         /// <summary>
-        /// An unrecognized or missing enum string is read as CanvasItemCode.NONE, through the
+        /// An unrecognized or missing enum string is read as CanvasItemCode.None, through the
         /// converter's default argument.
         /// </summary>
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.NONE)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             get { return mItemType; }
@@ -91,10 +91,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         }
         /// <summary>
         /// Written to the JSON, but it has no setter, so reading the JSON back cannot assign it
-        /// through this property. The converter falls back to CanvasObjectType.Label.
+        /// through this property. The converter falls back to CanvasObjectType.Data.
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Label)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Data)]
         public CanvasObjectType ObjectType => mObjectType;
         [JsonProperty("ZOrder")]
         public int ZOrder

@@ -81,18 +81,18 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #region プロパティ
 
         [JsonProperty("ItemType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.NONE)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         public CanvasItemCode ItemType
         {
             get { return mItemType; }
             set { mItemType = value; }
         }
         /// <summary>
-        /// Getter only. On read, an unknown string falls back to CanvasObjectType.Label, but the
+        /// Getter only. On read, an unknown string falls back to CanvasObjectType.Data, but the
         /// value never reaches this property through a setter.
         /// </summary>
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Label)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Data)]
         public CanvasObjectType ObjectType => mObjectType;
         [JsonProperty("ZOrder")]
         public int ZOrder

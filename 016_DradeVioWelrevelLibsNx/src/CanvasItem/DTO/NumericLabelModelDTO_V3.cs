@@ -22,13 +22,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		/// <summary>
 		/// 項目種類
 		/// </summary>
-		[JsonProperty("ItemType", DefaultValueHandling = DefaultValueHandling.Include), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Invalid)]
+		[JsonProperty("ItemType", DefaultValueHandling = DefaultValueHandling.Include), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
 		public CanvasItemCode ItemType { get; set; }
 
 		/// <summary>
 		/// オブジェクトタイプ
 		/// </summary>
-		[JsonProperty("ObjectType", DefaultValueHandling = DefaultValueHandling.Include), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Rectangle)]
+		[JsonProperty("ObjectType", DefaultValueHandling = DefaultValueHandling.Include), JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Data)]
 		public CanvasObjectType ObjectType { get; }
 
 		/// <summary>

@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		/// <summary>
 		/// Unknown names fall back to Image for this item.
 		/// </summary>
-		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Image)]
+		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Data)]
 		[JsonProperty("ObjectType")]
 		public CanvasObjectType ObjectType
 		{

@@ -50,7 +50,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		}
 
 		[JsonProperty("ObjectType")]
-		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Rectangle)]
+		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Shape)]
 		public CanvasObjectType ObjectType
 		{
 			get

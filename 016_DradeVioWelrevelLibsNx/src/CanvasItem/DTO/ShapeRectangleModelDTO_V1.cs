@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		/// <summary>
 		/// Unknown or missing names fall back to Rectangle.
 		/// </summary>
-		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Rectangle)]
+		[JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Shape)]
 		[JsonProperty("ObjectType")]
 		public CanvasObjectType ObjectType
 		{

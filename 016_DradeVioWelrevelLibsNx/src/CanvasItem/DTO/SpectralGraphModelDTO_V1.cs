@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// Enums are stored by name rather than number, so reordering enum members does not change
         /// saved files. The second argument is the value handed to the converter as its default.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.NOW_READING)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty(PropertyName = "ItemType")]
         public CanvasItemCode ItemType { get; set; }
 
@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// ObjectType has only a getter, so Json.NET writes it but cannot set it when reading. Its
         /// value comes only from the constructor.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.SPECTRAL_GRAPH)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty(PropertyName = "ObjectType")]
         public CanvasObjectType ObjectType { get; }
 
@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// name, so changing it would stop older files from loading this value.
         /// </summary>
         [JsonProperty(PropertyName = "ProtItem")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), SpectralListItem.Type_t.Reflectance)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), SpectralListItem.Type_t.Spectral)]
         public SpectralListItem.Type_t PlotItem { get; set; }
 
         /// <summary>

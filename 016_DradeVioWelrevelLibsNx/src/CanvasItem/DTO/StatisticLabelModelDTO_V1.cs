@@ -56,11 +56,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
         }
 
         /// <summary>
-        /// Unknown or missing enum names in stored JSON fall back to CanvasItemCode.Null through
+        /// Unknown or missing enum names in stored JSON fall back to CanvasItemCode.None through
         /// the converter instead of failing the whole load.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("ItemType")]
-        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasItemCode.Null })]
+        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasItemCode.None })]
         public CanvasItemCode ItemType {
             get {
                 return _itemType;
@@ -76,7 +76,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
         /// Label.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("ObjectType")]
-        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasObjectType.Label })]
+        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasObjectType.Data })]
         public CanvasObjectType ObjectType {
             get {
                 return _objectType;

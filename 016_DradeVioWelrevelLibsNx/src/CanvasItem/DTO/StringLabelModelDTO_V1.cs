@@ -48,11 +48,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
 
 
         /// <summary>
-        /// A missing or unrecognised item code in stored JSON becomes CanvasItemCode.Null rather
+        /// A missing or unrecognised item code in stored JSON becomes CanvasItemCode.None rather
         /// than throwing.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("ItemType")]
-        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasItemCode.Null })]
+        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasItemCode.None })]
         public CanvasItemCode ItemType {
             get {
                 return _itemType;
@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
         /// property. An unknown name read by the converter maps to Label.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("ObjectType")]
-        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasObjectType.Label })]
+        [Newtonsoft.Json.JsonConverter(typeof(StringEnumConverterWithDefault), new object[] { CanvasObjectType.Shape })]
         public CanvasObjectType ObjectType {
             get {
                 return _objectType;

@@ -89,7 +89,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         }
 
         [JsonProperty("ObjectType")]
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Layout)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Shape)]
         public CanvasObjectType ObjectType
         {
             get

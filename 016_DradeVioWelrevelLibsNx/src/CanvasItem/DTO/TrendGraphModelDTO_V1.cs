@@ -83,13 +83,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
       /// Enum values are converted by the named converter, with Undefined given as its default.
       /// </summary>
       [JsonProperty("ItemType")]
-      [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Undefined)]
+      [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
       public CanvasItemCode ItemType { get; set; }
 
       /// <summary>
       /// No setter, so the value can only be assigned in the constructor.
       /// </summary>
-      [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Undefined)]
+      [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
       [JsonProperty("ObjectType")]
       public CanvasObjectType ObjectType { get; }
 

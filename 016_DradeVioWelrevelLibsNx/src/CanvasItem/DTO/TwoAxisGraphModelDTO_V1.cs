@@ -21,14 +21,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <summary>
         /// 図形種別
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty("ItemType")]
         public CanvasItemCode ItemType { get; set; }
 
         /// <summary>
         /// オブジェクト種別
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
         [JsonProperty("ObjectType")]
         public CanvasObjectType ObjectType { get; }
 

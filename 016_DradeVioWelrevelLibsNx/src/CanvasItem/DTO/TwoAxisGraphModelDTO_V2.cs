@@ -29,10 +29,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 
         #region ICanvasItemModelDTO
         /// <summary>
-        /// Item codes that do not parse fall back to CanvasItemCode.Default instead of failing the
+        /// Item codes that do not parse fall back to CanvasItemCode.None instead of failing the
         /// whole load.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.Default)]
+        [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
         [JsonProperty(nameof(ICanvasItemModelDTO.ItemType))]
         public CanvasItemCode ItemType { get; set; }
         /// <summary>

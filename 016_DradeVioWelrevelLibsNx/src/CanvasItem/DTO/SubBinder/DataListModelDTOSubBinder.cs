@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class DataListModelDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(DataListModelDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(DataListModelDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

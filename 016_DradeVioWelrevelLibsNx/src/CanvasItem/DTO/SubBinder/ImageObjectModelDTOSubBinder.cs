@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class ImageObjectModelDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(ImageObjectModelDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(ImageObjectModelDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class InformationDisplayItemSettingDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(InformationDisplayItemSettingDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(InformationDisplayItemSettingDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class InformationLabelModelDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(InformationLabelModelDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(InformationLabelModelDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

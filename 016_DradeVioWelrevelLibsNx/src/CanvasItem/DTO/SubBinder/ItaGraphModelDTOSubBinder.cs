@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class ItaGraphModelDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(ItaGraphModelDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(ItaGraphModelDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

@@ -9,7 +9,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     /// </summary>
     public class MarkerLineSeriesStyleInfoDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(MarkerLineSeriesStyleInfoDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(MarkerLineSeriesStyleInfoDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

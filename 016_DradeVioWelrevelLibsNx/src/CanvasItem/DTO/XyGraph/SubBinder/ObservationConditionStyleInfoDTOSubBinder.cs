@@ -10,7 +10,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.XyGraph.SubBinder
     /// </summary>
     public class ObservationConditionStyleInfoDTOSubBinder : IWelrevelSerializationSubBinder
     {
-        private string _assemblyName = Welrevel.ASSEMBLY_NAME;
+        private string _assemblyName = typeof(ObservationConditionStyleInfoDTOSubBinder).Assembly.GetName().Name;
 
         public string BaseTypeName { get { return typeof(ObservationConditionStyleInfoDTOSubBinder).Namespace; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)

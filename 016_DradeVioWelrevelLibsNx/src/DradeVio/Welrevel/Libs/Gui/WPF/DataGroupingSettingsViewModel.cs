@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using static DradeVio.Welrevel.Libs.Infrastructure.LocalizationString.Localization;
 
 namespace DradeVio.Welrevel.Libs.Gui.WPF
 {
