@@ -3,7 +3,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
     /// <summary>
     /// IDStringクラス
     /// </summary>
-    public struct IDString
+    public partial struct IDString
     {
         private string _key;
 

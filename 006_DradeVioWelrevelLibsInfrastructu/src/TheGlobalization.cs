@@ -87,6 +87,11 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         }
 
         /// <summary>
+        /// 基本文字列のID
+        /// </summary>
+        public BaseStringIds BaseString { get; } = new BaseStringIds();
+
+        /// <summary>
         /// 番号で指定された文字列リソースを翻訳する
         /// </summary>
         /// <param name="id">文字列リソースの番号</param>
@@ -172,6 +177,14 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         public string Format(int value)
         {
             return value.ToString(this._translator.CurrentCulture);
+        }
+
+        /// <summary>
+        /// 基本文字列のID
+        /// </summary>
+        public class BaseStringIds
+        {
+            public string ID_Analyze_092 => "ID_Analyze_092";
         }
 
         /// <summary>

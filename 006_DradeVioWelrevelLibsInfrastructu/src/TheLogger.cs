@@ -8,6 +8,31 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         private static ILogger _logger = new DebugOutputLogger();
 
         /// <summary>
+        /// エラーの種別
+        /// </summary>
+        public const string ERR = "ERR";
+
+        /// <summary>
+        /// インポート処理のエラー領域
+        /// </summary>
+        public const string ERR_DOMAIN_IMPORT = "IMPORT";
+
+        /// <summary>
+        /// ファイルサイズエラーの分類
+        /// </summary>
+        public const string CATEGORY_NX_FILESIZE_ERROR = "NX_FILESIZE_ERROR";
+
+        /// <summary>
+        /// ログに書くクラス名
+        /// </summary>
+        /// <param name="obj">記録するオブジェクト</param>
+        /// <returns>クラス名と区切り</returns>
+        public static string ClassName(object obj)
+        {
+            return obj.GetType().Name + ".";
+        }
+
+        /// <summary>
         /// 記録先のロガーを登録する
         /// </summary>
         /// <param name="logger">記録先のロガー</param>
@@ -86,6 +111,14 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         public static void AnalyseDebug(string message, string method = "", string path = "", int lineNumber = 0)
         {
             _logger.Debug(message, method, path, lineNumber);
+        }
+
+        /// <summary>
+        /// 解析用Debugログ記録(アセンブリ名・クラス名・メソッド名付き)
+        /// </summary>
+        public static void AnalyseDebug(string message, string assemblyName, string className, string methodName)
+        {
+            _logger.Debug(message, className + "." + methodName, assemblyName);
         }
     }
 }

@@ -341,7 +341,9 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             // backtick; for example, "A.B.Foo`1[[...]], Asm" gives "Foo".
             theBaseName = ExtractTypeName(theBaseName);
 
-            return Regex.Replace(theBaseName, @"`.*", string.Empty);
+            // The version suffix goes too ("FooDTO_V2" gives "FooDTO"), the name its sub-binder
+            // is registered under.
+            return Regex.Replace(theBaseName, @"(_[Vv]\d+)?(`.*)?$", string.Empty);
         }
 
         /// <summary>

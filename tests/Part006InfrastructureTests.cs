@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Infrastructure.SqliteServer;
+using Xunit;
+
+namespace CMSA.Tests
+{
+    public class Part006InfrastructureTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "p006-" + Guid.NewGuid().ToString("N"));
+
+        public Part006InfrastructureTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void VersionedDtoRoundTripsAndSubBinderResolvesOldTypeName()
+        {
+            var id = DataGUID.Generate();
+            var json = new JsonSerializer<IDataGUIDDTO>().Serialize(id.ToDTO());
+            Assert.Equal(id, DataGUID.FromDTO(new JsonSerializer<IDataGUIDDTO>().Deserialize(json)));
+
+            // A file from before the class moved to its namespace.
+            var old = json.Replace(typeof(DataGUIDDTO_V1).FullName + ",", "Old.Place.DataGUIDDTO_V1,");
+            Assert.NotEqual(json, old);
+            Assert.Equal(id, DataGUID.FromDTO(new JsonSerializerUsingJsonNet<IDataGUIDDTO>().Deserialize(old)));
+        }
+
+        [Fact]
+        public void DataFileIsWrittenAndReadBackAndDamagedFileIsRefused()
+        {
+            var path = Path.Combine(_dir, "data.json");
+            new WelrevelDataFileWriter().Write(path, "{\"a\":1}", true);
+            Assert.NotEqual("{\"a\":1}", File.ReadAllText(path));
+            Assert.Equal("{\"a\":1}", new WelrevelDataFileReader().Read(path, true));
+
+            File.WriteAllText(path, "damaged");
+            Assert.Throws<InvalidReadDataApplicationException>(() => new WelrevelDataFileReader().Read(path, true));
+        }
+
+        [Fact]
+        public void TextIsTranslatedThroughRegisteredTranslator()
+        {
+            TheGlobalization.Default.SetTranaslator(new UpperTranslator());
+            try
+            {
+                Assert.Equal("HELLO", TheGlobalization.Default.T("hello"));
+            }
+            finally
+            {
+                TheGlobalization.Default.ClearTransrator();
+            }
+        }
+
+        [Fact]
+        public void DataTableIsWrittenAsCsv()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Name");
+            table.Columns.Add("L*", typeof(double));
+            table.Rows.Add("a \"b\"", 1.5);
+            var path = Path.Combine(_dir, "t.csv");
+
+            Assert.True(new CsvConverter().DatatableToCsv(table, path));
+            var sep = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+            Assert.Equal(new[] { "Name" + sep + "L*", "\"a \"\"b\"\"\"" + sep + "1.5" }, File.ReadAllLines(path));
+        }
+
+        [Fact]
+        public void QueryRunsOnTemporarySqliteFile()
+        {
+            using (var db = new HtSqliteDatabase(Path.Combine(_dir, "t.db")))
+            {
+                db.ExecuteNonQuery("create table item (id integer primary key, name text)");
+                var p = new List<Dictionary<string, object>> { new Dictionary<string, object> { { "$name", "white" } } };
+                Assert.Equal(1L, db.ExecuteInsertQuery("insert into item (name) values ($name)", p));
+                Assert.Equal("{\"id\":\"1\",\"name\":\"white\"}", db.ExecQuery("select id, name from item where name = $name", p));
+            }
+        }
+
+        private class UpperTranslator : ITranslator
+        {
+            public CultureInfo CurrentCulture => CultureInfo.InvariantCulture;
+
+            public void Select(string name)
+            {
+            }
+
+            public string Translate(IDString id)
+            {
+                return id.Value.ToUpperInvariant();
+            }
+        }
+    }
+}
