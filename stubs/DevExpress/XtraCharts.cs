@@ -26,6 +26,12 @@ namespace DevExpress.XtraCharts
     {
         private XYDiagram _diagram;
 
+        public ChartControl()
+        {
+            // The forms give the chart a transparent background.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         public SeriesCollection Series { get; } = new SeriesCollection();
         public ChartTitleCollection Titles { get; } = new ChartTitleCollection();
         public Diagram Diagram => _diagram ?? (_diagram = new XYDiagram());
