@@ -1,5 +1,5 @@
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
-using DradeVio.Welrevel.Libs.Sensor.ViewModel.CalibrationControlViewModel;
+using static DradeVio.Welrevel.Libs.Sensor.ViewModel.CalibrationControlViewModel;
 
 namespace DradeVio.Welrevel.Libs.Sensor
 {

@@ -1,6 +1,5 @@
 using DradeVio.Welrevel.Libs.Camera;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Logger;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using System;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor.DTO;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
 using DradeVio.Welrevel.Libs.Sensor.ViewModel;
 using Prism.Mvvm;
 using System;

@@ -1,5 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Communication.Sensor;
-using DradeVio.Welrevel.Libs.Core.Sensor;
 
 namespace DradeVio.Welrevel.Libs.Sensor
 {

@@ -20,6 +20,23 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
             return CreateToleranceData<SensorToleranceData>(bankToleranceCollection, isAdjust).Cast<ISensorToleranceData>().ToList();
         }
 
+        /// <summary>
+        /// Copies each record and gives every copy the warning level passed in; the originals are
+        /// not changed.
+        /// </summary>
+        public IList<ISensorToleranceData> CreateToleranceData(IEnumerable<ISensorToleranceData> dataList, int warningLevel)
+        {
+            var toleranceData = new List<ISensorToleranceData>();
+            foreach (var data in dataList)
+            {
+                var copy = data.DeepCopy();
+                copy.WarningLevel = warningLevel;
+                toleranceData.Add(copy);
+            }
+
+            return toleranceData;
+        }
+
         public IList<T> CreateToleranceData<T>(BankToleranceCollection bankToleranceCollection, bool isAdjust = false) where T : ISensorToleranceData, new()
         {
             var toleranceData = new List<T>();
@@ -115,7 +132,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
             // numeric values with the SDK tolerance id, and only a NONE result falls through to
             // the switch.
             var cmmiToleranceId = listItemCode.ConvertToCMMISDKToleranceId();
-            if (cmmiToleranceId != Dradevio.CMMISDK.API._CMMISDK_ToleranceId.CMMISDK_ToleranceId_NONE)
+            if (cmmiToleranceId != Dradevio.CMMISDK.API._CMMISDK_ToleranceId.TOLERANCE_ID_NONE)
             {
                 outSensorToleranceId = (SensorToleranceIdEnum)cmmiToleranceId;
                 return true;

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Dradevio.CMMISDK.API;
-using DradeVio.Welrevel.Libs.Core.Sensors;
-using DradeVio.Welrevel.Libs.Core.Managers.Sensors;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Management;
 using System.IO.Ports;

@@ -1,12 +1,10 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using System.DirectoryServices.Protocols;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using Dradevio.CMMISDK.API;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
-using DradeVio.Welrevel.Libs.Sensor.Extensions;
 
 namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
 {
@@ -122,14 +120,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         /// WLANブロードキャストアドレス取得
         /// </summary>
         /// <returns>処理結果</returns>
-        public static System.DirectoryServices.Protocols.ResultCode GetWLANBroadcast(int[] ipAddress)
+        public static ResultCodeEnum GetWLANBroadcast(int[] ipAddress)
         {
             var h = new CMMISDK_IP { IpAddress = ipAddress };
             var ret = CMMISDK_JIG_API.CMMISDK_GetWLANBroadcast(ref h);
             ThrowExceptionIfCommandIsFailed(ret, "CMMISDK_GetWLANBroadcast");
             // The SDK code is cast to the LDAP ResultCode enum, unlike the other methods here,
             // which return ResultCodeEnum.
-            return (System.DirectoryServices.Protocols.ResultCode) ret;
+            return (ResultCodeEnum) ret;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using DradeVio.Welrevel.Libs.Domain;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using Dradevio.CMMISDK.API;

@@ -1,7 +1,6 @@
 using System;
 using DradeVio.Welrevel.Libs.Core;
 using Dradevio.CMMISDK.API;
-using DradeVio.Welrevel.Libs.Core.Util;
 using Timer = System.Timers.Timer;
 using DradeVio.Welrevel.Libs.Infrastructure;
 

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Spectrum;
-using DradeVio.Welrevel.Libs.Sensor.Api;
-using DradeVio.Welrevel.Libs.Core.Sensor;
-using SensorJudgePair = System.Collections.Generic.List<System.Collections.Generic.IEnumerable<DradeVio.Welrevel.Libs.Core.QC.JudgeResult>>;
-using SensorVMJudgePair = System.Collections.ObjectModel.ObservableCollection<System.Collections.Generic.IEnumerable<DradeVio.Welrevel.Libs.Core.QC.JudgeResult>>;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using Dradevio.CMMISDK.API;
 

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Extension;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Sensor.Common;
 
 namespace DradeVio.Welrevel.Libs.Sensor.Factory
 {

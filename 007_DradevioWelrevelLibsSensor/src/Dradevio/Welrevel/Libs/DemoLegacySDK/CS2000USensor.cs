@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Interface;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.DemoLegacySDK
