@@ -33,7 +33,6 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
     /// </summary>
     public enum SystemIconEnum
     {
-        None,
         Info,
         Question,
         Warning,

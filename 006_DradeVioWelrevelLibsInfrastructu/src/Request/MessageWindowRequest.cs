@@ -15,8 +15,11 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.Request
     {
         public enum MessageLevel
         {
+            /// <summary>Errors and warnings (the level of Error and Warning).</summary>
             High = 0,
+            /// <summary>Confirmations and questions (the level of Confirmation and Question).</summary>
             Medium = 1,
+            /// <summary>Information and progress notices.</summary>
             Low = 2,
         }
 
