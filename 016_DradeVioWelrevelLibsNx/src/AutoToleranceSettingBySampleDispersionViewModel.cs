@@ -532,8 +532,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         public void ShowDifferentGroupTraitConfirmMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(MessageID.NxEvaluation_ConditionNotFount), 
-                TheGlobalization.Default.T(WindowTitleID.MessageDialogTitle_DialogTitleMessage), 
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ConditionNotFount), 
+                TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
                 defaultButton: WelrevelStandardButton.Ok, 
                 escButton: WelrevelStandardButton.Ok));
         }
@@ -543,8 +543,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         public void ShowDifferentObserverConditionConfirmMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(MessageID.NxEvaluation_ObserverNotFound), 
-                TheGlobalization.Default.T(WindowTitleID.MessageDialogTitle_DialogTitleMessage), 
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ObserverNotFound), 
+                TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
                 defaultButton: WelrevelStandardButton.Ok,
                 escButton: WelrevelStandardButton.Ok));
         }
@@ -554,8 +554,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         public void ShowColorEquationConfirmMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(MessageID.NxEvaluation_RequiredParamValue), 
-                TheGlobalization.Default.T(WindowTitleID.MessageDialogTitle_DialogTitleMessage), 
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_RequiredParamValue), 
+                TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
                 defaultButton: WelrevelStandardButton.Ok,
                 escButton: WelrevelStandardButton.Ok));
         }
@@ -565,8 +565,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         public void ShowConditionIsNotSelectedMessageWindow()
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(MessageID.NxEvaluation_ApplyNotPossible), 
-                TheGlobalization.Default.T(WindowTitleID.MessageDialogTitle_DialogTitleMessage), 
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ApplyNotPossible), 
+                TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
                 defaultButton: WelrevelStandardButton.Ok,
                 escButton:WelrevelStandardButton.Ok));
         }

@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // The default name is a localized prefix followed by the original's display name. Its
             // length is not checked here, so the OK button keeps its default state until
             // CopiedDataName is set again.
-            CopiedDataName = $"{TheGlobalization.Default.T(ID8C53FC57089B48718F06CA8275193E52.ID5E017CF66AFF41B18FC5DA1E9A43E186)} ({original.Name.DispString}";
+            CopiedDataName = $"{TheGlobalization.Default.T(Properties.Resources.ID5E017CF66AFF41B18FC5DA1E9A43E186)} ({original.Name.DispString}";
         }
 
         /// <summary>

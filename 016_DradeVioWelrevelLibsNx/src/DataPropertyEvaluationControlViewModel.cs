@@ -32,7 +32,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // collection's evaluator and the session allow the feature.
             if (type == DataPropertyViewModel.DataPropertyViewType.Sample)
             {
-                this._tabName = TheGlobalization.Default.T(LocalID.SampleEvaluationTab);
+                this._tabName = TheGlobalization.Default.T(Properties.Resources.SampleEvaluationTab);
                 this.IsResult = true;
                 this._isTabEnable = true;
                 this._isVisualJudgementEnable = tree.DataCollection.Evaluator.IsFeatureAvailable(FeatureFlag.VisualJudgementSample)
@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             else if (type == DataPropertyViewModel.DataPropertyViewType.Target)
             {
-                this._tabName = TheGlobalization.Default.T(LocalID.TargetEvaluationTab);
+                this._tabName = TheGlobalization.Default.T(Properties.Resources.TargetEvaluationTab);
                 this.IsResult = false;
                 this._isTabEnable = true;
 

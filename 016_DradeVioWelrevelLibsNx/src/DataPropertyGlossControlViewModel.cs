@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary>
         /// Returns a tab name.
         /// </summary>
-        public string TabName => TheGlobalization.Default.T(LocalID.Gloss);
+        public string TabName => TheGlobalization.Default.T(Properties.Resources.Gloss);
 
         /// <summary>
         /// Returns the measurement type of this view-model.

@@ -145,7 +145,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             string filepath;
 
             var request = new SelectOpenFileRequest();
-            request.Filter = new System.Collections.Generic.List<string>() { DefaultStrings.UserEquation_SettingFilterView };
+            request.Filter = new System.Collections.Generic.List<string>() { Properties.Resources.UserEquation_SettingFilterView };
             request.FileDialogInitialDirectory = _vm.Model.Loadpath;
             SelectOpenFileRequest.Raise(request);
             filepath = request.FileName;
@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 if (!System.IO.File.Exists(filepath))
                 {
-                    throw new OpenFileNotFoundApplicationException(DefaultStrings.OpenFileNotFoundApplicationException_Message, filepath);
+                    throw new OpenFileNotFoundApplicationException(Properties.Resources.OpenFileNotFoundApplicationException_Message, filepath);
                 }
 
                 UserEquation readEquation = GetUserEquationFromFile(filepath);

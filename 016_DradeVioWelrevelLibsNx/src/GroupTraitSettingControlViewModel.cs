@@ -304,7 +304,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         // Create a check box item for "No group trait"
         private IToggleButtonModel CreateToggleButtonModelForNoGroupTrait()
         {
-            return new MyToggleButtonModel(GroupTrait.NoTrait) { DispString = TheGlobalization.Default.T(G_Nx_Shell_TranslationIDs.GroupTraitControl_NoGroup) };
+            return new MyToggleButtonModel(GroupTrait.NoTrait) { DispString = TheGlobalization.Default.T(Properties.Resources.GroupTraitControl_NoGroup) };
         }
 
         // Create a check box item for "6 angles(Left)" or "6 angles(Right)"

@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary>
         /// The same mask resource is used for the SMC valid-data count below.
         /// </summary>
-        private static readonly string _defaultAutomaticAverageTimesMask = NxContractsResources.hnswS0gR9VTCc2mivI; // 自動平均化15秒画面計測回数正規表現文字
+        private static readonly string _defaultAutomaticAverageTimesMask = Properties.Resources.hnswS0gR9VTCc2mivI; // 自動平均化15秒画面計測回数正規表現文字
 
         private static readonly int _defaultManualAverageTimesMaxValue = 100; // 手動平均化15秒画面計測回数最大値
         /// <summary>
@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// Neither is checked inside this class; the values are only exposed for the view to use.
         /// </summary>
         private static readonly int _defaultManualAverageTimesMinValue = 2; // 手動平均化15秒画面測回数最小値
-        private static readonly string _defaultManualAverageTimesMask = NxContractsResources.hphLrijXkQl5exQBB3; // 手動平均化15秒画面計測回数正規表現文字
+        private static readonly string _defaultManualAverageTimesMask = Properties.Resources.hphLrijXkQl5exQBB3; // 手動平均化15秒画面計測回数正規表現文字
 
         /// <summary>
         /// The threshold is limited to between 0.01 and 9.99, which the view uses as its input
@@ -34,11 +34,11 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         private static readonly double _defaultSMCThresholdMaxValue = 9.99; // 閾値－自動のときの閾値最大値
         private static readonly double _defaultSMCThresholdMinValue = 0.01; // 閾値－自動のときの閾値最小値
-        private static readonly string _defaultSMCThresholdMask = NxContractsResources.htfvNwOKdykR3UOxqZ; // 閾値－自動のときの閾値正規表現文字
+        private static readonly string _defaultSMCThresholdMask = Properties.Resources.htfvNwOKdykR3UOxqZ; // 閾値－自動のときの閾値正規表現文字
 
         private static readonly int _defaultSMCValidNumberMaxValue = 10; // 有効データ数－自動のときの有効データ数最大値
         private static readonly int _defaultSMCValidNumberMinValue = 3; // 有効データ数－自動のときの有効データ数最小値
-        private static readonly string _defaultSMCValidNumberMask = NxContractsResources.hnswS0gR9VTCc2mivI; // 閾値－自動のときの有効データ数正規表現文字
+        private static readonly string _defaultSMCValidNumberMask = Properties.Resources.hnswS0gR9VTCc2mivI; // 閾値－自動のときの有効データ数正規表現文字
         #endregion
 
         #region メンバー
@@ -522,15 +522,15 @@ namespace DradeVio.Welrevel.Libs.Nx
             string getData = null;
             if(type == ManualAverageMethod.JIS)
             {
-                getData = TheGlobalization.Default.T(NxContractsResources.hzxlDNIORr3cmFXa1y);
+                getData = TheGlobalization.Default.T(Properties.Resources.hzxlDNIORr3cmFXa1y);
             }
             else if(ManualAverageMethod.Manual == type)
             {
-                getData = TheGlobalization.Default.T(NxContractsResources.hwRjZ1LspiQyCH1GUN);
+                getData = TheGlobalization.Default.T(Properties.Resources.hwRjZ1LspiQyCH1GUN);
             }
             else if(ManualAverageMethod.SMC == type)
             {
-                getData = TheGlobalization.Default.T(NxContractsResources.hipQ8dK6FLWNkq6niO);
+                getData = TheGlobalization.Default.T(Properties.Resources.hipQ8dK6FLWNkq6niO);
             }
             else
             {

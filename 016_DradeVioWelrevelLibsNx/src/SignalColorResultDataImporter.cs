@@ -27,9 +27,9 @@ namespace DradeVio.Welrevel.Libs.Nx
 			var extension = Path.GetExtension(filepath);
 			switch (extension)
 			{
-				case Extension.NX_SIGNALCOLOR:
+				case Properties.Resources.NX_SIGNALCOLOR:
 					return ReadNXSignalColorInfo(filepath);
-				case Extension.WELREVEL_SIGNALCOLOR:
+				case Properties.Resources.WELREVEL_SIGNALCOLOR:
 					return ReadWelrevelSignalColorFileInfo(filepath);
 			}
 			throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_FILE_HAS_UNSUPPORTED_TYPE), "");

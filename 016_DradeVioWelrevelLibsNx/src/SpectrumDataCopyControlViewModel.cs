@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // range; equal indexes are allowed.
             if (this.CopyStartIndex > this.CopyEndIndex)
             {
-                this.RaiseError(TheGlobalization.Default.T(Globalization.DefaultString.E_HALADJ_SA_INPUT_VALUE));
+                this.RaiseError(TheGlobalization.Default.T(Properties.Resources.E_HALADJ_SA_INPUT_VALUE));
                 return;
             }
 

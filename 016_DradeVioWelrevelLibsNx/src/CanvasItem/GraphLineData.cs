@@ -104,9 +104,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static readonly ObservableCollection<WelrevelComboBoxItem<HtLineStyle>> LineStyleList = new ObservableCollection<WelrevelComboBoxItem<HtLineStyle>>()
         {
-            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Line,                            TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleSolid                            ) ),
-            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dash,                             TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleDashed                           ) ),
-            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dot,                              TheGlobalization.Default.T( ResourceCore.CaptionQcSettingsLabelDisplayOptionsLineStyleDotted                           ) ),
+            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Line,                            TheGlobalization.Default.T( Properties.Resources.CaptionQcSettingsLabelDisplayOptionsLineStyleSolid                            ) ),
+            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dash,                             TheGlobalization.Default.T( Properties.Resources.CaptionQcSettingsLabelDisplayOptionsLineStyleDashed                           ) ),
+            new WelrevelComboBoxItem<HtLineStyle>( HtLineStyle.Dot,                              TheGlobalization.Default.T( Properties.Resources.CaptionQcSettingsLabelDisplayOptionsLineStyleDotted                           ) ),
         };
 
         /// <summary>

@@ -825,17 +825,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var checkedMeasureInfo = CheckedMeasDataMarkerStyleInfo.FirstOrDefault();
             LegendDataList.Add(new HtLegendData(checkedMeasureInfo.MarkerSeriesStyleInfo.MarkerStyle,
                                                  checkedMeasureInfo.MarkerSeriesStyleInfo.Color,
-                                                 Resource_ja_JP.MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA));
+                                                 Properties.Resources.MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA));
 
             var checkedAverageMeasureInfo = CheckedAverageMeasDataMarkerStyleInfo.FirstOrDefault();
             LegendDataList.Add(new HtLegendData(checkedAverageMeasureInfo.MarkerSeriesStyleInfo.MarkerStyle,
                                                  checkedAverageMeasureInfo.MarkerSeriesStyleInfo.Color,
-                                                 Resource_ja_JP.MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA_ON_AVERAGE_COLUMN));
+                                                 Properties.Resources.MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA_ON_AVERAGE_COLUMN));
 
             var selectedMeasureInfo = SelectedMeasDataMarkerStyleInfo.FirstOrDefault();
             LegendDataList.Add(new HtLegendData(selectedMeasureInfo.MarkerSeriesStyleInfo.MarkerStyle,
                                                  selectedMeasureInfo.MarkerSeriesStyleInfo.Color,
-                                                 Resource_ja_JP.MSG_HUE_GRAPH_SELECTED_ITEM_MATCHING_DATA));
+                                                 Properties.Resources.MSG_HUE_GRAPH_SELECTED_ITEM_MATCHING_DATA));
         }
 
         /// <summary>
@@ -938,7 +938,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             Title = new HtGraphTitle();
             Title.Label.Visible = false;
-            Title.Label.Text = TheGlobalization.Default.T(Resource_ja_JP.MSG_HUE_GRAPH_DEFAULT_TITLE);
+            Title.Label.Text = TheGlobalization.Default.T(Properties.Resources.MSG_HUE_GRAPH_DEFAULT_TITLE);
             Title.Label.Color = Color.Black;
             Title.Label.Font.Font = GraphDataUtil.Font;
             Title.Label.Font.SizeInPoints = GraphDataUtil.FontSizeInPoints;

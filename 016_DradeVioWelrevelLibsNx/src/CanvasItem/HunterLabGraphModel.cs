@@ -2158,15 +2158,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
                 ListItem_Hunter_Lab_L = new ColorListItem(1601, 
                     ObservationCondition.ObservationConditionItem, ListItemScope.None, 
-                    NxStringTableCommon.Color_Hunter_L, NxStringTableCommon.Color_Hunter_L, 
+                    Properties.Resources.Color_Hunter_L, Properties.Resources.Color_Hunter_L, 
                     2);
                 ListItem_Hunter_Lab_A = new ColorListItem(1602, 
                     ObservationCondition.ObservationConditionItem, ListItemScope.None, 
-                    NxStringTableCommon.Color_Hunter_a, NxStringTableCommon.Color_Hunter_a, 
+                    Properties.Resources.Color_Hunter_a, Properties.Resources.Color_Hunter_a, 
                     2);
                 ListItem_Hunter_Lab_B = new ColorListItem(1603, 
                     ObservationCondition.ObservationConditionItem, ListItemScope.None, 
-                    NxStringTableCommon.Color_Hunter_b, NxStringTableCommon.Color_Hunter_b, 
+                    Properties.Resources.Color_Hunter_b, Properties.Resources.Color_Hunter_b, 
                     2);
             }
         }

@@ -961,15 +961,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // CheckedMeasDataMarkerStyleInfo,
             MarkerSeriesStyleInfoItem item_Checked = CheckedMeasDataMarkerStyleInfo.FirstOrDefault();
-            LegendDataList.Add(new HtLegendData(item_Checked.MarkerSeriesStyleInfo.MarkerStyle, item_Checked.MarkerSeriesStyleInfo.Color, FormOptionsWindow_GraphDefaultColors.LabelCheckedStaticValue));
+            LegendDataList.Add(new HtLegendData(item_Checked.MarkerSeriesStyleInfo.MarkerStyle, item_Checked.MarkerSeriesStyleInfo.Color, Properties.Resources.LabelCheckedStaticValue));
 
             // CheckedAverageMeasDataMarkerStyleInfo
             MarkerSeriesStyleInfoItem item_Avarage = CheckedAverageMeasDataMarkerStyleInfo.FirstOrDefault();
-            LegendDataList.Add(new HtLegendData(item_Avarage.MarkerSeriesStyleInfo.MarkerStyle, item_Avarage.MarkerSeriesStyleInfo.Color, FormOptionsWindow_GraphDefaultColors.LabelCheckedAverageStaticValue));
+            LegendDataList.Add(new HtLegendData(item_Avarage.MarkerSeriesStyleInfo.MarkerStyle, item_Avarage.MarkerSeriesStyleInfo.Color, Properties.Resources.LabelCheckedAverageStaticValue));
 
             // SelectedMeasDataMarkerStyleInfo
             MarkerSeriesStyleInfoItem item_Selected = SelectedMeasDataMarkerStyleInfo.FirstOrDefault();
-            LegendDataList.Add(new HtLegendData(item_Selected.MarkerSeriesStyleInfo.MarkerStyle, item_Selected.MarkerSeriesStyleInfo.Color, FormOptionsWindow_GraphDefaultColors.LabelSelectedStaticValue));
+            LegendDataList.Add(new HtLegendData(item_Selected.MarkerSeriesStyleInfo.MarkerStyle, item_Selected.MarkerSeriesStyleInfo.Color, Properties.Resources.LabelSelectedStaticValue));
         }
 
         private void AutoScaling()
@@ -999,15 +999,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 1103,
                 DefaultObservationConditionItem,
                 ListItemScope.Main,
-                FormOptionsWindow_GraphDefaultValues.HueArcAxisTitleHueAngle,
-                FormOptionsWindow_GraphDefaultValues.HueArcAxisValueWithoutUnit,
+                Properties.Resources.HueArcAxisTitleHueAngle,
+                Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");
             ListItemY = new ColorListItem(
                 1101,
                 DefaultObservationConditionItem,
                 ListItemScope.Main,
-                FormOptionsWindow_GraphDefaultValues.HueArcAxisTitleChroma,
-                FormOptionsWindow_GraphDefaultValues.HueArcAxisValueWithoutUnit,
+                Properties.Resources.HueArcAxisTitleChroma,
+                Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");
             InitializeAxisXData();
             InitializeAxisYData();

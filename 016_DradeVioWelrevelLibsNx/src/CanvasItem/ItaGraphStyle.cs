@@ -46,11 +46,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // The icon and custom style ids are plain string constants taken from VID and passed
             // on unchanged.
-            _itemIconStyleId = VID._idDrawITE;
-            _itemCustomStyleId = VID._idITEGraphCustomStyle;
+            _itemIconStyleId = Properties.Resources._idDrawITE;
+            _itemCustomStyleId = Properties.Resources._idITEGraphCustomStyle;
             // The display name is translated once, when the style is constructed, so a later
             // change of language does not reach an existing instance.
-            _displayString = TheGlobalization.Default.T(IDS._idsITEGraph);
+            _displayString = TheGlobalization.Default.T(Properties.Resources._idsITEGraph);
 
             // The object type is kept apart from the item code; both are needed because callers
             // read them through separate members of ICanvasItemStyle.

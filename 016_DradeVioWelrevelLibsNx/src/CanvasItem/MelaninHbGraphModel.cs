@@ -1205,19 +1205,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             _legendDataList.Add(new HtLegendData(
                 checkedMeasData.MarkerSeriesStyleInfo.MarkerStyle,
                 checkedMeasData.MarkerSeriesStyleInfo.Color,
-                StringDescriptor.CsvIoPathSetting_SelectedSample));
+                Properties.Resources.CsvIoPathSetting_SelectedSample));
 
             var averageMeasData = CheckedAverageMeasDataMarkerStyleInfo.FirstOrDefault();
             _legendDataList.Add(new HtLegendData(
                 averageMeasData.MarkerSeriesStyleInfo.MarkerStyle,
                 averageMeasData.MarkerSeriesStyleInfo.Color,
-                StringDescriptor.RootMenu_MeasurementDataList_QcGrid_RowHeader_Group));
+                Properties.Resources.RootMenu_MeasurementDataList_QcGrid_RowHeader_Group));
 
             var selectedMeasData = SelectedMeasDataMarkerStyleInfo.FirstOrDefault();
             _legendDataList.Add(new HtLegendData(
                 selectedMeasData.MarkerSeriesStyleInfo.MarkerStyle,
                 selectedMeasData.MarkerSeriesStyleInfo.Color,
-                StringDescriptor.PostProcExecutionHistoryGridView_Selected));
+                Properties.Resources.PostProcExecutionHistoryGridView_Selected));
         }
 
 

@@ -294,7 +294,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDF.E5932, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.E5932, "");
             }
             switch (dto.Version)
             {
@@ -315,7 +315,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             MultiChannelGraphModelDTO_V1 dto_V1 = dto as MultiChannelGraphModelDTO_V1;
             if (dto_V1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDF.E6038, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.E6038, "");
             }
 
             var model = new MultiChannelGraphModel();
@@ -423,7 +423,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             MultiChannelGraphModelDTO_V2 dto_V2 = dto as MultiChannelGraphModelDTO_V2;
             if (dto_V2 == null)
             {
-                throw new InvalidReadDataApplicationException(IDF.E6038, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.E6038, "");
             }
 
             var model = new MultiChannelGraphModel();
@@ -831,7 +831,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 barNodes.Add(new HtBar(new HtPoint(data.AxisX, 1), 1, bgColor, bgColor));
                 
                 // A judgement of None shows the fixed M34298 text instead of a result string.
-                var legendLabel = new HtSeriesLegendLabel(false, data.Judgement == Judgement.None ? IDF.M34298 : text , fgColor);
+                var legendLabel = new HtSeriesLegendLabel(false, data.Judgement == Judgement.None ? Properties.Resources.M34298 : text , fgColor);
                 HtBarSeries item = new HtBarSeries(GroupTraitSettingModel.GetGroupDispString(data.GroupTrait), barNodes, true, new HtDataLabel(), legendLabel);
                 BarSeries.Add(item);
             }
@@ -1112,7 +1112,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             Title = new HtGraphTitle();
 
             Title.Label.Visible = false;
-            Title.Label.Text = TheGlobalization.Default.T(IDF.M64126);
+            Title.Label.Text = TheGlobalization.Default.T(Properties.Resources.M64126);
             Title.Label.Color = Color.Black;
             Title.Label.Font.Font = GraphDataUtil.Font;
             Title.Label.Font.SizeInPoints = GraphDataUtil.FontSizeInPoints;
@@ -1171,10 +1171,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Every default style is registered only under GroupTrait.NoTrait, which is the key
             // the series builders look up. Entry 2 of the marker size list is the default marker
             // size.
-            var smsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sColor, sFillColor, true, TheGlobalization.Default.T(IDF.M61442));
+            var smsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Circle, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, sColor, sFillColor, true, TheGlobalization.Default.T(Properties.Resources.M61442));
             SampleMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(GroupTrait.NoTrait, smsi));
 
-            var tgtmsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Square, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, tgtColor, tgtFillColor, true, TheGlobalization.Default.T(IDF.M61494));
+            var tgtmsi = new MarkerLineSeriesStyleInfo(HtLineStyle.Line, HtMarkerStyle.Square, MarkerSize.MarkerSizeConvertList[2].MarkerSize, LineSize, tgtColor, tgtFillColor, true, TheGlobalization.Default.T(Properties.Resources.M61494));
             TargetMarkerStyleInfo.Add(new MarkerLineSeriesStyleInfoItem(GroupTrait.NoTrait, tgtmsi));
 
             var lsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineWidth.LineWidthConvertList[0].LineWidth, tColor, true, string.Empty);
@@ -1185,7 +1185,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // The judgement style's legend text is the same M34298 text used for bars with no
             // judgement.
-            var jlsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, Color.LightGray, true, IDF.M34298);
+            var jlsi = new LineSeriesStyleInfo(HtLineStyle.Line, LineSize, Color.LightGray, true, Properties.Resources.M34298);
             JudgementMarkerStyleInfo.Add(new LineSeriesStyleInfoItem(GroupTrait.NoTrait, jlsi));
         }
 

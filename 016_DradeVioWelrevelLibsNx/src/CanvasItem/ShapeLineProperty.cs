@@ -22,9 +22,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         static readonly ObservableCollection<WelrevelComboBoxItem<HtLineStyle>> LineStyleList = new ObservableCollection<WelrevelComboBoxItem<HtLineStyle>>
         {
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Line, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox568)),
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dot, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox574)),
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dash, TheGlobalization.Default.T(ID.GuiLibs.DialogMessageBox570)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Line, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox568)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dot, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox574)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dash, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox570)),
         };
         ShapeLineModel _shapeLineModel;
         DataTree _dataTree;
@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 MinValue = 1,
                 MaxValue = 10,
-                Mask = ID.GuiLibs.PropertyItemSettings128
+                Mask = Properties.Resources.PropertyItemSettings128
             },
                                                                     d => { line.LineObject.Size.EditValue = Convert.ToDouble(d.EditValue); }
                                                                    );

@@ -69,9 +69,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Validators read the axis properties, so they are registered after every Create call
             // has assigned them.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(IDF.LIBS_NX_GRAPH_TAB_AXIS_Y1_2, ValidateAxisY1Property));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(IDF.LIBS_NX_GRAPH_TAB_AXIS_Y2_2, ValidateAxisY2Property));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(IDF.LIBS_NX_GRAPH_TAB_AXIS_X_2, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y1_2, ValidateAxisY1Property));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y2_2, ValidateAxisY2Property));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_X_2, ValidateAxisXProperty));
         }
         /// <summary>
         /// Checks the Y1 auto flags and manual min, max and main-scale values as one set. On

@@ -47,11 +47,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             CanvasItemTypeCode = CanvasItemCode.Trend;
             // The icon id is taken from the string resource set, while the custom style id below
             // comes from the image set; keep each source as it stands.
-            IconStyleId = IdrString.TrendGraphItemImageId;
+            IconStyleId = Properties.Resources.TrendGraphItemImageId;
             CustomStyleId = IdrImage.TrendGraphItemSmall;
             // Translated once when the style is built, so DisplayString keeps the language active
             // at construction and does not follow a later culture switch.
-            DisplayStringId = TheGlobalization.Default.T(IdrStringPolicyCore.FigureItemTrendGraph);
+            DisplayStringId = TheGlobalization.Default.T(Properties.Resources.FigureItemTrendGraph);
             // Fixed to Figure; every instance reports the same kind, code and ids, so instances
             // are interchangeable.
             ObjType = CanvasObjectType.Graph;

@@ -718,7 +718,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringId.InvalidNullDTO, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.InvalidNullDTO, "");
             }
 
             // Every saved version is still read, but ToDTO always writes version 4. Any version
@@ -743,7 +743,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             XyGraphModelDTO_V1 actualDto = dto as XyGraphModelDTO_V1;
             if (actualDto == null)
             {
-                throw new InvalidReadDataApplicationException(StringId.InvalidCastDTO, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.InvalidCastDTO, "");
             }
 
             // メンバー
@@ -878,7 +878,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             XyGraphModelDTO_V2 actualDto = dto as XyGraphModelDTO_V2;
             if (actualDto == null)
             {
-                throw new InvalidReadDataApplicationException(StringId.InvalidCastDTO, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.InvalidCastDTO, "");
             }
 
             // メンバー
@@ -992,7 +992,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             XyGraphModelDTO_V3 actualDto = dto as XyGraphModelDTO_V3;
             if (actualDto == null)
             {
-                throw new InvalidReadDataApplicationException(StringId.InvalidCastDTO, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.InvalidCastDTO, "");
             }
 
             // メンバー
@@ -1090,7 +1090,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             XyGraphModelDTO_V4 actualDto = dto as XyGraphModelDTO_V4;
             if (actualDto == null)
             {
-                throw new InvalidReadDataApplicationException(StringId.InvalidCastDTO, "");
+                throw new InvalidReadDataApplicationException(Properties.Resources.InvalidCastDTO, "");
             }
 
             // メンバー
@@ -2541,7 +2541,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // An index past the style list raises an assertion and returns null.
             if (ObservationConditionStyleInfoList.Count <= observationConditionNo)
             {
-                WelrevelAssert.Assert(false, "StringId.XyGraphModel_InvalidObservationNo");
+                WelrevelAssert.Assert(false, "Properties.Resources.XyGraphModel_InvalidObservationNo");
                 return null;
             }
 
@@ -2591,11 +2591,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
 
                 ListItem_Y = new ColorListItem((int)ListItemKeyType.Graph_Y, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, ListItemStrings.Y_NAME, ListItemStrings.Y_SYMBOL, 2);
+                    ListItemScope.None, Properties.Resources.Y_NAME, Properties.Resources.Y_SYMBOL, 2);
                 ListItem_x = new ColorListItem((int)ListItemKeyType.Graph_x, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, ListItemStrings.LowerCase_x_NAME, ListItemStrings.LowerCase_x_SYMBOL, 2);
+                    ListItemScope.None, Properties.Resources.LowerCase_x_NAME, Properties.Resources.LowerCase_x_SYMBOL, 2);
                 ListItem_y = new ColorListItem((int)ListItemKeyType.Graph_y, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, ListItemStrings.LowerCase_y_NAME, ListItemStrings.LowerCase_y_SYMBOL, 2);
+                    ListItemScope.None, Properties.Resources.LowerCase_y_NAME, Properties.Resources.LowerCase_y_SYMBOL, 2);
             }
         }
 
@@ -2646,7 +2646,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 if (dto == null)
                 {
-                    throw new System.ArgumentNullException(StringId.InvalidNullDTO);
+                    throw new System.ArgumentNullException(Properties.Resources.InvalidNullDTO);
                 }
 
                 switch (dto.Version)
@@ -2673,7 +2673,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 var result = dto as ObservationConditionStyleInfoDTO_V1;
                 if (result == null)
                 {
-                    throw new System.InvalidCastException(StringId.InvalidCastDTO);
+                    throw new System.InvalidCastException(Properties.Resources.InvalidCastDTO);
                 }
 
                 MarkerSeriesStyleInfoCollection targetMarkerStyleInfo =

@@ -819,14 +819,14 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             catch (System.Exception ex)
             {
-                errMessage = Constant.CS_MDL_MSG1_ERR_PROCESS;
-                errMessage = errMessage + Constant.CS_MDL_MSG2_ERR_MESSAGE
-                                        + ex.Message + Constant.CS_LF + ex.StackTrace + Constant.CS_LF;
+                errMessage = Properties.Resources.CS_MDL_MSG1_ERR_PROCESS;
+                errMessage = errMessage + Properties.Resources.CS_MDL_MSG2_ERR_MESSAGE
+                                        + ex.Message + Properties.Resources.CS_LF + ex.StackTrace + Properties.Resources.CS_LF;
                 // The log entry carries the method name, the exception message and the stack
                 // trace, so a misaligned record can be traced to the read that failed.
-                Infrastructure.TheLogger.Error(Constant.KM_LOG_WTF_TYPEID_CS_Constant + methodName + errMessage
-                                                , Constant.cs_messageidDummy
-                                                , Constant.cs_messageDummy, 733);
+                Infrastructure.TheLogger.Error(Properties.Resources.KM_LOG_WTF_TYPEID_CS_Constant + methodName + errMessage
+                                                , Properties.Resources.cs_messageidDummy
+                                                , Properties.Resources.cs_messageDummy, 733);
                 // On any failure the partly filled object is discarded and the caller gets null.
                 // The stream is left wherever the failing read stopped, so the caller cannot
                 // continue reading the next record from it.

@@ -802,9 +802,9 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // Every exception, including end of stream, a bad code page and a failing nested
                 // reader, is caught and logged together with the method name and stack trace
                 // instead of being passed on.
-                text = MStrConst.MSG_FILE_OPERATE_EXP1;
-                text = text + ex.Message + MStrConst.MSG_FORMAT_TABS_EXP2 + ex.StackTrace + MStrConst.CSTR_BREAK_KAIGYO;
-                TheLogger.Error(strFuncName + text, ProjectNameConst.PJ_NAMELIB, StaticLogManager.LIB_LOG_ID, 842);
+                text = Properties.Resources.MSG_FILE_OPERATE_EXP1;
+                text = text + ex.Message + Properties.Resources.MSG_FORMAT_TABS_EXP2 + ex.StackTrace + Properties.Resources.CSTR_BREAK_KAIGYO;
+                TheLogger.Error(strFuncName + text, Properties.Resources.PJ_NAMELIB, StaticLogManager.LIB_LOG_ID, 842);
                 // Any object filled in part before the failure is thrown away; callers must check
                 // for null instead of catching an exception.
                 temp = null;

@@ -500,10 +500,10 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 // The log text is assembled from resource strings plus the exception message and
                 // stack trace. It is written even when the resources resolve to empty text.
-                logStr = ResourceUtil.GetString(Consts.RESOURCE_ID_FAILED_READ_FILE);
-                logStr += ResourceUtil.GetString(Consts.RESOURCE_ID_FAILED_READ_FILE_DETAIL) + exception.Message + ResourceUtil.GetString(Consts.RESOURCE_ID_STACKTRACE) + exception.StackTrace + ResourceUtil.GetString(Consts.DATA_FILE_PATH);
-                TheLogger.Error(ResourceUtil.GetString(Consts.RESOURCE_ID_METHOD_NAME) + methodName + logStr, ResourceUtil.GetString(Consts.RESOURCE_ID_LOGFOLDER_ERROR_PATH),
-                ResourceUtil.GetString(Consts.RESOURCE_ID_NX_FILEIMPORT_FILENAME), 136);
+                logStr = Properties.Resources.RESOURCE_ID_FAILED_READ_FILE;
+                logStr += Properties.Resources.RESOURCE_ID_FAILED_READ_FILE_DETAIL + exception.Message + Properties.Resources.RESOURCE_ID_STACKTRACE + exception.StackTrace + Properties.Resources.DATA_FILE_PATH;
+                TheLogger.Error(Properties.Resources.RESOURCE_ID_METHOD_NAME + methodName + logStr, Properties.Resources.RESOURCE_ID_LOGFOLDER_ERROR_PATH,
+                Properties.Resources.RESOURCE_ID_NX_FILEIMPORT_FILENAME, 136);
 
                 // Drop the partly filled object so callers only ever see a complete result or
                 // null.

@@ -105,9 +105,9 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             catch (Exception e)
             {
-                strError = MessageGlobalizationReadTable.getMessage(GlobalMessageCode.MSG_004406);
-                strError = strError + MessageGlobalizationReadTable.getMessage(GlobalMessageCode.MSG_004407) + e.Message + MessageGlobalizationReadTable.getMessage(GlobalMessageCode.MSG_004408) + e.StackTrace + MessageGlobalizationReadTable.getMessage(GlobalMessageCode.MSG_004021);
-                Infrastructure.TheLogger.Error(MessageGlobalizationReadTable.getMessage(GlobalMessageCode.MSG_004403) + strSender + strError, Category.Exception.ToString(), Priority.High.ToString(), 159);
+                strError = Properties.Resources.MSG_004406;
+                strError = strError + Properties.Resources.MSG_004407 + e.Message + Properties.Resources.MSG_004408 + e.StackTrace + Properties.Resources.MSG_004021;
+                Infrastructure.TheLogger.Error(Properties.Resources.MSG_004403 + strSender + strError, Category.Exception.ToString(), Priority.High.ToString(), 159);
                 searchCondition = null;
             }
             

@@ -138,17 +138,17 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             // threshold label, not the plain threshold label.
             if (AvailableParameters.Is555Parameter())
             {
-                ParameterName = TheGlobalization.Default.T(Strings_Core.Meas_555WaveLengthThreshold);
+                ParameterName = TheGlobalization.Default.T(Properties.Resources.Meas_555WaveLengthThreshold);
             }
 
             else if (AvailableParameters.IsIntParameter())
             {
-                ParameterName = TheGlobalization.Default.T(Strings_Core.Meas_Threshold);
+                ParameterName = TheGlobalization.Default.T(Properties.Resources.Meas_Threshold);
             }
             else
             {
                 // Any set that is neither 555 nor int falls through to the YMax label.
-                ParameterName = TheGlobalization.Default.T(Strings_Core.Meas_YMax);
+                ParameterName = TheGlobalization.Default.T(Properties.Resources.Meas_YMax);
             }
         }
 

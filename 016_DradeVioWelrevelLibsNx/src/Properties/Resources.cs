@@ -387,6 +387,234 @@ namespace DradeVio.Welrevel.Libs.Nx.Properties
 
         internal static string ValidateAxisYProperty => "ValidateAxisYProperty";
 
+        internal static string CSTR_BREAK_KAIGYO => "\r\n";
+
+        internal static string CS_LF => "\r\n";
+
+        internal static string CS_MDL_MSG1_ERR_PROCESS => "CS_MDL_MSG1_ERR_PROCESS";
+
+        internal static string CS_MDL_MSG2_ERR_MESSAGE => "CS_MDL_MSG2_ERR_MESSAGE";
+
+        internal static string CanNotConnectErrorMessage => "CanNotConnectErrorMessage";
+
+        internal static string CaptionQcSettingsLabelDisplayOptionsLineStyleDashed => "CaptionQcSettingsLabelDisplayOptionsLineStyleDashed";
+
+        internal static string CaptionQcSettingsLabelDisplayOptionsLineStyleDotted => "CaptionQcSettingsLabelDisplayOptionsLineStyleDotted";
+
+        internal static string CaptionQcSettingsLabelDisplayOptionsLineStyleSolid => "CaptionQcSettingsLabelDisplayOptionsLineStyleSolid";
+
+        internal static string Color_Hunter_L => "Color_Hunter_L";
+
+        internal static string Color_Hunter_a => "Color_Hunter_a";
+
+        internal static string Color_Hunter_b => "Color_Hunter_b";
+
+        internal static string CsvIoPathSetting_SelectedSample => "CsvIoPathSetting_SelectedSample";
+
+        internal static string DATA_FILE_PATH => "DATA_FILE_PATH";
+
+        internal static string DataproperConditionControl => "DataproperConditionControl";
+
+        internal static string DialogMessageBox228 => "DialogMessageBox228";
+
+        internal static string DialogMessageBox230 => "DialogMessageBox230";
+
+        internal static string DialogMessageBox568 => "DialogMessageBox568";
+
+        internal static string DialogMessageBox570 => "DialogMessageBox570";
+
+        internal static string DialogMessageBox574 => "DialogMessageBox574";
+
+        internal static string E5932 => "E5932";
+
+        internal static string E6038 => "E6038";
+
+        internal static string ELAbs94Value => "ELAbs94Value";
+
+        internal static string E_HALADJ_SA_INPUT_VALUE => "E_HALADJ_SA_INPUT_VALUE";
+
+        internal static string FigureItemTrendGraph => "FigureItemTrendGraph";
+
+        internal static string GUIID_R20120481 => "GUIID_R20120481";
+
+        internal static string Gloss => "Gloss";
+
+        internal static string GroupTraitControl_NoGroup => "GroupTraitControl_NoGroup";
+
+        internal static string HueArcAxisTitleChroma => "HueArcAxisTitleChroma";
+
+        internal static string HueArcAxisTitleHueAngle => "HueArcAxisTitleHueAngle";
+
+        internal static string HueArcAxisValueWithoutUnit => "HueArcAxisValueWithoutUnit";
+
+        internal static string ID5E017CF66AFF41B18FC5DA1E9A43E186 => "ID5E017CF66AFF41B18FC5DA1E9A43E186";
+
+        internal static string InvalidCastDTO => "InvalidCastDTO";
+
+        internal static string InvalidNullDTO => "InvalidNullDTO";
+
+        internal static string KEY_IMAGECONTROL103 => "KEY_IMAGECONTROL103";
+
+        internal static string KEY_IMAGECONTROL104 => "KEY_IMAGECONTROL104";
+
+        internal static string KEY_MESD1_MESSAGE015 => "KEY_MESD1_MESSAGE015";
+
+        internal static string KEY_MESSAGE126 => "KEY_MESSAGE126";
+
+        internal static string KEY_MESSAGE133 => "KEY_MESSAGE133";
+
+        internal static string KM_LOG_WTF_TYPEID_CS_Constant => "KM_LOG_WTF_TYPEID_CS_Constant";
+
+        internal static string LIBS_NX_GRAPH_TAB_AXIS_X_2 => "LIBS_NX_GRAPH_TAB_AXIS_X_2";
+
+        internal static string LIBS_NX_GRAPH_TAB_AXIS_Y1_2 => "LIBS_NX_GRAPH_TAB_AXIS_Y1_2";
+
+        internal static string LIBS_NX_GRAPH_TAB_AXIS_Y2_2 => "LIBS_NX_GRAPH_TAB_AXIS_Y2_2";
+
+        internal static string LabelCheckedAverageStaticValue => "LabelCheckedAverageStaticValue";
+
+        internal static string LabelCheckedStaticValue => "LabelCheckedStaticValue";
+
+        internal static string LabelSelectedStaticValue => "LabelSelectedStaticValue";
+
+        internal static string LowerCase_x_NAME => "LowerCase_x_NAME";
+
+        internal static string LowerCase_x_SYMBOL => "LowerCase_x_SYMBOL";
+
+        internal static string LowerCase_y_NAME => "LowerCase_y_NAME";
+
+        internal static string LowerCase_y_SYMBOL => "LowerCase_y_SYMBOL";
+
+        internal static string M34298 => "M34298";
+
+        internal static string M61442 => "M61442";
+
+        internal static string M61494 => "M61494";
+
+        internal static string M64126 => "M64126";
+
+        internal static string MEAN => "MEAN";
+
+        internal static string MSG_004021 => "MSG_004021";
+
+        internal static string MSG_004403 => "MSG_004403";
+
+        internal static string MSG_004406 => "MSG_004406";
+
+        internal static string MSG_004407 => "MSG_004407";
+
+        internal static string MSG_004408 => "MSG_004408";
+
+        internal static string MSG_FILE_OPERATE_EXP1 => "MSG_FILE_OPERATE_EXP1";
+
+        internal static string MSG_FORMAT_TABS_EXP2 => "MSG_FORMAT_TABS_EXP2";
+
+        internal static string MSG_HUE_GRAPH_DEFAULT_TITLE => "MSG_HUE_GRAPH_DEFAULT_TITLE";
+
+        internal static string MSG_HUE_GRAPH_SELECTED_ITEM_MATCHING_DATA => "MSG_HUE_GRAPH_SELECTED_ITEM_MATCHING_DATA";
+
+        internal static string MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA => "MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA";
+
+        internal static string MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA_ON_AVERAGE_COLUMN => "MSG_HUE_GRAPH_SELECTED_ITEM_MEASUREMENT_DATA_ON_AVERAGE_COLUMN";
+
+        internal static string Meas_555WaveLengthThreshold => "Meas_555WaveLengthThreshold";
+
+        internal static string Meas_Threshold => "Meas_Threshold";
+
+        internal static string Meas_YMax => "Meas_YMax";
+
+        internal static string MessageDialogTitle_DialogTitleMessage => "MessageDialogTitle_DialogTitleMessage";
+
+        internal static string NxEvaluation_ApplyNotPossible => "NxEvaluation_ApplyNotPossible";
+
+        internal static string NxEvaluation_ConditionNotFount => "NxEvaluation_ConditionNotFount";
+
+        internal static string NxEvaluation_ObserverNotFound => "NxEvaluation_ObserverNotFound";
+
+        internal static string NxEvaluation_RequiredParamValue => "NxEvaluation_RequiredParamValue";
+
+        internal static string OpenFileNotFoundApplicationException_Message => "OpenFileNotFoundApplicationException_Message";
+
+        internal static string Option_Button_Confirm => "Option_Button_Confirm";
+
+        internal static string OverMaxConnectSensorsMessage => "OverMaxConnectSensorsMessage";
+
+        internal static string PJ_NAMELIB => "PJ_NAMELIB";
+
+        internal static string PostProcExecutionHistoryGridView_Selected => "PostProcExecutionHistoryGridView_Selected";
+
+        internal static string PropertyItemSettings128 => "PropertyItemSettings128";
+
+        internal static string RESOURCE_ID_FAILED_READ_FILE => "RESOURCE_ID_FAILED_READ_FILE";
+
+        internal static string RESOURCE_ID_FAILED_READ_FILE_DETAIL => "RESOURCE_ID_FAILED_READ_FILE_DETAIL";
+
+        internal static string RESOURCE_ID_LOGFOLDER_ERROR_PATH => "RESOURCE_ID_LOGFOLDER_ERROR_PATH";
+
+        internal static string RESOURCE_ID_METHOD_NAME => "RESOURCE_ID_METHOD_NAME";
+
+        internal static string RESOURCE_ID_NX_FILEIMPORT_FILENAME => "RESOURCE_ID_NX_FILEIMPORT_FILENAME";
+
+        internal static string RESOURCE_ID_STACKTRACE => "RESOURCE_ID_STACKTRACE";
+
+        internal static string RootMenu_MeasurementDataList_QcGrid_RowHeader_Group => "RootMenu_MeasurementDataList_QcGrid_RowHeader_Group";
+
+        internal static string SampleEvaluationTab => "SampleEvaluationTab";
+
+        internal static string TargetEvaluationTab => "TargetEvaluationTab";
+
+        internal static string TrendGraphItemImageId => "TrendGraphItemImageId";
+
+        internal static string ULPassInputCheckCondition1 => "ULPassInputCheckCondition1";
+
+        internal static string ULPassInputCheckCondition2 => "ULPassInputCheckCondition2";
+
+        internal static string ULPassInputCheckCondition3 => "ULPassInputCheckCondition3";
+
+        internal static string ULPassInputCheckCondition4 => "ULPassInputCheckCondition4";
+
+        internal static string UserEquation_SettingFilterView => "UserEquation_SettingFilterView";
+
+        internal static string XyGraphModel_InvalidObservationNo => "XyGraphModel_InvalidObservationNo";
+
+        internal static string Y_NAME => "Y_NAME";
+
+        internal static string Y_SYMBOL => "Y_SYMBOL";
+
+        internal static string _idDrawITE => "_idDrawITE";
+
+        internal static string _idITEGraphCustomStyle => "_idITEGraphCustomStyle";
+
+        internal static string _idsITEGraph => "_idsITEGraph";
+
+        internal static string cs_messageDummy => "cs_messageDummy";
+
+        internal static string cs_messageidDummy => "cs_messageidDummy";
+
+        internal static string hipQ8dK6FLWNkq6niO => "hipQ8dK6FLWNkq6niO";
+
+        internal static string hnswS0gR9VTCc2mivI => "hnswS0gR9VTCc2mivI";
+
+        internal static string hphLrijXkQl5exQBB3 => "hphLrijXkQl5exQBB3";
+
+        internal static string htfvNwOKdykR3UOxqZ => "htfvNwOKdykR3UOxqZ";
+
+        internal static string hwRjZ1LspiQyCH1GUN => "hwRjZ1LspiQyCH1GUN";
+
+        internal static string hzxlDNIORr3cmFXa1y => "hzxlDNIORr3cmFXa1y";
+
+        internal static string StringNoUV => "StringNoUV";
+
+        /// <summary>
+        /// Extension of the old signal colour result file.
+        /// </summary>
+        internal const string NX_SIGNALCOLOR = ".otr";
+
+        /// <summary>
+        /// Extension of the signal colour result file of this program.
+        /// </summary>
+        internal const string WELREVEL_SIGNALCOLOR = ".otrx";
+
         /// <summary>
         /// Blank 16 x 16 placeholder image (PNG) for the marker icons.
         /// </summary>
