@@ -32,6 +32,14 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
         {
         }
 
+        /// <summary>
+        /// A line-only legend entry: no marker, the line in the given colour.
+        /// </summary>
+        public HtLegendData(HtLineStyle lineStyle, Color lineColor, String text)
+            : this(lineStyle, lineColor, HtMarkerStyle.None, lineColor, text)
+        {
+        }
+
         public HtLineStyle LineStyle
         {
             get
