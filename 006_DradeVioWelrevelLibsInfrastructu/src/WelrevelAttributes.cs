@@ -59,16 +59,18 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         }
 
         /// <summary>
-        /// ページと名前だけを指定する
+        /// カテゴリ(ページ)と名前のリソース名だけを指定する
         /// </summary>
-        public WelrevelCategoryAttribute(string page, string name) : this(page, string.Empty, string.Empty, string.Empty, name, string.Empty)
+        public WelrevelCategoryAttribute(string categoryResourceName, string resourceName)
+            : this(categoryResourceName, string.Empty, string.Empty, string.Empty, resourceName, string.Empty)
         {
         }
 
         /// <summary>
-        /// ページ、グループと名前を指定する
+        /// カテゴリ(ページ)、サブカテゴリ(グループ)と名前のリソース名を指定する
         /// </summary>
-        public WelrevelCategoryAttribute(string page, string group1, string name) : this(page, group1, string.Empty, string.Empty, name, string.Empty)
+        public WelrevelCategoryAttribute(string categoryResourceName, string subCategoryResourceName, string resourceName)
+            : this(categoryResourceName, subCategoryResourceName, string.Empty, string.Empty, resourceName, string.Empty)
         {
         }
 
