@@ -2,7 +2,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
 {
     public class WelrevelEditableRichText
     {
-        public WelrevelEditableRichText(string value, int maxLength, double width, int dispLines, bool showClearButton, string hintText, bool isReadOnly, bool isShowBackground)
+        public WelrevelEditableRichText(string value, int maxLength, double width, int dispLines, bool showClearButton = false, string hintText = "", bool isReadOnly = false, bool isShowBackground = true)
         {
             this.Value = value;
             this.MaxLength = maxLength;

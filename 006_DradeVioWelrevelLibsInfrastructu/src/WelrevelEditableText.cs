@@ -2,7 +2,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
 {
     public class WelrevelEditableText
     {
-        public WelrevelEditableText(string value, int maxLength, double width, bool showClearButton, string hintText, bool isReadOnly, bool isShowBackground)
+        public WelrevelEditableText(string value, int maxLength, double width, bool showClearButton = false, string hintText = "", bool isReadOnly = false, bool isShowBackground = true)
         {
             this.Value = value;
             this.MaxLength = maxLength;
