@@ -79,6 +79,17 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         }
 
         /// <summary>
+        /// 画面などの区分ごとに書かれた文字列を翻訳する。翻訳のKeyはidだけで、区分は呼び出し側の整理用。
+        /// </summary>
+        /// <param name="section">区分</param>
+        /// <param name="id">文字列のID</param>
+        /// <returns>翻訳された文字列</returns>
+        public string T(string section, IDString id)
+        {
+            return Translate(id);
+        }
+
+        /// <summary>
         /// 現在の言語のID(カルチャ名)
         /// </summary>
         public string LanguageId
