@@ -198,7 +198,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // 指定の観察条件以外を非表示
             foreach (var item in observationConditionList)
             {
-                bool isObservationCondition = item.Illuminant != IlluminantEnum.None;
+                bool isObservationCondition = item.Illuminant != IlluminantEnum.NONE;
                 if (!isObservationCondition)
                 {
                     // 光源を設定しておかないとChart.NETが落ちる. 内部で落ちているので多分そういう処理はできないと思う

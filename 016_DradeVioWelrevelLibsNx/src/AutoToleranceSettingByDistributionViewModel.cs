@@ -218,7 +218,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 condition.Illuminant = SelectedIlluminantItem.Value.Value;
                 condition.Observer = SelectedObserverItem.Value.Value;
-                if (SelectedIlluminantItem.Value.Value == IlluminantEnum.otherUserIlluminant && SelectedUserIlluminantItem != null)
+                if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER && SelectedUserIlluminantItem != null)
                 {
                     condition.UserIlluminant = SelectedUserIlluminantItem.Value.Value;
                 }
@@ -264,7 +264,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 item.Illuminant = SelectedIlluminantItem.Value.Value;
                 item.Observer = SelectedObserverItem.Value.Value;
-                if (SelectedIlluminantItem.Value.Value == IlluminantEnum.otherUserIlluminant && SelectedUserIlluminantItem != null)
+                if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER && SelectedUserIlluminantItem != null)
                 {
                     item.UserIlluminant = SelectedUserIlluminantItem.Value.Value;
 
@@ -290,7 +290,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             var item = new ObservationConditionItem();
             item.Observer = SelectedObserverItem.Value.Value;
             item.Illuminant = SelectedIlluminantItem.Value.Value;
-            if (SelectedIlluminantItem.Value.Value == IlluminantEnum.otherUserIlluminant)
+            if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
             {
                 item.UserIlluminant = SelectedUserIlluminantItem.Value.Value;
             }
@@ -313,7 +313,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             // Id 8900 marks the auto-adjust item. IsAutoAdjustListItem tests for the same number,
             // so the two must be kept in step.
-            var newAutoAdjust = new AutoAdjustListItem(8900, item, ListItemScope.TargetGroup, true, SelectedGroupTrait.Value, null);
+            var newAutoAdjust = new AutoAdjustListItem(8900, item, ListItemScope.EachBank, true, SelectedGroupTrait.Value, null);
             // An ellipsoid with no value means no fit was possible. The message then depends on
             // whether the target holds colour bank data: with it, a different-observer-condition
             // notice is shown; without it, a different-group-trait notice.
@@ -362,7 +362,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     TheGlobalization.Default.T(IDString.Information),
                     WelrevelStandardButton.OK,
                     WelrevelStandardButton.OK,
-                    MessageWindowRequest.MessageLevel.Normal
+                    MessageWindowRequest.MessageLevel.Low
                 )
             );
         }
@@ -376,7 +376,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     TheGlobalization.Default.T(IDString.Information),
                     WelrevelStandardButton.OK,
                     WelrevelStandardButton.OK,
-                    MessageWindowRequest.MessageLevel.Normal
+                    MessageWindowRequest.MessageLevel.Low
                 )
             );
         }
@@ -390,7 +390,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     TheGlobalization.Default.T(IDString.Information),
                     WelrevelStandardButton.OK,
                     WelrevelStandardButton.OK,
-                    MessageWindowRequest.MessageLevel.Normal
+                    MessageWindowRequest.MessageLevel.Low
                 )
             );
         }
@@ -436,20 +436,20 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         private void SetObserverIlluminant()
         {
-            var deg2Item = new WelrevelComboBoxItem<ObserverItem>(new ObserverItem(ObserverEnum.deg2,
-            ObserverEnumExtension.DispString(ObserverEnum.deg2)),
-            ObserverEnumExtension.DispString(ObserverEnum.deg2));
+            var deg2Item = new WelrevelComboBoxItem<ObserverItem>(new ObserverItem(ObserverEnum.Deg2,
+            ObserverEnumExtension.DispString(ObserverEnum.Deg2)),
+            ObserverEnumExtension.DispString(ObserverEnum.Deg2));
 
-            var deg10Item = new WelrevelComboBoxItem<ObserverItem>(new ObserverItem(ObserverEnum.deg10,
-                ObserverEnumExtension.DispString(ObserverEnum.deg10)),
-                ObserverEnumExtension.DispString(ObserverEnum.deg10));
+            var deg10Item = new WelrevelComboBoxItem<ObserverItem>(new ObserverItem(ObserverEnum.Deg10,
+                ObserverEnumExtension.DispString(ObserverEnum.Deg10)),
+                ObserverEnumExtension.DispString(ObserverEnum.Deg10));
 
             ObserverItemList.Add(deg2Item);
             ObserverItemList.Add(deg10Item);
 
             foreach (IlluminantEnum enumValue in Enum.GetValues(typeof(IlluminantEnum)))
             {
-                if (enumValue == IlluminantEnum.None)
+                if (enumValue == IlluminantEnum.NONE)
                 {
                     continue;
                 }
@@ -475,7 +475,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 // First requires that the enum contains otherUserIlluminant, which the loop above
                 // always added.
-                var removeTarget = IlluminantItemList.Where(x => x.Value.Value == IlluminantEnum.otherUserIlluminant).First();
+                var removeTarget = IlluminantItemList.Where(x => x.Value.Value == IlluminantEnum.USER).First();
                 IlluminantItemList.Remove(removeTarget);
             }
 

@@ -205,11 +205,11 @@ namespace DradeVio.Welrevel.Libs.Nx
             // The ColorListItem IDs select which evaluation result is read. Positive IDs are
             // absolute target or sample values, and negative IDs are differences from the target.
             // The labels passed alongside them do not always match the ID.
-            var meanColorItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var meanColorItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
 
-            var eLAbs94 = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Value, "ΔL", Properties.Resources.ELAbs94Value, 2);
-            var eCAbs94 = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
-            var eHAbs94 = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Value, "ΔH", "ΔH", 2);
+            var eLAbs94 = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Data, "ΔL", Properties.Resources.ELAbs94Value, 2);
+            var eCAbs94 = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var eHAbs94 = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Data, "ΔH", "ΔH", 2);
 
             Tuple<double, DataGUID> deltaMAXL = GetDeltaMAX(groupTrait, observationConditionItem, eLAbs94, samples, target);
             Tuple<double, DataGUID> deltaMAXC = GetDeltaMAX(groupTrait, observationConditionItem, eCAbs94, samples, target);
@@ -275,14 +275,14 @@ namespace DradeVio.Welrevel.Libs.Nx
         public AutoToleranceSettingBySampleDispersionDefinision.ParametricValues CalculateDelta00ParametoricFromTolerance(
             GroupTrait groupTrait, ObservationConditionItem observationConditionItem, double delta00Value, List<Sample> samples, Target target, DataCollection dataCollection)
         {
-            var labItem = new ColorListItem(1101, observationConditionItem, ListItemScope.Value, "L", "L", 2);
-            var caItem = new ColorListItem(1102, observationConditionItem, ListItemScope.Value, "a", "a", 2);
-            var cbItem = new ColorListItem(1103, observationConditionItem, ListItemScope.Value, "b", "b", 2);
-            var meanColorItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var labItem = new ColorListItem(1101, observationConditionItem, ListItemScope.Data, "L", "L", 2);
+            var caItem = new ColorListItem(1102, observationConditionItem, ListItemScope.Data, "a", "a", 2);
+            var cbItem = new ColorListItem(1103, observationConditionItem, ListItemScope.Data, "b", "b", 2);
+            var meanColorItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
 
-            var eLAbs00 = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Value, "ΔL", Properties.Resources.ELAbs94Value, 2);
-            var eCAbs00 = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
-            var eHAbs00 = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Value, "ΔH", "ΔH", 2);
+            var eLAbs00 = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Data, "ΔL", Properties.Resources.ELAbs94Value, 2);
+            var eCAbs00 = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var eHAbs00 = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Data, "ΔH", "ΔH", 2);
 
             Tuple<double, DataGUID> deltaMAXL = GetDeltaMAX(groupTrait, observationConditionItem, eLAbs00, samples, target);
             Tuple<double, DataGUID> deltaMAXC = GetDeltaMAX(groupTrait, observationConditionItem, eCAbs00, samples, target);
@@ -412,16 +412,16 @@ namespace DradeVio.Welrevel.Libs.Nx
             GroupTrait groupTrait, ObservationConditionItem observationConditionItem, double cmcValue, List<Sample> samples, Target target)
         {
 
-            var labItem = new ColorListItem(1101, observationConditionItem, ListItemScope.Value, "L", "L", 2);
+            var labItem = new ColorListItem(1101, observationConditionItem, ListItemScope.Data, "L", "L", 2);
             // Despite the names caItem and cbItem, IDs 1202 and 1203 are read, so targetAaValue
             // acts as the target chroma and targetBbValue as the target hue in degrees in the CMC
             // terms below.
-            var caItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
-            var cbItem = new ColorListItem(1203, observationConditionItem, ListItemScope.Value, "ΔH", "ΔH", 2);
+            var caItem = new ColorListItem(1202, observationConditionItem, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var cbItem = new ColorListItem(1203, observationConditionItem, ListItemScope.Data, "ΔH", "ΔH", 2);
 
-            var eLCMC = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Value, "ΔL", Properties.Resources.ELAbs94Value, 2);
-            var eCCMC = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Value, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
-            var eHCMC = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Value, "ΔH", "ΔH", 2);
+            var eLCMC = new ColorListItem(-1101, observationConditionItem, true, ListItemScope.Data, "ΔL", Properties.Resources.ELAbs94Value, 2);
+            var eCCMC = new ColorListItem(-1202, observationConditionItem, true, ListItemScope.Data, Properties.Resources.MEAN, Properties.Resources.MEAN, 2);
+            var eHCMC = new ColorListItem(-1203, observationConditionItem, true, ListItemScope.Data, "ΔH", "ΔH", 2);
 
             Tuple<double, DataGUID> deltaMAXL = GetDeltaMAX(groupTrait, observationConditionItem, eLCMC, samples, target);
             Tuple<double, DataGUID> deltaMAXC = GetDeltaMAX(groupTrait, observationConditionItem, eCCMC, samples, target);

@@ -218,7 +218,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // condition; the illuminant is then set to A in place on the caller's item.
             foreach (var observation in observationConditionList)
             {
-                bool flag = (observation.Illuminant != IlluminantEnum.NoIlluminant);
+                bool flag = (observation.Illuminant != IlluminantEnum.NONE);
                 if (!flag)
                 {
                     observation.Illuminant = IlluminantEnum.A;

@@ -405,7 +405,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 if (patchEvaluationListItem != null && patchEvaluationListItem.ObservationConditionItem != null)
                 {
                     var conditionIlluminant = new IlluminantItem();
-                    if (patchEvaluationListItem.ObservationConditionItem.Illuminant == IlluminantEnum.User)
+                    if (patchEvaluationListItem.ObservationConditionItem.Illuminant == IlluminantEnum.USER)
                     {
                         // The key is the observer plus the user illuminant name, so each user
                         // illuminant is listed once per observer. Standard illuminants use their
@@ -445,7 +445,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // display key used for removing duplicates.
             foreach (var condition in ObserverCondition)
             {
-                if (condition.Illuminant == IlluminantEnum.User)
+                if (condition.Illuminant == IlluminantEnum.USER)
                 {
                     var comboBoxItem = new WelrevelComboBoxItem<ObservationConditionItem>(condition, $"{condition.Observer.DispString()}_{condition.UserIlluminant.Name}");
                     ObserverAndIlluminatItems.Add(comboBoxItem);
@@ -534,8 +534,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ConditionNotFount), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.Ok, 
-                escButton: WelrevelStandardButton.Ok));
+                defaultButton: WelrevelStandardButton.OK, 
+                escButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -545,8 +545,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ObserverNotFound), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.Ok,
-                escButton: WelrevelStandardButton.Ok));
+                defaultButton: WelrevelStandardButton.OK,
+                escButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -556,8 +556,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_RequiredParamValue), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.Ok,
-                escButton: WelrevelStandardButton.Ok));
+                defaultButton: WelrevelStandardButton.OK,
+                escButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -567,8 +567,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ApplyNotPossible), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.Ok,
-                escButton:WelrevelStandardButton.Ok));
+                defaultButton: WelrevelStandardButton.OK,
+                escButton:WelrevelStandardButton.OK));
         }
 
         public bool IsCMCItem(int code)
@@ -728,11 +728,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // -6000 is used with the selected viewing condition to find the sample farthest
                 // from the target. When no condition is selected or no items exist, the default
                 // condition is used.
-                evaluationListItem = new ColorListItem(-6000, observationConditionItem, ListItemScope.PerBank, "ba", "ba", 2);
+                evaluationListItem = new ColorListItem(-6000, observationConditionItem, ListItemScope.EachBank, "ba", "ba", 2);
             }
             else
             {
-                evaluationListItem = new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.PerBank, "ba", "ba", 2);
+                evaluationListItem = new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "ba", "ba", 2);
             }
 
             // SelectedGroupTrait must not be null here, since its Value is read directly.

@@ -250,7 +250,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     title,
                     WelrevelStandardButton.OK | WelrevelStandardButton.Cancel,
                     WelrevelStandardButton.Cancel,
-                    MessageWindowRequest.MessageLevel.Question
+                    MessageWindowRequest.MessageLevel.Medium
                     ),
                 request =>
                 {

@@ -93,33 +93,33 @@ namespace DradeVio.Welrevel.Libs.Nx
             IReadOnlyDictionary<PropertyCode, IProperty> property = GetProperty(sample);
             IEnumerable<IReadOnlyDictionary<PropertyCode, IProperty>> properties = GetProperties(sample);
             _measurementId = DataPropertyViewModelUtils.GetDisplayStringOfUuid(sample);
-            _measurementType = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MEASURED_TYPE);
+            _measurementType = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MeasurementType);
             _observer = GetDisplayStringOfObserver(sample);
             _illuminant = GetDisplayStringOfIlluminant(sample);
-            _measurementGeometry = GetDisplayStringOfJoinedProperty(properties, PropertyCode.GEOMETRY);
-            _measurementMethod = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.METHOD_TYPE);
-            _maskDetection = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MASK_DETECTION);
+            _measurementGeometry = GetDisplayStringOfJoinedProperty(properties, PropertyCode.Geometry);
+            _measurementMethod = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MeasurementMethod);
+            _maskDetection = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MaskDetection);
             _direction = GetDisplayStringOfDirection(properties);
-            _measurementArea = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MEASUREMENT_APERTURE);
-            _illuminationArea = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.ILLUMINATION_APERTURE);
+            _measurementArea = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MeasurementArea);
+            _illuminationArea = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.IlluminationArea);
             // Specular component does not apply to transmittance or liquid measurements, so it
             // always reads unknown for them.
-            _specularComponent = IsTrasmittance(property) ? DataPropertyViewModelUtils.UNKNOWN : GetDisplayStringOfJoinedProperty(properties, PropertyCode.SPECULAR_COMPONENT);
-            _uvCondition = GetDisplayStringOfJoinedUvConditionProperty(properties, PropertyCode.UV_CUT_CONDITION);
+            _specularComponent = IsTrasmittance(property) ? DataPropertyViewModelUtils.UNKNOWN : GetDisplayStringOfJoinedProperty(properties, PropertyCode.SpecularComponent);
+            _uvCondition = GetDisplayStringOfJoinedUvConditionProperty(properties, PropertyCode.UVCondition);
             _uvCut = GetDisplayStringOfUvCut(properties);
 
-            _uvLightIntensity = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.UVLIGHT_INTENSITY);
-            _manualAverageTimes = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.AVERAGED_NUMBER_OF_TIMES);
-            _manualAverageMethod = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MANUAL_AVERAGE_METHOD);
-            _autoAverageTimes = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.AUTO_AVERAGE_NUMBER_OF_TIMES);
-            _measuredDataStatus = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.DATA_TYPE);
+            _uvLightIntensity = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.UvLightIntensity);
+            _manualAverageTimes = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.ManualAverageTimes);
+            _manualAverageMethod = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.ManualAverageMethod);
+            _autoAverageTimes = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.AutoAverageTimes);
+            _measuredDataStatus = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.MeasuredDataStatus);
 
             _calibrateStandard = GetDisplayStringOfCalibrateStandard(property);
             _calibratedDate = GetDisplayStringOfCalibratedDate(sample, property);
 
-            _sampleTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.SHEET_TEMPERATURE);
-            _environmentTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.ENV_TEMP);
-            _environmentHumidity = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.ENV_HUMI);
+            _sampleTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.SampleTemperature);
+            _environmentTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.DeviceEnvironmentTemperature);
+            _environmentHumidity = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.DeviceEnvironmentHumidity);
         }
 
         private static IReadOnlyDictionary<PropertyCode, IProperty> GetProperty(Sample sample)
@@ -170,7 +170,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // Only measurements that carry a GEOMETRY property count here, and each of those
             // values is cast to Geometry.
-            IEnumerable<Geometry> enumerable = properties.Where(p => p.ContainsKey(PropertyCode.GEOMETRY)).Select(q => q[PropertyCode.GEOMETRY]).Cast<Geometry>();
+            IEnumerable<Geometry> enumerable = properties.Where(p => p.ContainsKey(PropertyCode.Geometry)).Select(q => q[PropertyCode.Geometry]).Cast<Geometry>();
             if (!enumerable.Any(g => g.IsDirection()))
                 return DataPropertyViewModelUtils.UNKNOWN;
             bool flag1 = false;
@@ -200,7 +200,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // When the measurements carry different UV cut values, the one with the highest Value
             // is shown; with none recorded the result is unknown.
-            UvCut uvCut = properties.Where(p => p.ContainsKey(PropertyCode.UVCUT)).Select(q => (UvCut)q[PropertyCode.UVCUT]).OrderByDescending(x => x.Value).FirstOrDefault();
+            UvCut uvCut = properties.Where(p => p.ContainsKey(PropertyCode.UvCut)).Select(q => (UvCut)q[PropertyCode.UvCut]).OrderByDescending(x => x.Value).FirstOrDefault();
             if ((object)uvCut != null)
                 return uvCut.DispString;
 
@@ -212,10 +212,10 @@ namespace DradeVio.Welrevel.Libs.Nx
             StringBuilder stringBuilder = new StringBuilder();
             // The mode string is read before checking MEASURED_TYPE, but it is used only for
             // reflectance and petri dish samples.
-            string stringOfMode = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.CALIB_MODE);
-            if (!DataPropertyViewModelUtils.IsPropertyExist(property, PropertyCode.MEASURED_TYPE))
+            string stringOfMode = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.UserCalibrationMode);
+            if (!DataPropertyViewModelUtils.IsPropertyExist(property, PropertyCode.MeasurementType))
                 return DataPropertyViewModelUtils.UNKNOWN;
-            IProperty property1 = property[PropertyCode.MEASURED_TYPE];
+            IProperty property1 = property[PropertyCode.MeasurementType];
             // MeasuredType is compared with ==, so this depends on how MeasuredType defines
             // equality against the IProperty value.
             if (property1 == MeasuredType.Reflectance || property1 == MeasuredType.PetriDish)
@@ -228,7 +228,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     stringBuilder.Append(stringOfMode);
                 }
             }
-            string otherCalibMode = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.OTHER_CALIB_MODE);
+            string otherCalibMode = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.UserCalibrationMode);
             // The other calibration mode is shown for every measured type and starts a new line
             // only when a mode line was already written.
             if (!string.IsNullOrEmpty(otherCalibMode) && otherCalibMode != DataPropertyViewModelUtils.UNKNOWN)
@@ -255,9 +255,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             string whiteDate = GetDisplayStringOfWhiteCalibratedDate(sample, property);
             string fullDate = GetDisplayStringOfFullCalibratedDate(property);
 
-            if (!DataPropertyViewModelUtils.IsPropertyExist(property, PropertyCode.MEASURED_TYPE))
+            if (!DataPropertyViewModelUtils.IsPropertyExist(property, PropertyCode.MeasurementType))
                 return DataPropertyViewModelUtils.UNKNOWN;
-            IProperty property1 = property[PropertyCode.MEASURED_TYPE];
+            IProperty property1 = property[PropertyCode.MeasurementType];
             // Reflectance and petri dish show the white calibration date, while transmittance and
             // liquid show the full calibration date; any other measured type shows only the user
             // date, if one exists.
@@ -304,7 +304,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         private static string GetDisplayStringOfUserCalibratedDate(Sample sample, IReadOnlyDictionary<PropertyCode, IProperty> property)
         {
             string str = string.Empty;
-            if (!property.ContainsKey(PropertyCode.USER_CALIB_DATE))
+            if (!property.ContainsKey(PropertyCode.UserCalibratedDate))
                 return DataPropertyViewModelUtils.UNKNOWN;
             string timestampWithOffset;
             int index = default;
@@ -324,15 +324,15 @@ namespace DradeVio.Welrevel.Libs.Nx
                         // A group with no user calibration date ends the loop with break rather
                         // than skipping that group, so the groups listed are only those before the
                         // first one that lacks a date.
-                        if (!sample.Data.Spectrums[index].Properties.ContainsKey(PropertyCode.USER_CALIB_DATE))
+                        if (!sample.Data.Spectrums[index].Properties.ContainsKey(PropertyCode.UserCalibratedDate))
                             break;
-                        timestampWithOffset = ((sample.Data.Spectrums[index].Properties[PropertyCode.USER_CALIB_DATE] as UserCalibratedDate).DispStringWithDateOffset);
+                        timestampWithOffset = ((sample.Data.Spectrums[index].Properties[PropertyCode.UserCalibratedDate] as UserCalibratedDate).DispStringWithDateOffset);
                     }
                     else
                     {
-                        if (!sample.Data.Colors[index].Properties.ContainsKey(PropertyCode.USER_CALIB_DATE))
+                        if (!sample.Data.Colors[index].Properties.ContainsKey(PropertyCode.UserCalibratedDate))
                             break;
-                        timestampWithOffset = ((sample.Data.Colors[index].Properties[PropertyCode.USER_CALIB_DATE] as UserCalibratedDate).DispStringWithDateOffset);
+                        timestampWithOffset = ((sample.Data.Colors[index].Properties[PropertyCode.UserCalibratedDate] as UserCalibratedDate).DispStringWithDateOffset);
                     }
 
                     // Every group trait appends "name + separator + date" followed by a newline,
@@ -349,7 +349,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             else
             {
-                str = (property[PropertyCode.USER_CALIB_DATE] as UserCalibratedDate).DispStringWithDateOffset;
+                str = (property[PropertyCode.UserCalibratedDate] as UserCalibratedDate).DispStringWithDateOffset;
             }
 
             if (!string.IsNullOrEmpty(str))
@@ -359,9 +359,9 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         private static string GetDisplayStringOfFullCalibratedDate(IReadOnlyDictionary<PropertyCode, IProperty> property)
         {
-            if (!property.ContainsKey(PropertyCode.FULL_CALIBRATED_DATE))
+            if (!property.ContainsKey(PropertyCode.CalibratedDate))
                 return DataPropertyViewModelUtils.UNKNOWN;
-            return property[PropertyCode.FULL_CALIBRATED_DATE].DispString;
+            return property[PropertyCode.CalibratedDate].DispString;
         }
 
         private static string GetDisplayStringOfWhiteCalibratedDate(Sample sample, IReadOnlyDictionary<PropertyCode, IProperty> property)
@@ -381,15 +381,15 @@ namespace DradeVio.Welrevel.Libs.Nx
                     {
                         // As with the user date, the first group without a white calibration date
                         // stops the loop, and the groups after it are not listed.
-                        if (!sample.Data.Spectrums[index].Properties.ContainsKey(PropertyCode.WHITE_CALIB_DATE))
+                        if (!sample.Data.Spectrums[index].Properties.ContainsKey(PropertyCode.WhiteCalibratedDate))
                             break;
-                        timestampWithOffset = ((sample.Data.Spectrums[index].Properties[PropertyCode.WHITE_CALIB_DATE] as WhiteCalibratedDate).DispStringWithDateOffset);
+                        timestampWithOffset = ((sample.Data.Spectrums[index].Properties[PropertyCode.WhiteCalibratedDate] as WhiteCalibratedDate).DispStringWithDateOffset);
                     }
                     else
                     {
-                        if (!sample.Data.Colors[index].Properties.ContainsKey(PropertyCode.WHITE_CALIB_DATE))
+                        if (!sample.Data.Colors[index].Properties.ContainsKey(PropertyCode.WhiteCalibratedDate))
                             break;
-                        timestampWithOffset = ((sample.Data.Colors[index].Properties[PropertyCode.WHITE_CALIB_DATE] as WhiteCalibratedDate).DispStringWithDateOffset);
+                        timestampWithOffset = ((sample.Data.Colors[index].Properties[PropertyCode.WhiteCalibratedDate] as WhiteCalibratedDate).DispStringWithDateOffset);
                     }
 
                     str = str + groupTrait.DisplayString + IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8092) + timestampWithOffset;
@@ -403,7 +403,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 // Single-measurement samples read the white date from the merged property
                 // dictionary and not from the per-group data.
-                str = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.WHITE_CALIB_DATE);
+                str = DataPropertyViewModelUtils.GetDisplayStringOfProperty(property, PropertyCode.WhiteCalibratedDate);
             }
 
             if (!string.IsNullOrEmpty(str))
@@ -436,7 +436,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // condition, then the adjusted one, which is the value in the
                 // FullModulateGrade1..FullModulateGrade2 range. The blocking condition is
                 // whichever is neither of those two.
-                var uvadjust = conditions.FirstOrDefault(o => o.Value >= UvConditionEnum.FullModulateGrade1 && o.Value <= UvConditionEnum.FullModulateGrade2);
+                var uvadjust = conditions.FirstOrDefault(o => o.Value >= UvConditionEnum.Adjust && o.Value <= UvConditionEnum.Adjust);
                 var uvblock = conditions.FirstOrDefault(o => o.Value != uvfull.Value && o.Value != uvadjust.Value);
                 value = uvfull.DispString + IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8704) + uvblock.DispString + IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8704) + uvadjust.DispString;
             }
@@ -473,7 +473,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // A MEASURED_TYPE value that is not a MeasuredType makes the as-cast return null, and
             // reading Value then throws.
-            if (property.TryGetValue(PropertyCode.MEASURED_TYPE, out var value))
+            if (property.TryGetValue(PropertyCode.MeasurementType, out var value))
             {
                 MeasuredTypeEnum measuredTypeInfo = (value as MeasuredType).Value;
                 return measuredTypeInfo == MeasuredTypeEnum.Transmittance || measuredTypeInfo == MeasuredTypeEnum.Liquid;

@@ -32,7 +32,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Every display string is read once here and stored in a readonly field. Later changes
             // to the sample are not reflected until a new view-model is created.
             this._measurementDate = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.MeasuredDate);
+                PropertyCode.MeasurementDate);
             // The tabs are built in a fixed order: color, gloss, then image. Only the kinds of
             // data the sample actually holds get a tab.
             this._measurementTypeControlViews =
@@ -55,17 +55,17 @@ namespace DradeVio.Welrevel.Libs.Nx
             this._deviceWarningsStatus = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
                 PropertyCode.DeviceWarningsStatus);
             this._inspectionResult = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.DataJudgement);
+                PropertyCode.InspectionResult);
             this._inspectionDate = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.DataJudgementDate);
+                PropertyCode.InspectionDate);
             this._deviceTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
                 PropertyCode.DeviceTemperature);
             this._deviceDataNumber = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.DeviceDataNumber);
+                PropertyCode.DataNumber);
             this._deviceEnvironmentTemperature = DataPropertyViewModelUtils.GetDisplayStringOfProperty(
-                propertyDictionary, PropertyCode.MeasurementEnvironmentTemperature);
+                propertyDictionary, PropertyCode.EnvironmentTemperature);
             this._deviceEnvironmentHumidity = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.MeasurementEnvironmentHumidity);
+                PropertyCode.EnvironmentHumidity);
 
             #endregion
         }

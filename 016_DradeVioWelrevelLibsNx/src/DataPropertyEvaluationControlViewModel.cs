@@ -245,7 +245,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // box lists them in that order. Their display strings are captured at this point.
             _visualJudgemenItems = new ObservableCollection<WelrevelComboBoxItem<Judgement>>()
             {
-                new WelrevelComboBoxItem<Judgement>(Judgement.NA, Judgement.NA.DispString()),
+                new WelrevelComboBoxItem<Judgement>(Judgement.NotApplicable, Judgement.NotApplicable.DispString()),
                 new WelrevelComboBoxItem<Judgement>(Judgement.OK, Judgement.OK.DispString()),
                 new WelrevelComboBoxItem<Judgement>(Judgement.Warning, Judgement.Warning.DispString()),
                 new WelrevelComboBoxItem<Judgement>(Judgement.NG, Judgement.NG.DispString())
@@ -293,7 +293,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 this._sample.VisualJudgement = VisualJudgement.NG;
             }
-            else if (this._selectedVisualJudgement.Value == Judgement.NA)
+            else if (this._selectedVisualJudgement.Value == Judgement.NotApplicable)
             {
                 this._sample.VisualJudgement = VisualJudgement.NotApplicable;
             }

@@ -48,9 +48,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             this._autoAverageTimes = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
                 PropertyCode.AutoAverageTimes);
             this._measuredDataStatus = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.MeasurementDataStatus);
+                PropertyCode.MeasuredDataStatus);
             this._calibrateStandard = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
-                PropertyCode.CalibratedStandard);
+                PropertyCode.GlossCalibrationPlateID);
             this._calibratedDate = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
                 PropertyCode.CalibratedDate);
         }

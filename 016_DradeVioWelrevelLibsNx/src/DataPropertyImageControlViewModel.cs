@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             _sampleImageWidth36dG = 320;
             // Only the 240×240 case is told apart here; any other stored size, including 480×480,
             // takes the 320×320 centre, matching the shrink SetPropertyItem applies to that size.
-            sample.Data.Properties.TryGetValue(PropertyCode.IMAGE, out IProperty image);
+            sample.Data.Properties.TryGetValue(PropertyCode.SampleImage, out IProperty image);
             if (new Bitmap((image as SampleImage).Value).Size == new System.Drawing.Size(240, 240)) {
                 // A 240×240 image is shown unscaled in a 240-wide canvas, so its centre is 240 / 2
                 // = 120.
@@ -142,7 +142,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
 
 
-            if (sample.Data.Properties.TryGetValue(PropertyCode.IMAGE, out IProperty image)) {
+            if (sample.Data.Properties.TryGetValue(PropertyCode.SampleImage, out IProperty image)) {
                 var imageProperty = image as SampleImage;
                 Bitmap resizedImage = new Bitmap(imageProperty.Value);
                 int pixelSize = imageProperty.CenterCirclePixelSize;

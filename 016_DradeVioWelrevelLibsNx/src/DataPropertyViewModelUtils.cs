@@ -133,7 +133,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             // Date properties are shown with their offset string; the key and the runtime type
             // must both match, else the generic DispString is used.
-            if (key == PropertyCode.MeasuredDate &&
+            if (key == PropertyCode.MeasurementDate &&
                 property as MeasuredDate is MeasuredDate measureDate)
             {
                 return measureDate.DispStringWithDateOffset;

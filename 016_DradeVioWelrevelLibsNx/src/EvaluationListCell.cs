@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// A text-only cell that always shows NoJudgement and no colour assessment.
         /// </summary>
         public EvaluationListCell(object dispString)
-            : this(dispString, Judgement.NoJudgement)
+            : this(dispString, Judgement.NotApplicable)
         {
         }
     }

@@ -27,10 +27,10 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// so changing it affects all open screens.
         /// </summary>
         static ObservableCollection<WelrevelComboBoxItem<Judgement>> _visualJudgemenItems = new ObservableCollection<WelrevelComboBoxItem<Judgement>>() {
-                new WelrevelComboBoxItem<Judgement>(Judgement.NoJudgement  , Judgement.NoJudgement  .DispString()),
-                new WelrevelComboBoxItem<Judgement>(Judgement.Pass         , Judgement.Pass         .DispString()),
-                new WelrevelComboBoxItem<Judgement>(Judgement.Fail         , Judgement.Fail         .DispString()),
-                new WelrevelComboBoxItem<Judgement>(Judgement.Caution      , Judgement.Caution      .DispString()),
+                new WelrevelComboBoxItem<Judgement>(Judgement.NotApplicable  , Judgement.NotApplicable  .DispString()),
+                new WelrevelComboBoxItem<Judgement>(Judgement.OK         , Judgement.OK         .DispString()),
+                new WelrevelComboBoxItem<Judgement>(Judgement.NG         , Judgement.NG         .DispString()),
+                new WelrevelComboBoxItem<Judgement>(Judgement.Warning      , Judgement.Warning      .DispString()),
             };
 
         public ObservableCollection<WelrevelComboBoxItem<Judgement>> VisualJudgements { get; private set; }
@@ -39,7 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// Pseudo colour item computed for the 2-degree observer under D65. Every target and sample
         /// colour on this screen uses it.
         /// </summary>
-        static IListItem _pseudoColorListItem = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Observer2, IlluminantEnum.D65);
+        static IListItem _pseudoColorListItem = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Deg2, IlluminantEnum.D65);
 
         JudgementSettings _judgementSettings;
 
@@ -297,7 +297,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // first.
                 if (DisplayNode.NodeType == DataTreeNodeTypeID.TargetEvaluationNodeID)
                 {
-                    TotalJudgement = Judgement.NoJudgement;
+                    TotalJudgement = Judgement.NotApplicable;
                 }
                 else
                 {
@@ -307,7 +307,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             else
             {
-                TotalJudgement = Judgement.NoJudgement;
+                TotalJudgement = Judgement.NotApplicable;
             }
 
             // The sender is null, not this view model.
@@ -452,7 +452,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     SetPseudoColor(tResult, null);
                     SetName(node.Name, String.Empty);
                     SetTargetType(node is MasterTargetEvaluationNode, node is WorkingTargetEvaluationNode);
-                    VisualJudgement = Judgement.NoJudgement;
+                    VisualJudgement = Judgement.NotApplicable;
                     IsSample = false;
                 }
                 else
@@ -460,7 +460,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     SetPseudoColor(null, null);
                     SetName(String.Empty, String.Empty);
                     SetTargetType(false, false);
-                    VisualJudgement = Judgement.NoJudgement;
+                    VisualJudgement = Judgement.NotApplicable;
                     IsSample = false;
                 }
             }
@@ -469,7 +469,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 SetPseudoColor(null, null);
                 SetName(String.Empty, String.Empty);
                 SetTargetType(false, false);
-                VisualJudgement = Judgement.NoJudgement;
+                VisualJudgement = Judgement.NotApplicable;
                 IsSample = false;
             }
         }

@@ -274,28 +274,28 @@ namespace DradeVio.Welrevel.Libs.Nx
 			{
 				switch (geo.Value)
 				{
-					case GeometryEnum.Geo_m5as_DP:
-					case GeometryEnum.Geo_m5as_Left:
+					case GeometryEnum.Geo_45_m15as_DP:
+					case GeometryEnum.Geo_45_m15as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11274));
 						break;
-					case GeometryEnum.Geo_15as_DP:
-					case GeometryEnum.Geo_15as_Left:
+					case GeometryEnum.Geo_45_15as_DP:
+					case GeometryEnum.Geo_45_15as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11346));
 						break;
-					case GeometryEnum.Geo_25as_DP:
-					case GeometryEnum.Geo_25as_Left:
+					case GeometryEnum.Geo_45_25as_DP:
+					case GeometryEnum.Geo_45_25as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11416));
 						break;
-					case GeometryEnum.Geo_45as_DP:
-					case GeometryEnum.Geo_45as_Left:
+					case GeometryEnum.Geo_45_45as_DP:
+					case GeometryEnum.Geo_45_45as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11486));
 						break;
-					case GeometryEnum.Geo_75as_DP:
-					case GeometryEnum.Geo_75as_Left:
+					case GeometryEnum.Geo_45_75as_DP:
+					case GeometryEnum.Geo_45_75as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11556));
 						break;
-					case GeometryEnum.Geo_110as_DP:
-					case GeometryEnum.Geo_110as_Left:
+					case GeometryEnum.Geo_45_110as_DP:
+					case GeometryEnum.Geo_45_110as_Left:
 						name = TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(11626));
 						break;
 					case GeometryEnum.Geo_45_m15as_Right:

@@ -80,14 +80,14 @@ namespace DradeVio.Welrevel.Libs.Nx
             // The rule is read only for signal colour items, so other items may be given any rule.
             if (_listItem is SignalColorListItem)
             {
-                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.OKWithinControlNA, _rule.DisplayText_WithinRange));
+                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.NotApplicable, _rule.DisplayText_WithinRange));
                 SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.NG, _rule.DisplayText_OutofRange));
             }
             else
             {
-                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.OKWithinControlNA, JudgementEnumExtension.DispString(Judgement.OKWithinControlNA)));
+                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.NotApplicable, JudgementEnumExtension.DispString(Judgement.NotApplicable)));
                 SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.NG, JudgementEnumExtension.DispString(Judgement.NG)));
-                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.OutofSpecificationNA, JudgementEnumExtension.DispString(Judgement.OutofSpecificationNA)));
+                SelectListComboBoxItems.Add(new WelrevelComboBoxItem<Judgement>(Judgement.NotApplicable, JudgementEnumExtension.DispString(Judgement.NotApplicable)));
             }
         }
 

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Nx
     {
         public int Id => 0;
 
-        public ListItemScope Scope => ListItemScope.NoEvaluation;
+        public ListItemScope Scope => ListItemScope.Data;
 
         public bool IsJudgeable => false;
 

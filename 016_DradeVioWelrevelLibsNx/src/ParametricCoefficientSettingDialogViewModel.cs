@@ -432,7 +432,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     "パラメトリック係数",
                     WelrevelStandardButton.Yes | WelrevelStandardButton.No,
                     WelrevelStandardButton.No,
-                    MessageWindowRequest.MessageLevel.Question),
+                    MessageWindowRequest.MessageLevel.Medium),
 
                 request =>
                 {

@@ -898,7 +898,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Gets the selected data tag list.
             SelectedDataTag = new List<DataTag>();
 
-            DataNameVM = new StringSearchEvaluationItemViewModel(new PropertyListItem(ListItemCode.PROP_DataName, ListItemScope.DataSearch, "DS_ListItem_DataName_Name", "DE_Target_DataName_Desc", ""));
+            DataNameVM = new StringSearchEvaluationItemViewModel(new PropertyListItem(ListItemCode.PROP_DataName, ListItemScope.Data, "DS_ListItem_DataName_Name", "DE_Target_DataName_Desc", ""));
 
             DataTreeDisplayMode = new ObservableCollection<WelrevelComboBoxItem<SearchRangeItem>>();
 
@@ -1802,15 +1802,15 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             if (this.IsOKEnable)
             {
-                retValue.Judgement.Add(Judgement.PASS);
+                retValue.Judgement.Add(Judgement.OK);
             }
             if (this.IsNGEnable)
             {
-                retValue.Judgement.Add(Judgement.REJECTED);
+                retValue.Judgement.Add(Judgement.NG);
             }
             if (this.IsWarningEnable)
             {
-                retValue.Judgement.Add(Judgement.WARNING);
+                retValue.Judgement.Add(Judgement.Warning);
             }
         }
 
@@ -1869,88 +1869,88 @@ namespace DradeVio.Welrevel.Libs.Nx
             if (this.IsSAVEnable)
             {
                 //SAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.XSmallView);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.SAV_1_3mm);
                 // Each area checkbox adds a group of related enum values. RestoreSetting checks
                 // only one representative member of each group, so that member must stay in the
                 // group.
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.SmallStandard);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.XSmallStandard);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.Small);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.SAV_3mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.SAV_3_5mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.SAV_4mm);
             }
             if (this.IsUSAVEnable)
             {
                 //USAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.USmall);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.USmallStandard);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.USAV);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.USAV_1_3mm);
             }
             if (this.IsXUSAVEnable)
             {
                 //XUSAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.XUSmallStandard);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.XUSAV_075_1mm);
             }
             if (this.IsMAVEnable)
             {
                 //MAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.Medium);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MediumStandard);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MediumView);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.XmediumStandard);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MAV_8mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MAV_10mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MAV_10_7mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.MAV_10_8mm);
             }
             if (this.IsLMAVEnable)
             {
                 //LMAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.LMedium);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.LMAV_16mm);
             }
             if (this.IsLAVEnable)
             {
                 //LAV setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.Large);
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.LargeStandard);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.LAV_30mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.LAV_254mm);
             }
             if (this.Is17mmForOpacityEnable)
             {
                 //17mm for Opacity setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf17mmForOpacity);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._17mm);
             }
             if (this.Is20mmForHazeEnable)
             {
                 //20mm for Haze setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf20mmForHaze);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._20mm);
             }
             if (this.Is50mmEnable)
             {
                 //50mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf50mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._50mm);
             }
             if (this.Is7mmEnable)
             {
                 //7mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf7mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._7mm);
             }
             if (this.Is8mmEnable)
             {
                 //8mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf8mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._8mm);
             }
             if (this.Is6mmEnable)
             {
                 //6mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf6mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._6mm);
             }
             if (this.Is12mmEnable)
             {
                 //12mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.DiaOf12mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum._12mm);
             }
             if (this.IsAbout17mmEnable)
             {
                 //About17mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.AboutDiaOf17mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.About_17mm);
             }
             if (this.IsAbout20mmEnable)
             {
                 //About20mm setting
-                retValue.MeasurementAreas.Add(MeasurementAreaEnum.AboutDiaOf20mm);
+                retValue.MeasurementAreas.Add(MeasurementAreaEnum.About_20mm);
             }
         }
 
@@ -1965,24 +1965,24 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // Each UV checkbox stands for several stored conditions. On restore the box is
                 // checked from its first member: Full, UvCut or FilterOne.
                 retValue.UvConditions.Add(UvConditionEnum.Full);
-                retValue.UvConditions.Add(UvConditionEnum.FullLastMeasurement);
-                retValue.UvConditions.Add(UvConditionEnum.FullImport);
+                retValue.UvConditions.Add(UvConditionEnum.FullN);
+                retValue.UvConditions.Add(UvConditionEnum.FullL);
             }
             if (this.IsUVCutEnable)
             {
-                retValue.UvConditions.Add(UvConditionEnum.UvCut);
-                retValue.UvConditions.Add(UvConditionEnum.Auto1);
-                retValue.UvConditions.Add(UvConditionEnum.Auto2);
-                retValue.UvConditions.Add(UvConditionEnum.AutoLastMeasurement);
-                retValue.UvConditions.Add(UvConditionEnum.AutoImport);
+                retValue.UvConditions.Add(UvConditionEnum.Cut);
+                retValue.UvConditions.Add(UvConditionEnum.Cut400);
+                retValue.UvConditions.Add(UvConditionEnum.Cut420);
+                retValue.UvConditions.Add(UvConditionEnum.Cut400Low);
+                retValue.UvConditions.Add(UvConditionEnum.Cut420Low);
             }
             if (this.IsUVControlEnable)
             {
-                retValue.UvConditions.Add(UvConditionEnum.FilterOne);
-                retValue.UvConditions.Add(UvConditionEnum.FilterLastMeasurement);
-                retValue.UvConditions.Add(UvConditionEnum.FilterTwo);
-                retValue.UvConditions.Add(UvConditionEnum.FilterImport);
-                retValue.UvConditions.Add(UvConditionEnum.FilterThree);
+                retValue.UvConditions.Add(UvConditionEnum.Adjust);
+                retValue.UvConditions.Add(UvConditionEnum.Adjust);
+                retValue.UvConditions.Add(UvConditionEnum.Adjust);
+                retValue.UvConditions.Add(UvConditionEnum.Adjust);
+                retValue.UvConditions.Add(UvConditionEnum.Adjust);
             }
         }
 
@@ -1996,30 +1996,30 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 // Each direction checkbox adds all six geometry values in its family. On restore
                 // the box is checked from the 0 member of the family.
-                retValue.Directions.Add(GeometryEnum.Direct0);
-                retValue.Directions.Add(GeometryEnum.Direct90);
-                retValue.Directions.Add(GeometryEnum.Direct180);
-                retValue.Directions.Add(GeometryEnum.Direct270);
-                retValue.Directions.Add(GeometryEnum.DirectNone);
-                retValue.Directions.Add(GeometryEnum.DirectUnknown);
+                retValue.Directions.Add(GeometryEnum.Geo_45_m15as_Left);
+                retValue.Directions.Add(GeometryEnum.Geo_45_15as_Left);
+                retValue.Directions.Add(GeometryEnum.Geo_45_25as_Left);
+                retValue.Directions.Add(GeometryEnum.Geo_45_45as_Left);
+                retValue.Directions.Add(GeometryEnum.Geo_45_75as_Left);
+                retValue.Directions.Add(GeometryEnum.Geo_45_110as_Left);
             }
             if (this.IsRightDirEnable)
             {
-                retValue.Directions.Add(GeometryEnum.ReverseDirect0);
-                retValue.Directions.Add(GeometryEnum.ReverseDirect90);
-                retValue.Directions.Add(GeometryEnum.ReverseDirect180);
-                retValue.Directions.Add(GeometryEnum.ReverseDirect270);
-                retValue.Directions.Add(GeometryEnum.ReverseDirectNone);
-                retValue.Directions.Add(GeometryEnum.ReverseDirectUnknown);
+                retValue.Directions.Add(GeometryEnum.Geo_45_m15as_Right);
+                retValue.Directions.Add(GeometryEnum.Geo_45_15as_Right);
+                retValue.Directions.Add(GeometryEnum.Geo_45_25as_Right);
+                retValue.Directions.Add(GeometryEnum.Geo_45_45as_Right);
+                retValue.Directions.Add(GeometryEnum.Geo_45_75as_Right);
+                retValue.Directions.Add(GeometryEnum.Geo_45_110as_Right);
             }
             if (this.IsDPDirEnable)
             {
-                retValue.Directions.Add(GeometryEnum.Vertical0);
-                retValue.Directions.Add(GeometryEnum.Vertical90);
-                retValue.Directions.Add(GeometryEnum.Vertical180);
-                retValue.Directions.Add(GeometryEnum.Vertical270);
-                retValue.Directions.Add(GeometryEnum.VerticalNone);
-                retValue.Directions.Add(GeometryEnum.VerticalUnknown);
+                retValue.Directions.Add(GeometryEnum.Geo_45_m15as_DP);
+                retValue.Directions.Add(GeometryEnum.Geo_45_15as_DP);
+                retValue.Directions.Add(GeometryEnum.Geo_45_25as_DP);
+                retValue.Directions.Add(GeometryEnum.Geo_45_45as_DP);
+                retValue.Directions.Add(GeometryEnum.Geo_45_75as_DP);
+                retValue.Directions.Add(GeometryEnum.Geo_45_110as_DP);
             }
         }
 
@@ -2727,9 +2727,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             this.DataNameVM = new StringSearchEvaluationItemViewModel(setting.DataNameItem);
 
             // Restore judgement
-            this.IsOKEnable = setting.Judgement.Any(i => i == Judgement.PASS);
-            this.IsWarningEnable = setting.Judgement.Any(i => i == Judgement.WARNING);
-            this.IsNGEnable = setting.Judgement.Any(i => i == Judgement.REJECTED);
+            this.IsOKEnable = setting.Judgement.Any(i => i == Judgement.OK);
+            this.IsWarningEnable = setting.Judgement.Any(i => i == Judgement.Warning);
+            this.IsNGEnable = setting.Judgement.Any(i => i == Judgement.NG);
 
             // Restore specular component.
             this.IsSCIEnable =  setting.SpecularComponents.Any(i => i == SpecularComponentEnum.SpecularComponentIncluded);
@@ -2742,32 +2742,32 @@ namespace DradeVio.Welrevel.Libs.Nx
             this.IsOpacityEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.WhiteAndBlackBackingOpacity);
             this.IsHazeEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.Haze);
             // Restore measurement area flags are: SAV (small), USAV (ultra small), MAV (medium), LMAV (large medium), LAV (large), XUSAV (extra ultra small)
-            IsSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.Small);
-            IsUSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.USmall);
-            IsXUSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.XUSmallStandard);
-            IsMAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.Medium);
-            IsLMAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.LMedium);
-            IsLAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.Large);
+            IsSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.SAV_4mm);
+            IsUSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.USAV);
+            IsXUSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.XUSAV_075_1mm);
+            IsMAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.MAV_8mm);
+            IsLMAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.LMAV_16mm);
+            IsLAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.LAV_30mm);
             // Restore measurement area flags are: 17mm (opacity), 20mm (haze), 50mm, 8mm, 7mm (FOV), 6mm (FOV), 12mm (FOV), approx. 17mm (diameter), approx. 20mm (diameter)                            
-            Is17mmForOpacityEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf17mmForOpacity);
-            Is20mmForHazeEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf20mmForHaze);
-            Is50mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf50mm);
-            Is8mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf8mm);
-            Is7mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf7mm);
-            Is6mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf6mm);
-            Is12mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf12mm);
-            IsAbout17mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.AboutDiaOf17mm);
-            IsAbout20mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.AboutDiaOf20mm);
+            Is17mmForOpacityEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._17mm);
+            Is20mmForHazeEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._20mm);
+            Is50mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._50mm);
+            Is8mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._8mm);
+            Is7mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._7mm);
+            Is6mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._6mm);
+            Is12mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum._12mm);
+            IsAbout17mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.About_17mm);
+            IsAbout20mmEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.About_20mm);
 
             // Restore UV Condition
             IsUVFullEnable = setting.UvConditions.Contains(UvConditionEnum.Full);
-            IsUVCutEnable = setting.UvConditions.Contains(UvConditionEnum.UvCut);
-            IsUVControlEnable = setting.UvConditions.Contains(UvConditionEnum.FilterOne);
+            IsUVCutEnable = setting.UvConditions.Contains(UvConditionEnum.Cut);
+            IsUVControlEnable = setting.UvConditions.Contains(UvConditionEnum.Adjust);
 
             // Restore direction
-            IsDPDirEnable = setting.Directions.Contains(GeometryEnum.Vertical0);
-            IsLeftDirEnable = setting.Directions.Contains(GeometryEnum.Direct0);
-            IsRightDirEnable = setting.Directions.Contains(GeometryEnum.ReverseDirect0);
+            IsDPDirEnable = setting.Directions.Contains(GeometryEnum.Geo_45_m15as_DP);
+            IsLeftDirEnable = setting.Directions.Contains(GeometryEnum.Geo_45_m15as_Left);
+            IsRightDirEnable = setting.Directions.Contains(GeometryEnum.Geo_45_m15as_Right);
 
             //Restore evaluation items
             foreach (var item in setting.EvaluationItems)
@@ -3000,11 +3000,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                         return false;
                     }
                 case "IsOKEnable":
-                    return this.IsOKEnable != this._previousData.Judgement.Contains(Judgement.PASS);
+                    return this.IsOKEnable != this._previousData.Judgement.Contains(Judgement.OK);
                 case "IsWarningEnable":
-                    return this.IsWarningEnable != this._previousData.Judgement.Contains(Judgement.WARNING);
+                    return this.IsWarningEnable != this._previousData.Judgement.Contains(Judgement.Warning);
                 case "IsNGEnable":
-                    return this.IsNGEnable != this._previousData.Judgement.Contains(Judgement.REJECTED);
+                    return this.IsNGEnable != this._previousData.Judgement.Contains(Judgement.NG);
                 case "IsSCIEnable":
                     return this.IsSCIEnable != this._previousData.SpecularComponents.Contains(SpecularComponentEnum.SpecularComponentIncluded);
                 case "IsSCEEnable":
@@ -3020,50 +3020,50 @@ namespace DradeVio.Welrevel.Libs.Nx
                 case "IsGlossEnable":
                     return this.IsGlossEnable != this._previousData.MeasurementModes.Contains(MeasurementMode.COLOR_AND_GLOSS);
                 case "Is17mmForOpacityEnable":
-                    return this.Is17mmForOpacityEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf17mmForOpacity);
+                    return this.Is17mmForOpacityEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._17mm);
                 case "Is20mmForHazeEnable":
-                    return this.Is20mmForHazeEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf20mmForHaze);
+                    return this.Is20mmForHazeEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._20mm);
                 case "IsLAVEnable":
                     // Some flags are compared against a different member of their group than
                     // RestoreSetting uses; the two sides agree only while the whole group is
                     // stored together.
-                    return this.IsLAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.LargeStandard);
+                    return this.IsLAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.LAV_254mm);
                 case "IsLMAVEnable":
-                    return this.IsLMAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.LMedium);
+                    return this.IsLMAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.LMAV_16mm);
                 case "IsMAVEnable":
-                    return this.IsMAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.Medium);
+                    return this.IsMAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.MAV_8mm);
                 case "IsSAVEnable":
-                    return this.IsSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.Small);
+                    return this.IsSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.SAV_4mm);
                 case "IsUSAVEnable":
-                    return this.IsUSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.USmall);
+                    return this.IsUSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.USAV);
                 case "IsXUSAVEnable":
-                    return this.IsXUSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.XUSmallStandard);
+                    return this.IsXUSAVEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.XUSAV_075_1mm);
                 case "Is50mmEnable":
-                    return this.Is50mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf50mm);
+                    return this.Is50mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._50mm);
                 case "Is8mmEnable":
-                    return this.Is8mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf8mm);
+                    return this.Is8mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._8mm);
                 case "Is7mmEnable":
-                    return this.Is7mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf7mm);
+                    return this.Is7mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._7mm);
                 case "Is6mmEnable":
-                    return this.Is6mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf6mm);
+                    return this.Is6mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._6mm);
                 case "Is12mmEnable":
-                    return this.Is12mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.DiaOf12mm);
+                    return this.Is12mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum._12mm);
                 case "IsAbout17mmEnable":
-                    return this.IsAbout17mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.AboutDiaOf17mm);
+                    return this.IsAbout17mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.About_17mm);
                 case "IsAbout20mmEnable":
-                    return this.IsAbout20mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.AboutDiaOf20mm);
+                    return this.IsAbout20mmEnable != this._previousData.MeasurementAreas.Contains(MeasurementAreaEnum.About_20mm);
                 case "IsUVFullEnable":
                     return this.IsUVFullEnable != this._previousData.UvConditions.Contains(UvConditionEnum.Full);
                 case "IsUVCutEnable":
-                    return this.IsUVCutEnable != this._previousData.UvConditions.Contains(UvConditionEnum.UvCut);
+                    return this.IsUVCutEnable != this._previousData.UvConditions.Contains(UvConditionEnum.Cut);
                 case "IsUVControlEnable":
-                    return this.IsUVControlEnable != this._previousData.UvConditions.Contains(UvConditionEnum.FilterOne);
+                    return this.IsUVControlEnable != this._previousData.UvConditions.Contains(UvConditionEnum.Adjust);
                 case "IsDPDirEnable":
-                    return this.IsDPDirEnable != this._previousData.Directions.Contains(GeometryEnum.Vertical90);
+                    return this.IsDPDirEnable != this._previousData.Directions.Contains(GeometryEnum.Geo_45_15as_DP);
                 case "IsLeftDirEnable":
-                    return this.IsLeftDirEnable != this._previousData.Directions.Contains(GeometryEnum.Direct90);
+                    return this.IsLeftDirEnable != this._previousData.Directions.Contains(GeometryEnum.Geo_45_15as_Left);
                 case "IsRightDirEnable":
-                    return this.IsRightDirEnable != this._previousData.Directions.Contains(GeometryEnum.ReverseDirect90);
+                    return this.IsRightDirEnable != this._previousData.Directions.Contains(GeometryEnum.Geo_45_15as_Right);
                 case "SelectedDataTag":
                     // Tag and item comparisons depend on order, so the same entries in a different
                     // order count as modified.
@@ -3211,7 +3211,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         public bool OpenConfirmDialog(string title, string message = "")
         {
             var confirmButtonResult = WelrevelStandardButton.None;
-            this.MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(message, title, WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Critical),
+            this.MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(message, title, WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High),
                 request =>
                 {
                     // The result is reset on each callback, and only an explicit Yes counts as

@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 			SignalColorFileInfo fileInfo = null;
 			// The user illuminant GUID is stored only for a user-defined illuminant; every other
 			// illuminant passes null.
-			if (_viewModel.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserDefined)
+			if (_viewModel.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
 			{
 				fileInfo = new SignalColorFileInfo(_viewModel.SignalColorParameterCollection, _viewModel.Name, 
 					_viewModel.SelectedObserverItem.Value.Value, _viewModel.SelectedIlluminantItem.Value.Value, 
@@ -69,7 +69,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 			{
 				title = TheGlobalization.Default.T(Properties.Resources.ERR_TITLE_WELREVEL_NOT_EXEC_SOMETHING);
 			}
-			this.MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, title, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.Error));
+			this.MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, title, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
 		}
 	}
 }

@@ -87,7 +87,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 				numOfLED = ReadNumOfParameter(sr);
 				collection = ReadSignalColorParameter(sr, numOfLED);
 			}
-			return new SignalColorFileInfo(collection, name, ObserverEnum.NA, IlluminantEnum.NA, numOfLED, null);
+			return new SignalColorFileInfo(collection, name, ObserverEnum.Unknown, IlluminantEnum.NONE, numOfLED, null);
 		}
 
 		private int ReadNumOfParameter(StreamReader sr)

@@ -495,7 +495,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                         excludedListItems.Add(item);
                         continue;
                     }
-                    else if (illumItem == IlluminantEnum.UserIlluminant1 && CanUseUserIlluminants(calcColorListItem) == false)
+                    else if (illumItem == IlluminantEnum.USER && CanUseUserIlluminants(calcColorListItem) == false)
                     {
                         excludedListItems.Add(item);
                         continue;
@@ -634,8 +634,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             IlluminantPrimary = info.Illuminant1.DispString();
             // The secondary observer is also shown as unknown when Illuminant2 is None, because
             // the observer alone has no meaning without an illuminant.
-            ObserverSecondary = (info.Illuminant2 == IlluminantEnum.None) ? dispUnkown : info.Observer2.DispString();
-            IlluminantSecondary = (info.Illuminant2 == IlluminantEnum.None) ? dispUnkown : info.Illuminant2.DispString();
+            ObserverSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Observer2.DispString();
+            IlluminantSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Illuminant2.DispString();
             ColorSpace = (info.ColorSpace == ColorSpaceEnum.Unknown) ? dispUnkown : info.ColorSpace.ConvertToColorSpace().DispString;
             ColorDifference = (info.Equation == SensorColorDifferenceEnum.Unknown) ? dispUnkown : info.Equation.DispString();
             

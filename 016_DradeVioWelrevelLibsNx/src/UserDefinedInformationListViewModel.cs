@@ -447,7 +447,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     title,
                     WelrevelStandardButton.OK | WelrevelStandardButton.Cancel,
                     WelrevelStandardButton.OK,
-                    MessageWindowRequest.MessageLevel.Warning
+                    MessageWindowRequest.MessageLevel.High
                 ),
                 request =>
                 {
@@ -478,7 +478,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     title,
                     WelrevelStandardButton.Yes,
                     WelrevelStandardButton.Yes,
-                    MessageWindowRequest.MessageLevel.Error),
+                    MessageWindowRequest.MessageLevel.High),
                 request =>
                 {
                 }

@@ -528,7 +528,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             var confirmButtonResult = new WelrevelStandardButton();
             MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(message,
                 title, WelrevelStandardButton.Yes | WelrevelStandardButton.No,
-                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Info), request =>
+                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Low), request =>
                 {
                     confirmButtonResult = new WelrevelStandardButton();
                     if (WelrevelStandardButton.Yes == request.ButtonResult)

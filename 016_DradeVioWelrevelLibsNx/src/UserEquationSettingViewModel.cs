@@ -629,9 +629,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                     MessageWindowRequest.Error(
                         "MessageBoxMessage_Error_ExceedAddedEquations",
                         "DialogTitle_Error",
-                        WelrevelStandardButton.Ok,
-                        WelrevelStandardButton.Ok,
-                        MessageWindowRequest.MessageLevel.Error));
+                        WelrevelStandardButton.OK,
+                        WelrevelStandardButton.OK,
+                        MessageWindowRequest.MessageLevel.High));
                 return;
             }
             SelectInputAction();
@@ -909,9 +909,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                         MessageWindowRequest.Error(
                             "MessageBoxMessage_Error_ExceedAddedEquations",
                             "DialogTitle_Error",
-                            WelrevelStandardButton.Ok,
-                            WelrevelStandardButton.Ok,
-                            MessageWindowRequest.MessageLevel.Error));
+                            WelrevelStandardButton.OK,
+                            WelrevelStandardButton.OK,
+                            MessageWindowRequest.MessageLevel.High));
                 }
             }
         }
@@ -982,9 +982,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                 MessageWindowRequest.Error(
                     Model.ErrorMessage(e, false),
                     "DialogTitle_Error",
-                    WelrevelStandardButton.Ok,
-                    WelrevelStandardButton.Ok,
-                    MessageWindowRequest.MessageLevel.Error));
+                    WelrevelStandardButton.OK,
+                    WelrevelStandardButton.OK,
+                    MessageWindowRequest.MessageLevel.High));
             }
         }
         private void WriteDataToOutputFile(string filepath, string data)
@@ -1011,7 +1011,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                         title,
                         WelrevelStandardButton.YesNo,
                         WelrevelStandardButton.No,
-                        MessageWindowRequest.MessageLevel.Information),
+                        MessageWindowRequest.MessageLevel.Low),
                     request =>
                     {
                         // Reset before checking so that any button other than Yes, including

@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     Evaluation evaluation = dc.GetEvaluation(candidateMasterTarget.DataID);
                     // The colour swatch always uses CIE 1964 10° with illuminant A, regardless of
                     // the current display conditions.
-                    var colorItem = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.CIE1964_10, IlluminantEnum.A);
+                    var colorItem = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Deg10, IlluminantEnum.A);
                     // The result may be null when it is not a PseudoColorEvaluationResult, and
                     // MasterTargetItem handles that case.
                     var pseudoColor = evaluation.GetOrCalculateResult(0, colorItem) as PseudoColorEvaluationResult;

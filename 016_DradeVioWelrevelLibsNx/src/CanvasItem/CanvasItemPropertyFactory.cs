@@ -132,7 +132,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         // edit overwrites any earlier style and weight.
                         HtFontStyle hs = default;
                         HtFontweight ht = default;
-                        HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref hs, ref ht);
+                        HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out hs, out ht);
                         dataList.DataListFont.Style = hs;
                         dataList.DataListFont.Weight = ht;
                         // Size is kept in points in both places; only the numeric type differs.

@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 SetProperty(ref _selectedIlluminantItem, value);
                 // Kept in step with the selection on every set, so the user-illuminant picker is
                 // enabled only while the User light source is chosen.
-                IsUserIlluminantEnabled = _selectedIlluminantItem == IlluminantEnum.User;
+                IsUserIlluminantEnabled = _selectedIlluminantItem == IlluminantEnum.USER;
             }
         }
 
@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // NotCompliant is never offered as a choice.
             return Enum.GetValues(typeof(ObserverEnum))
                 .Cast<ObserverEnum>()
-                .Where(x => x != ObserverEnum.NotCompliant);
+                .Where(x => x != ObserverEnum.Unknown);
         }
 
         /// <summary>
@@ -105,8 +105,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // reports existing user light sources.
             return Enum.GetValues(typeof(IlluminantEnum))
                 .Cast<IlluminantEnum>()
-                .Where(x => x != IlluminantEnum.NotCompliant)
-                .Where(x => hasUserIlluminant || x != IlluminantEnum.User);
+                .Where(x => x != IlluminantEnum.NONE)
+                .Where(x => hasUserIlluminant || x != IlluminantEnum.USER);
         }
         public void SetObservationCondition(ObservationConditionItem observationCondition)
         {

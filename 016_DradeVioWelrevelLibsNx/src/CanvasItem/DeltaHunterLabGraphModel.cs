@@ -190,7 +190,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private ColorListItem CreateListItemCode(ListItemCode color,
                 ObservationConditionItem observationConditionItem, string dispstr)
             {
-                return new ColorListItem((int) color, observationConditionItem, true, ListItemScope.UserScope, dispstr,
+                return new ColorListItem((int) color, observationConditionItem, true, ListItemScope.Data, dispstr,
                     string.Empty, 2, null);
             }
 
@@ -200,7 +200,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private ColorListItem CreateListItemCode(ListItemCode color,
                 ObservationConditionItem observationConditionItem)
             {
-                return new ColorListItem((int) color, observationConditionItem, true, ListItemScope.UserScope,
+                return new ColorListItem((int) color, observationConditionItem, true, ListItemScope.Data,
                     string.Empty, string.Empty, 2, null);
             }
         }
@@ -1011,10 +1011,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 var item = ObservationConditionItem.FromDTO(source.ObservationConditionList[i]);
                 // An illuminant of None marks an unused slot. It is replaced by D65 so that the
                 // slot still has a valid illuminant when list items are created later.
-                var isObservation = item.Illuminant != IlluminantEnum.IlluminantNone;
+                var isObservation = item.Illuminant != IlluminantEnum.NONE;
                 if (!isObservation)
                 {
-                    item.Illuminant = IlluminantEnum.IlluminantD65;
+                    item.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList[i].ObservationConditionItem = item;
                 observationConditionList[i].IsObservationCondition = isObservation;
@@ -1169,10 +1169,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             foreach (var dtoObservationConditionItem in source.ObservationConditionList)
             {
                 var item = ObservationConditionItem.FromDTO(dtoObservationConditionItem);
-                var isObservation = item.Illuminant != IlluminantEnum.IlluminantNone;
+                var isObservation = item.Illuminant != IlluminantEnum.NONE;
                 if (!isObservation)
                 {
-                    item.Illuminant = IlluminantEnum.IlluminantD65;
+                    item.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList.Add(new MultiObservationConditionItem()
                 {

@@ -616,7 +616,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 HtFontweight fontWeight = default(HtFontweight);
                 // Both out values start at their defaults so the conversion fills them before they
                 // are copied onto the label.
-                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                 graph.LAxisTitleY.Label.Font.Style = fontStyle;
                 graph.LAxisTitleY.Label.Font.Weight = fontWeight;
                 graph.LAxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -625,7 +625,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // This property is built first and added on its own line, because its editor needs
             // object-initializer bounds before it is registered. The value written back to the
             // model is the edit value converted to double.
-            LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = minValue,
                 MaxValue = maxValue,
@@ -635,7 +635,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             AddProperty(LAxisScaleYMinManualValue);
             AddProperty(LAxisScaleYMaxAuto = new ApplicableProperty<bool>(graph.LAxisY.Max.Auto, b => { graph.LAxisY.Max.Auto = b; }));
-            LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = minValue,
                 MaxValue = maxValue,
@@ -648,7 +648,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // bound is the decimal 0.0001, built from scale 4, and its upper bound is the span
             // between the manual max and min read here. For example, a min of -5 and a max of 5
             // allow a spacing from 0.0001 up to 10.
-            LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = new decimal(1, 0, 0, false, 4),
                 MaxValue = Convert.ToDecimal(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)),
@@ -661,7 +661,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Decimal places are stored as an int, so the spin value is converted with
             // Convert.ToInt32 when applied.
             AddProperty(LAxisYDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(
-                new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+                new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
                 {
                     MinValue = 0,
                     MaxValue = decimalPlace,
@@ -692,7 +692,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 graph.AxisTitleX.Label.Font.Font = f.FontFamily.Name;
                 HtFontStyle fontStyle = default(HtFontStyle);
                 HtFontweight fontWeight = default(HtFontweight);
-                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                 graph.AxisTitleX.Label.Font.Style = fontStyle;
                 graph.AxisTitleX.Label.Font.Weight = fontWeight;
                 graph.AxisTitleX.Label.Font.SizeInPoints = f.FontSize;
@@ -706,14 +706,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 graph.AxisTitleY.Label.Font.Font = f.FontFamily.Name;
                 HtFontStyle fontStyle = default(HtFontStyle);
                 HtFontweight fontWeight = default(HtFontweight);
-                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                 graph.AxisTitleY.Label.Font.Style = fontStyle;
                 graph.AxisTitleY.Label.Font.Weight = fontWeight;
                 graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
             }));
 
             AddProperty(CenterPositionAuto = new ApplicableProperty<bool>(graph.CenterPointData.Auto, b => { graph.CenterPointData.Auto = b; }));
-            CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = minValue,
                 MaxValue = maxValue,
@@ -722,7 +722,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }, d => { graph.CenterPointData.ManualValue.CenterX = Convert.ToDouble(d.EditValue); });
 
             AddProperty(CenterPositionXManualValue);
-            CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = minValue,
                 MaxValue = maxValue,
@@ -732,7 +732,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             AddProperty(CenterPositionYManualValue);
             AddProperty(AxisWidthMaxAuto = new ApplicableProperty<bool>(graph.MaxWidthData.Auto, b => { graph.MaxWidthData.Auto = b; }));
-            AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = minValueCenterPositionWidth,
                 MaxValue = maxValueCenterPositionWidth,
@@ -746,7 +746,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // twice the width up to twice the width. For example, a width of 50 gives a spacing
             // between 1 and 100, and the allowed width range of 1 to 100 gives at most 0.02 to
             // 200.
-            AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+            AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = Convert.ToDecimal(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2 / 100),
                 MaxValue = Convert.ToDecimal(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2),
@@ -756,7 +756,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(AxisScaleXMainScaleManualValue);
             AddProperty(AxisScaleXSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleABVisible, b => { graph.SubScaleABVisible = b; }));
             AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(
-                new WelrevelNumericalValue(graph.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.SelectAll)
+                new WelrevelNumericalValue(graph.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
                 {
                     MinValue = 0,
                     MaxValue = decimalPlace,
@@ -779,7 +779,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 graph.Title.Label.Font.Font = f.FontFamily.Name;
                 HtFontStyle fontStyle = default(HtFontStyle);
                 HtFontweight fontWeight = default(HtFontweight);
-                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                 graph.Title.Label.Font.Style = fontStyle;
                 graph.Title.Label.Font.Weight = fontWeight;
                 graph.Title.Label.Font.SizeInPoints = f.FontSize;

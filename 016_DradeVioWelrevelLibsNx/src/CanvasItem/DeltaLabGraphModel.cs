@@ -824,12 +824,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				ObservationConditionItem conditionItem = ObservationConditionItem.FromDTO(dtoV1.ObservationConditionList[i]);
 				// A condition stored with no illuminant is loaded as inactive. Its illuminant is
 				// set to D50 so that the item still has a usable value.
-				bool isCondition = conditionItem.Illuminant != IlluminantEnum.IlluminantNone;
+				bool isCondition = conditionItem.Illuminant != IlluminantEnum.NONE;
 				if (!isCondition)
 				{
 					// When the IlluminantNone is set, it is converted to D50
 					// (Since it is always set for observation condition, it is for failure operation measures).
-					conditionItem.Illuminant = IlluminantEnum.IlluminantD50;
+					conditionItem.Illuminant = IlluminantEnum.D50;
 				}
 				observationConditions[i].ObservationConditionItem = conditionItem;
 				observationConditions[i].IsObservationCondition = isCondition;
@@ -977,12 +977,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			foreach (var dtoObservationCondition in dtoV2.ObservationConditionList)
 			{
 				ObservationConditionItem conditionItem = ObservationConditionItem.FromDTO(dtoObservationCondition);
-				bool isCondition = conditionItem.Illuminant != IlluminantEnum.IlluminantNone;
+				bool isCondition = conditionItem.Illuminant != IlluminantEnum.NONE;
 				if (!isCondition)
 				{
 					// When the IlluminantNone is set, it is converted to D50
 					// (Since it is always set for observation condition, it is for failure operation measures).
-					conditionItem.Illuminant = IlluminantEnum.IlluminantD50;
+					conditionItem.Illuminant = IlluminantEnum.D50;
 				}
 
 				observationConditions.Add(
@@ -3605,7 +3605,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 							(int)color,
 							observationConditionItem,
 							true,
-							ListItemScope.User,
+							ListItemScope.Data,
 							dispstr,
 							string.Empty,
 							2,
@@ -3625,7 +3625,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 							(int)color,
 							observationConditionItem,
 							true,
-							ListItemScope.User,
+							ListItemScope.Data,
 							string.Empty,
 							string.Empty,
 							2,
@@ -3643,7 +3643,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				return new AutoAdjustListItem(
 					(int)ListItemCode.ItemCode_Auto_Adjust, // itemcode
 					this.ObservationCondition.ObservationConditionItem,
-					ListItemScope.User,
+					ListItemScope.Data,
 					true,
 					null);
 			}

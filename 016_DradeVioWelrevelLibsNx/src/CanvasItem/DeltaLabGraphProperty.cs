@@ -228,7 +228,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // The editor's single FontStyle is split back into separate style and weight
                     // values. Both locals start at their defaults so the conversion has defined
                     // values to overwrite.
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                     graph.LAxisTitleY.Label.Font.Style = fontStyle;
                     graph.LAxisTitleY.Label.Font.Weight = fontWeight;
                     // The size is written back as the editor's point size. Family, style, weight
@@ -336,7 +336,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     HtFontweight fontWeight = default(HtFontweight);
                     // The merged FontStyle is split back into separate style and weight values
                     // written to the a axis title font.
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                     graph.AxisTitleX.Label.Font.Style = fontStyle;
                     graph.AxisTitleX.Label.Font.Weight = fontWeight;
                     graph.AxisTitleX.Label.Font.SizeInPoints = f.FontSize;
@@ -354,7 +354,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     HtFontweight fontWeight = default(HtFontweight);
                     // Style and weight are split out for the b axis title in the same way as for
                     // the a axis.
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                     graph.AxisTitleY.Label.Font.Style = fontStyle;
                     graph.AxisTitleY.Label.Font.Weight = fontWeight;
                     graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -430,7 +430,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.Title.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle fontStyle = default(HtFontStyle);
                     HtFontweight fontWeight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref fontStyle, ref fontWeight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out fontStyle, out fontWeight);
                     graph.Title.Label.Font.Style = fontStyle;
                     graph.Title.Label.Font.Weight = fontWeight;
                     graph.Title.Label.Font.SizeInPoints = f.FontSize;

@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Returns the shared static table itself, not a copy. A caller that writes into the
             // returned array changes the boundary for every later caller and for the range and
             // label methods too.
-            if (observer == ObserverEnum.CIE1931_2)
+            if (observer == ObserverEnum.Deg2)
             {
                 //2°
                 return DomiWaveData_Deg2;
@@ -29,7 +29,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 // Only the two observers tested here are handled. Any other ObserverEnum value
                 // falls through to the assert below.
-                if (observer == ObserverEnum.CIE1964_10)
+                if (observer == ObserverEnum.Deg10)
                 {
                     //10°
                     return DomiWaveData_Deg10;
@@ -66,7 +66,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Both branches compute the same slice. The 2° branch scans the whole table, while the
             // 10° branch stops at the end match. Because each wavelength appears once per table,
             // both give the same indexes.
-            if (observer == ObserverEnum.CIE1931_2)
+            if (observer == ObserverEnum.Deg2)
             {
                 // 2°
                 foreach (var item in DomiWaveData_Deg2)
@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 // The 10° table has the same layout as the 2° table, 321 rows from 380 to 700 nm
                 // in 1 nm steps, so the index arithmetic is identical.
-                if (observer == ObserverEnum.CIE1964_10)
+                if (observer == ObserverEnum.Deg10)
                 {
                     // 10°
                     foreach (var item in DomiWaveData_Deg10)
@@ -162,7 +162,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Label rows are the entries built with a LabelAlignment other than None. In both
             // tables these are 380 nm, every 10 nm from 450 to 620 nm, and 650 nm.
-            if (observer == ObserverEnum.CIE1931_2)
+            if (observer == ObserverEnum.Deg2)
             {
                 // Where always allocates a new array, so callers may modify this result without
                 // touching the table. The elements are still the table's own BoundData instances.
@@ -173,7 +173,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 // The 10° table marks the same wavelengths with the same alignments as the 2°
                 // table, so the two label sets line up one to one.
-                if (observer == ObserverEnum.CIE1964_10)
+                if (observer == ObserverEnum.Deg10)
                 {
                     // Filters on the same rule as the 2° branch, so both observers return 21 label
                     // points.

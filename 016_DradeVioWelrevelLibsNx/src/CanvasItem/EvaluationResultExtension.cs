@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         }
         private static object ToDispObject_(JudgeEvaluationResult r)
         {
-            if (r.Value == Judgement.None) return JudgeEvaluationResult.NoInformation;
+            if (r.Value == Judgement.NotApplicable) return JudgeEvaluationResult.NoInformation;
             return r.Judgement.DispString();
         }
         private static object ToDispObject_(ColorimetricEvaluationResult r)

@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// プロパティ ＞ 名前
         /// </summary>
         public static readonly IListItem ListItemDataName 
-            = new PropertyListItem(ListItemCode.PROPERTY_NAME, ListItemScope.TARGET_ITEM, null, null, "");
+            = new PropertyListItem(ListItemCode.PROPERTY_NAME, ListItemScope.EachBank, null, null, "");
         /// <summary>
         /// The _groupTraitListItem instance below is used only to test whether a row has a channel.
         /// </summary>
@@ -213,8 +213,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 {
                     ObservationConditionItem = new ObservationConditionItem
                     {
-                        Observer = ObserverEnum.CIE10,
-                        Illuminant = IlluminantEnum.dD65,
+                        Observer = ObserverEnum.Deg10,
+                        Illuminant = IlluminantEnum.D65,
                         UserIlluminant = null    // UserIlluminantDocumentData
                     },
                     IsObservationCondition = false // 観察条件を定義しない
@@ -640,7 +640,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Target-scoped items ignore the channel. Every other scope is read for the given
             // group.
-            if (listItem.Scope == ListItemScope.TARGET_ITEM)
+            if (listItem.Scope == ListItemScope.EachBank)
             {
                 return evaluation.GetOrCalculateResult(listItem);
             }
@@ -662,7 +662,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Target-scoped items ignore the row. Every other scope is read for the given row's
             // channel.
-            if (listItem.Scope == ListItemScope.TARGET_ITEM)
+            if (listItem.Scope == ListItemScope.EachBank)
             {
                 return evaluation.GetOrCalculateResult(listItem);
             }

@@ -444,7 +444,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public void UpdateData(DataTree dataTree,SessionInfo sessionInfo)
         {
             var ci = ListItem as ColorListItem;
-            bool useDiffColor = ci?.ObservationConditionItem?.Illuminant == Core.IlluminantEnum.Diff;
+            bool useDiffColor = ci?.ObservationConditionItem?.Illuminant == Core.IlluminantEnum.NONE;
             // For a Diff illuminant item, when session feature 10322 is not available, the
             // tolerance and target lines and the legend are cleared and the graph is redrawn.
             // BarSeries and LineSeries are left as they are.

@@ -349,7 +349,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // through ref. A System.Drawing FontStyle is split here into the model's
                     // separate style and weight values.
                     HtFontStyle font_style = default(HtFontStyle); HtFontweight font_weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref font_style, ref font_weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out font_style, out font_weight);
                     histogram.AxisTitleX.Label.Font.Style = font_style;
                     histogram.AxisTitleX.Label.Font.Weight = font_weight;
                     // The size is written back in points, the same unit it was read in when the
@@ -361,7 +361,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // With IgnoreChange, a value outside MinValue and MaxValue is discarded and the
             // previous value is kept. The mask and width come from the shared five-digit,
             // two-decimal settings.
-            AddProperty(AxisScaleXMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.Min.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisScaleXMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.Min.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinScaleValue,
                 MaxValue = MaxScaleValue,
@@ -373,7 +373,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 (bool b) => { histogram.AxisX.Max.Auto = b; }));
             // Uses the same range and mask as the X minimum, so min and max can be entered over
             // the same span. Their relative order is checked by ValidateAxisProperty, not here.
-            AddProperty(AxisScaleXMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.Max.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisScaleXMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.Max.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinScaleValue,
                 MaxValue = MaxScaleValue,
@@ -386,7 +386,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // min 20 the spacing may go from 0.01 to 80. This line must stay after the X min and
             // max manual properties are created, or those properties are still null here. The
             // bound is worked out once, from the values held when the panel is built.
-            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = 0.01m,
                 MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
@@ -403,7 +403,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Decimal places are limited to 0 through 2, which matches the two-decimal mask used
             // by the X scale fields. The setter converts to int because the model stores a count.
-            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = 0,
                 MaxValue = 2,
@@ -414,7 +414,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The number of divisions reuses the decimal-place increment and the five-digit
             // integer mask, so it only steps in whole numbers. The value is written to the model
             // as an int.
-            AddProperty(AxisXNumberOfDivisions = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisXNumberOfDivisions, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisXNumberOfDivisions = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisXNumberOfDivisions, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinNumberOfDivisionValue,
                 MaxValue = MaxNumberOfDivisionValue,
@@ -453,7 +453,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // Defaults are filled in by the converter through ref before being copied to
                     // the Y1 title font.
                     HtFontStyle font_style = default(HtFontStyle); HtFontweight font_weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref font_style, ref font_weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out font_style, out font_weight);
                     histogram.AxisTitleY1.Label.Font.Style = font_style;
                     histogram.AxisTitleY1.Label.Font.Weight = font_weight;
                     histogram.AxisTitleY1.Label.Font.SizeInPoints = f.FontSize;
@@ -462,7 +462,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 (bool b) => { histogram.AxisY1.Max.Auto = b; }));
             // The Y max uses the integer mask and increment. It is still stored as a double on the
             // model.
-            AddProperty(AxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisY1.Max.ManualValue, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.AxisY1.Max.ManualValue, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinScaleValue,
                 MaxValue = MaxScaleValue,
@@ -474,7 +474,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // the property built just above, so it must stay after that property is created. With
             // a Y max of 50 the spacing may go from 1 to 50. Like the X bound, it is worked out
             // once at construction.
-            AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleY1.MainScale.GridSpacing.ManualValue, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.IgnoreChange)
+            AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleY1.MainScale.GridSpacing.ManualValue, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinScaleValue,
                 MaxValue = (decimal)Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue),
@@ -511,7 +511,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 {
                     histogram.Title.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle font_style = default(HtFontStyle); HtFontweight font_weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref font_style, ref font_weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out font_style, out font_weight);
                     histogram.Title.Label.Font.Style = font_style;
                     histogram.Title.Label.Font.Weight = font_weight;
                     // FontSize is a float. It is widened to double for the model's SizeInPoints.

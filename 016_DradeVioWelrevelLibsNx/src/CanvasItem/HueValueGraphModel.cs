@@ -72,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 return new ObservationConditionItem
                 {
                     Illuminant = IlluminantEnum.D65,
-                    Observer = ObserverEnum.TwoAngleDegree,
+                    Observer = ObserverEnum.Deg2,
                     UserIlluminant = null
                 };
             }
@@ -554,8 +554,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var colorListItemY = ListItemY as ColorListItem;
             // When either axis uses the special illuminant and the session lacks the feature, the
             // graph is emptied and redrawn. Axis ranges are left as they were.
-            if ((colorListItemX?.ObservationConditionItem?.Illuminant == IlluminantEnum.SpecialLight) ||
-                (colorListItemY?.ObservationConditionItem?.Illuminant == IlluminantEnum.SpecialLight))
+            if ((colorListItemX?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE) ||
+                (colorListItemY?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE))
             {
                 if (!sessionInfo.IsFeatureAvailable(10322))
                 {
@@ -867,10 +867,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Defaults to the hue item on X and the value item on Y under D65 and the 2-degree
             // observer.
             ListItemX = new ColorListItem(1701, DefaultObservationConditionItem,
-                ListItemScope.Base, Properties.Resources.ID_TI_STD_FIELD_HUE, Properties.Resources.ID_TI_STD_FIELD_HUE,
+                ListItemScope.Data, Properties.Resources.ID_TI_STD_FIELD_HUE, Properties.Resources.ID_TI_STD_FIELD_HUE,
                 2, null, "");
             ListItemY = new ColorListItem(1702, DefaultObservationConditionItem,
-                ListItemScope.Base, Properties.Resources.ID_TI_STD_FIELD_VALUE, Properties.Resources.ID_TI_STD_FIELD_VALUE,
+                ListItemScope.Data, Properties.Resources.ID_TI_STD_FIELD_VALUE, Properties.Resources.ID_TI_STD_FIELD_VALUE,
                 2, null, "");
 
             InitializeAxisXData();

@@ -953,10 +953,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 var itemDto = ObservationConditionItem.FromDTO(actualDto.ObservationConditionList[i]);
                 // An unused condition is still given the D65 illuminant, so it has a concrete
                 // illuminant. It is kept inactive through IsObservationCondition.
-                bool isObservationCondition = (itemDto.Illuminant != IlluminantEnum.NotUsed);
+                bool isObservationCondition = (itemDto.Illuminant != IlluminantEnum.NONE);
                 if (!isObservationCondition)
                 {
-                    itemDto.Illuminant = IlluminantEnum.D65Illuminant;
+                    itemDto.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList[i].ObservationConditionItem = itemDto;
                 observationConditionList[i].IsObservationCondition = isObservationCondition;
@@ -1066,10 +1066,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             foreach (var observationConditionItem in actualDto.ObservationConditionList)
             {
                 var itemDto = ObservationConditionItem.FromDTO(observationConditionItem);
-                bool isObservationCondition = (itemDto.Illuminant != IlluminantEnum.NotUsed);
+                bool isObservationCondition = (itemDto.Illuminant != IlluminantEnum.NONE);
                 if (!isObservationCondition)
                 {
-                    itemDto.Illuminant = IlluminantEnum.D65Illuminant;
+                    itemDto.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList.Add(new MultiObservationConditionItem()
                 {
@@ -2157,15 +2157,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
 
                 ListItem_Hunter_Lab_L = new ColorListItem(1601, 
-                    ObservationCondition.ObservationConditionItem, ListItemScope.None, 
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, 
                     Properties.Resources.Color_Hunter_L, Properties.Resources.Color_Hunter_L, 
                     2);
                 ListItem_Hunter_Lab_A = new ColorListItem(1602, 
-                    ObservationCondition.ObservationConditionItem, ListItemScope.None, 
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, 
                     Properties.Resources.Color_Hunter_a, Properties.Resources.Color_Hunter_a, 
                     2);
                 ListItem_Hunter_Lab_B = new ColorListItem(1603, 
-                    ObservationCondition.ObservationConditionItem, ListItemScope.None, 
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, 
                     Properties.Resources.Color_Hunter_b, Properties.Resources.Color_Hunter_b, 
                     2);
             }

@@ -257,7 +257,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // Any part the conversion leaves unset stays at its default.
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.LAxisTitleY.Label.Font.Style = style;
                     graph.LAxisTitleY.Label.Font.Weight = weight;
                     graph.LAxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -266,21 +266,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(LAxisScaleYMinAuto = new ApplicableProperty<bool>(graph.LAxisY.Min.Auto, b => graph.LAxisY.Min.Auto = b));
             // Reject means input outside 0 to maxWidth is refused rather than clamped. The edited
             // value goes back to the model as a double.
-            AddProperty(LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = 0, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LAxisY.Min.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LAxisY.Min.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(LAxisScaleYMaxAuto = new ApplicableProperty<bool>(graph.LAxisY.Max.Auto, b => graph.LAxisY.Max.Auto = b));
-            AddProperty(LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = 0, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LAxisY.Max.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LAxisY.Max.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(LAxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.LScaleY.MainScale.GridSpacing.Auto, b => graph.LScaleY.MainScale.GridSpacing.Auto = b));
             // The manual grid-spacing ceiling is the manual span, read once here from the two
             // editors built just above, so these lines must keep their order. Example: min 20, max
             // 80 gives a ceiling of 60, while the floor stays 0.0001. The ceiling is not
             // recomputed when min or max are edited later, and if the stored max is below the
             // stored min the ceiling comes out negative.
-            AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = 0.0001M, MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)), Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0.0001M, MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)), Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(LAxisScaleYSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleLVisible, b => graph.SubScaleLVisible = b));
             // The decimal place is stored as an int, so the edited decimal is converted with
             // Convert.ToInt32, which rounds to the nearest even number on halves rather than
             // truncating.
-            AddProperty(LAxisYDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = 0, MaxValue = maxDecimalPlace, Mask = GraphDataUtil.DecimalPlaceSpinEditMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, i => graph.LAxisY.DecimalPlace = Convert.ToInt32(i.EditValue)));
+            AddProperty(LAxisYDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0, MaxValue = maxDecimalPlace, Mask = GraphDataUtil.DecimalPlaceSpinEditMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, i => graph.LAxisY.DecimalPlace = Convert.ToInt32(i.EditValue)));
         }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_TAB_AXIS_HUNTER_AB", "IDS_LIBS_NX_GRAPH_LABEL_HUNTER_A", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE")]
@@ -356,7 +356,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.AxisTitleX.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.AxisTitleX.Label.Font.Style = style;
                     graph.AxisTitleX.Label.Font.Weight = weight;
                     graph.AxisTitleX.Label.Font.SizeInPoints = f.FontSize;
@@ -374,7 +374,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.AxisTitleY.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.AxisTitleY.Label.Font.Style = style;
                     graph.AxisTitleY.Label.Font.Weight = weight;
                     graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -383,21 +383,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(CenterPositionAuto = new ApplicableProperty<bool>(graph.CenterPointData.Auto, b => graph.CenterPointData.Auto = b));
             // The centre X and Y editors share one range, and each writes only its own coordinate
             // of CenterPointData.ManualValue.
-            AddProperty(CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = minMaxAutoValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.CenterPointData.ManualValue.CenterX = Convert.ToDouble(d.EditValue)));
-            AddProperty(CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = minMaxAutoValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.CenterPointData.ManualValue.CenterY = Convert.ToDouble(d.EditValue)));
+            AddProperty(CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = minMaxAutoValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.CenterPointData.ManualValue.CenterX = Convert.ToDouble(d.EditValue)));
+            AddProperty(CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = minMaxAutoValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.CenterPointData.ManualValue.CenterY = Convert.ToDouble(d.EditValue)));
             AddProperty(AxisWidthMaxAuto = new ApplicableProperty<bool>(graph.MaxWidthData.Auto, b => graph.MaxWidthData.Auto = b));
-            AddProperty(AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = minWidthValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.MaxWidthData.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = minWidthValue, MaxValue = maxMaxAutoValue, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.MaxWidthData.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleXMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleX.MainScale.GridSpacing.Auto, b => graph.ScaleX.MainScale.GridSpacing.Auto = b));
             // Grid-spacing bounds come from the manual max width built just above, so that line
             // must stay first. Example: a width of 50 gives bounds from 1 (50 * 2 / 100) to 100
             // (50 * 2), which allows between two and a hundred steps across a full span of twice
             // the width. The bounds are fixed at construction and do not follow later width edits.
-            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2 / 100), MaxValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2), Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.ScaleX.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
+            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2 / 100), MaxValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2), Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.ScaleX.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleXSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleABVisible, b => graph.SubScaleABVisible = b));
 
             // Only AxisX carries a decimal-place setting on this tab. The a and b axes share the
             // one editor.
-            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.Reject) { MinValue = 0, MaxValue = maxDecimalPlace, Mask = GraphDataUtil.DecimalPlaceSpinEditMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, i => graph.AxisX.DecimalPlace = Convert.ToInt32(i.EditValue)));
+            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.AxisX.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0, MaxValue = maxDecimalPlace, Mask = GraphDataUtil.DecimalPlaceSpinEditMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, i => graph.AxisX.DecimalPlace = Convert.ToInt32(i.EditValue)));
         }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_VISIBLE")]
@@ -438,7 +438,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.Title.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.Title.Label.Font.Style = style;
                     graph.Title.Label.Font.Weight = weight;
                     graph.Title.Label.Font.SizeInPoints = f.FontSize;

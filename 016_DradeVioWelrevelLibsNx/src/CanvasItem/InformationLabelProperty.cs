@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 this.BorderBrushColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(label.Border.BorderColor, true, true), c => label.Border.BorderColor = (Color) c));
             // Thickness is edited in steps of 0.5; an entry the numeric value rejects reverts to
             // the previous value instead of being written back to the border.
-            WelrevelNumericalValue numericalValue = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5M, WelrevelNumericalInvalidBehavior.Revert);
+            WelrevelNumericalValue numericalValue = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5M, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue);
             // The 0 to 10 range is set on the editor value only, so the setter below assumes it
             // already holds a value inside these bounds.
             numericalValue.MinValue = new Decimal?(new Decimal(0));

@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 ObservationConditionItem item = new ObservationConditionItem
                 {
                     Illuminant = IlluminantEnum.D65,
-                    Observer = ObserverEnum._2deg,
+                    Observer = ObserverEnum.Deg2,
                     UserIlluminant = null
                 };
                 return item;
@@ -721,10 +721,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public void UpdateData(DataTree dataTree, SessionInfo sessionInfo)
         {
             ColorListItem colorListItemX = ListItemX as ColorListItem;
-            bool isScaleX = colorListItemX?.ObservationConditionItem?.Illuminant == IlluminantEnum.Scale;
+            bool isScaleX = colorListItemX?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE;
 
             ColorListItem colorListItemY = ListItemY as ColorListItem;
-            bool isScaleY = colorListItemY?.ObservationConditionItem?.Illuminant == IlluminantEnum.Scale;
+            bool isScaleY = colorListItemY?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE;
 
             // N225 の計測データで NX2 プロジェクトを読んだときにエラー落ちするための対策
             if ((isScaleX || isScaleY) && !sessionInfo.IsFeatureAvailable(10322))
@@ -998,14 +998,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             ListItemX = new ColorListItem(
                 1103,
                 DefaultObservationConditionItem,
-                ListItemScope.Main,
+                ListItemScope.Data,
                 Properties.Resources.HueArcAxisTitleHueAngle,
                 Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");
             ListItemY = new ColorListItem(
                 1101,
                 DefaultObservationConditionItem,
-                ListItemScope.Main,
+                ListItemScope.Data,
                 Properties.Resources.HueArcAxisTitleChroma,
                 Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");

@@ -484,10 +484,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 ObservationConditionItem obs = ObservationConditionItem.FromDTO(value.ObservationConditionList[i]);
                 // A saved illuminant of UseNone marks the slot as inactive. The illuminant is then
                 // replaced by UseD65, so an inactive slot still holds a usable condition.
-                bool isObservationCondition = obs.Illuminant != IlluminantEnum.UseNone;
+                bool isObservationCondition = obs.Illuminant != IlluminantEnum.NONE;
                 if (!isObservationCondition)
                 {
-                    obs.Illuminant = IlluminantEnum.UseD65;
+                    obs.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList[i].ObservationConditionItem = obs;
                 observationConditionList[i].IsObservationCondition = isObservationCondition;
@@ -605,10 +605,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             foreach (IObservationConditionItemDTO dataDto in value.ObservationConditionList)
             {
                 ObservationConditionItem obs = ObservationConditionItem.FromDTO(dataDto);
-                bool isObservationCondition = obs.Illuminant != IlluminantEnum.UseNone;
+                bool isObservationCondition = obs.Illuminant != IlluminantEnum.NONE;
                 if (!isObservationCondition)
                 {
-                    obs.Illuminant = IlluminantEnum.UseD65;
+                    obs.Illuminant = IlluminantEnum.D65;
                 }
                 observationConditionList.Add(
                     new MultiObservationConditionItem
@@ -1792,13 +1792,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
                 ListItem_Lab_L = new ColorListItem(
                     (int)ListItemManager.ListItemIDs.L_value,
-                    ObservationCondition.ObservationConditionItem, ListItemScope.ReportOnly, "SX_CELLUNIT_LAB_L", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_L", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
                 ListItem_Lab_A = new ColorListItem(
                     (int)ListItemManager.ListItemIDs.a_value,
-                    ObservationCondition.ObservationConditionItem, ListItemScope.ReportOnly, "SX_CELLUNIT_LAB_A", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_A", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
                 ListItem_Lab_B = new ColorListItem(
                     (int)ListItemManager.ListItemIDs.b_value,
-                    ObservationCondition.ObservationConditionItem, ListItemScope.ReportOnly, "SX_CELLUNIT_LAB_B", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
+                    ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_B", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
 
             }
         }

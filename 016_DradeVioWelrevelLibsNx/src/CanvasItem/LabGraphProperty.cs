@@ -282,7 +282,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // fills them through ref.
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.LAxisTitleY.Label.Font.Style = style;
                     graph.LAxisTitleY.Label.Font.Weight = weight;
                     // The size is written last; the family name, style and weight are already set
@@ -294,12 +294,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(LAxisScaleYMinAuto = new ApplicableProperty<bool>(graph.LAxisY.Min.Auto, (b) => { graph.LAxisY.Min.Auto = b; }));
             // Out-of-range input is handled with ValidateNearValue, both here and in the other
             // numeric fields below.
-            WelrevelNumericalValue numericalValue = new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            WelrevelNumericalValue numericalValue = new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = 0, MaxValue = maxYManualValue, Mask = SpinEditFourDecimalPointMask, Width = NumericalFourDecimalPointWidth };
             // EditValue is converted to double before it is stored in the model.
             AddProperty(LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(numericalValue, (d) => { graph.LAxisY.Min.ManualValue = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(LAxisScaleYMaxAuto = new ApplicableProperty<bool>(graph.LAxisY.Max.Auto, (b) => { graph.LAxisY.Max.Auto = b; }));
-            numericalValue = new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            numericalValue = new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = 0, MaxValue = maxYManualValue, Mask = SpinEditFourDecimalPointMask, Width = NumericalFourDecimalPointWidth };
             AddProperty(LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(numericalValue, (d) => { graph.LAxisY.Max.ManualValue = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(LAxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.LScaleY.MainScale.GridSpacing.Auto, (b) => { graph.LScaleY.MainScale.GridSpacing.Auto = b; }));
@@ -308,7 +308,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // give spacing limits of 0.0001 to 100. This reads LAxisScaleYMaxManualValue and
             // LAxisScaleYMinManualValue, so both must be created above this point or the property
             // access fails. Later edits to min or max do not move this bound.
-            numericalValue = new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            numericalValue = new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = (decimal)0.0001,
                 MaxValue = (decimal)((Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue))),
@@ -318,7 +318,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(numericalValue, (d) => { graph.LScaleY.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(LAxisScaleYSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleLVisible, (b) => { graph.SubScaleLVisible = b; }));
             // Decimal places reuse the four-decimal width but have their own increment and mask.
-            numericalValue = new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            numericalValue = new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = 0, MaxValue = maximumDecimalPoint, Mask = DecimalPlaceSpinEditMask, Width = NumericalFourDecimalPointWidth };
             // Convert.ToInt32 rounds a fractional EditValue to the nearest integer, with halves
             // going to the even number, before it is stored.
@@ -348,7 +348,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.AxisTitleX.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.AxisTitleX.Label.Font.Style = style;
                     graph.AxisTitleX.Label.Font.Weight = weight;
                     graph.AxisTitleX.Label.Font.SizeInPoints = f.FontSize;
@@ -365,7 +365,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.AxisTitleY.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.AxisTitleY.Label.Font.Style = style;
                     graph.AxisTitleY.Label.Font.Weight = weight;
                     graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -376,20 +376,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // When Auto is set, the manual center values are still kept in the model; the Auto
             // flag decides which one is used.
             AddProperty(CenterPositionAuto = new ApplicableProperty<bool>(graph.CenterPointData.Auto, (b) => { graph.CenterPointData.Auto = b; }));
-            AddProperty(CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            AddProperty(CenterPositionXManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = centerManualValueMin, MaxValue = centerManualValueMax, Mask = SpinEditFourDecimalPointMask, Width = NumericalFourDecimalPointWidth },
                 (d) => { graph.CenterPointData.ManualValue.CenterX = System.Convert.ToDouble(d.EditValue); }));
-            AddProperty(CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            AddProperty(CenterPositionYManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = centerManualValueMin, MaxValue = centerManualValueMax, Mask = SpinEditFourDecimalPointMask, Width = NumericalFourDecimalPointWidth },
                 (d) => { graph.CenterPointData.ManualValue.CenterY = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(AxisWidthMaxAuto = new ApplicableProperty<bool>(graph.MaxWidthData.Auto, (b) => { graph.MaxWidthData.Auto = b; }));
             // The lower bound of 1 keeps the width above zero, which keeps the derived spacing
             // minimum below above zero.
-            AddProperty(AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            AddProperty(AxisWidthMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.MaxWidthData.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = maximumValue, MaxValue = centerManualValueMax, Mask = SpinEditFourDecimalPointMask, Width = NumericalFourDecimalPointWidth },
                 (d) => { graph.MaxWidthData.ManualValue = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(AxisScaleXMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleX.MainScale.GridSpacing.Auto, (b) => { graph.ScaleX.MainScale.GridSpacing.Auto = b; }));
-            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2 / 100.00),
                 MaxValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2),
@@ -397,7 +397,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 Width = NumericalFourDecimalPointWidth
             }, (d) => { graph.ScaleX.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue); }));
             AddProperty(AxisScaleXSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleABVisible, (b) => { graph.SubScaleABVisible = b; }));
-            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.AxisX.DecimalPlace, DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.ValidateNearValue)
+            AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.AxisX.DecimalPlace, DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             { MinValue = 0, MaxValue = maximumDecimalPoint, Mask = DecimalPlaceSpinEditMask, Width = NumericalFourDecimalPointWidth }, (i) => { graph.AxisX.DecimalPlace = System.Convert.ToInt32(i.EditValue); }));
             #endregion
         }
@@ -418,7 +418,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     graph.Title.Label.Font.Font = f.FontFamily.Name;
                     HtFontStyle style = default;
                     HtFontweight weight = default;
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     graph.Title.Label.Font.Style = style;
                     graph.Title.Label.Font.Weight = weight;
                     graph.Title.Label.Font.SizeInPoints = f.FontSize;

@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 return new ObservationConditionItem()
                 {
                     Illuminant = IlluminantEnum.D65,
-                    Observer = ObserverEnum.CIE1931,
+                    Observer = ObserverEnum.Deg2,
                     UserIlluminant = null
                 };
             }
@@ -526,8 +526,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public void UpdateData(DataTree dataTree, SessionInfo sessionInfo)
         {
             // 光源色対応
-            if ((ListItemX is ColorListItem && ((ColorListItem)ListItemX).ObservationConditionItem?.Illuminant == IlluminantEnum.EmissionSpectrum) ||
-                (ListItemY is ColorListItem && ((ColorListItem)ListItemY).ObservationConditionItem?.Illuminant == IlluminantEnum.EmissionSpectrum))
+            if ((ListItemX is ColorListItem && ((ColorListItem)ListItemX).ObservationConditionItem?.Illuminant == IlluminantEnum.NONE) ||
+                (ListItemY is ColorListItem && ((ColorListItem)ListItemY).ObservationConditionItem?.Illuminant == IlluminantEnum.NONE))
             {
                 // Without the feature, the points and legend are cleared and listeners are still
                 // notified. The view then redraws an empty graph instead of keeping stale points.
@@ -1255,9 +1255,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             #region 画面項目デフォルト値
 
             ListItemX = new ColorListItem(2354, DefaultObservationConditionItem,
-                 ListItemScope.Serial, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD);
+                 ListItemScope.Data, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD);
             ListItemY = new ColorListItem(2350, DefaultObservationConditionItem,
-                 ListItemScope.Serial, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD);
+                 ListItemScope.Data, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD);
             #endregion
 
             // X軸のプロパティ初期化

@@ -316,7 +316,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleXMinManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                              (new WelrevelNumericalValue(graph.AxisX.Min.ManualValue,
                                                                                        GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                       WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                                       WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                   {
                                                                       MinValue = NUM_MIN_VALUE,
                                                                       MaxValue = NUM_MAX_VALUE,
@@ -333,7 +333,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleXMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                              (new WelrevelNumericalValue(graph.AxisX.Max.ManualValue,
                                                                                        GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                       WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                                       WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                   {
                                                                       MinValue = NUM_MIN_VALUE,
                                                                       MaxValue = NUM_MAX_VALUE,
@@ -350,7 +350,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // after them. Example: min -10 and max 40 allow a spacing of at most 50. The bound is
             // fixed here and is not recomputed when the user later edits min or max.
             this.AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
-                                                                   (new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                   (new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                         {
                                                                             MinValue = (decimal)0.0001,
                                                                             MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
@@ -368,7 +368,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisXDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>
                                                      (new WelrevelNumericalValue(graph.AxisX.DecimalPlace,
                                                                                GraphDataUtil.DecimalPlaceSpinEditIncrement,
-                                                                               WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                               WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                           {
                                                               MinValue = DECIMAL_PLACE_MIN_VALUE,
                                                               MaxValue = DECIMAL_PLACE_MAX_VALUE,
@@ -422,7 +422,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                              (new WelrevelNumericalValue(graph.AxisY.Min.ManualValue,
                                                                                        GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                       WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                                       WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                   {
                                                                       MinValue = NUM_MIN_VALUE,
                                                                       MaxValue = NUM_MAX_VALUE,
@@ -437,7 +437,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                              (new WelrevelNumericalValue(graph.AxisY.Max.ManualValue,
                                                                                        GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                       WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                                       WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                   {
                                                                       MinValue = NUM_MIN_VALUE,
                                                                       MaxValue = NUM_MAX_VALUE,
@@ -453,7 +453,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // at construction time, so this property must be created after both range properties.
             // If max equals min the ceiling is 0, which is below the 0.0001 floor.
             this.AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
-                                                                   (new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                   (new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                         {
                                                                             MinValue = (decimal)0.0001,
                                                                             MaxValue = (decimal)(Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleYMinManualValue.Value.EditValue)),
@@ -470,7 +470,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisYDecimalPlace = new ApplicableProperty<WelrevelNumericalValue>
                                                      (new WelrevelNumericalValue(graph.AxisY.DecimalPlace,
                                                                                GraphDataUtil.DecimalPlaceSpinEditIncrement,
-                                                                               WelrevelNumericalInvalidBehavior.ClampOnLoad)
+                                                                               WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                           {
                                                               MinValue = DECIMAL_PLACE_MIN_VALUE,
                                                               MaxValue = DECIMAL_PLACE_MAX_VALUE,

@@ -818,7 +818,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         fgColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundNumericalJudgementNG);
                         text = JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementNG;
                         break;
-                    case Judgement.WN:
+                    case Judgement.Warning:
                         bgColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundNumericalJudgementWN);
                         fgColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundNumericalJudgementWN);
                         text = JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementWN;
@@ -831,7 +831,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 barNodes.Add(new HtBar(new HtPoint(data.AxisX, 1), 1, bgColor, bgColor));
                 
                 // A judgement of None shows the fixed M34298 text instead of a result string.
-                var legendLabel = new HtSeriesLegendLabel(false, data.Judgement == Judgement.None ? Properties.Resources.M34298 : text , fgColor);
+                var legendLabel = new HtSeriesLegendLabel(false, data.Judgement == Judgement.NotApplicable ? Properties.Resources.M34298 : text , fgColor);
                 HtBarSeries item = new HtBarSeries(GroupTraitSettingModel.GetGroupDispString(data.GroupTrait), barNodes, true, new HtDataLabel(), legendLabel);
                 BarSeries.Add(item);
             }
@@ -951,7 +951,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // This is a default color list item, so the Y title and the scaling checks have a
             // non-null item before any data is loaded.
-            ListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.None, "", "E00", 2, null, "");
+            ListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Data, "", "E00", 2, null, "");
 
             #region Axis
 

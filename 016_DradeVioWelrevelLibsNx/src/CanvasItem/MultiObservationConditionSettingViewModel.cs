@@ -55,7 +55,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private static IEnumerable<ObserverEnum> CreateAvailableObservers()
         {
             foreach (ObserverEnum observer in Enum.GetValues(typeof(ObserverEnum)).Cast<ObserverEnum>()
-                .Where(x => x != ObserverEnum.None))
+                .Where(x => x != ObserverEnum.Unknown))
             {
                 yield return observer;
             }
@@ -68,9 +68,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private static IEnumerable<IlluminantEnum> CreateAvailableIlluminants(bool hasUserIlluminant)
         {
             foreach (IlluminantEnum illuminant in Enum.GetValues(typeof(IlluminantEnum)).Cast<IlluminantEnum>()
-                .Where(x => x != IlluminantEnum.None))
+                .Where(x => x != IlluminantEnum.NONE))
             {
-                if (!hasUserIlluminant && illuminant == IlluminantEnum.User)
+                if (!hasUserIlluminant && illuminant == IlluminantEnum.USER)
                 {
                     continue;
                 }
@@ -86,7 +86,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             foreach (IlluminantEnum illuminant in Enum.GetValues(typeof(IlluminantEnum)).Cast<IlluminantEnum>())
             {
-                if (!hasUserIlluminant && illuminant == IlluminantEnum.User)
+                if (!hasUserIlluminant && illuminant == IlluminantEnum.USER)
                 {
                     continue;
                 }
@@ -107,8 +107,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     ObserverList = GetObserverList(),
                     IlluminantList = GetIlluminantList(),
                     UserIlluminantList = GetUserIlluminantList(),
-                    SelectedObserverItem = ObserverEnum.CieObserver10Degree,
-                    SelectedIlluminantItem = IlluminantEnum.CieFluorescentC,
+                    SelectedObserverItem = ObserverEnum.Deg10,
+                    SelectedIlluminantItem = IlluminantEnum.C,
                     SelectedUserIlluminantItem = _userIlluminantCollection.UserIlluminantList.Count > 0 ? 
                             _userIlluminantCollection.UserIlluminantList.OrderByDescending(x => x.RegisterdDateTime).First() : null,
                     IsUserIlluminantEnabled = false,
@@ -120,8 +120,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     ObserverList = GetObserverList(),
                     IlluminantList = GetIlluminantList(),
                     UserIlluminantList = GetUserIlluminantList(),
-                    SelectedObserverItem = ObserverEnum.CieObserver10Degree,
-                    SelectedIlluminantItem = IlluminantEnum.CieFluorescentC,
+                    SelectedObserverItem = ObserverEnum.Deg10,
+                    SelectedIlluminantItem = IlluminantEnum.C,
                     SelectedUserIlluminantItem = _userIlluminantCollection.UserIlluminantList.Count > 0 ?
                             _userIlluminantCollection.UserIlluminantList.OrderByDescending(x => x.RegisterdDateTime).First() : null,
                     IsUserIlluminantEnabled = false,
@@ -133,8 +133,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     ObserverList = GetObserverList(),
                     IlluminantList = GetIlluminantList(),
                     UserIlluminantList = GetUserIlluminantList(),
-                    SelectedObserverItem = ObserverEnum.CieObserver10Degree,
-                    SelectedIlluminantItem = IlluminantEnum.CieFluorescentC,
+                    SelectedObserverItem = ObserverEnum.Deg10,
+                    SelectedIlluminantItem = IlluminantEnum.C,
                     SelectedUserIlluminantItem = _userIlluminantCollection.UserIlluminantList.Count > 0 ?
                             _userIlluminantCollection.UserIlluminantList.OrderByDescending(x => x.RegisterdDateTime).First() : null,
                     IsUserIlluminantEnabled = false,
@@ -164,7 +164,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
                 // Assigning SelectedIlluminantItem already sets IsUserIlluminantEnabled through
                 // its setter, so this only repeats that for User.
-                if (this.ConditionItemList[i].SelectedIlluminantItem == IlluminantEnum.User)
+                if (this.ConditionItemList[i].SelectedIlluminantItem == IlluminantEnum.USER)
                 {
                     this.ConditionItemList[i].IsUserIlluminantEnabled = true;
                 }
@@ -184,7 +184,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 set
                 {
                     SetProperty(ref _selectedIlluminantItem, value);
-                    this.IsUserIlluminantEnabled = _selectedIlluminantItem == IlluminantEnum.User ? true : false;
+                    this.IsUserIlluminantEnabled = _selectedIlluminantItem == IlluminantEnum.USER ? true : false;
                 }
             }
             /// <summary>
@@ -273,7 +273,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 // The user illuminant is kept only when the illuminant is User; any other
                 // illuminant reports null even if a user illuminant is still selected in the row.
-                userIlluminantItem = item.SelectedIlluminantItem == IlluminantEnum.User ? item.SelectedUserIlluminantItem : null;  
+                userIlluminantItem = item.SelectedIlluminantItem == IlluminantEnum.USER ? item.SelectedUserIlluminantItem : null;  
 
                 list.Add(new MultiObservationConditionItem()
                 {
@@ -324,7 +324,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 string message = TheGlobalization.Default.T("1130");
                 string noteMessage = TheGlobalization.Default.T("25885");
 
-                this.MyMessageWindowRequest.Raise(Error(noteMessage, message, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageLevel.Alarm));
+                this.MyMessageWindowRequest.Raise(Error(noteMessage, message, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageLevel.Alarm));
             }
             else
             {

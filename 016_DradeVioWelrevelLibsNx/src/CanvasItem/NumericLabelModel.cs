@@ -555,7 +555,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // to the default, showing "not available" and keeping the current colours.
             if (NumericItem.ListItem is SignalColorListItem) {
                 switch (result.Judgement) {
-                    case Judgement.Ok:
+                    case Judgement.OK:
 
                         // ColorTranslator.FromHtml throws on a malformed colour code, so a bad
                         // rule string stops the whole update.
@@ -564,7 +564,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         judgement = JudgementSettings.SignalColorIndexRule.DisplayText_WithinRange;
                         break;
 
-                    case Judgement.Ng:
+                    case Judgement.NG:
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.SignalColorIndexRule.ColorCode_OutofRange_BackGround);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.SignalColorIndexRule.ColorCode_OutofRange_ForeGround);
                         judgement = JudgementSettings.SignalColorIndexRule.DisplayText_OutofRange;
@@ -579,19 +579,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
             else {
                 switch (result.Judgement) {
-                    case Judgement.Ok:
+                    case Judgement.OK:
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementOK);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementOK);
                         judgement = JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementOK;
                         break;
 
-                    case Judgement.Ng:
+                    case Judgement.NG:
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementNG);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementNG);
                         judgement = JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementNG;
                         break;
 
-                    case Judgement.Wn:
+                    case Judgement.Warning:
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementWN);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementWN);
                         judgement = JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementWN;
@@ -624,7 +624,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             IEvaluationResult result = null;
             // Single-scope items are read straight from the node; group-scope items need the row
             // matching an enabled group trait, which GetEvaluationResult finds.
-            if (listItem.Scope == ListItemScope.Single) {
+            if (listItem.Scope == ListItemScope.Data) {
                 result = node?.Evaluation.GetOrCalculateResult(listItem);
             }
             else {
@@ -643,19 +643,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // SetNumreicDisplayData.
             if (result is JudgeEvaluationResult) {
                 switch (result.Judgement) {
-                    case Judgement.Ok:
+                    case Judgement.OK:
                         //Color online
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementOK);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementOK);
                         return JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementOK;
 
-                    case Judgement.Ng:
+                    case Judgement.NG:
                         //Color online
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementNG);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementNG);
                         return JudgementSettings.JudgementColorRule.DisplayTextTotalJudgementNG;
 
-                    case Judgement.Wn:
+                    case Judgement.Warning:
                         //Color online
                         BackGround.BackColor = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeBackGroundTotalJudgementWN);
                         CaptionLabel.Label.Color = ColorTranslator.FromHtml(JudgementSettings.JudgementColorRule.ColorCodeForeGroundTotalJudgementWN);
@@ -835,7 +835,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private void SetLocalSetting()
         {
             ColorListItem colorLItem =
-                new ColorListItem((int)ListItemCode.A1ChromaPT, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Group,
+                new ColorListItem((int)ListItemCode.A1ChromaPT, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank,
                     IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61286), //"未選択"
                     IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61326), //"未選択"
                     (int)CIEStandardIlluminantD50.DefaultDF, null, "");

@@ -19,9 +19,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         private readonly ObservableCollection<WelrevelComboBoxItem<HtHorizontalAlignment>> textAlignmentList = new ObservableCollection<WelrevelComboBoxItem<HtHorizontalAlignment>>
         {
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Left, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_LEFT)),
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Right, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_RIGHT)),
-            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Center, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_MIDDLE)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Left, TheGlobalization.Default.T(Nx.Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_LEFT)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Right, TheGlobalization.Default.T(Nx.Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_RIGHT)),
+            new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Center, TheGlobalization.Default.T(Nx.Properties.Resources.IDS_LIBS_NX_DATACOMMON_TEXT_ALIGNMENTATION_MIDDLE)),
         };
 
         private NumericLabelModel _numericLabelModel;
@@ -161,7 +161,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(this.BorderBrushColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(label.Border.BorderColor, true, true), (c) => label.Border.BorderColor = c));
             // Steps of 0.5 between 0 and 10; an invalid entry is coerced to the minimum, so the
             // border thickness falls to 0 rather than keeping the last value.
-            var borderThicknessVM = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5m, WelrevelNumericalInvalidBehavior.CoerceToMin)
+            var borderThicknessVM = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0m,
                 MaxValue = 10.0m,

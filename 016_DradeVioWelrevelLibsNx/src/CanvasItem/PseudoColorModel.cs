@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 new ColorListItem(
                     2110  // dummy
                     , ObservationCondition
-                    , ListItemScope.Measurement
+                    , ListItemScope.Data
                     , IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(70198)
                     , IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(70252)
                     , 2
@@ -427,7 +427,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var _colorListItem = new ColorListItem(
                     2110  // dummy
                     , ObservationCondition.DeepClone()
-                    , ListItemScope.Measurement
+                    , ListItemScope.Data
                     , IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(70198)
                     , IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(70252)
                     , 2

@@ -16,8 +16,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     public class PseudoColorProperty : ApplicableBase
     {
         readonly ObservableCollection<WelrevelComboBoxItem<HtBackGroundAlignment>> bacgroundAlignmentList = new ObservableCollection<WelrevelComboBoxItem<HtBackGroundAlignment>> {
-		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalLeftToRight, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox228)),
-		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalRightToLeft, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox230))
+		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalLeftToRight, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox228)),
+		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalRightToLeft, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox230))
 	    };
         PseudoColorModel _pseudoColorModel;
         DataTree _dataTree;
@@ -85,7 +85,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // they are stored.
                     HtFontStyle style = default(HtFontStyle);
                     HtFontweight weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out style, out weight);
                     pseudoColor.CaptionLabel.Font.Style = style;
                     pseudoColor.CaptionLabel.Font.Weight = weight;
                     pseudoColor.CaptionLabel.Font.SizeInPoints = f.FontSize;
@@ -103,13 +103,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             base.AddProperty(BackgroundAlignment);
             // An out-of-range or unreadable entry falls back to the previous value rather than
             // being applied; the decimal value is converted to double for the model.
-            this.MarginLeft = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginLeft.EditValue, 1m, WelrevelNumericalInvalidBehavior.FallbackToPreviousValue) { MinValue = 0, MaxValue = Add, Mask = Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginLeft.EditValue = Convert.ToDouble(d.EditValue); });
+            this.MarginLeft = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginLeft.EditValue, 1m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue) { MinValue = 0, MaxValue = Add, Mask = Nx.Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginLeft.EditValue = Convert.ToDouble(d.EditValue); });
             base.AddProperty(this.MarginLeft);
-            this.MarginRight = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginRight.EditValue, 1m, WelrevelNumericalInvalidBehavior.FallbackToPreviousValue) { MinValue = 0, MaxValue = Add, Mask = Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginRight.EditValue = Convert.ToDouble(d.EditValue); });
+            this.MarginRight = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginRight.EditValue, 1m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue) { MinValue = 0, MaxValue = Add, Mask = Nx.Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginRight.EditValue = Convert.ToDouble(d.EditValue); });
             base.AddProperty(this.MarginRight);
-            this.MarginTop = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginTop.EditValue, 1m, WelrevelNumericalInvalidBehavior.FallbackToPreviousValue) { MinValue = 0, MaxValue = Add, Mask = Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginTop.EditValue = Convert.ToDouble(d.EditValue); });
+            this.MarginTop = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginTop.EditValue, 1m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue) { MinValue = 0, MaxValue = Add, Mask = Nx.Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginTop.EditValue = Convert.ToDouble(d.EditValue); });
             base.AddProperty(this.MarginTop);
-            this.MarginBottom = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginBottom.EditValue, 1m, WelrevelNumericalInvalidBehavior.FallbackToPreviousValue) { MinValue = 0, MaxValue = Add, Mask = Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginBottom.EditValue = Convert.ToDouble(d.EditValue); });
+            this.MarginBottom = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(pseudoColor.Margin.MarginBottom.EditValue, 1m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue) { MinValue = 0, MaxValue = Add, Mask = Nx.Properties.Resources.PropertyItemSettings128 }, (d) => { pseudoColor.Margin.MarginBottom.EditValue = Convert.ToDouble(d.EditValue); });
             base.AddProperty(this.MarginBottom);
 
         }

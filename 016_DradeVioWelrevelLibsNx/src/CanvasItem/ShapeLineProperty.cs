@@ -22,9 +22,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         static readonly ObservableCollection<WelrevelComboBoxItem<HtLineStyle>> LineStyleList = new ObservableCollection<WelrevelComboBoxItem<HtLineStyle>>
         {
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Line, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox568)),
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dot, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox574)),
-            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dash, TheGlobalization.Default.T(Properties.Resources.DialogMessageBox570)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Line, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox568)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dot, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox574)),
+            new WelrevelComboBoxItem<HtLineStyle>(HtLineStyle.Dash, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox570)),
         };
         ShapeLineModel _shapeLineModel;
         DataTree _dataTree;
@@ -59,11 +59,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Width is limited to the range 1 to 10 in steps of 1, so a zero-width line cannot be
             // entered. An invalid entry keeps the previous value.
-            var widthProp = this.LineWidth = this.LineWidth = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(line.LineObject.Size.EditValue, 1m, WelrevelNumericalInvalidBehavior.FallbackToPreviousValue)
+            var widthProp = this.LineWidth = this.LineWidth = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(line.LineObject.Size.EditValue, 1m, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 1,
                 MaxValue = 10,
-                Mask = Properties.Resources.PropertyItemSettings128
+                Mask = Nx.Properties.Resources.PropertyItemSettings128
             },
                                                                     d => { line.LineObject.Size.EditValue = Convert.ToDouble(d.EditValue); }
                                                                    );

@@ -47,21 +47,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Outline Color.
         /// </summary>
-        [WelrevelCategory(Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
-            Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_COLOR)]
+        [WelrevelCategory(Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
+            Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_COLOR)]
         public ApplicableProperty<WelrevelColor> BorderColor { get; private set; }
 
         /// <summary>
         /// Outline weight.
         /// </summary>
-        [WelrevelCategory(Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
-            Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_WEIGHT)]
+        [WelrevelCategory(Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
+            Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_WEIGHT)]
         public ApplicableProperty<WelrevelNumericalValue> BorderThickness { get; private set; }
       
 
         //Radius
-        [WelrevelCategory(Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
-            Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_RADIUS)]
+        [WelrevelCategory(Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE,
+            Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_OUTLINE_TITLE_RADIUS)]
         public ApplicableProperty<WelrevelNumericalValue> Radius { get; set; }
 
        
@@ -71,8 +71,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
        
         #region Background property
 
-        [WelrevelCategory(Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_BACKGROUND_TITLE,
-            Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_BACKGROUND_TITLE_COLOR)]
+        [WelrevelCategory(Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_BACKGROUND_TITLE,
+            Nx.Properties.Resources.IDS_LIBS_NX_DATA_RECTANGLE_BACKGROUND_TITLE_COLOR)]
         public ApplicableProperty<WelrevelColor> BackGroundColor { get; private set; }
 
         #endregion
@@ -89,7 +89,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private void CreateShapeRectangleProperty(ShapeRectangleModel rectangle)
         {
             #region Outline 
-            this.AddProperty(BorderThickness = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(rectangle.ShapeBorder.BorderThickness.EditValue, 1, WelrevelNumericalInvalidBehavior.Ignore) { MinValue = 1, MaxValue = 10, Mask = Properties.Resources.IDS_LIBS_NX_MASK_5F }, o => { rectangle.ShapeBorder.BorderThickness.EditValue = Convert.ToDouble(o.EditValue); }));
+            this.AddProperty(BorderThickness = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(rectangle.ShapeBorder.BorderThickness.EditValue, 1, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 1, MaxValue = 10, Mask = Nx.Properties.Resources.IDS_LIBS_NX_MASK_5F }, o => { rectangle.ShapeBorder.BorderThickness.EditValue = Convert.ToDouble(o.EditValue); }));
 
             // The colour editor is seeded from the shape's current outline colour, and every
             // change is cast back to Color and stored on the shape.
@@ -97,7 +97,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Radius uses the same 1 to 10 range and mask as thickness, so a zero radius (square
             // corners) cannot be entered here.
-            this.AddProperty(Radius = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(rectangle.ShapeRadius.EditValue, 1, WelrevelNumericalInvalidBehavior.Ignore) { MinValue = 1, MaxValue = 10, Mask = Properties.Resources.IDS_LIBS_NX_MASK_5F }, o => { rectangle.ShapeRadius.EditValue = Convert.ToDouble(o.EditValue); }));
+            this.AddProperty(Radius = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(rectangle.ShapeRadius.EditValue, 1, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 1, MaxValue = 10, Mask = Nx.Properties.Resources.IDS_LIBS_NX_MASK_5F }, o => { rectangle.ShapeRadius.EditValue = Convert.ToDouble(o.EditValue); }));
 
             #endregion
 

@@ -69,9 +69,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Validators read the axis properties, so they are registered after every Create call
             // has assigned them.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y1_2, ValidateAxisY1Property));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y2_2, ValidateAxisY2Property));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_X_2, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y1_2, ValidateAxisY1Property));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_Y2_2, ValidateAxisY2Property));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.LIBS_NX_GRAPH_TAB_AXIS_X_2, ValidateAxisXProperty));
         }
         /// <summary>
         /// Checks the Y1 auto flags and manual min, max and main-scale values as one set. On
@@ -240,12 +240,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             new ObservableCollection<WelrevelComboBoxItem<SpectralListItem.Type_t>>
             {
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(SpectralListItem.Type_t.Spectral,
-                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
+                    Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(SpectralListItem.Type_t.Colorimetric,
-                    Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_COLORIMETRIC_LIST),
+                    Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_COLORIMETRIC_LIST),
                 new WelrevelComboBoxItem<SpectralListItem.Type_t>(
                     SpectralListItem.Type_t.CieLabDE2000,
-                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000)
+                    Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000)
             };
 
         [WelrevelCategoryAttribute(
@@ -315,10 +315,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly Dictionary<string, string> AxisTitleY1List =
             new Dictionary<string, string>
             {
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C},
             };
 
         /// <summary>
@@ -329,10 +329,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly Dictionary<string, string> AxisTitleY2List =
             new Dictionary<string, string>
             {
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_REFLECTANCE},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
-                {Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_TWO},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_REFLECTANCE},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_L, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_ONE},
+                {Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_C, Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_ITEM_DELTA_STAR_TWO},
             };
 
         [WelrevelCategoryAttribute(
@@ -726,7 +726,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(AxisTitleY1ComboBox = new ApplicableWelrevelComboBoxProperty<string>
             (graph.PlotItem == SpectralListItem.Type_t.Spectral ?
                                                     graph.AxisTitleY1.Label.Text :
-                                                    Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,
+                                                    Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,
                                                     AxisTitleY1ComboBoxList,
                                                     (s) =>
                                                     {
@@ -799,8 +799,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public static readonly ObservableCollection<WelrevelComboBoxItem<string>> AxisTitleY1ComboBoxList =
             new ObservableCollection<WelrevelComboBoxItem<string>>
             {
-                new WelrevelComboBoxItem<string>(Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
-                new WelrevelComboBoxItem<string>(Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000,Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000),
+                new WelrevelComboBoxItem<string>(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST,Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_SPECTRALLIST),
+                new WelrevelComboBoxItem<string>(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000,Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LISTDISPLAYITEM_DELTA_E_2000),
             };
 
         #endregion

@@ -209,7 +209,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // GroupSetting is set before anything reads GroupList, so GroupList is never null
             // after construction.
             GroupSetting = new Dictionary<GroupTrait, bool>();
-            var defaultListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Local,
+            var defaultListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Data,
                                                     "UnreadableString1", "UnreadableString2", 2, null, "");
             StatisticItem = new StatisticItem(defaultListItem, true, true, true, true, true, true);
             // Defaults go into the objects created just above, so this must run after those
@@ -336,7 +336,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 ColorListItem colorListItem = StatisticItem.ListItem as ColorListItem;
                 // Items under a custom spectral illuminant give no statistics unless the session
                 // has feature 10322.
-                if (colorListItem is { ObservationConditionItem.Illuminant: IlluminantEnum.CustomSpectralDistribution } && !sessionInfo.IsFeatureAvailable(10322))
+                if (colorListItem is { ObservationConditionItem.Illuminant: IlluminantEnum.USER } && !sessionInfo.IsFeatureAvailable(10322))
                 {
                     return;
                 }
@@ -403,7 +403,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Global items ignore grouping; local items need a group trait, or row 0 when there is
             // none.
-            if (StatisticItem.ListItem.Scope == ListItemScope.Global)
+            if (StatisticItem.ListItem.Scope == ListItemScope.Data)
             {
                 return dataTreeNode.Evaluation.GetOrCalculateResult(StatisticItem.ListItem);
             }

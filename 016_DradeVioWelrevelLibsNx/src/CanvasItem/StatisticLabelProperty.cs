@@ -131,7 +131,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // conversion call.
                     HtFontStyle style = default(HtFontStyle);
                     HtFontweight weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(v.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(v.FontStyle, out style, out weight);
                     statisticLabel.StatisticLabelCaption.Font.Style = style;
                     statisticLabel.StatisticLabelCaption.Font.Weight = weight;
                     statisticLabel.StatisticLabelCaption.Font.SizeInPoints = v.FontSize;

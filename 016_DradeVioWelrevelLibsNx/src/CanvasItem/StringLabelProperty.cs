@@ -187,7 +187,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // conversion call.
                     HtFontStyle style = default(HtFontStyle);
                     HtFontweight weight = default(HtFontweight);
-                    HtFont.ConvertFontStyleToHtFontStyle(v.FontStyle, ref style, ref weight);
+                    HtFont.ConvertFontStyleToHtFontStyle(v.FontStyle, out style, out weight);
                     label.CaptionLabel.Label.Font.Style = style;
                     label.CaptionLabel.Label.Font.Weight = weight;
                     label.CaptionLabel.Label.Font.SizeInPoints = v.FontSize;
@@ -208,7 +208,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Border thickness uses a numeric editor with a default of 0.5, the value input falls
             // back to when invalid.
-            var mBorderThickness = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5M, WelrevelNumericalInvalidBehavior.OverWriteToDefault);
+            var mBorderThickness = new WelrevelNumericalValue(label.Border.BorderThickness.EditValue, 0.5M, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue);
                 // Allowed thickness runs from 0 to 10 inclusive.
                 mBorderThickness.MinValue = 0.0M;
                 mBorderThickness.MaxValue = 10.0M;

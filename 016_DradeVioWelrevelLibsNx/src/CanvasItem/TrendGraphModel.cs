@@ -627,7 +627,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // When the item uses special illumination and the session lacks that feature, the
             // chart is emptied and redrawn without data. Only the point series and legend are
             // cleared here, and the method returns before any scaling.
-            if (item?.ObservationConditionItem?.Illuminant == IlluminantEnum.Special
+            if (item?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE
                 && sessionInfo.IsFeatureAvailable(10322) == false)
             {
                 // 特色照明灯非対応機にCanvasItemに特色照明灯が含まれていたら表示しない
@@ -1211,7 +1211,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // assigned before InitializeAxisYData, which reads it for the Y title.
             GroupSetting = new Dictionary<GroupTrait, bool>();
             ListItem = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem,
-                true, ListItemScope.Normal, IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61286),
+                true, ListItemScope.Data, IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61286),
                 IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61326), 2, null, String.Empty);
 
             InitializeAxisXData();

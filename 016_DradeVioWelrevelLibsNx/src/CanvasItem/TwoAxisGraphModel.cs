@@ -570,8 +570,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The pink residual-difference evaluation is plotted only when the session has the
             // feature. Without it, the graph is cleared, redrawn empty and left, so no stale
             // points remain.
-            if (listItem != null && listItem.ObservationConditionItem?.Illuminant == IlluminantEnum.DIFF_Evaluation_Pink ||
-                ListItemY is ColorListItem listItem2 && listItem2.ObservationConditionItem?.Illuminant == IlluminantEnum.DIFF_Evaluation_Pink)
+            if (listItem != null && listItem.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE ||
+                ListItemY is ColorListItem listItem2 && listItem2.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE)
                 {
                     if (!sessionInfo.IsFeatureAvailable(Feature.残留色差の測定データ指示のXYプロット機能)) 
                     {
@@ -840,8 +840,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // This also initialises GroupList to empty through the setter, so UpdateData never
             // sees a null list after construction.
             GroupSetting = new Dictionary<GroupTrait, bool>();
-            ListItemX = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.NoScope, "L*", "**", 2, null, "");
-            ListItemY = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.NoScope, "L*", "**", 2, null, "");
+            ListItemX = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Data, "L*", "**", 2, null, "");
+            ListItemY = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Data, "L*", "**", 2, null, "");
             InitializeAxisXData();
             InitializeAxisYData();
             InitializeTitleData();

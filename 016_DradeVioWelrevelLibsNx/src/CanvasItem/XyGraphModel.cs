@@ -2591,11 +2591,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
 
                 ListItem_Y = new ColorListItem((int)ListItemKeyType.Graph_Y, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, Properties.Resources.Y_NAME, Properties.Resources.Y_SYMBOL, 2);
+                    ListItemScope.Data, Properties.Resources.Y_NAME, Properties.Resources.Y_SYMBOL, 2);
                 ListItem_x = new ColorListItem((int)ListItemKeyType.Graph_x, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, Properties.Resources.LowerCase_x_NAME, Properties.Resources.LowerCase_x_SYMBOL, 2);
+                    ListItemScope.Data, Properties.Resources.LowerCase_x_NAME, Properties.Resources.LowerCase_x_SYMBOL, 2);
                 ListItem_y = new ColorListItem((int)ListItemKeyType.Graph_y, ObservationCondition.ObservationConditionItem,
-                    ListItemScope.None, Properties.Resources.LowerCase_y_NAME, Properties.Resources.LowerCase_y_SYMBOL, 2);
+                    ListItemScope.Data, Properties.Resources.LowerCase_y_NAME, Properties.Resources.LowerCase_y_SYMBOL, 2);
             }
         }
 

@@ -41,8 +41,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static readonly ObservableCollection<WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>> PlotTypeList = new ObservableCollection<WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>>()
         {
-            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_Y_xy, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_Y_xy)),
-            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_xy, TheGlobalization.Default.T(Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_xy))
+            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_Y_xy, TheGlobalization.Default.T(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_Y_xy)),
+            new WelrevelComboBoxItem<XyGraphModel.PlotTypeEnum>(XyGraphModel.PlotTypeEnum.Plot_xy, TheGlobalization.Default.T(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_PLOT_TYPE_xy))
         };
 
         /// <summary>
@@ -417,9 +417,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddChildrenProperty(Children);
 
             // 入力チェック
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_Y,
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_Y,
                                                                     ValidateLAxisYProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_XY,
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TAB_AXIS_XY,
                                                                     ValidateHorizontalVerticalAxesProperty));
         }
 
@@ -545,7 +545,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }));
 
             // LAxisScaleYMinManualValue
-            var minManualValue = new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.RepairWithMin)
+            var minManualValue = new WelrevelNumericalValue(graph.LAxisY.Min.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = ManualValueMax,
@@ -569,7 +569,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }));
 
             // LAxisScaleYMaxManualValue
-            var maxManualValue = new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.RepairWithMin)
+            var maxManualValue = new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = ManualValueMax,
@@ -593,7 +593,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // LAxisScaleYMainScaleManualValue
             var mainScaleManualValue = new WelrevelNumericalValue(
                 graph.LScaleY.MainScale.GridSpacing.ManualValue,
-                GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.RepairWithMin)
+                GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0001m,
                 MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)),
@@ -621,7 +621,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                                                                                   }));
 
             // LAxisYDecimalPlace
-            var decimalPlace = new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.RepairWithMin)
+            var decimalPlace = new WelrevelNumericalValue(graph.LAxisY.DecimalPlace, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = DecimalPlaceMax,
@@ -748,7 +748,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // VerticalHorizontalAxisCenterXManualValue
             var verticalHorizontalAxisCenterXManualValue = new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterX,
                                                                                     GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                    WelrevelNumericalInvalidBehavior.RepairWithMin)
+                                                                                    WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = VerticalHorizontalAxisCenterManualValueMax,
@@ -764,7 +764,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // VerticalHorizontalAxisCenterYManualValue
             var verticalHorizontalAxisCenterYManualValue = new WelrevelNumericalValue(graph.CenterPointData.ManualValue.CenterY,
                                                                                     GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                    WelrevelNumericalInvalidBehavior.RepairWithMin)
+                                                                                    WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = VerticalHorizontalAxisCenterManualValueMax,
@@ -786,7 +786,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // VerticalHorizontalAxisWidthMaxManualValue
             var verticalHorizontalAxisWidthMaxManualValue = new WelrevelNumericalValue(graph.MaxWidthData.ManualValue,
                                                                                      GraphDataUtil.SpinEditFourDecimalPointIncrement,
-                                                                                     WelrevelNumericalInvalidBehavior.RepairWithMin)
+                                                                                     WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0001m,
                 MaxValue = VerticalHorizontalAxisCenterManualValueMax,
@@ -811,7 +811,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // VerticalHorizontalAxisMainScaleManualValue
             var axisScaleXMainScaleManualValue = new WelrevelNumericalValue(
                 graph.ScaleX.MainScale.GridSpacing.ManualValue,
-                GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.RepairWithMin)
+                GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2 / 100),
                 MaxValue = (decimal)(Convert.ToDouble(AxisWidthMaxManualValue.Value.EditValue) * 2),
@@ -839,7 +839,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // VerticalHorizontalAxisDecimalPlace
             var xDecimalPlace = new WelrevelNumericalValue(graph.AxisX.DecimalPlace,
                                                          GraphDataUtil.DecimalPlaceSpinEditIncrement,
-                                                         WelrevelNumericalInvalidBehavior.RepairWithMin)
+                                                         WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0,
                 MaxValue = AxisDecimalPlaceMax,

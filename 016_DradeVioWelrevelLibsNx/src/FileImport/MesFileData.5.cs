@@ -39,7 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 case 2210:
                 case 2610:
                 case 2701:
-                    item.ObservationConditionItem.Observer = ObserverEnum.Observers02;
+                    item.ObservationConditionItem.Observer = ObserverEnum.Deg2;
                     break;
                 case -4262:
                 case -4261:
@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 case 3001:
                 case 3011:
                 case 3021:
-                    item.ObservationConditionItem.Observer = ObserverEnum.Observers01;
+                    item.ObservationConditionItem.Observer = ObserverEnum.Deg10;
                     break;
                 default:
                     item.ObservationConditionItem.Observer = obsCondition.Observer;
@@ -229,7 +229,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 case 3003:
                 case 3013:
                 case 3023:
-                    item.ObservationConditionItem.Illuminant = IlluminantEnum.TL84;
+                    item.ObservationConditionItem.Illuminant = IlluminantEnum.F11;
                     break;
                 case -2608:
                 case -2208:
@@ -243,7 +243,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // untouched.
                 default:
                     item.ObservationConditionItem.Illuminant = obsCondition.Illuminant;
-                    if (obsCondition.Illuminant == IlluminantEnum.User)
+                    if (obsCondition.Illuminant == IlluminantEnum.USER)
                     {
                         item.ObservationConditionItem.UserIlluminant = obsCondition.UserIlluminant;
                     }

@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                     // connection.
                     if(isShowDialog)
                     {
-                        _instrumentCommunicationModel.MyMessageWindowRequest.Raise(MessageWindowRequest.Question(TheGlobalization.Default.T("MSG_1439"), TheGlobalization.Default.T("ID_0016"), WelrevelStandardButton.ok, WelrevelStandardButton.ok, MessageWindowRequest.MessageLevel.info),
+                        _instrumentCommunicationModel.MyMessageWindowRequest.Raise(MessageWindowRequest.Question(TheGlobalization.Default.T("MSG_1439"), TheGlobalization.Default.T("ID_0016"), WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.Low),
                         messageWindowRequest =>
                         {
                         });

@@ -351,7 +351,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             //接続可能なコンボの組み合わせの場合は接続
             if (!CanConnectSensors(SelectedNumberList))
             {//接続されているセンサーの中に組み合わせ不可のセンサーがある場合
-                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.CanNotConnectErrorMessage), Properties.Resources.Error, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error));
+                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.CanNotConnectErrorMessage), Properties.Resources.Error, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
                 return;
             }
 
@@ -359,7 +359,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             //接続されるついていない限り発生しないはず
             if (SelectedNumberList.Count() > _maxConnectSensorsCount)
             {
-                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.OverMaxConnectSensorsMessage), Properties.Resources.Error, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error));
+                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.OverMaxConnectSensorsMessage), Properties.Resources.Error, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
                 return;
             }
 
@@ -373,7 +373,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             }
             catch (WelrevelApplicationException exception) when (exception is FileLockApplicationException || exception is SaveDirectoryNotFoundApplicationException)
             {
-                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(exception.Message, Properties.Resources.Error, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error));
+                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(exception.Message, Properties.Resources.Error, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
                 IsConnected = false;
             }
             catch (Exception exception)
@@ -381,7 +381,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 // Other failures are turned into a message from the currently highlighted setting,
                 // which may not be the main instrument.
                 var message = _model.GetCommunicationErrorString(exception, _selectedInstrumentCommunicationSetting, _model.GetSensorPlugin(_selectedInstrumentCommunicationSetting), null);
-                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, Properties.Resources.Error, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error));
+                MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, Properties.Resources.Error, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
                 IsConnected = false;
             }
         }
@@ -486,7 +486,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             _confirmButtonResult = WelrevelStandardButton.None;
             // Defaults to No, so closing the message without a choice does not confirm the
             // disconnect.
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(message, confirmationMessage, WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), SetDisconnectButtonResult);
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(message, confirmationMessage, WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High), SetDisconnectButtonResult);
 
         }
 

@@ -277,7 +277,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 string message = _model.GetCommunicationErrorString(ex, _setting, _model.GetSensorPlugin(_setting), comPortSetting: null);
                 // 起動失敗画面を表示する
                 _myMessageWindowRequest.Raise(MessageWindowRequest.Error(message, "Error",
-                    WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error));
+                    WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
             }
             catch (Exception e)
             {

@@ -134,7 +134,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 // Only WelrevelRuntimeException is caught and shown; the dialog stays open so the
                 // user can choose another device.
                 _myMessageWindowRequest.Raise(MessageWindowRequest.Error(hre.Message, TheGlobalization.Default.T(Properties.Resources.Error),
-                    WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Error), _ => { });
+                    WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High), _ => { });
             }
         }
 

@@ -125,11 +125,11 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             if (UserIlluminantItemList.Count == 0)
             {                 
                 //もし、ユーザー光源が選択不可でリストにあった場合は消す.
-                if (IlluminantItemList.Any(x => x.Value.Value == IlluminantEnum.UserValue))
+                if (IlluminantItemList.Any(x => x.Value.Value == IlluminantEnum.USER))
                 {
                     // Only the first user-value entry is removed; a list holding it twice would
                     // keep the second.
-                    var userIlluminant = IlluminantItemList.Where(x => x.Value.Value == IlluminantEnum.UserValue).First();
+                    var userIlluminant = IlluminantItemList.Where(x => x.Value.Value == IlluminantEnum.USER).First();
                     IlluminantItemList.Remove(userIlluminant);
                 }                
             }
@@ -197,7 +197,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             {
                 // Throws if SelectedIlluminantItem is null, but the setter never stores null, so
                 // this only runs after a real selection.
-                if (this.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserValue)
+                if (this.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                 {
                     this.VisibilityUserIlluminant = true;
 

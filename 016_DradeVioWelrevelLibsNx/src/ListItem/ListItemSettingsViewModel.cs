@@ -833,7 +833,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
         public void SaveSignalColorParameters(SignalColorSettingRequest request)
         {
-            if (request.IlluminantItem == IlluminantEnum.UserIlluminant)
+            if (request.IlluminantItem == IlluminantEnum.USER)
             {
                 ListItemSettingSignalColorViewModel.UserIlluminatData = request.UserIlluminatData;
             }
@@ -1273,11 +1273,11 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                     var colorListItem = i.ListItem as ColorListItem;
                     // A colour item takes the user illuminant only while the panel's illuminant is
                     // user illuminant. Otherwise it falls through to the auto-adjust check.
-                    if (colorListItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserIlluminant)
+                    if (colorListItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                     {
                         if (!IsExistedItemForUserIlluminant(colorListItem, userIlluminant, AddedItemListViewModel.ListItems))
                         {
-                            colorListItem.ObservationConditionItem.Illuminant = IlluminantEnum.UserIlluminant;
+                            colorListItem.ObservationConditionItem.Illuminant = IlluminantEnum.USER;
                             colorListItem.ObservationConditionItem.UserIlluminant = userIlluminant;
                             // 表示文字を更新する
                             i.DispString = i.ListItem.DispString_Selected();
@@ -1303,7 +1303,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                     foreach (var editListItem in itemListViewModel.ListItems)
                     {
                         var colorListItem = editListItem.ListItem as ColorListItem;
-                        if (colorListItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserIlluminant)
+                        if (colorListItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                         {
                             // Available items get the user illuminant without a duplicate check.
                             colorListItem.ObservationConditionItem.UserIlluminant = userIlluminant;
@@ -1425,12 +1425,12 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 {
                     if (editListItem.ListItem is MultiConditionColorListItem matchListItem)
                     {
-                        if (ListItemSettingObservationConditionsViewModel.PrimaryCondition.SelectedUserIlluminantItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserIlluminant)
+                        if (ListItemSettingObservationConditionsViewModel.PrimaryCondition.SelectedUserIlluminantItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                         {
                             matchListItem.PrimaryObservationConditionItem.UserIlluminant = ListItemSettingObservationConditionsViewModel.PrimaryCondition.SelectedUserIlluminantItem.Value.Value;
                         }
 
-                        if (ListItemSettingObservationConditionsViewModel.SecondaryCondition.SelectedUserIlluminantItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.UserIlluminant)
+                        if (ListItemSettingObservationConditionsViewModel.SecondaryCondition.SelectedUserIlluminantItem != null && vm.SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                         {
                             matchListItem.SecondaryObservationConditionItem.UserIlluminant = ListItemSettingObservationConditionsViewModel.SecondaryCondition.SelectedUserIlluminantItem.Value.Value;
                         }
@@ -2653,13 +2653,13 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
         private void SetUserIlluminantDocumentData(ObservationConditionItem observationConditionItem)
         {
-            if (observationConditionItem.Illuminant != IlluminantEnum.UserIlluminant)
+            if (observationConditionItem.Illuminant != IlluminantEnum.USER)
             {
                 observationConditionItem.UserIlluminant = null;
             }
             // Example: switching to the user illuminant with none set picks up the default.
             // Switching away clears it.
-            if (observationConditionItem.UserIlluminant == null && observationConditionItem.Illuminant == IlluminantEnum.UserIlluminant)
+            if (observationConditionItem.UserIlluminant == null && observationConditionItem.Illuminant == IlluminantEnum.USER)
             {
                 observationConditionItem.UserIlluminant = DefaultObservationConditionItem.UserIlluminant;
             }

@@ -140,7 +140,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         {
             if (_selectedObserverItem == null)
             {
-                ObserverItem observerItem = new ObserverItem(ObserverEnum.CIE_1931_2_Degree, ObserverEnum.CIE_1931_2_Degree.DispString());
+                ObserverItem observerItem = new ObserverItem(ObserverEnum.Deg2, ObserverEnum.Deg2.DispString());
                 _selectedObserverItem = observerItem;
             }
             return _selectedObserverItem;

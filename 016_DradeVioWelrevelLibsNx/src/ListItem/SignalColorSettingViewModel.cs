@@ -231,7 +231,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             set
             {
                 SetProperty(ref _selectedIlluminantItem, value, nameof(SelectedIlluminantItem));
-                if (_selectedIlluminantItem.Value.Value == Core.IlluminantEnum.User)
+                if (_selectedIlluminantItem.Value.Value == Core.IlluminantEnum.USER)
                 {
                     IsSelectedIlluminatUser = true;
                 }
@@ -816,7 +816,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 if (illuminantEnum.CompareTo(item.Value.Value) == 0)
                 {
                     SelectedIlluminantItem = item;
-                    if (SelectedIlluminantItem.Value.Value == IlluminantEnum.User)
+                    if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
                     {
                         IsSelectedIlluminatUser = true;
                     }
@@ -921,7 +921,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             //観測者 0.0の場合はダイアログで選択された項目 
             //0.0の観測者は既存データ；選択不可に設定
-            if (fileInfo.ObserverEnum == ObserverEnum.Zero)
+            if (fileInfo.ObserverEnum == ObserverEnum.Unknown)
             {
                 fileInfo.ObserverEnum = SelectedObserverItem.Value.Value;
                 fileInfo.IlluminantEnum = SelectedIlluminantItem.Value.Value;
@@ -964,7 +964,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             // ユーザー照明光リストに名前・GUIDが一致する照明光が存在しない場合は、ユーザー照明光で初期化
             // グラフには反映されない
             // ファイルにセットされているGUIDが一致するユーザー照明光が有るかどうか 2020/01/12 show user illuminant User
-            if ((fileInfo.IlluminantEnum == IlluminantEnum.User) && (_model.IsExitItemInDB(fileInfo.GUID) == false))
+            if ((fileInfo.IlluminantEnum == IlluminantEnum.USER) && (_model.IsExitItemInDB(fileInfo.GUID) == false))
             {
                 var hasIlluminant = false;
                 foreach (var item in UserIlluminantItemList)
@@ -984,7 +984,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             }
 
             SetSelectedObserverIlluminat(fileInfo.ObserverEnum, fileInfo.IlluminantEnum);
-            if (fileInfo.IlluminantEnum == IlluminantEnum.User)
+            if (fileInfo.IlluminantEnum == IlluminantEnum.USER)
             {
                 SetSelectedUserIlluminat(fileInfo.IlluminantEnum, fileInfo.GUID);
             }
@@ -1238,7 +1238,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             {
                 // Zero is left out of the choices and is used only as the "not stored in file"
                 // marker.
-                if (observer != ObserverEnum.Zero)
+                if (observer != ObserverEnum.Unknown)
                 {
                     var observerItem = new WelrevelComboBoxItem<ObserverItem>(new ObserverItem(observer, observer.DispString()), observer.DispString());
                     ObserverItemList.Add(observerItem);
@@ -1254,8 +1254,8 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 {
                     // Null and User are left out here. User is added separately below, only when
                     // user illuminants exist.
-                    case IlluminantEnum.Null:
-                    case IlluminantEnum.User:
+                    case IlluminantEnum.NONE:
+                    case IlluminantEnum.USER:
                         break;
                     default:
                         var illuminantItem2 = new WelrevelComboBoxItem<IlluminantItem>(new IlluminantItem(illuminant, illuminant.DispString()), illuminant.DispString());
@@ -1267,7 +1267,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             // User is offered as an illuminant only when at least one user illuminant exists.
             if ((Model.UserIlluminantCollection != null) && (Model.UserIlluminantCollection.UserIlluminantList.Count != 0))
             {
-                var i1 = new WelrevelComboBoxItem<IlluminantItem>(new IlluminantItem(IlluminantEnum.User, IlluminantEnum.User.DispString()), IlluminantEnum.User.DispString());
+                var i1 = new WelrevelComboBoxItem<IlluminantItem>(new IlluminantItem(IlluminantEnum.USER, IlluminantEnum.USER.DispString()), IlluminantEnum.USER.DispString());
                 IlluminantItemList.Add(i1);
 
                 // ユーザー照明光
@@ -1558,7 +1558,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         public bool ShowConfirmChangeOfMessageWindow()
         {
             var confirmButtonResult = WelrevelStandardButton.None;
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0333), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0333), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High), request =>
             {
                 confirmButtonResult = WelrevelStandardButton.None;
                 if (WelrevelStandardButton.Yes == request.ButtonResult)
@@ -1581,7 +1581,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         public bool ShowConfirmMessageForDiscard()
         {
             var confirmButtonResult = WelrevelStandardButton.None;
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0334), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T(Properties.Resources.Exception_0334), TheGlobalization.Default.T(Properties.Resources.Caption_often_00009_Warning), WelrevelStandardButton.Yes | WelrevelStandardButton.No, WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High), request =>
             {
                 confirmButtonResult = WelrevelStandardButton.None;
                 if (WelrevelStandardButton.Yes == request.ButtonResult)

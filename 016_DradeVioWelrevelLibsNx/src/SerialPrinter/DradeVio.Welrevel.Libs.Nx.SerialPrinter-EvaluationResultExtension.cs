@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
         {
             // An error judgement is caught before DispString is called, so it prints as "**" like
             // the other error results.
-            if (r.Value == Judgement.Error) return "**";
+            if (r.Value == Judgement.NG) return "**";
             else return r.Judgement.DispString();
         }
 

@@ -386,7 +386,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(colorItem)))
                             {
-                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(colorItem) : StringNoUV;
                                 // Fixed-width cells: 7-character name, a pipe, 2-character
                                 // observer, 3-character illuminant, then a pipe. Each Substring
@@ -408,7 +408,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                             KsListItem ksItem = item as KsListItem;
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(ksItem)))
                             {
-                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
                                                   Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
@@ -537,7 +537,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(colorItem)))
                             {
-                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(colorItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
                                                   Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
@@ -554,7 +554,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                             KsListItem ksItem = item as KsListItem;
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(ksItem)))
                             {
-                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
                                                   Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2) +
@@ -671,7 +671,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                             ColorListItem colorItem = item as ColorListItem;
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(colorItem)))
                             {
-                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (colorItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(colorItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
                                                   Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
@@ -687,7 +687,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                             KsListItem ksItem = item as KsListItem;
                             if (ListItemSettingsViewModel.IsVisibleObservationCondition(CretaeColorListItemSetting(ksItem)))
                             {
-                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                                string obserbertemp = (ksItem.ObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                                 string illuminanttemp = valid ? GetIlluminantString(ksItem) : StringNoUV;
                                 dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 7) +
                                                   Properties.Resources.IDS_PIPE_GT + string.Format(Properties.Resources.IDS_OBSERVATION_CONDITION_CELL, new object[] { obserbertemp }).Substring(0, 2)
@@ -704,9 +704,9 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
                         // "-", then the secondary observer and illuminant and a closing pipe.
                         case MultiConditionColorListItem multiItem:
                             MultiConditionColorListItem multiConditionItem = item as MultiConditionColorListItem;
-                            string primaryobserbertemp = (multiConditionItem.PrimaryObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                            string primaryobserbertemp = (multiConditionItem.PrimaryObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                             string primaryilluminanttemp = valid ? GetmultiIlluminantString(multiConditionItem.PrimaryObservationConditionItem) : StringNoUV;
-                            string secondaryobserbertemp = (multiConditionItem.SecondaryObservationConditionItem.Observer == ObserverEnum.TWOdeg) ? "2" : "10";
+                            string secondaryobserbertemp = (multiConditionItem.SecondaryObservationConditionItem.Observer == ObserverEnum.Deg2) ? "2" : "10";
                             string secondaryilluminanttemp = valid ? GetmultiIlluminantString(multiConditionItem.SecondaryObservationConditionItem) : StringNoUV;
 
                             dispColorString = string.Format(Properties.Resources.IDS_ITEM_NAME_CELL, new object[] { item.DispString_SerialPrint() }).Substring(0, 2) +
@@ -818,7 +818,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
         private IEvaluationResult GetEvaluationResult(IListItem item, Evaluation evaluation, GroupTrait group)
         {
             IEvaluationResult evaluationResult = null;
-            if (item.Scope == ListItemScope.PointScope)
+            if (item.Scope == ListItemScope.Data)
             {
                 evaluationResult = evaluation.GetOrCalculateResult(item);
             }
@@ -836,7 +836,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
         /// </summary>
         private string GetIlluminantString(ColorListItem coloritem)
         {
-            if (coloritem.ObservationConditionItem.Illuminant != IlluminantEnum.D50D65Arbitrary)
+            if (coloritem.ObservationConditionItem.Illuminant != IlluminantEnum.NONE)
             {
                 return coloritem.ObservationConditionItem.Illuminant.DispString();
             }
@@ -860,7 +860,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
         private string GetIlluminantString(KsListItem ksitem)
         {
-            if (ksitem.ObservationConditionItem.Illuminant != IlluminantEnum.D50D65Arbitrary)
+            if (ksitem.ObservationConditionItem.Illuminant != IlluminantEnum.NONE)
             {
                 return ksitem.ObservationConditionItem.Illuminant.DispString();
             }
@@ -885,7 +885,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
 
         private string GetmultiIlluminantString(ObservationConditionItem condiitem)
         {
-            if (condiitem.Illuminant != IlluminantEnum.D50D65Arbitrary)
+            if (condiitem.Illuminant != IlluminantEnum.NONE)
             {
                 return condiitem.Illuminant.DispString();
             }
@@ -917,7 +917,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             colorItem = sarchItem as ColorListItem;
             if (colorItem != null)
             {
-                if (colorItem.ObservationConditionItem.Illuminant == IlluminantEnum.D50D65Arbitrary)
+                if (colorItem.ObservationConditionItem.Illuminant == IlluminantEnum.NONE)
                 {
                     if (!_userIlluminantCollection.UserIlluminantList.Any(x => x.GUID == colorItem.ObservationConditionItem.UserIlluminant.GUID))
                     

@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaLabGraph.SubBinder
 
         public string BaseTypeName
         {
-            get { return DeltaLabGraphGroupIDDTOSubBinder.TypeName; }
+            get { return nameof(ObservationConditionStyleInfoDTO_V1).Substring(0, 32); }
         }
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaLabGraph.SubBinder
 
         public DeltaLabGraphObservationConditionStyleInfoDTOSubBinder()
         {
-            _assemblyName = DtoExtensions._assemblyName;
+            _assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }
