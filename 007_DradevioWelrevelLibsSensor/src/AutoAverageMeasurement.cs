@@ -20,10 +20,10 @@ namespace DradeVio.Welrevel.Libs.Sensor
     public MeasuredData Execute(ISensor sensor, int autoAverageTimes, System.Action<int> onMeasured = null)
     {
       // データ処理属性を決定する
-      DataAttribute attribute = (sensor.Mode.Mode == SensorModeEnum.Demo ? DataAttribute.DemoMarkFlag : DataAttribute.Unknown);
+      DataAttribute attribute = (sensor.Mode.Mode == SensorModeEnum.Demo ? DataAttribute.DemoAveraged : DataAttribute.Averaged);
       // Every reading goes into one builder with the Average method, so Build returns the mean of
       // all shots taken in this call.
-      AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.Average, attribute);
+      AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.Auto, attribute);
 
       // Disposing the resetter restores the pointer LED even when a measurement throws partway
       // through the loop.
@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
     public MeasuredData ExecuteForRemoteTrigger(ISensor sensor, int autoAverageTimes, MeasuredData firstdata, System.Action onMeasured = null)
     {
       // データ処理属性を決定する
-      AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.Average, DataAttribute.Unknown);
+      AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.Auto, DataAttribute.Averaged);
       // The reading taken by the remote trigger is counted as the first of autoAverageTimes, so
       // the loop below takes one fewer shot.
       builder.AddData(firstdata);

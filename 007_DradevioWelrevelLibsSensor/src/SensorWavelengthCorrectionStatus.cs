@@ -11,6 +11,8 @@ namespace DradeVio.Welrevel.Libs.Sensor
         OutLicense_CorrectOff,
         OutLicense_CorrectOn,
         LoanLicense_CorrectOff,
-        LoanLicense_CorrectOn
+        LoanLicense_CorrectOn,
+        NeedMaintenance,
+        NeedReplaceLamp
     }
 }

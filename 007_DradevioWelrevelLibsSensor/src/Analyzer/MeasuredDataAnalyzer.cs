@@ -69,7 +69,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Analyzer
         /// </summary>
         public MeasuredDate GetMeasuredDate()
         {
-            return _analyzer.GetProperties<MeasuredDate>(_measuredData, PropertyCode.MeasuredDate).FirstOrDefault();
+            return _analyzer.GetProperties<MeasuredDate>(_measuredData, PropertyCode.MeasurementDate).FirstOrDefault();
         }
 
         public IEnumerable<T> GetProperties<T>(PropertyCode pCode)

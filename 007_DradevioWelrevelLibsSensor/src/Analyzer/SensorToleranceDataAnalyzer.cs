@@ -165,7 +165,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Analyzer
         {
             // CommonLabEnergy keeps only Elliptical entries. Every other judging method keeps only
             // the non-Elliptical ones, so the two sets never overlap.
-            if (toleranceJudgeMethod == ToleranceJudgeMethodEnum.CommonLabEnergy)
+            if (toleranceJudgeMethod == ToleranceJudgeMethodEnum.Elliptical)
             {
                 return _dataList.Where(x => x.ToleranceId == toleranceId && (x.ToleranceDataType == ToleranceDataTypeEnum.Elliptical));
             }

@@ -143,23 +143,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
             // indistinguishable.
             switch (listItemCode)
             {
-                case ListItemCode.PHYSICALRATIO_HAZE:
+                case ListItemCode.Diff_Haze_ASTM_D1003_97_C:
                     outSensorToleranceId = SensorToleranceIdEnum.L99;
-                    break;
-                case ListItemCode.PHYSICALRATIO_YELLOWNESSINDEX:
-                    outSensorToleranceId = SensorToleranceIdEnum.A99;
-                    break;
-                case ListItemCode.PHYSICALRATIO_WHITENESSINDEX:
-                    outSensorToleranceId = SensorToleranceIdEnum.B99;
-                    break;
-                case ListItemCode.PHYSICALRATIO_SATURATION:
-                    outSensorToleranceId = SensorToleranceIdEnum.C99;
-                    break;
-                case ListItemCode.PHYSICALRATIO_HUEDIFFERENCE:
-                    outSensorToleranceId = SensorToleranceIdEnum.H99;
-                    break;
-                case ListItemCode.PHYSICALRATIO_SHORTWAVELENGTHREGION:
-                    outSensorToleranceId = SensorToleranceIdEnum.DE99;
                     break;
                 // Unmapped codes report false and leave the id as NONE.
                 default:

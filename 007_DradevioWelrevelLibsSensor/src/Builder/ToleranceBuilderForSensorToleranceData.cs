@@ -157,7 +157,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
         private IListItem CreateListItem(SensorToleranceData toleranceData)
         {
             var listItemCode = toleranceData.ToleranceId.ConvertToListItemCode(toleranceData.Observer, toleranceData.Illuminant);
-            if (listItemCode == ListItemCode.None) return null;
+            if (listItemCode == (ListItemCode)0) return null;
             var listItem = ListItemFactory.Create(listItemCode);
             if (listItem is ColorListItem colorListItem) {
                 colorListItem.ObservationConditionItem.Observer = toleranceData.Observer.ConvertToObserverEnum();
@@ -178,16 +178,16 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
             // other id leaves the item's parameters as they are.
             switch (toleranceData.ToleranceId) {
                 case SensorToleranceIdEnum.CMC:
-                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.Intensity, toleranceData.ParametricValueL));
-                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.Saturation, toleranceData.ParametricValueC));
+                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.L, toleranceData.ParametricValueL));
+                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.C, toleranceData.ParametricValueC));
                     break;
 
                 case SensorToleranceIdEnum.DE00:
                 case SensorToleranceIdEnum.DE94:
                 case SensorToleranceIdEnum.DE:
-                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.Intensity, toleranceData.ParametricValueL));
-                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.Saturation, toleranceData.ParametricValueC));
-                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.Hue, toleranceData.ParametricValueH));
+                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.L, toleranceData.ParametricValueL));
+                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.C, toleranceData.ParametricValueC));
+                    itemList.Add(new CalcColorParameter(CalcColorParameterEnum.H, toleranceData.ParametricValueH));
                     break;
 
                 default:

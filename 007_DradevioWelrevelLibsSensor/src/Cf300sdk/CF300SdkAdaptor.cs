@@ -367,7 +367,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cf300sdk
         /// <returns>true：success,false：failure.</returns>
         private static bool IsCommandSuccess(CF300_Result code)
         {
-            if (code == CF300_Result.CF300_RESULT_OK)
+            if (code == CF300_Result.CF300_SUCCESS)
             {
                 return true;
             }

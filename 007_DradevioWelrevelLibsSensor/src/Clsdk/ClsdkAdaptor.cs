@@ -255,7 +255,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Clsdk
         private static bool IsCommandSuccess(ReturnCd code)
         {
             // Only CLSDK_OK counts as success, so warning codes are treated as failures.
-            if (code == ReturnCd.CLSDK_OK)
+            if (code == ReturnCd.Success)
             {
                 return true;
             }

@@ -252,7 +252,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 // A User illuminant takes its spectral data either from the per-illuminant list,
                 // matched on illuminant number, or from the single document data. The matched
                 // number is 1, 2 or 3.
-                if (observationConditionItem.Illuminant == IlluminantEnum.User)
+                if (observationConditionItem.Illuminant == IlluminantEnum.USER)
                 {
                     if (this._userIlluminantInfoDocumentData != null)
                     {
@@ -339,7 +339,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 // ObsIll indexes _observers, _illuminants and the observation condition array, so
                 // it has to be below the number of observer/illuminant pairs added.
                 var itemCode = toleranceData.ToleranceId.ConvertToListItemCode(this._observers[toleranceData.ObsIll], this._illuminants[toleranceData.ObsIll]);
-                if (itemCode == ListItemCode.INVALID)
+                if (itemCode == (ListItemCode)0)
                 {
                     continue;
                 }
@@ -689,14 +689,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                     return new CalcColorParameterCollection(Enumerable.Empty<CalcColorParameter>());
             }
             var list = new List<CalcColorParameter>(){
-                new CalcColorParameter(CalcColorParameterEnum.kl, kl),
-                new CalcColorParameter(CalcColorParameterEnum.kc, kc),
+                new CalcColorParameter(CalcColorParameterEnum.L, kl),
+                new CalcColorParameter(CalcColorParameterEnum.C, kc),
             };
             // A kh of 0 is left out, which also happens when coefficients for the other formulas
             // supply 0.
             if (kh != 0)
             {
-                list.Add(new CalcColorParameter(CalcColorParameterEnum.kh, kh));
+                list.Add(new CalcColorParameter(CalcColorParameterEnum.H, kh));
             }
             return new CalcColorParameterCollection(list);
         }

@@ -17,12 +17,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
         {
             switch (colorListItem.Id)
             {
-                case (int)ListItemCode.DSrStrengthApp:
-                case (int)ListItemCode.DsStrengthMax:
-                case (int)ListItemCode.DsPaperColor:
-                case (int)ListItemCode.DsStrength:
-                case (int)ListItemCode.IsoBrightness:
-                case (int)ListItemCode.UV:
+                case (int)ListItemCode.KS_Strength_Apparent:
+                case (int)ListItemCode.KS_Strength_Max_Abs:
+                case (int)ListItemCode.KS_Strength_Max_Abs_Wl:
+                case (int)ListItemCode.KS_Strength_User:
+                case (int)ListItemCode.Diff_Brightness_ISO_2470:
+                case (int)ListItemCode.UvSettings:
                     return false;
                 default:
                     return true;
@@ -46,83 +46,83 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
             // for it, or an item could be produced and then rejected.
             switch ((ListItemCode)colorListItem.Id)
             {
-                case ListItemCode.OFTENASIN:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.A;
+                case ListItemCode.Diff_Opacity_TAPPI_T452_89:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.A;
                     break;
-                case ListItemCode.OFTENCSIN:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_Opacity_ISO_2471:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.WIASTME313:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTen && illuminant == IlluminantEnum.D65;
+                case ListItemCode.Diff_WI_Ganz:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg10 && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.WINBS:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_WI_CIE1982:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.WITaube:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_WI_TAUBE:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.WIHunter:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_WI_Hunter:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.YINBS:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_YI_ASTM_D1925:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
                 // Only the illuminant is checked, so both observers match with D65.
-                case ListItemCode.WIASTM313:
+                case ListItemCode.Diff_WI_ASTM_E313_73:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.WIASTME313C:
+                case ListItemCode.Diff_WI_ASTM_E313_98_C:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.WIASTME313D50:
+                case ListItemCode.Diff_WI_ASTM_E313_98_D50:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D50;
                     break;
-                case ListItemCode.WIASTME313D65:
+                case ListItemCode.Diff_WI_ASTM_E313_98_D65:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.YIASTM313:
+                case ListItemCode.Diff_YI_ASTM_E313_73:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.YIASTME313C:
+                case ListItemCode.Diff_YI_ASTM_E313_98_C:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.YIASTME313D65:
+                case ListItemCode.Diff_YI_ASTM_E313_98_D65:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.TintASTME313:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTen && illuminant == IlluminantEnum.D65;
+                case ListItemCode.Diff_Tint_Ganz:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg10 && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.TintASTM313:
+                case ListItemCode.Diff_Tint_CIE:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.TintASTME313C:
+                case ListItemCode.Diff_Tint_ASTM_E313_98_C:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.TintASTME313D50:
+                case ListItemCode.Diff_Tint_ASTM_E313_98_D50:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D50;
                     break;
-                case ListItemCode.TintASTME313D65:
+                case ListItemCode.Diff_Tint_ASTM_E313_98_D65:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.GrayScaleSN:
+                case ListItemCode.Diff_GreyScale:
                     isMatch = !hasUserIlluminant && illuminant == IlluminantEnum.C;
                     break;
                 // Requires the 2 degree observer, while the C grayscale item above accepts any
                 // observer.
-                case ListItemCode.GrayScaleE313:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.D65;
+                case ListItemCode.Diff_GreyScale_2_D65:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.DSRSTRENGTHDE:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.KS_Strength_E_2_C:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.DSRSTRENGTHDE10:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTen && illuminant == IlluminantEnum.D65;
+                case ListItemCode.KS_Strength_E_10_D65:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg10 && illuminant == IlluminantEnum.D65;
                     break;
-                case ListItemCode.StainTestWhOffset:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTwo && illuminant == IlluminantEnum.C;
+                case ListItemCode.Diff_StainTest_2_C:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg2 && illuminant == IlluminantEnum.C;
                     break;
-                case ListItemCode.StainTestOffWh:
-                    isMatch = !hasUserIlluminant && observer == ObserverEnum.ObserverTen && illuminant == IlluminantEnum.D65;
+                case ListItemCode.Diff_StainTest_10_D65:
+                    isMatch = !hasUserIlluminant && observer == ObserverEnum.Deg10 && illuminant == IlluminantEnum.D65;
                     break;
                 // Items with no listed restriction match under any condition, a user illuminant
                 // included.

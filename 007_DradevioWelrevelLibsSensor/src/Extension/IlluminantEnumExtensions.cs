@@ -60,37 +60,37 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                     break;
                 // Uv_1 always comes back as USER1, so a value that started as USER2 or USER3 does
                 // not survive a round trip.
-                case IlluminantEnum.Uv_1:
+                case IlluminantEnum.USER:
                     newEnum = SensorIlluminantEnum.USER1;
                     break;
-                case IlluminantEnum.None:
+                case IlluminantEnum.NONE:
                     newEnum = SensorIlluminantEnum.None;
                     break;
-                case IlluminantEnum.LED_B1:
+                case IlluminantEnum.LEDB1:
                     newEnum = SensorIlluminantEnum.LEDB1;
                     break;
-                case IlluminantEnum.LED_B2:
+                case IlluminantEnum.LEDB2:
                     newEnum = SensorIlluminantEnum.LEDB2;
                     break;
-                case IlluminantEnum.LED_B3:
+                case IlluminantEnum.LEDB3:
                     newEnum = SensorIlluminantEnum.LEDB3;
                     break;
-                case IlluminantEnum.LED_B4:
+                case IlluminantEnum.LEDB4:
                     newEnum = SensorIlluminantEnum.LEDB4;
                     break;
-                case IlluminantEnum.LED_B5:
+                case IlluminantEnum.LEDB5:
                     newEnum = SensorIlluminantEnum.LEDB5;
                     break;
-                case IlluminantEnum.LED_BH1:
+                case IlluminantEnum.LEDBH1:
                     newEnum = SensorIlluminantEnum.LEDBH1;
                     break;
-                case IlluminantEnum.LED_RGB1:
+                case IlluminantEnum.LEDRGB1:
                     newEnum = SensorIlluminantEnum.LEDRGB1;
                     break;
-                case IlluminantEnum.LED_V1:
+                case IlluminantEnum.LEDV1:
                     newEnum = SensorIlluminantEnum.LEDV1;
                     break;
-                case IlluminantEnum.LED_V2:
+                case IlluminantEnum.LEDV2:
                     newEnum = SensorIlluminantEnum.LEDV2;
                     break;
             }

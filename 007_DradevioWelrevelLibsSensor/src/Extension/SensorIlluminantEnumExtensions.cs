@@ -160,40 +160,40 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 // USER1, USER2 and USER3 all map to Uv_1, so the user slot number is lost;
                 // converting back through IlluminantEnumExtensions always gives USER1.
                 case SensorIlluminantEnum.USER1:
-                    newEnum = IlluminantEnum.Uv_1;
+                    newEnum = IlluminantEnum.USER;
                     break;
                 case SensorIlluminantEnum.LEDB1:
-                    newEnum = IlluminantEnum.LED_B1;
+                    newEnum = IlluminantEnum.LEDB1;
                     break;
                 case SensorIlluminantEnum.LEDB2:
-                    newEnum = IlluminantEnum.LED_B2;
+                    newEnum = IlluminantEnum.LEDB2;
                     break;
                 case SensorIlluminantEnum.LEDB3:
-                    newEnum = IlluminantEnum.LED_B3;
+                    newEnum = IlluminantEnum.LEDB3;
                     break;
                 case SensorIlluminantEnum.LEDB4:
-                    newEnum = IlluminantEnum.LED_B4;
+                    newEnum = IlluminantEnum.LEDB4;
                     break;
                 case SensorIlluminantEnum.LEDB5:
-                    newEnum = IlluminantEnum.LED_B5;
+                    newEnum = IlluminantEnum.LEDB5;
                     break;
                 case SensorIlluminantEnum.LEDBH1:
-                    newEnum = IlluminantEnum.LED_BH1;
+                    newEnum = IlluminantEnum.LEDBH1;
                     break;
                 case SensorIlluminantEnum.LEDRGB1:
-                    newEnum = IlluminantEnum.LED_RGB1;
+                    newEnum = IlluminantEnum.LEDRGB1;
                     break;
                 case SensorIlluminantEnum.LEDV1:
-                    newEnum = IlluminantEnum.LED_V1;
+                    newEnum = IlluminantEnum.LEDV1;
                     break;
                 case SensorIlluminantEnum.LEDV2:
-                    newEnum = IlluminantEnum.LED_V2;
+                    newEnum = IlluminantEnum.LEDV2;
                     break;
                 case SensorIlluminantEnum.USER2:
-                    newEnum = IlluminantEnum.Uv_1;
+                    newEnum = IlluminantEnum.USER;
                     break;
                 case SensorIlluminantEnum.USER3:
-                    newEnum = IlluminantEnum.Uv_1;
+                    newEnum = IlluminantEnum.USER;
                     break;
             }
             return newEnum;

@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Factory
 
             }
 
-            if (wavelengthCorrection == SensorWarning.Normal)
+            if (wavelengthCorrection == SensorWarning.NoWarning)
             {
                 if ( wavelengthCorrentionStatus == false)
                 {

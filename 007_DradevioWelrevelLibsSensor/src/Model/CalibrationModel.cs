@@ -87,7 +87,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
                 InstrumentName = instrumentName,
                 SerialNumber = serialNumber,
             };
-            SetCalibrationHistory(calibrationHistory, condition, CalibrationHistory.CalibrationTypeEnum.None);
+            SetCalibrationHistory(calibrationHistory, condition, CalibrationHistory.CalibrationTypeEnum.Default);
 
             IEnumerable<CalibrationHistory> hs = calibrationHistories.FindBy(calibrationHistory.InstrumentName, calibrationHistory.SerialNumber,
                                                                                 calibrationHistory.MeasurementType, calibrationHistory.MeasurementArea,
@@ -206,9 +206,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
             CalibrationHistory ch = new CalibrationHistory();
             ch.InstrumentName = instrumentName;
             ch.SerialNumber = serialNumber;
-            ch.CalibrationType = (int)CalibrationHistory.CalibrationTypeEnum.WAACalibration;
+            ch.CalibrationType = (int)CalibrationHistory.CalibrationTypeEnum.WAA;
             ch.User = new UserName(_user?.Name);
-            SetCalibrationHistory(ch, condition, CalibrationHistory.CalibrationTypeEnum.WAACalibration);
+            SetCalibrationHistory(ch, condition, CalibrationHistory.CalibrationTypeEnum.WAA);
             ch.CalibratedDate = DateTimeOffset.Now;
             // The previous available WAA row for the same key is marked not available before the
             // new one is inserted, so at most one stays available.
@@ -440,10 +440,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
         /// <returns></returns>
         private static CalibrationHistory.CalibrationTypeEnum GetCalibrationType(ICalibrationStep calibrationStep)
         {
-            CalibrationHistory.CalibrationTypeEnum calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.None;
+            CalibrationHistory.CalibrationTypeEnum calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.Default;
             if (calibrationStep is ZeroCalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.Dark; //0
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.Zero; //0
             }
             else if (calibrationStep is WhiteCalibrationStep)
             {
@@ -459,23 +459,23 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
             }
             else if (calibrationStep is TransmittanceZeroCalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.TransparentZero; //4
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.TransparencyZero; //4
             }
             else if (calibrationStep is TransmittanceFullCalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.Transparent; //5
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.TransparencyFull; //5
             }
             else if (calibrationStep is HazeBlackCalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.Transparent; //5
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.TransparencyFull; //5
             }
             else if (calibrationStep is HazeWhiteCalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.TransparentFull; //6
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.HazeWhite; //6
             }
             else if (calibrationStep is WAACalibrationStep)
             {
-                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.WAACalibration; //8
+                calibratTypeEnum = CalibrationHistory.CalibrationTypeEnum.WAA; //8
             }
             return calibratTypeEnum;
         }
@@ -538,7 +538,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
         {
             switch (calibrationType)
             {
-                case (int)CalibrationHistory.CalibrationTypeEnum.Dark:
+                case (int)CalibrationHistory.CalibrationTypeEnum.Zero:
                     _lastCalibrationDate.DarkCalibrationDate = calibrateDate;
                     break;
 
@@ -554,7 +554,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
                     _lastCalibrationDate.UserCalibrationDate = calibrateDate;
                     break;
 
-                case (int)CalibrationHistory.CalibrationTypeEnum.Transparent:
+                case (int)CalibrationHistory.CalibrationTypeEnum.TransparencyFull:
                     _lastCalibrationDate.TransparentCalibrationDate = calibrateDate;
                     break;
             }
@@ -565,7 +565,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
         /// </summary>
         private IEnumerable<CalibrationHistory.CalibrationTypeEnum> GetCalibrationTypesForAvailable(CalibrationHistory.CalibrationTypeEnum calibrationType)
         {
-            if (calibrationType == CalibrationHistory.CalibrationTypeEnum.Dark)
+            if (calibrationType == CalibrationHistory.CalibrationTypeEnum.Zero)
             {
                 CalibrationHistory.CalibrationTypeEnum cs = CalibrationHistory.CalibrationTypeEnum.White;
                 yield return cs;

@@ -551,8 +551,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
 
             // Falls back to the raw exception message as the ID when there is no message ID.
             IDString messageId = (exception.MessageId.Value != null) ? exception.MessageId : exception.Message;      //メッセージがない場合はシステムメッセージを取得してしまうのでシステムメッセージを文言にして表示
-            SensorMessageWindowRequest request = SensorMessageWindowRequest.Error(message, exception.ErrorCode, TheGlobalization.Default.T(messageId), "LB.OK",WelrevelStandardButton.Ok, WelrevelStandardButton.Ok,
-                Infrastructure.Request.MessageWindowRequest.MessageLevel.Error );
+            SensorMessageWindowRequest request = SensorMessageWindowRequest.Error(message, exception.ErrorCode, TheGlobalization.Default.T(messageId), "LB.OK",WelrevelStandardButton.OK, WelrevelStandardButton.OK,
+                Infrastructure.Request.MessageWindowRequest.MessageLevel.High );
 
             MessageWindowRequest.Raise(request);
         }

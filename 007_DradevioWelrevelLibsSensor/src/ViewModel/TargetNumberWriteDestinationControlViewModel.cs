@@ -212,12 +212,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
         private void RaiseNoTargetData()
         {
             MessageWindowRequest.Raise(DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.Warning(MessageResources.JA_Sensor_SelectedTargetDoesNotIncludedReleventTargets,
-                LabelResources.JA_Common_Question_Title, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.Ok));
+                LabelResources.JA_Common_Question_Title, WelrevelStandardButton.OK, WelrevelStandardButton.OK, DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.Low));
         }
         private void RaiseUnhandledTargetData()
         {
             MessageWindowRequest.Raise(DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.Warning(MessageResources.JA_Sensor_SelectedTargetIsNotSupported,
-                LabelResources.JA_Common_Question_Title, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.Ok));
+                LabelResources.JA_Common_Question_Title, WelrevelStandardButton.OK, WelrevelStandardButton.OK, DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.Low));
         }
 
         #region CanCommand

@@ -123,8 +123,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
 
 
         private static IList<ValueTuple<ObserverEnum, _CMMISDK_Observer>> _observers = new List<ValueTuple<ObserverEnum, _CMMISDK_Observer>> {
-            (ObserverEnum.Obs2,_CMMISDK_Observer.OBS_02),
-            (ObserverEnum.Obs10,_CMMISDK_Observer.OBS_10)
+            (ObserverEnum.Deg2,_CMMISDK_Observer.OBS_02),
+            (ObserverEnum.Deg10,_CMMISDK_Observer.OBS_10)
         };
         private static IList<(IlluminantEnum, _CMMISDK_Illuminant)> _illuminants = new List<(IlluminantEnum, _CMMISDK_Illuminant)>
         {
@@ -150,7 +150,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             (IlluminantEnum.LEDRGB1,_CMMISDK_Illuminant.ILL_LED_RGB1),
             (IlluminantEnum.LEDV1,_CMMISDK_Illuminant.ILL_LED_V1),
             (IlluminantEnum.LEDV2,_CMMISDK_Illuminant.ILL_LED_V2),
-            (IlluminantEnum.User,_CMMISDK_Illuminant.ILL_USER1),
+            (IlluminantEnum.USER,_CMMISDK_Illuminant.ILL_USER1),
         };
         /// <summary>
         /// obsIll key used for tolerances that have no observation condition. Such tolerances are
@@ -380,24 +380,24 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             switch (wlPattern)
             {
                 case WaveLengthPatternEnum.WaveLengthFrom360To740Pitch10:
-                    startWavelength = Wavelength.WL360;
-                    endWavelength = Wavelength.WL740;
-                    offset = Wavelength.WL010;
+                    startWavelength = new Wavelength(360);
+                    endWavelength = new Wavelength(740);
+                    offset = new Wavelength(10);
                     break;
                 case WaveLengthPatternEnum.WaveLengthFrom400To700Pitch10:
-                    startWavelength = Wavelength.WL400;
-                    endWavelength = Wavelength.WL700;
-                    offset = Wavelength.WL010;
+                    startWavelength = new Wavelength(400);
+                    endWavelength = new Wavelength(700);
+                    offset = new Wavelength(10);
                     break;
                 case WaveLengthPatternEnum.WaveLengthFrom400To700Pitch20:
-                    startWavelength = Wavelength.WL400;
-                    endWavelength = Wavelength.WL700;
-                    offset = Wavelength.WL020;
+                    startWavelength = new Wavelength(400);
+                    endWavelength = new Wavelength(700);
+                    offset = new Wavelength(20);
                     break;
                 default:
-                    startWavelength = Wavelength.WL360;
-                    endWavelength = Wavelength.WL740;
-                    offset = Wavelength.WL010;
+                    startWavelength = new Wavelength(360);
+                    endWavelength = new Wavelength(740);
+                    offset = new Wavelength(10);
                     break;
             }
             foreach (var spectrum in (_target as Sample).Data.Spectrums)
@@ -467,7 +467,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                     // The step is scaled by the 10 nm unit, so a 20 nm offset advances two source
                     // indexes per output point. This assumes a source pitch of 10 nm; any other
                     // source pitch gives indexes that do not match the target wavelengths.
-                    var w = spectrum.Wavelength(start + i * (int)toWaveLength.offset / (int)Wavelength.WL010);
+                    var w = spectrum.Wavelength(start + i * (int)toWaveLength.offset / (int)new Wavelength(10));
                     // Points past the end of the source spectrum repeat its last value, so the
                     // output always has count entries.
                     if (w <= spectrum.To)
@@ -497,11 +497,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             {
                 // SDKはデータ単位でユーザー照明体のGUIDを設定する。そのため、ユーザー照明体の情報が含まれるデータ単位でSDKに設定しなければならない。
                 // これはドキュメントと同一のGUIDのデータ情報を取得する
-                if (filteredColorBank.Where(x => x.Illuminant == IlluminantEnum.User).Count() > 0)
+                if (filteredColorBank.Where(x => x.Illuminant == IlluminantEnum.USER).Count() > 0)
                 {
                     // The user illuminant GUID is read from the first color bank only, on the
                     // assumption that every bank carries the same GUID.
-                    targetUserIlluminantGuid = (_target as Sample).Data.Colors.FirstOrDefault().Where(x => x.Illuminant == IlluminantEnum.User).FirstOrDefault().UserIlluminantGuid;
+                    targetUserIlluminantGuid = (_target as Sample).Data.Colors.FirstOrDefault().Where(x => x.Illuminant == IlluminantEnum.USER).FirstOrDefault().UserIlluminantGuid;
                 }
             }
             // ユーザー照明体のGUIDからユーザー照明体のデータを取得する
@@ -542,7 +542,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                         //測定照明体含まれていない場合はスキップ
                         continue;
                     }
-                    else if (usableIlluminants != null && IlluminantEnum.User == xyz.Illuminant && targetUserIlluminantGuid != null && targetUserIlluminantGuid != xyz.UserIlluminantGuid)
+                    else if (usableIlluminants != null && IlluminantEnum.USER == xyz.Illuminant && targetUserIlluminantGuid != null && targetUserIlluminantGuid != xyz.UserIlluminantGuid)
                     {
                         //指定したユーザー照明体(Guidが一致していないユーザー照明体)である場合、スキップする(後でイルミ情報にユーザー照明体を設定する)
                         useUserIlluminant = true;
@@ -671,16 +671,6 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                         }
 
                         var listItemCode = (ListItemCode)k.Id;
-
-                        // Specular-included difference items are dropped for the SCI trait, and
-                        // also whenever no specular component is set.
-                        if (traitType.Equals(GroupTrait.Sci) || _sdkSpecularComponent == _CMMISDK_SpecularComponent.SC_NONE)
-                        {
-                            if (listItemCode == ListItemCode.HCMCSDSci || listItemCode == ListItemCode.HDESDSci || listItemCode == ListItemCode.HDESDOutSci)
-                            {
-                                continue;
-                            }
-                        }
 
                         toleranceData = GetToleranceData(groupJudgeable, listItemCode, tolerance);
 
@@ -932,15 +922,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 r.coef = new double[3];
 
                 // Coefficients that are missing stay 0. They are ordered lightness, chroma, hue.
-                if (x.TryGetValue(CalcColorParameterEnum.Lightness, out var v1))
+                if (x.TryGetValue(CalcColorParameterEnum.L, out var v1))
                 {
                     r.coef[0] = v1;
                 }
-                if (x.TryGetValue(CalcColorParameterEnum.Chroma, out var v2))
+                if (x.TryGetValue(CalcColorParameterEnum.C, out var v2))
                 {
                     r.coef[1] = v2;
                 }
-                if (x.TryGetValue(CalcColorParameterEnum.Hue, out var v3))
+                if (x.TryGetValue(CalcColorParameterEnum.H, out var v3))
                 {
                     r.coef[2] = v3;
                 }
@@ -1078,7 +1068,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         {
             GroupTraitCollection traits = GetGroupTraitCollection();
             if (traits == null) return false;
-            return traits.Type == GroupTraitType.NoTrait;
+            return traits.Type == GroupTraitType.None;
         }
 
         /// <summary>
@@ -1108,7 +1098,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         {
             MeasuredData measureData = _target != null ? (_target as Sample)?.Data : _sample?.Data;
             if (measureData == null)   return Enumerable.Empty<GroupTrait>();
-            if (measureData.Traits.Type != GroupTraitType.NoTrait)
+            if (measureData.Traits.Type != GroupTraitType.None)
             {
                 return measureData.Traits.ToArray();
             }
@@ -1119,9 +1109,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 {
                     switch (x.Value)
                     {
-                        case SpecularComponentEnum.SpecularIncluded:
+                        case SpecularComponentEnum.SCI:
                             return GroupTrait.Sci;
-                        case SpecularComponentEnum.SpecularExcluded:
+                        case SpecularComponentEnum.SCE:
                             return GroupTrait.Sce;
                         default:
                             return GroupTrait.NoTrait;
@@ -1155,7 +1145,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 var illuminantEnum = sensorObserverIlluminantAndIndex.x.Illuminant.ConvertToIlluminantEnum();
                 if (observationConditionItem.Observer == observerEnum && observationConditionItem.Illuminant == illuminantEnum)
                 {
-                    if (illuminantEnum == IlluminantEnum.User)
+                    if (illuminantEnum == IlluminantEnum.USER)
                     {
                         // The list position is cast back to ObservationCondition to look up the
                         // GUID. This relies on Primary, Secondary and Teritary mapping to 0, 1 and
@@ -1213,14 +1203,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             // The value goes through decimal so that a result like 0.29 * 100 is not cut down to
             // 28 by a binary rounding error. A double outside the decimal range throws.
             decimal d = (decimal)value;
-            if (listItemCode == ListItemCode.LHYCMCLCD || listItemCode == ListItemCode.LHYDE94LCD)
-            {
-                i = (int)(d * 10000);
-            }
-            else
-            {
-                i = (int)(d * 100);
-            }
+            i = (int)(d * 100);
 
             return i;
         }
@@ -1229,16 +1212,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         {
             switch (listItemCode)
             {
-                case ListItemCode.StrengthXOut:
-                case ListItemCode.StrengthYOut:
-                case ListItemCode.StrengthZOut:
-                case ListItemCode.StrengthUserOut:
-                case ListItemCode.StrengthX:
-                case ListItemCode.StrengthY:
-                case ListItemCode.StrengthZ:
-                case ListItemCode.StrengthUser:
-                case ListItemCode.StrengthApparent:
-                case ListItemCode.StrengthWeighted:
+                case ListItemCode.PseudoStrength_X:
+                case ListItemCode.PseudoStrength_Y:
+                case ListItemCode.PseudoStrength_Z:
+                case ListItemCode.PseudoStrength:
+                case ListItemCode.Strength_X:
+                case ListItemCode.Strength_Y:
+                case ListItemCode.Strength_Z:
+                case ListItemCode.KS_Strength_User:
+                case ListItemCode.KS_Strength_Apparent:
                 case ListItemCode.Strength:
                     // Strength tolerances are sent as offsets from 100. Example: 105 becomes 5.
                     // Decimal keeps the subtraction exact.
@@ -1269,45 +1251,26 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             {
                 return _CMMISDK_DataType.DATATYPE_GLOSS;
             }
-            // The property is read and then discarded.
-            if (component.HasProperty(PropertyCode.MeasurementData))
-            {
-                component.Property(PropertyCode.MeasurementData);
-            }
-
-            if (groupTrait == GroupTraitType.NoTrait && component.HasProperty(PropertyCode.SpecularComponent))
+            if (groupTrait == GroupTraitType.None && component.HasProperty(PropertyCode.SpecularComponent))
             {
                 specularComponent = component.Property(PropertyCode.SpecularComponent) as SpecularComponent;
             }
-            else if (groupTrait == GroupTraitType.UvPartCut && component.HasProperty(PropertyCode.SpecularComponent))
+            else if (groupTrait == GroupTraitType.Opacity && component.HasProperty(PropertyCode.OpacityBacking))
             {
-                specularComponent = component.Property(PropertyCode.SpecularComponent) as SpecularComponent;
+                opacityBacking = component.Property(PropertyCode.OpacityBacking) as OpacityBacking;
             }
-            else if (groupTrait == GroupTraitType.UvCut ||
-                     groupTrait == GroupTraitType.UvColor ||
-                     groupTrait == GroupTraitType.UvCommon)
+            else if (groupTrait == GroupTraitType.UvSettings && component.HasProperty(PropertyCode.UVCondition))
             {
-                if (component.HasProperty(PropertyCode.Geometry))
-                {
-                    geometry = component.Property(PropertyCode.Geometry) as Geometry;
-                }
-            }
-            else if (groupTrait == GroupTraitType.Opacity && component.HasProperty(PropertyCode.OpacityFunc))
-            {
-                opacityBacking = component.Property(PropertyCode.OpacityFunc) as OpacityBacking;
-            }
-            else if (groupTrait == GroupTraitType.UvSettings && component.HasProperty(PropertyCode.UvCondition))
-            {
-                uvCondition = component.Property(PropertyCode.UvCondition) as UvCondition;
+                uvCondition = component.Property(PropertyCode.UVCondition) as UvCondition;
             }
 
             // The checks run in a fixed order: opacity backing first, then UV condition, then
             // specular component, then geometry. SPEC is the fallback.
-            if (opacityBacking?.Value == OpacityBackingEnum.White)
+            if (opacityBacking?.Value == OpacityBackingEnum.WhiteBack)
             {
                 return _CMMISDK_DataType.DATATYPE_BACKWHITE;
             }
-            if (opacityBacking?.Value == OpacityBackingEnum.Black)
+            if (opacityBacking?.Value == OpacityBackingEnum.BlackBack)
             {
                 return _CMMISDK_DataType.DATATYPE_BACKBLACK;
             }
@@ -1328,49 +1291,19 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
 
             switch (specularComponent?.Value)
             {
-                case SpecularComponentEnum.SpecularIncluded:
+                case SpecularComponentEnum.SCI:
                     return _CMMISDK_DataType.DATATYPE_SPEC;
-                case SpecularComponentEnum.SpecularExcluded:
+                case SpecularComponentEnum.SCE:
                     return _CMMISDK_DataType.DATATYPE_SCE;
             }
             switch (geometry?.Value)
             {
-                case GeometryEnum.Spec_Cut:
-                    return _CMMISDK_DataType.DATATYPE_SCI_UVCUT;
-                case GeometryEnum.Sce_Cut:
-                    return _CMMISDK_DataType.DATATYPE_SCE_UVCUT;
-                case GeometryEnum.Spec_Adjust:
-                    return _CMMISDK_DataType.DATATYPE_SCI_UVADJ;
-                case GeometryEnum.Sce_Adjust:
-                    return _CMMISDK_DataType.DATATYPE_SCE_UVADJ;
-                case GeometryEnum.Untra:
-                    return _CMMISDK_DataType.DATATYPE_TRA;
-                case GeometryEnum.TempSample:
-                    return _CMMISDK_DataType.DATATYPE_TEMP_SAMPLE;
-                case GeometryEnum.Gloss:
-                    return _CMMISDK_DataType.DATATYPE_GLOSS;
-                case GeometryEnum.Spec:
-                    return _CMMISDK_DataType.DATATYPE_SPEC;
-                case GeometryEnum.Sce:
-                    return _CMMISDK_DataType.DATATYPE_SCE;
-                case GeometryEnum.Back_White:
-                    return _CMMISDK_DataType.DATATYPE_BACKWHITE;
-                case GeometryEnum.Back_Black:
-                    return _CMMISDK_DataType.DATATYPE_BACKBLACK;
-                case GeometryEnum.UvFull:
-                    return _CMMISDK_DataType.DATATYPE_UVFULL;
-                case GeometryEnum.UvCut:
-                    return _CMMISDK_DataType.DATATYPE_UVCUT;
-                case GeometryEnum.Angle_15:
+                case GeometryEnum.Geo_45_15as_Right:
                     return _CMMISDK_DataType.DATATYPE_R_ANGLE_15;
-                case GeometryEnum.Angle_25:
+                case GeometryEnum.Geo_45_25as_Right:
                     return _CMMISDK_DataType.DATATYPE_R_ANGLE_25;
-                case GeometryEnum.Angle_45:
+                case GeometryEnum.Geo_45_45as_Right:
                     return _CMMISDK_DataType.DATATYPE_R_ANGLE_45;
-                case GeometryEnum.Spec_Full:
-                    return _CMMISDK_DataType.DATATYPE_SCI_UVFULL;
-                case GeometryEnum.Sce_Full:
-                    return _CMMISDK_DataType.DATATYPE_SCE_UVFULL;
             }
             return _CMMISDK_DataType.DATATYPE_SPEC;
         }
@@ -1423,26 +1356,23 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 var measurementArea = results.First();
                 switch (measurementArea.Value)
                 {
-                    case MeasurementAreaEnum.SavSmall:
-                    case MeasurementAreaEnum.SavMiddleA:
-                    case MeasurementAreaEnum.SavMiddleB:
-                    case MeasurementAreaEnum.SavLargeA:
-                    case MeasurementAreaEnum.SavLargeB:
-                    case MeasurementAreaEnum.SavLargeC:
-                    case MeasurementAreaEnum.Sav3040:
+                    case MeasurementAreaEnum.SAV_1_3mm:
+                    case MeasurementAreaEnum.SAV_3mm:
+                    case MeasurementAreaEnum.SAV_3_5mm:
+                    case MeasurementAreaEnum.SAV_4mm:
                         measArea = _CMMISDK_MeasArea.AREA_SAV;
                         break;
-                    case MeasurementAreaEnum.MavMiddle:
-                    case MeasurementAreaEnum.MavLarge:
-                    case MeasurementAreaEnum.Mav3040Middle:
-                    case MeasurementAreaEnum.Mav3040Large:
+                    case MeasurementAreaEnum.MAV_8mm:
+                    case MeasurementAreaEnum.MAV_10mm:
+                    case MeasurementAreaEnum.MAV_10_7mm:
+                    case MeasurementAreaEnum.MAV_10_8mm:
                         measArea = _CMMISDK_MeasArea.AREA_MAV;
                         break;
-                    case MeasurementAreaEnum.Lav3040Middle:
+                    case MeasurementAreaEnum.LMAV_16mm:
                         measArea = _CMMISDK_MeasArea.AREA_LMAV;
                         break;
-                    case MeasurementAreaEnum.Lav:
-                    case MeasurementAreaEnum.Lav3040Large:
+                    case MeasurementAreaEnum.LAV_254mm:
+                    case MeasurementAreaEnum.LAV_30mm:
                         measArea = _CMMISDK_MeasArea.AREA_LAV;
                         break;
                     default:
@@ -1576,7 +1506,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         private int GetPropertyUv(MeasuredData measuredData)
         {
             int uv = -1;
-            var results = GetProperties<UvCondition>(measuredData, PropertyCode.UvCondition).ToArray();
+            var results = GetProperties<UvCondition>(measuredData, PropertyCode.UVCondition).ToArray();
             // The UV settings trait always maps to 7. Otherwise the first match in this order
             // wins, so Full takes precedence over any cut.
             if (measuredData.Traits.Type == GroupTraitType.UvSettings)
@@ -1669,7 +1599,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         {
             DateTimeOffset? measuredDate = null;
 
-            if (DataAttribute.Color == sample.Data.DataAttribute || DataAttribute.Spectrum == sample.Data.DataAttribute)
+            if (DataAttribute.ManualInput == sample.Data.DataAttribute || DataAttribute.ManualInput_Copy == sample.Data.DataAttribute)
             {
                 // Color and spectrum records use the sample's creation date. Other records use the
                 // latest measured date, and this throws when there is none.
@@ -1677,7 +1607,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             }
             else
             {
-                measuredDate = GetProperties<MeasuredDate>(sample.Data, PropertyCode.MeasuredDate)
+                measuredDate = GetProperties<MeasuredDate>(sample.Data, PropertyCode.MeasurementDate)
                                     .Select(x => x.Value)
                                     .Max().Value;
             }
@@ -1950,19 +1880,19 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
 
         private bool IsCmc(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.LCMCLCD || listItemCode == ListItemCode.LCMCLCDOut || listItemCode == ListItemCode.LCMCLCDIn || listItemCode == ListItemCode.HCMCSD;
+            return listItemCode == ListItemCode.CMC_lc || listItemCode == ListItemCode.Diff_L_CMC || listItemCode == ListItemCode.Diff_C_CMC || listItemCode == ListItemCode.Diff_H_CMC;
         }
         private bool IsDE94(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.LDE94LCD || listItemCode == ListItemCode.LDE94LCDOut || listItemCode == ListItemCode.LDE94LCDIn || listItemCode == ListItemCode.HDESD;
+            return listItemCode == ListItemCode.Delta_E94 || listItemCode == ListItemCode.Diff_E94_L || listItemCode == ListItemCode.Diff_E94_C || listItemCode == ListItemCode.Diff_E94_H;
         }
         private bool IsDE00(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.LDE00LCD || listItemCode == ListItemCode.LDE00LCDOut || listItemCode == ListItemCode.LDE00LCDIn || listItemCode == ListItemCode.HDESDOut;
+            return listItemCode == ListItemCode.Delta_E00 || listItemCode == ListItemCode.Diff_E00_L || listItemCode == ListItemCode.Diff_E00_C || listItemCode == ListItemCode.Diff_E00_H;
         }
         private bool IsDE94Sp(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.SDESD;
+            return listItemCode == ListItemCode.Delta_E1994_Special;
         }
     }
 }
