@@ -9,6 +9,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
     public partial class CmmisdkAdaptor : IDisposable
     {
         /// <summary>
+        /// Class name passed with each failure in this file, to label the error report.
+        /// </summary>
+        private const string className = nameof(CmmisdkAdaptor);
+
+        /// <summary>
         /// CMMISDK_ClearUvAdjustInfo
         /// </summary>
         /// <returns></returns>

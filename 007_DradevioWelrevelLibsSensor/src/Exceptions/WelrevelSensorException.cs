@@ -11,6 +11,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.Exceptions
     public class WelrevelSensorException : WelrevelRuntimeException
     {
         /// <summary>
+        /// With only a message, ErrorCode is empty and MessageId is left at its default value.
+        /// </summary>
+        public WelrevelSensorException(string message) : base(message)
+        {
+            this._errorCode = string.Empty;
+        }
+
+        /// <summary>
         /// The field starts at empty and is then replaced by errorCode, so a null errorCode leaves
         /// ErrorCode null, not empty.
         /// </summary>

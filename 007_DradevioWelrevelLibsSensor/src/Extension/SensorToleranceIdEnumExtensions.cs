@@ -29,27 +29,27 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
             switch (toleranceId)
             {
                 case SensorToleranceIdEnum.L99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.L99;
+                    listItemCode = ListItemCode.Lab99_L99;
                     break;
 
                 case SensorToleranceIdEnum.A99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.a99;
+                    listItemCode = ListItemCode.Lab99_a99;
                     break;
 
                 case SensorToleranceIdEnum.B99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.b99;
+                    listItemCode = ListItemCode.Lab99_b99;
                     break;
 
                 case SensorToleranceIdEnum.C99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.C99;
+                    listItemCode = ListItemCode.LCh99_C99;
                     break;
 
                 case SensorToleranceIdEnum.H99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.H99;
+                    listItemCode = ListItemCode.LCh99_H99;
                     break;
 
                 case SensorToleranceIdEnum.DE99:
-                    listItemCode = (ListItemCode)SummaryItemListItemCode.DE99;
+                    listItemCode = ListItemCode.Delta_E99;
                     break;
 
                 default:

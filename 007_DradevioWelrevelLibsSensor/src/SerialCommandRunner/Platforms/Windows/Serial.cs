@@ -291,7 +291,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
         /// </remarks>
         public void Open()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             WelrevelAssert.Assert(_serialPort != null);
 
             if (!IsOpen())
@@ -330,7 +330,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
         /// </remarks>
         public void Close()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             try
             {
                 WelrevelAssert.Assert(_serialPort != null);
@@ -377,7 +377,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
         /// </remarks>
         public bool IsOpen()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             return _serialPort.IsOpen;
         }
 
@@ -394,7 +394,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
         /// </remarks>
         public void Dispose()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             _serialPort.Close();
             _serialPort.Dispose();
         }
