@@ -1,19 +1,10 @@
-// Stands in for Prism.Events.EventBase and SubscriptionToken of Prism.Core.
-using System;
-
+// Stands in for Prism.Events of Prism.Core: parts import the namespace but call nothing in it.
 namespace Prism.Events
 {
     /// <summary>
-    /// Base of the events that <see cref="IEventAggregator"/> hands out.
+    /// Base of Prism's events.
     /// </summary>
     public abstract class EventBase
-    {
-    }
-
-    /// <summary>
-    /// Identifies one subscription to an event.
-    /// </summary>
-    public class SubscriptionToken
     {
     }
 }

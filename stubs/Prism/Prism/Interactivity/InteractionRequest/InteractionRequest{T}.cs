@@ -1,4 +1,4 @@
-// Stands in for InteractionRequest<T>, IInteractionRequest, InteractionRequestedEventArgs and IInteractionRequestAware of Prism.Interactivity.InteractionRequest.
+// Stands in for InteractionRequest<T>, IInteractionRequest and InteractionRequestedEventArgs of Prism.Interactivity.InteractionRequest.
 using System;
 
 namespace Prism.Interactivity.InteractionRequest
@@ -59,15 +59,4 @@ namespace Prism.Interactivity.InteractionRequest
         }
     }
 
-    /// <summary>
-    /// A view or view model that shows an interaction and ends it.
-    /// </summary>
-    public interface IInteractionRequestAware
-    {
-        /// <summary>Gets or sets the notification shown.</summary>
-        INotification Notification { get; set; }
-
-        /// <summary>Gets or sets the action that ends the interaction.</summary>
-        Action FinishInteraction { get; set; }
-    }
 }
