@@ -58,5 +58,4 @@ namespace Prism.Interactivity.InteractionRequest
             Raised?.Invoke(this, new InteractionRequestedEventArgs(context, () => callback?.Invoke(context)));
         }
     }
-
 }
