@@ -5,6 +5,7 @@ using Prism.Commands;
 using Prism.Mvvm;
 using System.Windows.Input;
 using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Runtime;
 using System.Collections.ObjectModel;

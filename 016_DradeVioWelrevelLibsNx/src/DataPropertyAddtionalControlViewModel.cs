@@ -286,8 +286,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
 
             //Confirm
-            if (OpenConfirmDialog(TheGlobalization.Default.T(Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG),
-                TheGlobalization.Default.T(Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG_MESSAGE)) == false)
+            if (OpenConfirmDialog(TheGlobalization.Default.T(Nx.Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG),
+                TheGlobalization.Default.T(Nx.Properties.Resources.IDS_DELETEDATAPROPERTYIMAGECONFIRMDIALOG_MESSAGE)) == false)
             {
                 return;
             }
@@ -310,7 +310,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             _sessionInfo = sessionInfo;
 
             _dataPropertyChildViewType = DataPropertyViewModel.DataPropertyChildViewType.Additional;
-            _tabName = TheGlobalization.Default.T(Properties.Resources.IDS_DATA_PROPERTYTAB_ADDITIONAL);
+            _tabName = TheGlobalization.Default.T(Nx.Properties.Resources.IDS_DATA_PROPERTYTAB_ADDITIONAL);
             _isTabEnable = true;
 
             _sample = sample;

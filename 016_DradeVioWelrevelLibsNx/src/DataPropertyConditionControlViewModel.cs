@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary>
         /// The name of tab displayed to user.
         /// </summary>
-        public string TabName => TheGlobalization.Default.T(Properties.Resources.DataproperConditionControl);
+        public string TabName => TheGlobalization.Default.T(Nx.Properties.Resources.DataproperConditionControl);
 
         /// <summary>
         /// Returns true if user-interface tab of this view-model is available.

@@ -32,11 +32,11 @@ namespace DradeVio.Welrevel.Libs.Nx
             // collection's evaluator and the session allow the feature.
             if (type == DataPropertyViewModel.DataPropertyViewType.Sample)
             {
-                this._tabName = TheGlobalization.Default.T(Properties.Resources.SampleEvaluationTab);
+                this._tabName = TheGlobalization.Default.T(Nx.Properties.Resources.SampleEvaluationTab);
                 this.IsResult = true;
                 this._isTabEnable = true;
-                this._isVisualJudgementEnable = tree.DataCollection.Evaluator.IsFeatureAvailable(FeatureFlag.VisualJudgementSample)
-                    && sessionInfo.IsFeatureAvailable(FeatureFlag.VisualJudgementSample);
+                this._isVisualJudgementEnable = tree.DataCollection.Evaluator.IsFeatureAvailable(WelrevelFeatures.QC_SetVisualAssesement)
+                    && sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetVisualAssesement);
 
                 this._sample = sample;
                 this.Target = null;
@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             else if (type == DataPropertyViewModel.DataPropertyViewType.Target)
             {
-                this._tabName = TheGlobalization.Default.T(Properties.Resources.TargetEvaluationTab);
+                this._tabName = TheGlobalization.Default.T(Nx.Properties.Resources.TargetEvaluationTab);
                 this.IsResult = false;
                 this._isTabEnable = true;
 

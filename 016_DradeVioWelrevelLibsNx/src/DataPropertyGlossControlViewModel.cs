@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <summary>
         /// Returns a tab name.
         /// </summary>
-        public string TabName => TheGlobalization.Default.T(Properties.Resources.Gloss);
+        public string TabName => TheGlobalization.Default.T(Nx.Properties.Resources.Gloss);
 
         /// <summary>
         /// Returns the measurement type of this view-model.

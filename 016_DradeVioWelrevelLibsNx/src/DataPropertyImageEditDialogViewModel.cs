@@ -307,7 +307,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             catch (System.NotSupportedException)
             {
-                RaiseErrorMessage(TheGlobalization.Default.T(Properties.Resources.KEY_IMAGECONTROL104));
+                RaiseErrorMessage(TheGlobalization.Default.T(Nx.Properties.Resources.KEY_IMAGECONTROL104));
             }
             catch (Exception e)
             {
@@ -315,7 +315,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 TheLogger.Info(e.GetType().ToString(), this.GetType().Name, "BrowseImageClick", 231);
                 TheLogger.Info(e.InnerException?.GetType().Name, this.GetType().Name, "BrowseImageClick", 232);
 
-                RaiseErrorMessage(TheGlobalization.Default.T(Properties.Resources.KEY_IMAGECONTROL103));
+                RaiseErrorMessage(TheGlobalization.Default.T(Nx.Properties.Resources.KEY_IMAGECONTROL103));
             }
         }
 
@@ -419,11 +419,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // 対応している画像ファイルか
                 if (!File.Exists(data.FileName))
                 {
-                    throw new OpenFileNotFoundApplicationException(Properties.Resources.KEY_MESD1_MESSAGE015, data.FileName);
+                    throw new OpenFileNotFoundApplicationException(Nx.Properties.Resources.KEY_MESD1_MESSAGE015, data.FileName);
                 }
                 if (!FileChecker.IsSupportedImageFile(data.FileName))
                 {
-                    throw new WrongFileContentException(Properties.Resources.KEY_MESSAGE126, data.FileName);
+                    throw new WrongFileContentException(Nx.Properties.Resources.KEY_MESSAGE126, data.FileName);
                 }
                 #endregion
                 return data.FileName;
@@ -499,7 +499,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <param name="message"></param>
         public void RaiseErrorMessage(string message)
         {
-            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, TheGlobalization.Default.T(Properties.Resources.KEY_MESSAGE133)), request => { });
+            MyMessageWindowRequest.Raise(MessageWindowRequest.Error(message, TheGlobalization.Default.T(Nx.Properties.Resources.KEY_MESSAGE133)), request => { });
         }
 
         /// <summary>

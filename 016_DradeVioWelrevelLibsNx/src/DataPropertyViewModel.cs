@@ -147,7 +147,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 RaisePropertyChanged(nameof(IsSelecteddata));
                 // Tag editing needs a selected record and the DataTag feature.
                 // PropertyChanged_This then also requires DataTag_ReadOnly.
-                DataTagEditable = ((int)_dataType != (int)DataPropertyViewType.None) && _sessionInfo.IsFeatureAvailable(FeatureCode.DataTag);
+                DataTagEditable = ((int)_dataType != (int)DataPropertyViewType.None) && _sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_AddDataTag);
             }
         }
         public bool DataTagEditable

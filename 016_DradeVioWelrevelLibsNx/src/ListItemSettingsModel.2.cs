@@ -25,8 +25,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             // is linked to category 3, which IsPropertyListItem checks.
             if (this._userDefinedInformationListItemSource.Records.Values.Count != 0)
             {
-                this._listItemSettingTable.Add( new ListItem( ListItemCode.property ) );
-                this._relationItemCategoryListItemTable.Add( new RelationItemCategoryListItem( 3, ListItemCode.property ) );
+                this._listItemSettingTable.Add( new DataSet.ItemCategoryDataSet.ListItem( ListItemCode.UserDefInfo ) );
+                this._relationItemCategoryListItemTable.Add( new RelationItemCategoryListItem( 3, ListItemCode.UserDefInfo ) );
             }
         }
 
@@ -38,8 +38,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // Each call adds another tag item and another category 3 link, so calling it twice
             // gives duplicates.
-            this._listItemSettingTable.Add(new ListItem(ListItemCode.tag));
-            this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(3, ListItemCode.tag));
+            this._listItemSettingTable.Add(new DataSet.ItemCategoryDataSet.ListItem(ListItemCode.DataTag));
+            this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(3, ListItemCode.DataTag));
         }
         /// <summary>
         /// 最近使ったリスト項目のリストをセットします。
@@ -71,7 +71,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 foreach (var eq in this._userEquationCollection.UserEquationList)
                 {
                    // ユーザー計算式
-                    var listItemSetting = new ListItem((ListItemCode)code);
+                    var listItemSetting = new DataSet.ItemCategoryDataSet.ListItem((ListItemCode)code);
                     (listItemSetting.ListItemSetting.ListItem as UserEquationListItem).UpdateUserEquationData(eq.Value);
                     listItemSetting.Name = listItemSetting.ListItemSetting.ListItem.DispString();
                     this._listItemSettingTable.Add(listItemSetting);

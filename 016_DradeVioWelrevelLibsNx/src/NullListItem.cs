@@ -41,22 +41,22 @@ namespace DradeVio.Welrevel.Libs.Nx
         public string DispString()
         {
             // Every display variant returns the same translated "--" text.
-            return TheGlobalization.Default.T("--".IDStr());
+            return TheGlobalization.Default.T("--");
         }
 
         public string DispString_InstrumentDisplay()
         {
-            return TheGlobalization.Default.T("--".IDStr());
+            return TheGlobalization.Default.T("--");
         }
 
         public string DispString_Selected()
         {
-            return TheGlobalization.Default.T("--".IDStr());
+            return TheGlobalization.Default.T("--");
         }
 
         public string DispString_SerialPrint()
         {
-            return TheGlobalization.Default.T("--".IDStr());
+            return TheGlobalization.Default.T("--");
         }
 
         /// <summary>

@@ -898,7 +898,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Gets the selected data tag list.
             SelectedDataTag = new List<DataTag>();
 
-            DataNameVM = new StringSearchEvaluationItemViewModel(new PropertyListItem(ListItemCode.PROP_DataName, ListItemScope.Data, "DS_ListItem_DataName_Name", "DE_Target_DataName_Desc", ""));
+            DataNameVM = new StringSearchEvaluationItemViewModel(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, "DS_ListItem_DataName_Name", "DE_Target_DataName_Desc", ""));
 
             DataTreeDisplayMode = new ObservableCollection<WelrevelComboBoxItem<SearchRangeItem>>();
 
@@ -1131,44 +1131,44 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 switch (sci.Id)
                 {
-                    case (int)ListItemCode.CSCIXC: 	//(ListItemCode)8910
+                    case (int)ListItemCode.SignalColorIndex1: 	//(ListItemCode)8910
                         {
-                            this.TryGetSci((int)ListItemCode.CSCIXC, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex1, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.CSCIYC: 	//(ListItemCode)8911
+                    case (int)ListItemCode.SignalColorIndex2: 	//(ListItemCode)8911
                         {
-                            this.TryGetSci((int)ListItemCode.CSCIYC, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex2, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.CSCIZC: 	//(ListItemCode)8912
+                    case (int)ListItemCode.SignalColorIndex3: 	//(ListItemCode)8912
                         {
-                            this.TryGetSci((int)ListItemCode.CSCIZC, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex3, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_Y: //(ListItemCode)8913
+                    case (int)ListItemCode.SignalColorIndex4: //(ListItemCode)8913
                         {
-                            this.TryGetSci((int)ListItemCode.XYZSCI_YIQ_Y, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex4, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_I: 	//(ListItemCode)8914
+                    case (int)ListItemCode.SignalColorIndex5: 	//(ListItemCode)8914
                         {
-                            this.TryGetSci((int)ListItemCode.XYZSCI_YIQ_I, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex5, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_Q: 	//(ListItemCode)8915
+                    case (int)ListItemCode.SignalColorIndex6: 	//(ListItemCode)8915
                         {
-                            this.TryGetSci((int)ListItemCode.XYZSCI_YIQ_Q, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex6, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.XYZSCI_YCbCr_Y: 	//(ListItemCode)8916
+                    case (int)ListItemCode.SignalColorIndex7: 	//(ListItemCode)8916
                         {
-                            this.TryGetSci((int)ListItemCode.XYZSCI_YCbCr_Y, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex7, ref sci);
                             return sci;
                         }
-                    case (int)ListItemCode.XYZSCI_YCbCr_Cb: 	//(ListItemCode)8917
+                    case (int)ListItemCode.SignalColorIndex8: 	//(ListItemCode)8917
                         {
-                            this.TryGetSci((int)ListItemCode.XYZSCI_YCbCr_Cb, ref sci);
+                            this.TryGetSci((int)ListItemCode.SignalColorIndex8, ref sci);
                             return sci;
                         }
                     default:
@@ -1242,44 +1242,44 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 switch (item.OriginalItem.Id)
                 {
-                    case (int)ListItemCode.CSCIXC:  	//8910
+                    case (int)ListItemCode.SignalColorIndex1:  	//8910
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.CSCIXC, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex1, item);
                             break;
                         }
-                    case (int)ListItemCode.CSCIYC:  	//8911
+                    case (int)ListItemCode.SignalColorIndex2:  	//8911
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.CSCIYC, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex2, item);
                             break;
                         }
-                    case (int)ListItemCode.CSCIZC:  	//8912
+                    case (int)ListItemCode.SignalColorIndex3:  	//8912
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.CSCIZC, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex3, item);
                             break;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_Y:  //8913
+                    case (int)ListItemCode.SignalColorIndex4:  //8913
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.XYZSCI_YIQ_Y, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex4, item);
                             break;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_I: 	//8914
+                    case (int)ListItemCode.SignalColorIndex5: 	//8914
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.XYZSCI_YIQ_I, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex5, item);
                             break;
                         }
-                    case (int)ListItemCode.XYZSCI_YIQ_Q: 	//8915
+                    case (int)ListItemCode.SignalColorIndex6: 	//8915
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.XYZSCI_YIQ_Q, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex6, item);
                             break;
                         }
-                    case (int)ListItemCode.XYZSCI_YCbCr_Y: 	//8916
+                    case (int)ListItemCode.SignalColorIndex7: 	//8916
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.XYZSCI_YCbCr_Y, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex7, item);
                             break;
                         }
-                    case (int)ListItemCode.XYZSCI_YCbCr_Cb: 	//8917
+                    case (int)ListItemCode.SignalColorIndex8: 	//8917
                         {
-                            this.UpdateSciItemFlow((int)ListItemCode.XYZSCI_YCbCr_Cb, item);
+                            this.UpdateSciItemFlow((int)ListItemCode.SignalColorIndex8, item);
                             break;
                         }
                     default:
@@ -1339,14 +1339,14 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <returns></returns>
         private bool IsUserEquationItem(int listItemCode)
         {
-            if (listItemCode == (int)ListItemCode.USER_EQUATION_0 || //2501
-                    listItemCode == (int)ListItemCode.USER_EQUATION_1 || //2502
-                    listItemCode == (int)ListItemCode.USER_EQUATION_2 || //2503
-                    listItemCode == (int)ListItemCode.USER_EQUATION_3 || //2504
-                    listItemCode == (int)ListItemCode.USER_EQUATION_4 || //2505
-                    listItemCode == (int)ListItemCode.USER_EQUATION_5 || //2506
-                    listItemCode == (int)ListItemCode.USER_EQUATION_6 || //2507
-                    listItemCode == (int)ListItemCode.USER_EQUATION_7)   //2508
+            if (listItemCode == (int)ListItemCode.UserEquation1 || //2501
+                    listItemCode == (int)ListItemCode.UserEquation2 || //2502
+                    listItemCode == (int)ListItemCode.UserEquation3 || //2503
+                    listItemCode == (int)ListItemCode.UserEquation4 || //2504
+                    listItemCode == (int)ListItemCode.UserEquation5 || //2505
+                    listItemCode == (int)ListItemCode.UserEquation6 || //2506
+                    listItemCode == (int)ListItemCode.UserEquation7 || //2507
+                    listItemCode == (int)ListItemCode.UserEquation8)   //2508
             {
                 return true;
             }
@@ -1362,7 +1362,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// </summary>
         private void UpdateSciItemFlow(int listItemCode, ISearchEvaluationItem item)
         {
-            SignalColorListItem signalColorItem = new SignalColorListItem(ListItemCode.CSCIXC);
+            SignalColorListItem signalColorItem = new SignalColorListItem(ListItemCode.SignalColorIndex1);
             if (null == item)
             {
                 return;

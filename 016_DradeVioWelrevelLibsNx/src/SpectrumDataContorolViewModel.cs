@@ -212,22 +212,22 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 				var left = new[]
 			{
-				new GroupTrait(Property.Geometry.Geo_45_m15as_Left),
-				new GroupTrait(Property.Geometry.Geo_45_15as_Left),
-				new GroupTrait(Property.Geometry.Geo_45_25as_Left),
-				new GroupTrait(Property.Geometry.Geo_45_45as_Left),
-				new GroupTrait(Property.Geometry.Geo_45_75as_Left),
-				new GroupTrait(Property.Geometry.Geo_45_110as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_m15as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_15as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_25as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_45as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_75as_Left),
+				new GroupTrait(Core.Property.Geometry.Geo_45_110as_Left),
 			};
 
 				var right = new[]
 				{
-				new GroupTrait(Property.Geometry.Geo_45_m15as_Right),
-				new GroupTrait(Property.Geometry.Geo_45_15as_Right),
-				new GroupTrait(Property.Geometry.Geo_45_25as_Right),
-				new GroupTrait(Property.Geometry.Geo_45_45as_Right),
-				new GroupTrait(Property.Geometry.Geo_45_75as_Right),
-				new GroupTrait(Property.Geometry.Geo_45_110as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_m15as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_15as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_25as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_45as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_75as_Right),
+				new GroupTrait(Core.Property.Geometry.Geo_45_110as_Right),
 			};
 
 				// Each side keeps only the six 45-degree geometries listed here; any other

@@ -185,8 +185,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 
             // validation list
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.ValidateAxisXProperty, ValidateAxisXProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.ValidateAxisYProperty, ValidateAxisYProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.ValidateAxisXProperty, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.ValidateAxisYProperty, ValidateAxisYProperty));
 
         }
 

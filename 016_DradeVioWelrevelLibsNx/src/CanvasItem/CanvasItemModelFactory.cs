@@ -92,6 +92,18 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// Line width used alongside MarkerSize; both are read-only statics fixed at startup.
         /// </summary>
         public static readonly int LineWidth = 3;
+        /// <summary>
+        /// メラニン/ヘモグロビングラフのX軸の項目名（翻訳キー）
+        /// </summary>
+        public static readonly string MelaninHbGraphAxisX_STD = "MelaninHbGraphAxisX_STD";
+        /// <summary>
+        /// メラニン/ヘモグロビングラフのY軸の項目名（翻訳キー）
+        /// </summary>
+        public static readonly string MelaninHbGraphAxisY_STD = "MelaninHbGraphAxisY_STD";
+        /// <summary>
+        /// グラフのタイトル（翻訳キー）
+        /// </summary>
+        public static readonly string LabelOfGraph_Table = "LabelOfGraph_Table";
     }
 
     /// <summary>

@@ -74,12 +74,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// L*値 ListItemCode
         /// </summary>
-        private static readonly ListItemCode ListItem_L = ListItemCode.CoordinateL;
+        private static readonly ListItemCode ListItem_L = ListItemCode.Lab_L;
 
         /// <summary>
         /// L*値差 ListItemCode
         /// </summary>
-        private static readonly ListItemCode ListItem_DIFF_L = ListItemCode.DiffCoordinateL;
+        private static readonly ListItemCode ListItem_DIFF_L = ListItemCode.Diff_Lab_DL;
 
         #endregion
 
@@ -142,20 +142,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     return;
                 }
 
-                ListItem_Delta_Lab_L = CreateListItemCode(ListItemCode.DiffCoordinateL,
+                ListItem_Delta_Lab_L = CreateListItemCode(ListItemCode.Diff_Lab_DL,
                     ObservationCondition.ObservationConditionItem, "ΔL");
-                ListItem_Delta_Lab_A = CreateListItemCode(ListItemCode.DiffCoordinateA,
+                ListItem_Delta_Lab_A = CreateListItemCode(ListItemCode.Diff_Lab_Da,
                     ObservationCondition.ObservationConditionItem, "Δa");
-                ListItem_Delta_Lab_B = CreateListItemCode(ListItemCode.DiffCoordinateB,
+                ListItem_Delta_Lab_B = CreateListItemCode(ListItemCode.Diff_Lab_Db,
                     ObservationCondition.ObservationConditionItem, "Δb");
 
-                ListItem_Lab_L = CreateListItemCode(ListItemCode.CoordinateL,
+                ListItem_Lab_L = CreateListItemCode(ListItemCode.Lab_L,
                     ObservationCondition.ObservationConditionItem);
-                ListItem_Lab_A = CreateListItemCode(ListItemCode.CoordinateA,
+                ListItem_Lab_A = CreateListItemCode(ListItemCode.Lab_a,
                     ObservationCondition.ObservationConditionItem);
-                ListItem_Lab_B = CreateListItemCode(ListItemCode.CoordinateB,
+                ListItem_Lab_B = CreateListItemCode(ListItemCode.Lab_b,
                     ObservationCondition.ObservationConditionItem);
-                ListItem_Delta_Eab_Hunter = CreateListItemCode(ListItemCode.DiffColorDifference,
+                ListItem_Delta_Eab_Hunter = CreateListItemCode(ListItemCode.Delta_E1976,
                     ObservationCondition.ObservationConditionItem);
             }
 
@@ -170,15 +170,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 // the assertion and returns a fixed fallback code.
                 switch (diffListItemID)
                 {
-                    case ListItemCode.DiffCoordinateL:
-                        return ListItemCode.CoordinateL;
-                    case ListItemCode.DiffCoordinateA:
-                        return ListItemCode.CoordinateA;
-                    case ListItemCode.DiffCoordinateB:
-                        return ListItemCode.CoordinateB;
+                    case ListItemCode.Diff_Lab_DL:
+                        return ListItemCode.Lab_L;
+                    case ListItemCode.Diff_Lab_Da:
+                        return ListItemCode.Lab_a;
+                    case ListItemCode.Diff_Lab_Db:
+                        return ListItemCode.Lab_b;
                     default:
                         WelrevelAssert.Assert(false, "List Item code error!!");
-                        return ListItemCode.D50_A_Lab_L__2_x50;
+                        return ListItemCode.Lab_L;
                 }
             }
 
@@ -1882,8 +1882,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // values.
             if (offsetListItemValues.Any())
             {
-                var absoluteListItemX = ObservationListItem.GetAbsoluteListItem(listItemX.Id);
-                var absoluteListItemY = ObservationListItem.GetAbsoluteListItem(listItemY.Id);
+                var absoluteListItemX = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemX.Id);
+                var absoluteListItemY = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemY.Id);
                 DeltaLabDraw.AdjustLineSeries(offsetListItemValues, absoluteListItemX, absoluteListItemY, ref target);
                 DeltaLabDraw.AdjustLineSeries(offsetListItemValues, absoluteListItemX, absoluteListItemY, ref sample);
                 DeltaLabDraw.AdjustLineSeries(offsetListItemValues, absoluteListItemX, absoluteListItemY,
@@ -1963,8 +1963,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // グループ毎の基準データ作成
             var styleInfo = GetObservationConditionStyleInfo(observationConditionNo);
-            var absoluteListItemX = ObservationListItem.GetAbsoluteListItem(listItemX.Id);
-            var absoluteListItemY = ObservationListItem.GetAbsoluteListItem(listItemY.Id);
+            var absoluteListItemX = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemX.Id);
+            var absoluteListItemY = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemY.Id);
             DeltaLabDraw.CreateToleranceStraightLineData(offsetListItemValues, listItemX, listItemY, absoluteListItemX,
                 absoluteListItemY, groupedToleranceDataList, styleInfo.ToleranceMarkerStyleInfo,
                 styleInfo.WarningMarkerStyleInfo, ToleranceLineSeries, WarningLineSeries);
@@ -2011,8 +2011,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         // The offset values are indexed by the integer value of the absolute
                         // ListItemCode. The offset therefore has to hold an entry for the L, a and
                         // b codes.
-                        x = offsetItem.Values[(int) ObservationListItem.GetAbsoluteListItem(listItemX.Id)];
-                        y = offsetItem.Values[(int) ObservationListItem.GetAbsoluteListItem(listItemY.Id)];
+                        x = offsetItem.Values[(int) ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemX.Id)];
+                        y = offsetItem.Values[(int) ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemY.Id)];
                     }
                 }
 
@@ -2225,8 +2225,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             //A,Bグラフの原点目標点反映
             DeltaLabDraw.CreateMasterABGraphData(
-                ObservationListItem.GetAbsoluteListItem(listItemX.Id),
-                ObservationListItem.GetAbsoluteListItem(listItemY.Id),
+                ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemX.Id),
+                ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemY.Id),
                 masterOffsetListItemValues,
                 styleInfo.MasterTargetMarkerStyleInfo,
                 LegendLabel.Label.Visible,
@@ -2291,8 +2291,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // 原点目標の許容線の反映
             var styleInfo = GetObservationConditionStyleInfo(observationConditionNo);
 
-            var absoluteListItemX = ObservationListItem.GetAbsoluteListItem(listItemX.Id);
-            var absoluteListItemY = ObservationListItem.GetAbsoluteListItem(listItemY.Id);
+            var absoluteListItemX = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemX.Id);
+            var absoluteListItemY = ObservationListItem.GetAbsoluteListItem((ListItemCode)listItemY.Id);
             DeltaLabDraw.CreateToleranceStraightLineData(masterOffsetListItemValues, listItemX, listItemY,
                 absoluteListItemX, absoluteListItemY, groupedToleranceDataList,
                 styleInfo.MasterToleranceMarkerStyleInfo, styleInfo.MasterWarningMarkerStyleInfo,

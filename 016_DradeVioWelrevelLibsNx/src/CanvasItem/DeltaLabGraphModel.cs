@@ -38,12 +38,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Set L value in absolute value item.
         /// </summary>
-        private static readonly ListItemCode ListItem_L = ListItemCode.ItemCode_Lab_L;   // L
+        private static readonly ListItemCode ListItem_L = ListItemCode.Lab_L;   // L
         
         /// <summary>
         /// Set DIFF L value in absolute value item.
         /// </summary>
-        private static readonly ListItemCode ListItem_DIFF_L = ListItemCode.ItemCode_DIFF_L;   // DIFF L
+        private static readonly ListItemCode ListItem_DIFF_L = ListItemCode.Diff_Lab_DL;   // DIFF L
 
         /// <summary>
         /// Item minimum height.
@@ -2790,8 +2790,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			{
 				double masterDataValueA;
 				double masterDataValueB;
-				if (masterListitemValue.Values.TryGetValue((int)ListItemCode.ItemCode_Lab_A, out masterDataValueA) &&
-					masterListitemValue.Values.TryGetValue((int)ListItemCode.ItemCode_Lab_B, out masterDataValueB))
+				if (masterListitemValue.Values.TryGetValue((int)ListItemCode.Lab_a, out masterDataValueA) &&
+					masterListitemValue.Values.TryGetValue((int)ListItemCode.Lab_b, out masterDataValueB))
 				{
 					// Get HueLocus Line Value.
 					(double hueStartPointX,
@@ -2846,8 +2846,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			{
 				double masterDataValueA;
 				double masterDataValueB;
-				if (masterListitemValue.Values.TryGetValue((int)ListItemCode.ItemCode_Lab_A, out masterDataValueA) &&
-					masterListitemValue.Values.TryGetValue((int)ListItemCode.ItemCode_Lab_B, out masterDataValueB))
+				if (masterListitemValue.Values.TryGetValue((int)ListItemCode.Lab_a, out masterDataValueA) &&
+					masterListitemValue.Values.TryGetValue((int)ListItemCode.Lab_b, out masterDataValueB))
 				{
 					// Get ChromalLocus Line Value.
 					(double masterA, double masterB, double masterOriginPoint, double origin_0, double chroma) chromaValue = ConstantChromaLocus.CalculateChromaLocusValue(
@@ -3483,18 +3483,18 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 					return;
 				}
 
-				this.ListItem_Delta_Lab_L = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_L, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WS3Y_865)));
-				this.ListItem_Delta_Lab_A = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_a, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.JKFT_Y1FV)));
-				this.ListItem_Delta_Lab_B = this.CreateListItemCode(ListItemCode.ItemCode_DIFF_b, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WRXB_1R1R)));
+				this.ListItem_Delta_Lab_L = this.CreateListItemCode(ListItemCode.Diff_Lab_DL, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WS3Y_865)));
+				this.ListItem_Delta_Lab_A = this.CreateListItemCode(ListItemCode.Diff_Lab_Da, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.JKFT_Y1FV)));
+				this.ListItem_Delta_Lab_B = this.CreateListItemCode(ListItemCode.Diff_Lab_Db, this.ObservationCondition.ObservationConditionItem, Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T(Properties.Resources.WRXB_1R1R)));
 
-				this.ListItem_Lab_L = this.CreateListItemCode(ListItemCode.ItemCode_Lab_L, this.ObservationCondition.ObservationConditionItem);
-				this.ListItem_Lab_A = this.CreateListItemCode(ListItemCode.ItemCode_Lab_A, this.ObservationCondition.ObservationConditionItem);
-				this.ListItem_Lab_B = this.CreateListItemCode(ListItemCode.ItemCode_Lab_B, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Lab_L = this.CreateListItemCode(ListItemCode.Lab_L, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Lab_A = this.CreateListItemCode(ListItemCode.Lab_a, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Lab_B = this.CreateListItemCode(ListItemCode.Lab_b, this.ObservationCondition.ObservationConditionItem);
 
-				this.ListItem_Delta_E1976 = this.CreateListItemCode(ListItemCode.ItemCode_Diff_E1976, this.ObservationCondition.ObservationConditionItem);
-				this.ListItem_Delta_E94 = this.CreateListItemCode(ListItemCode.ItemCode_Diff_E94, this.ObservationCondition.ObservationConditionItem);
-				this.ListItem_Delta_CMC = this.CreateListItemCode(ListItemCode.ItemCode_Diff_CMC, this.ObservationCondition.ObservationConditionItem);
-				this.ListItem_Delta_E00 = this.CreateListItemCode(ListItemCode.ItemCode_Diff_E00, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Delta_E1976 = this.CreateListItemCode(ListItemCode.Delta_E1976, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Delta_E94 = this.CreateListItemCode(ListItemCode.Delta_E94, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Delta_CMC = this.CreateListItemCode(ListItemCode.CMC_lc, this.ObservationCondition.ObservationConditionItem);
+				this.ListItem_Delta_E00 = this.CreateListItemCode(ListItemCode.Delta_E00, this.ObservationCondition.ObservationConditionItem);
 				this.ListItem_Auto_Adjust = this.CreateAutoAdjustListitem(observationCondition);
 			}
 
@@ -3579,17 +3579,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			{
 				switch ((int)diffListItemID)
 				{
-					case (int)ListItemCode.ItemCode_DIFF_L:
-						return ListItemCode.ItemCode_Lab_L;
-					case (int)ListItemCode.ItemCode_DIFF_a:
-						return ListItemCode.ItemCode_Lab_A;
-					case (int)ListItemCode.ItemCode_DIFF_b:
-						return ListItemCode.ItemCode_Lab_B;
+					case (int)ListItemCode.Diff_Lab_DL:
+						return ListItemCode.Lab_L;
+					case (int)ListItemCode.Diff_Lab_Da:
+						return ListItemCode.Lab_a;
+					case (int)ListItemCode.Diff_Lab_Db:
+						return ListItemCode.Lab_b;
 				}
 
 				// Any code other than the three difference codes asserts and falls back to Lab_A.
 				WelrevelAssert.Assert(false, nameof(DeltaLabGraphModel), MethodBase.GetCurrentMethod().Name, 346);
-				return ListItemCode.ItemCode_Lab_A;
+				return ListItemCode.Lab_a;
 			}
 
 			/// <summary>
@@ -3641,7 +3641,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			private AutoAdjustListItem CreateAutoAdjustListitem(MultiObservationConditionItem observationConditionItem)
 			{
 				return new AutoAdjustListItem(
-					(int)ListItemCode.ItemCode_Auto_Adjust, // itemcode
+					(int)ListItemCode.Auto_Adjust, // itemcode
 					this.ObservationCondition.ObservationConditionItem,
 					ListItemScope.Data,
 					true,

@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// プロパティ ＞ 名前
         /// </summary>
         public static readonly IListItem ListItemDataName 
-            = new PropertyListItem(ListItemCode.PROPERTY_NAME, ListItemScope.EachBank, null, null, "");
+            = new PropertyListItem(ListItemCode.DataName, ListItemScope.EachBank, null, null, "");
         /// <summary>
         /// The _groupTraitListItem instance below is used only to test whether a row has a channel.
         /// </summary>

@@ -1791,13 +1791,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
 
                 ListItem_Lab_L = new ColorListItem(
-                    (int)ListItemManager.ListItemIDs.L_value,
+                    (int)ListItemCode.Lab_L,
                     ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_L", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
                 ListItem_Lab_A = new ColorListItem(
-                    (int)ListItemManager.ListItemIDs.a_value,
+                    (int)ListItemCode.Lab_a,
                     ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_A", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
                 ListItem_Lab_B = new ColorListItem(
-                    (int)ListItemManager.ListItemIDs.b_value,
+                    (int)ListItemCode.Lab_b,
                     ObservationCondition.ObservationConditionItem, ListItemScope.Data, "SX_CELLUNIT_LAB_B", "SX_COLOR_SPACE_LAB", 2);//TheGlobalization
 
             }

@@ -216,8 +216,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Each axis gets its own validator keyed by the localized axis name, so an error
             // message can say which axis is wrong; the manual range properties must already exist
             // because the validators read their current values.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_X, ValidateAxisXProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y, ValidateAxisYProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_X, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y, ValidateAxisYProperty));
         }
 
         /// <summary>

@@ -447,7 +447,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
                 // The gloss item gets no label, and its value text is blanked too, so neither
                 // caption part shows for it.
-                if (NumericItem.ListItem.Id != (int)ListItemCode.gloss) {
+                if (NumericItem.ListItem.Id != (int)ListItemCode.Gloss_8deg) {
                     labelString = NumericItem.ListItem.DispString_Selected();
                 }
                 else {

@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             switch(selectPlotItem)
             {
-                case SpectralListItem.Type_t.Reflection:
+                case SpectralListItem.Type_t.Spectral:
                     return SpectralGraphPlotItemRef.GetPlotItem();
                 case SpectralListItem.Type_t.Absorbance:
                     return SpectralGraphPlotItemAbs.GetPlotItem();
@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             switch(selectPlotItem)
             {
-                case SpectralListItem.Type_t.Reflection:
+                case SpectralListItem.Type_t.Spectral:
                     return SpectralGraphPlotItemRef.GetDiffPlotItem();
                 case SpectralListItem.Type_t.Absorbance:
                     return SpectralGraphPlotItemAbs.GetDiffPlotItem();
@@ -59,7 +59,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             switch(selectPlotItem)
             {
-                case SpectralListItem.Type_t.Reflection:
+                case SpectralListItem.Type_t.Spectral:
                     return Properties.Resources.PlotSpectralRef;
                 case SpectralListItem.Type_t.Absorbance:
                     return Properties.Resources.PlotSpectralAbs;
@@ -74,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             switch(selectPlotItem)
             {
-                case SpectralListItem.Type_t.Reflection:
+                case SpectralListItem.Type_t.Spectral:
                     return Properties.Resources.PlotSpectralRefDiff;
                 
                 case SpectralListItem.Type_t.Absorbance:

@@ -1618,14 +1618,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             switch (signalColorListItem.Id)
             {
                 //index番号は表色系リストInfoのindex順に
-                case (int)ListItemKeyType.SCI1: index = 0; break;//"RGB" 8910
-                case (int)ListItemKeyType.SCI2: index = 1; break;//"xyY" 8911
-                case (int)ListItemKeyType.SCI3: index = 2; break;//"YJ,bJ" 8912
-                case (int)ListItemKeyType.SCI4: index = 3; break;//"YD,bD" 8913
-                case (int)ListItemKeyType.SCI5: index = 4; break;//"CIE 1964 XYZ10" 8914
-                case (int)ListItemKeyType.SCI6: index = 5; break;//"CIE 1931 XYZ2" 8915
-                case (int)ListItemKeyType.SCI7: index = 6; break;//"UVW" 8916
-                case (int)ListItemKeyType.SCI8: index = 7; break;//"uv" 8917
+                case (int)ListItemCode.SignalColorIndex1: index = 0; break;//"RGB" 8910
+                case (int)ListItemCode.SignalColorIndex2: index = 1; break;//"xyY" 8911
+                case (int)ListItemCode.SignalColorIndex3: index = 2; break;//"YJ,bJ" 8912
+                case (int)ListItemCode.SignalColorIndex4: index = 3; break;//"YD,bD" 8913
+                case (int)ListItemCode.SignalColorIndex5: index = 4; break;//"CIE 1964 XYZ10" 8914
+                case (int)ListItemCode.SignalColorIndex6: index = 5; break;//"CIE 1931 XYZ2" 8915
+                case (int)ListItemCode.SignalColorIndex7: index = 6; break;//"UVW" 8916
+                case (int)ListItemCode.SignalColorIndex8: index = 7; break;//"uv" 8917
                 default: WelrevelAssert.Assert(false, "XyGraphModel.cs/GetSignalColorIndexNumber/UnknownListItem"); break;
             }
             return index;
@@ -2590,11 +2590,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     return;
                 }
 
-                ListItem_Y = new ColorListItem((int)ListItemKeyType.Graph_Y, ObservationCondition.ObservationConditionItem,
+                ListItem_Y = new ColorListItem((int)ListItemCode.xy_Lv, ObservationCondition.ObservationConditionItem,
                     ListItemScope.Data, Properties.Resources.Y_NAME, Properties.Resources.Y_SYMBOL, 2);
-                ListItem_x = new ColorListItem((int)ListItemKeyType.Graph_x, ObservationCondition.ObservationConditionItem,
+                ListItem_x = new ColorListItem((int)ListItemCode.xy_x, ObservationCondition.ObservationConditionItem,
                     ListItemScope.Data, Properties.Resources.LowerCase_x_NAME, Properties.Resources.LowerCase_x_SYMBOL, 2);
-                ListItem_y = new ColorListItem((int)ListItemKeyType.Graph_y, ObservationCondition.ObservationConditionItem,
+                ListItem_y = new ColorListItem((int)ListItemCode.xy_y, ObservationCondition.ObservationConditionItem,
                     ListItemScope.Data, Properties.Resources.LowerCase_y_NAME, Properties.Resources.LowerCase_y_SYMBOL, 2);
             }
         }

@@ -436,9 +436,9 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // When several entries share a ReadFilePath, the first one wins. A path with no
                 // match is cleared to empty, so only images listed in the conversion table stay
                 // referenced.
-                if (fileNameConversionList.Any(x => x.ReadFilePath == item.imageFilePath))
+                if (fileNameConversionList.Any(x => x.FilePath == item.imageFilePath))
                 {
-                    item.imageFilePath = fileNameConversionList.Where(x => x.ReadFilePath == item.imageFilePath).FirstOrDefault().WriteFilePath;
+                    item.imageFilePath = fileNameConversionList.Where(x => x.FilePath == item.imageFilePath).FirstOrDefault().WriteFilePath;
                 }
                 else
                 {

@@ -442,6 +442,16 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         }
 
         /// <summary>
+        /// Convert color code to hex (the code as the old files store it, unsigned)
+        /// </summary>
+        /// <param name="colorValue">color value</param>
+        /// <returns>色コードhex</returns>
+        public static Color ConvertColorCodeToHex(uint colorValue)
+        {
+            return ConvertColorCodeToHex(unchecked((int)colorValue));
+        }
+
+        /// <summary>
         /// Convert color code to hex code
         /// </summary>
         /// <param name="colorValue">color value</param>

@@ -249,47 +249,47 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         // All five signal-colour codes use the same entry: the first tolerance
                         // whose id is not -1. Only the list code differs between them. If every id
                         // is -1, or the list is empty, the result stays null.
-                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceId != -1))
+                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceMappingIndexNumber != -1))
                         {
                             result = CreateSignalColorIndex(
-                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceId != -1).FirstOrDefault(),
-                                ListItemCode.SIGNAL_COLOR_INDEX_1);
+                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceMappingIndexNumber != -1).FirstOrDefault(),
+                                ListItemCode.SignalColorIndex1);
                         }
                         break;
 
                     case 1051:
-                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceId != -1))
+                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceMappingIndexNumber != -1))
                         {
                             result = CreateSignalColorIndex(
-                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceId != -1).FirstOrDefault(),
-                                ListItemCode.SIGNAL_COLOR_INDEX_2);
+                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceMappingIndexNumber != -1).FirstOrDefault(),
+                                ListItemCode.SignalColorIndex2);
                         }
                         break;
 
                     case 1052:
-                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceId != -1))
+                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceMappingIndexNumber != -1))
                         {
                             result = CreateSignalColorIndex(
-                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceId != -1).FirstOrDefault(),
-                                ListItemCode.SIGNAL_COLOR_INDEX_3);
+                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceMappingIndexNumber != -1).FirstOrDefault(),
+                                ListItemCode.SignalColorIndex3);
                         }
                         break;
 
                     case 1053:
-                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceId != -1))
+                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceMappingIndexNumber != -1))
                         {
                             result = CreateSignalColorIndex(
-                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceId != -1).FirstOrDefault(),
-                                ListItemCode.SIGNAL_COLOR_INDEX_4);
+                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceMappingIndexNumber != -1).FirstOrDefault(),
+                                ListItemCode.SignalColorIndex4);
                         }
                         break;
 
                     case 1054:
-                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceId != -1))
+                        if (mesFileData.FSettings.optionalToleranceList.Any(x => x.optionalToleranceMappingIndexNumber != -1))
                         {
                             result = CreateSignalColorIndex(
-                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceId != -1).FirstOrDefault(),
-                                ListItemCode.SIGNAL_COLOR_INDEX_5);
+                                mesFileData.FSettings.optionalToleranceList.Where(x => x.optionalToleranceMappingIndexNumber != -1).FirstOrDefault(),
+                                ListItemCode.SignalColorIndex5);
                         }
                         break;
                 }

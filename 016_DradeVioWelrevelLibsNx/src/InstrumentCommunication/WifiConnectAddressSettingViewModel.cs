@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows.Input;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Nx.Resources;
+using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Nx.Requests;
 
 namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication

@@ -59,8 +59,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.Property
             // Each axis gets one validator, keyed by its localized category name. The X validator
             // checks the X auto flags and manual values as a set, so min, max and main scale are
             // judged together rather than one field at a time.
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_X, ValidateAxisXProperty));
-            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y, ValidateAxisYProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_X, ValidateAxisXProperty));
+            ValidationInfoList.Add(new GraphDataUtil.ValidationInfo(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_Y, ValidateAxisYProperty));
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         {
             // Must run before the combo boxes are initialised, because
             // InitializeDataGroupingSettings picks the default mode from this flag.
-            IsUserDefinedInformationEnabled = sessionInfo.IsFeatureAvailable(FeatureFlag.UserDefinedInformationField);
+            IsUserDefinedInformationEnabled = sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_DataGroupingSettingsUserDefinedInformation);
             InitializeDatatagCombobox(dataTagCandidates);
             InitializeUserDefinedInformationCombobox(list);
             InitializeDataGroupingSettings();
