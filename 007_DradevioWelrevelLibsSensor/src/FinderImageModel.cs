@@ -374,7 +374,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 			bool flag = false;
 			while (!_ctsGetImage.Token.IsCancellationRequested)
 			{
-				_cameraSdk.IsConnect(ref flag);
+				_cameraSdk.IsConnect(out flag);
 				if (!flag)
 				{
 					_ctsGetImage.Cancel();

@@ -24,7 +24,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 
             // Raised when light never became available within the limit; the error code 110001 has
             // no message text.
-            throw new StatusErrorApplicationException(110001, "");
+            throw new StatusErrorApplicationException("110001", "");
         }
     }
 }

@@ -1,6 +1,7 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
+using Property = DradeVio.Welrevel.Libs.Core.Property;
 using System;
 using System.Collections.Generic;
 using System.Linq;

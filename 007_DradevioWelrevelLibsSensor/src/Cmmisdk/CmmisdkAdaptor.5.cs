@@ -150,7 +150,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             var list = new List<string>();
             // The struct overload throws on a failed command, so the array is built only from a
             // successful read.
-            var result = GetMultipleGroupName(out var outGroupAll);
+            var result = GetMultipleGroupName(out CMMISDK_GroupAll outGroupAll);
             // Each slot in the flat name buffer is 32 bytes wide. This reshapes it into
             // SIZE_GROUP_ALL rows of 32, so element (i, j) is byte i*32 + j. For example, slot 2
             // starts at byte 64.

@@ -12,6 +12,21 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
     {
         #region Utils
 
+        /// <summary>
+        /// Builds a firmware version that compares by major, minor and free number, through the
+        /// version's DTO, which is the one public way to set those numbers.
+        /// </summary>
+        private static DradeVio.Welrevel.Libs.Core.Property.DeviceFirmwareVersion CreateDeviceFirmwareVersion(int major, int minor, int free)
+        {
+            var version = string.Format(DradeVio.Welrevel.Libs.Core.Property.DeviceFirmwareVersion.FORMAT_MAJOR_MINOR_FREE_ZERO_PADDING, major, minor, free);
+            return DradeVio.Welrevel.Libs.Core.Property.DeviceFirmwareVersion.FromDTO(
+                new DradeVio.Welrevel.Libs.Core.Property.DTO.DeviceFirmwareVersionDTO_V1(
+                    DradeVio.Welrevel.Libs.Core.Property.PropertyCode.FirmwareVersion,
+                    DradeVio.Welrevel.Libs.Core.Property.PropertyScope.Component,
+                    new DradeVio.Welrevel.Libs.Core.Property.DTO.SemanticVersionDTO_V1(major, minor, free),
+                    version));
+        }
+
         private static string ToString(CMMISDK_TargetPropertyAll property)
         {
             // Starting with an empty line places the block on its own lines when it is appended to
@@ -195,9 +210,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 // function but cannot be told apart from other generations by capability alone.
                 var infoData = new CMMISDK_InstrumentInfo();
                 CMMISDK_API.CMMISDK_GetInstrumentInfo(instrumentNumber, ref infoData);
-                var afterVersion = new DradeVio.Welrevel.Libs.Core.Property.DeviceFirmwareVersion(infoData.VersionMajor, infoData.VersionMinor, infoData.VersionFree, "");
+                var afterVersion = CreateDeviceFirmwareVersion(infoData.VersionMajor, infoData.VersionMinor, infoData.VersionFree);
                 // XP300とバージョン1.20以上の判定
-                if (StringFromByteArray(infoData.InstrumentName) == "CM-XP300" && afterVersion.CompareTo(new DradeVio.Welrevel.Libs.Core.Property.DeviceFirmwareVersion(1, 20, 0, "")) > 0)
+                if (StringFromByteArray(infoData.InstrumentName) == "CM-XP300" && afterVersion.CompareTo(CreateDeviceFirmwareVersion(1, 20, 0)) > 0)
                 {
                     CMMISDK_JIG_API.CMMISDK_SetShutdownEnable(instrumentNumber, 0);
                 }

@@ -247,7 +247,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         /// </summary>
         /// <param name="cmmisdkObjects">(CMMSIDK構造体)</param>
         /// <returns>戻り値: フレンドリーな文字列</returns>
-        public static string ToString(object[] cmmisdkObjects)
+        public static string ToString(params object[] cmmisdkObjects)
         {
             // The output starts with a line break, so a logged list begins on its own line. Each
             // structure then takes one line.

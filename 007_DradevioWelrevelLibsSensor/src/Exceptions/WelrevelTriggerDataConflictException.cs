@@ -17,6 +17,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.Exceptions
 
         /// <summary>
         /// トリガー解除→トリガー再起動時、
+        /// 測定器から受け取ったトリガー測定結果と本体設定が競合した場合 (メッセージなし)
+        /// </summary>
+        public WelrevelTriggerDataConflictException() : base(string.Empty)
+        {
+        }
+
+        /// <summary>
+        /// トリガー解除→トリガー再起動時、
         /// 測定器から受け取ったトリガー測定結果と本体設定が競合した場合
         /// </summary>
         /// <param name="message"> メッセージ </param>

@@ -31,5 +31,6 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
         MultiAngle_45_DP,           //  45°(DP)
         MultiAngle_75_DP,           //  75°(DP)
         MultiAngle_110_DP,          // 110°(DP)
+        SpecularIncludingExcluded,  // SCI+SCE
     }
 }

@@ -466,7 +466,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
         /// <param name="message"></param>
         private void RaiseWarningMessage(string message)
         {
-            this.MessageWindowRequest.Raise(MessageWindowRequest.Warning(message, null, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+            this.MessageWindowRequest.Raise(DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.Warning(message, null, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         /// <summary>

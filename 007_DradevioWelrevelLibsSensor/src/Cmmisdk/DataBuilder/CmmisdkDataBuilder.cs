@@ -922,15 +922,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 r.coef = new double[3];
 
                 // Coefficients that are missing stay 0. They are ordered lightness, chroma, hue.
-                if (x.TryGetValue(CalcColorParameterEnum.L, out var v1))
+                if (x.TryGetValue(CalcColorParameterEnum.L, out double v1))
                 {
                     r.coef[0] = v1;
                 }
-                if (x.TryGetValue(CalcColorParameterEnum.C, out var v2))
+                if (x.TryGetValue(CalcColorParameterEnum.C, out double v2))
                 {
                     r.coef[1] = v2;
                 }
-                if (x.TryGetValue(CalcColorParameterEnum.H, out var v3))
+                if (x.TryGetValue(CalcColorParameterEnum.H, out double v3))
                 {
                     r.coef[2] = v3;
                 }

@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(InstrumentCommunicationSettingCollectionDTO);
+        public string BaseTypeName => "InstrumentCommunicationSettingCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out System.Type t)
         {
@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.DTO.SubBinder
 
             // Both the unversioned name and the _V1 name resolve to V1, so old and new saved data
             // load into the same class.
-            if (tn == $"{nameof(InstrumentCommunicationSettingCollectionDTO)}"
+            if (tn == $"{"InstrumentCommunicationSettingCollectionDTO"}"
                 || tn == $"{nameof(InstrumentCommunicationSettingCollectionDTO_V1)}")
             {
                 t = typeof(InstrumentCommunicationSettingCollectionDTO_V1);

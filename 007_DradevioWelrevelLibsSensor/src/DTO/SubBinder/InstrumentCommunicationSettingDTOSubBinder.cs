@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(InstrumentCommunicationSettingDTO);
+        public string BaseTypeName => "InstrumentCommunicationSettingDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out System.Type t)
         {
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.DTO.SubBinder
 
             // The unversioned name maps to V1, since records saved before versioning carry only
             // the base name.
-            if (tn == $"{nameof(InstrumentCommunicationSettingDTO)}"
+            if (tn == $"{"InstrumentCommunicationSettingDTO"}"
                 )
             {
                 t = typeof(InstrumentCommunicationSettingDTO_V1);
