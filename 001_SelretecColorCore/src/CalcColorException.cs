@@ -21,6 +21,12 @@ namespace Selretec.ColorCore
         public CalcColorException(CalcErrorCode e, string message) : base(message) { this.errorCode = e; }
 
         /// <summary>
+        /// 色彩計算クラス用Exceptin (the message is the code's name)
+        /// </summary>
+        /// <param name="e">エラーコード</param>
+        public CalcColorException(CalcErrorCode e) : this(e, e.ToString()) { }
+
+        /// <summary>
         /// エラーコードのEnum型
         /// </summary>
         public CalcErrorCode ErrorCode { get { return errorCode; } }

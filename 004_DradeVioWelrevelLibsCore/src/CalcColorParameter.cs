@@ -101,7 +101,7 @@ public class CalcColorParameter : BindableBase
     {
         if (dto == null)
         {
-            throw new InvalidReadDataApplicationException(Properties.Resources.SID_INVALID_MACHINE_SETTING, string.Empty);
+            throw new InvalidReadDataApplicationException(Resources.SID_INVALID_MACHINE_SETTING, string.Empty);
         }
         // Only version 1 is understood; any other version throws. A version-1 DTO of another type
         // becomes null through "as" and fails inside FromDTO_V1.

@@ -22,26 +22,26 @@ namespace DradeVio.Welrevel.Libs.Core
 			switch (e)
 			{
 				case L:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_L);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_L);
 					break;
 
 				case C:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_C);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_C);
 					break;
 				case H:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_H);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_H);
 					break;
 
 				case BlockSize_Diff_L:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_Block_DiffL);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_Block_DiffL);
 					break;
 
 				case BlockSize_Diff_a:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_Block_Diffa);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_Block_Diffa);
 					break;
 
 				case BlockSize_Diff_b:
-					result = TheGlobalization.Default.T(WelrevelResources.CalcColorParameterEnumExtension_DispString_Block_Diffb);
+					result = TheGlobalization.Default.T(Resources.CalcColorParameterEnumExtension_DispString_Block_Diffb);
 					break;
 
 				case CalcColorParameterEnum.UserWavelength:
@@ -50,7 +50,7 @@ namespace DradeVio.Welrevel.Libs.Core
 				default:
 					// Reaching this means an enum member was added without a display name. The
 					// method then returns an empty string.
-					WelrevelAssert.Assert(false, WelrevelResources.CalcColorParameterEnumExtension_DispString_Unimplemented_element, "CalcColorParameterEnumEquipmentType.cs", 76);
+					WelrevelAssert.Assert(false, Resources.CalcColorParameterEnumExtension_DispString_Unimplemented_element, "CalcColorParameterEnumEquipmentType.cs", 76);
 					break;
 			}
 

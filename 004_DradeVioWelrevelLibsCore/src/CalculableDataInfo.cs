@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// </summary>
         /// <param name="data">スペクトルデータ</param>
         /// <param name="dataType">データ型</param>
-        public CalculableDataInfo(double[] data, DataType dataType = DataType.ReflectanceRate) : this(0, 5, 0, data, dataType) { }
+        public CalculableDataInfo(double[] data, DataType dataType = DataType.Specular_Object) : this(0, 5, 0, data, dataType) { }
 
         /// <summary>
         /// データ情報を格納するクラスのコンストラクタ
@@ -72,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <param name="wavelengthPitch">波長ピッチ値 (nm)</param>
         /// <param name="data">スペクトルデータ</param>
         /// <param name="dataType">データ型</param>
-        public CalculableDataInfo(int wavelengthStartPoint, int wavelengthEndPoint, int wavelengthPitch, double[] data, DataType dataType = DataType.ReflectanceFactor)
+        public CalculableDataInfo(int wavelengthStartPoint, int wavelengthEndPoint, int wavelengthPitch, double[] data, DataType dataType = DataType.Specular_Object)
         {
             // All fields are readonly, but the data array is stored and returned by reference, so
             // its contents can still be changed from outside.

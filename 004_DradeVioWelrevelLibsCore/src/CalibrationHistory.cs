@@ -278,11 +278,11 @@ namespace DradeVio.Welrevel.Libs.Core
                 // instead of being read as another layout.
                 switch (dto.Version)
                 {
-                    case (int)CalibrationHistoryDTOVersion.V1:
+                    case 1:
                         return FromDTO_V1(dto);
-                    case (int)CalibrationHistoryDTOVersion.V2:
+                    case 2:
                         return FromDTO_V2(dto);
-                    case (int)CalibrationHistoryDTOVersion.V3:
+                    case 3:
                         return FromDTO_V3(dto);
                     default:
                         // Versions other than V1 to V3 are not readable.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.DTO.Enum;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 
@@ -134,14 +133,14 @@ namespace DradeVio.Welrevel.Libs.Core
         private static readonly Dictionary<GeometryEnum, IDString> _idsDictionary =
             new Dictionary<GeometryEnum, IDString>()
             {
-                { GeometryEnum.Deg20_20, IDStrings.Cg_Deg20_20 },
-                { GeometryEnum.Deg60_60, IDStrings.Cg_Deg60_60 },
-                { GeometryEnum.Deg85_85, IDStrings.Cg_Deg85_85 },
-                { GeometryEnum.Deg8_8, IDStrings.Cg_Deg8_8 },
-                { GeometryEnum.Deg20_20_MeasurementError, IDStrings.Cg_Deg20_20 },
-                { GeometryEnum.Deg60_60_MeasurementError, IDStrings.Cg_Deg60_60 },
-                { GeometryEnum.Deg85_85_MeasurementError, IDStrings.Cg_Deg85_85 },
-                { GeometryEnum.Deg8_8_MeasurementError, IDStrings.Cg_Deg8_8 }
+                { GeometryEnum.Deg20_20, Resources.Cg_Deg20_20 },
+                { GeometryEnum.Deg60_60, Resources.Cg_Deg60_60 },
+                { GeometryEnum.Deg85_85, Resources.Cg_Deg85_85 },
+                { GeometryEnum.Deg8_8, Resources.Cg_Deg8_8 },
+                { GeometryEnum.Deg20_20_MeasurementError, Resources.Cg_Deg20_20 },
+                { GeometryEnum.Deg60_60_MeasurementError, Resources.Cg_Deg60_60 },
+                { GeometryEnum.Deg85_85_MeasurementError, Resources.Cg_Deg85_85 },
+                { GeometryEnum.Deg8_8_MeasurementError, Resources.Cg_Deg8_8 }
             };
         public string DispStringOfGeometry() 
         {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using DradeVio.Welrevel.Libs.Core.Color;
-using DradeVio.Welrevel.Libs.Core.Constraint;
-using DradeVio.Welrevel.Libs.Core.CoreChecker;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Property;

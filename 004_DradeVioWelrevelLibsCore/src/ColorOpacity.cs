@@ -29,9 +29,9 @@ namespace DradeVio.Welrevel.Libs.Core
         private static readonly Dictionary<OpacityTypeEnum, IDString> _idsDictionary =
             new Dictionary<OpacityTypeEnum, IDString>()
             {
-                { OpacityTypeEnum.ISO_2471, (IDString)TableData.Category.TableData_ColorOpacityType.ColorOpacityType_18.Item0 },
-                { OpacityTypeEnum.TAPPI_T452_89, (IDString)TableData.Category.TableData_ColorOpacityType.ColorOpacityType_18.Item1 },
-                { OpacityTypeEnum.Contrast_ratio, (IDString)TableData.Category.TableData_ColorOpacityType.ColorOpacityType_18.Item2 },
+                { OpacityTypeEnum.ISO_2471, (IDString)Resources.ColorOpacityType_18_Item0 },
+                { OpacityTypeEnum.TAPPI_T452_89, (IDString)Resources.ColorOpacityType_18_Item1 },
+                { OpacityTypeEnum.Contrast_ratio, (IDString)Resources.ColorOpacityType_18_Item2 },
             };
 
 

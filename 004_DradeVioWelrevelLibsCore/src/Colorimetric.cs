@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DradeVio.Welrevel.Libs.Core.Color;
-using DradeVio.Welrevel.Libs.Core.Constraint;
-using DradeVio.Welrevel.Libs.Core.CoreChecker;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Property;

@@ -50,11 +50,11 @@ namespace DradeVio.Welrevel.Libs.Core
                 {
                     case ConvertHistoryType.ConvertSampleToTarget:
                     case ConvertHistoryType.CopySampleToTarget:
-                        str = TheGlobalization.Default.T(IDFrakenstein.温存濃密_によむためのフヌアレザ);
+                        str = TheGlobalization.Default.T(Resources.温存濃密_によむためのフヌアレザ);
                         break;
                     case ConvertHistoryType.ConvertTargetToSample:
                     case ConvertHistoryType.CopyTargetToSample:
-                        str = TheGlobalization.Default.T(IDFrakenstein.髑髏を生む悪魔ルシフェル);
+                        str = TheGlobalization.Default.T(Resources.髑髏を生む悪魔ルシフェル);
                         break;
                     default:
                         str = String.Empty;
@@ -90,11 +90,11 @@ namespace DradeVio.Welrevel.Libs.Core
                 {
                     case ConvertHistoryType.ConvertSampleToTarget:
                     case ConvertHistoryType.CopySampleToTarget:
-                        str = TheGlobalization.Default.T(IDFrakenstein.二千五百二十をボロは着ない);
+                        str = TheGlobalization.Default.T(Resources.二千五百二十をボロは着ない);
                         break;
                     case ConvertHistoryType.ConvertTargetToSample:
                     case ConvertHistoryType.CopyTargetToSample:
-                        str = TheGlobalization.Default.T(IDFrakenstein.ロキあくなきアンドレカジノを);
+                        str = TheGlobalization.Default.T(Resources.ロキあくなきアンドレカジノを);
                         break;
                     default:
                         str = String.Empty;
@@ -120,7 +120,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // entry.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDFrakenstein.二千七百六十九のよるのサディ4, "");
+                throw new InvalidReadDataApplicationException(Resources.二千七百六十九のよるのサディ4, "");
 
             }
 
@@ -141,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Core
             var v1dto = dto as ConvertDataHistoryDTO_V1;
             if (v1dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDFrakenstein.複製品つくるのサディ54, "");
+                throw new InvalidReadDataApplicationException(Resources.複製品つくるのサディ54, "");
 
             }
             return new ConvertDataHistory(DataGUID.FromDTO(v1dto.OriginalData), v1dto.UpdatedDate, v1dto.UpdatedBy, v1dto.ConvertHistoryType);

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.XPath;
-using DradeVio.Welrevel.Libs.Core.IO;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -396,9 +395,9 @@ namespace DradeVio.Welrevel.Libs.Core
                     var itemId = colorItem.Id;
                     switch (itemId)
                     {
-                        case (int)OperationParameterItem.P_CIELab:
-                        case (int)OperationParameterItem.P_ColorDifference:
-                        case (int)OperationParameterItem.P_XYZ:
+                        case (int)ListItemCode.CMC_lc:
+                        case (int)ListItemCode.Delta_E1994_Special:
+                        case (int)ListItemCode.Delta_E00:
                             var colorCalcParam = colorItem.CalcColorParameters;
                             var colorParamC = GetCalcColorParameterValue(colorCalcParam, CalcColorParameterEnum.C);
                             var colorParamH = GetCalcColorParameterValue(colorCalcParam, CalcColorParameterEnum.H);
@@ -1305,42 +1304,42 @@ namespace DradeVio.Welrevel.Libs.Core
                     var colorItem = ((ColorListItem)item.Key).Id;
                     switch (colorItem)
                     {
-                        case (int)OperationParameterItem.P_ColorDifferenceDeltaE:
+                        case (int)ListItemCode.Delta_E1976:
                             WriteUpperLowerTolerance("DeltaEabTolerance", (UpperLowerTolerance)item.Value);
                             break;
 
-                        case (int)OperationParameterItem.P_ColorDifferenceDeltaL:
+                        case (int)ListItemCode.Diff_Lab_DL:
                             WriteUpperLowerTolerance("DeltaLTolerance", (UpperLowerTolerance)item.Value);
                             break;
 
-                        case (int)OperationParameterItem.P_ColorDifferenceDeltaa:
+                        case (int)ListItemCode.Diff_Lab_Da:
                             WriteUpperLowerTolerance("DeltaaTolerance", (UpperLowerTolerance)item.Value);
                             break;
 
-                        case (int)OperationParameterItem.P_ColorDifferenceDeltab:
+                        case (int)ListItemCode.Diff_Lab_Db:
                             WriteUpperLowerTolerance("DeltabTolerance", (UpperLowerTolerance)item.Value);
                             break;
 
-                        case (int)OperationParameterItem.P_ColorDifferenceDeltaC:
+                        case (int)ListItemCode.Diff_LCh_C:
                             WriteUpperLowerTolerance("DeltaCTolerance", (UpperLowerTolerance)item.Value);
                             break;
 
-                        case (int)OperationParameterItem.P_CIELab:
+                        case (int)ListItemCode.CMC_lc:
                             // Several items map to norm elements with different names. Import
                             // keeps only the element name, so these names must match what the
                             // reader expects.
                             WriteNormTolerance("DeltaCabTolerance", (NormTolerance)item.Value, ((ColorListItem)item.Key).CalcColorParameters);
                             break;
 
-                        case (int)OperationParameterItem.P_CIELCh:
+                        case (int)ListItemCode.Delta_E94:
                             WriteNormTolerance("DeltaHabTolerance", (NormTolerance)item.Value, ((ColorListItem)item.Key).CalcColorParameters);
                             break;
 
-                        case (int)OperationParameterItem.P_XYZ:
+                        case (int)ListItemCode.Delta_E00:
                             WriteNormTolerance("DeltaCuvTolerance", (NormTolerance)item.Value, ((ColorListItem)item.Key).CalcColorParameters);
                             break;
 
-                        case (int)OperationParameterItem.P_ColorDifference:
+                        case (int)ListItemCode.Delta_E1994_Special:
                             WriteNormTolerance("DeltaTotalTolerance", (NormTolerance)item.Value, ((ColorListItem)item.Key).CalcColorParameters);
                             break;
 

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.DataClasses;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Diagnostics.CodeAnalysis;
 
@@ -19,40 +18,40 @@ namespace DradeVio.Welrevel.Libs.Core
             string dispString = string.Empty;
             switch(dataAttribute) {
                 case DataAttribute.Demo:
-                    dispString = ID.S009;
+                    dispString = Resources.S009;
                     break;
                 case DataAttribute.Measured:
-                    dispString = ID.S010;
+                    dispString = Resources.S010;
                     break;
                 case DataAttribute.ManualInput:
-                    dispString = ID.S011;
+                    dispString = Resources.S011;
                     break;
                 case DataAttribute.Averaged:
-                    dispString = ID.S012;
+                    dispString = Resources.S012;
                     break;
                 case DataAttribute.Uploaded:
-                    dispString = ID.S013;
+                    dispString = Resources.S013;
                     break;
                 case DataAttribute.DemoAveraged:
-                    dispString = ID.S014;
+                    dispString = Resources.S014;
                     break;
                 case DataAttribute.Demo_Copy:
-                    dispString = ID.S015;
+                    dispString = Resources.S015;
                     break;
                 case DataAttribute.Measured_Copy:
-                    dispString = ID.S016;
+                    dispString = Resources.S016;
                     break;
                 case DataAttribute.ManualInput_Copy:
-                    dispString = ID.S017;
+                    dispString = Resources.S017;
                     break;
                 case DataAttribute.Averaged_Copy:
-                    dispString = ID.S018;
+                    dispString = Resources.S018;
                     break;
                 case DataAttribute.Uploaded_Copy:
-                    dispString = ID.S019;
+                    dispString = Resources.S019;
                     break;
                 case DataAttribute.DemoAveraged_Copy:
-                    dispString = ID.S020;
+                    dispString = Resources.S020;
                     break;
 
                 // Unlisted values return the raw enum name instead of an empty string, and skip

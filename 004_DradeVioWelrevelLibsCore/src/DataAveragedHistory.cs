@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <summary>
         /// 表示用説明文
         /// </summary>
-        public string DispChanges { get { return TheGlobalization.Default.T(IDStringsCore.ClusteringDataAveragedExplain); } }
+        public string DispChanges { get { return TheGlobalization.Default.T(Resources.ClusteringDataAveragedExplain); } }
         /// <summary>
         /// 作成元データのGUID
         /// </summary>
@@ -77,7 +77,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DtoIsNull, "");
+                throw new InvalidReadDataApplicationException(Resources.DtoIsNull, "");
             }
             // Only version 1 is readable; any other version throws NotImplementedException rather
             // than falling back.
@@ -103,7 +103,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // V1 class is rejected as a read error.
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DTOPrecedentError, "");
+                throw new InvalidReadDataApplicationException(Resources.DTOPrecedentError, "");
             }
 
             var averageData = new List<DataGUID>();

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
         internal DataHistoryCollection(IEnumerable<IDataHistory> history)
         {
-            WelrevelAssert.Assert(history != null, IDStringsCore.DataHistoryCollectionConstructorError, IDStringsCore.DataHistoryConstructorDescription);
+            WelrevelAssert.Assert(history != null, Resources.DataHistoryCollectionConstructorError, Resources.DataHistoryConstructorDescription);
             // ToList copies the input into a list this class owns, so AppendHistory never writes
             // into the caller's sequence.
             _history = history.ToList();
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DtoIsNull, "");
+                throw new InvalidReadDataApplicationException(Resources.DtoIsNull, "");
             }
             // Only version 1 is readable; other versions throw NotImplementedException.
             if (dto.Version == 1)
@@ -119,7 +119,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // dereferenced.
             if (!(dto is DataHistoryCollectionDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DTOPrecedentError, "");
+                throw new InvalidReadDataApplicationException(Resources.DTOPrecedentError, "");
             }
 
             var history = new List<IDataHistory>();

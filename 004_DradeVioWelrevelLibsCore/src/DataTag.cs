@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <summary>
         /// 未定義データを表すクラスの枠
         /// </summary>
-        public static readonly DataTag NoDataTag = new DataTag(IDStringsCore.DataTagNoTag);
+        public static readonly DataTag NoDataTag = new DataTag(Resources.DataTagNoTag);
 
         public DataTag(string name)
         {
@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DtoIsNull, "");
+                throw new InvalidReadDataApplicationException(Resources.DtoIsNull, "");
             }
             // Only version 1 is readable; other versions throw NotImplementedException.
             if (dto.Version == 1)
@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // A DTO claiming version 1 that is not the V1 class is rejected before dtoV1 is used.
             if (!(dto is DataTagDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DTOPrecedentError, "");
+                throw new InvalidReadDataApplicationException(Resources.DTOPrecedentError, "");
             }
 
             return new DataTag(dtoV1.Name);

@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DtoIsNull, "");
+                throw new InvalidReadDataApplicationException(Resources.DtoIsNull, "");
             }
             if (dto.Version == 1)
             { 
@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Core
             var dtoV1 = dto as DataTagCollectionDTO_V1;
             if (!(dto is DataTagCollectionDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(IDStringsCore.DTOPrecedentError, "");
+                throw new InvalidReadDataApplicationException(Resources.DTOPrecedentError, "");
             }
 
             DataTagCollection tags = new DataTagCollection();

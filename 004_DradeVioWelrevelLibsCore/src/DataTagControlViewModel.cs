@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
                 // Raised under the same property name as OwnedTags, so bindings on that name
                 // refresh for either change.
-                RaisePropertyChanged(IDStringsCore.ViewModelDataTagsName);
+                RaisePropertyChanged(Resources.ViewModelDataTagsName);
             }
         }
 
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core
                 // stored, but silently.
                 if (_ownedTags == null || value == null || !_ownedTags.SequenceEqual(value))
                 {
-                    SetProperty(ref _ownedTags, value, IDStringsCore.ViewModelDataTagsName);
+                    SetProperty(ref _ownedTags, value, Resources.ViewModelDataTagsName);
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public static EllipseTolerance FromDTO(IEllipseToleranceDTO dto)
         {
             // A null DTO is reported as unreadable data rather than a null reference.
-            if (dto == null) { throw new InvalidReadDataApplicationException(Properties.Resources.ID_01544, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.ID_01544, ""); }
 
             // Only version 1 DTOs can be read; any other version throws NotImplementedException.
             if (dto.Version == 1)

@@ -107,7 +107,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public static FreeEllipsoidParameter FromDTO(IFreeEllipsoidParameterDTO dto)
         {
             // A null DTO is reported as unreadable data.
-            if (dto == null) { throw new InvalidReadDataApplicationException(Properties.Resources.ID_01544, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.ID_01544, ""); }
 
             // Only version 1 is readable; other versions throw NotImplementedException.
             if (dto.Version == 1)
@@ -131,7 +131,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             var wrkDto = dto as FreeEllipsoidDTO_V1;
             // A version 1 DTO of the wrong concrete type is reported as unreadable data.
-            if (wrkDto == null) { throw new InvalidReadDataApplicationException(Properties.Resources.ID_01552, ""); }
+            if (wrkDto == null) { throw new InvalidReadDataApplicationException(Resources.ID_01552, ""); }
             // DTO plane angles XY, XZ, YZ land in AngleOfLaFromA, AngleOfLbFromB and
             // AngleOfABfromA.
             return new FreeEllipsoidParameter(wrkDto.CenterPositionX, wrkDto.CenterPositionY, wrkDto.CenterPositionZ,

@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!Validate(id, digits))
             {
-                throw new WelrevelApplicationException(Properties.Resources.ID_01604, "");
+                throw new WelrevelApplicationException(Resources.ID_01604, "");
             }
             _id = id;
         }
@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!Validate(id, digits))
             {
-                throw new WelrevelApplicationException(Properties.Resources.ID_01604, "");
+                throw new WelrevelApplicationException(Resources.ID_01604, "");
             }
             _id = id.ToString();
         }
@@ -47,7 +47,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // Positive only, with exactly the given digit count, e.g. 1234567 has 7 digits.
             return GetInputDigit(id) == digits && id > 0;
         }
-        public string DispString => string.Format(Properties.Resources.ID_01605, _id == null ? string.Empty : _id);
+        public string DispString => string.Format(Resources.ID_01605, _id == null ? string.Empty : _id);
         public bool IsMatch(GlossCalibrationPlateId plateId)
         {
             return _id == plateId._id;

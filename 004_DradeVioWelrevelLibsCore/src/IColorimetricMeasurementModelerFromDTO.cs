@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using DradeVio.Welrevel.Libs.Core.ClassExtensions;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Core.ClassExtensions;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Utilities;
 
 namespace DradeVio.Welrevel.Libs.Core
 {

@@ -1,10 +1,5 @@
-using DradeVio.Welrevel.Libs.ColorSpace;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.ClassExtensions;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Serialization;
-using DradeVio.Welrevel.Libs.Core.Utilities;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 using System;
@@ -67,11 +62,11 @@ namespace DradeVio.Welrevel.Libs.Core
             {
                 // Unlike the display settings, a missing collection is a read error rather than an
                 // empty default.
-                throw new InvalidReadDataApplicationException(ID.E001, "");
+                throw new InvalidReadDataApplicationException(Resources.E001, "");
             }
 
             // Only version 1 is readable; any other version throws.
-            if (dto.Version == LibraryConfig.DTO.Version_1)
+            if (dto.Version == 1)
             {
                 return FromDTO_V1(dto);
             }
@@ -103,7 +98,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // below.
             if (!(dto is InstrumentCollectionDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(GetString.Error001, "");
+                throw new InvalidReadDataApplicationException(Resources.Error001, "");
             }
 
             List<InstrumentItem> items = new List<InstrumentItem>();

@@ -1,10 +1,5 @@
-using DradeVio.Welrevel.Libs.ColorSpace;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.ClassExtensions;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Serialization;
-using DradeVio.Welrevel.Libs.Core.Utilities;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 using System;
@@ -65,10 +60,10 @@ namespace DradeVio.Welrevel.Libs.Core
             // 引数チェック
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(ID.E001, "");
+                throw new InvalidReadDataApplicationException(Resources.E001, "");
             }
 
-            if (dto.Version == LibraryConfig.DTO.Version_1)
+            if (dto.Version == 1)
             {
                 return FromDTO_V1(dto);
             }
@@ -91,7 +86,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // Guards the cast above; a version-1 number on another DTO class still fails here.
             if (!(dto is InstrumentItemDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(GetString.Error001, "");
+                throw new InvalidReadDataApplicationException(Resources.Error001, "");
             }
             // Only the name is stored, so this round-trips fully with ToDTO.
             return new InstrumentItem(idto.InstrumentName);

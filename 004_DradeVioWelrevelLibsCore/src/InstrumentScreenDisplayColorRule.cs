@@ -7,10 +7,10 @@ namespace DradeVio.Welrevel.Libs.Core
 {
     public partial class InstrumentScreenDisplayColorRule : BindableBase
     {
-        private Color _fontColor;
-        private Color _backColor;
+        private System.Drawing.Color _fontColor;
+        private System.Drawing.Color _backColor;
 
-        public InstrumentScreenDisplayColorRule(Color fontColor, Color backColor)
+        public InstrumentScreenDisplayColorRule(System.Drawing.Color fontColor, System.Drawing.Color backColor)
         {
             // Both values go through the property setters, so construction raises PropertyChanged
             // through SetProperty just as a later assignment would.
@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core
             BackColor = backColor;
         }
 
-        public Color FontColor
+        public System.Drawing.Color FontColor
         {
             get
             {
@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Core
             }
         }
 
-        public Color BackColor
+        public System.Drawing.Color BackColor
         {
             get
             {

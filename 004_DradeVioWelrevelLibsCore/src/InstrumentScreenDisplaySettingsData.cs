@@ -1,11 +1,6 @@
-using DradeVio.Welrevel.Libs.ColorSpace;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.ClassExtensions;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Serialization;
-using DradeVio.Welrevel.Libs.Core.Utilities;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 using System;
@@ -102,7 +97,7 @@ namespace DradeVio.Welrevel.Libs.Core
                 return new InstrumentScreenDisplaySettingsData();
             }
 
-            if (dto.Version == LibraryConfig.DTO.Version_1)
+            if (dto.Version == 1)
             {
                 return FromDTO_V1(dto);
             }

@@ -19,7 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core
             switch (e)
             {
                 case InstrumentTypeEnum.All:
-                    ret = TheGlobalization.Default.T(ToolTipContents_S.WM_ALL);
+                    ret = TheGlobalization.Default.T(Resources.WM_ALL);
                     break;
                 case InstrumentTypeEnum.Handy:
                     ret = TheGlobalization.Default.T(@"WM_HANDY");

@@ -162,9 +162,9 @@ namespace DradeVio.Welrevel.Libs.Core
             this.ColorCodeBackGroundNumericalJudgementWN = @"#FFFFFFFF";
             // The texts are looked up at construction, so they follow the language active at that
             // moment; a later change of language does not update them.
-            this.DisplayTextTotalJudgementOK = TheGlobalization.Default.T(JudgeIndicationContents_E.WM_OK);
-            this.DisplayTextTotalJudgementNG = TheGlobalization.Default.T(JudgeIndicationContents_E.WM_NG);
-            this.DisplayTextTotalJudgementWN = TheGlobalization.Default.T(JudgeIndicationContents_E.WM_WARN);
+            this.DisplayTextTotalJudgementOK = TheGlobalization.Default.T(Resources.WM_OK);
+            this.DisplayTextTotalJudgementNG = TheGlobalization.Default.T(Resources.WM_NG);
+            this.DisplayTextTotalJudgementWN = TheGlobalization.Default.T(Resources.WM_WARN);
             this.ColorCodeForeGroundTotalJudgementOK = @"#FFFFFFFF";
             this.ColorCodeForeGroundTotalJudgementNG = @"#FFFFFFFF";
             this.ColorCodeForeGroundTotalJudgementWN = @"#FF000000";

@@ -152,7 +152,7 @@ namespace DradeVio.Welrevel.Libs.Core
             if ( dto == null )
             {
                 // DTO無し
-                throw new InvalidReadDataApplicationException( ResStrings.ListItemContent_FromDTO_E0 );
+                throw new InvalidReadDataApplicationException( Resources.ListItemContent_FromDTO_E0 );
             }
             // Only version 1 is readable; any other version number throws NotSupportedException
             // rather than returning a partial object.
@@ -265,7 +265,7 @@ namespace DradeVio.Welrevel.Libs.Core
             if ( dtoV1 == null )
             {
                 // 無し
-                throw new InvalidReadDataApplicationException( ResStrings.ListItemContent_FromDTO_V1_E0 );
+                throw new InvalidReadDataApplicationException( Resources.ListItemContent_FromDTO_V1_E0 );
             }
             // Passes null as the second argument to the item modeler; the result goes through the
             // normal constructor, so the display string is rebuilt on load.

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.DocData;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Windows;
 using System.Windows.Media;

@@ -1,10 +1,8 @@
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Manager;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Service;
 
 namespace DradeVio.Welrevel.Libs.Core
 {
@@ -38,8 +36,8 @@ namespace DradeVio.Welrevel.Libs.Core
 			// final object and does not stop base work on a null ID.
 			WelrevelAssert.AssertNotNull(
 				dataId,
-				LogMsgStrDef.INVALID_PROPERTY,
-				LogDef.GetCaption(LogDef.Data.DataID),
+				Resources.INVALID_PROPERTY,
+				Resources.DataID,
 				GetType().Name);
 		}
 
@@ -56,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core
 			// A null DTO is reported as a read-data failure, matching the working target loader.
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			// Only version 1 is readable; any other version throws NotImplementedException.
 			if (dto.Version == 1)
@@ -77,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core
 			// A DTO claiming version 1 that is not MasterTargetDTO_V1 is treated as unreadable.
 			if (!(dto is MasterTargetDTO_V1 targetDTO))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 
 			var dataId = DataGUID.FromDTO(targetDTO.DataID);

@@ -1,7 +1,6 @@
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Factory;
-using DradeVio.Welrevel.Libs.Core.Processor;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
@@ -81,7 +80,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             // Callers should check HasProperty first. The indexer below throws
             // KeyNotFoundException for a missing code.
-            WelrevelAssert.Assert( HasProperty( code ), ResStrings.MeasuredColorBase_Property_A0, ResStrings.MeasuredColorBase_Property_A1, 36 );
+            WelrevelAssert.Assert( HasProperty( code ), Resources.MeasuredColorBase_Property_A0, Resources.MeasuredColorBase_Property_A1, 36 );
             return _properties[code];
         }
         /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Utilities;
-using DradeVio.Welrevel.Libs.DeviceLib.CM2;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core

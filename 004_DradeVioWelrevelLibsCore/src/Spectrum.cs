@@ -208,7 +208,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataContent);
+                throw new InvalidReadDataApplicationException(Resources.InvalidDataContent);
             }
 
             switch (dto.Version)
@@ -226,7 +226,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is SpectrumDTO_V1 spectrumDTO))
             {
-                throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataFormat);
+                throw new InvalidReadDataApplicationException(Resources.InvalidDataFormat);
             }
 
             // A Copied attribute is read back as Demo_Copy; every other attribute is kept as
@@ -249,7 +249,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is SpectrumDTO_V2 spectrumDTO))
             {
-                throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataFormat);
+                throw new InvalidReadDataApplicationException(Resources.InvalidDataFormat);
             }
 
             var attribute = spectrumDTO.Attribute == DataAttribute.Copied ? DataAttribute.Demo_Copy : spectrumDTO.Attribute;
@@ -303,7 +303,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public CalculableDataInfo CreateDataInfo()
         {
             // Passes the internal array without copying it.
-            return new CalculableDataInfo(_from.Value_nm, _to.Value_nm, _pitch.Value_nm, _data, DataType.DFS);
+            return new CalculableDataInfo(_from.Value_nm, _to.Value_nm, _pitch.Value_nm, _data, DataType.Specular_Object);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core
         #region メソッド
         public static SpectrumCollection FromDTO(ISpectrumCollectionDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataContent);
+            if (dto == null) throw new InvalidReadDataApplicationException(Resources.InvalidDataContent);
 
             if (dto.Version == 1)
             {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
         private static SpectrumCollection FromDTO_V1(ISpectrumCollectionDTO dto)
         {
-            if (!(dto is SpectrumCollectionDTO_V1 readSpectrumDTO)) throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataFormat);
+            if (!(dto is SpectrumCollectionDTO_V1 readSpectrumDTO)) throw new InvalidReadDataApplicationException(Resources.InvalidDataFormat);
 
             List<Spectrum> spectra = new List<Spectrum>();
 

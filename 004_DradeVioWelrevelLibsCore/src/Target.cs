@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
         public static Target FromDTO(ITargetDTO dto, UserDefinedInformationList source)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataContent);
+            if (dto == null) throw new InvalidReadDataApplicationException(Resources.InvalidDataContent);
 
             switch (dto.Version)
             {
@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is TargetDTO_V2 readTarget))
             {
-                throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataFormat);
+                throw new InvalidReadDataApplicationException(Resources.InvalidDataFormat);
             }
             DataGUID dataID = DataGUID.FromDTO(readTarget.DataID);
             DataHistoryCollection history = DataHistoryCollection.FromDTO(readTarget.History);
@@ -86,7 +86,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is TargetDTO_V1 readTarget))
             {
-                throw new InvalidReadDataApplicationException(ErrorMessageResources.Instance().InvalidDataFormat);
+                throw new InvalidReadDataApplicationException(Resources.InvalidDataFormat);
             }
 
             DataGUID dataID = DataGUID.FromDTO(readTarget.DataID);

@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// </summary>
         public static ToleranceEllipseItem FromDTO(IToleranceEllipseItemDTO dto)
         {
-            if (dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.Msg_NotFoundFile, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.Msg_NotFoundFile, ""); }
             switch (dto.Version)
             {
                 case 1: return FromDTO_V1(dto);
@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public static ToleranceEllipseItem FromDTO_V1(IToleranceEllipseItemDTO dto)
         {
             ToleranceEllipseItemDTO_V1 _dto = dto as ToleranceEllipseItemDTO_V1;
-            if (_dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.CSV_FileCorruption, ""); }
+            if (_dto == null) { throw new InvalidReadDataApplicationException(Resources.CSV_FileCorruption, ""); }
 
             return new ToleranceEllipseItem(false, _dto.AxisL, _dto.AxisA, _dto.AxisB, _dto.CenterPositionL, _dto.CenterPositionA, _dto.CenterPositionB, 0, 0, 0, true);
         }
@@ -130,7 +130,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public static ToleranceEllipseItem FromDTO_V2(IToleranceEllipseItemDTO dto)
         {
             ToleranceEllipseItemDTO_V2 _dto = dto as ToleranceEllipseItemDTO_V2;
-            if (_dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.CSV_FileCorruption, ""); }
+            if (_dto == null) { throw new InvalidReadDataApplicationException(Resources.CSV_FileCorruption, ""); }
 
             // The DTO member is spelled CanEidt, so renaming it would break every reader.
             return new ToleranceEllipseItem(_dto.Enabled, _dto.AxisL, _dto.AxisA, _dto.AxisB, _dto.CenterPositionL, _dto.CenterPositionA, _dto.CenterPositionB, _dto.AngleOfLaFromA, _dto.AngleOfLbFromB, _dto.AngleOfAbFromA, _dto.CanEidt);

@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataContent);
+                    Resources.InvalidDataContent);
 
             if (dto.Version == 1)
             {
@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is ToleranceItemDTO_V1 item))
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataFormat);
+                    Resources.InvalidDataFormat);
             // CanEdit is carried through the version 1 format, unlike in the warning and target
             // items.
             return new ToleranceItem(item.Enabled, item.Value, item.CanEdit);

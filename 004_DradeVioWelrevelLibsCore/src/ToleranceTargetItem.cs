@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataContent);
+                    Resources.InvalidDataContent);
 
             if (dto.Version == 1)
             {
@@ -66,7 +66,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is ToleranceTargetItemDTO_V1 item))
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataFormat);
+                    Resources.InvalidDataFormat);
             return new ToleranceTargetItem(item.Enabled, item.Value);
         }
 

@@ -47,7 +47,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataContent);
+                    Resources.InvalidDataContent);
 
             if (dto.Version == 1)
             {
@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!(dto is ToleranceWarningItemDTO_V1 item))
                 throw new InvalidReadDataApplicationException(
-                    ErrorMessageResources.Instance().InvalidDataFormat);
+                    Resources.InvalidDataFormat);
             return new ToleranceWarningItem(item.Enabled, item.Value);
         }
 

@@ -39,7 +39,7 @@ namespace DradeVio.Welrevel.Libs.Core
                     return JudgeByVisualJudgementAndTolerance(JudgeByTolerance(judgementsByTolerance), visualJudgement.Value);
                 default:
                     // Any value cast into the enum beyond 0 to 2 ends here.
-                    throw new ArgumentException(WelrevelResource.Msg_JudgementRule_Undefined);
+                    throw new ArgumentException(Resources.Msg_JudgementRule_Undefined);
             }
         }
 

@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <returns></returns>
         public static UpperLowerTolerance FromDTO(IUpperLowerToleranceDTO dto)
         {
-            if (dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.Msg_NotFoundFile, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.Msg_NotFoundFile, ""); }
             switch (dto.Version)
             {
                 case 1: return FromDTO_V1(dto);
@@ -148,8 +148,8 @@ namespace DradeVio.Welrevel.Libs.Core
         private Judgement EvaluateBoth(double d)
         {
             WelrevelAssert.Assert(Upper.Enabled && Lower.Enabled,
-                WelrevelResource.Msg_Err_Invalid_Condition,
-                WelrevelResource.Msg_Err_Invalid_Condition,
+                Resources.Msg_Err_Invalid_Condition,
+                Resources.Msg_Err_Invalid_Condition,
                 128);
 
             //NG判定
@@ -168,8 +168,8 @@ namespace DradeVio.Welrevel.Libs.Core
 
         private Judgement EvaluateUpperOnly(double d)
         {
-            WelrevelAssert.Assert(Upper.Enabled, WelrevelResource.ERROR_Unspecified_Code,
-                WelrevelResource.Msg_Err_Invalid_Condition,
+            WelrevelAssert.Assert(Upper.Enabled, Resources.ERROR_Unspecified_Code,
+                Resources.Msg_Err_Invalid_Condition,
                 144);
 
             //NG判定
@@ -188,8 +188,8 @@ namespace DradeVio.Welrevel.Libs.Core
 
         private Judgement EvaluateLowerOnly(double d)
         {
-            WelrevelAssert.Assert(Lower.Enabled, WelrevelResource.ERROR_Unspecified_Code,
-                WelrevelResource.Msg_Err_Invalid_Condition,
+            WelrevelAssert.Assert(Lower.Enabled, Resources.ERROR_Unspecified_Code,
+                Resources.Msg_Err_Invalid_Condition,
                 160);
 
             //NG判定

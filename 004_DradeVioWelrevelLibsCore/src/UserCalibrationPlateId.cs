@@ -21,14 +21,14 @@ namespace DradeVio.Welrevel.Libs.Core
             {
                 if (!Validate(id, digits))
                 {
-                    throw new WelrevelApplicationException(WelrevelResource.Err_CSMT_030, "");
+                    throw new WelrevelApplicationException(Resources.Err_CSMT_030, "");
                 }
             }
             else
             {
                 if (!AlphanumericValidate(id, digits))
                 {
-                    throw new WelrevelApplicationException(WelrevelResource.Err_CSMT_030, "");
+                    throw new WelrevelApplicationException(Resources.Err_CSMT_030, "");
                 }
             }
             _id = id;
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (!Validate(id, digits))
             {
-                throw new WelrevelApplicationException(WelrevelResource.Err_CSMT_030, "");
+                throw new WelrevelApplicationException(Resources.Err_CSMT_030, "");
             }
             _id = id.ToString();
         }

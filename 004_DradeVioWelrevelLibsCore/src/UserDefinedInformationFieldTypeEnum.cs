@@ -99,13 +99,13 @@ namespace DradeVio.Welrevel.Libs.Core
             switch (e)
             {
                 case UserDefinedInformationFieldTypeEnum.Numeric:
-                    val = TheGlobalization.Default.T(CoreResources.UserDefinedInformationFieldTypeEnum_Numeric);
+                    val = TheGlobalization.Default.T(Resources.UserDefinedInformationFieldTypeEnum_Numeric);
                     break;
                 case UserDefinedInformationFieldTypeEnum.Text:
-                    val = TheGlobalization.Default.T(CoreResources.UserDefinedInformationFieldTypeEnum_Text);
+                    val = TheGlobalization.Default.T(Resources.UserDefinedInformationFieldTypeEnum_Text);
                     break;
                 case UserDefinedInformationFieldTypeEnum.Selection:
-                    val = TheGlobalization.Default.T(CoreResources.UserDefinedInformationFieldTypeEnum_Selection);
+                    val = TheGlobalization.Default.T(Resources.UserDefinedInformationFieldTypeEnum_Selection);
                     break;
                 default:
                     // An undefined enum value reaches here, e.g. one created by ConvertFromInteger

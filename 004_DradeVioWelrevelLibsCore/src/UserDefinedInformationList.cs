@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             if (dto.Version == 1)
@@ -241,7 +241,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // below.
             if (!(dto is UserDefinedInformationListDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             Dictionary<DataGUID, UserDefinedInformationRecord> records = new Dictionary<DataGUID, UserDefinedInformationRecord>();

@@ -296,7 +296,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             // Versions 1 and 2 are readable; anything else throws NotImplementedException.
@@ -400,7 +400,7 @@ namespace DradeVio.Welrevel.Libs.Core
                 System.DateTimeOffset ToDateTimeOffset = new System.DateTimeOffset(this.DateTime);
                 // The stored text is reformatted for display, so RegisteredDate may differ from
                 // the input string.
-                string sTime = TheGlobalization.Default.Format(ToDateTimeOffset, CoreResources.DateFormat1);
+                string sTime = TheGlobalization.Default.Format(ToDateTimeOffset, Resources.DateFormat1);
                 this.RegisteredDate = sTime;
             }
             catch
@@ -439,7 +439,7 @@ namespace DradeVio.Welrevel.Libs.Core
             {
                 this.DateTime = System.DateTime.Parse(registeredDate);
                 System.DateTimeOffset ToDateTimeOffset = new System.DateTimeOffset(this.DateTime);
-                string sTime = TheGlobalization.Default.Format(ToDateTimeOffset, CoreResources.DateFormat1);
+                string sTime = TheGlobalization.Default.Format(ToDateTimeOffset, Resources.DateFormat1);
                 this.RegisteredDate = sTime;
             }
             catch
@@ -689,7 +689,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
             if (dto_v2 == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             SelectListEntities recordSelectList = null;
@@ -709,7 +709,7 @@ namespace DradeVio.Welrevel.Libs.Core
             }
             catch
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.DeserializeFailedToUserDefinedInformationFieldTypeEnum, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.DeserializeFailedToUserDefinedInformationFieldTypeEnum, string.Empty);
             }
 
             // DBID is optional in stored data, whereas GUID is always read as present.
@@ -743,7 +743,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
             if (dto_v1 == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             SelectListEntities recordSelectList = null;
@@ -759,7 +759,7 @@ namespace DradeVio.Welrevel.Libs.Core
             }
             catch
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.DeserializeFailedToUserDefinedInformationFieldTypeEnum, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.DeserializeFailedToUserDefinedInformationFieldTypeEnum, string.Empty);
             }
 
             DataGUID recordDbid = null;

@@ -1,7 +1,5 @@
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
-using DradeVio.Welrevel.Libs.Core.QC.Producer;
-using DradeVio.Welrevel.Libs.Core.QC.SpecStrategy;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections;

@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // callers handle it like corrupt storage.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, string.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, string.Empty);
             }
 
             // Only version 1 is readable; any other version throws NotImplementedException instead
@@ -127,7 +127,7 @@ namespace DradeVio.Welrevel.Libs.Core
             UserDefinedNumericInfoDTO_V1 dto_v1 = dto as UserDefinedNumericInfoDTO_V1;
             if (dto_v1 == null)
             {
-                throw new InvalidReadDataApplicationException(CoreResourcesHolder.Resources.TheDataIsInvalid, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.TheDataIsInvalid, String.Empty);
             }
 
             return new UserDefinedNumericInfo(UserDefinedInformationRecord.FromDTO(dto_v1.Item), dto_v1.Value);

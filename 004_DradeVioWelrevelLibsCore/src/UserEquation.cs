@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.BaseClass;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.QC;
 
@@ -145,7 +144,7 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(TheResources.HdoXmlReadingFailed, "");
+				throw new InvalidReadDataApplicationException(Resources.HdoXmlReadingFailed, "");
 			}
 			int version = dto.Version;
 			switch (version)
@@ -157,7 +156,7 @@ namespace DradeVio.Welrevel.Libs.Core
 			case 3:
 				return FromDTO_V3(dto);
 			default:
-				throw new InvalidReadDataApplicationException(TheResources.HdoXmlReadingFailed, "");
+				throw new InvalidReadDataApplicationException(Resources.HdoXmlReadingFailed, "");
 			}
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.BaseClass;
 
 namespace DradeVio.Welrevel.Libs.Core
 {
@@ -60,14 +59,14 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(TheResources.HdoXmlReadingFailed, "");
+				throw new InvalidReadDataApplicationException(Resources.HdoXmlReadingFailed, "");
 			}
 			// Only version 1 exists; any other version throws.
 			if (dto.Version == 1)
 			{
 				return FromDTO_V1(dto);
 			}
-			throw new InvalidReadDataApplicationException(TheResources.HdoXmlReadingFailed, "");
+			throw new InvalidReadDataApplicationException(Resources.HdoXmlReadingFailed, "");
 		}
 
 		private static Wavelength FromDTO_V1(IWavelengthDTO dto)

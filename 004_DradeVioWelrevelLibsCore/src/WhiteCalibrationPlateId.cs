@@ -23,12 +23,12 @@ namespace DradeVio.Welrevel.Libs.Core
 			{
 				if (!Validate(id, digits))
 				{
-					throw new WelrevelApplicationException(TheResources.HdoWhiteCalibrationPlateInvalid, "");
+					throw new WelrevelApplicationException(Resources.HdoWhiteCalibrationPlateInvalid, "");
 				}
 			}
 			else if (!AlphanumericValidate(id, digits))
 			{
-				throw new WelrevelApplicationException(TheResources.HdoWhiteCalibrationPlateInvalid, "");
+				throw new WelrevelApplicationException(Resources.HdoWhiteCalibrationPlateInvalid, "");
 			}
 			_id = id;
 		}
@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			if (!Validate(id, digits))
 			{
-				throw new WelrevelApplicationException(TheResources.HdoWhiteCalibrationPlateInvalid, "");
+				throw new WelrevelApplicationException(Resources.HdoWhiteCalibrationPlateInvalid, "");
 			}
 			// The stored string drops leading zeros: 123 gives "123", never "0000123".
 			_id = id.ToString();

@@ -1,7 +1,6 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.Manager;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 
@@ -41,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			// A working target is only meaningful with a link to its master, so a null master ID
 			// is rejected here rather than surfacing later on save.
-			WelrevelAssert.AssertNotNull(masterTargetID, LogMsgStrDef.INVALID_PROPERTY, LogDef.GetCaption(LogDef.Data.MasterTargetID), "WorkingTarget");
+			WelrevelAssert.AssertNotNull(masterTargetID, Resources.INVALID_PROPERTY, Resources.MasterTargetID, "WorkingTarget");
 			MasterTargetID = masterTargetID;
 		}
 
@@ -59,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Core
 			// loading stored targets catch one exception type.
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			// Dispatch on the stored version; only version 1 is readable and any other version
 			// throws NotImplementedException.
@@ -82,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Core
 			// is not WorkingTargetDTO_V1 is treated as unreadable.
 			if (!(dto is WorkingTargetDTO_V1 targetDTO))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 			var dataId = DataGUID.FromDTO(targetDTO.DataID);
 			var history = DataHistoryCollection.FromDTO(targetDTO.History);

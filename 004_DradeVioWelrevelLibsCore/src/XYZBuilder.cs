@@ -189,11 +189,11 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			// The trailing numbers differ per check so each missing field can be told apart; each
 			// assert runs before the object is built.
-			WelrevelAssert.Assert(_observer != null, LogDef.GetCaption(LogDef.Details.Observer), LogMsgStrDef.BUILDER_MISSING, 85);
-			WelrevelAssert.Assert(_illuminant != null, LogDef.GetCaption(LogDef.Details.Illuminant), LogMsgStrDef.BUILDER_MISSING, 86);
-			WelrevelAssert.Assert(_x != null, LogDef.GetCaption(LogDef.Details.X), LogMsgStrDef.BUILDER_MISSING, 87);
-			WelrevelAssert.Assert(_y != null, LogDef.GetCaption(LogDef.Details.Y), LogMsgStrDef.BUILDER_MISSING, 88);
-			WelrevelAssert.Assert(_z != null, LogDef.GetCaption(LogDef.Details.Z), LogMsgStrDef.BUILDER_MISSING, 89);
+			WelrevelAssert.Assert(_observer != null, Resources.Observer, Resources.BUILDER_MISSING, 85);
+			WelrevelAssert.Assert(_illuminant != null, Resources.Illuminant, Resources.BUILDER_MISSING, 86);
+			WelrevelAssert.Assert(_x != null, Resources.X, Resources.BUILDER_MISSING, 87);
+			WelrevelAssert.Assert(_y != null, Resources.Y, Resources.BUILDER_MISSING, 88);
+			WelrevelAssert.Assert(_z != null, Resources.Z, Resources.BUILDER_MISSING, 89);
 
 			// Colour space is optional and defaults to XYZ; the default is stored on the builder,
 			// so later builds keep it.

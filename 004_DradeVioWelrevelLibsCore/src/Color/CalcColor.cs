@@ -35,14 +35,14 @@ namespace DradeVio.Welrevel.Libs.Core.Color
                     // error code other than CCERR_COMPLETE stops initialization.
                     CalcColorAdapter.Calc_Initialize();
 
-                    CalcErrorCode error = CalcColorAdapter.Calc_SetBusinessUnit(Selretec.ColorCore.BusinessUnit.BU_QP_CONSUMABLE);
-                    if (error != CalcErrorCode.CCERR_COMPLETE)
+                    CalcErrorCode error = CalcColorAdapter.Calc_SetBusinessUnit(Selretec.ColorCore.BusinessUnit.Object);
+                    if (error != CalcErrorCode.Success)
                     {
                         throw new CalcColorException(error);
                     }
 
-                    error = CalcColorAdapter.Calc_SetSoftwareVariation(SoftwareVariation.CCSV_REV0);
-                    if (error != CalcErrorCode.CCERR_COMPLETE)
+                    error = CalcColorAdapter.Calc_SetSoftwareVariation(SoftwareVariation.All);
+                    if (error != CalcErrorCode.Success)
                     {
                         throw new CalcColorException(error);
                     }
@@ -227,7 +227,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             // An empty equation is refused before it reaches the library.
             WelrevelAssert.Assert(equation != string.Empty);
             CalcErrorCode error = CalcColorAdapter.Calc_SetUserEquation(id, equation);
-            if (error != CalcErrorCode.CCERR_COMPLETE)
+            if (error != CalcErrorCode.Success)
             {
                 // A library failure is reported as an application exception naming the native
                 // call, without the error code.
@@ -245,7 +245,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             // The reference is reset first so that the library fills a fresh string.
             equation = string.Empty;
             CalcErrorCode error = CalcColorAdapter.Calc_GetUserEquation(id, ref equation);
-            if (error != CalcErrorCode.CCERR_COMPLETE)
+            if (error != CalcErrorCode.Success)
             {
                 throw new WelrevelApplicationException("Calc_GetUserEquation", "");
             }
@@ -258,7 +258,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
         public static void ClearUserEquation(int id)
         {
             CalcErrorCode error = CalcColorAdapter.Calc_ClearUserEquation(id);
-            if (error != CalcErrorCode.CCERR_COMPLETE)
+            if (error != CalcErrorCode.Success)
             {
                 throw new WelrevelApplicationException("Calc_ClearUserEquation", "");
             }
@@ -288,10 +288,10 @@ namespace DradeVio.Welrevel.Libs.Core.Color
                 Selretec.ColorCore.CalculateColorHelper.ColorResult ccResult = new Selretec.ColorCore.CalculateColorHelper.ColorResult() { Id = id };
                 Selretec.ColorCore.CalculateColorHelper.ColorResult[] list = new Selretec.ColorCore.CalculateColorHelper.ColorResult[1] { ccResult };
 
-                CalcErrorCode error = CalcColorAdapter.Calc_CalculateUserEquation(CalcMode.CMD_CALC, id, silType, ref list);
+                CalcErrorCode error = CalcColorAdapter.Calc_CalculateUserEquation(CalcMode.Sample, id, silType, ref list);
                 // CCERR_IGNORE is treated as success, and the result is read from the array
                 // element that the library filled in.
-                if (error != CalcErrorCode.CCERR_COMPLETE && error != CalcErrorCode.CCERR_IGNORE)
+                if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
                 {
                     throw new CalcColorException(error, error.ToString() ?? "");
                 }
@@ -576,7 +576,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             }
 
             error = CalcColorAdapter.Calc_SetObserverAndIlluminant(index, condition.Observer.MapToCalcColor(), condition.Illuminant.MapToCalcColor());
-            if (error != CalcErrorCode.CCERR_COMPLETE)
+            if (error != CalcErrorCode.Success)
             {
                 throw new CalcColorException(error);
             }
@@ -618,7 +618,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             Selretec.ColorCore.CalculateColorHelper.DataInfo dataInfo = ToDataInfo(data, ref handles);
             // The slot number selects which target or sample entry the library stores the data in.
             CalcErrorCode error = setColorDataFunc(num, ref dataInfo);
-            if (error != CalcErrorCode.CCERR_COMPLETE)
+            if (error != CalcErrorCode.Success)
             {
                 throw new CalcColorException(error);
             }
@@ -666,8 +666,8 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             // same element.
             Selretec.ColorCore.CalculateColorHelper.ColorResult[] list = new Selretec.ColorCore.CalculateColorHelper.ColorResult[1] { ccResult };
 
-            CalcErrorCode error = CalcColorAdapter.Calc_CalculateColor(CalcMode.CMD_CALC, 0, num, ref list);
-            if (error != CalcErrorCode.CCERR_COMPLETE && error != CalcErrorCode.CCERR_IGNORE)
+            CalcErrorCode error = CalcColorAdapter.Calc_CalculateColor(CalcMode.Sample, 0, num, ref list);
+            if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
             {
                 throw new CalcColorException(error, error.ToString() ?? "");
             }
@@ -696,7 +696,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
                     CalcErrorCode error = CalcColorAdapter.Calc_Invert(id, condition.Observer.MapToCalcColor(), condition.Illuminant.MapToCalcColor(), pin, pout);
                     // CCERR_IGNORE is accepted as well as CCERR_COMPLETE, and in both cases the
                     // three output values are copied into the builder.
-                    if (error != CalcErrorCode.CCERR_COMPLETE && error != CalcErrorCode.CCERR_IGNORE)
+                    if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
                     {
                         throw new CalcColorException(error, error.ToString() ?? "");
                     }
@@ -724,8 +724,8 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             Selretec.ColorCore.CalculateColorHelper.ColorResult ccResult = new Selretec.ColorCore.CalculateColorHelper.ColorResult() { Id = color };
             Selretec.ColorCore.CalculateColorHelper.ColorResult[] list = new Selretec.ColorCore.CalculateColorHelper.ColorResult[1] { ccResult };
 
-            CalcErrorCode error = CalcColorAdapter.Calc_CalculateColor(CalcMode.CMD_CALC, 0, num, ref list);
-            if (error != CalcErrorCode.CCERR_COMPLETE && error != CalcErrorCode.CCERR_IGNORE)
+            CalcErrorCode error = CalcColorAdapter.Calc_CalculateColor(CalcMode.Sample, 0, num, ref list);
+            if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
             {
                 throw new CalcColorException(error, error.ToString() ?? "");
             }
@@ -740,7 +740,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             // = 40 and b = 10 give -45 degrees.
             if (lValue < 0 || bValue < 0.00001)
             {
-                throw new CalcColorException(CalcErrorCode.CCERR_PARAM_ERROR);
+                throw new CalcColorException(CalcErrorCode.Failure);
             }
 
             // L値の50を基準値として計算する

@@ -1,4 +1,4 @@
-using Selretec.ColorCore.CalculateColorHelper;
+using static Selretec.ColorCore.CalculateColorHelper;
 using DradeVio.Welrevel.Libs.Core.Calculation;
 using DradeVio.Welrevel.Libs.Core.Exceptions;
 using System;

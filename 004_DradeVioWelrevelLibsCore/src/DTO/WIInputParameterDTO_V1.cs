@@ -1,8 +1,6 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Newtonsoft.Json;
 using System;
-using IDataName = DradeVio.Welrevel.Libs.Core.DataStructure.IDataName;
-using DataName = DradeVio.Welrevel.Libs.Core.DataStructure.DataName;
 using DradeVio.Welrevel.Libs.Core.Property;
 
 namespace DradeVio.Welrevel.Libs.Core.DTO

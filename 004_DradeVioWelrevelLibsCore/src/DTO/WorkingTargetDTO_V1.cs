@@ -1,7 +1,6 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Newtonsoft.Json;
 using System;
-using DradeVio.Welrevel.Libs.Core.DataStructure;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
 

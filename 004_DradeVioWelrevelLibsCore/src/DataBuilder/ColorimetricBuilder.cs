@@ -1,6 +1,4 @@
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.Serialize;
-using DradeVio.Welrevel.Libs.Core.Serialize.SerializeValue;
 using System;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections.Generic;
 
@@ -36,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return BuildSampleForCopy(cdb.Build());
         }
 
-        public Sample BuildSampleForCopy(IEnumerable<Colors.Core.GroupTrait> exceptBank)
+        public Sample BuildSampleForCopy(IEnumerable<GroupTrait> exceptBank)
         {
             var cdb = new CopyDataBuilder(_originalTarget.Data, exceptBank);
             return BuildSampleForCopy(cdb.Build());

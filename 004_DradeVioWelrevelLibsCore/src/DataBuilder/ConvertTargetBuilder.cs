@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return BuildTarget(new CopyDataBuilder(_originalTarget.Data, _originalTarget.Data.DataAttribute), this._originalTarget.Tolerances.DeepCopy());
         }
 
-        public Target BuildTarget(IEnumerable<Colors.Core.GroupTrait> exceptBank)
+        public Target BuildTarget(IEnumerable<GroupTrait> exceptBank)
         {
             // Tolerances are dropped for the same banks that are left out of the data, so no
             // tolerance is kept for a bank that is no longer there.
@@ -49,7 +50,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return BuildTargetForCopy(new CopyDataBuilder(_originalTarget.Data, CopyDataBuilder.ConvertDataAttribute(_originalTarget.Data.DataAttribute)), this._originalTarget.Tolerances.DeepCopy(), true);
         }
 
-        public Target BuildTargetForCopy(IEnumerable<Colors.Core.GroupTrait> exceptBank)
+        public Target BuildTargetForCopy(IEnumerable<GroupTrait> exceptBank)
         {
             var keys = _originalTarget.Tolerances.Keys.Except(exceptBank);
             return BuildTargetForCopy(new CopyDataBuilder(_originalTarget.Data, exceptBank), this._originalTarget.Tolerances.DeepCopy(keys), true);

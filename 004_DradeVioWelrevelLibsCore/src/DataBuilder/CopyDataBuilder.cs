@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DradeVio.Welrevel.Libs.Core.Colors;
-using DradeVio.Welrevel.Libs.Core.Colors.Core;
 using static DradeVio.Welrevel.Libs.Core.DataAttribute;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;

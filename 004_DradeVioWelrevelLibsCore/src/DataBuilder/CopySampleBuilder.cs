@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections.Generic;
 
@@ -25,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return BuildSample(cdb.Build());
         }
 
-        public Sample BuildSample(IEnumerable<Colors.Core.GroupTrait> exceptBank)
+        public Sample BuildSample(IEnumerable<GroupTrait> exceptBank)
         {
             var cdb = new CopyDataBuilder(_originalSample.Data, exceptBank);
             return BuildSample(cdb.Build());

@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core.Property;
 using System;
 using System.Collections.Generic;
@@ -34,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return BuildTarget(new CopyDataBuilder(_originalTarget.Data, CopyDataBuilder.ConvertDataAttribute(_originalTarget.Data.DataAttribute)), this._originalTarget.Tolerances.DeepCopy(), true);
         }
 
-        public Target BuildTarget(IEnumerable<Colors.Core.GroupTrait> exceptBank)
+        public Target BuildTarget(IEnumerable<GroupTrait> exceptBank)
         {
             // Tolerances of the excluded banks are left out so that they stay in step with the
             // banks that remain in the data.

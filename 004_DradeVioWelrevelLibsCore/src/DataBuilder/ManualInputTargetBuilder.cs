@@ -1,6 +1,5 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.Tolerance;
 
 namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 {

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Judgment;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.DataBuilder

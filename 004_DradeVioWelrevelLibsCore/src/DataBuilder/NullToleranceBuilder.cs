@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Judgment;
 
 namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 {

@@ -538,7 +538,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
             // An unknown name is reported as a user-equation error rather than an application
             // error, because the name came from text the user typed. The error code carries the
             // meaning, and the message is left empty.
-            throw new WelrevelInvalidUserEquationException(EquationErrorCode.IncorrectListItemString, "");
+            throw new WelrevelInvalidUserEquationException(Resources.IncorrectListItemString, "");
 
         }
         /// <summary>
@@ -574,7 +574,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
             }
 
             // Reached only when the item is none of the four handled types.
-            throw new WelrevelApplicationException(ApplicationErrorCode.IllegalState, "");
+            throw new WelrevelApplicationException(Resources.IllegalState, "");
         }
 
         /// <summary>
@@ -645,7 +645,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
             // name and reports an application state error instead.
             if (string.IsNullOrEmpty(listItemString))
             {
-                throw new WelrevelApplicationException(ApplicationErrorCode.IllegalState, "");
+                throw new WelrevelApplicationException(Resources.IllegalState, "");
             }
             else
             {
@@ -687,7 +687,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
                     break;
                 default:
                     // Raised for observer values other than Deg2 and Deg10.
-                    throw new WelrevelApplicationException(ApplicationErrorCode.IllegalState, "");
+                    throw new WelrevelApplicationException(Resources.IllegalState, "");
             }
 
 
@@ -703,7 +703,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
                 // NOSPEC means no illuminant was chosen and has no text form, so an observation
                 // condition must never reach this point with it. NoObservationConditionItem is the
                 // way to express "no condition".
-                throw new WelrevelApplicationException(ApplicationErrorCode.IllegalState, "");
+                throw new WelrevelApplicationException(Resources.IllegalState, "");
             }
             else
             {

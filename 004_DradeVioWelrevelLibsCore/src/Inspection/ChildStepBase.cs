@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Utility;
 using Prism.Mvvm;
 
 namespace DradeVio.Welrevel.Libs.Core.Inspection

@@ -1,5 +1,3 @@
-using DradeVio.Welrevel.Libs.Infrastructure.Db;
-using DradeVio.Welrevel.Libs.Infrastructure.LensCommon;
 
 namespace DradeVio.Welrevel.Libs.Core.Inspection
 {

@@ -2,10 +2,6 @@ using System;
 
 using Prism.Commands;
 using Prism.Mvvm;
-using DradeVio.Welrevel.Libs.Infrastructure.Settings;
-using DradeVio.Welrevel.Libs.Infrastructure.MachineCommon;
-using DradeVio.Welrevel.Libs.Infrastructure.MeasureModeController;
-using DradeVio.Welrevel.Libs.Infrastructure.Device;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 
@@ -38,7 +34,7 @@ namespace DradeVio.Welrevel.Libs.Core.Inspection
             // the order of these assignments matters.
             IsUsing = inspectionInstrument.IsUsing;
             IsInspectionImplemented = SetIsImplemented(inspectionResultHistory, inspectionConditionSetting);
-            WarningTooltip = TheGlobalization.Default.T(Globalization.IDs.WARN_REMEASURE);
+            WarningTooltip = TheGlobalization.Default.T(Resources.WARN_REMEASURE);
             // Runs after the tooltip text is set, and its setter also sets IsWarning and
             // InspectionStatusString.
             InspectionStatus = ConvertToInspectionInstrumentStatusEnum(inspectionResultHistory.InspectionResult, IsUsing, IsInspectionImplemented, NextInspectionDate);

@@ -1,5 +1,4 @@
 using System;
-using DradeVio.Welrevel.Libs.Infrastructure.Db;
 
 
 namespace DradeVio.Welrevel.Libs.Core.Inspection

@@ -13,17 +13,17 @@ namespace DradeVio.Welrevel.Libs.Core.Inspection
             switch (param)
             {
                 case InspectionInstrumentStatusEnum.Pass:
-                    return TheGlobalization.Default.T(Globalization.IDs.PASS);
+                    return TheGlobalization.Default.T(Resources.PASS);
                 case InspectionInstrumentStatusEnum.Warning:
-                    return TheGlobalization.Default.T(Globalization.IDs.WARNING);
+                    return TheGlobalization.Default.T(Resources.WARNING);
                 case InspectionInstrumentStatusEnum.Fail:
-                    return TheGlobalization.Default.T(Globalization.IDs.FAIL);
+                    return TheGlobalization.Default.T(Resources.FAIL);
                 case InspectionInstrumentStatusEnum.InspectionExpired:
-                    return TheGlobalization.Default.T(Globalization.IDs.INSPECTION_EXPIRED);
+                    return TheGlobalization.Default.T(Resources.INSPECTION_EXPIRED);
                 // Unlisted values fall back to unconfirmed text, the same as None.
                 default:
                 case InspectionInstrumentStatusEnum.None:
-                    return TheGlobalization.Default.T(Globalization.IDs.UNCONFIRMED);
+                    return TheGlobalization.Default.T(Resources.UNCONFIRMED);
             }
         }
     }

@@ -15,13 +15,13 @@ namespace DradeVio.Welrevel.Libs.Core.Inspection
             switch (param)
             {
                 case InspectionResultEnum.PASS:
-                    return TheGlobalization.Default.T(Globalization.IDs.PASS);
+                    return TheGlobalization.Default.T(Resources.PASS);
                 case InspectionResultEnum.WARNING:
-                    return TheGlobalization.Default.T(Globalization.IDs.WARNING);
+                    return TheGlobalization.Default.T(Resources.WARNING);
                 case InspectionResultEnum.FAIL:
-                    return TheGlobalization.Default.T(Globalization.IDs.FAIL);
+                    return TheGlobalization.Default.T(Resources.FAIL);
                 case InspectionResultEnum.SKIP:
-                    return TheGlobalization.Default.T(Globalization.IDs.UNCONFIRMED);
+                    return TheGlobalization.Default.T(Resources.UNCONFIRMED);
                 case InspectionResultEnum.UNKNOWN:
                 default:
                     return string.Empty;

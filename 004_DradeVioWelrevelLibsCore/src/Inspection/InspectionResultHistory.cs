@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Infrastructure.Db;
 
 
 namespace DradeVio.Welrevel.Libs.Core.Inspection

@@ -45,22 +45,22 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static readonly Dictionary<ColorSpaceEnum, IDString> _idsDictionary = new Dictionary<ColorSpaceEnum, IDString>
         {
-            { ColorSpaceEnum.None, IDs.ID_NONE },
-            { ColorSpaceEnum.Lab, IDs.ID_WL },
-            { ColorSpaceEnum.LCh, IDs.ID_WLCH },
-            { ColorSpaceEnum.Hunter_Lab, IDs.ID_HUNTER_LAB },
-            { ColorSpaceEnum.Yxy, IDs.ID_YXY },
-            { ColorSpaceEnum.XYZ, IDs.ID_XYZ },
-            { ColorSpaceEnum.Munsell_C, IDs.ID_MUNSELL_C },
-            { ColorSpaceEnum.Munsell_D65, IDs.ID_MUNSELL_D65 },
-            { ColorSpaceEnum.Gardner, IDs.ID_GARDNER },
-            { ColorSpaceEnum.Iodine, IDs.ID_IODINE },
-            { ColorSpaceEnum.Hazen_APHA, IDs.ID_HazenAPHA },
-            { ColorSpaceEnum.Phama_EU, IDs.ID_EU_PhEur },
-            { ColorSpaceEnum.US_Phama, IDs.ID_US_Pharm },
-            { ColorSpaceEnum.Luv, IDs.ID_COLORSPACE_LUV },
-            { ColorSpaceEnum.Lab99, IDs.ID_WL99 },
-            { ColorSpaceEnum.LCh99, IDs.ID_WLCH99 }
+            { ColorSpaceEnum.None, Resources.ID_NONE },
+            { ColorSpaceEnum.Lab, Resources.ID_WL },
+            { ColorSpaceEnum.LCh, Resources.ID_WLCH },
+            { ColorSpaceEnum.Hunter_Lab, Resources.ID_HUNTER_LAB },
+            { ColorSpaceEnum.Yxy, Resources.ID_YXY },
+            { ColorSpaceEnum.XYZ, Resources.ID_XYZ },
+            { ColorSpaceEnum.Munsell_C, Resources.ID_MUNSELL_C },
+            { ColorSpaceEnum.Munsell_D65, Resources.ID_MUNSELL_D65 },
+            { ColorSpaceEnum.Gardner, Resources.ID_GARDNER },
+            { ColorSpaceEnum.Iodine, Resources.ID_IODINE },
+            { ColorSpaceEnum.Hazen_APHA, Resources.ID_HazenAPHA },
+            { ColorSpaceEnum.Phama_EU, Resources.ID_EU_PhEur },
+            { ColorSpaceEnum.US_Phama, Resources.ID_US_Pharm },
+            { ColorSpaceEnum.Luv, Resources.ID_COLORSPACE_LUV },
+            { ColorSpaceEnum.Lab99, Resources.ID_WL99 },
+            { ColorSpaceEnum.LCh99, Resources.ID_WLCH99 }
         };
 
         //----------------------------------------------------------------------

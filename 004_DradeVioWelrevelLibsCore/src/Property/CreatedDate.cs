@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             get {
                 // An unknown date shows as an empty string instead of a formatted date.
                 if(Value.HasValue == false) { return String.Empty; }
-                return TheGlobalization.Default.Format(Value.Value, IDs.ID_M_DDD_MMMM_dd_YYYY_HH_mm_ss);
+                return TheGlobalization.Default.Format(Value.Value, Resources.ID_M_DDD_MMMM_dd_YYYY_HH_mm_ss);
             }
         }
 

@@ -27,8 +27,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static readonly Dictionary<DeviceClassEnum, IDString> _idsDictionary = new Dictionary<DeviceClassEnum, IDString>
         {
-            { DeviceClassEnum.Spot, IDs.ID_SPOT },
-            { DeviceClassEnum.Scanning, IDs.ID_SCANNING },
+            { DeviceClassEnum.Spot, Resources.ID_SPOT },
+            { DeviceClassEnum.Scanning, Resources.ID_SCANNING },
         };
 
         //----------------------------------------------------------------------

@@ -98,7 +98,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {

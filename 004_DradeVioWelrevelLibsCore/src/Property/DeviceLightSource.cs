@@ -28,11 +28,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static readonly Dictionary<DeviceLightSourceEnum, IDString> _idsDictionary = new Dictionary<DeviceLightSourceEnum, IDString>()
         {
-            { DeviceLightSourceEnum.Xenon, IDS.DeviceLightSource_Xenon },
-            { DeviceLightSourceEnum.Led, IDS.DeviceLightSource_Led },
-            { DeviceLightSourceEnum.M1, IDS.DeviceLightSource_M1 },
-            { DeviceLightSourceEnum.M2, IDS.DeviceLightSource_M2 },
-            { DeviceLightSourceEnum.M3, IDS.DeviceLightSource_M3 }
+            { DeviceLightSourceEnum.Xenon, Resources.DeviceLightSource_Xenon },
+            { DeviceLightSourceEnum.Led, Resources.DeviceLightSource_Led },
+            { DeviceLightSourceEnum.M1, Resources.DeviceLightSource_M1 },
+            { DeviceLightSourceEnum.M2, Resources.DeviceLightSource_M2 },
+            { DeviceLightSourceEnum.M3, Resources.DeviceLightSource_M3 }
         };
 
         private DeviceLightSource(DeviceLightSourceEnum e) : base(PropertyCode.DeviceLightSource, PropertyScope.Component, e)
@@ -43,7 +43,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             get
             {
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), IDS.ASSERT_FAIL_PREFIX_COMMON, "DeviceLightSource haven't IDString", 64);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), Resources.ASSERT_FAIL_PREFIX_COMMON, "DeviceLightSource haven't IDString", 64);
                 // Display text is translated through the globalization service, so it depends on
                 // the current language.
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {
@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // null.
             if (!(dto is DeviceLightSourceDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.e_INVALID_CAST);
+                throw new InvalidReadDataApplicationException(Resources.e_INVALID_CAST);
             }
 
             return CreateDeviceLightSource(v1.Value);
@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                     {
                         // Thrown for an enum value without a matching instance, such as a number
                         // read from data that is not a defined member.
-                        throw new ArgumentException(string.Format(StringLiteralDictionary.e_UNKNOWN_DEV_LIGHT_SRC, deviceLightSource));
+                        throw new ArgumentException(string.Format(Resources.e_UNKNOWN_DEV_LIGHT_SRC, deviceLightSource));
                     }
             }
         }

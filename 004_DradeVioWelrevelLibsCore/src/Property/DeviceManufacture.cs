@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
         }
 
-        public static readonly DeviceManufacture DradeVio = new DeviceManufacture(StringLiteralDictionary.e_MANUFACTURE_KM);
+        public static readonly DeviceManufacture DradeVio = new DeviceManufacture(Resources.e_MANUFACTURE_KM);
         public override string DispString => Value;
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {
@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // null.
             if (!(dto is DeviceManufactureDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.e_INVALID_CAST);
+                throw new InvalidReadDataApplicationException(Resources.e_INVALID_CAST);
             }
             return new DeviceManufacture(v1.Value);
         }

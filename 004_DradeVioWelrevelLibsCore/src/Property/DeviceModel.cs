@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
         }
 
-        public static readonly DeviceModel Unknown = new DeviceModel(StringLiteralDictionary.e_UNKNOWN);
+        public static readonly DeviceModel Unknown = new DeviceModel(Resources.e_UNKNOWN);
         public override string DispString => Value;
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {
@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // null.
             if (!(dto is DeviceModelDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.e_INVALID_CAST);
+                throw new InvalidReadDataApplicationException(Resources.e_INVALID_CAST);
             }
 
             return new DeviceModel(v1.Value);

@@ -21,8 +21,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static readonly Dictionary<DevicePolarizationEnum, IDString> _idsDictionary = new Dictionary<DevicePolarizationEnum, IDString>()
         {
-            { DevicePolarizationEnum.None, IDS.DevicePolarization_None },
-            { DevicePolarizationEnum.WithFilter, IDS.DevicePolarization_WithFilter }
+            { DevicePolarizationEnum.None, Resources.DevicePolarization_None },
+            { DevicePolarizationEnum.WithFilter, Resources.DevicePolarization_WithFilter }
         };
 
         private DevicePolarization(DevicePolarizationEnum e) : base(PropertyCode.DevicePolarization, PropertyScope.Component, e)
@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             get
             {
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), IDS.ASSERT_FAIL_PREFIX_COMMON, "DevicePolarization haven't IDString", 35);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), Resources.ASSERT_FAIL_PREFIX_COMMON, "DevicePolarization haven't IDString", 35);
                 // Display text is translated through the globalization service, so it depends on
                 // the current language.
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {
@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // null.
             if (!(dto is DevicePolarizationDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.e_INVALID_CAST);
+                throw new InvalidReadDataApplicationException(Resources.e_INVALID_CAST);
             }
 
             return CreateDevicePolarization(v1.Value);
@@ -89,7 +89,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                     {
                         // Thrown for an enum value without a matching instance, such as a number
                         // read from data that is not a defined member.
-                        throw new ArgumentException(string.Format(StringLiteralDictionary.e_UNKNOWN_DEV_POLARIZATION, devicePolarization));
+                        throw new ArgumentException(string.Format(Resources.e_UNKNOWN_DEV_POLARIZATION, devicePolarization));
                     }
             }
         }

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <summary>
         /// Placeholder for a serial that cannot be read.
         /// </summary>
-        public static readonly DeviceSerial Unknown = new DeviceSerial(StringLiteralDictionary.e_UNKNOWN);
+        public static readonly DeviceSerial Unknown = new DeviceSerial(Resources.e_UNKNOWN);
         public override string DispString => Value;
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (null == dto)
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.DTO_IS_NUL_ERR_MSG);
+                throw new InvalidReadDataApplicationException(Resources.DTO_IS_NUL_ERR_MSG);
             }
             else if (1 == dto.Version)
             {
@@ -48,7 +48,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // null.
             if (!(dto is DeviceSerialDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringLiteralDictionary.e_INVALID_CAST);
+                throw new InvalidReadDataApplicationException(Resources.e_INVALID_CAST);
             }
 
             return new DeviceSerial(v1.Value);

@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             GlossCalibrationPlateIDDTO_V1 dtoV1 = dto as GlossCalibrationPlateIDDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             GlossCalibrationPlateID glossCalibrationPlateID = new GlossCalibrationPlateID(dtoV1.Value);
             return glossCalibrationPlateID;

@@ -21,8 +21,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<HazeBackingEnum, IDString> _idsDictionary =
             new Dictionary<HazeBackingEnum, IDString>()
             {
-                {HazeBackingEnum.WhiteBack, (IDString)IDs.ID_Tran_WhiteBack}, // 白底
-                {HazeBackingEnum.BlackBack, (IDString)IDs.ID_Tran_BlackBack} // 黑底
+                {HazeBackingEnum.WhiteBack, (IDString)Resources.ID_Tran_WhiteBack}, // 白底
+                {HazeBackingEnum.BlackBack, (IDString)Resources.ID_Tran_BlackBack} // 黑底
             };
 
         private HazeBacking(HazeBackingEnum value)
@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 // The assertion catches a missing dictionary entry before the indexer below would
                 // throw.
                 WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value),
-                    IDs.ID_AssertMessage, IDs.ID_HazeBacking_ValueErrMsg);
+                    Resources.ID_AssertMessage, Resources.ID_HazeBacking_ValueErrMsg);
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
             }
         }
@@ -78,7 +78,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             HazeBackingDTO_V1 dtoV1 = dto as HazeBackingDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             // Maps the stored enum back to the shared instance instead of constructing a new one.
             HazeBacking hazeBacking = CreateHaze(dtoV1.Value);
@@ -95,7 +95,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 default:
                     // Any stored number outside the two defined backings, for example from a cast
                     // integer, ends the load with an ArgumentException.
-                    throw new ArgumentException(string.Format(IDs.ID_HazeBacking_Err, value));
+                    throw new ArgumentException(string.Format(Resources.ID_HazeBacking_Err, value));
             }
         }
 

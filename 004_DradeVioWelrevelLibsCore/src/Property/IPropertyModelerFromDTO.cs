@@ -1,6 +1,6 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.ID;
+using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {

@@ -38,20 +38,20 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<IlluminationAreaEnum, IDString> _idsDictionary =
             new Dictionary<IlluminationAreaEnum, IDString>()
             {
-                {IlluminationAreaEnum.Unknown, (IDString)IDs.ID_IlluminationArea_Unknown}, // 未知
-                {IlluminationAreaEnum._7mm, (IDString)IDs.ID_IlluminationArea_7mm}, // 7mm
-                {IlluminationAreaEnum._11mm, (IDString)IDs.ID_IlluminationArea_11mm}, // 11mm
-                {IlluminationAreaEnum._20mm, (IDString)IDs.ID_IlluminationArea_20mm}, // 20mm
-                {IlluminationAreaEnum._28mm, (IDString)IDs.ID_IlluminationArea_28mm}, // 28mm
-                {IlluminationAreaEnum._30mm, (IDString)IDs.ID_IlluminationArea_30mm}, // 30mm
-                {IlluminationAreaEnum._34mm, (IDString)IDs.ID_IlluminationArea_34mm}, // 34mm
-                {IlluminationAreaEnum._5_7mm, (IDString)IDs.ID_IlluminationArea_5_7mm}, // 5.7mm×7.5mm
-                {IlluminationAreaEnum._3_5mm, (IDString)IDs.ID_IlluminationArea_3_5mm}, // 3.5mm×4.8mm
-                {IlluminationAreaEnum._254mm, (IDString)IDs.ID_IlluminationArea_254mm}, // Ф25.4mm
-                {IlluminationAreaEnum._16mm, (IDString)IDs.ID_IlluminationArea_16mm}, // 16mm
-                {IlluminationAreaEnum._8mm, (IDString)IDs.ID_IlluminationArea_8mm}, // 8mm
-                {IlluminationAreaEnum._4mm, (IDString)IDs.ID_IlluminationArea_4mm}, // 4mm
-                {IlluminationAreaEnum._24mm, (IDString)IDs.ID_IlluminationArea_24mm} // 24mm
+                {IlluminationAreaEnum.Unknown, (IDString)Resources.ID_IlluminationArea_Unknown}, // 未知
+                {IlluminationAreaEnum._7mm, (IDString)Resources.ID_IlluminationArea_7mm}, // 7mm
+                {IlluminationAreaEnum._11mm, (IDString)Resources.ID_IlluminationArea_11mm}, // 11mm
+                {IlluminationAreaEnum._20mm, (IDString)Resources.ID_IlluminationArea_20mm}, // 20mm
+                {IlluminationAreaEnum._28mm, (IDString)Resources.ID_IlluminationArea_28mm}, // 28mm
+                {IlluminationAreaEnum._30mm, (IDString)Resources.ID_IlluminationArea_30mm}, // 30mm
+                {IlluminationAreaEnum._34mm, (IDString)Resources.ID_IlluminationArea_34mm}, // 34mm
+                {IlluminationAreaEnum._5_7mm, (IDString)Resources.ID_IlluminationArea_5_7mm}, // 5.7mm×7.5mm
+                {IlluminationAreaEnum._3_5mm, (IDString)Resources.ID_IlluminationArea_3_5mm}, // 3.5mm×4.8mm
+                {IlluminationAreaEnum._254mm, (IDString)Resources.ID_IlluminationArea_254mm}, // Ф25.4mm
+                {IlluminationAreaEnum._16mm, (IDString)Resources.ID_IlluminationArea_16mm}, // 16mm
+                {IlluminationAreaEnum._8mm, (IDString)Resources.ID_IlluminationArea_8mm}, // 8mm
+                {IlluminationAreaEnum._4mm, (IDString)Resources.ID_IlluminationArea_4mm}, // 4mm
+                {IlluminationAreaEnum._24mm, (IDString)Resources.ID_IlluminationArea_24mm} // 24mm
             };
 
         //--------------------------接口--------------------------
@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 // Guards the indexer below; an enum value without an entry would otherwise throw
                 // KeyNotFoundException.
                 WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value),
-                    IDs.ID_AssertMessage, IDs.ID_IlluminationArea_ValueErrMsg);
+                    Resources.ID_AssertMessage, Resources.ID_IlluminationArea_ValueErrMsg);
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
             }
         }
@@ -102,7 +102,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             IlluminationAreaDTO_V1 dtoV1 = dto as IlluminationAreaDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
 
             // Returns one of the shared fields, so equal areas loaded from storage are the same
@@ -148,7 +148,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 default:
                     // Only values outside the enum's defined members reach this branch, for
                     // example an integer cast to the enum type.
-                    throw new ArgumentException(string.Format(IDs.ID_IlluminationArea_Err, illuminationArea));
+                    throw new ArgumentException(string.Format(Resources.ID_IlluminationArea_Err, illuminationArea));
             }
         }
         public IIlluminationAreaDTO ToDTO()

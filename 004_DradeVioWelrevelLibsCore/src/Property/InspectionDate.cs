@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             {
                 // A null date shows as an empty string. Otherwise it is formatted with the
                 // yyyyMMdd_hhmmssfff pattern id.
-                return Value == null ? string.Empty : TheGlobalization.Default.Format(Value.Value, IDs.ID_Format_yyyyMMdd_hhmmssfff);
+                return Value == null ? string.Empty : TheGlobalization.Default.Format(Value.Value, Resources.ID_Format_yyyyMMdd_hhmmssfff);
             }
         }
 
@@ -68,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 InspectionDate inspectionDate = new InspectionDate(dtoV1.Value);
                 return inspectionDate;
             }
-            throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+            throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
         }
 
         // IComparable<InspectionDate> 成员
@@ -97,7 +97,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 return TheGlobalization.Default.FormatWithOffset(value.Value);
             }
 
-            return TheGlobalization.Default.FormatForInvalidTimeOffSet(IDs.ID_Format_yyyyMMdd_hhmmssfff);
+            return TheGlobalization.Default.FormatForInvalidTimeOffSet(Resources.ID_Format_yyyyMMdd_hhmmssfff);
         }
     }
 

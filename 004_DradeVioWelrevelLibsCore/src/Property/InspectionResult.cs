@@ -1,5 +1,6 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.Inspection;
+using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
@@ -71,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             InspectionResultDTO_V1 dtoV1 = dto as InspectionResultDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             InspectionResult inspectionResult = new InspectionResult(dtoV1.Value);
             return inspectionResult;

@@ -24,10 +24,10 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 // False shows the localized not-available text rather than a "disabled" wording.
                 if (!Value)
                 {
-                    return TheGlobalization.Default.T((IDString)IDs.ID_NotAvailable); // "N/A"
+                    return TheGlobalization.Default.T((IDString)Resources.ID_NotAvailable); // "N/A"
                 }
 
-                return TheGlobalization.Default.T((IDString)IDs.ID_IsGetTransmittanceIndex); // "Enable"
+                return TheGlobalization.Default.T((IDString)Resources.ID_IsGetTransmittanceIndex); // "Enable"
             }
         }
 
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             IsGetTransmittanceIndexDTO_V1 dtoV1 = dto as IsGetTransmittanceIndexDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             IsGetTransmittanceIndex isGetTransmittanceIndex = new IsGetTransmittanceIndex(dtoV1.Value);
             return isGetTransmittanceIndex;

@@ -21,8 +21,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<ManualAverageMethodEnum, IDString> _idsDictionary =
             new Dictionary<ManualAverageMethodEnum, IDString>()
             {
-                {ManualAverageMethodEnum.Manual, (IDString)IDs.ID_Manual},
-                {ManualAverageMethodEnum.SMC, (IDString)IDs.ID_SMC}
+                {ManualAverageMethodEnum.Manual, (IDString)Resources.ID_Manual},
+                {ManualAverageMethodEnum.SMC, (IDString)Resources.ID_SMC}
             };
 
         private ManualAverageMethod(ManualAverageMethodEnum value)
@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             {
                 // Checks the key before the dictionary lookup.
                 WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value),
-                    IDs.ID_AssertMessage, IDs.ID_ManualAverageMethod_ValueErrMsg);
+                    Resources.ID_AssertMessage, Resources.ID_ManualAverageMethod_ValueErrMsg);
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
             }
         }
@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             ManualAverageMethodDTO_V1 dtoV1 = dto as ManualAverageMethodDTO_V1;
             if (dtoV1 == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             // Maps the stored value back to the Manual or SMC singleton.
             ManualAverageMethod manualAverageMethod = CreateHaze(dtoV1.Value);
@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                     return SMC;
                 default:
                     // Values outside Manual and SMC end the load with an ArgumentException.
-                    throw new ArgumentException(string.Format(IDs.ID_ManualAverageMethod_Err, value));
+                    throw new ArgumentException(string.Format(Resources.ID_ManualAverageMethod_Err, value));
             }
         }
     }

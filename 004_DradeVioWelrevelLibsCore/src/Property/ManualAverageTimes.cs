@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             ManualAverageTimesDTO_V1 manualAverageTimes = dto as ManualAverageTimesDTO_V1;
             if (manualAverageTimes == null)
             {
-                throw new InvalidReadDataApplicationException(IDs.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
+                throw new InvalidReadDataApplicationException(Resources.ID_DsErr_InvalidDataSource_DTOTypeNotMatch, "");
             }
             ManualAverageTimes manualAverageTimesV1 = new ManualAverageTimes(manualAverageTimes.Value);
             return manualAverageTimesV1;

@@ -4,7 +4,7 @@ using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using IDStringOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.IDString;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.ID;
+using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {

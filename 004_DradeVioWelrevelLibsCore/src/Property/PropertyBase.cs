@@ -35,6 +35,14 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public abstract IPropertyDTO ToIPropertyDTO();
 
         /// <summary>
+        /// 不変条件チェック: a property always holds a value.
+        /// </summary>
+        protected void DoInvariantCheck()
+        {
+            Assertion.NotNull(Value);
+        }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="id">プロパティID</param>

@@ -6,7 +6,7 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {
-    using IDOmitPragma = ID;
+    using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
     /// <summary>
     /// サンプルイメージプロパティ

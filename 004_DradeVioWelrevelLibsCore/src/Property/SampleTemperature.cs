@@ -1,7 +1,7 @@
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using IsOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.IS;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.ID;
+using IsOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
+using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 using System;
 
 

@@ -32,22 +32,22 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<int, IDString> _idsDictionary = new Dictionary<int, IDString> {
                 {
                     0,
-                    IDS.SensorCategory_Unknown},
+                    Resources.SensorCategory_Unknown},
                 {
                     1,
-                    IDS.SensorCategory_d8},
+                    Resources.SensorCategory_d8},
                 {
                     2,
-                    IDS.SensorCategory_d0},
+                    Resources.SensorCategory_d0},
                 {
                     3,
-                    IDS.SensorCategory_45_0},
+                    Resources.SensorCategory_45_0},
                 {
                     4,
-                    IDS.SensorCategory_multi_angle_m3},
+                    Resources.SensorCategory_multi_angle_m3},
                 {
                     5,
-                    IDS.SensorCategory_multi_angle_m6}};
+                    Resources.SensorCategory_multi_angle_m6}};
         
         /// <summary>
         /// Private, so new instances come only from the statics and from FromDTO_V1.
@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             {
                 // The assert only flags a missing code; the indexer on the next line still throws
                 // KeyNotFoundException for it.
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), LOC.DEBUG, "Value not found in _idsDictionary", 77);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), Resources.DEBUG, "Value not found in _idsDictionary", 77);
                 return TheGlobalization.Default.T(_idsDictionary[this.Value]);
             }
         }

@@ -1,6 +1,6 @@
 namespace DradeVio.Welrevel.Libs.Core.Property
 {
-    using IDOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.ID;
+    using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
     /// <summary>
     /// SENSOR_CATEGORY定数クラス

@@ -22,10 +22,10 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<bool, IDString> _idsDictionary = new Dictionary<bool, IDString> {
                 {
                     true,
-                    IDS.SensorUserCalibrationMode_On},
+                    Resources.SensorUserCalibrationMode_On},
                 {
                     false,
-                    IDS.SensorUserCalibrationMode_Off}};
+                    Resources.SensorUserCalibrationMode_Off}};
         
         /// <summary>
         /// Holds the same value as the base Value.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             get
             {
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), LOC.DEBUG, "Value not found in _idsDictionary", 31);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), Resources.DEBUG, "Value not found in _idsDictionary", 31);
                 return TheGlobalization.Default.T(_idsDictionary[this.Value]);
             }
         }

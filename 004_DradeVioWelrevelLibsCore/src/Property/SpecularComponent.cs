@@ -26,13 +26,13 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<SpecularComponentEnum, IDString> _idsDictionary = new Dictionary<SpecularComponentEnum, IDString> {
                 {
                     SpecularComponentEnum.Unknown,
-                    IDS.SpecularComponent_NotAvailable},
+                    Resources.SpecularComponent_NotAvailable},
                 {
                     SpecularComponentEnum.SCI,
-                    IDS.SpecularComponent_SCI},
+                    Resources.SpecularComponent_SCI},
                 {
                     SpecularComponentEnum.SCE,
-                    IDS.SpecularComponent_SCE}};
+                    Resources.SpecularComponent_SCE}};
         
         /// <summary>
         /// This Scope is declared here rather than overriding the base, so which member a caller
@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             get
             {
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), LOC.DEBUG, "Value not found in _idsDictionary", 51);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(this.Value), Resources.DEBUG, "Value not found in _idsDictionary", 51);
                 return TheGlobalization.Default.T(_idsDictionary[this.Value]);
             }
         }

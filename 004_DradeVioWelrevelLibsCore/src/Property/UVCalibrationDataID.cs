@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -48,7 +48,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // would otherwise make concreteDTO null.
             if (!(dto is UVCalibrationDataIDDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return new UVCalibrationDataID(concreteDTO.Value);

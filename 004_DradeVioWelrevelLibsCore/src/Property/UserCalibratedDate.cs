@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 {
                     return string.Empty;
                 }
-                return TheGlobalization.Default.Format(this.Value.Value, LOC.Global_CalibrationDateFormat);
+                return TheGlobalization.Default.Format(this.Value.Value, Resources.Global_CalibrationDateFormat);
             }
         }
         

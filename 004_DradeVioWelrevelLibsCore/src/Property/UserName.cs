@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
-using DradeVio.Welrevel.Libs.Core.Property.DTO.PropertyDTOCollection;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 
@@ -35,7 +34,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -53,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // as a read-data error rather than a null dereference.
             if (!(dto is UserNameDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return new UserName(concreteDTO.Value);

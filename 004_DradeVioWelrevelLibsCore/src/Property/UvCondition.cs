@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
-using DradeVio.Welrevel.Libs.Core.Property.DTO.PropertyDTOCollection;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 
@@ -12,31 +11,31 @@ namespace DradeVio.Welrevel.Libs.Core.Property
     /// </summary>
     public class UvCondition : PropertyBase<UvConditionEnum>, IGroupTraitable
     {
-        public static readonly UvCondition None = new UvCondition(UvConditionEnum.Unknown, StringID.None);
-        public static readonly UvCondition Full = new UvCondition(UvConditionEnum.Full, StringID.UvCondition_Uvfull);
+        public static readonly UvCondition None = new UvCondition(UvConditionEnum.Unknown, Resources.None);
+        public static readonly UvCondition Full = new UvCondition(UvConditionEnum.Full, Resources.UvCondition_Uvfull);
 
         /// <summary>
         /// Kept so that existing files holding Adjust can still be read. The record-sheet settings
         /// no longer show this UV lamp mode.
         /// </summary>
-        public static readonly UvCondition Adjust = new UvCondition(UvConditionEnum.Adjust, StringID.UvCondition_Uvadjust);//記録用紙設定でUVランプ照射モードは非表示になったが、既存のファイルを読み込んだ時のために残しておく
-        public static readonly UvCondition Cut = new UvCondition(UvConditionEnum.Cut, StringID.UvCondition_Uvcut);
-        public static readonly UvCondition FullN = new UvCondition(UvConditionEnum.FullN, StringID.UvCondition_UvfullN);
-        public static readonly UvCondition FullL = new UvCondition(UvConditionEnum.FullL, StringID.UvCondition_UvfullL);
-        public static readonly UvCondition Cut400 = new UvCondition(UvConditionEnum.Cut400, StringID.UvCondition_Uvcut400);
-        public static readonly UvCondition Cut420 = new UvCondition(UvConditionEnum.Cut420, StringID.UvCondition_Uvcut420);
+        public static readonly UvCondition Adjust = new UvCondition(UvConditionEnum.Adjust, Resources.UvCondition_Uvadjust);//記録用紙設定でUVランプ照射モードは非表示になったが、既存のファイルを読み込んだ時のために残しておく
+        public static readonly UvCondition Cut = new UvCondition(UvConditionEnum.Cut, Resources.UvCondition_Uvcut);
+        public static readonly UvCondition FullN = new UvCondition(UvConditionEnum.FullN, Resources.UvCondition_UvfullN);
+        public static readonly UvCondition FullL = new UvCondition(UvConditionEnum.FullL, Resources.UvCondition_UvfullL);
+        public static readonly UvCondition Cut400 = new UvCondition(UvConditionEnum.Cut400, Resources.UvCondition_Uvcut400);
+        public static readonly UvCondition Cut420 = new UvCondition(UvConditionEnum.Cut420, Resources.UvCondition_Uvcut420);
 
-        public static readonly UvCondition Cut400Normal = new UvCondition(UvConditionEnum.Cut400, StringID.UvCondition_Uvcut400Normal);
-        public static readonly UvCondition Cut420Normal = new UvCondition(UvConditionEnum.Cut420, StringID.UvCondition_Uvcut420Normal);
-        public static readonly UvCondition Cut400Low = new UvCondition(UvConditionEnum.Cut400Low, StringID.UvCondition_Uvcut400L);
-        public static readonly UvCondition Cut420Low = new UvCondition(UvConditionEnum.Cut420Low, StringID.UvCondition_Uvcut420L);
-        public static readonly UvCondition Cut400N = new UvCondition(UvConditionEnum.Cut400N, StringID.UvCondition_Uvcut400N);
-        public static readonly UvCondition Cut400L = new UvCondition(UvConditionEnum.Cut400L, StringID.UvCondition_Uvcut400L);
-        public static readonly UvCondition Cut420N = new UvCondition(UvConditionEnum.Cut420N, StringID.UvCondition_Uvcut420N);
-        public static readonly UvCondition Cut420L = new UvCondition(UvConditionEnum.Cut420L, StringID.UvCondition_Uvcut420L);
+        public static readonly UvCondition Cut400Normal = new UvCondition(UvConditionEnum.Cut400, Resources.UvCondition_Uvcut400Normal);
+        public static readonly UvCondition Cut420Normal = new UvCondition(UvConditionEnum.Cut420, Resources.UvCondition_Uvcut420Normal);
+        public static readonly UvCondition Cut400Low = new UvCondition(UvConditionEnum.Cut400Low, Resources.UvCondition_Uvcut400L);
+        public static readonly UvCondition Cut420Low = new UvCondition(UvConditionEnum.Cut420Low, Resources.UvCondition_Uvcut420L);
+        public static readonly UvCondition Cut400N = new UvCondition(UvConditionEnum.Cut400N, Resources.UvCondition_Uvcut400N);
+        public static readonly UvCondition Cut400L = new UvCondition(UvConditionEnum.Cut400L, Resources.UvCondition_Uvcut400L);
+        public static readonly UvCondition Cut420N = new UvCondition(UvConditionEnum.Cut420N, Resources.UvCondition_Uvcut420N);
+        public static readonly UvCondition Cut420L = new UvCondition(UvConditionEnum.Cut420L, Resources.UvCondition_Uvcut420L);
 
-        public static readonly UvCondition XCutN = new UvCondition(UvConditionEnum.XCutN, StringID.UvCondition_XCutN);
-        public static readonly UvCondition XCutL = new UvCondition(UvConditionEnum.XCutL, StringID.UvCondition_XCutL);
+        public static readonly UvCondition XCutN = new UvCondition(UvConditionEnum.XCutN, Resources.UvCondition_XCutN);
+        public static readonly UvCondition XCutL = new UvCondition(UvConditionEnum.XCutL, Resources.UvCondition_XCutL);
 
 
 
@@ -67,7 +66,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -84,7 +83,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // Rejects a DTO that claims version 1 but is not UvConditionDTO_V1.
             if (!(dto is UvConditionDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return CreateUvCondition(concreteDTO.Value);
@@ -263,15 +262,15 @@ namespace DradeVio.Welrevel.Libs.Core.Property
 
             if (IsCutGroup(Value))
             {
-                _dispStringForGroupTrait = TheGlobalization.Default.T(StringID.UvCondition_UvAdjustExecute);
+                _dispStringForGroupTrait = TheGlobalization.Default.T(Resources.UvCondition_UvAdjustExecute);
             }
             else if (IsUvAdjustOrUvControlGroup(Value))
             {
-                _dispStringForGroupTrait = TheGlobalization.Default.T(StringID.UvCondition_UVExecute);
+                _dispStringForGroupTrait = TheGlobalization.Default.T(Resources.UvCondition_UVExecute);
             }
             else
             {
-                _dispStringForGroupTrait = TheGlobalization.Default.T(StringID.UvCondition_AllExecute);
+                _dispStringForGroupTrait = TheGlobalization.Default.T(Resources.UvCondition_AllExecute);
             }
         }
     }

@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
-using DradeVio.Welrevel.Libs.Core.Property.DTO.PropertyDTOCollection;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 
@@ -11,9 +10,9 @@ namespace DradeVio.Welrevel.Libs.Core.Property
     /// </summary>
     public class UvCut : PropertyBase<UvCutEnum>
     {
-        public static readonly UvCut Unknown = new UvCut(UvCutEnum.Unknown, StringID.None);
-        public static readonly UvCut ZeroCopy = new UvCut(UvCutEnum.Zero_Copy, StringID.UvCut_Zero_Copy);
-        public static readonly UvCut WavelentghCopy = new UvCut(UvCutEnum.Wavelentgh_Copy, StringID.UvCut_Wavelentgh_Copy);
+        public static readonly UvCut Unknown = new UvCut(UvCutEnum.Unknown, Resources.None);
+        public static readonly UvCut ZeroCopy = new UvCut(UvCutEnum.Zero_Copy, Resources.UvCut_Zero_Copy);
+        public static readonly UvCut WavelentghCopy = new UvCut(UvCutEnum.Wavelentgh_Copy, Resources.UvCut_Wavelentgh_Copy);
 
         private IDString _idstring;
 
@@ -37,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -55,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // used.
             if (!(dto is UvCutDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return CreateUvCut(concreteDTO.Value);

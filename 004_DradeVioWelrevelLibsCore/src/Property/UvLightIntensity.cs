@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // as a null reference.
             if (!(dto is UvLightIntensityDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return new UvLightIntensity(concreteDTO.Value);

@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static readonly Dictionary<Judgement, IDString> _idsDictionary = new Dictionary<Judgement, IDString>()
         {
-            { Judgement.NotApplicable, StringID.NotApplicable },
-            { Judgement.OK, StringID.OK },
-            { Judgement.NG, StringID.NG },
-            { Judgement.Warning, StringID.Warning },
+            { Judgement.NotApplicable, Resources.NotApplicable },
+            { Judgement.OK, Resources.OK },
+            { Judgement.NG, Resources.NG },
+            { Judgement.Warning, Resources.Warning },
         };
 
         public static readonly VisualJudgement NotApplicable = new VisualJudgement(Judgement.NotApplicable);
@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             {
                 // A Judgement missing from the dictionary trips the assert before the indexer
                 // would throw KeyNotFoundException.
-                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), StringID.ERROR032, "", 32);
+                WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), Resources.ERROR032, "", 32);
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
             }
         }
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             if (dto.Version == 1)
@@ -71,7 +71,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // Rejects a DTO that claims version 1 but is not VisualJudgementDTO_V1.
             if (!(dto is VisualJudgementDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(StringID.ERROR008, "");
+                throw new InvalidReadDataApplicationException(Resources.ERROR008, "");
             }
 
             return CreateVisualJudgement(concreteDTO.Value);

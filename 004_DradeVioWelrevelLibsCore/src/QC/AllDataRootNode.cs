@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public AllDataRootNode()
         {
-            Name = TheResCore.AllDataName;
+            Name = Resources.AllDataName;
             _parent = null;
             _childrenCollection = new DataTreeNodeChildrenCollection();
             _childrenCollection.Add(new AllTargetFolderNode(this, false));
@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
 
             // Getting here means no child folder accepted the sample, and the method returns null.
-            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", Resources.Category);
             return addNode;
         }
 
@@ -216,7 +216,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 }
             }
 
-            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", Resources.Category);
             return addNode;
         }
 
@@ -235,7 +235,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 return addNode;
             }
 
-            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", Resources.Category);
             return null;
         }
 
@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 return addNode;
             }
 
-            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "子フォルダの数が定数と不一致", Resources.Category);
             return null;
         }
 
@@ -273,7 +273,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 }
             }
 
-            WelrevelAssert.Assert(false, "内部データが不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "内部データが不一致", Resources.Category);
             return deleteNode;
         }
 
@@ -293,7 +293,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 }
             }
 
-            WelrevelAssert.Assert(false, "内部データが不一致", WelrevelLog.Category);
+            WelrevelAssert.Assert(false, "内部データが不一致", Resources.Category);
             return deleteNode;
         }
 

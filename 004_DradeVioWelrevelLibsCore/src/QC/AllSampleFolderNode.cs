@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Device.Definition;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 using System;
@@ -180,7 +179,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public AllSampleFolderNode(IDataTreeNode parentNode, bool isUnderSearch = false)
         {
-            Name = TheGlobalization.Default.T(T000096._1_0430);
+            Name = TheGlobalization.Default.T(Resources._1_0430);
             parentTreeNode = parentNode;
             _childrenCollection = new DataTreeNodeChildrenCollection();
 

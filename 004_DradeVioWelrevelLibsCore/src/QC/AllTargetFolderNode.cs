@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         public AllTargetFolderNode(IDataTreeNode parentNode, bool isUnderSearchNode = false)
             : base(parentNode, isUnderSearchNode)
         {
-            Name = TheGlobalization.Default.T(T000096._1_0431);
+            Name = TheGlobalization.Default.T(Resources._1_0431);
 
             // The name is computed once before the handler is attached, so an empty folder still
             // shows a count of 0.

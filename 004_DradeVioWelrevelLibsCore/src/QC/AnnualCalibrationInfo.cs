@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(T000106._1_1686, "");
+                throw new InvalidReadDataApplicationException(Resources._1_1686, "");
             }
 
             // Only version 1 can be read. Any other version throws NotImplementedException.
@@ -89,7 +89,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             AnnualCalibrationInfoDTO_V1 castedDto = dto as AnnualCalibrationInfoDTO_V1;
             if (castedDto == null)
             {
-                throw new InvalidReadDataApplicationException(T000106._2_0300, "");
+                throw new InvalidReadDataApplicationException(Resources._2_0300, "");
             }
 
             var settingItem = new AnnualCalibrationInfo(

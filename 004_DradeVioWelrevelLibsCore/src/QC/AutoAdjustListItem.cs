@@ -93,7 +93,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(T000106._1_1686, "");
+                throw new InvalidReadDataApplicationException(Resources._1_1686, "");
             }
 
             // Version 1 data carries no group trait. Version 2 adds EvaluatedGroupTrait.
@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             AutoAdjustListItemDTO_V1 castedDto = dto as AutoAdjustListItemDTO_V1;
             if (castedDto == null)
             {
-                throw new InvalidReadDataApplicationException(T000106._2_0092, "");
+                throw new InvalidReadDataApplicationException(Resources._2_0092, "");
             }
 
             return new AutoAdjustListItem(castedDto.Id, ObservationConditionItem.FromDTO(castedDto.ObservationConditionItem), castedDto.Scope, castedDto.IsJudgeable, FreeEllipsoidParameter.FromDTO(castedDto.EllipsoidParameter));
@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             AutoAdjustListItemDTO_V2 castedDto = dto as AutoAdjustListItemDTO_V2;
             if (castedDto == null)
             {
-                throw new InvalidReadDataApplicationException(T000106._2_0092, "");
+                throw new InvalidReadDataApplicationException(Resources._2_0092, "");
             }
 
             // The group trait is restored only in version 2. ToDTO always writes version 2.
@@ -265,7 +265,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public string DispString()
         {
-            return TheGlobalization.Default.T(T000106._1_1684);
+            return TheGlobalization.Default.T(Resources._1_1684);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public string DispString_Selected()
         {
-            return string.Format(TheGlobalization.Default.T(T000106._1_1673), _observationConditionItem.DispString());
+            return string.Format(TheGlobalization.Default.T(Resources._1_1673), _observationConditionItem.DispString());
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public string DispString_SerialPrint()
         {
-            return TheGlobalization.Default.T(T000106._1_1671);
+            return TheGlobalization.Default.T(Resources._1_1671);
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public string DispString_InstrumentDisplay()
         {
-            return TheGlobalization.Default.T(T000106._1_1671);
+            return TheGlobalization.Default.T(Resources._1_1671);
         }
 
         /// <summary>

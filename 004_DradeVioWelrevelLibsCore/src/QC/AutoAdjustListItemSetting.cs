@@ -1,5 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.Device;
-using DradeVio.Welrevel.Libs.Core.Device.Definition;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Collections.Generic;
 

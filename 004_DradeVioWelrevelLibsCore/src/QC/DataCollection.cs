@@ -6,7 +6,6 @@ using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Exceptions;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.Property.TraitFormat;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 

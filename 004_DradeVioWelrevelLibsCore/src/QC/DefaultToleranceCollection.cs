@@ -50,7 +50,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <exception cref="InvalidReadDataApplicationException"></exception>
         public static DefaultToleranceCollection FromDTO(IDefaultToleranceCollectionDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(CoreResource.NullReferenceException, "");
+            if (dto == null) throw new InvalidReadDataApplicationException(Resources.NullReferenceException, "");
             // Only version 1 is handled; any other version throws NotImplementedException. A
             // version-1 DTO of another type becomes null after the cast.
             if (dto.Version == 1) return FromDTO_V1(dto as DefaultToleranceCollectionDTO_V1);
@@ -169,14 +169,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var collection = new ListItemCollection(new IListItem[]
             {
                 new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true,
-                    ListItemScope.EachBank, CoreResource.dE, CoreResource.ItemDescriptionDeltaE, 2),
+                    ListItemScope.EachBank, Resources.dE, Resources.ItemDescriptionDeltaE, 2),
                 new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true,
-                    ListItemScope.EachBank, CoreResource.dL, CoreResource.ItemDescriptionDeltaL, 2),
+                    ListItemScope.EachBank, Resources.dL, Resources.ItemDescriptionDeltaL, 2),
                 new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true,
-                    ListItemScope.EachBank, CoreResource.da, CoreResource.ItemDescriptionDeltaA, 2),
+                    ListItemScope.EachBank, Resources.da, Resources.ItemDescriptionDeltaA, 2),
                 new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true,
-                    ListItemScope.EachBank, CoreResource.DataMeasurementTime,
-                    CoreResource.ItemDescriptionDataMeasurementTime, 2)
+                    ListItemScope.EachBank, Resources.DataMeasurementTime,
+                    Resources.ItemDescriptionDataMeasurementTime, 2)
             });
             return collection;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static DradeVio.Welrevel.Libs.Core.TotalJudgementJudge;
-using static DradeVio.Welrevel.Libs.Core.SignalColorIndexJudge;
 using static DradeVio.Welrevel.Libs.Infrastructure.WelrevelAssert;
 using DradeVio.Welrevel.Libs.Core.Factory;
 
@@ -38,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Dictionary<IListItem, IEvaluationResult> total,
             Dictionary<IListItem, IEvaluationResult>[] bank)
         {
-            Assert(s != null, nameof(HCF_ASSERT_MODULE.EVALUATION));
+            Assert(s != null, "EVALUATION");
             _sample = s;
             _target = t;
 

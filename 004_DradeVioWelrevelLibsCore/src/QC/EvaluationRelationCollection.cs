@@ -1,5 +1,4 @@
 using DradeVio.Welrevel.Libs.Core.DTO;
-using DradeVio.Welrevel.Libs.Core.TargetSampleRelation;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections.Generic;
@@ -25,7 +24,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public static EvaluationRelationCollection FromDTO(IEvaluationRelationCollectionDTO dto)
         {
-            if (dto == null) { throw new ArgumentNullException(TargetSampleRelationNL.NoDTO); }
+            if (dto == null) { throw new ArgumentNullException(Resources.NoDTO); }
             if (dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
         }
@@ -50,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 _sampleTargetRelationTable[sampleID].Add(targetID);
                 _targetSampleRelationTable[targetID].Add(sampleID);
             }
-            else { throw new WelrevelLogicException(TargetSampleRelationNL.ExsistID); }
+            else { throw new WelrevelLogicException(Resources.ExsistID); }
         }
 
         /// <summary>
@@ -64,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 _sampleTargetRelationTable[sampleID].Remove(targetID);
                 _targetSampleRelationTable[targetID].Remove(sampleID);
             }
-            else { throw new WelrevelLogicException(TargetSampleRelationNL.NotExsistID); }
+            else { throw new WelrevelLogicException(Resources.NotExsistID); }
         }
 
         /// <summary>
@@ -177,7 +176,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         private static EvaluationRelationCollection FromDTO_V1(IEvaluationRelationCollectionDTO dto)
         {
             var d1 = dto as EvaluationRelationCollectionDTO_V1;
-            if (!(dto is EvaluationRelationCollectionDTO_V1)) { throw new InvalidCastException(TargetSampleRelationNL.NoDTO); }
+            if (!(dto is EvaluationRelationCollectionDTO_V1)) { throw new InvalidCastException(Resources.NoDTO); }
             var result = new EvaluationRelationCollection();
             foreach(var trDTO in d1.TargetSampleRelations)
             {
@@ -200,14 +199,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public static  Dictionary<DataGUID, List<DataGUID>> FromDTO(ITargetSampleRelationDTO dto)
         {
-            if (dto == null) { throw new ArgumentNullException(TargetSampleRelationNL.NoDTO); }
+            if (dto == null) { throw new ArgumentNullException(Resources.NoDTO); }
             if (dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
         }
         public static Dictionary<DataGUID, List<DataGUID>> FromDTO_V1(ITargetSampleRelationDTO dto)
         {
             var d1 = dto as TargetSampleRelationDTO_V1;
-            if (d1 == null) { throw new InvalidCastException(TargetSampleRelationNL.NoDTO); }
+            if (d1 == null) { throw new InvalidCastException(Resources.NoDTO); }
             var result = new Dictionary<DataGUID, List<DataGUID>>();
             var samples = new List<DataGUID>();
             foreach (var s in d1.RelationSamples)

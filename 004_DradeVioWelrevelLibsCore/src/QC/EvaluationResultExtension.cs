@@ -76,12 +76,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         private static dynamic ToDispObject_(ErrorEvaluationResult r)
         {
-           return TheGlobalization.Default.T(StringListResult.NL.ErrorStr);
+           return TheGlobalization.Default.T(Resources.ErrorStr);
         }
 
         public static dynamic ToDispObject_(NoLicenseEvaluationResult r)
         {
-            return TheGlobalization.Default.T(StringListResult.NL.NoLicenseStr);
+            return TheGlobalization.Default.T(Resources.NoLicenseStr);
         }
 
         /// <summary>

@@ -1246,9 +1246,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		{
 			// Difference L*, a* and b* are evaluated with two decimals. The tolerance is then
 			// looked up through the auto-adjust item itself.
-			ColorListItem lItem = new ColorListItem(-(int)ListItemCode.CIELab_L, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
-			ColorListItem aItem = new ColorListItem(-(int)ListItemCode.CIELab_a, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
-			ColorListItem bItem = new ColorListItem(-(int)ListItemCode.CIELab_b, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
+			ColorListItem lItem = new ColorListItem(-(int)ListItemCode.Lab_L, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
+			ColorListItem aItem = new ColorListItem(-(int)ListItemCode.Lab_a, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
+			ColorListItem bItem = new ColorListItem(-(int)ListItemCode.Lab_b, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
 
 			NumericalEvaluationResult targetL = (EvaluateCalcColorListItem(lItem, sRow, tRow) as NumericalEvaluationResult);
 			NumericalEvaluationResult targetA = (EvaluateCalcColorListItem(aItem, sRow, tRow) as NumericalEvaluationResult);
@@ -1425,8 +1425,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				Observer = ObserverEnum.Deg2,
 				Illuminant = IlluminantEnum.D65
 			};
-			ColorListItem lItem = new ColorListItem((int)ListItemCode.CIELab_L, tmpObs, ListItemScope.EachBank, TheGlobalization.Default.T("MSG0375"), TheGlobalization.Default.T("MSG0375"), TheGlobalization.Default.T("MSG0375"), 2, null);
-			ColorListItem bItem = new ColorListItem((int)ListItemCode.CIELab_b, tmpObs, ListItemScope.EachBank, TheGlobalization.Default.T("MSG0378"), TheGlobalization.Default.T("MSG0378"), TheGlobalization.Default.T("MSG0378"), 2, null);
+			ColorListItem lItem = new ColorListItem((int)ListItemCode.Lab_L, tmpObs, ListItemScope.EachBank, TheGlobalization.Default.T("MSG0375"), TheGlobalization.Default.T("MSG0375"), TheGlobalization.Default.T("MSG0375"), 2, null);
+			ColorListItem bItem = new ColorListItem((int)ListItemCode.Lab_b, tmpObs, ListItemScope.EachBank, TheGlobalization.Default.T("MSG0378"), TheGlobalization.Default.T("MSG0378"), TheGlobalization.Default.T("MSG0378"), 2, null);
 			NumericalEvaluationResult targetL = (CalcColor.Calculate(this.Sample.Data.GetCalculableData(sRow, lItem.ObservationConditionItem), lItem.Id, lItem.ObservationConditionItem, lItem.GetCalcParam(this.Target, this.Sample, sRow)) as NumericalEvaluationResult);
 			NumericalEvaluationResult targetB = (CalcColor.Calculate(this.Sample.Data.GetCalculableData(sRow, bItem.ObservationConditionItem), bItem.Id, bItem.ObservationConditionItem, bItem.GetCalcParam(this.Target, this.Sample, sRow)) as NumericalEvaluationResult);
 

@@ -1,7 +1,5 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.Color;
-using DradeVio.Welrevel.Libs.Core.QC.ObservationSettings;
-using DradeVio.Welrevel.Libs.Core.SerializerDeserializer;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.QC

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using DradeVio.Welrevel.Libs.Infrastructure.DataDirectoryManager;
-using DradeVio.Welrevel.Libs.Infrastructure.DataRecord;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
 {

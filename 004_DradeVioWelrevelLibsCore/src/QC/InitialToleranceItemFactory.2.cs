@@ -1337,273 +1337,273 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             });
             // Point_800 through Point_838 take ±1.0 around 0.0, 39 entries in all. No Point_839 to
             // Point_899 entries are added, and the next block starts at Point_900.
-            dictionary.Add(ListItemCode.Point_800, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_360, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_801, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_370, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_802, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_380, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_803, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_390, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_804, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_400, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_805, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_410, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_806, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_420, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_807, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_430, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_808, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_440, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_809, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_450, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_810, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_460, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_811, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_470, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_812, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_480, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_813, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_490, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_814, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_500, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_815, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_510, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_816, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_520, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_817, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_530, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_818, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_540, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_819, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_550, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_820, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_560, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_821, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_570, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_822, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_580, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_823, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_590, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_824, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_600, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_825, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_610, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_826, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_620, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_827, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_630, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_828, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_640, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_829, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_650, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_830, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_660, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_831, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_670, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_832, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_680, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_833, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_690, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_834, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_700, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_835, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_710, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_836, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_720, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_837, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_730, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_838, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.KbyS_740, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
@@ -1611,273 +1611,273 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 Target = { Value = 0.0, Enabled = true }
             });
             // Point_900 through Point_938 take the same ±1.0 around 0.0, again 39 entries.
-            dictionary.Add(ListItemCode.Point_900, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_360, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_901, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_370, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_902, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_380, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_903, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_390, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_904, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_400, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_905, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_410, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_906, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_420, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_907, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_430, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_908, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_440, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_909, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_450, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_910, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_460, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_911, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_470, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_912, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_480, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_913, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_490, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_914, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_500, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_915, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_510, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_916, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_520, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_917, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_530, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_918, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_540, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_919, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_550, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_920, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_560, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_921, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_570, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_922, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_580, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_923, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_590, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_924, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_600, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_925, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_610, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_926, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_620, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_927, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_630, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_928, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_640, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_929, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_650, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_930, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_660, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_931, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_670, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_932, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_680, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_933, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_690, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_934, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_700, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_935, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_710, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_936, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_720, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_937, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_730, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Point_938, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Absorbance_740, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },

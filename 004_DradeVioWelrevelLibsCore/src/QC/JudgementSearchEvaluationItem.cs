@@ -1,7 +1,6 @@
 using System;
 
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
-using DradeVio.Welrevel.Libs.Core.QC.IO.General;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
@@ -93,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 // A null DTO is reported as unreadable data rather than as a
                 // NullReferenceException. It uses the same message as a DTO of the wrong concrete
                 // type.
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only the version 1 layout is understood, and any other version throws
@@ -142,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             JudgementSearchEvaluationItemDTO_V1 v1 = dto as JudgementSearchEvaluationItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             return new JudgementSearchEvaluationItem(

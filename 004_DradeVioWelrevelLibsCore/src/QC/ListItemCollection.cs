@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
-using DradeVio.Welrevel.Libs.Core.Resource;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.Factory;
-using DradeVio.Welrevel.Libs.Core.QC.Color;
-using DradeVio.Welrevel.Libs.Core.QC.Content;
-using DradeVio.Welrevel.Libs.Core.QC.Conversion.SCM;
-using DradeVio.Welrevel.Libs.Core.QC.Illuminant;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
 {

@@ -123,7 +123,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only version 1 is understood, and other versions throw NotImplementedException.
@@ -142,7 +142,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             ListItemUserDefinedInfoItemDTO_V1 v1 = dto as ListItemUserDefinedInfoItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Each entity is rebuilt from its DTO. A null SelectedItems or ItemList in the DTO

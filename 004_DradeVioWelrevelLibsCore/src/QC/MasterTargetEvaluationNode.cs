@@ -1,6 +1,4 @@
-using CalcColorAdapter.Calculator.PseudoColor;
 using DradeVio.Welrevel.Libs.Core.Factory;
-using DradeVio.Welrevel.Libs.Core.QC.SerchDataSetting;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 using System;
@@ -8,7 +6,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using DradeVio.Welrevel.Libs.Core.QC.Conditions;
 using System.Windows.Media;
 
 namespace DradeVio.Welrevel.Libs.Core.QC

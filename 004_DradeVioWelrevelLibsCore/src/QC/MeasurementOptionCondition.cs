@@ -8,7 +8,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
     /// Averaging options for a measurement plus flags for saving images, view-finder use and
     /// temperature, with one DTO version per saved layout.
     /// </summary>
-    public class MeasurementOptionCondition : IDeepClonable<MeasurementOptionCondition>
+    public class MeasurementOptionCondition : IDeepCloneable<MeasurementOptionCondition>
     {
         private int _autoAverageTimes;
         private int _manualAverageTimes;

@@ -1,7 +1,6 @@
 using System;
 
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
-using DradeVio.Welrevel.Libs.Core.QC.IO.General;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
@@ -88,7 +87,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only version 1 is understood, and other versions throw NotImplementedException.
@@ -142,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             NumericalSearchEvaluationItemDTO_V1 v1 = dto as NumericalSearchEvaluationItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             return new NumericalSearchEvaluationItem(

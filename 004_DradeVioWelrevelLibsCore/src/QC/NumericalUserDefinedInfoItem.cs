@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only version 1 is understood, and other versions throw NotImplementedException.
@@ -126,7 +126,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             NumericalUserDefinedInfoItemDTO_V1 v1 = dto as NumericalUserDefinedInfoItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // The DTO's Lower is read into the lower limit and its Upper into the upper limit.

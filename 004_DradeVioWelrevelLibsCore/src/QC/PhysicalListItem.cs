@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core.Color;
-using DradeVio.Welrevel.Libs.Core.Evaluators;
 using DradeVio.Welrevel.Libs.Infrastructure;
 // ReSharper disable InconsistentNaming
 
@@ -142,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public static PhysicalListItem FromDTO(IPhysicalListItemDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(M0016.Default);
+            if (dto == null) throw new InvalidReadDataApplicationException(Resources.Default);
             // The record version picks the reader. An unknown version throws, so a new DTO version
             // needs a case added here.
             switch (dto.Version)
@@ -157,14 +156,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var dto2 = dto as PhysicalListItemDTO_V2;
             // The concrete type must match the version the record claims, or reading fails with
             // M0025.
-            if (dto2 == null) throw new InvalidReadDataApplicationException(M0025.Default);
+            if (dto2 == null) throw new InvalidReadDataApplicationException(Resources.Default);
             return new PhysicalListItem(
                 (ListItemCode)dto2.Id, dto2.IsJudgeable, dto2.Dispstr, dto2.DispstrSelected, dto2.DecimalDigit, dto2.DispstrSerialPrint);
         }
         private static PhysicalListItem FromDTO_V1(IPhysicalListItemDTO dto)
         {
             var dto2 = dto as PhysicalListItemDTO_V1;
-            if (dto2 == null) throw new InvalidReadDataApplicationException(M0025.Default);
+            if (dto2 == null) throw new InvalidReadDataApplicationException(Resources.Default);
             // V1 records have no serial-print text, so it falls back to the constructor default.
             return new PhysicalListItem(
                 (ListItemCode)dto2.Id, dto2.IsJudgeable, dto2.Dispstr, dto2.DispstrSelected, dto2.DecimalDigit);

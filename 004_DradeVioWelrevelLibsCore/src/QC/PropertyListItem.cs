@@ -97,7 +97,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public static PropertyListItem FromDTO(IPropertyListItemDTO dto)
         {
-            if (dto == null) throw new InvalidReadDataApplicationException(M0016.Default);
+            if (dto == null) throw new InvalidReadDataApplicationException(Resources.Default);
             // The version selects the reader. An unknown version throws, so each new DTO version
             // needs a case here.
             switch (dto.Version)
@@ -115,14 +115,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var dto2 = dto as PropertyListItemDTO_V1;
             // A record whose concrete type does not match its version fails with M0025 instead of
             // being read loosely.
-            if (dto2 == null) throw new InvalidReadDataApplicationException(M0025.Default);
+            if (dto2 == null) throw new InvalidReadDataApplicationException(Resources.Default);
             return new PropertyListItem(
                 (ListItemCode)dto2.Code, dto2.Scope, dto2.Dispstr, dto2.DispstrSelected);
         }
         private static PropertyListItem FromDTO_V2(IPropertyListItemDTO dto)
         {
             var dto2 = dto as PropertyListItemDTO_V2;
-            if (dto2 == null) throw new InvalidReadDataApplicationException(M0025.Default);
+            if (dto2 == null) throw new InvalidReadDataApplicationException(Resources.Default);
             return new PropertyListItem(
                 (ListItemCode)dto2.Code, dto2.Scope, dto2.Dispstr, dto2.DispstrSelected, dto2.DispstrSerialPrint);
         }

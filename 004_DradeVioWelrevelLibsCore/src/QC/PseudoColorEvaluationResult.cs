@@ -3,9 +3,9 @@ using DradeVio.Welrevel.Libs.Core.QC;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
 {
-    public class PseudoColorEvaluationResult : EvaluationResultBase<Color>, IEvaluationResult
+    public class PseudoColorEvaluationResult : EvaluationResultBase<System.Drawing.Color>, IEvaluationResult
     {
-        public PseudoColorEvaluationResult(Color c)
+        public PseudoColorEvaluationResult(System.Drawing.Color c)
             : base(c)
         {
         }

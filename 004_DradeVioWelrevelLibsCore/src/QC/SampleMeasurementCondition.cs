@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
     /// このクラスとは相いれないものになります
     /// </summary>
     [SuppressMessage("Style", "IDE1006:命名スタイル", Justification = "<保留中>")]
-    public class SampleMeasurementCondition : IDeepClonable<SampleMeasurementCondition>
+    public class SampleMeasurementCondition : IDeepCloneable<SampleMeasurementCondition>
     {
         private IMeasurementCondition mMeasurementCondition;
         private MeasurementOptionCondition mMeasurementOptionCondition;
@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             // mismatch throws InvalidCastException below.
             if (dto == null)
             {
-                throw new ArgumentNullException(M0016.Default);
+                throw new ArgumentNullException(Resources.Default);
             }
             // Only version 1 is known. Any other version throws, so a new version needs a branch
             // here.
@@ -125,7 +125,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var dto1 = dto as SampleMeasurementConditionDTO_V1;
             if (dto1 == null)
             {
-                throw new InvalidCastException(M0025.Default);
+                throw new InvalidCastException(Resources.Default);
             }
             // When both parts are absent, an empty condition is returned without consulting the
             // factories.

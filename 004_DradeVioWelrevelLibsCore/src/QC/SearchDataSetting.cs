@@ -113,7 +113,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		{
 			// The default data-name criterion uses an empty value, which MathDataNameResult treats
 			// as no filter.
-			this.DataNameItem = new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Properties.Resources.Strings_QC_DataNameTitle, Properties.Resources.Strings_QC_DataNameTitle, string.Empty));
+			this.DataNameItem = new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Resources.Strings_QC_DataNameTitle, Resources.Strings_QC_DataNameTitle, string.Empty));
 			this.SpecularComponents = new List<SpecularComponentEnum>();
 			this.judgements = new List<Judgement>();
 			this.MeasurementModes = new List<IProperty>();
@@ -476,19 +476,19 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		public static SearchDataSetting FromDTO(ISearchDataSettingDTO? dto)
 		{
 			if (dto is null)
-				throw new InvalidReadDataApplicationException(Properties.Resources.Strings_DTOIsNull, string.Empty);
+				throw new InvalidReadDataApplicationException(Resources.Strings_DTOIsNull, string.Empty);
 
 			// Each stored version is read by its own converter, and any version not listed here
 			// throws.
 			switch (dto.Version)
 			{
-				case DataFormatVersion.V1:
+				case 1:
 					return FromDTO_V1(dto);
 
-				case DataFormatVersion.V2:
+				case 2:
 					return FromDTO_V2(dto);
 
-				case DataFormatVersion.V3:
+				case 3:
 					return FromDTO_V3(dto);
 
 				default:
@@ -581,7 +581,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 			// The declared version and the concrete DTO type must agree. A mismatch is reported as
 			// invalid read data.
 			if (dto is not SearchDataSettingDTO_V3 sdsDTO)
-				throw new InvalidReadDataApplicationException(Properties.Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
+				throw new InvalidReadDataApplicationException(Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
 
 			return new SearchDataSetting(
 				SearchRangeItem.FromDTO(sdsDTO.SearchRange),
@@ -612,12 +612,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		private static SearchDataSetting FromDTO_V2(ISearchDataSettingDTO dto)
 		{
 			if (dto is not SearchDataSettingDTO_V2 sdsDTO)
-				throw new InvalidReadDataApplicationException(Properties.Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
+				throw new InvalidReadDataApplicationException(Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
 
 			return new SearchDataSetting(
 				SearchRangeItem.FromDTO(sdsDTO.SearchRange),
 				sdsDTO.Name,
-				new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Properties.Resources.Strings_QC_DataNameTitle, Properties.Resources.Strings_QC_DataNameTitle, string.Empty)),
+				new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Resources.Strings_QC_DataNameTitle, Resources.Strings_QC_DataNameTitle, string.Empty)),
 				sdsDTO.StartDateTime,
 				sdsDTO.EndDateTime,
 				sdsDTO.HasStartTime,
@@ -643,12 +643,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		private static SearchDataSetting FromDTO_V1(ISearchDataSettingDTO dto)
 		{
 			if (dto is not SearchDataSettingDTO_V1 sdsDTO)
-				throw new InvalidReadDataApplicationException(Properties.Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
+				throw new InvalidReadDataApplicationException(Resources.Strings_SearchDataSetting_DTOTypeIsNotSameVersion, string.Empty);
 
 			return new SearchDataSetting(
 				SearchRangeItem.FromDTO(sdsDTO.SearchRange),
 				sdsDTO.Name,
-				new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Properties.Resources.Strings_QC_DataNameTitle, Properties.Resources.Strings_QC_DataNameTitle, string.Empty)),
+				new StringSearchEvaluationItem(new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, Resources.Strings_QC_DataNameTitle, Resources.Strings_QC_DataNameTitle, string.Empty)),
 				sdsDTO.StartDateTime,
 				sdsDTO.EndDateTime,
 				sdsDTO.HasStartTime,

@@ -94,16 +94,16 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             switch (area)
             {
                 case SearchRangeAreaEnum.Absolute:
-                    return TheGlobalization.Default.T(Idm.string0125);
+                    return TheGlobalization.Default.T(Resources.string0125);
 
                 case SearchRangeAreaEnum.AllData:
-                    return TheGlobalization.Default.T(Idm.string0126);
+                    return TheGlobalization.Default.T(Resources.string0126);
 
                 case SearchRangeAreaEnum.Sample:
-                    return TheGlobalization.Default.T(Idm.string0127);
+                    return TheGlobalization.Default.T(Resources.string0127);
 
                 case SearchRangeAreaEnum.Target:
-                    return TheGlobalization.Default.T(Idm.string0128);
+                    return TheGlobalization.Default.T(Resources.string0128);
 
                 // Target_Sample and Job have no fixed text and give an empty string. Target_Sample
                 // gets its name from the node or from the saved data.
@@ -145,7 +145,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             // A null DTO counts as unreadable saved data, not as a programming error.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Idm.CR0093, "");
+                throw new InvalidReadDataApplicationException(Resources.CR0093, "");
             }
 
             // Versions other than 1 and 2 are not supported and throw.
@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             if (version == null)
             {
-                throw new InvalidReadDataApplicationException(Idm.CR0007, "");
+                throw new InvalidReadDataApplicationException(Resources.CR0007, "");
             }
 
             // Version 1 carries no GUID, so a restored item has a null Guid even when it is
@@ -203,7 +203,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             if (version == null)
             {
-                throw new InvalidReadDataApplicationException(Idm.CR0007, "");
+                throw new InvalidReadDataApplicationException(Resources.CR0007, "");
             }
 
             // A version 2 item without a GUID is a fixed range, and the saved display text is used

@@ -295,7 +295,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             // The indent is built but never printed. Only the recursion into the children has any
             // effect.
-            string space = Idm.Empty;
+            string space = Resources.Empty;
             for (int i = 0; i < layerNum; i++)
             {
                 space += "  ";

@@ -178,66 +178,66 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (this._code == ListItemCode.SignalColorIndex1)
             {
-                this._dispstr = LanguageKey.K0802410;
+                this._dispstr = Resources.K0802410;
                 // The selected string is translated once at construction, so a later language
                 // change does not update it; DispString_Selected translates it again.
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802430);
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802430);
                 //機器信号値(20250403 追加）
-                this._dispstr_serialprint = LanguageKey.K0802450;
+                this._dispstr_serialprint = Resources.K0802450;
             }
             else if (this._code == ListItemCode.SignalColorIndex2)
             {
-                this._dispstr = LanguageKey.K0802460;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802480);
-                this._dispstr_serialprint = LanguageKey.K0802500;
+                this._dispstr = Resources.K0802460;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802480);
+                this._dispstr_serialprint = Resources.K0802500;
             }
             else if (this._code == ListItemCode.SignalColorIndex3)
             {
-                this._dispstr = LanguageKey.K0802510;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802530);
-                this._dispstr_serialprint = LanguageKey.K0802550;
+                this._dispstr = Resources.K0802510;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802530);
+                this._dispstr_serialprint = Resources.K0802550;
             }
             else if (this._code == ListItemCode.SignalColorIndex4)
             {
-                this._dispstr = LanguageKey.K0802560;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802580);
-                this._dispstr_serialprint = LanguageKey.K0802600;
+                this._dispstr = Resources.K0802560;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802580);
+                this._dispstr_serialprint = Resources.K0802600;
             }
             else if (this._code == ListItemCode.SignalColorIndex5)
             {
-                this._dispstr = LanguageKey.K0802610;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802630);
-                this._dispstr_serialprint = LanguageKey.K0802650;
+                this._dispstr = Resources.K0802610;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802630);
+                this._dispstr_serialprint = Resources.K0802650;
             }
             else if (this._code == ListItemCode.SignalColorIndex6)
             {
-                this._dispstr = LanguageKey.K0802660;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802680);
-                this._dispstr_serialprint = LanguageKey.K0802700;
+                this._dispstr = Resources.K0802660;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802680);
+                this._dispstr_serialprint = Resources.K0802700;
             }
             else if (this._code == ListItemCode.SignalColorIndex7)
             {
-                this._dispstr = LanguageKey.K0802710;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802730);
-                this._dispstr_serialprint = LanguageKey.K0802750;
+                this._dispstr = Resources.K0802710;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802730);
+                this._dispstr_serialprint = Resources.K0802750;
             }
             else if (this._code == ListItemCode.SignalColorIndex8)
             {
-                this._dispstr = LanguageKey.K0802760;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802780);
-                this._dispstr_serialprint = LanguageKey.K0802800;
+                this._dispstr = Resources.K0802760;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802780);
+                this._dispstr_serialprint = Resources.K0802800;
             }
             else if (this._code == ListItemCode.SignalColorIndex9)
             {
-                this._dispstr = LanguageKey.K0802810;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802830);
-                this._dispstr_serialprint = LanguageKey.K0802850;
+                this._dispstr = Resources.K0802810;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802830);
+                this._dispstr_serialprint = Resources.K0802850;
             }
             else if (this._code == ListItemCode.SignalColorIndex10)
             {
-                this._dispstr = LanguageKey.K0802860;
-                this._dispstrSelected = TheGlobalization.Default.T(LanguageKey.K0802880);
-                this._dispstr_serialprint = LanguageKey.K0802900;
+                this._dispstr = Resources.K0802860;
+                this._dispstrSelected = TheGlobalization.Default.T(Resources.K0802880);
+                this._dispstr_serialprint = Resources.K0802900;
             }
         }
 

@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         
         public SimpleEvaluationControlViewModel()
         {
-            _listItemEditTooltip = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.SettingListItemsToDisplayWhenEvaluatingSampleData);
+            _listItemEditTooltip = TheGlobalization.Default.T(Resources.SettingListItemsToDisplayWhenEvaluatingSampleData);
             PropertyChanged += OnPropertyChanged_SimpleEvaluationControlViewModel;
             _defaultObserverItem = ObservationConditionItem.DefaultObservationConditionItem;
         }

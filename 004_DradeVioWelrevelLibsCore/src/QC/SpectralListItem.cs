@@ -117,17 +117,17 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     typeStr = string.Empty;
                     break;
                 case Type_t.Absorbance:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Absorbance);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_Absorbance);
                     break;
                 case Type_t.KbyS:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_KS);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_KS);
                     break;
                 default:
                     typeStr = string.Empty;
                     break;
             }
 
-            return $"{(_diff ? TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Difference) : string.Empty)}{typeStr}{Wavelength.Value_nm}";
+            return $"{(_diff ? TheGlobalization.Default.T(Resources.QCListItem_Difference) : string.Empty)}{typeStr}{Wavelength.Value_nm}";
         }
 
         public string DispString_Selected()
@@ -147,11 +147,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     nm = Wavelength.Value_nm.ToString()+"nm";
                     break;
                 case Type_t.Absorbance:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Absorbance);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_Absorbance);
                     nm = Wavelength.Value_nm.ToString();
                     break;
                 case Type_t.KbyS:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_KS);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_KS);
                     nm = Wavelength.Value_nm.ToString();
                     break;
                 default:
@@ -160,7 +160,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     break;
             }
 
-            return $"{(_diff ? TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Difference) : string.Empty)}{typeStr}{nm}";
+            return $"{(_diff ? TheGlobalization.Default.T(Resources.QCListItem_Difference) : string.Empty)}{typeStr}{nm}";
         }
 
         public string DispString_InstrumentDisplay()
@@ -173,11 +173,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     nm = Wavelength.Value_nm.ToString() + "nm";
                     break;
                 case Type_t.Absorbance:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Absorbance);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_Absorbance);
                     nm = Wavelength.Value_nm.ToString();
                     break;
                 case Type_t.KbyS:
-                    typeStr = TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_KS);
+                    typeStr = TheGlobalization.Default.T(Resources.QCListItem_KS);
                     nm = Wavelength.Value_nm.ToString();
                     break;
                 default:
@@ -185,7 +185,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     nm = Wavelength.Value_nm.ToString();
                     break;
             }
-            return $"{(_diff ? TheGlobalization.Default.T(GlobalTextDictionaryItemIDs.QCListItem_Difference) : string.Empty)}{typeStr}{nm}";
+            return $"{(_diff ? TheGlobalization.Default.T(Resources.QCListItem_Difference) : string.Empty)}{typeStr}{nm}";
         }
 
         public IEvaluationResult Dispatch(Evaluator e)

@@ -1,7 +1,6 @@
 using System;
 
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
-using DradeVio.Welrevel.Libs.Core.QC.IO.General;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.QC
@@ -108,7 +107,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only version 1 is understood, and other versions throw NotImplementedException. Add
@@ -157,7 +156,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             StringSearchEvaluationItemDTO_V1 v1 = dto as StringSearchEvaluationItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // A null Value in the DTO becomes an empty string through the main constructor.

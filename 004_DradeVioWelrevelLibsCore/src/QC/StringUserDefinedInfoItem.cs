@@ -110,7 +110,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             // Only version 1 is understood, and other versions throw NotImplementedException.
@@ -130,7 +130,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             StringUserDefinedInfoItemDTO_V1 v1 = dto as StringUserDefinedInfoItemDTO_V1;
             if (v1 == null)
             {
-                throw new InvalidReadDataApplicationException(Message.data_access_read_invaliddata, String.Empty);
+                throw new InvalidReadDataApplicationException(Resources.data_access_read_invaliddata, String.Empty);
             }
 
             return new StringUserDefinedInfoItem(v1.Name, v1.Value, v1.StringSearchCondition, UserDefinedInformationRecord.FromDTO(v1.Record));

@@ -101,13 +101,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
 
             var absuluteFolder = this.Children.Where(n => n is AbsoluteFolderNode).FirstOrDefault();
-            WelrevelAssert.Assert(absuluteFolder != null, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(absuluteFolder != null, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             IDataTreeNode resultNode = null;
             // A null from the absolute folder means the sample was not placed. The assertion
             // reports that, and the null is still returned.
             resultNode = absuluteFolder.AddSample(sample);
             if (resultNode != null) { return resultNode; }
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -123,7 +123,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddTarget(target);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -137,7 +137,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddWorkingTarget(workingTaget);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -151,7 +151,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddMasterTarget(masterTarget, evaluationToWorkingSamples);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -187,7 +187,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             // A target that no folder holds is reported as a missing element, not as a generic
             // failure.
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.NoElement, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.NoElement, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -205,7 +205,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -222,7 +222,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -239,7 +239,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, ErrorCode.Unexpectedly, ErrorSubCode.Unexpectedly, sourcePath: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 

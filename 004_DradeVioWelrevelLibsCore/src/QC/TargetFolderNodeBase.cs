@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using MathNet.Numerics.Statistics;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Ioc;

@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <remarks>このIDはリストアイテム設定データへの参照型ID</remarks>
         public int Id
         {
-            get { return (int)SpecialListItemId.TargetName; }
+            get { return (int)ListItemCode.TargetName; }
         }
 
         /// <summary>リストアイテムが表す内容のスコープ</summary>

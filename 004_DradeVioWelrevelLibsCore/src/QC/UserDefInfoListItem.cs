@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <remarks>このIDはリストアイテム設定データへの参照型ID</remarks>
         public int Id
         {
-            get { return (int)SpecialListItemId.UserDefInfo; }
+            get { return (int)ListItemCode.UserDefInfo; }
         }
 
         /// <summary>リストアイテムが表す内容のスコープ</summary>

@@ -32,7 +32,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 // then reading the value throws.
                 if (!Item.SelectListEntities.SelectList.ContainsKey(_selectedValueId))
                 {
-                    throw new InvalidOperationException(WelrevelResource.Msg_Err_IsPostiveSelectListState_Check);
+                    throw new InvalidOperationException(Resources.Msg_Err_IsPostiveSelectListState_Check);
                 }
 
                 return Item.SelectListEntities.SelectList[_selectedValueId];
@@ -43,7 +43,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (value == null) { return; }
                 if (!Item.SelectListEntities.SelectList.ContainsKey(value.GUID))
                 {
-                    throw new InvalidOperationException(WelrevelResource.Msg_Err_BedItemListState);
+                    throw new InvalidOperationException(Resources.Msg_Err_BedItemListState);
                 }
                 _selectedValueId = value.GUID;
             }
@@ -78,14 +78,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             if (selectedValue == null) { return; }
             if (item == null || !item.SelectListEntities.SelectList.ContainsKey(selectedValue))
             {
-                throw new InvalidOperationException(WelrevelResource.Msg_Err_Invalid_Valuer);
+                throw new InvalidOperationException(Resources.Msg_Err_Invalid_Valuer);
             }
             _selectedValueId = selectedValue;
         }
 
         public static IUserDefinedInformation FromDTO(IUserDefinedSelectionInfoDTO dto)
         {
-            if (dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.Msg_NotFoundFile, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.Msg_NotFoundFile, ""); }
             switch (dto.Version)
             {
                 case 1: return FromDTO_V1(dto);
@@ -104,7 +104,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         private static UserDefinedSelectionInfo FromDTO_V1(IUserDefinedSelectionInfoDTO dto)
         {
             UserDefinedSelectionInfoDTO_V1 _dto = dto as UserDefinedSelectionInfoDTO_V1;
-            if (_dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.CSV_FileCorruption, ""); }
+            if (_dto == null) { throw new InvalidReadDataApplicationException(Resources.CSV_FileCorruption, ""); }
             UserDefinedInformationRecord item = UserDefinedInformationRecord.FromDTO(_dto.Item);
             DataGUID selectedValue = null;
             if (_dto.Value != null) { selectedValue = DataGUID.FromDTO(_dto.Value); }

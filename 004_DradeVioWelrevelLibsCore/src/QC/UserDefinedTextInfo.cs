@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         public static IUserDefinedInformation FromDTO(IUserDefinitionTextInfoDTO dto)
         {
-            if (dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.Msg_NotFoundFile, ""); }
+            if (dto == null) { throw new InvalidReadDataApplicationException(Resources.Msg_NotFoundFile, ""); }
             switch (dto.Version)
             {
                 case 1: return FromDTO_V1(dto);
@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         private static UserDefinedTextInfo FromDTO_V1(IUserDefinitionTextInfoDTO dto)
         {
             UserDefinedTextInfoDTO_V1 _dto = dto as UserDefinedTextInfoDTO_V1;
-            if (_dto == null) { throw new InvalidReadDataApplicationException(WelrevelResource.CSV_FileCorruption, ""); }
+            if (_dto == null) { throw new InvalidReadDataApplicationException(Resources.CSV_FileCorruption, ""); }
             return new UserDefinedTextInfo(UserDefinedInformationRecord.FromDTO(_dto.Item), _dto.Value);
         }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Serialization;
 using Prism.Mvvm;
 
 namespace DradeVio.Welrevel.Libs.Core.QC

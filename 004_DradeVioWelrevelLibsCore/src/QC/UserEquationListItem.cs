@@ -343,7 +343,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             // An ungrouped sample has no group traits, so no index can be found for a grouped
             // term.
-            if(e.Sample.Data.Traits.Type == MeasurementDataType.Ungrouped)
+            if(e.Sample.Data.Traits.Type == GroupTraitType.None)
             {
                 index = -1;
                 return false;

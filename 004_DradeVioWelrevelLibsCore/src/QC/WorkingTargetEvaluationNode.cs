@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Media;
 using DradeVio.Welrevel.Libs.Core.Factory;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.QC.DataTransferObject;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Prism.Mvvm;
 

@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			if (dto.Version == 1)
 			{
@@ -66,7 +66,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (!(dto is GGInputParameterDTO_V1 pdto))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 			return new GGInputParameter(pdto.GGCount, pdto.WIValue, pdto.TintValue);
 		}

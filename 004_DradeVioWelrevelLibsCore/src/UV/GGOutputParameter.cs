@@ -153,7 +153,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			if (dto.Version == 1)
 			{
@@ -166,7 +166,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (!(dto is GGOutputParameterDTO_V1 pdto))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 			// Phi and BW are written by ToDTO but not read back here, so loading always resets
 			// them to 15 and the float-rounded 0.0008.

@@ -1,5 +1,4 @@
 using System;
-using DradeVio.Welrevel.Libs.Core.Application;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 
@@ -21,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			// Only version 1 is readable; any other version throws NotImplementedException.
 			if (dto.Version == 1)
@@ -36,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 			// A DTO claiming version 1 of another type is treated as unreadable.
 			if (!(dto is ISOBrightnessInputParameterDTO_V1 pdto))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 			return new ISOBrightnessInputParameter(pdto.Value, pdto.Tolerance);
 		}

@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			// Checks run in order and the first matching interface wins, so a DTO implementing
 			// several of these interfaces is loaded as the earliest listed type.

@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (dto == null)
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.InputDtoModeler), "");
+				throw new InvalidReadDataApplicationException(Resources.InputDtoModeler, "");
 			}
 			if (dto.Version == 1)
 			{
@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 		{
 			if (!(dto is NullGGOutputParameterDTO_V1 pdto))
 			{
-				throw new InvalidReadDataApplicationException(LogDef.GetCaption(LogDef.Data.CreateDtoModler), "");
+				throw new InvalidReadDataApplicationException(Resources.CreateDtoModler, "");
 			}
 
 			// The DTO carries no data, so only its type and version are checked.

@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             if (dto.Version == 1)
             {
@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
             // Only the record type is checked, since there is no content to restore.
             if (!(dto is NullUvFilterDataDTO_V1))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             return new NullUvFilterData();
         }

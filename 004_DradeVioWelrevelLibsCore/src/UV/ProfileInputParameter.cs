@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             switch (dto.Version)
             {
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
             // error is raised.
             if (!(dto is ProfileInputParameterDTO_V1 profileDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             return new ProfileInputParameter(Spectrum.FromDTO(profileDto.ProfileParameter));
         }
@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (!(dto is ProfileInputParameterDTO_V2 profileDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             return new ProfileInputParameter(Spectrum.FromDTO(profileDto.ProfileParameter));
         }

@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             if (dto.Version == 1)
             {
@@ -60,7 +60,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
             // A version 1 number on a record of another type raises the conversion error.
             if (!(dto is TintInputParameterDTO_V1 tintDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             return new TintInputParameter(tintDto.Value, tintDto.Tolerance);
         }

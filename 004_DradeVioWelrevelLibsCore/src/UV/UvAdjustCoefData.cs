@@ -115,7 +115,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             switch (dto.Version)
             {
@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (!(dto is UvAdjustCoefDataDTO_V1 coefDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             Spectrum coef = Spectrum.FromDTO(coefDto.UvCoefficient);
             Spectrum corr = Spectrum.FromDTO(coefDto.UvCorrection);
@@ -157,7 +157,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (!(dto is UvAdjustCoefDataDTO_V2 coefDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             Spectrum coef = Spectrum.FromDTO(coefDto.UvCoefficient);
             Spectrum corr = Spectrum.FromDTO(coefDto.UvCorrection);

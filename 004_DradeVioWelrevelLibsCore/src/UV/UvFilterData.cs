@@ -118,7 +118,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             if (dto.Version == 1)
             {
@@ -132,7 +132,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
             // A version 1 number on a record of another type raises the conversion error.
             if (!(dto is UvFilterDataDTO_V1 filterDataDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
             return new UvFilterData(filterDataDto.InputParameterValue, filterDataDto.InputParameterTolerance, filterDataDto.Position, filterDataDto.Index, filterDataDto.Difference);
         }

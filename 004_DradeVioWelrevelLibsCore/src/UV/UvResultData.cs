@@ -112,7 +112,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(UVErrorCodes.UvErrorReadingFailure, "");
+                throw new InvalidReadDataApplicationException(Resources.UvErrorReadingFailure, "");
             }
             switch (dto.Version)
             {
@@ -133,7 +133,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (!(dto is UvResultDataDTO_V1 uvResultDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
 
             var builder = new UvResultDataBuilder();
@@ -174,7 +174,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
         {
             if (!(dto is UvResultDataDTO_V2 uvResultDto))
             {
-                throw new InvalidReadDataApplicationException(MH0020ErrorCodes.MH0020DbConversionError, "");
+                throw new InvalidReadDataApplicationException(Resources.MH0020DbConversionError, "");
             }
 
             var builder = new UvResultDataBuilder();

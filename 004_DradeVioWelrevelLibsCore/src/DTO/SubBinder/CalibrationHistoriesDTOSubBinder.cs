@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(CalibrationHistoriesDTO);
+        public string BaseTypeName => "CalibrationHistoriesDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public CalibrationHistoriesDTOSubBinder()
         {
-            _assemblyName = typeof(CalibrationHistoriesDTO).Assembly.FullName;
+            _assemblyName = typeof(ICalibrationHistoriesDTO).Assembly.FullName;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(CalibrationHistoryDTO);
+        public string BaseTypeName => "CalibrationHistoryDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public CalibrationHistoryDTOSubBinder()
         {
-            _assemblyName = typeof(CalibrationHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(ICalibrationHistoryDTO).Assembly.FullName;
         }
     }
 }

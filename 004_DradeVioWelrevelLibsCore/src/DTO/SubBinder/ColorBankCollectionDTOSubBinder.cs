@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorBankCollectionDTO);
+        public string BaseTypeName => "ColorBankCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorBankCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(ColorBankCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorBankCollectionDTO).Assembly.FullName;
         }
     }
 }

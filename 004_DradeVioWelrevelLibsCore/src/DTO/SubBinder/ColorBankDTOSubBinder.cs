@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorBankDTO);
+        public string BaseTypeName => "ColorBankDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorBankDTOSubBinder()
         {
-            _assemblyName = typeof(ColorBankDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorBankDTO).Assembly.FullName;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorGlossDTO);
+        public string BaseTypeName => "ColorGlossDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorGlossDTOSubBinder()
         {
-            _assemblyName = typeof(ColorGlossDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorGlossDTO).Assembly.FullName;
         }
     }
 }

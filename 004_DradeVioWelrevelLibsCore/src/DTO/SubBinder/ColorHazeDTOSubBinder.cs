@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorHazeDTO);
+        public string BaseTypeName => "ColorHazeDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorHazeDTOSubBinder()
         {
-            _assemblyName = typeof(ColorHazeDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorHazeDTO).Assembly.FullName;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorOpacityDTO);
+        public string BaseTypeName => "ColorOpacityDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorOpacityDTOSubBinder()
         {
-            _assemblyName = typeof(ColorOpacityDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorOpacityDTO).Assembly.FullName;
         }
     }
 }

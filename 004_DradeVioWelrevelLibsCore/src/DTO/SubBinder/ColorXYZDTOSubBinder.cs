@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorXYZDTO);
+        public string BaseTypeName => "ColorXYZDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorXYZDTOSubBinder()
         {
-            _assemblyName = typeof(ColorXYZDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorXYZDTO).Assembly.FullName;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorimetricCollectionDTO);
+        public string BaseTypeName => "ColorimetricCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorimetricCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(ColorimetricCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorimetricCollectionDTO).Assembly.FullName;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ColorimetricDTO);
+        public string BaseTypeName => "ColorimetricDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorimetricDTOSubBinder()
         {
-            _assemblyName = typeof(ColorimetricDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorimetricDTO).Assembly.FullName;
         }
     }
 }

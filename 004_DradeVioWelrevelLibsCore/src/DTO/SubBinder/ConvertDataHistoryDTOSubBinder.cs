@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(ConvertDataHistoryDTO);
+        public string BaseTypeName => "ConvertDataHistoryDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ConvertDataHistoryDTOSubBinder()
         {
             // Read once at construction; only records from this assembly bind.
-            _assemblyName = typeof(ConvertDataHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(IConvertDataHistoryDTO).Assembly.FullName;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DataAveragedHistoryDTO);
+        public string BaseTypeName => "DataAveragedHistoryDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataAveragedHistoryDTOSubBinder()
         {
-            _assemblyName = typeof(DataAveragedHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataAveragedHistoryDTO).Assembly.FullName;
         }
     }
 }

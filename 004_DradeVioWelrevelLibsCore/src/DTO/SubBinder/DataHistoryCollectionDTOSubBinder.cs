@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DataHistoryCollectionDTO);
+        public string BaseTypeName => "DataHistoryCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -55,7 +55,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// </summary>
         public DataHistoryCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(DataHistoryCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataHistoryCollectionDTO).Assembly.FullName;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DataTagDTO);
+        public string BaseTypeName => "DataTagDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataTagDTOSubBinder()
         {
-            _assemblyName = typeof(DataTagDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataTagDTO).Assembly.FullName;
         }
     }
 }

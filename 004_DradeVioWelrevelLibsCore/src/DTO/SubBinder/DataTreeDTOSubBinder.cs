@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DataTreeDTO);
+        public string BaseTypeName => "DataTreeDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataTreeDTOSubBinder()
         {
-            _assemblyName = typeof(DataTreeDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataTreeDTO).Assembly.FullName;
         }
     }
 }

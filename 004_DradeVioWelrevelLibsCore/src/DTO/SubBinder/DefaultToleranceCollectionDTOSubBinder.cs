@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DefaultToleranceCollectionDTO);
+        public string BaseTypeName => "DefaultToleranceCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DefaultToleranceCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(DefaultToleranceCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IDefaultToleranceCollectionDTO).Assembly.FullName;
         }
     }
 }

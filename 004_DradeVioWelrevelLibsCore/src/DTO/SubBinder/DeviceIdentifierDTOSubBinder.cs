@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(DeviceIdentifierDTO);
+        public string BaseTypeName => "DeviceIdentifierDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DeviceIdentifierDTOSubBinder()
         {
-            _assemblyName = typeof(DeviceIdentifierDTO).Assembly.FullName;
+            _assemblyName = typeof(IDeviceIdentifierDTO).Assembly.FullName;
         }
     }
 }

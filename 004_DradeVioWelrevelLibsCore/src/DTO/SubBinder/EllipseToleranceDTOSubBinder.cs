@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(EllipseToleranceDTO);
+        public string BaseTypeName => "EllipseToleranceDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public EllipseToleranceDTOSubBinder()
         {
-            _assemblyName = typeof(EllipseToleranceDTO).Assembly.FullName;
+            _assemblyName = typeof(IEllipseToleranceDTO).Assembly.FullName;
         }
     }
 }

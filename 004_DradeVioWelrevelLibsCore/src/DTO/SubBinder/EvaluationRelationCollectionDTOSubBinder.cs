@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(EvaluationRelationCollectionDTO);
+        public string BaseTypeName => "EvaluationRelationCollectionDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// </summary>
         public EvaluationRelationCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(EvaluationRelationCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IEvaluationRelationCollectionDTO).Assembly.FullName;
         }
     }
 }

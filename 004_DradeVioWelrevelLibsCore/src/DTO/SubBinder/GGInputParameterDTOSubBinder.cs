@@ -13,7 +13,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(GGInputParameterDTO);
+        public string BaseTypeName => "GGInputParameterDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public GGInputParameterDTOSubBinder()
         {
-            _assemblyName = typeof(GGInputParameterDTO).Assembly.FullName;
+            _assemblyName = typeof(IGGInputParameterDTO).Assembly.FullName;
         }
     }
 }

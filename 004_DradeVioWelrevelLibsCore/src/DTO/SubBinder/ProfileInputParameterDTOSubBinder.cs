@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(ProfileInputParameterDTO);
+        public string BaseTypeName => "ProfileInputParameterDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名からプロファイル検索条件情報のオブジェクトバインド対象の型を解決する

@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(RevisionHistoryDTO);
+        public string BaseTypeName => "RevisionHistoryDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名からリビジョン情報のオブジェクトバインド対象の型を解決する
@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
                 targetName = typeFullName.Split('.').Last();
             }
 
-            // This is a case-sensitive prefix check against nameof(RevisionHistoryDTO).
+            // This is a case-sensitive prefix check against "RevisionHistoryDTO".
             if (!targetName.StartsWith(BaseTypeName))
             {
                 return false;

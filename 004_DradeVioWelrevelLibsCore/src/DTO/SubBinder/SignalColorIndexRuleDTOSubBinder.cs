@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(SignalColorIndexRuleDTO);
+        public string BaseTypeName => "SignalColorIndexRuleDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名からシグナルカラー号機別設定のオブジェクトバインド対象の型を解決する

@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(SignalColorParameterCollectionDTO);
+        public string BaseTypeName => "SignalColorParameterCollectionDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名からシグナルカラーパラメータCollection親情報のオブジェクトバインド対象の型を解決する
@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
                 targetName = typeFullName.Split('.').Last();
             }
 
-            // This is an ordinal prefix test against nameof(SignalColorParameterCollectionDTO).
+            // This is an ordinal prefix test against "SignalColorParameterCollectionDTO".
             if (!targetName.StartsWith(BaseTypeName))
             {
                 return false;

@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(SpectrumDTO);
+        public string BaseTypeName => "SpectrumDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名から分光分布情報のオブジェクトバインド対象の型を解決する

@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(ToleranceEllipseItemDTO);
+        public string BaseTypeName => "ToleranceEllipseItemDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名から楕円の橋情報DTOのオブジェクトバインド対象の型を解決する
@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
                 targetName = typeFullName.Split('.').Last();
             }
 
-            // This is an ordinal prefix check against nameof(ToleranceEllipseItemDTO).
+            // This is an ordinal prefix check against "ToleranceEllipseItemDTO".
             if (!targetName.StartsWith(BaseTypeName))
             {
                 return false;

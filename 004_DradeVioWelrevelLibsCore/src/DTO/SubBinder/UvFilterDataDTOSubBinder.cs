@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// <summary>
         /// 簡易シリアライズ対象クラス名
         /// </summary>
-        public string BaseTypeName => nameof(UvFilterDataDTO);
+        public string BaseTypeName => "UvFilterDataDTO";
 
         /// <summary>
         /// [簡易シリアライズ用]型名からUVフィルタ情報のオブジェクトバインド対象の型を解決する
@@ -48,7 +48,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
                 targetName = typeFullName.Split('.').Last();
             }
 
-            // This is an ordinal prefix test against nameof(UvFilterDataDTO).
+            // This is an ordinal prefix test against "UvFilterDataDTO".
             if (!targetName.StartsWith(BaseTypeName))
             {
                 return false;

@@ -8,7 +8,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(WIInputParameterDTO);
+        public string BaseTypeName => "WIInputParameterDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
 
         public WIInputParameterDTOSubBinder()
         {
-            _assemblyName = VersionManager.Adapters.AssemblyName;
+            _assemblyName = typeof(WIInputParameterDTOSubBinder).Assembly.GetName().Name;
         }
     }
 }

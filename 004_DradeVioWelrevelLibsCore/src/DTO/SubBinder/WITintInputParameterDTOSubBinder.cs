@@ -8,7 +8,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
     {
         private string _assemblyName;
 
-        public string BaseTypeName => nameof(WITintInputParameterDTO);
+        public string BaseTypeName => "WITintInputParameterDTO";
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
 
         public WITintInputParameterDTOSubBinder()
         {
-            _assemblyName = VersionManager.Adapters.AssemblyName;
+            _assemblyName = typeof(WITintInputParameterDTOSubBinder).Assembly.GetName().Name;
         }
     }
 }

@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
 using DradeVio.Welrevel.Libs.Core.Inspection;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Newtonsoft.Json;

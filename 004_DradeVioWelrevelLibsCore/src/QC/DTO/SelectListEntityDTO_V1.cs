@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.QC.BusinessLogic;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Newtonsoft.Json;
 

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.QC.BusinessLogic;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using DradeVio.Welrevel.Libs.Core.QC.DataTransferObject;
 using System;
 using System.Linq;
 using System.Reflection;

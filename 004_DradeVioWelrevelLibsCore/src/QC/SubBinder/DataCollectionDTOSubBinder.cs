@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(DataCollectionDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(DataCollectionDTO);
+		public string BaseTypeName => "DataCollectionDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

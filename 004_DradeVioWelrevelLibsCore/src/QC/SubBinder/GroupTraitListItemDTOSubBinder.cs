@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(GroupTraitListItemDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(GroupTraitListItemDTO);
+		public string BaseTypeName => "GroupTraitListItemDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

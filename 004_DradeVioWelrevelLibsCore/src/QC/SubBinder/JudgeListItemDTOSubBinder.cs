@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(JudgeListItemDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(JudgeListItemDTO);
+		public string BaseTypeName => "JudgeListItemDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(JudgementSettingsDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(JudgementSettingsDTO);
+		public string BaseTypeName => "JudgementSettingsDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

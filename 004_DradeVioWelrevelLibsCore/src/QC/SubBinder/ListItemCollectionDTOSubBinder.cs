@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(ListItemCollectionDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(ListItemCollectionDTO);
+		public string BaseTypeName => "ListItemCollectionDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(MeasurementOptionConditionDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(MeasurementOptionConditionDTO);
+		public string BaseTypeName => "MeasurementOptionConditionDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(MultiConditionColorListItemDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(MultiConditionColorListItemDTO);
+		public string BaseTypeName => "MultiConditionColorListItemDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

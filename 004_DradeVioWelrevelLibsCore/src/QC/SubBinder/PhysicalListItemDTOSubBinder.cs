@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(PhysicalListItemDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(PhysicalListItemDTO);
+		public string BaseTypeName => "PhysicalListItemDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 			_assemblyName = typeof(PropertyListItemDTOSubBinder).Assembly.GetName().Name;
 		}
 
-		public string BaseTypeName => nameof(PropertyListItemDTO);
+		public string BaseTypeName => "PropertyListItemDTO";
 
 		public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
 		{

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(AnnualCalibrationInfoDTO);
+        public string BaseTypeName => "AnnualCalibrationInfoDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Filters out other records before the version checks.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(AnnualCalibrationInfoDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(AnnualCalibrationInfoDTO_V1);
                 return true;

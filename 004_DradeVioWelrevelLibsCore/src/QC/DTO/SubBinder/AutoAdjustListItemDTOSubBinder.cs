@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(AutoAdjustListItemDTO);
+        public string BaseTypeName => "AutoAdjustListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,13 +42,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // A shared prefix passes here, so the exact comparisons below decide.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(AutoAdjustListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(AutoAdjustListItemDTO_V1);
                 return true;
             }
             // Branch order does not matter since each test is an exact match.
-            if (fullTypeName == $"{nameof(AutoAdjustListItemDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(AutoAdjustListItemDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(ColorObservationConditionListItemDTO);
+        public string BaseTypeName => "ColorObservationConditionListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
 
             // Exact match only, so ColorObservationConditionListItemDTO_V2 would fall through to
             // false.
-            if (fullTypeName == $"{nameof(ColorObservationConditionListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(ColorObservationConditionListItemDTO_V1);
                 return true;

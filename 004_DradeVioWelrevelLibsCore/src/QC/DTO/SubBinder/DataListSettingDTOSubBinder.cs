@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(DataListSettingDTO);
+        public string BaseTypeName => "DataListSettingDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,12 +42,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // matches no branch.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(DataListSettingDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(DataListSettingDTO_V1);
                 return true;
             }
-            if (fullTypeName == $"{nameof(DataListSettingDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(DataListSettingDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(DataTagListItemDTO);
+        public string BaseTypeName => "DataTagListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Stops names of other records before the exact version test.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(DataTagListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(DataTagListItemDTO_V1);
                 return true;

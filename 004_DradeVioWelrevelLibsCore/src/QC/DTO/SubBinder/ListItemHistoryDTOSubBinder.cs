@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(ListItemHistoryDTO);
+        public string BaseTypeName => "ListItemHistoryDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // A prefix match alone is not enough; the exact test follows.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(ListItemHistoryDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(ListItemHistoryDTO_V1);
                 return true;

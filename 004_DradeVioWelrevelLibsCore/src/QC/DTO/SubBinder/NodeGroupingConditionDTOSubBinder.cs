@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(NodeGroupingConditionDTO);
+        public string BaseTypeName => "NodeGroupingConditionDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,13 +41,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Narrows to this record family before the version tests.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(NodeGroupingConditionDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(NodeGroupingConditionDTO_V1);
                 return true;
             }
             // Exact match, so a _V3 needs its own branch and class.
-            if (fullTypeName == $"{nameof(NodeGroupingConditionDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(NodeGroupingConditionDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(NodeSelectionInfoDTO);
+        public string BaseTypeName => "NodeSelectionInfoDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
             // Exact match, so NodeSelectionInfoDTO_V2 would reach the final false.
-            if (fullTypeName == $"{nameof(NodeSelectionInfoDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(NodeSelectionInfoDTO_V1);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(SampleMeasurementConditionDTO);
+        public string BaseTypeName => "SampleMeasurementConditionDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
             // Only the exact short name SampleMeasurementConditionDTO_V1 binds.
-            if (fullTypeName == $"{nameof(SampleMeasurementConditionDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(SampleMeasurementConditionDTO_V1);
                 return true;

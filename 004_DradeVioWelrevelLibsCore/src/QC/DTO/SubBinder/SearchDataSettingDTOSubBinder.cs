@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(SearchDataSettingDTO);
+        public string BaseTypeName => "SearchDataSettingDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,18 +42,18 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // below.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(SearchDataSettingDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(SearchDataSettingDTO_V1);
                 return true;
             }
-            if (fullTypeName == $"{nameof(SearchDataSettingDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(SearchDataSettingDTO_V2);
                 return true;
             }
             // Each version maps to its own class, and the order of the tests does not matter.
-            if (fullTypeName == $"{nameof(SearchDataSettingDTO)}_V3")
+            if (fullTypeName == $"{BaseTypeName}_V3")
             {
                 t = typeof(SearchDataSettingDTO_V3);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(SearchRangeItemDTO);
+        public string BaseTypeName => "SearchRangeItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,13 +42,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // decide.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(SearchRangeItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(SearchRangeItemDTO_V1);
                 return true;
             }
             // Exact match, so the branches can be checked in any order.
-            if (fullTypeName == $"{nameof(SearchRangeItemDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(SearchRangeItemDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(SignalColorListItemDTO);
+        public string BaseTypeName => "SignalColorListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,13 +42,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Stops other records before the version tests.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(SignalColorListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(SignalColorListItemDTO_V1);
                 return true;
             }
             // There is a separate branch per version, so a new version needs one more.
-            if (fullTypeName == $"{nameof(SignalColorListItemDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(SignalColorListItemDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserDefInfoListItemDTO);
+        public string BaseTypeName => "UserDefInfoListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,13 +41,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Stops other records before the version tests; a prefix alone does not bind.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(UserDefInfoListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserDefInfoListItemDTO_V1);
                 return true;
             }
             // There is one exact branch per version, so a new version needs its own.
-            if (fullTypeName == $"{nameof(UserDefInfoListItemDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(UserDefInfoListItemDTO_V2);
                 return true;

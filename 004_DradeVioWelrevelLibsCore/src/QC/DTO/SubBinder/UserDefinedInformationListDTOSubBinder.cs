@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserDefinedInformationListDTO);
+        public string BaseTypeName => "UserDefinedInformationListDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Cheap filter for other records before the exact test.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(UserDefinedInformationListDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserDefinedInformationListDTO_V1);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserDefinedInformationRecordDTO);
+        public string BaseTypeName => "UserDefinedInformationRecordDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,13 +42,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // This is a prefix screen only; the exact comparisons below choose the class.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(UserDefinedInformationRecordDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserDefinedInformationRecordDTO_V1);
                 return true;
             }
             // Exact match, so the test order does not matter.
-            if (fullTypeName == $"{nameof(UserDefinedInformationRecordDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(UserDefinedInformationRecordDTO_V2);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserEquationCollectionDTO);
+        public string BaseTypeName => "UserEquationCollectionDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
 
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(UserEquationCollectionDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserEquationCollectionDTO_V1);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserEquationListItemDTO);
+        public string BaseTypeName => "UserEquationListItemDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -43,7 +43,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
             // Only the exact name UserEquationListItemDTO_V1 binds.
-            if (fullTypeName == $"{nameof(UserEquationListItemDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserEquationListItemDTO_V1);
                 return true;

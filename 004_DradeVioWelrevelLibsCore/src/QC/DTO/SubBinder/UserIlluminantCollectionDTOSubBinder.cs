@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserIlluminantCollectionDTO);
+        public string BaseTypeName => "UserIlluminantCollectionDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
             // Exact match only, so UserIlluminantCollectionDTO_V2 would fall through.
-            if (fullTypeName == $"{nameof(UserIlluminantCollectionDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserIlluminantCollectionDTO_V1);
                 return true;

@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(UserIlluminantDocumentDataDTO);
+        public string BaseTypeName => "UserIlluminantDocumentDataDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -43,13 +43,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Screens out other records; the exact tests below pick the class.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(UserIlluminantDocumentDataDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(UserIlluminantDocumentDataDTO_V1);
                 return true;
             }
             // Exact match, so branch order is free, and a new version needs its own branch.
-            if (fullTypeName == $"{nameof(UserIlluminantDocumentDataDTO)}_V2")
+            if (fullTypeName == $"{BaseTypeName}_V2")
             {
                 t = typeof(UserIlluminantDocumentDataDTO_V2);
                 return true;

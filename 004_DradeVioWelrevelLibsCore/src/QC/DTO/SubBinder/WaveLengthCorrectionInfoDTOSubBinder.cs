@@ -16,7 +16,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
         /// <value>
         /// The base name of the type.
         /// </value>
-        public string BaseTypeName => nameof(WaveLengthCorrectionInfoDTO);
+        public string BaseTypeName => "WaveLengthCorrectionInfoDTO";
 
         /// <summary>
         /// Tries the type of to.
@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO.SubBinder
             // Stops other records before the exact test.
             if (!fullTypeName.StartsWith(BaseTypeName)) return false;
 
-            if (fullTypeName == $"{nameof(WaveLengthCorrectionInfoDTO)}_V1")
+            if (fullTypeName == $"{BaseTypeName}_V1")
             {
                 t = typeof(WaveLengthCorrectionInfoDTO_V1);
                 return true;

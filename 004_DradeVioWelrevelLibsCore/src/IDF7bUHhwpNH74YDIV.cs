@@ -1,0 +1,17 @@
+// Stands in for the obfuscator's hidden-string class (nested class form); returns a placeholder naming the id, never the text.
+namespace DradeVio.Welrevel.Libs.Core
+{
+    internal static class IDF7bUHhwpNH74YDIV
+    {
+        internal static class svIUPp2oSmEbJoULQV
+        {
+            /// <summary>
+            /// Returns a placeholder that names the string id, such as "#14304".
+            /// </summary>
+            internal static string C0g6cNfKm(int id)
+            {
+                return "#" + id;
+            }
+        }
+    }
+}
