@@ -447,7 +447,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 return false;
             }
-            if ((int)groupTrait.Property.ID == (int)PropertyIDEnum.HazeBacking)
+            if ((int)groupTrait.Property.ID == (int)PropertyCode.HazeBacking)
             {
                 return true;
             }

@@ -624,7 +624,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             if (dto == null)
             {
                 // A null DTO is reported as a read-data error.
-                throw new InvalidReadDataApplicationException((IDString)"dto is null.", string.Empty);
+                throw new InvalidReadDataApplicationException("dto is null.", string.Empty);
             }
             // The Version property alone selects the reader, and each reader then requires the
             // matching DTO class.
@@ -658,7 +658,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // is null." message.
             if (dtoTmp == null)
             {
-                throw new InvalidReadDataApplicationException((IDString)"dto is null.", string.Empty);
+                throw new InvalidReadDataApplicationException("dto is null.", string.Empty);
             }
 
             CanvasModel model = new CanvasModel(dtoTmp.Name);
@@ -727,7 +727,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             CanvasModelDTO_V2 dtoTmp = dto as CanvasModelDTO_V2;
             if (dtoTmp == null)
             {
-                throw new InvalidReadDataApplicationException((IDString)"dto is null.", string.Empty);
+                throw new InvalidReadDataApplicationException("dto is null.", string.Empty);
             }
 
             CanvasModel model = new CanvasModel(dtoTmp.Name);
@@ -787,7 +787,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             CanvasModelDTO_V3 dtoTmp = dto as CanvasModelDTO_V3;
             if (dtoTmp == null)
             {
-                throw new InvalidReadDataApplicationException((IDString)"dto is null.", string.Empty);
+                throw new InvalidReadDataApplicationException("dto is null.", string.Empty);
             }
 
             // From V3 on, the stored name is passed through the translation lookup, whereas V1 and
@@ -854,7 +854,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             CanvasModelDTO_V4 dtoTmp = dto as CanvasModelDTO_V4;
             if (dtoTmp == null)
             {
-                throw new InvalidReadDataApplicationException((IDString)"dto is null.", string.Empty);
+                throw new InvalidReadDataApplicationException("dto is null.", string.Empty);
             }
 
             CanvasModel model = new CanvasModel(TheGlobalization.Default.T((IDString)dtoTmp.Name));
@@ -1418,7 +1418,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     else
                     {
                         // 何かの不具合
-                        WelrevelAssert.Assert(false, (IDString) "*** CANVASITEM OBJECT TYPE IS INVALID ***", "");
+                        WelrevelAssert.Assert(false, "*** CANVASITEM OBJECT TYPE IS INVALID ***", "");
                     }
                 }
             }

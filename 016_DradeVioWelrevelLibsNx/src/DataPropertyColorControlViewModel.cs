@@ -317,7 +317,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     // TryGetIndexFromTraits writes the spectrum or colour index for this group
                     // into index, and the same index is used below for either Spectrums or Colors,
                     // depending on which data the sample holds.
-                    WelrevelAssert.Assert(sample.Data.TryGetIndexFromTraits(groupTrait, ref index), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8418), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8494), 381);
+                    WelrevelAssert.Assert(sample.Data.TryGetIndexFromTraits(groupTrait, out index), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8418), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8494), 381);
 
                     if (sample.Data.HasSpectrumData())
                     {
@@ -375,7 +375,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 foreach (GroupTrait groupTrait in sample.Data.Traits.GroupTraits)
                 {
                     timestampWithOffset = string.Empty;
-                    WelrevelAssert.Assert(sample.Data.TryGetIndexFromTraits(groupTrait, ref index), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8626), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8494), 427);
+                    WelrevelAssert.Assert(sample.Data.TryGetIndexFromTraits(groupTrait, out index), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8626), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8494), 427);
 
                     if (sample.Data.HasSpectrumData())
                     {

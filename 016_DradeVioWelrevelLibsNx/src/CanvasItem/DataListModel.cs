@@ -328,7 +328,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             AllDataVisible = true;           
             DataListFont.SizeInPoints = 15;
-            DataListFont.Style = HtFontStyle.REGULAR;
+            DataListFont.Style = HtFontStyle.Normal;
             DataListFont.Font = Libs.Infrastructure.WelrevelFont.GetDefaultFont().Name;
         }
 

@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
 			public string PointLabel => pointLabel;
 
-			public PointData(GroupTrait groupTrait, HtPoint point, string dataName, bool isSelected = false, string pointLabel = "")
+			public PointData(GroupTrait groupTrait, HtPoint point, string dataName = "", bool isSelected = false, string pointLabel = "")
 			{
 				this.groupTrait = groupTrait;
 				this.point = point;

@@ -80,10 +80,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(
                 this.ForeGroundColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(label.CaptionLabel.Label.Color, true, true), c => label.CaptionLabel.Label.Color = (Color) c));
             this.AddProperty(
-                this.TextFont = new ApplicableProperty<WelrevelFont>(new WelrevelFont(new FontFamily(label.CaptionLabel.Label.Font.Font), label.CaptionLabel.Label.Font.Style, (float) label.CaptionLabel.Label.Font.SizeInPoints), f =>
+                this.TextFont = new ApplicableProperty<WelrevelFont>(new WelrevelFont(new FontFamily(label.CaptionLabel.Label.Font.Font), HtFont.ConvertHtFontStyleToFontStyle(label.CaptionLabel.Label.Font.Style, label.CaptionLabel.Label.Font.Weight), (float) label.CaptionLabel.Label.Font.SizeInPoints), f =>
                 {
                     label.CaptionLabel.Label.Font.Font = f.FontFamily.Name;
-                    label.CaptionLabel.Label.Font.Style = f.FontStyle;
+                    HtFont.ConvertFontStyleToHtFontStyle(f.FontStyle, out HtFontStyle hs, out HtFontweight hw);
+                    label.CaptionLabel.Label.Font.Style = hs;
+                    label.CaptionLabel.Label.Font.Weight = hw;
                     label.CaptionLabel.Label.Font.SizeInPoints = f.FontSize;
                 }));
             this.AddProperty(

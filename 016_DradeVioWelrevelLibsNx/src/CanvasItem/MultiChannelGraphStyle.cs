@@ -6,6 +6,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     public partial class MultiChannelGraphStyle : ICanvasItemStyle
     {
         private readonly CanvasItemCode _itemCode;
+        private const string IconStyleId = "IconStyle_MultiChannelGraph";
         private readonly string _itemIconStyleId;
         private readonly string _itemCustomStyleId;
         private readonly string _displayString;

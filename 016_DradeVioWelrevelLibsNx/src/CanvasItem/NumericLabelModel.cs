@@ -856,7 +856,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             CaptionLabel.Label.Color = Color.Black;
             CaptionLabel.TextHorizontalAlignment = HtHorizontalAlignment.Right;
             CaptionLabel.Label.Font.SizeInPoints = 15.0;
-            CaptionLabel.Label.Font.Style = HtFontStyle.Regular;
+            CaptionLabel.Label.Font.Style = HtFontStyle.Normal;
             CaptionLabel.Label.Font.Font = WelrevelFont.GetDefaultFont().Name;
             BackGround.BackColor = Color.Transparent;
             Border.BorderColor = Color.Transparent;

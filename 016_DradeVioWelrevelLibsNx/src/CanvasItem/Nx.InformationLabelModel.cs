@@ -174,7 +174,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.CaptionLabel.Label.Visible = true;
             this.CaptionLabel.TextHorizontalAlignment = HtHorizontalAlignment.Center;
             this.CaptionLabel.Label.Font.SizeInPoints = 15;
-            this.CaptionLabel.Label.Font.Style = HtFontStyle.Regular;
+            this.CaptionLabel.Label.Font.Style = HtFontStyle.Normal;
             this.CaptionLabel.Label.Font.Font = WelrevelFont.GetDefaultFont().Name;
             this.BackGround.BackColor = Color.Transparent;
             this.Border.BorderColor = Color.Transparent;

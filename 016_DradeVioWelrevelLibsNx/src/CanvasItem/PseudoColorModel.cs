@@ -495,7 +495,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Defaults: a black, regular, 15-point caption with a 10-pixel margin on every side
             // and transparent backgrounds.
             CaptionLabel.Font.SizeInPoints = 15;
-            CaptionLabel.Font.Style = HtFontStyle.FontStyleRegular;
+            CaptionLabel.Font.Style = HtFontStyle.Normal;
             CaptionLabel.Font.Font = WelrevelFont.GetDefaultFont().Name;
 
             BackGroundColor1.BackColor = Color.Transparent;

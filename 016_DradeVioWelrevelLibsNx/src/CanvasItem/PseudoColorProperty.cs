@@ -119,7 +119,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         FontStyle ConvertFontStyle(HtFontStyle style, HtFontweight weight)
         {
-            if ((style == HtFontStyle.Regular) && (weight == HtFontweight.Normal))
+            if ((style == HtFontStyle.Normal) && (weight == HtFontweight.Normal))
             {
                 return FontStyle.Regular;
             }
@@ -127,7 +127,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 return FontStyle.Italic;
             }
-            if ((style == HtFontStyle.Regular) && (weight == HtFontweight.Bold))
+            if ((style == HtFontStyle.Normal) && (weight == HtFontweight.Bold))
             {
                 return FontStyle.Bold;
             }

@@ -427,7 +427,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             StatisticLabelCaption.Color = System.Drawing.Color.Black;
             StatisticLabelCaption.Font.SizeInPoints = 15;
-            StatisticLabelCaption.Font.Style = HtFontStyle.Regular;
+            StatisticLabelCaption.Font.Style = HtFontStyle.Normal;
             StatisticLabelCaption.Font.Font = WelrevelFont.GetDefaultFont().Name;
             StatisticLabelCaption.Visible = true;
 

@@ -161,7 +161,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             CaptionLabel.TextHorizontalAlignment = HtAlignment.Center;
 
             CaptionLabel.Label.Font.SizeInPoints = 15;
-            CaptionLabel.Label.Font.Style = HtFontStyle.Regular;
+            CaptionLabel.Label.Font.Style = HtFontStyle.Normal;
             var defaultFonmt = WelrevelFont.GetDefaultFont();
             CaptionLabel.Label.Font.Font = defaultFonmt.Name;
 

@@ -48,7 +48,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The icon id is taken from the string resource set, while the custom style id below
             // comes from the image set; keep each source as it stands.
             IconStyleId = Properties.Resources.TrendGraphItemImageId;
-            CustomStyleId = IdrImage.TrendGraphItemSmall;
+            CustomStyleId = Properties.Resources.TrendGraphItemSmall;
             // Translated once when the style is built, so DisplayString keeps the language active
             // at construction and does not follow a later culture switch.
             DisplayStringId = TheGlobalization.Default.T(Properties.Resources.FigureItemTrendGraph);

@@ -244,7 +244,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException();
+                throw new InvalidReadDataApplicationException(string.Empty, string.Empty);
             }
             // Version 1 files have no SampleDataNoVisible, so it keeps the constructor default of
             // false. Saving always writes version 2.
@@ -267,7 +267,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var dto2 = dto as TwoAxisGraphModelDTO_V1;
             if (dto2 == null)
             {
-                throw new InvalidReadDataApplicationException();
+                throw new InvalidReadDataApplicationException(string.Empty, string.Empty);
             }
 
             var result = new TwoAxisGraphModel();
@@ -360,7 +360,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             var dto2 = dto as TwoAxisGraphModelDTO_V2;
             if (dto2 == null)
             {
-                throw new InvalidReadDataApplicationException();
+                throw new InvalidReadDataApplicationException(string.Empty, string.Empty);
             }
 
             var result = new TwoAxisGraphModel();

@@ -68,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 if (!string.IsNullOrEmpty(archiveImageFilePath))
                 {
                     // アーカイブ画像ファイル名リスト取得
-                    archiveImageFileNameList.AddRange(archiveImageFilePath.Split(new string[] { ConstVars.ArchiveImageFilePathSeparator }, StringSplitOptions.RemoveEmptyEntries));
+                    archiveImageFileNameList.AddRange(archiveImageFilePath.Split(new string[] { Properties.Resources.ArchiveImageFilePathSeparator }, StringSplitOptions.RemoveEmptyEntries));
                 }
                 // A mismatch between names and the adjusted count rejects the whole block rather
                 // than pairing names with the wrong images.

@@ -873,7 +873,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             catch (Exception ex)
             {
                 //!--- 稜,댄轎劤藤땍
-                strLogMessage = CpUtility.Resources_i18n.Get("0009");
+                strLogMessage = Properties.Resources.Resources_i18n_0009;
                 // The bracketed markers separate the localised message, the exception text and the
                 // stack trace within one log line.
                 strLogMessage += "[Rrrpr]";
@@ -884,7 +884,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // Any failure is caught here, including a stream that ends early
                 // (EndOfStreamException), and is only logged. The stream position is left wherever
                 // the failing read stopped and is not rewound.
-                TheLogger.Error("ERR_EXCEPT" + methodPath + strLogMessage, TheSysDataPath.getErrorLogPath(), WithMacPath.get(), 986);
+                TheLogger.Error("ERR_EXCEPT" + methodPath + strLogMessage, Properties.Resources.ErrorLogPath, Properties.Resources.WithMacPath, 986);
                 // Discards the partly filled object so that failure always shows as null to the
                 // caller.
                 ret = null;

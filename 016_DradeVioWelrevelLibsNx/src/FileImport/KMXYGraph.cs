@@ -1188,7 +1188,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 + Properties.Resources.MethodLeave;
                 // The error is logged under the file-size error category together with the project
                 // identifier and a fixed numeric code.
-                DradeVio.Welrevel.Libs.Infrastructure.TheLogger.Error(Properties.Resources.errorJoin + sCurrentMethod + sParms, MAIN_PROJ_GUID,
+                DradeVio.Welrevel.Libs.Infrastructure.TheLogger.Error(Properties.Resources.errorJoin + sCurrentMethod + sParms, Properties.Resources.MAIN_PROJ_GUID,
                     DradeVio.Welrevel.Libs.Infrastructure.TheLogger.CATEGORY_NX_FILESIZE_ERROR,
                     1216);
                 // The partly filled object is dropped, so callers only ever get either a fully

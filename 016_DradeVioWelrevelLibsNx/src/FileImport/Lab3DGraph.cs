@@ -804,7 +804,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // instead of being passed on.
                 text = Properties.Resources.MSG_FILE_OPERATE_EXP1;
                 text = text + ex.Message + Properties.Resources.MSG_FORMAT_TABS_EXP2 + ex.StackTrace + Properties.Resources.CSTR_BREAK_KAIGYO;
-                TheLogger.Error(strFuncName + text, Properties.Resources.PJ_NAMELIB, StaticLogManager.LIB_LOG_ID, 842);
+                TheLogger.Error(strFuncName + text, Properties.Resources.PJ_NAMELIB, Properties.Resources.LIB_LOG_ID, 842);
                 // Any object filled in part before the failure is thrown away; callers must check
                 // for null instead of catching an exception.
                 temp = null;

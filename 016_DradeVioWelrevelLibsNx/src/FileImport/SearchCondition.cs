@@ -107,7 +107,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 strError = Properties.Resources.MSG_004406;
                 strError = strError + Properties.Resources.MSG_004407 + e.Message + Properties.Resources.MSG_004408 + e.StackTrace + Properties.Resources.MSG_004021;
-                Infrastructure.TheLogger.Error(Properties.Resources.MSG_004403 + strSender + strError, Category.Exception.ToString(), Priority.High.ToString(), 159);
+                Infrastructure.TheLogger.Error(Properties.Resources.MSG_004403 + strSender + strError, Infrastructure.Category.Exception.ToString(), Infrastructure.Priority.High.ToString(), 159);
                 searchCondition = null;
             }
             

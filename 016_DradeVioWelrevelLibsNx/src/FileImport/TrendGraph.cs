@@ -892,7 +892,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             catch (Exception ex)
             {
                 // FILE_NAME comes from the class hierarchy and only tags the log text.
-                errorMsg = "getMesFileData取得失敗/#CLS = " + FILE_NAME + ".cs/#MET = ";
+                errorMsg = "getMesFileData取得失敗/#CLS = " + Properties.Resources.FILE_NAME + ".cs/#MET = ";
 
                 // The message and stack trace are appended so the log shows which read failed.
                 errorMsg = errorMsg + "/#MSG = " + ex.Message + "/#DBG = " + ex.StackTrace + "/#END";

@@ -605,6 +605,22 @@ namespace DradeVio.Welrevel.Libs.Nx.Properties
 
         internal const string StringNoUV = "StringNoUV";
 
+        internal const string TrendGraphItemSmall = "TrendGraphItemSmall";
+
+        internal const string Resources_i18n_0009 = "Resources_i18n_0009";
+
+        internal const string ErrorLogPath = "ErrorLogPath";
+
+        internal const string WithMacPath = "WithMacPath";
+
+        internal const string MAIN_PROJ_GUID = "MAIN_PROJ_GUID";
+
+        internal const string FILE_NAME = "TrendGraph";
+
+        internal const string LIB_LOG_ID = "LIB_LOG_ID";
+
+        internal const string ArchiveImageFilePathSeparator = "|";
+
         /// <summary>
         /// Extension of the old signal colour result file.
         /// </summary>

@@ -59,7 +59,7 @@ namespace DradeVio.Welrevel.Libs.Nx.Tolerance
         {
             // Only changes to the applied value are forwarded as a change of IsChecked; other
             // property changes on the wrapper are ignored.
-            if (e.PropertyName == IsAppliedName)
+            if (e.PropertyName == nameof(ApplicableProperty<bool>.Value))
             {
                 RaisePropertyChanged("IsChecked");
             }

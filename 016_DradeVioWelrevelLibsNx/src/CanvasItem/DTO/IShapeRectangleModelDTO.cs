@@ -1,15 +1,9 @@
-using DradeVio.Welrevel.Libs.Infrastructure;
-
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 {
     /// <summary>
     /// Stored form of a shape rectangle model.
     /// </summary>
-    public interface IShapeRectangleModelDTO : IWelrevelSerializable
+    public interface IShapeRectangleModelDTO : ICanvasItemModelDTO
     {
-        /// <summary>
-        /// Version of the stored format.
-        /// </summary>
-        int Version { get; }
     }
 }

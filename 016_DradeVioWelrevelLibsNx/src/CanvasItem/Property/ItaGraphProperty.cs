@@ -191,7 +191,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.Property
                     HtFontStyle htFontStyle = default;
                     HtFontweight htFontWeight = default;
                     HtFont.ConvertFontStyleToHtFontStyle(
-                        f.FontStyle, ref htFontStyle, ref htFontWeight);
+                        f.FontStyle, out htFontStyle, out htFontWeight);
                     graph.AxisTitleX.Label.Font.Style = htFontStyle;
                     graph.AxisTitleX.Label.Font.Weight = htFontWeight;
                     // The size is written back in points, matching the SizeInPoints it was read
@@ -280,7 +280,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.Property
                     HtFontStyle htFontStyle = default;
                     HtFontweight htFontWeight = default;
                     HtFont.ConvertFontStyleToHtFontStyle(
-                        f.FontStyle, ref htFontStyle, ref htFontWeight);
+                        f.FontStyle, out htFontStyle, out htFontWeight);
                     graph.AxisTitleY.Label.Font.Style = htFontStyle;
                     graph.AxisTitleY.Label.Font.Weight = htFontWeight;
                     graph.AxisTitleY.Label.Font.SizeInPoints = f.FontSize;
@@ -355,7 +355,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.Property
                     HtFontStyle htFontStyle = default;
                     HtFontweight htFontWeight = default;
                     HtFont.ConvertFontStyleToHtFontStyle(
-                        f.FontStyle, ref htFontStyle, ref htFontWeight);
+                        f.FontStyle, out htFontStyle, out htFontWeight);
                     graph.Title.Label.Font.Style = htFontStyle;
                     graph.Title.Label.Font.Weight = htFontWeight;
                     graph.Title.Label.Font.SizeInPoints = f.FontSize;
