@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Prism.Regions;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Runtime;
