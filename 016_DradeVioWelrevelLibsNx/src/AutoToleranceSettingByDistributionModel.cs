@@ -397,13 +397,13 @@ namespace DradeVio.Welrevel.Libs.Nx
                 if (IsHaze(groupTrait))
                 {
                     var haze = groupTrait.Property as HazeBacking;
-                    if (haze.Value == HazeBackingEnum.Black)
+                    if (haze.Value == HazeBackingEnum.BlackBack)
                     {
                         deltaLabGraphModel.ObservationConditionStyleInfoList[observationIndex].UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityBlackBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[observationIndex].SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityBlackBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[observationIndex].TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfoForTarget(GroupTrait.OpacityBlackBack);
                     }
-                    else if (haze.Value == HazeBackingEnum.White)
+                    else if (haze.Value == HazeBackingEnum.WhiteBack)
                     {
                         deltaLabGraphModel.ObservationConditionStyleInfoList[observationIndex].UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityWhiteBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[observationIndex].SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityWhiteBack);

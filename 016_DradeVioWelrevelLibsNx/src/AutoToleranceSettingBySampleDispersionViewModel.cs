@@ -1386,14 +1386,14 @@ namespace DradeVio.Welrevel.Libs.Nx
                         List<CalcColorParameter> paramValues = new List<CalcColorParameter>();
                         if (!IsCMCItem(itemInColor.Id))
                         {
-                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.l, SelectedEquationSet.EquationParametricL));
-                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.c, SelectedEquationSet.EquationParametricC));
-                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.h, SelectedEquationSet.EquationParametricH));
+                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.L, SelectedEquationSet.EquationParametricL));
+                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.C, SelectedEquationSet.EquationParametricC));
+                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.H, SelectedEquationSet.EquationParametricH));
                         }
                         else
                         {
-                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.l, SelectedEquationSet.EquationParametricL));
-                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.c, SelectedEquationSet.EquationParametricC));
+                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.L, SelectedEquationSet.EquationParametricL));
+                            paramValues.Add(new CalcColorParameter(CalcColorParameterEnum.C, SelectedEquationSet.EquationParametricC));
                         }
                         colorListItem.CalcColorParameters.SetCalcColorParameters(paramValues);
                     }

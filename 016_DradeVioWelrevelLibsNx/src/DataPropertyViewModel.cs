@@ -242,13 +242,13 @@ namespace DradeVio.Welrevel.Libs.Nx
             // content stays 0 when nothing changed, and then no revision entry is appended below.
             if (DataPropertyViews.OfType<DataPropertyAddtionalControlViewModel>().FirstOrDefault().ApplyEdit())
             {
-                content |= RevisionContents.Comment;
+                content |= RevisionContents.AdditionalInfo;
             }
             // DataTreeのデフォルトの選択が2週目カウントするためタグモディファイ前に解除
             DataTree.ChangeSelectedNodesWithoutNotification(new List<IDataTreeNode>() { nowSelectNode });
             if (DataPropertyViews.OfType<DataPropertyEvaluationControlViewModel>().FirstOrDefault().ApplyEdit())
             {
-                content |= RevisionContents.SettingsForEvaluation;
+                content |= RevisionContents.Tolerance;
             }
             // Tags still being typed in the tag control are fixed into _dataTags first, so the
             // Modified check below sees them.
@@ -259,14 +259,14 @@ namespace DradeVio.Welrevel.Libs.Nx
             if (_dataTags.Modified)
             {
                 _dataTags.Apply();
-                content |= RevisionContents.Tags;
+                content |= RevisionContents.DataTag;
                 // DataTreeの選択解除したので再選択
                 DataTree.ChangeSelectedNodesWithoutNotification(new List<IDataTreeNode>() { nowSelectNode });
             }
             if (_dataName.Modified)
             {
                 _dataName.Apply();
-                content |= RevisionContents.Settings;
+                content |= RevisionContents.SampleMeasurementCondition;
             }
             // One revision entry covers all the kinds changed in this apply, combined as flags.
             // For example, a name change and a tag change give a single entry with Settings |

@@ -338,13 +338,13 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 switch (_equation)
                 {
-                    case SensorColorDifferenceEnum.DeltaECMC:
+                    case SensorColorDifferenceEnum.CMC:
                         IsEnabledL = true;
                         IsEnabledC = true;
                         IsEnabledH = false;
                         break;
-                    case SensorColorDifferenceEnum.DeltaE94:
-                    case SensorColorDifferenceEnum.DeltaE2000:
+                    case SensorColorDifferenceEnum.DE1994:
+                    case SensorColorDifferenceEnum.DE2000:
                         IsEnabledL = true;
                         IsEnabledC = true;
                         IsEnabledH = true;

@@ -940,7 +940,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
 
             // Judgement is not offered when searching by target classification.
-            if (this.SelectedMode.Value.ItemValue == SearchRangeAreaEnum.TargetClassification)
+            if (this.SelectedMode.Value.ItemValue == SearchRangeAreaEnum.Target)
             {
                 IsEnableJudgement = false;
             }
@@ -957,9 +957,9 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             StringSearchConditionList = new ObservableCollection<WelrevelComboBoxItem<StringSearchCondition>>();
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.None, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSerchCondNone)));
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.ExactMatch, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondMatch)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Match, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondMatch)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.ForwardMatch, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondForward)));
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.PartialMatch, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondInclude)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Contain, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondInclude)));
         }
 
         /// <summary>
@@ -1822,11 +1822,11 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             if (this.IsSCIEnable)
             {
-                retValue.SpecularComponents.Add(SpecularComponentEnum.SpecularComponentIncluded);
+                retValue.SpecularComponents.Add(SpecularComponentEnum.SCI);
             }
             if (this.IsSCEEnable)
             {
-                retValue.SpecularComponents.Add(SpecularComponentEnum.SpecularComponentExcluded);
+                retValue.SpecularComponents.Add(SpecularComponentEnum.SCE);
             }
         }
 
@@ -2118,7 +2118,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
                 // This dereferences Value, so assigning null from a FirstOrDefault that found no
                 // match would throw here.
-                if (this.SelectedMode.Value.ItemValue == SearchRangeAreaEnum.TargetClassification)
+                if (this.SelectedMode.Value.ItemValue == SearchRangeAreaEnum.Target)
                 {
                     IsEnableJudgement = false;
                 }
@@ -2683,7 +2683,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Restore mode.
             if (DataTreeDisplayMode.Any(i => (i.Value.ItemValue == setting.SearchRange.ItemValue)))
             {
-                if(setting.SearchRange.ItemValue != SearchRangeAreaEnum.SpecifiedTarget)
+                if(setting.SearchRange.ItemValue != SearchRangeAreaEnum.Target)
                 {
                     // Every range except SpecifiedTarget is matched by kind alone; SpecifiedTarget
                     // must also match the target's Guid, because there can be several of them.
@@ -2698,7 +2698,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 // A stored range that is not offered in the current display mode falls back to
                 // All.
-                this.SelectedMode = DataTreeDisplayMode.FirstOrDefault(i => i.Value.ItemValue == SearchRangeAreaEnum.All);
+                this.SelectedMode = DataTreeDisplayMode.FirstOrDefault(i => i.Value.ItemValue == SearchRangeAreaEnum.AllData);
             }
 
             // Restore start/end date.
@@ -2732,15 +2732,15 @@ namespace DradeVio.Welrevel.Libs.Nx
             this.IsNGEnable = setting.Judgement.Any(i => i == Judgement.NG);
 
             // Restore specular component.
-            this.IsSCIEnable =  setting.SpecularComponents.Any(i => i == SpecularComponentEnum.SpecularComponentIncluded);
-            this.IsSCEEnable = setting.SpecularComponents.Any(i => i == SpecularComponentEnum.SpecularComponentExcluded);
+            this.IsSCIEnable =  setting.SpecularComponents.Any(i => i == SpecularComponentEnum.SCI);
+            this.IsSCEEnable = setting.SpecularComponents.Any(i => i == SpecularComponentEnum.SCE);
 
             // Restore measurement mode
             this.IsReflectionEnable = setting.MeasurementModes.Any(i => i is MeasuredType && ((MeasuredType)i).Value == MeasuredTypeEnum.Reflectance);
             this.IsTrasparentEnable = setting.MeasurementModes.Any(i => i is MeasuredType && ((MeasuredType)i).Value == MeasuredTypeEnum.Transmittance);
-            this.IsGlossEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && (((MeasurementMode)i).Value == MeasurementModeEnum.ColorGloss || ((MeasurementMode)i).Value == MeasurementModeEnum.GlossOnly));
-            this.IsOpacityEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.WhiteAndBlackBackingOpacity);
-            this.IsHazeEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.Haze);
+            this.IsGlossEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && (((MeasurementMode)i).Value == MeasurementModeEnum.COLOR_AND_GLOSS || ((MeasurementMode)i).Value == MeasurementModeEnum.GLOSS_ONLY));
+            this.IsOpacityEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.OPACITY);
+            this.IsHazeEnable = setting.MeasurementModes.Any(i => i is MeasurementMode && ((MeasurementMode)i).Value == MeasurementModeEnum.HAZE);
             // Restore measurement area flags are: SAV (small), USAV (ultra small), MAV (medium), LMAV (large medium), LAV (large), XUSAV (extra ultra small)
             IsSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.SAV_4mm);
             IsUSAVEnable = setting.MeasurementAreas.Contains(MeasurementAreaEnum.USAV);
@@ -3006,9 +3006,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                 case "IsNGEnable":
                     return this.IsNGEnable != this._previousData.Judgement.Contains(Judgement.NG);
                 case "IsSCIEnable":
-                    return this.IsSCIEnable != this._previousData.SpecularComponents.Contains(SpecularComponentEnum.SpecularComponentIncluded);
+                    return this.IsSCIEnable != this._previousData.SpecularComponents.Contains(SpecularComponentEnum.SCI);
                 case "IsSCEEnable":
-                    return this.IsSCEEnable != this._previousData.SpecularComponents.Contains(SpecularComponentEnum.SpecularComponentExcluded);
+                    return this.IsSCEEnable != this._previousData.SpecularComponents.Contains(SpecularComponentEnum.SCE);
                 case "IsReflectionEnable":
                     return this.IsReflectionEnable != this._previousData.MeasurementModes.Contains(MeasuredType.Reflectance);
                 case "IsTrasparentEnable":
@@ -3132,7 +3132,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             switch (this._tree.CurrentDisplayMode)
             {
                 case DradeVio.Welrevel.Libs.Core.QC.DataTreeDisplayMode.EvaluationItem:
-                    SearchRangeItem evaluationItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.All);
+                    SearchRangeItem evaluationItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.AllData);
                     SearchRangeItem folderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.FolderDirect);
                     SearchRangeItem specifiedFolderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.Specified);
                     this.DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(evaluationItemDataRange, evaluationItemDataRange.DispString));
@@ -3155,14 +3155,14 @@ namespace DradeVio.Welrevel.Libs.Nx
                         }
                     }
 
-                    this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.All);
+                    this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.AllData);
                     break;
                 case DradeVio.Welrevel.Libs.Core.QC.DataTreeDisplayMode.TargetClassification:
                     {
-                        SearchRangeItem targetClassificationModeAll = new SearchRangeItem(SearchRangeAreaEnum.All);
+                        SearchRangeItem targetClassificationModeAll = new SearchRangeItem(SearchRangeAreaEnum.AllData);
                         DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(targetClassificationModeAll, targetClassificationModeAll.DispString));
 
-                        SearchRangeItem soecifiedItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.TargetClassification);
+                        SearchRangeItem soecifiedItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.Target);
                         DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(soecifiedItemDataRange, soecifiedItemDataRange.DispString));
 
                         // First throws if the root has no classification folder, so the target
@@ -3196,7 +3196,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                                 }
                             default:
                                 {
-                                    this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.All);
+                                    this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.AllData);
                                     break;
                                 }
                         }

@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         void LoadComboBoxItem()
         {
             StringSearchConditionList = new ObservableCollection<WelrevelComboBoxItem<StringSearchCondition>>();
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Equal, TheGlobalization.Default.T("IDS_EQUAL")));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Match, TheGlobalization.Default.T("IDS_EQUAL")));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.StartWith, TheGlobalization.Default.T("IDS_STARTWITH")));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.EndWith, TheGlobalization.Default.T("IDS_ENDWITH")));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Contain, TheGlobalization.Default.T("IDS_CONTAIN")));

@@ -221,8 +221,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Entry order matters: the constructor for a new filter takes the first entry as the
             // default.
             this.StringSearchConditionList = new ObservableCollection<WelrevelComboBoxItem<Core.QC.StringSearchCondition>>();
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Includes, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition1)));
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.IncludeOr, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition2)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Contain, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition1)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Contain, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition2)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.BeginWith, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition3)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Match, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition4)));
         }

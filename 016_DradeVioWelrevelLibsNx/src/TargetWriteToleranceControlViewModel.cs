@@ -637,7 +637,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             ObserverSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Observer2.DispString();
             IlluminantSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Illuminant2.DispString();
             ColorSpace = (info.ColorSpace == ColorSpaceEnum.Unknown) ? dispUnkown : info.ColorSpace.ConvertToColorSpace().DispString;
-            ColorDifference = (info.Equation == SensorColorDifferenceEnum.Unknown) ? dispUnkown : info.Equation.DispString();
+            ColorDifference = (info.Equation == SensorColorDifferenceEnum.NONE) ? dispUnkown : info.Equation.DispString();
             
             string buff = string.Empty;
             foreach (SensorCustomIndexEnum customIndex in info.CustomIndex)
@@ -645,7 +645,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // Names are joined with ", " and nothing is placed before the first one. An empty
                 // CustomIndex gives an empty string.
                 if (string.IsNullOrEmpty(buff) == false) buff += ", ";
-                buff += customIndex == SensorCustomIndexEnum.Unknown ? dispUnkown : GetSensorCustomIndexDispString(customIndex, info.Illuminant1);
+                buff += customIndex == SensorCustomIndexEnum.NONE ? dispUnkown : GetSensorCustomIndexDispString(customIndex, info.Illuminant1);
             }
             ColorIndex = buff;
             // 計算結果表示の ΔE 式

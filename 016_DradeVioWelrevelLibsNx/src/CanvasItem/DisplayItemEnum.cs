@@ -29,5 +29,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// LowerToleranceDataの略号 ( Lower Tolerance Data)
         /// </summary>
         LowerToleranceData,
+
+        /// <summary>
+        /// 表示項目なし
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// ターゲットの値
+        /// </summary>
+        TargetChart,
     }
 }

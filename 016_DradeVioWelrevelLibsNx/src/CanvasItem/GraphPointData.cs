@@ -323,11 +323,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				// Only the first property of the trait is read. If it marks the specular component
 				// as Included, the row is rejected, and if Excluded, it is accepted, whatever the
 				// banks say.
-				if (groupTrait.Properties != null && groupTrait.Properties.FirstOrDefault().ID == SpecularComponentCode && (groupTrait.Properties.FirstOrDefault() as SpecularComponent).Value == SpecularComponentEnum.Included)
+				if (groupTrait.Properties != null && groupTrait.Properties.FirstOrDefault().ID == SpecularComponentCode && (groupTrait.Properties.FirstOrDefault() as SpecularComponent).Value == SpecularComponentEnum.SCI)
 				{
 					return false;
 				}
-				if (groupTrait.Properties != null && groupTrait.Properties.FirstOrDefault().ID == SpecularComponentCode && (groupTrait.Properties.FirstOrDefault() as SpecularComponent).Value == SpecularComponentEnum.Excluded)
+				if (groupTrait.Properties != null && groupTrait.Properties.FirstOrDefault().ID == SpecularComponentCode && (groupTrait.Properties.FirstOrDefault() as SpecularComponent).Value == SpecularComponentEnum.SCE)
 				{
 					return true;
 				}
@@ -335,7 +335,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				// rejects the row.
 				foreach (SpecularComponent item in enumerable)
 				{
-					if (((PropertyBase<SpecularComponentEnum>)item).Value == SpecularComponentEnum.Included)
+					if (((PropertyBase<SpecularComponentEnum>)item).Value == SpecularComponentEnum.SCI)
 					{
 						return false;
 					}

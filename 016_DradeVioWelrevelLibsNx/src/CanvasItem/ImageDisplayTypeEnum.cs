@@ -28,6 +28,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <summary>
         /// Sample image for sample viewer.
         /// </summary>
-        SampleViewerSample
+        SampleViewerSample,
+
+        /// <summary>
+        /// No image.
+        /// </summary>
+        None
     }
 }

@@ -324,7 +324,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 string message = TheGlobalization.Default.T("1130");
                 string noteMessage = TheGlobalization.Default.T("25885");
 
-                this.MyMessageWindowRequest.Raise(Error(noteMessage, message, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageLevel.Alarm));
+                this.MyMessageWindowRequest.Raise(Error(noteMessage, message, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageLevel.High));
             }
             else
             {

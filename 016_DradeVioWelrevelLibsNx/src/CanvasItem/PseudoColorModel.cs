@@ -500,7 +500,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             BackGroundColor1.BackColor = Color.Transparent;
             BackGroundColor2.BackColor = Color.Transparent;
-            BackGroundAlignment = HtBackGroundAlignment.Simple;
+            BackGroundAlignment = HtBackGroundAlignment.Horizontal;
 
             Margin.MarginLeft.EditValue = 10;
             Margin.MarginRight.EditValue = 10;

@@ -16,8 +16,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
     public class PseudoColorProperty : ApplicableBase
     {
         readonly ObservableCollection<WelrevelComboBoxItem<HtBackGroundAlignment>> bacgroundAlignmentList = new ObservableCollection<WelrevelComboBoxItem<HtBackGroundAlignment>> {
-		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalLeftToRight, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox228)),
-		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.VerticalRightToLeft, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox230))
+		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.Horizontal, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox228)),
+		    new WelrevelComboBoxItem<HtBackGroundAlignment>(HtBackGroundAlignment.Vertical, TheGlobalization.Default.T(Nx.Properties.Resources.DialogMessageBox230))
 	    };
         PseudoColorModel _pseudoColorModel;
         DataTree _dataTree;

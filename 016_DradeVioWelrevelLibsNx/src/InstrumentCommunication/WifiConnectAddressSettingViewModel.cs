@@ -243,11 +243,11 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             // Values of WifiAddressSetting other than these two make OK do nothing.
             switch (WifiAddressSetting)
             {
-                case WifiAddressSettingEnum.IPAddress:
+                case WifiAddressSettingEnum.WifiConnect:
                     //実行メソッド
                     WifiConnect();
                     break;
-                case WifiAddressSettingEnum.BroadcastAddress:
+                case WifiAddressSettingEnum.WifiInstrumentSearch:
                     //機器のポート番号にIPアドレスを代入してBroadcastCommand実行。
                     _setting.IPAddress = BroadcastAddress;
                     var request = new InstrumentSelectDialogForWifiRequest(_model, _setting, _wifisetting);
@@ -341,7 +341,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
 
             // && binds tighter than ||: OK needs CanConnect in IP mode or CanSearch in broadcast
             // mode.
-            if(WifiAddressSetting == WifiAddressSettingEnum.IPAddress && CanConnect || WifiAddressSetting == WifiAddressSettingEnum.BroadcastAddress && CanSearch)
+            if(WifiAddressSetting == WifiAddressSettingEnum.WifiConnect && CanConnect || WifiAddressSetting == WifiAddressSettingEnum.WifiInstrumentSearch && CanSearch)
             {
                 CanOK = true;
             }

@@ -950,25 +950,25 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             int value_temp;
             switch (BaudRate)
             {
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._1200:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud1200:
                     value_temp = 1200;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._2400:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud2400:
                     value_temp = 2400;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._4800:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud4800:
                     value_temp = 4800;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._9600:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud9600:
                     value_temp = 9600;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._19200:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud19200:
                     value_temp = 19200;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._38400:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud38400:
                     value_temp = 38400;
                     break;
-                case InstrumentCommunicationSettingsOptionViewModel.Baudrate._115200:
+                case InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud115200:
                     value_temp = 115200;
                     break;
                 default:
