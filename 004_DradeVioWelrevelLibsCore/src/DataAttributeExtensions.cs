@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Core
 
             // Every listed case passes through this single translation call, so a new case only
             // needs its identifier.
-            return ((IDString)dispString).T();
+            return dispString.T();
         }
     }
 }

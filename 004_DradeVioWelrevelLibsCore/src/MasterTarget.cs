@@ -34,11 +34,10 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			// The data ID is checked after the base constructor has already run, so it guards the
 			// final object and does not stop base work on a null ID.
-			WelrevelAssert.AssertNotNull(
-				dataId,
+			WelrevelAssert.Assert(
+				dataId != null,
 				Resources.INVALID_PROPERTY,
-				Resources.DataID,
-				GetType().Name);
+				Resources.DataID);
 		}
 
 		#region

@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // Unknown observer together with Unknown illuminant means no condition was set, so the
             // shared no-condition item is returned instead.
             if ((dtoV1.Observer == ObserverEnum.Unknown) &&
-                (dtoV1.Illuminant == IlluminantEnum.Unknown))
+                (dtoV1.Illuminant == IlluminantEnum.NONE))
             {
                 return NoObservationConditionItem.DefaultNoObservationConditionItem;
             }

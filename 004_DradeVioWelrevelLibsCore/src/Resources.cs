@@ -575,5 +575,47 @@ namespace DradeVio.Welrevel.Libs.Core
         internal static string 複製品つくるのサディ54 => "複製品つくるのサディ54";
 
         internal static string 髑髏を生む悪魔ルシフェル => "髑髏を生む悪魔ルシフェル";
+
+        internal static string Category => "Category";
+
+        internal static string ColorOpacityType_18_Item0 => "ColorOpacityType_18_Item0";
+
+        internal static string ColorOpacityType_18_Item1 => "ColorOpacityType_18_Item1";
+
+        internal static string ColorOpacityType_18_Item2 => "ColorOpacityType_18_Item2";
+
+        internal static string ID_01544 => "ID_01544";
+
+        internal static string ID_01552 => "ID_01552";
+
+        internal static string ID_01604 => "ID_01604";
+
+        internal static string ID_01605 => "ID_01605";
+
+        internal static string NoElement => "NoElement";
+
+        internal static string SID_INVALID_MACHINE_SETTING => "SID_INVALID_MACHINE_SETTING";
+
+        internal static string Strings_DTOIsNull => "Strings_DTOIsNull";
+
+        internal static string Strings_QC_DataNameTitle => "Strings_QC_DataNameTitle";
+
+        internal static string Strings_SearchDataSetting_DTOTypeIsNotSameVersion => "Strings_SearchDataSetting_DTOTypeIsNotSameVersion";
+
+        internal static string Unexpectedly => "Unexpectedly";
+
+        internal static string ArgumentIsInvalidNull_1 => "ArgumentIsInvalidNull_1";
+
+        internal static string Expect => "Expect";
+
+        internal static string ID_Analyze_092 => "ID_Analyze_092";
+
+        internal static string InvalidCast => "InvalidCast";
+
+        internal static string UserDefinedFieldTypeEnum_NumbericList => "UserDefinedFieldTypeEnum_NumbericList";
+
+        internal static string UserDefinedFieldTypeEnum_TextInputList => "UserDefinedFieldTypeEnum_TextInputList";
+
+        internal static string UserDefinedFieldTypeEnum_TextSelectList => "UserDefinedFieldTypeEnum_TextSelectList";
     }
 }

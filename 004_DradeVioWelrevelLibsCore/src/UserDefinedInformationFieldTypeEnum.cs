@@ -8,6 +8,11 @@ namespace DradeVio.Welrevel.Libs.Core
     public enum UserDefinedInformationFieldTypeEnum
     {
         /// <summary>
+        /// 未設定 (no field type chosen; callers name it, it has no native counterpart)
+        /// </summary>
+        None = -1,
+
+        /// <summary>
         /// 数値入力方式
         /// </summary>
         Numeric = 0,

@@ -23,17 +23,17 @@ namespace DradeVio.Welrevel.Libs.Core
                     }
                 case UserDefinedFieldTypeEnum.Number:
                     {
-                        dispString = TheGlobalization.Default.T(DradeVio.Welrevel.Libs.Core.Strings.UserDefinedFieldTypeEnum_NumbericList);
+                        dispString = TheGlobalization.Default.T(Resources.UserDefinedFieldTypeEnum_NumbericList);
                         break;
                     }
                 case UserDefinedFieldTypeEnum.Select:
                     {
-                        dispString = TheGlobalization.Default.T(DradeVio.Welrevel.Libs.Core.Strings.UserDefinedFieldTypeEnum_TextSelectList);
+                        dispString = TheGlobalization.Default.T(Resources.UserDefinedFieldTypeEnum_TextSelectList);
                         break;
                     }
                 case UserDefinedFieldTypeEnum.String:
                     {
-                        dispString = TheGlobalization.Default.T(DradeVio.Welrevel.Libs.Core.Strings.UserDefinedFieldTypeEnum_TextInputList);
+                        dispString = TheGlobalization.Default.T(Resources.UserDefinedFieldTypeEnum_TextInputList);
                         break;
                     }
                 // An unhandled enum value trips the assertion and falls back to an empty string.

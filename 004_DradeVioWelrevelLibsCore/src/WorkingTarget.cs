@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Core
 		{
 			// A working target is only meaningful with a link to its master, so a null master ID
 			// is rejected here rather than surfacing later on save.
-			WelrevelAssert.AssertNotNull(masterTargetID, Resources.INVALID_PROPERTY, Resources.MasterTargetID, "WorkingTarget");
+			WelrevelAssert.Assert(masterTargetID != null, Resources.INVALID_PROPERTY, Resources.MasterTargetID);
 			MasterTargetID = masterTargetID;
 		}
 

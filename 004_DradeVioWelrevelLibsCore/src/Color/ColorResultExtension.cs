@@ -55,7 +55,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
 
         }
 
-        public static NumericalEvaluationResult ToNumericalEvaluationResult(double resultValue)
+        public static NumericalEvaluationResult ToNumericalEvaluationResult(this double resultValue)
         {
             // A value equal to float.MaxValue marks a calculation that did not run. float.Epsilon
             // is so small that this is in effect an exact match.

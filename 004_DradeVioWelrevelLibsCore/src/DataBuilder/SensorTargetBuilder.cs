@@ -84,7 +84,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             // The id is always newly generated, so DataId is ignored by this builder. Tolerances
             // and the measurement condition stay null unless set. The option condition is a fixed
             // default.
-            var target = new Target(DataGUID.Generate(), new CreatedDate(DateTime.Now), GetHistory(), _measuredData, CreateDataTagCollection(), _additionalInfomation, _tolerances, new SampleMeasurementCondition(_sampleMeasurementCondition, new MeasurementOptionCondition(1, 2, ManualAverageMethod.None, 0.1, 3, false, false, false, false, false)));
+            var target = new Target(DataGUID.Generate(), new CreatedDate(DateTime.Now), GetHistory(), _measuredData, CreateDataTagCollection(), _additionalInfomation, _tolerances, new SampleMeasurementCondition(_sampleMeasurementCondition, new MeasurementOptionCondition(1, 2, QC.ManualAverageMethod.None, 0.1, 3, false, false, false, false, false)));
 
             // This differs from SensorSampleBuilder: an empty name still replaces the default
             // name, so the target gets an empty DataName.

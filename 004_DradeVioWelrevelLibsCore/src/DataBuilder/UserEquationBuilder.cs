@@ -96,15 +96,15 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 
             _userEquationLEDIlluminantList = new ReadOnlyCollection<string>(new List<string>()
             {
-                nameof(IlluminantEnum.USER_LED_B4),
-                nameof(IlluminantEnum.USER_LED_B5),
-                nameof(IlluminantEnum.USER_LED_BH),
-                nameof(IlluminantEnum.USER_LED_R),
-                nameof(IlluminantEnum.USER_LED_G),
-                nameof(IlluminantEnum.USER_LED_B),
-                nameof(IlluminantEnum.USER_LED_V),
-                nameof(IlluminantEnum.USER_LED_VHG),
-                nameof(IlluminantEnum.UV)
+                "USER_LED_B4",
+                "USER_LED_B5",
+                "USER_LED_BH",
+                "USER_LED_R",
+                "USER_LED_G",
+                "USER_LED_B",
+                "USER_LED_V",
+                "USER_LED_VHG",
+                "UV"
 
             })
             ;
@@ -485,7 +485,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 
             // The first observer seen fixes the observer for the whole formula; relies on
             // _currentObserver starting at NONE, so a builder is meant to check one formula.
-            if (_currentObserver == ObserverEnum.NONE)
+            if (_currentObserver == ObserverEnum.Unknown)
             {
                 _currentObserver = item.Observer;
             }

@@ -300,7 +300,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
 						// First picks in a correction.
 						foreach (var o in (ObserverEnum[])Enum.GetValues(typeof(ObserverEnum)))
 						{
-							if (o != ObserverEnum.NotApplicable)
+							if (o != ObserverEnum.Unknown)
 							{
 								yield return o;
 							}
@@ -456,7 +456,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
 					default:
 						// The fallback lists every defined illuminant except NotApplicable, in
 						// enum declaration order. The first one becomes the correction default.
-						foreach (var i in ((IlluminantEnum[])Enum.GetValues(typeof(IlluminantEnum))).Where(x => x != IlluminantEnum.NotApplicable))
+						foreach (var i in ((IlluminantEnum[])Enum.GetValues(typeof(IlluminantEnum))).Where(x => x != IlluminantEnum.NONE))
 						{
 							yield return i;
 						}

@@ -698,7 +698,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
             {
                 illuminantString = item.UserIlluminant.Name;
             }
-            else if (item.Illuminant == IlluminantEnum.NOSPEC)
+            else if (item.Illuminant == IlluminantEnum.NONE)
             {
                 // NOSPEC means no illuminant was chosen and has no text form, so an observation
                 // condition must never reach this point with it. NoObservationConditionItem is the

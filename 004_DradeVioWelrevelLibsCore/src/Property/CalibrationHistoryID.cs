@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public static CalibrationHistoryID FromDTO(ICalibrationHistoryIDDTO dto) {
             // A null DTO is reported as invalid read data rather than as a null argument, so
             // callers reading stored data catch one exception type.
-            if(dto == null) { throw new InvalidReadDataApplicationException(SR.ArgumentIsInvalidNull_1, ""); }
+            if(dto == null) { throw new InvalidReadDataApplicationException(Resources.ArgumentIsInvalidNull_1, ""); }
             // Only version 1 is understood; any other version throws NotImplementedException, so a
             // new DTO version needs its own branch here.
             if(dto.Version == 1) { return FromDTO_V1(dto); }
@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             var temp = dto as CalibrationHistoryIDDTO_V1;
             // The version number alone does not prove the concrete type, so a version-1 DTO of
             // another class is rejected here before temp is used.
-            if(!(dto is CalibrationHistoryIDDTO_V1)) { throw new InvalidReadDataApplicationException(SR.Expect, ""); }
+            if(!(dto is CalibrationHistoryIDDTO_V1)) { throw new InvalidReadDataApplicationException(Resources.Expect, ""); }
             // The Guid is stored as text in the DTO, so a malformed string throws from the Guid
             // constructor.
             return new CalibrationHistoryID(new Guid(temp.Value));

@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         //----------------------------------------------------------------------
         // conversion -> static functions
         public static ColorSpace FromDTO(IColorSpaceDTO dto) {
-            if(dto == null) { throw new InvalidReadDataApplicationException(SR.ArgumentIsInvalidNull_1, ""); }
+            if(dto == null) { throw new InvalidReadDataApplicationException(Resources.ArgumentIsInvalidNull_1, ""); }
             // Only version 1 is understood; other versions throw NotImplementedException.
             if(dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             var temp = dto as ColorSpaceDTO_V1;
             // Rejects a version-1 DTO whose concrete class is not ColorSpaceDTO_V1 before temp is
             // dereferenced.
-            if(!(dto is ColorSpaceDTO_V1)) { throw new InvalidReadDataApplicationException(SR.Expect, ""); }
+            if(!(dto is ColorSpaceDTO_V1)) { throw new InvalidReadDataApplicationException(Resources.Expect, ""); }
             return CreateMeasuredType(temp.Value);
         }
 
@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 case ColorSpaceEnum.Luv: return Luv;
                 case ColorSpaceEnum.Lab99: return Lab99;
                 case ColorSpaceEnum.LCh99: return LCh99;
-                default: throw new ArgumentException(String.Format(SR.InvalidCast, colorSpace));
+                default: throw new ArgumentException(String.Format(Resources.InvalidCast, colorSpace));
             }
         }
 

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
 
         // conversion -> static functions
         public static CreatedDate FromDTO(ICreatedDateDTO dto) {
-            if(dto == null) { throw new InvalidReadDataApplicationException(SR.ArgumentIsInvalidNull_1, ""); }
+            if(dto == null) { throw new InvalidReadDataApplicationException(Resources.ArgumentIsInvalidNull_1, ""); }
             // Only version 1 is understood; other versions throw NotImplementedException.
             if(dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static CreatedDate FromDTO_V1(ICreatedDateDTO dto) {
             var temp = dto as CreatedDateDTO_V1;
             // Rejects a version-1 DTO of the wrong concrete class before temp is used.
-            if(!(dto is CreatedDateDTO_V1)) { throw new InvalidReadDataApplicationException(SR.Expect, ""); }
+            if(!(dto is CreatedDateDTO_V1)) { throw new InvalidReadDataApplicationException(Resources.Expect, ""); }
             // A null date in the DTO is kept as null, giving a not-available date.
             return new CreatedDate(temp.Value);
         }

@@ -23,7 +23,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
 
         // conversion -> static functions
         public static DataNumber FromDTO(IDataNumberDTO dto) {
-            if(dto == null) { throw new InvalidReadDataApplicationException(SR.ArgumentIsInvalidNull_1, ""); }
+            if(dto == null) { throw new InvalidReadDataApplicationException(Resources.ArgumentIsInvalidNull_1, ""); }
             // Only version 1 is understood; other versions throw NotImplementedException.
             if(dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
@@ -33,7 +33,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static DataNumber FromDTO_V1(IDataNumberDTO dto) {
             var temp = dto as DataNumberDTO_V1;
             // Rejects a version-1 DTO of the wrong concrete class before temp is used.
-            if(!(dto is DataNumberDTO_V1)) { throw new InvalidReadDataApplicationException(SR.Expect, ""); }
+            if(!(dto is DataNumberDTO_V1)) { throw new InvalidReadDataApplicationException(Resources.Expect, ""); }
             return new DataNumber(temp.Value);
         }
 

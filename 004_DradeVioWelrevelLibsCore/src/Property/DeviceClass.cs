@@ -43,7 +43,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
 
         // conversion -> static functions
         public static DeviceClass FromDTO(IDeviceClassDTO dto) {
-            if(dto == null) { throw new InvalidReadDataApplicationException(SR.ArgumentIsInvalidNull_1, ""); }
+            if(dto == null) { throw new InvalidReadDataApplicationException(Resources.ArgumentIsInvalidNull_1, ""); }
             // Only version 1 is understood; other versions throw NotImplementedException.
             if(dto.Version == 1) { return FromDTO_V1(dto); }
             throw new NotImplementedException();
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static DeviceClass FromDTO_V1(IDeviceClassDTO dto) {
             var temp = dto as DeviceClassDTO_V1;
             // Rejects a version-1 DTO of the wrong concrete class before temp is used.
-            if(!(dto is DeviceClassDTO_V1)) { throw new InvalidReadDataApplicationException(SR.Expect, ""); }
+            if(!(dto is DeviceClassDTO_V1)) { throw new InvalidReadDataApplicationException(Resources.Expect, ""); }
             return CreateDeviceClass(temp.Value);
         }
 
@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             switch(deviceClass) {
                 case DeviceClassEnum.Spot: return Spot;
                 case DeviceClassEnum.Scanning: return Scanning;
-                default: throw new ArgumentException(String.Format(SR.InvalidCast, deviceClass));
+                default: throw new ArgumentException(String.Format(Resources.InvalidCast, deviceClass));
             }
         }
 

@@ -127,7 +127,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public static MeasurementArea FromDTO(IMeasurementAreaDTO dto)
         {
             if (dto == null)
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "Deserializing PropertyDTO received is null.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementArea).Name, "Deserializing PropertyDTO received is null.");
             else if (dto.Version == 1)
                 return FromDTO_V1(dto);
             else
@@ -141,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static MeasurementArea FromDTO_V1(IMeasurementAreaDTO dto)
         {
             if (!(dto is MeasurementAreaDTO_V1 dtoV1))
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "PropertyDTO version error.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementArea).Name, "PropertyDTO version error.");
 
             return CreateMeasurementArea(dtoV1.Value);
         }

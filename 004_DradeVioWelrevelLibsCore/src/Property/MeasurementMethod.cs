@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public static MeasurementMethod FromDTO(IMeasurementMethodDTO dto)
         {
             if (dto == null)
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "Deserializing PropertyDTO received is null.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementMethod).Name, "Deserializing PropertyDTO received is null.");
             else if (dto.Version == 1)
                 return FromDTO_V1(dto);
             else
@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static MeasurementMethod FromDTO_V1(IMeasurementMethodDTO dto)
         {
             if (!(dto is MeasurementMethodDTO_V1 dtoV1))
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "PropertyDTO version error.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementMethod).Name, "PropertyDTO version error.");
 
             return CreateMeasurementMethod(dtoV1.Value);
         }

@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public static MeasurementMode FromDTO(IMeasurementModeDTO dto)
         {
             if (dto == null)
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "Deserializing PropertyDTO received is null.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementMode).Name, "Deserializing PropertyDTO received is null.");
             else if (dto.Version == 1)
                 return FromDTO_V1(dto);
             else
@@ -74,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static MeasurementMode FromDTO_V1(IMeasurementModeDTO dto)
         {
             if (!(dto is MeasurementModeDTO_V1 dtoV1))
-                throw new InvalidReadDataApplicationException(WelrevelAssert.WHERE(), "PropertyDTO version error.");
+                throw new InvalidReadDataApplicationException(typeof(MeasurementMode).Name, "PropertyDTO version error.");
 
             return CreateMeasurementMode(dtoV1.Value);
         }

@@ -198,7 +198,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 #region 無効なリストアイテムはスキップ(N.A.)
                 // DataOnly items get no total and are marked not available rather than blank.
-                if (item.Scope == ListItemScope.DataOnly)
+                if (item.Scope == ListItemScope.Data)
                 {
                     totalValue.Add(item, new NotAvailableEvaluationResult());
                     continue;

@@ -1246,9 +1246,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		{
 			// Difference L*, a* and b* are evaluated with two decimals. The tolerance is then
 			// looked up through the auto-adjust item itself.
-			ColorListItem lItem = new ColorListItem(-(int)ListItemCode.Lab_L, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
-			ColorListItem aItem = new ColorListItem(-(int)ListItemCode.Lab_a, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
-			ColorListItem bItem = new ColorListItem(-(int)ListItemCode.Lab_b, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DisplayName, autoAdjustListItem.SymbolDisplayName, 2, null, "");
+			ColorListItem lItem = new ColorListItem(-(int)ListItemCode.Lab_L, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DispString(), autoAdjustListItem.DispString(), 2, null, "");
+			ColorListItem aItem = new ColorListItem(-(int)ListItemCode.Lab_a, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DispString(), autoAdjustListItem.DispString(), 2, null, "");
+			ColorListItem bItem = new ColorListItem(-(int)ListItemCode.Lab_b, autoAdjustListItem.ObservationConditionItem, ListItemScope.EachBank, autoAdjustListItem.DispString(), autoAdjustListItem.DispString(), 2, null, "");
 
 			NumericalEvaluationResult targetL = (EvaluateCalcColorListItem(lItem, sRow, tRow) as NumericalEvaluationResult);
 			NumericalEvaluationResult targetA = (EvaluateCalcColorListItem(aItem, sRow, tRow) as NumericalEvaluationResult);

@@ -60,7 +60,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             switch (scope)
             {
-                case ListItemScope.Bank:
+                case ListItemScope.EachBank:
                     return true;
 
                 default:

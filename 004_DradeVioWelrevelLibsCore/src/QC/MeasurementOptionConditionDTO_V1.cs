@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Assertion.Positive(manualAverageTimes);
             // The method is checked as an integer range from None to DataCodeized, so this holds
             // only while the enum values between them stay contiguous and in that order.
-            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.DataCodeized);
+            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.SMC);
             // The threshold is inclusive at both ends, so 0.0 and 1.0 are accepted; the default is
             // 0.1.
             Assertion.InRangeInclusive(threshold, 0.0d, 1.0d);

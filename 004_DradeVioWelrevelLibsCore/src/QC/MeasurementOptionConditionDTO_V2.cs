@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Assertion.Positive(manualAverageTimes);
             // The enum is checked as an integer range, so any value added outside None to
             // DataCodeized fails here.
-            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.DataCodeized);
+            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.SMC);
             // Threshold accepts 0.0 through 1.0 inclusive; the default constructor uses 0.1 and 3
             // valid data.
             Assertion.InRangeInclusive(threshold, 0.0d, 1.0d);

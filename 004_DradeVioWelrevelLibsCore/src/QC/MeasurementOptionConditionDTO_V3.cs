@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Assertion.Positive(manualAverageTimes);
             // The method range depends on None and DataCodeized being the lowest and highest
             // members; reordering the enum changes what passes.
-            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.DataCodeized);
+            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.SMC);
             // Threshold bounds are inclusive: 1.0 passes, 1.0001 fails.
             Assertion.InRangeInclusive(threshold, 0.0d, 1.0d);
             // The valid data count must be positive; the default constructor passes 3.

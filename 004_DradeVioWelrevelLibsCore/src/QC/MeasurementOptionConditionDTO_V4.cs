@@ -77,7 +77,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Assertion.Positive(manualAverageTimes);
             // The method is checked as an integer between None and DataCodeized inclusive, so a
             // cast value outside the enum is refused.
-            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.DataCodeized);
+            Assertion.InRangeInclusive((int)method, (int)ManualAverageMethod.None, (int)ManualAverageMethod.SMC);
             // Threshold range is 0.0 to 1.0 inclusive; the default constructor uses 0.1.
             Assertion.InRangeInclusive(threshold, 0.0d, 1.0d);
             // The valid data count must be at least one; the default is 3.

@@ -28,13 +28,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
 
             // targetがSubstrateではない状況
-            if (t.Data.Traits.Type == GroupTraitType.Reflective)
+            if (t.Data.Traits.Type == GroupTraitType.None)
             {
                 return true;
             }
 
             // サンプルがSubstrateではない状況
-            if (s.Data.Traits.Type == GroupTraitType.Reflective)
+            if (s.Data.Traits.Type == GroupTraitType.None)
             {
                 return true;
             }

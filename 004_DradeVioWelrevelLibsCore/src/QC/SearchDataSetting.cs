@@ -708,7 +708,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 			{
 				// The start bound is inclusive and compares against the clock time of the record's
 				// timestamp, ignoring its offset.
-				startCompare = StartDateTime! <= sampleDatetime.DateTime;
+				startCompare = StartDateTime! <= sampleDatetime.Value.DateTime;
 			}
 			if (EndDateTime != null)
 			{
@@ -725,7 +725,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				{
 					// Without the whole-day case, the end bound is inclusive at the exact end
 					// instant.
-					endCompare = sampleDatetime.DateTime <= EndDateTime!;
+					endCompare = sampleDatetime.Value.DateTime <= EndDateTime!;
 				}
 			}
 
@@ -810,7 +810,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		{
 			return
 				prop is MeasurementMode mode &&
-				(mode.Value == MeasurementModeEnum.GLOSS || mode.Value == MeasurementModeEnum.GLOSS_ONLY);
+				(mode.Value == MeasurementModeEnum.GLOSS_ONLY || mode.Value == MeasurementModeEnum.GLOSS_ONLY);
 		}
 
 		/// <summary>
@@ -1444,7 +1444,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 			var sampleTags = s.DataTags;
 			// With And, the record must carry every selected tag. Any other condition needs only
 			// one of them.
-			if (this.DataTagCondition == DataTagSearchCondition.And)
+			if (this.DataTagCondition == DataTagSearchCondition.AND)
 			{
 				matched = true;
 				foreach (var item in DataTags)

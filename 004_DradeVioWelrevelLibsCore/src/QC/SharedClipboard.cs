@@ -164,7 +164,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
                 GroupTraitType type = actualData.Data.Traits.Type;
 
-                if ((type == GroupTraitType.UserDefinedBackup)
+                if ((type == GroupTraitType.None)
                  || (type == GroupTraitType.SpecularComponents))
                 {
                     CanPasteSeparately = true;

@@ -26,7 +26,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             // search result folder is only ever appended later by RegisterSearchResultNode.
             // Nothing shown removes these first two, so the First() calls in the search helpers
             // rely on them being present.
-            _childrenCollection = new DataTreeNodeChildrenCollection() { new AbsoluteFolderNode(this, false) , new TargetClassificationFolderNode(this, false) };
+            _childrenCollection = new DataTreeNodeChildrenCollection();
+            _childrenCollection.Add(new AbsoluteFolderNode(this, false));
+            _childrenCollection.Add(new TargetClassificationFolderNode(this, false));
 
             // A new GUID is made for each instance, so two roots never share an identity.
             _internalDataGUID = DataGUID.Generate();
@@ -378,7 +380,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var searchFolder = this._childrenCollection.Children.Where(t => t is SearchResultFolderNode).FirstOrDefault() as SearchResultFolderNode;
             if (searchFolder == null)
             {
-                searchFolder = new SearchResultFolderNode(this, TheGlobalization.Default.T(IDString.TheGlobalization.Default.BaseString.ID_Analyze_092));
+                searchFolder = new SearchResultFolderNode(this, TheGlobalization.Default.T(Resources.ID_Analyze_092));
                 _childrenCollection.Add(searchFolder);
             }
 

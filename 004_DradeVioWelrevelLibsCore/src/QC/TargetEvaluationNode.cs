@@ -756,7 +756,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             if (result != null)
             {
                 // The alpha, red, green and blue channels are copied one to one from the result.
-                PseudoColor = new SolidColorBrush(Color.FromArgb(result.Value.A, result.Value.R, result.Value.G, result.Value.B));
+                PseudoColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(result.Value.A, result.Value.R, result.Value.G, result.Value.B));
             }
             else
             {

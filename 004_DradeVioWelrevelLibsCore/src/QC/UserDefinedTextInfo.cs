@@ -2,7 +2,7 @@ using DradeVio.Welrevel.Libs.Core.QC.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 
-namespace DradeVio.Welrevel.Libs.Core.QC
+namespace DradeVio.Welrevel.Libs.Core
 {
     /// <summary>
     /// ユーザー定義情報（テキスト入力用）クラス

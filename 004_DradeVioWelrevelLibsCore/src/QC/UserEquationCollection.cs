@@ -268,7 +268,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             List<UserEquation> list = new List<UserEquation>();
             foreach (var equationDto in dto1.UserEquationList)
             {
-                list.Add(DradeVio.Welrevel.Libs.Core.QC.UserEquation.FromDTO(equationDto));
+                list.Add(DradeVio.Welrevel.Libs.Core.UserEquation.FromDTO(equationDto));
             }
 
             UserEquationCollection col;

@@ -172,7 +172,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
             // The asserts run after the defaults are filled in, so a missing ID or date never
             // fails here; only the coefficient list and specular component are checked.
             WelrevelAssert.Assert(this._resultParam.Any(), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvResultDataBuilder), 94);
-            WelrevelAssert.Assert((this._uvSpecComp != UvSpecularComponentEnum.NONE), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvResultDataBuilder), 95);
+            WelrevelAssert.Assert((this._uvSpecComp != UvSpecularComponentEnum.UV_None), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvResultDataBuilder), 95);
 
             // The result takes the builder's dictionary by reference, so AddCoefData after Build
             // also changes the built result.

@@ -175,9 +175,9 @@ namespace DradeVio.Welrevel.Libs.Core.UV
 
             // The ID and date defaults are applied before these asserts, so only the mode,
             // condition, specular component and parameter list can fail here.
-            WelrevelAssert.Assert((this._mode != UvAdjustModeEnum.NONE), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 103);
-            WelrevelAssert.Assert((this._condition != UVAdjustCondtionEnum.NONE), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 104);
-            WelrevelAssert.Assert((this._uvSpecComp != UvSpecularComponentEnum.NONE), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 105);
+            WelrevelAssert.Assert((this._mode != UvAdjustModeEnum.Mode_None), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 103);
+            WelrevelAssert.Assert((this._condition != UVAdjustCondtionEnum.UVCond_None), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 104);
+            WelrevelAssert.Assert((this._uvSpecComp != UvSpecularComponentEnum.UV_None), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 105);
             WelrevelAssert.Assert(this._paramList.Any(), nameof(Build), nameof(DradeVio.Welrevel.Libs.Core.UV.UvStandardDataBuilder), 106);
 
             return new UvStandardData(this);

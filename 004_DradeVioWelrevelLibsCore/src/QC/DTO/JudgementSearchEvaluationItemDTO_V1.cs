@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC.DTO
         /// The parameterless constructor starts with no name, no original item and OK as the
         /// judgement.
         /// </summary>
-        public JudgementSearchEvaluationItemDTO_V1() : this(null, Core.Judgement.OK, null) { }   
+        public JudgementSearchEvaluationItemDTO_V1() : this(null, QC.Judgement.OK, null) { }   
 
         public JudgementSearchEvaluationItemDTO_V1(string name, Judgement condition, IListItemDTO listItemDTO)
         {
