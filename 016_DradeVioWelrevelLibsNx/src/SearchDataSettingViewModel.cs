@@ -3131,10 +3131,10 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             switch (this._tree.CurrentDisplayMode)
             {
-                case DradeVio.Welrevel.Libs.Core.QC.DataTreeDisplayMode.EvaluationItem:
+                case DradeVio.Welrevel.Libs.Core.QC.DataTreeDisplayMode.AllData:
                     SearchRangeItem evaluationItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.AllData);
-                    SearchRangeItem folderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.FolderDirect);
-                    SearchRangeItem specifiedFolderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.Specified);
+                    SearchRangeItem folderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.Target);
+                    SearchRangeItem specifiedFolderItemDataRange = new SearchRangeItem(SearchRangeAreaEnum.Sample);
                     this.DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(evaluationItemDataRange, evaluationItemDataRange.DispString));
                     this.DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(folderItemDataRange, folderItemDataRange.DispString));
                     this.DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(specifiedFolderItemDataRange, specifiedFolderItemDataRange.DispString));
@@ -3145,12 +3145,12 @@ namespace DradeVio.Welrevel.Libs.Nx
                     {
                         if (this._tree.TheCurrentSelectedNode.Parent is AllTargetFolderNode)
                         {
-                            this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.FolderDirect);
+                            this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.Target);
                             return;
                         }
                         else if (this._tree.TheCurrentSelectedNode.Parent is AllSampleFolderNode)
                         {
-                            this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.Specified);
+                            this.SelectedMode = this.DataTreeDisplayMode.First(i => i.Value.ItemValue == SearchRangeAreaEnum.Sample);
                             return;
                         }
                     }
@@ -3170,8 +3170,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                         var firstChild = ((TargetClassificationRootNode)this._tree.CurrentTree).Children.OfType<TargetClassificationFolderNode>().First();
                         foreach (var item in this.GetAllTargetNodesUnderTargetClassificationNode())
                         {
-                            SearchRangeItem specifiedFolderItemDataRange = new SearchRangeItem(item);
-                            DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(specifiedFolderItemDataRange, specifiedFolderItemDataRange.DispString));
+                            SearchRangeItem specifiedTargetItemDataRange = new SearchRangeItem(item);
+                            DataTreeDisplayMode.Add(new WelrevelComboBoxItem<SearchRangeItem>(specifiedTargetItemDataRange, specifiedTargetItemDataRange.DispString));
                         }
 
                         switch (this._tree.TheCurrentSelectedNode)

@@ -1560,7 +1560,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // The incoming dictionary is wrapped before use, and the setter also rebuilds
             // GroupList.
-            GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(groupSetting);
+            GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(groupSetting.ToDictionary(p => p.Key, p => p.Value));
             UpdateData(dataTree, sessionInfo);
         }
 
@@ -1645,7 +1645,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // 最初の一回かつモデルに単一のオブジェクトの設定が入っている場合は設定を上書きするだけにする
             if (GroupSetting.Count <= 0)
             {
-                GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(newGroupSetting);
+                GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(newGroupSetting.ToDictionary(p => p.Key, p => p.Value));
             }
             else
             {

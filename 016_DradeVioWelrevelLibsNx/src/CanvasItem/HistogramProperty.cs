@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Resources;
+using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;

@@ -842,7 +842,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         continue;
                     }
 
-                    if (!group.IsNoTrait && !targetStyle.Values.Any(a => !a.GroupTrait.IsNoTrait && a.GroupTrait.Property == group.Property))
+                    if (!group.IsNoTrait && !targetStyle.Any(a => !a.GroupTrait.IsNoTrait && a.GroupTrait.Property == group.Property))
                     {
                         SetDefaultSeriesStyleInfo(targetStyle, sampleStyle, unselectedSampleStyle, groupIndex, group);
                         groupIndex++;
@@ -1264,7 +1264,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             SessionInfo sessionInfo)
         {
             // 自ら取得したグループ設定を使用せず呼出もとから受け取ったグループ設定を使用する。
-            GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(groupSetting);
+            GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(groupSetting.ToDictionary(p => p.Key, p => p.Value));
 
             UpdateData(dataTree, sessionInfo);
         }
@@ -1378,7 +1378,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             if (GroupSetting.Count <= 0)
             {
                 // 新規登録時にここに来る。新規登録時はこの時点のセッション情報から取得して登録する。
-                GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(newGroupSetting);
+                GroupSetting = new ReadOnlyDictionary<GroupTrait, bool>(newGroupSetting.ToDictionary(p => p.Key, p => p.Value));
             }
             else
             {

@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Libs.Nx.Tolerance
         /// </summary>
         private static readonly int _minSampleNumber = 10;
 
-        private string _listItemEditTooltip = TheGlobalization.Default.T(45565);
+        private string _listItemEditTooltip = TheGlobalization.Default.ResStr(45565);
 
         private EditingToleranceSet _editingToleranceSet;
         private string _ellipseSettingMessage;
