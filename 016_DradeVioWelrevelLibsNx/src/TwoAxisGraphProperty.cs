@@ -583,6 +583,21 @@ namespace DradeVio.Welrevel.Libs.Nx
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty { get { return _targetMakerSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(GroupTrait groupTrait, TwoAxisGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerStyleProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMakerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerStyleProperty);
+                Properties.Add(_targetMakerSizeProperty);
+            }
+
             public override void Suspend()
             {
                
@@ -608,6 +623,21 @@ namespace DradeVio.Welrevel.Libs.Nx
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty { get { return _sampleMakerSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(GroupTrait groupTrait, TwoAxisGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _sampleMarkerStyleProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _sampleMakerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_sampleMarkerColorProperty);
+                Properties.Add(_sampleMarkerStyleProperty);
+                Properties.Add(_sampleMakerSizeProperty);
+            }
+
             public override void Suspend()
             {
               
@@ -632,6 +662,21 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> UnselectedSampleMarkerSizeProperty { get { return _unselectedSampleMakerSizeProperty; } }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(GroupTrait groupTrait, TwoAxisGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _unselectedSampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _unselectedSampleMarkerStyleProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _unselectedSampleMakerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_unselectedSampleMarkerColorProperty);
+                Properties.Add(_unselectedSampleMarkerStyleProperty);
+                Properties.Add(_unselectedSampleMakerSizeProperty);
+            }
 
             public override void Suspend()
             {

@@ -195,6 +195,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty { get { return _targetMarkerSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
+            }
+
             /// <inheritdoc />
             public override void Suspend()
             {
@@ -227,6 +242,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty { get { return _sampleMarkerSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _sampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _sampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_sampleMarkerColorProperty);
+                Properties.Add(_sampleMarkerTypeProperty);
+                Properties.Add(_sampleMarkerSizeProperty);
+            }
+
             /// <inheritdoc />
             public override void Suspend()
             {
@@ -258,6 +288,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> UnselectedSampleMarkerSizeProperty { get { return _unselectedSampleMarkerSizeProperty; } }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _unselectedSampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _unselectedSampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _unselectedSampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_unselectedSampleMarkerColorProperty);
+                Properties.Add(_unselectedSampleMarkerTypeProperty);
+                Properties.Add(_unselectedSampleMarkerSizeProperty);
+            }
 
             /// <inheritdoc />
             public override void Suspend()
@@ -294,6 +339,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TOLERANCE", "IDS_LIBS_NX_GRAPH_LINE_SIZE")]
             public ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData> ToleranceLineSizeProperty { get { return _toleranceLineSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesToleranceProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.ToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _toleranceLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+                Properties.Add(_toleranceLineSizeProperty);
+            }
+
             /// <inheritdoc />
             public override void Suspend()
             {
@@ -325,6 +385,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_WARNING", "IDS_LIBS_NX_GRAPH_LINE_SIZE")]
             public ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData> WarningLineSizeProperty { get { return _warningLineSizeProperty; } }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesWarningProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.WarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _warningLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningLineStyleProperty);
+                Properties.Add(_warningLineSizeProperty);
+            }
 
             /// <inheritdoc />
             public override void Suspend()
@@ -362,6 +437,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty { get { return _targetMarkerSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterTargetProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterTargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
+            }
+
             /// <inheritdoc />
             public override void Suspend()
             {
@@ -394,6 +484,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TOLERANCE", "IDS_LIBS_NX_GRAPH_LINE_SIZE")]
             public ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData> ToleranceLineSizeProperty { get { return _toleranceLineSizeProperty; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterToleranceProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _toleranceLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+                Properties.Add(_toleranceLineSizeProperty);
+            }
+
             /// <inheritdoc />
             public override void Suspend()
             {
@@ -425,6 +530,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_WARNING", "IDS_LIBS_NX_GRAPH_LINE_SIZE")]
             public ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData> WarningLineSizeProperty { get { return _warningLineSizeProperty; } }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterWarningProperty(string observationTitle, string groupDispString, DeltaHunterLabGraphModel.ObservationConditionStyleInfo styleInfo, GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterWarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _warningLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningLineStyleProperty);
+                Properties.Add(_warningLineSizeProperty);
+            }
 
             /// <inheritdoc />
             public override void Suspend()

@@ -455,6 +455,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesTargetProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -473,6 +488,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesSampleProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _sampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _sampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_sampleMarkerColorProperty);
+                Properties.Add(_sampleMarkerTypeProperty);
+                Properties.Add(_sampleMarkerSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -492,6 +522,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesUnselectedSampleProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _UnselectedSampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                Properties.Add(_UnselectedSampleMarkerColorProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -515,6 +556,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesToleranceProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesToleranceProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.ToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _toleranceLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+                Properties.Add(_toleranceLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -533,6 +589,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesWarningProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesWarningProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.WarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _warningLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningLineStyleProperty);
+                Properties.Add(_warningLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -552,6 +623,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesConstantHueLocusProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesConstantHueLocusProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.ConstantHueLocusLineStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _constantHueLocusLineVisibilityProperty = new ApplicableProperty<bool>(info.Visible, v => info.Visible = v);
+                _constantHueLocusLineColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _constantHueLocusLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _constantHueLocusLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_constantHueLocusLineVisibilityProperty);
+                Properties.Add(_constantHueLocusLineColorProperty);
+                Properties.Add(_constantHueLocusLineStyleProperty);
+                Properties.Add(_constantHueLocusLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -574,6 +662,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesConstantChromaLocusProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesConstantChromaLocusProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.ConstantChromaLocusLineStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _constantChromaLocusMarkerVisibilityProperty = new ApplicableProperty<bool>(info.Visible, v => info.Visible = v);
+                _constantChromaLocusMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _constantChromaLocusLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _constantChromaLocusLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_constantChromaLocusMarkerVisibilityProperty);
+                Properties.Add(_constantChromaLocusMarkerColorProperty);
+                Properties.Add(_constantChromaLocusLineStyleProperty);
+                Properties.Add(_constantChromaLocusLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -595,6 +700,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesMasterTargetProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterTargetProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterTargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -614,6 +734,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesMasterToleranceProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterToleranceProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _toleranceLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+                Properties.Add(_toleranceLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -632,6 +767,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public class SeriesMasterWarningProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesMasterWarningProperty(string observationTitle, string groupDispString, DeltaLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.MasterWarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                _warningLineSizeProperty = new ApplicableWelrevelComboBoxProperty<LineWidth.LineWidthData>(LineWidth.ConvertDoubleToLineWidthData(info.LineWidth), LineWidth.LineWidthComboBoxList, w => info.LineWidth = w.LineWidth);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningLineStyleProperty);
+                Properties.Add(_warningLineSizeProperty);
+            }
+
             public override void Suspend()
             {
             }

@@ -562,6 +562,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> TargetLineStyleProperty { get => _targetLineStyleProperty; }
 
             /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(GroupTrait groupTrait, HistogramModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetLineStyleProperty);
+            }
+
+            /// <summary>
             /// Suspend leaves this child panel's state unchanged.
             /// </summary>
             public override void Suspend()
@@ -583,6 +596,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_MARKER_COLOR))]
             public ApplicableProperty<WelrevelColor> HistogramColorProperty { get => _histogramColorProperty; }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesHistogramProperty(GroupTrait groupTrait, HistogramModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.HistogramMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _histogramColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                Properties.Add(_histogramColorProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -601,6 +625,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_SAMPLE),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_HISTOGRAM_COLOR))]
             public ApplicableProperty<WelrevelColor> SampleMarkerColorProperty { get => _sampleMarkerColorProperty; }
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(GroupTrait groupTrait, HistogramModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                Properties.Add(_sampleMarkerColorProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -623,6 +658,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_TOLERANCE),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> ToleranceLineStyleProperty { get => _toleranceLineStyleProperty; }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesToleranceProperty(GroupTrait groupTrait, HistogramModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.ToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+            }
 
             public override void Suspend()
             {
@@ -647,6 +695,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_WARNING),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LINE_STYLE))]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> WarningLineStyleProperty { get => _warningLineStyleProperty; }
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesWarningProperty(GroupTrait groupTrait, HistogramModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.WarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningLineStyleProperty);
+            }
+
             public override void Suspend()
             {
             }

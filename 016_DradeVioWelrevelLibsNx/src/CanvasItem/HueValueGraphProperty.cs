@@ -654,6 +654,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public partial class SeriesTargetProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(Core.GroupTrait groupTrait, HueValueGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                gdx = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                gdy = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                gdz = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(gdx);
+                Properties.Add(gdy);
+                Properties.Add(gdz);
+            }
+
             public override void Suspend()
             {
             }
@@ -687,6 +702,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public partial class SeriesSampleProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(Core.GroupTrait groupTrait, HueValueGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                ged = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                gee = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                gef = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(ged);
+                Properties.Add(gee);
+                Properties.Add(gef);
+            }
+
             public override void Suspend()
             {
             }
@@ -720,6 +750,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public partial class SeriesUnselectedSampleProperty : ChildPropertyBase
         {
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(Core.GroupTrait groupTrait, HueValueGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                gej = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                gek = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                Properties.Add(gej);
+                Properties.Add(gek);
+            }
+
             public override void Suspend()
             {
             }

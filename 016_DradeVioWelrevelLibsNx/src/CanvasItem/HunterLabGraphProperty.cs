@@ -41,6 +41,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty { get { return _markSize; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(string observationTitle, string groupDispString, HunterLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _markColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _markType = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _markSize = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_markColor);
+                Properties.Add(_markType);
+                Properties.Add(_markSize);
+            }
+
             public override void Suspend() { }
         }
 
@@ -60,6 +75,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty { get { return _markSize; } }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(string observationTitle, string groupDispString, HunterLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _markColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _markType = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _markSize = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_markColor);
+                Properties.Add(_markType);
+                Properties.Add(_markSize);
+            }
+
             public override void Suspend() { }
         }
 
@@ -78,6 +108,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> UnselectedSampleMarkerSizeProperty { get { return _markSize; } }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(string observationTitle, string groupDispString, HunterLabGraphModel.ObservationConditionStyleInfo styleInfo, Core.GroupTrait groupTrait)
+                : base(observationTitle + " " + groupDispString)
+            {
+                var info = styleInfo.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _markColor = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _markType = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _markSize = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_markColor);
+                Properties.Add(_markType);
+                Properties.Add(_markSize);
+            }
 
             public override void Suspend() { }
         }

@@ -545,6 +545,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             
             private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _seriesTargetMarkerSizeProperty;
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(GroupTrait groupTrait, MelaninHbGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _seriesTargetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _seriesTargetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _seriesTargetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_seriesTargetMarkerColorProperty);
+                Properties.Add(_seriesTargetMarkerTypeProperty);
+                Properties.Add(_seriesTargetMarkerSizeProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -569,6 +584,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty => _seriesSampleMarkerSizeProperty;
             
             private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _seriesSampleMarkerSizeProperty;
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(GroupTrait groupTrait, MelaninHbGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _seriesSampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _seriesSampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_seriesSampleMarkerTypeProperty);
+                Properties.Add(_seriesSampleMarkerSizeProperty);
+            }
 
             public override void Suspend()
             {
@@ -595,6 +623,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> UnselectedSampleMarkerSizeProperty => _seriesUnselectedSampleMarkerSizeProperty;
             
             private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _seriesUnselectedSampleMarkerSizeProperty;
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(GroupTrait groupTrait, MelaninHbGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _seriesUnselectedSampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _seriesUnselectedSampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_seriesUnselectedSampleMarkerTypeProperty);
+                Properties.Add(_seriesUnselectedSampleMarkerSizeProperty);
+            }
 
             public override void Suspend()
             {

@@ -847,6 +847,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 get { return _targetLineStyleProperty; }
             }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _targetLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
+                Properties.Add(_targetLineStyleProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -889,6 +906,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> SampleLineStyleProperty
             {
                 get { return _sampleLineStyleProperty; }
+            }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _sampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _sampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _sampleLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_sampleMarkerColorProperty);
+                Properties.Add(_sampleMarkerTypeProperty);
+                Properties.Add(_sampleMarkerSizeProperty);
+                Properties.Add(_sampleLineStyleProperty);
             }
 
             public override void Suspend()
@@ -935,6 +969,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 get { return _unselectedSampleLineStyleProperty; }
             }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _unselectedSampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _unselectedSampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _unselectedSampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _unselectedSampleLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_unselectedSampleMarkerColorProperty);
+                Properties.Add(_unselectedSampleMarkerTypeProperty);
+                Properties.Add(_unselectedSampleMarkerSizeProperty);
+                Properties.Add(_unselectedSampleLineStyleProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -977,6 +1028,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> DiffLineStyleProperty
             {
                 get { return _diffLineStyleProperty; }
+            }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesDiffProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.DiffMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _diffMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _diffMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _diffMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _diffLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_diffMarkerColorProperty);
+                Properties.Add(_diffMarkerTypeProperty);
+                Properties.Add(_diffMarkerSizeProperty);
+                Properties.Add(_diffLineStyleProperty);
             }
 
             public override void Suspend()
@@ -1023,6 +1091,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 get { return _toleranceLineStyleProperty; }
             }
 
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesToleranceProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.ToleranceMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _toleranceMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _toleranceMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _toleranceMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _toleranceLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_toleranceMarkerColorProperty);
+                Properties.Add(_toleranceMarkerTypeProperty);
+                Properties.Add(_toleranceMarkerSizeProperty);
+                Properties.Add(_toleranceLineStyleProperty);
+            }
+
             public override void Suspend()
             {
             }
@@ -1065,6 +1150,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> WarningLineStyleProperty
             {
                 get { return _warningLineStyleProperty; }
+            }
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesWarningProperty(GroupTrait groupTrait, SpectralGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.WarningMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _warningMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _warningMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _warningMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _warningLineStyleProperty = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_warningMarkerColorProperty);
+                Properties.Add(_warningMarkerTypeProperty);
+                Properties.Add(_warningMarkerSizeProperty);
+                Properties.Add(_warningLineStyleProperty);
             }
 
             public override void Suspend()

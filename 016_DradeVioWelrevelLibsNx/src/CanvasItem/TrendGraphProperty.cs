@@ -51,6 +51,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> TargetLineStyleProperty => _lineStyle;
 
             /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesTargetProperty(GroupTrait groupTrait, TrendGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.TargetMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _colorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _lineStyle = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_colorProperty);
+                Properties.Add(_lineStyle);
+            }
+
+            /// <summary>
             /// Intentionally empty. This child holds no pending work to stop while the panel is
             /// suspended.
             /// </summary>
@@ -96,6 +109,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> SampleLineStyleProperty => _lineStyle;
 
             /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesSampleProperty(GroupTrait groupTrait, TrendGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _colorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _markerStyleProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _markerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                _lineStyle = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_colorProperty);
+                Properties.Add(_markerStyleProperty);
+                Properties.Add(_markerSizeProperty);
+                Properties.Add(_lineStyle);
+            }
+
+            /// <summary>
             /// Intentionally empty, as in the other series children.
             /// </summary>
             public override void Suspend()
@@ -127,6 +157,21 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> UnselectedSampleMarkerSizeProperty => _markerSizeProperty;
 
             /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesUnselectedSampleProperty(GroupTrait groupTrait, TrendGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
+                _colorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _markerStyleProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _markerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_colorProperty);
+                Properties.Add(_markerStyleProperty);
+                Properties.Add(_markerSizeProperty);
+            }
+
+            /// <summary>
             /// Intentionally empty, as in the other series children.
             /// </summary>
             public override void Suspend()
@@ -156,6 +201,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> ToleranceLineStyleProperty => _lineStyle;
 
             /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesToleranceProperty(GroupTrait groupTrait, TrendGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.ToleranceMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _colorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _lineStyle = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_colorProperty);
+                Properties.Add(_lineStyle);
+            }
+
+            /// <summary>
             /// Intentionally empty, as in the other series children.
             /// </summary>
             public override void Suspend()
@@ -183,6 +241,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_WARNING", "IDS_LIBS_NX_GRAPH_LINE_STYLE")]
             public ApplicableWelrevelComboBoxProperty<HtLineStyle> WarningLineStyleProperty => _lineStyle;
+
+            /// <summary>
+            /// Binds the editors to the style of one group; applying writes the values back to it.
+            /// </summary>
+            public SeriesWarningProperty(GroupTrait groupTrait, TrendGraphModel graph)
+                : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
+            {
+                var info = graph.WarningMarkerStyleInfo[groupTrait].LineSeriesStyleInfo;
+                _colorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _lineStyle = new ApplicableWelrevelComboBoxProperty<HtLineStyle>(info.LineStyle, GraphLineData.LineStyleList, l => info.LineStyle = l);
+                Properties.Add(_colorProperty);
+                Properties.Add(_lineStyle);
+            }
 
             /// <summary>
             /// Intentionally empty, as in the other series children.
