@@ -60,6 +60,27 @@ namespace DradeVio.Welrevel.Libs.Nx
         public double MinValue { get { return _minValue; } }
 
         /// <summary>
+        /// Initializes an empty item: value 0, with no input limits.
+        /// </summary>
+        /// <param name="name">ESR波長</param>
+        /// <param name="isVisible">項目表示属性</param>
+        public SpectrumInputItem(string name, bool isVisible)
+            : this(name, 0, isVisible)
+        {
+        }
+
+        /// <summary>
+        /// Initializes an item with a value and no input limits.
+        /// </summary>
+        /// <param name="name">ESR波長</param>
+        /// <param name="value">ESR波長に対して入力された値</param>
+        /// <param name="isVisible">項目表示属性</param>
+        public SpectrumInputItem(string name, double value, bool isVisible)
+            : this(name, value, isVisible, double.MaxValue, double.MinValue)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the SpectrumInputItem class.
         /// </summary>
         /// <param name="name">ESR波長</param>

@@ -51,6 +51,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region コンストラクタ
 
         /// <summary>
+        /// 既定値（最初の画像種別、MasterTargetなし、画像ファイルなし）で作る
+        /// </summary>
+        public ImageObjectItem()
+            : this(default(ImageDisplayTypeEnum), false, false, string.Empty)
+        {
+        }
+
+        /// <summary>
         ///     コンストラクタ
         /// </summary>
         /// <param name="imageDisplayType">表示する画像の種別</param>

@@ -27,6 +27,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private DisplayItemEnum fms;
 
         /// <summary>
+        /// 빈 항목: 측정값 없음, 새 측정 종류, 첫 번째 표시 항목
+        /// </summary>
+        public NumericItem()
+            : this(null, new MeasurementType(), default(DisplayItemEnum))
+        {
+        }
+
+        /// <summary>
         /// 기본 생성자
         /// </summary>
         /// <param name="listItem">표시 대상 측정값</param>
