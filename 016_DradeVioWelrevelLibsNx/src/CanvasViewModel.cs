@@ -790,7 +790,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 CanRedo = _canvasModel.RedoCount > 0;
             }
-            else if (eventArgs.PropertyName == nameof(_canvasModel.SelectedItems))
+            else if (eventArgs.PropertyName == nameof(_canvasModel.IsSelected))
             {
                 //あらかじめ選択されているオブジェクトがあるときは
                 IsCanvasNameFocus = false;

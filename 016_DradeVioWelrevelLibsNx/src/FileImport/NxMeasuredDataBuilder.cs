@@ -166,7 +166,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         {
             var bdr = NewGloss();
             // Every gloss value is tagged with 60-degree geometry, whatever the file stored.
-            bdr.Value(glossValue).Geometry(GeometryEnum.Degree60).MeasuredBy(_info.Name, _info.Variation, _info.Serial);
+            bdr.Value(glossValue).Geometry(ColorGloss.GeometryEnum.Deg60_60).MeasuredBy(_info.Name, _info.Variation, _info.Serial);
             return bdr;
         }
 

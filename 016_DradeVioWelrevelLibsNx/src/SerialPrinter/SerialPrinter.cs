@@ -1023,7 +1023,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             {
                 ((MeasuredDataBuilder)measuredDataBuilder).NewGloss()
                     .Value(90)
-                    .Geometry(ColorGloss.GeometryEnum.Gloss60deg);
+                    .Geometry(ColorGloss.GeometryEnum.Deg60_60);
             }
 
             var target = targetBuilder.BuildTargetForTest();
@@ -1071,7 +1071,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             {
                 ((MeasuredDataBuilder)measuredDataBuilder).NewGloss()
                .Value(90)
-               .Geometry(ColorGloss.GeometryEnum.Gloss60deg);
+               .Geometry(ColorGloss.GeometryEnum.Deg60_60);
             }
 
             var sample = sampleBuilder.BuildSample();
