@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private ApplicableProperty<bool> _gridVisible;
         private ApplicableProperty<bool> _legendVisible;
         private ApplicableProperty<bool> _axisTitleXVisible;
-        private ApplicableProperty<WelrevelTextPanel> _axisTitleX;
+        private ApplicableProperty<WelrevelBindableTextPanel> _axisTitleX;
         private ApplicableProperty<WelrevelFont> _axisTitleXFont;
         private ApplicableProperty<WelrevelColor> _axisTitleXColor;
         private ApplicableProperty<bool> _axisScaleXMinAuto;
@@ -39,7 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private ApplicableProperty<WelrevelNumericalValue> _axisXDecimalPlace;
         private ApplicableProperty<WelrevelNumericalValue> _axisXNumberOfDivisions;
         private ApplicableProperty<bool> _axisTitleYVisible;
-        private ApplicableProperty<WelrevelTextPanel> _axisTitleY;
+        private ApplicableProperty<WelrevelBindableTextPanel> _axisTitleY;
         private ApplicableProperty<WelrevelFont> _axisTitleYFont;
         private ApplicableProperty<WelrevelColor> _axisTitleYColor;
         private ApplicableProperty<bool> _axisScaleYMaxAuto;
@@ -156,7 +156,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleX { get => _axisTitleX; private set => _axisTitleX = value; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleX { get => _axisTitleX; private set => _axisTitleX = value; }
         [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_DATA),
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
@@ -213,7 +213,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT))]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleY { get => _axisTitleY; private set => _axisTitleY = value; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleY { get => _axisTitleY; private set => _axisTitleY = value; }
         [WelrevelCategory(categoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_SERIES),
                 subCategoryResourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_LABEL),
                 resourceName: nameof(Nx.Properties.Resources.IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT))]
@@ -327,9 +327,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 (bool b) => { histogram.AxisTitleX.Label.Visible = b; }));
             // The panel is built from the current label text. Only its Value is written back, so
             // the label object itself stays in place.
-            AddProperty(AxisTitleX = new ApplicableProperty<WelrevelTextPanel>(
-                new WelrevelTextPanel(histogram.AxisTitleX.Label.Text),
-                (WelrevelTextPanel s) => { histogram.AxisTitleX.Label.Text = s.Value; }));
+            AddProperty(AxisTitleX = new ApplicableProperty<WelrevelBindableTextPanel>(
+                new WelrevelBindableTextPanel(histogram.AxisTitleX.Label.Text),
+                (WelrevelBindableTextPanel s) => { histogram.AxisTitleX.Label.Text = s.Value; }));
             // The model colour is cast to WelrevelColor for editing. The setter assigns the edited
             // WelrevelColor straight back to the label.
             AddProperty(AxisTitleXColor = new ApplicableProperty<WelrevelColor>((WelrevelColor)histogram.AxisTitleX.Label.Color,
@@ -438,9 +438,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             const int MaxScaleValue = 10000;
             AddProperty(AxisTitleYVisible = new ApplicableProperty<bool>(histogram.AxisTitleY1.Label.Visible,
                 (bool b) => { histogram.AxisTitleY1.Label.Visible = b; }));
-            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelTextPanel>(
-                new WelrevelTextPanel(histogram.AxisTitleY1.Label.Text),
-                (WelrevelTextPanel s) => { histogram.AxisTitleY1.Label.Text = s.Value; }));
+            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelBindableTextPanel>(
+                new WelrevelBindableTextPanel(histogram.AxisTitleY1.Label.Text),
+                (WelrevelBindableTextPanel s) => { histogram.AxisTitleY1.Label.Text = s.Value; }));
             AddProperty(AxisTitleYColor = new ApplicableProperty<WelrevelColor>((WelrevelColor)histogram.AxisTitleY1.Label.Color,
                 (WelrevelColor c) => { histogram.AxisTitleY1.Label.Color = c; }));
             // Same font round trip as the X axis title, but applied to the Y1 axis title.

@@ -180,7 +180,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public ApplicableProperty<bool> AxisTitleYVisible { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_DATA", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleY { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleY { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_DATA", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
         public ApplicableProperty<WelrevelFont> AxisTitleYFont { get; private set; }
@@ -225,7 +225,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(AxisTitleYVisible = new ApplicableProperty<bool>(graph.AxisTitleY.Label.Visible, b => graph.AxisTitleY.Label.Visible = b));
             // The title text is wrapped in a text panel for editing, and only its Value string is
             // written back.
-            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelTextPanel>(new WelrevelTextPanel(graph.AxisTitleY.Label.Text), s => graph.AxisTitleY.Label.Text = s.Value));
+            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelBindableTextPanel>(new WelrevelBindableTextPanel(graph.AxisTitleY.Label.Text), s => graph.AxisTitleY.Label.Text = s.Value));
             AddProperty(AxisTitleYColor = new ApplicableProperty<WelrevelColor>(graph.AxisTitleY.Label.Color, c => graph.AxisTitleY.Label.Color = c));
             // The model stores the font family as a name plus separate style and weight, while the
             // editor uses a single FontStyle. The font is converted one way to build the editor

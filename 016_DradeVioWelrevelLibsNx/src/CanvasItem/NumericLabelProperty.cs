@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// Gets or sets displayed text 
         /// </summary>
         [WelrevelCategory("IDS_LIBS_NX_DATA_STRINGLABEL_STRINGLABEL_BACKGROUND_TITLE", "IDS_LIBS_NX_DATA_STRINGLABEL_TITLE_NAME")]
-        public ApplicableProperty<WelrevelTextPanel> Text { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> Text { get; private set; }
 
         /// <summary>
         /// Gets or sets the alignment of label control
@@ -135,7 +135,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(this.Visible = new ApplicableProperty<bool>(label.CaptionLabel.Label.Visible, (b) => label.CaptionLabel.Label.Visible = b));
             // The panel wraps a copy of the current caption; only its Value is written back when
             // applied.
-            this.AddProperty(this.Text = new ApplicableProperty<WelrevelTextPanel>(new WelrevelTextPanel(label.CaptionLabel.TextLabel), (s) => label.CaptionLabel.TextLabel = s.Value));
+            this.AddProperty(this.Text = new ApplicableProperty<WelrevelBindableTextPanel>(new WelrevelBindableTextPanel(label.CaptionLabel.TextLabel), (s) => label.CaptionLabel.TextLabel = s.Value));
             // The last argument is the width given to the alignment combo box.
             this.AddProperty(this.TextAlignment = new ApplicableWelrevelComboBoxProperty<HtHorizontalAlignment>(label.CaptionLabel.TextHorizontalAlignment, this.textAlignmentList, (a) => label.CaptionLabel.TextHorizontalAlignment = a, 120d));
             this.AddProperty(this.Margin = new ApplicableProperty<double>(label.Margin, (m) => label.Margin = m));

@@ -175,7 +175,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         [WelrevelCategoryAttribute(
             "IDS_LIBS_NX_GRAPH_AXIS_Y1", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT"
         )]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleY1 { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleY1 { get; private set; }
 
         [WelrevelCategoryAttribute(
            "IDS_LIBS_NX_GRAPH_AXIS_Y1", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT"
@@ -256,7 +256,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         [WelrevelCategoryAttribute(
             "IDS_LIBS_NX_GRAPH_AXIS_Y2", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT"
         )]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleY2 { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleY2 { get; private set; }
 
         [WelrevelCategoryAttribute(
             "IDS_LIBS_NX_GRAPH_AXIS_Y2", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT"
@@ -625,8 +625,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                (graph.AxisTitleY2.Label.Visible, b => graph.AxisTitleY2.Label.Visible = b));
             // This text is also overwritten by the Y1 combo box and plot-type handlers from
             // AxisTitleY2List.
-            AddProperty(AxisTitleY2 = new ApplicableProperty<WelrevelTextPanel>
-                (new WelrevelTextPanel(graph.AxisTitleY2.Label.Text), s => graph.AxisTitleY2.Label.Text = s.Value));
+            AddProperty(AxisTitleY2 = new ApplicableProperty<WelrevelBindableTextPanel>
+                (new WelrevelBindableTextPanel(graph.AxisTitleY2.Label.Text), s => graph.AxisTitleY2.Label.Text = s.Value));
             AddProperty(AxisTitleY2Color = new ApplicableProperty<WelrevelColor>
                 ((WelrevelColor)graph.AxisTitleY2.Label.Color, c => graph.AxisTitleY2.Label.Color = (Color)c));
             AddProperty(AxisTitleY2Font = new ApplicableProperty<WelrevelFont>
@@ -744,8 +744,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                                                         }
                                                     },
                                                     120));
-            AddProperty(AxisTitleY1 = new ApplicableProperty<WelrevelTextPanel>
-                (new WelrevelTextPanel(graph.AxisTitleY1.Label.Text), s => graph.AxisTitleY1.Label.Text = s.Value));
+            AddProperty(AxisTitleY1 = new ApplicableProperty<WelrevelBindableTextPanel>
+                (new WelrevelBindableTextPanel(graph.AxisTitleY1.Label.Text), s => graph.AxisTitleY1.Label.Text = s.Value));
             AxisTitleY1ComboBox.PropertyChanged += (sender, args) =>
             {
                 // When the model is not spectral, the combo box is marked modified.
@@ -755,7 +755,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
                 // The Y2 title in the panel tracks the combo box choice at once, before anything
                 // is applied.
-                AxisTitleY2.Value = (WelrevelTextPanel)AxisTitleY2List[AxisTitleY1ComboBox.Value.DispString];
+                AxisTitleY2.Value = (WelrevelBindableTextPanel)AxisTitleY2List[AxisTitleY1ComboBox.Value.DispString];
             };
         }
 
@@ -768,8 +768,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // from the plot type's display string.
             if (PlotItemTypeProperty.Value.Value == SpectralListItem.Type_t.Spectral)
             {
-                AxisTitleY1.Value = (WelrevelTextPanel)AxisTitleY1ComboBox.Value.DispString;
-                AxisTitleY2.Value = (WelrevelTextPanel)AxisTitleY2List[AxisTitleY1ComboBox.Value.DispString];
+                AxisTitleY1.Value = (WelrevelBindableTextPanel)AxisTitleY1ComboBox.Value.DispString;
+                AxisTitleY2.Value = (WelrevelBindableTextPanel)AxisTitleY2List[AxisTitleY1ComboBox.Value.DispString];
 
                 // The panel's plot type is now spectral but the model's is not, so the combo box
                 // is marked modified.
@@ -782,8 +782,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             {
                 // The display string of the chosen plot type is used as the dictionary key. A type
                 // with no entry throws KeyNotFoundException.
-                AxisTitleY1.Value = (WelrevelTextPanel)AxisTitleY1List[PlotItemTypeProperty.Value.DispString];
-                AxisTitleY2.Value = (WelrevelTextPanel)AxisTitleY2List[PlotItemTypeProperty.Value.DispString];
+                AxisTitleY1.Value = (WelrevelBindableTextPanel)AxisTitleY1List[PlotItemTypeProperty.Value.DispString];
+                AxisTitleY2.Value = (WelrevelBindableTextPanel)AxisTitleY2List[PlotItemTypeProperty.Value.DispString];
 
                 if (_spectralGraphModel.PlotItem != SpectralListItem.Type_t.Spectral)
                 {

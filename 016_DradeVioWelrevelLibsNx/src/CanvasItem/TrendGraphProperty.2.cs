@@ -151,7 +151,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                                                                   b => { graph.AxisTitleX.Label.Visible = b; }));
 
             // axis title text
-            AddProperty(AxisTitleX = new ApplicableProperty<WelrevelTextPanel>(new WelrevelTextPanel(graph.AxisTitleX.Label.Text),
+            AddProperty(AxisTitleX = new ApplicableProperty<WelrevelBindableTextPanel>(new WelrevelBindableTextPanel(graph.AxisTitleX.Label.Text),
                                                                              s =>
                                                                              { graph.AxisTitleX.Label.Text = s.Value; }));
 
@@ -254,7 +254,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                                                                   b => { graph.AxisTitleY.Label.Visible = b; }));
 
             // axis title text
-            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelTextPanel>(new WelrevelTextPanel(graph.AxisTitleY.Label.Text),
+            AddProperty(AxisTitleY = new ApplicableProperty<WelrevelBindableTextPanel>(new WelrevelBindableTextPanel(graph.AxisTitleY.Label.Text),
 
 
                                                                              s =>

@@ -292,7 +292,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public ApplicableProperty<bool> AxisTitleXVisible { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_SERIES", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleX { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleX { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_SERIES", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
         public ApplicableProperty<WelrevelFont> AxisTitleXFont { get; private set; }
@@ -333,7 +333,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         public ApplicableProperty<bool> AxisTitleYVisible { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_DATA", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
-        public ApplicableProperty<WelrevelTextPanel> AxisTitleY { get; private set; }
+        public ApplicableProperty<WelrevelBindableTextPanel> AxisTitleY { get; private set; }
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_DATA", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
         public ApplicableProperty<WelrevelFont> AxisTitleYFont { get; private set; }
@@ -374,7 +374,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         /// <summary>
         /// The title uses WelrevelEditableText, which carries a length limit, while the axis titles
-        /// use WelrevelTextPanel.
+        /// use WelrevelBindableTextPanel.
         /// </summary>
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_TEXT")]
         public ApplicableProperty<WelrevelEditableText> Title { get; private set; }
