@@ -534,8 +534,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ConditionNotFount), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.OK, 
-                escButton: WelrevelStandardButton.OK));
+                defaultButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -545,8 +544,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ObserverNotFound), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.OK,
-                escButton: WelrevelStandardButton.OK));
+                defaultButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>
@@ -556,8 +554,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_RequiredParamValue), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.OK,
-                escButton: WelrevelStandardButton.OK));
+                defaultButton: WelrevelStandardButton.OK));
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         private void SetDBfilepath(string databaseFilename)
         {
-            DatabaseFilepath = WelrevelConfigFilepath.GetQcDatabaseFilepath(databaseFilename, welrevelModel: false);
+            DatabaseFilepath = WelrevelConfigFilepath.GetQcDatabaseFilepath(databaseFilename, false);
         }
 
         private void InitalizeDB()

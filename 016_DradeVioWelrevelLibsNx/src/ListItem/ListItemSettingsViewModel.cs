@@ -2370,14 +2370,14 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             {
                 message = "ListItemSettingsViewModel_DuplicateMsg".T();
                 MessageWindowRequest.Raise(
-                    MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+                    Infrastructure.Request.MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
             }
 
             if (sameNameItems.Any(i => i is UserDefInfoListItem))
             {
                 message = "ListItemSettingsViewModel_DuplicateMsg".T();
                 MessageWindowRequest.Raise(
-                    MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+                    Infrastructure.Request.MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
             }
         }
 
@@ -2391,7 +2391,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             var message = string.Format("ListItemSettingsViewModel_DuplicateMsg".T(), dup_items);
 
             MessageWindowRequest.Raise(
-                MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+                Infrastructure.Request.MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
         void RaiseWarningMessagesForIndexName(IEnumerable<IListItem> notAddedItems)
         {
@@ -2400,7 +2400,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             var message = string.Format("ListItemSettingsViewModel_DuplicateMsg_SCDefName".T(), dup_items);
 
             MessageWindowRequest.Raise(
-                MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
+                Infrastructure.Request.MessageWindowRequest.Warning(message, caption, WelrevelStandardButton.OK, WelrevelStandardButton.OK));
         }
 
         void SetListItemsResult()
