@@ -307,8 +307,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             if (_samples == null)
             {
                 _dataCollection.AddTarget(Target);
-                _dataTreeForDeltaba = new DataTree(_dataCollection);
-                _dataTreeForDeltaLa = new DataTree(_dataCollection);
+                _dataTreeForDeltaba = new DataTree(_dataCollection, null);
+                _dataTreeForDeltaLa = new DataTree(_dataCollection, null);
                 return;
             }
             _dataCollection.AddSamples(_samples);
@@ -317,8 +317,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 _dataCollection.AddRelation(sample.DataID, Target.DataID);
             }
-            _dataTreeForDeltaba = new DataTree(_dataCollection);
-            _dataTreeForDeltaLa = new DataTree(_dataCollection);
+            _dataTreeForDeltaba = new DataTree(_dataCollection, null);
+            _dataTreeForDeltaLa = new DataTree(_dataCollection, null);
         }
 
         /// <summary>

@@ -421,8 +421,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             if(_samples == null)
             {
                 _dataCollection.AddTarget(_target);
-                _dataTreeForDeltaba = new DataTree(_dataCollection);
-                _dataTreeForDeltaLa = new DataTree(_dataCollection);
+                _dataTreeForDeltaba = new DataTree(_dataCollection, null);
+                _dataTreeForDeltaLa = new DataTree(_dataCollection, null);
                 return;
             }
 
@@ -433,8 +433,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             {
                 _dataCollection.AddRelation(sample.DataID, _target.DataID);
             }
-            _dataTreeForDeltaba = new DataTree(_dataCollection);
-            _dataTreeForDeltaLa = new DataTree(_dataCollection);
+            _dataTreeForDeltaba = new DataTree(_dataCollection, null);
+            _dataTreeForDeltaLa = new DataTree(_dataCollection, null);
         }
 
         /// <summary>

@@ -564,8 +564,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Error(TheGlobalization.Default.T(Properties.Resources.NxEvaluation_ApplyNotPossible), 
                 TheGlobalization.Default.T(Properties.Resources.MessageDialogTitle_DialogTitleMessage), 
-                defaultButton: WelrevelStandardButton.OK,
-                escButton:WelrevelStandardButton.OK));
+                defaultButton: WelrevelStandardButton.OK));
         }
 
         public bool IsCMCItem(int code)
