@@ -342,7 +342,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         private void SetWaveLengthParameter()
         {
-            if (CurrentWaveLength == WaveLengthEnum.WL10nm)
+            if (CurrentWaveLength == WaveLengthEnum.From360_To740)
             {
                 _startspectrum = 360;
                 SpectrumFrom = _startspectrum;

@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             LoadComboBox();
             // Auto mode shows the warning text and every other mode shows the alternative text, so
             // any new mode value falls into the non-Auto branch.
-            warningMsg = mode == WavelengthInvokeMode.Auto ? TheGlobalization.Default.T(IDString.DialogWLC_Warning) : TheGlobalization.Default.T(IDString.DialogWLC_Protention);
+            warningMsg = mode == WavelengthInvokeMode.Warning ? TheGlobalization.Default.T(IDString.DialogWLC_Warning) : TheGlobalization.Default.T(IDString.DialogWLC_Protention);
         }
     }
 }

@@ -261,7 +261,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 // エラーが発生しなかったらDialogResultをtrueにする
                 DialogResult = true;
                 // wifi通信有効にする
-                _wifiSetting.WifiAddressSetting = WifiAddressSettingEnum.user;
+                _wifiSetting.WifiAddressSetting = WifiAddressSettingEnum.WifiConnect;
                 // ブロードキャストアドレスをセットする
                 _wifiSetting.BroadcastAddress =_setting.IPAddress;
                 // IPアドレスをセットする
