@@ -18,6 +18,13 @@ namespace DradeVio.Welrevel.Libs.Core
         private Dictionary<IListItem, ITolerance> _tolerances;
 
         #region Constructor
+        /// <summary>
+        /// An empty bank tolerance.
+        /// </summary>
+        internal BankTolerance() : this(new Dictionary<IListItem, ITolerance>())
+        {
+        }
+
         internal BankTolerance(IDictionary<IListItem, ITolerance> tolerances)
         {
             WelrevelAssert.Assert(tolerances != null, "tolerances is null");

@@ -129,7 +129,7 @@ namespace DradeVio.Welrevel.Libs.Core
             return Properties[code];
         }
 
-        public IProperty GetPropertyOrDefault(PropertyCode code, IProperty defaultValue)
+        public IProperty GetPropertyOrDefault(PropertyCode code, IProperty defaultValue = null)
         {
             if (Properties.TryGetValue(code, out IProperty p))
             {

@@ -14,6 +14,13 @@ namespace DradeVio.Welrevel.Libs.Core
     {
         IList<IDataHistory> _history;
 
+        /// <summary>
+        /// A collection with no history yet.
+        /// </summary>
+        internal DataHistoryCollection() : this(Enumerable.Empty<IDataHistory>())
+        {
+        }
+
         internal DataHistoryCollection(IEnumerable<IDataHistory> history)
         {
             WelrevelAssert.Assert(history != null, Resources.DataHistoryCollectionConstructorError, Resources.DataHistoryConstructorDescription);

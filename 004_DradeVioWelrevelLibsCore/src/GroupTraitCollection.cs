@@ -20,6 +20,13 @@ namespace DradeVio.Welrevel.Libs.Core
         /// The traits sequence is copied into a new list here, so changes the caller later makes to
         /// its own list do not reach this collection; a null sequence throws from ToList.
         /// </summary>
+        /// <summary>
+        /// An empty, ungrouped trait collection.
+        /// </summary>
+        internal GroupTraitCollection() : this(GroupTraitType.None, Enumerable.Empty<GroupTrait>())
+        {
+        }
+
         internal GroupTraitCollection(GroupTraitType type, IEnumerable<GroupTrait> traits) {
             Type = type;
             _traits = traits.ToList();

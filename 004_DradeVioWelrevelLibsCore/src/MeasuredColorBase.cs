@@ -90,7 +90,7 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <param name="code"></param>
         /// <param name="defaultValue"></param>
         /// <returns></returns>
-        public IProperty GetPropertyOrDefault( PropertyCode code, IProperty defaultValue )
+        public IProperty GetPropertyOrDefault( PropertyCode code, IProperty defaultValue = null )
         {
             IProperty value = null;
             // Never throws for a missing code; returns defaultValue, which may itself be null.

@@ -45,6 +45,16 @@ namespace DradeVio.Welrevel.Libs.Core
         private ListItemCollection _listItemCollection;
 
         /// <summary>
+        /// The default rule: no signal-colour items, black text on white in and out of range, no
+        /// display texts and no judgements included.
+        /// </summary>
+        public SignalColorIndexRule()
+            : this(new ListItemCollection(), "#000000", "#FFFFFF", string.Empty, "#000000", "#FFFFFF", string.Empty,
+                   false, false, false, false, false, false, false, false, false, false, false)
+        {
+        }
+
+        /// <summary>
         /// The collection is stored by reference, so later changes made through the caller's
         /// reference show up here until SaveSCIListItemCollection replaces it.
         /// </summary>
@@ -453,7 +463,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (dto is SignalColorIndexRuleDTO_V1 dto1)
             {
-                return new SignalColorIndexRule(ListItemCollection.FromDTO(dto1.SignalColorListItems), dto1.ColorCode_WithinRange_ForeGround, dto1.ColorCode_WithinRange_BackGround, dto1.DisplayText_WithinRange,
+                return new SignalColorIndexRule(ListItemCollection.FromDTO(dto1.SignalColorListItems, null), dto1.ColorCode_WithinRange_ForeGround, dto1.ColorCode_WithinRange_BackGround, dto1.DisplayText_WithinRange,
                     dto1.ColorCode_OutofRange_ForeGround, dto1.ColorCode_OutofRange_BackGround, dto1.DisplayText_OutofRange, dto1.IsIncludeJudgeResult,
                     dto1.IncludeJudgeSignalColorIndex1,
                     dto1.IncludeJudgeSignalColorIndex2,

@@ -18,10 +18,11 @@ namespace DradeVio.Welrevel.Libs.Core
                         AdditionalInfomation additionalInfomation,
                         BankToleranceCollection tolerances,
                         SampleMeasurementCondition sampleMeasCondition,
-                        UserName user)
-            : this(dataID, date, history, data, tags, additionalInfomation, tolerances, sampleMeasCondition, false, user)
+                        UserName user = null)
+            : base(dataID, date, history, data, tags, additionalInfomation, VisualJudgement.NotApplicable, user)
         {
-
+            _tolerances = tolerances;
+            _sampleMeasCondition = sampleMeasCondition;
         }
         /// <summary>
         /// The setter accepts null, and ToDTO then fails on it.

@@ -34,6 +34,14 @@ namespace DradeVio.Welrevel.Libs.Core
         private bool _isUsedInDocument;
 
         /// <summary>
+        /// A new, unlocked equation with a new ID.
+        /// </summary>
+        internal UserEquation(string equation, string name, string comment, Dictionary<string, ListItemContent> colorvalueList, Dictionary<string, Guid> illuminantList, bool isUsedInDocument)
+            : this(Guid.NewGuid(), equation, name, comment, colorvalueList, illuminantList, false, isUsedInDocument)
+        {
+        }
+
+        /// <summary>
         /// The dictionaries are stored as passed, not copied, so the caller must not keep changing
         /// them. DispEquation is computed once here, so later changes to ColorValueList do not
         /// reach it.

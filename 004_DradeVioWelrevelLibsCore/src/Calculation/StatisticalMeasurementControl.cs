@@ -145,7 +145,7 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
                 // previous items are kept.
                 if (sample.Data.HasColorBankData())
                 {
-                    var observationConditionItem = sample.Data.Colors.First().GetObservationConditionList().First();
+                    var observationConditionItem = sample.Data.Colors.First().GetObservationConditionList(null).First();
                     _calcItems.Clear();
                     _calcItems.Add(new ColorListItem(1101, observationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
                     _calcItems.Add(new ColorListItem(1102, observationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));

@@ -33,6 +33,23 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         }
 
         /// <summary>
+        /// Copies every bank except those with the given traits. Leaving banks out makes a copy, so
+        /// the result carries the copy form of the original's data attribute.
+        /// </summary>
+        public CopyDataBuilder(MeasuredData original, IEnumerable<GroupTrait> exceptBank) : base(ConvertDataAttribute(original.DataAttribute))
+        {
+            this._originalData = original;
+            this._exceptBankIndex = new List<Int32>();
+            foreach (var trait in exceptBank)
+            {
+                if (original.TryGetIndexFromTraits(trait, out int index))
+                {
+                    this._exceptBankIndex.Add(index);
+                }
+            }
+        }
+
+        /// <summary>
         /// 引数で受けた元データ属性に応じて、
         /// コピーデータの属性を設定して返す
         /// </summary>

@@ -6,5 +6,10 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
   public class SampleBuilderForTest : SampleBuilder
   {
     private MeasuredDataBuilderForTest _dataBuilderForTest;
+
+    public SampleBuilderForTest(MeasuredDataBuilderForTest builder) : base(builder)
+    {
+      _dataBuilderForTest = builder;
+    }
   }
 }

@@ -6,5 +6,10 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
   public class TargetBuilderForTest : TargetBuilder
   {
     private MeasuredDataBuilderForTest _dataBuilderForTest;
+
+    public TargetBuilderForTest(MeasuredDataBuilderForTest builder) : base(builder)
+    {
+      _dataBuilderForTest = builder;
+    }
   }
 }

@@ -8,6 +8,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
     {
         //----------------------------------------------------------------------
         // forward constructors, constants
+        public CalibrationHistoryID(Guid value) :
+            base(PropertyCode.CalibrationHistoryID, PropertyScope.Component, value)
+        {
+        }
+
         public override string DispString { get { return Value.ToString(); } }
 
         //----------------------------------------------------------------------

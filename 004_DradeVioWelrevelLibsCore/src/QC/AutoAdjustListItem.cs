@@ -58,6 +58,23 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         }
 
         /// <summary>
+        /// A new auto-adjust item for the given viewing condition: judged for each bank, no
+        /// group trait and no ellipsoid data yet.
+        /// </summary>
+        public AutoAdjustListItem(ObservationConditionItem observationConditionItem)
+            : this((int)ListItemCode.Auto_Adjust, observationConditionItem, ListItemScope.EachBank, true, null)
+        {
+        }
+
+        /// <summary>
+        /// コンストラクタ (version 1 data carries no group trait)
+        /// </summary>
+        public AutoAdjustListItem(int id, ObservationConditionItem observationConditionItem, ListItemScope scope, bool isJudgeable, FreeEllipsoidParameter ellipsoidParameter)
+            : this(id, observationConditionItem, scope, isJudgeable, GroupTrait.NoTrait, ellipsoidParameter)
+        {
+        }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="id">一意ID</param>

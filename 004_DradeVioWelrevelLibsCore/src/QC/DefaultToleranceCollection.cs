@@ -158,7 +158,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 var isBanndJudgeable = new Dictionary<GroupTrait, bool>();
                 // 初期ではBankToleranceは全バンク判定
                 isBanndJudgeable = defaultgitem.ToDictionary(i => i, i => false);
-                _defalutTolerances.Add(defaultgitem.Type, builder.Build(defaultgitem, itemCollection, isBanndJudgeable, _initialWaringLevel));
+                _defalutTolerances.Add(defaultgitem.Type, builder.Build(defaultgitem, itemCollection, isBanndJudgeable, _initialWaringLevel, false));
             }
         }
 

@@ -64,6 +64,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         }
 
         #region Constructor
+        /// <summary>
+        /// The group-trait item's DTO with its fixed values (the item itself is a constant).
+        /// </summary>
+        public GroupTraitListItemDTO_V2() : this((int)ListItemCode.GroupTraits, ListItemScope.EachBank, false, "", "", "Group")
+        {
+        }
+
 
         /// <summary>
         /// 引数付コンストラクタ

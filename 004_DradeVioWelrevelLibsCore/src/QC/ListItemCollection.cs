@@ -53,6 +53,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <summary>
         /// Constructor.
         /// </summary>
+        /// <summary>
+        /// An empty collection.
+        /// </summary>
+        public ListItemCollection() : this(new List<IListItem>())
+        {
+        }
+
         public ListItemCollection(List<IListItem> items)
         {
             // The list is stored as given, not copied, so later changes made through the caller's

@@ -608,7 +608,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
             else
             {
-                pseudoColorEvaluationResult = _evaluation.GetOrCalculateResult(abs_data_index: 0, result_type: colorItem) as PseudoColorEvaluationResult;
+                pseudoColorEvaluationResult = _evaluation.GetOrCalculateResult(0, colorItem) as PseudoColorEvaluationResult;
             }
 
             if (pseudoColorEvaluationResult != null)

@@ -19,6 +19,15 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
 
         /// <summary>
+        /// A new item for a signal-colour index code: each bank, not judged (a positive code), the
+        /// default viewing condition and the code's default polygon points.
+        /// </summary>
+        public SignalColorListItem(ListItemCode listItemCode)
+            : this((int)listItemCode, ListItemScope.EachBank, false, ObservationConditionItem.DefaultObservationConditionItem, new SignalColorParameterCollection(listItemCode), string.Empty)
+        {
+        }
+
+        /// <summary>
         /// The item code is the cast of id; display keys are chosen from it in SetDisp, so the code
         /// must be set before SetDisp runs.
         /// </summary>

@@ -103,13 +103,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
 
             var absuluteFolder = this.Children.Where(n => n is AbsoluteFolderNode).FirstOrDefault();
-            WelrevelAssert.Assert(absuluteFolder != null, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(absuluteFolder != null, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             IDataTreeNode resultNode = null;
             // A null from the absolute folder means the sample was not placed. The assertion
             // reports that, and the null is still returned.
             resultNode = absuluteFolder.AddSample(sample);
             if (resultNode != null) { return resultNode; }
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -125,7 +125,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddTarget(target);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddWorkingTarget(workingTaget);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -153,7 +153,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             var result = this.Children.OfType<TargetClassificationFolderNode>().FirstOrDefault().AddMasterTarget(masterTarget, evaluationToWorkingSamples);
             if (result != null) { return result; }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             // A target that no folder holds is reported as a missing element, not as a generic
             // failure.
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.NoElement, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.NoElement, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return null;
         }
 
@@ -207,7 +207,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -224,7 +224,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 
@@ -241,7 +241,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 if (resultNode != null) { return resultNode; }
             }
 
-            WelrevelAssert.Assert(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
+            WelrevelAssert.Assert2(false, Resources.Unexpectedly, Resources.Unexpectedly, path: @"DradeVio.Welrevel.Libs.Core\QC\Proofing\NodeType\TargetClassificationRootNode.cs");
             return resultNode;
         }
 

@@ -53,6 +53,16 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             private set { _calcResultList = value; }
         }
 
+        /// <summary>
+        /// A user-equation item for one equation: id UserEquation1, each bank, judgeable, no
+        /// results yet and the default digits of that code.
+        /// </summary>
+        internal UserEquationListItem(UserEquation equation)
+            : this((int)ListItemCode.UserEquation1, ListItemScope.EachBank, true, equation,
+                   new Dictionary<string, double>(), DecimalDigitFactory.CreateDefaultDecimalDigit(ListItemCode.UserEquation1))
+        {
+        }
+
         internal UserEquationListItem(int id, ListItemScope scope, bool isJudgeable, UserEquation equation,
             Dictionary<string, double> calcResultList, int decimalDigit)
         {

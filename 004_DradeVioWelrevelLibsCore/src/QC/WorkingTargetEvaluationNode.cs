@@ -329,7 +329,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
 
   public void Accept(IEvaluationNodeVisitor visitor, bool recursive)
   {
-    visitor.Visit((IDataTreeNode) this);
+    visitor.Visit(this);
     if (!recursive)
       return;
     foreach (IDataTreeNode child in this.Children)
