@@ -55,26 +55,13 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // All option flags are false and isEditMode is false, so the target's measurement
                 // options are shown read-only here.
                 this.TargetMeasurementOptionViewModel = new MeasurementOptionConditionViewModel(
-                    this.Target.SampleMeasurementCondition.MeasurementOptionCondition,
-                    isEditMode: false,
-                    isSetASTMStellarimetricId: false,
-                    retainSpectrumData: false,
-                    autoMeasure: false,
-                    instrumentLight: false,
-                    delayedTime: false);
+                    this.Target.SampleMeasurementCondition.MeasurementOptionCondition);
                 // Passing a null parent, a null saved tolerance and null commands leaves the
                 // tolerance settings with no save path from this dialog.
                 this.ToleranceSettingViewModel = new ToleranceSettingViewModel(
                     this.Target.Tolerances,
                     userIlluminantCollection,
-                    sessionInfo,
-                    savedTolerance: null,
-                    parent: null,
-                    measurementResultViewModelCreator: null,
-                    saveUserSettingCommand: null,
-                    saveUserSettingCommandLabel: null,
-                    isDefaultToleranceModel: false,
-                    defaultToleranceChanged: null);
+                    sessionInfo);
                 this._isVisualJudgementEnable = false;
             }
             else

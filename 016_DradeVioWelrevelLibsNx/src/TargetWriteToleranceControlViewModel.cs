@@ -350,7 +350,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     currentListItems,
                     _listItemHistory,
                     _userIlluminantCollection,
-                    new UserEquationCollection(),
+                    new UserEquationCollection(new List<UserEquation>()),
                     new UserDefinedInformationList(),
                     _observationConditionItem,
                     null,

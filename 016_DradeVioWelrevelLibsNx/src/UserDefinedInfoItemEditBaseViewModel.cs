@@ -93,7 +93,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 				// SetItemTypeForVisibility below read _item_type rather than value. Leaving a list
 				// type clears any text that has not yet been added.
 				SetProperty(ref _item_type, value, "ItemType");
-				if (_item_type.IsSelection())
+				if (UserDefinedInformationFieldTypeEnumExtension.IsSelection(_item_type))
 				{
 					IsEnableAddSelectionTextbox = true;
 				}
@@ -115,13 +115,13 @@ namespace DradeVio.Welrevel.Libs.Nx
 		/// </summary>
 		public void SetItemTypeForVisibility()
 		{
-			if (_item_type.IsSelection())
+			if (UserDefinedInformationFieldTypeEnumExtension.IsSelection(_item_type))
 			{
 				IsItemTypeNumeric = false;
 				IsItemTypeText = false;
 				IsItemTypeSelect = true;
 			}
-			else if (_item_type.IsNumeric())
+			else if (UserDefinedInformationFieldTypeEnumExtension.IsNumeric(_item_type))
 			{
 				IsItemTypeNumeric = true;
 				IsItemTypeText = false;
@@ -485,7 +485,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 		public void SetAddSelectionTextboxEnable(UserDefinedInformationFieldTypeEnum itemtype)
 		{
-			if (itemtype.IsSelection())
+			if (UserDefinedInformationFieldTypeEnumExtension.IsSelection(itemtype))
 			{
 				IsEnableAddSelectionTextbox = true;
 			}
@@ -729,7 +729,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 				return false;
 			}
 			// A list item needs at least one entry before it can be saved.
-			if (ItemType.IsSelection() && SelectList.Count < 1)
+			if (UserDefinedInformationFieldTypeEnumExtension.IsSelection(ItemType) && SelectList.Count < 1)
 			{
 				return false;
 			}

@@ -528,7 +528,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 return false;
             }
 
-            if (!SelectedMasterRecord.ItemType.IsSelection())
+            if (!UserDefinedInformationFieldTypeEnumExtension.IsSelection(SelectedMasterRecord.ItemType))
             {
                 return true;
             }
@@ -573,7 +573,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             UpdateDestItemName(SelectedMasterRecord);
 
             // In case of selection screen type, check selection information
-            if (SelectedMasterRecord.ItemType.IsSelection())
+            if (UserDefinedInformationFieldTypeEnumExtension.IsSelection(SelectedMasterRecord.ItemType))
             {
                 UpdateDuplicateRecordSelectionList(SelectedMasterRecord);
             }

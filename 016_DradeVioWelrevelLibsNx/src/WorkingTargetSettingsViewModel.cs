@@ -34,7 +34,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
                 if (dc.CanRelateSampleToTarget(workingCandidateTarget, candidateTarget))
                 {
-                    Evaluation evaluation = dc.GetEvaluation(candidateMasterTarget.DataID);
+                    Evaluation evaluation = dc.GetEvaluation(candidateMasterTarget.DataID, null);
                     // The colour swatch always uses CIE 1964 10° with illuminant A, regardless of
                     // the current display conditions.
                     var colorItem = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Deg10, IlluminantEnum.A);

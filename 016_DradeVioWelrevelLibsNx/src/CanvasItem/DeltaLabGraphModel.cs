@@ -2315,7 +2315,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 					}
 
 					// This indexer needs groupKey to exist in target.Tolerances.
-					IToleranceItem toleranceValue = target.Tolerances[groupKey].TryGetTolerance(observationData.ListItem_Auto_Adjust);
+					ITolerance toleranceValue = target.Tolerances[groupKey].TryGetTolerance(observationData.ListItem_Auto_Adjust);
 
 					// Only ellipse tolerances produce an outline. Other tolerance kinds are
 					// skipped without a line.

@@ -579,7 +579,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(versionParts[0], out major) && int.TryParse(versionParts[1], out minor) && int.TryParse(versionParts[2], out revision))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareDefaultFormat));
+                    return (new DeviceFirmwareVersion(string.Format(Properties.Resources.eDeviceFirmwareDefaultFormat, major, minor, revision)));
                 }
             }
 
@@ -587,7 +587,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(versionParts[0], out major) && int.TryParse(versionParts[1], out minor))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareMaeStudioFormat));
+                    return (new DeviceFirmwareVersion(string.Format(Properties.Resources.eDeviceFirmwareMaeStudioFormat, major, minor, revision)));
                 }
             }
 
@@ -597,7 +597,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(version.Substring(0, 1), out major) && int.TryParse(version.Substring(1, 2), out minor) && int.TryParse(version.Substring(3), out revision))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareDefaultFormat));
+                    return (new DeviceFirmwareVersion(string.Format(Properties.Resources.eDeviceFirmwareDefaultFormat, major, minor, revision)));
                 }
             }
 
@@ -607,7 +607,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 if (int.TryParse(version.Substring(0, 1), out major) && int.TryParse(version.Substring(1, 2), out minor))
                 {
-                    return (new DeviceFirmwareVersion(major, minor, revision, Properties.Resources.eDeviceFirmwareMaeStudioFormat));
+                    return (new DeviceFirmwareVersion(string.Format(Properties.Resources.eDeviceFirmwareMaeStudioFormat, major, minor, revision)));
                 }
             }
 

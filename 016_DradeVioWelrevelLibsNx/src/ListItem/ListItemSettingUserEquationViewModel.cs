@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         {
             // A separate collection holding only this equation lets the dialog edit without
             // touching _collection; sharing the history keeps list-item references resolvable.
-            UserEquationCollection current = new UserEquationCollection();
+            UserEquationCollection current = new UserEquationCollection(new System.Collections.Generic.List<UserEquation>());
             current.ListItemCollectionHistory = _collection.ListItemCollectionHistory;
             current.Add(_equation);
             UserEquationSettingModel model = new UserEquationSettingModel(current, _illuminants,_listItemCollection,_listItemHistory,_loadPath,_savePath);

@@ -339,7 +339,7 @@ namespace DradeVio.Welrevel.Libs.Nx.Properties
 
         internal const string eDeviceFirmwareDefaultFormat = "{0}.{1}.{2}";
 
-        internal const string eDeviceFirmwareMaeStudioFormat = "{0}.{1:D2}";
+        internal const string eDeviceFirmwareMaeStudioFormat = "{0}.{1}";
 
         internal const string eFailedGetColorAbsGraph = "eFailedGetColorAbsGraph";
 

@@ -365,7 +365,7 @@ namespace DradeVio.Welrevel.Libs.Nx.SerialPrinter
             print = (string)target.Name;
             _serialPrinter.Print(print, false);
 
-            var targetEvaluation = dataCollection.GetEvaluation(target.DataID);
+            var targetEvaluation = dataCollection.GetEvaluation(target.DataID, null);
 
             foreach (var item in TargetPrintItem)
             {
