@@ -180,20 +180,20 @@ namespace DradeVio.Welrevel.Libs.Sensor.Analyzer
                 {
                     switch (colorXyz.OriginalColorSpace)
                     {
-                        case ColorSpaceEnum.LabStar:
+                        case ColorSpaceEnum.Lab:
                             Double l, a, b;
                             ColorimetricConverter.ConvertXyzToLab(colorXyz, out l, out a, out b);
                             this.AddValueList(labList, l, a, b);
                             break;
-                        case ColorSpaceEnum.HunterLab:
+                        case ColorSpaceEnum.Hunter_Lab:
                             Double hunterL, hunterA, hunterB;
                             ColorimetricConverter.ConvertXyzToHunterLab(colorXyz, out hunterL, out hunterA, out hunterB);
                             this.AddValueList(hunterValueList, hunterL, hunterA, hunterB);
                             break;
-                        case ColorSpaceEnum.MeasuredXYZ:
+                        case ColorSpaceEnum.XYZ:
                         // Unknown and any unlisted color space fall back to the raw X, Y and Z
                         // values.
-                        case ColorSpaceEnum.Unknown:
+                        case ColorSpaceEnum.None:
                         default:
                             //xyz
                             this.AddValueList(xyzList, colorXyz.X, colorXyz.Y, colorXyz.Z);
@@ -201,9 +201,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Analyzer
                     }
                 }
             }
-            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.MeasuredXYZ, xyzList);
-            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.LabStar, labList);
-            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.HunterLab, hunterValueList);
+            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.XYZ, xyzList);
+            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.Lab, labList);
+            this.CreateColorValueList(dicMinMaxValueList, ColorSpaceEnum.Hunter_Lab, hunterValueList);
 
             return dicMinMaxValueList;
         }

@@ -555,7 +555,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                         }
                     }
 
-                    if (xyz.OriginalColorSpace == ColorSpaceEnum.L_AB)
+                    if (xyz.OriginalColorSpace == ColorSpaceEnum.Lab)
                     {
                         // The colorSpace codes 0, 2 and 4 are the SDK values for Lab, Hunter Lab
                         // and XYZ as used here.
@@ -566,7 +566,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                         data.data[1] = a;
                         data.data[2] = b;
                     }
-                    else if (xyz.OriginalColorSpace == ColorSpaceEnum.HUNTER)
+                    else if (xyz.OriginalColorSpace == ColorSpaceEnum.Hunter_Lab)
                     {
                         colorCond.colorSpace = 2;
                         ColorimetricConverter.ConvertXyzToHunterLab(xyz, out var l, out var a, out var b, userIlluminanData);
