@@ -1650,13 +1650,13 @@ namespace DradeVio.Welrevel.Libs.Nx
             ISearchUserDefinedInfoItemViewModel item;
             switch(record.ItemType)
             {
-                case UserDefinedInformationFieldTypeEnum.Number:
+                case UserDefinedInformationFieldTypeEnum.Numeric:
                     item = new NumericalUserDefinedInfoItemViewModel(record);
                     break;
-                case UserDefinedInformationFieldTypeEnum.String:
+                case UserDefinedInformationFieldTypeEnum.Text:
                     item = new StringUserDefinedInfoItemViewModel(record);
                     break;
-                case UserDefinedInformationFieldTypeEnum.List:
+                case UserDefinedInformationFieldTypeEnum.Selection:
                     item = new ListItemUserDefinedInfoItemViewModel(record);
                     break;
                 default:

@@ -552,7 +552,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 					{
 						// Only list-type conditions can hold pick-list entries, so all other kinds
 						// are skipped.
-						if (userDefinedItem.Record.ItemType != UserDefinedInformationFieldTypeEnum.List)
+						if (userDefinedItem.Record.ItemType != UserDefinedInformationFieldTypeEnum.Selection)
 						{
 							continue;
 						}

@@ -1078,7 +1078,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             var defaultValueGuid = DataGUID.Parse(info[IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(25760)]);
             SelectListEntities selectListEntities = null;
 
-            if (infoType == UserDefinedInformationFieldTypeEnum.SELECTION)
+            if (infoType == UserDefinedInformationFieldTypeEnum.Selection)
             {
                 // Only selection-type fields get a choice list. Other field types pass null for
                 // SelectListEntities.
@@ -1103,7 +1103,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // Only selection fields are marked editable, so the Edit button is disabled for every
             // other field type copied from the master.
-            if (infotype == UserDefinedInformationFieldTypeEnum.SELECTION)
+            if (infotype == UserDefinedInformationFieldTypeEnum.Selection)
             {
                 return true;
             }

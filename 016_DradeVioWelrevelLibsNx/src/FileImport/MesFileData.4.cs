@@ -480,7 +480,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // whose text is empty. It is added to the shared list, so a later call with the
                 // same title finds it and does not create a duplicate.
                 UserDefinedInformationRecord userDefInfoRec =
-                    new UserDefinedInformationRecord(subtitle, UserDefinedInformationFieldTypeEnum.SINGLE_SELECT, true);
+                    new UserDefinedInformationRecord(subtitle, UserDefinedInformationFieldTypeEnum.Selection, true);
 
                 userDefInfoRec.AddNewSelectionListItem(new SelectListEntity("", true, null, 0));
                 // The record must be added before it is assigned, so that the item and the shared

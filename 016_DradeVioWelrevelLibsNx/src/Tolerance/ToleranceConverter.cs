@@ -309,14 +309,14 @@ namespace DradeVio.Welrevel.Libs.Nx.Tolerance
 			// Cells[0] on that basis.
 			var headerRow = Enumerable.Range(0, 1).Select(x => new ToleranceTitleViewModel(rowHeaderText, _titleColumnHeaderString, isEnable));
 			var toleranceRow = bankTolerance.Tolerances.Select(x => (new ToleranceEditorViewModelFactory(x.Key, x.Value)).Create(toleranceAttachedItemTable));
-			return headerRow.Union(toleranceRow);
+			return headerRow.Union<IToleranceCellViewModel>(toleranceRow);
 		}
 
 		private static IEnumerable<IToleranceCellViewModel> CreateQueryForRepresentativeBankListCell(BankTolerance bankTolerance, string rowHeaderText, bool isEnable, Dictionary<int, ToleranceAdditionalInfoProperties> toleranceAttachedItemTable)
 		{
 			var headerRow = Enumerable.Range(0, 1).Select(x => new ToleranceTitleViewModel(rowHeaderText, _titleColumnHeaderString, isEnable));
 			var toleranceRow = bankTolerance.Tolerances.Select(x => (new ToleranceEditorViewModelFactory(x.Key, x.Value)).CreateRepresentativeBankTolerance(toleranceAttachedItemTable));
-			return headerRow.Union(toleranceRow);
+			return headerRow.Union<IToleranceCellViewModel>(toleranceRow);
 		}
 
 		private static void AddToleranceBuildersToToleranceSetBulder(IEditingBankTolerance listRow, ToleranceSetBuilder toleranceBuilder, int warningLevel)
