@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             dataTagControlViewModel = new DataTagControlViewModel(tags, tags.TagNameList(), candidates);
             // This must be set before the next line, because UserDefinedInfoEnable reads this
             // field to decide whether the editor is read-only.
-            userDefinedInformationEnable = sessionInfo.IsFeatureAvailable(FeatureID.UserDefinedInformation);
+            userDefinedInformationEnable = sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_InputInformationAtMeasuremant);
             // When the feature is unavailable the editor is created with the inverted flag set, so
             // user-defined details are shown but cannot be edited.
             userDefinedInformationsViewModel = new UserDefinedInformationsViewModel(userDefinedInformations, userDefinedInformationList, UserDefinedInformationOwnerTypeEnum.Sample, false, !UserDefinedInfoEnable);

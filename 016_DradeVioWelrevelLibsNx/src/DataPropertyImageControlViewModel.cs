@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             get
             {
-                return TheGlobalization.Default.T(PropertyName.頭出し画像.T());
+                return TheGlobalization.Default.T(Nx.Properties.Resources.頭出し画像.T());
             }
         }
 

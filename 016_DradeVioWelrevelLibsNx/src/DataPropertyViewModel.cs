@@ -668,12 +668,12 @@ namespace DradeVio.Welrevel.Libs.Nx
                     // re-enters it. It settles because SetProperty raises nothing when the value
                     // is unchanged. Editing needs the DataTag_ReadOnly feature as well, and this
                     // rule can only turn the flag off.
-                    DataTagEditable = DataTagEditable && _sessionInfo.IsFeatureAvailable(FeatureCode.DataTag_ReadOnly);
+                    DataTagEditable = DataTagEditable && _sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_EditDataProperty);
                     break;
                 case nameof(IsDataNameReadOnly):
                     // This rule can only make the name read-only. It stays read-only when there is
                     // no sample or when the DataTag_ReadOnly feature is unavailable.
-                    IsDataNameReadOnly = IsDataNameReadOnly || !_sessionInfo.IsFeatureAvailable(FeatureCode.DataTag_ReadOnly);
+                    IsDataNameReadOnly = IsDataNameReadOnly || !_sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_EditDataProperty);
                     break;
                 default:
                     break;

@@ -240,7 +240,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             // The reader is keyed to the UserEquation file type, so files of other data types are
             // not expected to read correctly here.
-            WelrevelDataFileReader reader = new WelrevelDataFileReader(WelrevelDataFileFormatAdapter.EncryptKeyForSerializingThisType.UserEquation);
+            WelrevelDataFileReader reader = new WelrevelDataFileReader();
             var data = reader.Read(filePath, true, true);
             IUserEquationDTO dto = DeserializeUserEquationData(data);
             return UserEquation.FromDTO(dto);

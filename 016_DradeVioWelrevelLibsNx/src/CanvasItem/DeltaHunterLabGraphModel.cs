@@ -1744,7 +1744,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 // uses a user illuminant and HeadlessOption1 is not available, all conditions are
                 // skipped and the graph is left empty.
                 if (ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) &&
-                    !sessionInfo.IsFeatureAvailable(FeatureId.HeadlessOption1))
+                    !sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetUserIlluminunt))
                 {
                     // ユーザIlluminantがある場合でHeadlessOption1が有効でない場合は対象外
                     continue;

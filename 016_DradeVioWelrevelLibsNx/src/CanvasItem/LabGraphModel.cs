@@ -1100,7 +1100,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 if (ObservationListItems[i].ObservationCondition.IsObservationCondition)
                 {
                     //Multi-Role以外はマルチ条件CI0、CI1は描画しない
-                    if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) || sessionInfo.IsFeatureAvailable(FeatureManager.Feature.MultiRole))
+                    if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) || sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetUserIlluminunt))
                     {
                         ObservationListItem oneData = ObservationListItems[i];
                         IListItem listItemX = GetListItemX(PlotType, oneData);
@@ -1131,7 +1131,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 if (ObservationListItems[i].ObservationCondition.IsObservationCondition)
                 {
                     //Multi-Role以外はマルチ条件CI0、CI1は描画しない
-                    if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) || sessionInfo.IsFeatureAvailable(FeatureManager.Feature.MultiRole))
+                    if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) || sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetUserIlluminunt))
                     {
                         ObservationListItem oneData = ObservationListItems[i];
                         IListItem listItemX = GetListItemX(PlotType, oneData);

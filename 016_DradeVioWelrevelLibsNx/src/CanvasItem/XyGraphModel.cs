@@ -1459,7 +1459,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     // the session allows CIESeriesIlluminance. Without user illuminants, every
                     // active slot is plotted.
                     if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) ||
-                        sessionInfo.IsFeatureAvailable(FeatureType.CIESeriesIlluminance))
+                        sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetUserIlluminunt))
                     {
                         var observation = ObservationListItems[i];
                         CreateXyGraphData(dataTree, i, observation, observation.ListItem_x, observation.ListItem_y,
@@ -1490,7 +1490,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 if (ObservationListItems[i].ObservationCondition.IsObservationCondition)
                 {
                     if (!ObservationListItems.Any(x => x.ObservationCondition.HasUserIlluminant()) ||
-                        sessionInfo.IsFeatureAvailable(FeatureType.CIESeriesIlluminance))
+                        sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_SetUserIlluminunt))
                     {
                         var observation = ObservationListItems[i];
                         CreateXyGraphData(signalColorParameters, i, observation.ListItem_x,

@@ -260,14 +260,14 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         {
             switch (listItemCode)
             {
-                case ListItemCode.User_GEReflectionBundled:
-                case ListItemCode.User_GEReflectionSingle:
-                case ListItemCode.User_GEOffsetBundled:
-                case ListItemCode.User_GEOffsetSingle:
-                case ListItemCode.User_DNReflectionBundled:
-                case ListItemCode.User_DNReflectionSingle:
-                case ListItemCode.User_DNOffsetBundled:
-                case ListItemCode.User_DNOffsetSingle:
+                case ListItemCode.UserEquation1:
+                case ListItemCode.UserEquation2:
+                case ListItemCode.UserEquation3:
+                case ListItemCode.UserEquation4:
+                case ListItemCode.UserEquation5:
+                case ListItemCode.UserEquation6:
+                case ListItemCode.UserEquation7:
+                case ListItemCode.UserEquation8:
                     return true;
                 default:
                     return false;

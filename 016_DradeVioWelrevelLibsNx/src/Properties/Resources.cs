@@ -621,6 +621,8 @@ namespace DradeVio.Welrevel.Libs.Nx.Properties
 
         internal const string ArchiveImageFilePathSeparator = "|";
 
+        internal const string 頭出し画像 = "頭出し画像";
+
         /// <summary>
         /// Extension of the old signal colour result file.
         /// </summary>
