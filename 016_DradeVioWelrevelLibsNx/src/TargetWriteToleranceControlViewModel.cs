@@ -636,7 +636,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // the observer alone has no meaning without an illuminant.
             ObserverSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Observer2.DispString();
             IlluminantSecondary = (info.Illuminant2 == IlluminantEnum.NONE) ? dispUnkown : info.Illuminant2.DispString();
-            ColorSpace = (info.ColorSpace == ColorSpaceEnum.None) ? dispUnkown : info.ColorSpace.ConvertToColorSpace().DispString;
+            ColorSpace = (info.ColorSpace == SensorColorSpaceEnum.NONE) ? dispUnkown : info.ColorSpace.ConvertToColorSpace().DispString;
             ColorDifference = (info.Equation == SensorColorDifferenceEnum.NONE) ? dispUnkown : info.Equation.DispString();
             
             string buff = string.Empty;

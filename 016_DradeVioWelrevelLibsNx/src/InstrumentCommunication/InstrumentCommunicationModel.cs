@@ -653,11 +653,11 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                     // int.Parse throw.
                     string port = ((SerialSensorArg)sensorArg).ComPort.Remove(0, 3);
                     deviceList.Add(new SerialPortInfo(
-                        name: (string)readOnlyDictionary[sensorArg].Name,
-                        Id: (string)readOnlyDictionary[sensorArg].Serial,
-                        port: int.Parse(port),
-                        isUseSdk: false,
-                        canMultiConnect: plugin.Value.CanMultiConnect
+                        (string)readOnlyDictionary[sensorArg].Name,
+                        (string)readOnlyDictionary[sensorArg].Serial,
+                        int.Parse(port),
+                        false,
+                        plugin.Value.CanMultiConnect
                         ));
                 }
                 isUsed = true;

@@ -274,7 +274,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 when (ex is FileLockApplicationException || ex is SaveDirectoryNotFoundApplicationException)
             {
                 // エラー表示 エラーメッセージを設定
-                string message = _model.GetCommunicationErrorString(ex, _setting, _model.GetSensorPlugin(_setting), comPortSetting: null);
+                string message = _model.GetCommunicationErrorString(ex, _setting, _model.GetSensorPlugin(_setting));
                 // 起動失敗画面を表示する
                 _myMessageWindowRequest.Raise(MessageWindowRequest.Error(message, "Error",
                     WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.High));
