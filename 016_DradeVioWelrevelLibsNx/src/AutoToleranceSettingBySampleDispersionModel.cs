@@ -373,14 +373,14 @@ namespace DradeVio.Welrevel.Libs.Nx
                     // Haze backing picks black-back or white-back opacity styles; any other value
                     // leaves the styles unchanged.
                     HazeBacking hb1 = SelectedGroupTrait.Property as HazeBacking;
-                    if (hb1.Value == HazeBackingEnum.True)
+                    if (hb1.Value == HazeBackingEnum.BlackBack)
                     {
                         deltaLabGraphModel.ObservationConditionStyleInfoList[i].UnselectedSampleMarkerStyleInfo[SelectedGroupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityBlackBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[i].SampleMarkerStyleInfo[SelectedGroupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityBlackBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[i].TargetMarkerStyleInfo[SelectedGroupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfoForTarget(GroupTrait.OpacityBlackBack);
                         
                     }
-                    else if (hb1.Value == HazeBackingEnum.False)
+                    else if (hb1.Value == HazeBackingEnum.WhiteBack)
                     {
                         deltaLabGraphModel.ObservationConditionStyleInfoList[i].UnselectedSampleMarkerStyleInfo[SelectedGroupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityWhiteBack);
                         deltaLabGraphModel.ObservationConditionStyleInfoList[i].SampleMarkerStyleInfo[SelectedGroupTrait].MarkerSeriesStyleInfo = AutoToleranceDeltaLabGraphModelSetting.GetMarkerSeriesStyleInfo(GroupTrait.OpacityWhiteBack);

@@ -132,7 +132,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 				IsVisibleDataB = false;
 				// The direction selector is shown only for Polar data, the one case that yields
 				// left and right groups.
-				IsVisibleSelectDirection = MeasuredData.Traits.Type == GroupTraitType.Polar;
+				IsVisibleSelectDirection = MeasuredData.Traits.Type == GroupTraitType.Multi6AngleLR;
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 		private IEnumerable<IEnumerable<GroupTraitData>> DivideGroupTraitDatas(GroupTraitType groupTraitType, IEnumerable<GroupTraitData> groupTraitDatas)
 		{
-			if (groupTraitType == GroupTraitType.Polar)
+			if (groupTraitType == GroupTraitType.Multi6AngleLR)
 			{
 
 				var left = new[]
