@@ -79,19 +79,19 @@ namespace DradeVio.Welrevel.Libs.Core
             evaluationEquation = System.Text.RegularExpressions.Regex.Replace(evaluationEquation, @"\s", "");
 
             // Asinで始まる文字列をAsinhに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Asin", "Asinh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Asin", "Asin");
 
             // Acosで始まる文字列をAcoshに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Acos", "Acosh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Acos", "Acos");
 
             // Atanで始まる文字列をAtanhに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Atan", "Atanh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Atan", "Atan");
 
             // EEで始まる文字列をExpに置換する
             evaluationEquation = ReplaceFuction(evaluationEquation, "EE", "Exp");
 
             // Log10で始まる文字列をLogに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Log10", "Log");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Log10", "Log10");
 
             // Log2で始まる文字列をLogに置換する
             evaluationEquation = ReplaceFuction(evaluationEquation, "Log2", "Log");
@@ -100,13 +100,13 @@ namespace DradeVio.Welrevel.Libs.Core
             evaluationEquation = ReplaceFuction(evaluationEquation, "Sign", "Sign");
 
             // Asinで始まる文字列をAsinhに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Asin", "Asinh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Asin", "Asin");
 
             // Acosで始まる文字列をAcoshに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Acos", "Acosh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Acos", "Acos");
 
             // Atanで始まる文字列をAtanhに置換する
-            evaluationEquation = ReplaceFuction(evaluationEquation, "Atan", "Atanh");
+            evaluationEquation = ReplaceFuction(evaluationEquation, "Atan", "Atan");
 
             // 関数式用の括弧、数式用の括弧を判り易くするように
             while (evaluationEquation.Contains("^"))
@@ -159,17 +159,18 @@ namespace DradeVio.Welrevel.Libs.Core
         /// <returns></returns>
         private string ReplaceFuction(string evaluationEquation, string userEquationName, string libraryName)
         {
-            if (userEquationName == "Log")
+            if (userEquationName == "Log2")
             {
-                var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, userEquationName);
-                if (m.Success)
+                // NCalc's Log takes the base as its second argument: "Log2(x)" becomes "Log(x,2)".
+                var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, userEquationName + @"\(");
+                while (m.Success)
                 {
-                    // The name length is added so the scan starts on the bracket after "Log"; a
-                    // later "Log" inside the brackets gains Math.E as a first argument.
+                    // The name length is added so the scan starts on the bracket after "Log2".
                     var calculationEquationStr = GetStringBetweenBrackets(evaluationEquation, m.Index + userEquationName.Length);
                     var trangefromStateMent = userEquationName + calculationEquationStr;
-                    var trangetoStateMent = libraryName + System.Text.RegularExpressions.Regex.Replace(calculationEquationStr, @"Log", $"Log{Math.E},");
+                    var trangetoStateMent = libraryName + calculationEquationStr.Substring(0, calculationEquationStr.Length - 1) + ",2)";
                     evaluationEquation = evaluationEquation.Replace(trangefromStateMent, trangetoStateMent);
+                    m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, userEquationName + @"\(");
                 }
             }
             else

@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Calculation;
+using DradeVio.Welrevel.Libs.Core.Color;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
+using DradeVio.Welrevel.Libs.Core.DTO;
+using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Core.QC;
+using DradeVio.Welrevel.Libs.Core.QC.DTO;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using Selretec.ColorCore;
+using Xunit;
+
+namespace CMSA.Tests
+{
+    public class Part004CoreTests
+    {
+        private static MeasuredData MeasuredSpectrum(double level)
+        {
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => level + i / 100.0)).Property(SpecularComponent.SCI);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => level - 1 + i / 100.0)).Property(SpecularComponent.SCE);
+            return builder.Build();
+        }
+
+        [Fact]
+        public void MeasuredDataRoundTripsThroughJson()
+        {
+            var data = MeasuredSpectrum(50);
+            // Plain type names: the program's binder does not yet resolve framework types such as
+            // List<T> and double[] under Mono (Infrastructure), and a measured data holds both.
+            var serializer = new JsonSerializer<IMeasuredDataDTO>(new JsonSerializerUsingJsonNet<IMeasuredDataDTO>(false));
+
+            var back = MeasuredData.FromDTO(serializer.Deserialize(serializer.Serialize(data.ToDTO())));
+
+            Assert.Equal(DataAttribute.Measured, back.DataAttribute);
+            Assert.Equal(2, back.Spectrums.Count);
+            Assert.Equal(data.Spectrums[0].RawData(), back.Spectrums[0].RawData());
+            Assert.Equal(data.Spectrums[1].RawData(), back.Spectrums[1].RawData());
+            Assert.Throws<InvalidReadDataApplicationException>(() => MeasuredData.FromDTO(null));
+        }
+
+        [Fact]
+        public void MovedDtoIsReadBackThroughItsSubBinder()
+        {
+            var info = new WaveLengthCorrectionInfo(new DeviceIdentifier(new DeviceModel("CM-700d"), new DeviceSerial("1001")), 30, new DateTime(2024, 5, 1));
+            var json = new JsonSerializer<IWaveLengthCorrectionInfoDTO>().Serialize(info.ToDTO());
+
+            // A file written before the record moved: only the sub-binder knows the old name.
+            var old = json.Replace("DradeVio.Welrevel.Libs.Core.QC.DTO.WaveLengthCorrectionInfoDTO_V1,", "Old.Place.WaveLengthCorrectionInfoDTO_V1,");
+            Assert.NotEqual(json, old);
+
+            var back = WaveLengthCorrectionInfo.FromDTO(new JsonSerializer<IWaveLengthCorrectionInfoDTO>().Deserialize(old));
+            Assert.Equal(30, back.ReInvokeDays);
+            Assert.Equal(new DateTime(2024, 5, 31), back.GetNextInvokeDate());
+        }
+
+        [Fact]
+        public void SensorSampleBuilderMakesSampleFromMeasuredData()
+        {
+            var sample = new SensorSampleBuilder(MeasuredSpectrum(40)).Name("Cheek").Build();
+
+            Assert.Equal("Cheek", sample.Name.Value);
+            Assert.Equal(2, sample.Data.Spectrums.Count);
+            Assert.Equal(40.0, sample.Data.Spectrums[0].RawData()[0]);
+            Assert.NotEqual(DataGUID.Invalid, sample.DataID);
+        }
+
+        [Fact]
+        public void UserEquationIsEvaluatedByNCalc()
+        {
+            var calculator = new NcalcUserEquationCalculator();
+            calculator.SetEquation("L * 2 + Log2(8) + Log10(100) + Asin(1)");
+            calculator.SetParamterValue("L", 10);
+
+            Assert.Equal(25 + Math.PI / 2, calculator.Evaluate(), 9);
+            Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().Evaluate());
+        }
+
+        [Fact]
+        public void StatisticsCountPassAndFailAmongJudgedValues()
+        {
+            var stat = CalcStatistics.Exec(new List<(double value, Judgement judgement)>
+            {
+                (1.0, Judgement.OK), (2.0, Judgement.Warning), (3.0, Judgement.NG), (6.0, Judgement.NotApplicable),
+            });
+
+            Assert.Equal(3.0, stat.Average, 9);
+            Assert.Equal(Math.Sqrt(14.0 / 3), stat.StandardDeviation, 9);
+            Assert.Equal(1.0, stat.Min);
+            Assert.Equal(6.0, stat.Max);
+            Assert.Equal(2, stat.PassNumber);
+            Assert.Equal(1, stat.FailNumber);
+            Assert.Equal(100.0 / 3, stat.FailRate, 9);
+
+            var plain = CalcStatistics.Exec(new[] { 5.0 });
+            Assert.True(double.IsNaN(plain.StandardDeviation));
+            Assert.Equal(-1, plain.PassNumber);
+        }
+
+        [Fact]
+        public void UpperLowerAndEllipseTolerancesJudge()
+        {
+            var upperLower = (UpperLowerTolerance)new UpperLowerToleranceBuilder
+            {
+                Upper = { Value = 1.0, Enabled = true },
+                Lower = { Value = -1.0, Enabled = true },
+                Warning = { Value = 0.8, Enabled = true },
+            }.Build();
+            Assert.Equal(Judgement.OK, upperLower.Evaluate(0.1));
+            Assert.Equal(Judgement.Warning, upperLower.Evaluate(0.95));
+            Assert.Equal(Judgement.NG, upperLower.Evaluate(-1.5));
+
+            var ellipse = new EllipseToleranceBuilder
+            {
+                AxisLength = { AxisL = 2, AxisA = 1, AxisB = 1, CenterPositionL = 50, Enabled = true },
+                Warning = { Value = 0.8, Enabled = true },
+            }.BuildTolerance();
+            Assert.Equal(Judgement.OK, ellipse.Evaluate(new FreeEllipsoidParameter(50.5, 0.2, 0.1)));
+            Assert.Equal(Judgement.Warning, ellipse.Evaluate(new FreeEllipsoidParameter(50, 0.9, 0)));
+            Assert.Equal(Judgement.NG, ellipse.Evaluate(new FreeEllipsoidParameter(50, 0, 1.5)));
+        }
+
+        [Fact]
+        public void ItaValueAndCategory()
+        {
+            double ita = CalcColor.CalculateITA(60, 10);
+
+            Assert.Equal(45.0, ita, 9);
+            Assert.Equal("淡色", ITAConverter.ConvertToCategory(ita));
+            Assert.Equal("褐色", ITAConverter.ConvertToCategory(CalcColor.CalculateITA(45, 10)));
+            Assert.Throws<CalcColorException>(() => CalcColor.CalculateITA(60, 0));
+        }
+    }
+}
