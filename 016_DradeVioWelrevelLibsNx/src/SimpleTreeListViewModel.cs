@@ -77,7 +77,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             _listWindowSetting = setting;
             // A new window setting discards the current list setting and replaces it with a
             // default one.
-            _dataListSetting = new DataListSetting();
+            _dataListSetting = new DataListSetting(0, new System.Collections.Generic.List<IListItem>(), new System.Collections.Generic.List<double>(), string.Empty, string.Empty, DevExpress.Data.ColumnSortOrder.None);
             CallOnUpdated?.Invoke(null, new SimpleTreeListEvenArgs(true));
         }
 

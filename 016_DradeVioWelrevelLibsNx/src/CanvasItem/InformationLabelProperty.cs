@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // other alignment already on the caption has no matching entry in the list.
             textAlignmentList = new ObservableCollection<WelrevelComboBoxItem<HtHorizontalAlignment>>()
             {
-                new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Stretch, TheGlobalization.Default.T((IDString)"Automatic")),
+                new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Center, TheGlobalization.Default.T((IDString)"Automatic")),
                 new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Left, TheGlobalization.Default.T((IDString)"Left")),
                 new WelrevelComboBoxItem<HtHorizontalAlignment>(HtHorizontalAlignment.Right, TheGlobalization.Default.T((IDString)"Right"))
             };

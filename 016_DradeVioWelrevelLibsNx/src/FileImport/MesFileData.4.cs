@@ -468,7 +468,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             // Records are matched by exact title. If several records share a title, the first one
             // returned by Records is used.
             List<KeyValuePair<DataGUID, UserDefinedInformationRecord>> temp =
-            userDefinedInformationRecords.Records.Where(n => n.Value.Title == subtitle).ToList();
+            userDefinedInformationRecords.Records.Where(n => n.Value.ItemName == subtitle).ToList();
 
             if (temp.Count > 0)
             {
