@@ -222,7 +222,7 @@ namespace CMSA.Tests
             Assert.Throws<TimeoutSensorException>(() => runner.Execute(new ReadNumberCommand(), 100));
         }
 
-        [Fact(Skip = "006's WelrevelSerializationBinder does not resolve the $type of a List<T> whose T is a plug-in DTO type (it falls back to a placeholder from DradeVio.Business.dll), so Load fails; reported to the lead")]
+        [Fact]
         public void InstrumentCommunicationSettingCollectionIsSavedAndLoaded()
         {
             var path = Path.Combine(_dir, "InstrumentCommunicationSetting.json");

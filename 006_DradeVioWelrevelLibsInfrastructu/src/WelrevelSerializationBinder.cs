@@ -463,7 +463,9 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
                 }
             }
 
-            return null;
+            // A framework generic over assembly-qualified arguments, such as
+            // "System.Collections.Generic.List`1[[A.B, Asm]]", is defined in none of them.
+            return Type.GetType(typeName);
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.DTO
         /// Takes a snapshot of the sequence with ToList, so later changes to the source do not
         /// reach this list; a null argument throws.
         /// </summary>
-        public InstrumentCommunicationSettingCollectionDTO_V1(IEnumerable<IInstrumentCommunicationSettingDTO> communicationsettings)
+        public InstrumentCommunicationSettingCollectionDTO_V1(IEnumerable<IInstrumentCommunicationSettingDTO> instrumentCommunicationSettingList)
         {
-            this.InstrumentCommunicationSettingList = communicationsettings.ToList();
+            this.InstrumentCommunicationSettingList = instrumentCommunicationSettingList.ToList();
         }
 
         /// <summary>
