@@ -462,8 +462,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		/// </summary>
 		private bool NeedMultiBankData(int id)
 		{
-			if (id == (int)ListItemCode.GlossG ||
-				id == -(int)ListItemCode.GlossG ||
+			if (id == (int)ListItemCode.Gloss_8deg ||
+				id == -(int)ListItemCode.Gloss_8deg ||
 				id == -(int)ListItemCode.OpacityDifference ||
 				id == -(int)ListItemCode.OpacityDifference2 ||
 				id == (int)ListItemCode.OpacityDifference ||
@@ -486,7 +486,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				throw new CalculationNotAvailableApplicationException("MSG2011", "");
 			}
 			// サンプルのデータ有無判定
-			if ((calcColorListItem.Id == ListItemCode.GlossG.ToValue()) && !this.Sample.Data.HasSpectrumData())
+			if ((calcColorListItem.Id == ListItemCode.Gloss_8deg.ToValue()) && !this.Sample.Data.HasSpectrumData())
 			{
 				return NotAvailableEvaluationResult.TheInstance;
 			}
@@ -504,7 +504,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 						throw new CalculationNotAvailableApplicationException("MSG2011", "");
 					}
 					// 基準値のデータ有無判定
-					if ((calcColorListItem.Id == ListItemCode.GlossG.ToValue()) && !this.Target.Data.HasSpectrumData())
+					if ((calcColorListItem.Id == ListItemCode.Gloss_8deg.ToValue()) && !this.Target.Data.HasSpectrumData())
 					{
 						return NotAvailableEvaluationResult.TheInstance;
 					}
@@ -518,16 +518,16 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 													calcColorListItem.ObservationConditionItem,
 													calcColorListItem.GetCalcParam(this.Target, this.Sample, sRow));
 					}
-					else if (calcColorListItem.Id == -ListItemCode.GlossG.ToValue())
+					else if (calcColorListItem.Id == -ListItemCode.Gloss_8deg.ToValue())
 					{
 						//光沢はbankのT値A値をコピーして差分を取る
 						var glossG = calcColorListItem as ColorListItem;
 						var glossS = CalcColor.Calculate(this.Sample.Data.GetCalculableDataList(calcColorListItem.ObservationConditionItem),
-												(int)ListItemCode.GlossG,
+												(int)ListItemCode.Gloss_8deg,
 												glossG.ObservationConditionItem,
 												glossG.GetCalcParam(this.Target, this.Sample)) as NumericalEvaluationResult;
 						var glossT = CalcColor.Calculate(this.Target.Data.GetCalculableDataList(calcColorListItem.ObservationConditionItem),
-												 (int)ListItemCode.GlossG,
+												 (int)ListItemCode.Gloss_8deg,
 												 glossG.ObservationConditionItem,
 												 glossG.GetCalcParam(this.Target, this.Sample)) as NumericalEvaluationResult;
 						if (glossT != null && glossS != null)
@@ -583,7 +583,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				throw new CalculationNotAvailableApplicationException("MSG2011", "");
 			}
 			// サンプルのデータ有無判定
-			if ((calcColorListItem.Id == ListItemCode.GlossG.ToValue()) && !this.Sample.Data.HasSpectrumData())
+			if ((calcColorListItem.Id == ListItemCode.Gloss_8deg.ToValue()) && !this.Sample.Data.HasSpectrumData())
 			{
 				return NotAvailableEvaluationResult.TheInstance;
 			}
@@ -603,21 +603,21 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 						throw new CalculationNotAvailableApplicationException("MSG2011", "");
 					}
 					// 基準値のデータ有無判定
-					if ((calcColorListItem.Id == ListItemCode.GlossG.ToValue()) && !this.Target.Data.HasSpectrumData())
+					if ((calcColorListItem.Id == ListItemCode.Gloss_8deg.ToValue()) && !this.Target.Data.HasSpectrumData())
 					{
 						return NotAvailableEvaluationResult.TheInstance;
 					}
 
 					IEvaluationResult result;
-					if (calcColorListItem.Id == -ListItemCode.GlossG.ToValue())
+					if (calcColorListItem.Id == -ListItemCode.Gloss_8deg.ToValue())
 					{
 						//光沢はbankのT値A値をコピーして差分を取る
 						var glossS = CalcColor.Calculate(this.Sample.Data.GetCalculableDataList(calcColorListItem.ObservationConditionItem),
-												(int)ListItemCode.GlossG,
+												(int)ListItemCode.Gloss_8deg,
 												calcColorListItem.ObservationConditionItem,
 												item.GetCalcParam(this.Target, this.Sample)) as NumericalEvaluationResult;
 						var glossT = CalcColor.Calculate(this.Target.Data.GetCalculableDataList(calcColorListItem.ObservationConditionItem),
-												(int)ListItemCode.GlossG,
+												(int)ListItemCode.Gloss_8deg,
 												calcColorListItem.ObservationConditionItem,
 												item.GetCalcParam(this.Target, this.Sample)) as NumericalEvaluationResult;
 						// The gloss difference is sample minus target here as well. Only on this
@@ -676,8 +676,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		/// </summary>
 		private bool HasValidGroupTrait(MeasuredData measuredData, int id)
 		{
-			if (id == (int)ListItemCode.GlossG ||
-				id == -(int)ListItemCode.GlossG)
+			if (id == (int)ListItemCode.Gloss_8deg ||
+				id == -(int)ListItemCode.Gloss_8deg)
 			{
 				return measuredData.Traits.Contains(GroupTrait.Sce) && this.Sample.Data.Traits.Contains(GroupTrait.Sce);
 			}
@@ -1132,14 +1132,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
 		public virtual IEvaluationResult Evaluate(PropertyListItem item)
 		{
-			if (item.Id == (int)ListItemCode.Comment)
+			if (item.Id == (int)ListItemCode.DataComment)
 			{
 				// The comment is read from the field, which is not checked for null in the way the
 				// Sample property is elsewhere.
 				return new StringEvaluationResult(sample.AdditionalInfomation.Comment);
 			}
 
-			if (item.Id == (int)ListItemCode.DataAttribute)
+			if (item.Id == (int)ListItemCode.Attribute)
 			{
 				return new StringEvaluationResult(this.Sample.Data.DataAttribute.DispString());
 			}
@@ -1154,7 +1154,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
 		public virtual IEvaluationResult Evaluate(PropertyListItem item, int sRow, int tRow)
 		{
-			if (item.Id == (int)ListItemCode.DataAttribute)
+			if (item.Id == (int)ListItemCode.Attribute)
 			{
 				return new StringEvaluationResult(this.Sample.Data.DataAttribute.DispString());
 			}
@@ -1169,7 +1169,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
 		public virtual IEvaluationResult Evaluate(JudgeListItem item)
 		{
-			if (item.Id == (int)ListItemCode.TotalJudge)
+			if (item.Id == (int)ListItemCode.Judgement)
 			{
 				// The total is recomputed without signal colour when no rule applies or when no
 				// total has been produced yet (NotApplicable).
