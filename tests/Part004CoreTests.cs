@@ -6,6 +6,7 @@ using DradeVio.Welrevel.Libs.Core.Calculation;
 using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
+using DradeVio.Welrevel.Libs.Core.Factory;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
@@ -112,6 +113,11 @@ namespace CMSA.Tests
             Assert.Equal(Judgement.OK, upperLower.Evaluate(0.1));
             Assert.Equal(Judgement.Warning, upperLower.Evaluate(0.95));
             Assert.Equal(Judgement.NG, upperLower.Evaluate(-1.5));
+
+            // A new spectral item starts from the shared default table: ±1.0 about 0, limits off.
+            var spectral = (UpperLowerTolerance)InitialToleranceItemFactory.Create(ListItemFactory.Create(ListItemCode.Spectral_550)).Build();
+            Assert.Equal(1.0, spectral.Upper.Value);
+            Assert.Equal(Judgement.NotApplicable, spectral.Evaluate(5));
 
             var ellipse = new EllipseToleranceBuilder
             {

@@ -1053,273 +1053,273 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             // Angle_360 through Angle_740 run in steps of 10 and all take ±1.0 around 0.0, a band
             // 2.0 wide. Every entry gets its own builder instance. Editing one angle's defaults
             // through the table therefore leaves the other angles unchanged.
-            dictionary.Add(ListItemCode.Angle_360, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_360, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_370, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_370, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_380, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_380, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_390, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_390, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_400, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_400, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_410, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_410, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_420, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_420, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_430, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_430, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_440, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_440, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_450, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_450, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_460, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_460, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_470, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_470, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_480, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_480, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_490, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_490, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_500, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_500, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_510, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_510, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_520, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_520, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_530, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_530, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_540, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_540, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_550, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_550, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_560, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_560, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_570, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_570, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_580, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_580, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_590, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_590, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_600, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_600, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_610, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_610, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_620, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_620, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_630, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_630, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_640, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_640, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_650, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_650, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_660, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_660, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_670, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_670, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_680, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_680, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_690, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_690, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_700, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_700, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_710, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_710, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_720, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_720, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_730, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_730, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
                 Warning = { Value = 0.8, Enabled = true },
                 Target = { Value = 0.0, Enabled = true }
             });
-            dictionary.Add(ListItemCode.Angle_740, new UpperLowerToleranceBuilder()
+            dictionary.Add(ListItemCode.Spectral_740, new UpperLowerToleranceBuilder()
             {
                 Upper = { Value = 1.0, Enabled = false },
                 Lower = { Value = -1.0, Enabled = false },
