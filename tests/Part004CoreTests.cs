@@ -30,9 +30,7 @@ namespace CMSA.Tests
         public void MeasuredDataRoundTripsThroughJson()
         {
             var data = MeasuredSpectrum(50);
-            // Plain type names: the program's binder does not yet resolve framework types such as
-            // List<T> and double[] under Mono (Infrastructure), and a measured data holds both.
-            var serializer = new JsonSerializer<IMeasuredDataDTO>(new JsonSerializerUsingJsonNet<IMeasuredDataDTO>(false));
+            var serializer = new JsonSerializer<IMeasuredDataDTO>();
 
             var back = MeasuredData.FromDTO(serializer.Deserialize(serializer.Serialize(data.ToDTO())));
 
