@@ -20,5 +20,8 @@ namespace DradeVio.Welrevel.Libs.Core
     Averaged_Copy = 11, // 0x0000000B
     Uploaded_Copy = 12, // 0x0000000C
     DemoAveraged_Copy = 13, // 0x0000000D
+    // No native counterpart: the old measurement files' data kinds and the total/daily reference targets.
+    Spectrophotometric = 14, SpectralColor = 15, MultiBand = 16, ColorCollection = 17, Reflection = 18, MultiBandReflectance = 19,
+    RefTarget_Total = 20, RefValTarget_Total = 21, RefTarget_Daily = 22, RefValTarget_Daily = 23,
   }
 }

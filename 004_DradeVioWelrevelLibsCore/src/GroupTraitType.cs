@@ -19,5 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core
     Multi6AngleLR = 7,
     Opacity = 8,
     Haze = 9,
+    // No native counterpart: multiple-aperture and patch-array data.
+    MultipleAperture = 10, PatchArray = 11,
   }
 }

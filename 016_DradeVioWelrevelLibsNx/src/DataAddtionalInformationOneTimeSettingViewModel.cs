@@ -114,7 +114,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             userDefinedInformationEnable = sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_InputInformationAtMeasuremant);
             // When the feature is unavailable the editor is created with the inverted flag set, so
             // user-defined details are shown but cannot be edited.
-            userDefinedInformationsViewModel = new UserDefinedInformationsViewModel(userDefinedInformations, userDefinedInformationList, UserDefinedInformationOwnerTypeEnum.Sample, false, !UserDefinedInfoEnable);
+            userDefinedInformationsViewModel = new UserDefinedInformationsViewModel(userDefinedInformations, userDefinedInformationList, 3 /* rows shown, as in the data property view */, false, !UserDefinedInfoEnable);
 
             this._OperationCommand = new DelegateCommand(Operate, () => true);
             this._CancelCommand = new DelegateCommand(Cancel, () => true);

@@ -414,23 +414,23 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             switch (this.ListItem.Id)
             {
-                case (int)DataCollectionClassificationIDEnum.X:
-                case (int)DataCollectionClassificationIDEnum.Y:
-                case (int)DataCollectionClassificationIDEnum.Z:
-                case (int)DataCollectionClassificationIDEnum.LWS:
+                case (int)ListItemCode.XYZ_X:
+                case (int)ListItemCode.XYZ_Y:
+                case (int)ListItemCode.XYZ_Z:
+                case (int)ListItemCode.Lab_L:
                     MaxValue = 300;
                     MinValue = 0;
                     break;
 
-                case (int)DataCollectionClassificationIDEnum.aWS:
-                case (int)DataCollectionClassificationIDEnum.bWS:
-                case (int)DataCollectionClassificationIDEnum.sRGBG:
-                case (int)DataCollectionClassificationIDEnum.sRGBB:
+                case (int)ListItemCode.Lab_a:
+                case (int)ListItemCode.Lab_b:
+                case (int)ListItemCode.sRGBG:
+                case (int)ListItemCode.sRGBB:
                     MaxValue = 300;
                     MinValue = -300;
                     break;
 
-                case (int)DataCollectionClassificationIDEnum.sRGBR:
+                case (int)ListItemCode.sRGBR:
                     MaxValue = 300;
                     MinValue = (decimal)0.01;
                     break;

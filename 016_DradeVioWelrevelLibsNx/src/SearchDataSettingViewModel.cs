@@ -958,7 +958,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             StringSearchConditionList = new ObservableCollection<WelrevelComboBoxItem<StringSearchCondition>>();
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.None, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSerchCondNone)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Match, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondMatch)));
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.ForwardMatch, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondForward)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.StartWith, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondForward)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<StringSearchCondition>(StringSearchCondition.Contain, TheGlobalization.Default.T(IDString.SearchDataSetting_StringSearchCondInclude)));
         }
 

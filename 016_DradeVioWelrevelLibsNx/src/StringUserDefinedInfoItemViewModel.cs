@@ -223,7 +223,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             this.StringSearchConditionList = new ObservableCollection<WelrevelComboBoxItem<Core.QC.StringSearchCondition>>();
             StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Contain, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition1)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Contain, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition2)));
-            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.BeginWith, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition3)));
+            StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.StartWith, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition3)));
             StringSearchConditionList.Add(new WelrevelComboBoxItem<Core.QC.StringSearchCondition>(DradeVio.Welrevel.Libs.Core.QC.StringSearchCondition.Match, TheGlobalization.Default.T(Properties.Resources.ULPassInputCheckCondition4)));
         }
     }

@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // None and lets parametric codes through.
             if (phiGTraits.Any() && signGTraits.Any())
             {
-                groupTraitType = GroupTraitType.SignGTrait | GroupTraitType.PhiGTrait;
+                groupTraitType = GroupTraitType.Multi6AngleL | GroupTraitType.Multi6AngleDP;
             }
 
             foreach (var item in source.Items)
@@ -514,7 +514,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 }
 
                 //　パラメトリック判定以外の機能単位の単一の許容差リストでは、パラメトリック判定に使用できない色差式を使用させない
-                if (groupTraitType == (GroupTraitType.SignGTrait | GroupTraitType.PhiGTrait))
+                if (groupTraitType == (GroupTraitType.Multi6AngleL | GroupTraitType.Multi6AngleDP))
                 {
                     if (IsPrametricListItem((ListItemCode)item.Id))
                     {

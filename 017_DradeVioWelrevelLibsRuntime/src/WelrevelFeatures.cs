@@ -133,6 +133,8 @@ public static class WelrevelFeatures
 	public const int QC_ChangeTargetToSample = 10338;
 	public const int QC_ChangeSampleToTarget = 10339;
 	public const int QC_JudgementSettings = 10340;
+	/// <summary>XY plot of the residual colour difference of measured data; no native counterpart.</summary>
+	public const int QC_ResidualColorDifferenceXYPlot = 10350;
 	/// <summary>
 	/// The 104xx canvas and print IDs are also out of order (10409 sits among 10402-10403); keep
 	/// each one distinct.

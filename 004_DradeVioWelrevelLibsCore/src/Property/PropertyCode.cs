@@ -96,5 +96,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
     dE00_l = 1060, // 0x00000424
     dE00_c = 1061, // 0x00000425
     dE00_h = 1062, // 0x00000426
+    // No native counterpart: the CMYK and CIELCh reference-mode traits of old measurement files.
+    Cmyk = 9901, Cielch = 9902,
   }
 }

@@ -36,5 +36,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// No visible difference from the reference.
         /// </summary>
         SameColor = 20,
+        /// <summary>No assessment; no native counterpart.</summary>
+        None = 21,
     }
 }

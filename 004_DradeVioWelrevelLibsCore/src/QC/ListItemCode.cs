@@ -979,6 +979,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         Viewing_Angle_8 = 100216,
         VisualJudgement2 = 100217,
         VisualJudgement3 = 100218,
+        // Also without a native counterpart: the numeric label's default item, the tilt-angle parametric ΔE codes and the sRGB input codes.
+        A1ChromaPT = 100219,
+        DELTA_E_GRADATION_SENSITIVITY_TILTAG = 100220, DELTA_E_GRADATION_SENSITIVITY_TILTAG_MODE_NORMAL = 100221, DELTA_E_GRADATION_SENSITIVITY_TILTAG_MODE_1 = 100222, DELTA_E_GRADATION_SENSITIVITY_TILTAG_MODE_2 = 100223,
+        DELTA_E_GLOSS_SENSITIVITY_TILTAG = 100224, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_NORMAL = 100225, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_1 = 100226, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_2 = 100227,
+        DELTA_E_PARAMETRIC_TILTAG = 100228, DELTA_E_PARAMETRIC_TILTAG_MODE_NORMAL = 100229, DELTA_E_PARAMETRIC_TILTAG_MODE_1 = 100230, DELTA_E_PARAMETRIC_TILTAG_MODE_2 = 100231,
+        sRGBR = 100232, sRGBG = 100233, sRGBB = 100234,
         #endregion
     }
 
@@ -991,6 +997,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         Manual,
         /// <summary>SMC3(文字部)</summary>
         SMC,
+        /// <summary>JIS; no native counterpart.</summary>
+        JIS,
     }
 
     #region #892 Statistics (統計処理)
@@ -1054,6 +1062,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// 一致しない(NotEqual検索)
         /// </summary>
         NotMatch,
+        // No native counterpart: no condition, starts with, ends with.
+        None, StartWith, EndWith,
     }
     /// <summary>
     /// 統計処理のデータ出力範囲指定列挙体。値はJNIF仕様に対応。

@@ -202,7 +202,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             Spectral,
             KbyS,
-            Absorbance
+            Absorbance,
+            // No native counterpart: the spectral graph's colorimetric and ΔE2000 plots.
+            Colorimetric, CieLabDE2000
         }
 
         private Tuple<Type_t, Wavelength> TypeFromInt(int id)

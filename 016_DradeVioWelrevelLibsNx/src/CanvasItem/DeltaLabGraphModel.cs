@@ -2122,9 +2122,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				// DeltaE94 TO/W
 				if (item.Key.Equals(observationData.ListItem_Delta_E94)
 					&& this.TryGetListItemToleranceParameters(item.Key, out deltaE94Parameters)
-					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE94ParametricKL, ref deltaE94KAL)
-					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE94ParametricKC, ref deltaE94KAC)
-					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE94ParametricKH, ref deltaE94KAH))
+					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.L, out deltaE94KAL)
+					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.C, out deltaE94KAC)
+					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.H, out deltaE94KAH))
 				{
 					IList<GraphLineData.LinePointData> toleranceLinePoints;
 					IList<GraphLineData.LinePointData> warningLinePoints;
@@ -2157,8 +2157,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				// DeltaCMC TO/W
 				if (item.Key.Equals(observationData.ListItem_Delta_CMC)
 					&& this.TryGetListItemToleranceParameters(item.Key, out deltaE94Parameters)
-					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.Pe_DeltaCMCL, ref deltaCMCL)
-					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.Pe_DeltaCMCC, ref deltaCMCC))
+					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.L, out deltaCMCL)
+					&& deltaE94Parameters.TryGetValue(CalcColorParameterEnum.C, out deltaCMCC))
 				{
 					IList<GraphLineData.LinePointData> toleranceLinePoints;
 					IList<GraphLineData.LinePointData> warningLinePoints;
@@ -2194,9 +2194,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 					// and observationBC.
 					this.GetLabValues(sampleListItemValues, observationData, toleranceData.GroupTrait, out observationAC, out observationAH, out observationBC);
 
-					if (deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE00ParametricKL, ref deltaE00KAL)
-						&& deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE00ParametricKC, ref deltaE00KAC)
-						&& deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.Pe_DeltaE00ParametricKH, ref deltaE00KAH))
+					if (deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.L, out deltaE00KAL)
+						&& deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.C, out deltaE00KAC)
+						&& deltaE00Paramaters.TryGetValue(CalcColorParameterEnum.H, out deltaE00KAH))
 					{
 						IList<GraphLineData.LinePointData> toleranceLinePoints;
 						IList<GraphLineData.LinePointData> warningLinePoints;

@@ -775,7 +775,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 // In virtual target relation mode the display node is used directly; otherwise it
                 // is looked up again among its parent's children by InternalDataGUID, giving null
                 // if no sibling matches.
-                if (dataTree.TargetRelationMode == DataTreeTargetRelationMode.Virtual) {
+                if (dataTree.TargetRelationMode == DataTreeTargetRelationMode.WorkingTarget) {
                     node = currentSampleSelectedNodeData;
                 }
                 else {
@@ -838,7 +838,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 new ColorListItem((int)ListItemCode.A1ChromaPT, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank,
                     IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61286), //"未選択"
                     IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(61326), //"未選択"
-                    (int)CIEStandardIlluminantD50.DefaultDF, null, "");
+                    2 /* the default digit count */, null, "");
             // The default item is a group-scope item with numeric display, so a new label has a
             // valid NumericItem and UpdateData never meets a null one.
             this.NumericItem = new NumericItem(colorLItem, new MeasurementType(), DisplayItemEnum.Numeric);

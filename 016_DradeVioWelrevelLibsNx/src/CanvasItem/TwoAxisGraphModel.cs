@@ -573,7 +573,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             if (listItem != null && listItem.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE ||
                 ListItemY is ColorListItem listItem2 && listItem2.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE)
                 {
-                    if (!sessionInfo.IsFeatureAvailable(Feature.残留色差の測定データ指示のXYプロット機能)) 
+                    if (!sessionInfo.IsFeatureAvailable(WelrevelFeatures.QC_ResidualColorDifferenceXYPlot)) 
                     {
                         PointSeries.Clear();
                         LegendDataList.Clear();

@@ -182,7 +182,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         result = ListItemFactory.Create((ListItemCode)(-4000));
                         List<CalcColorParameter> fourthCalcColorParameter = new List<CalcColorParameter>()
                         {
-                            new CalcColorParameter(CalcColorParameterEnum.K,
+                            new CalcColorParameter(CalcColorParameterEnum.UserWavelength,
                                     (((((itemId + 44000) * (-1)) * FIfIdKMXYGraph) + 400))
                                 )
                         };

@@ -501,7 +501,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
             // In CMYK mode the ids map out of list order: 1 selects the second trait, 2 the third
             // and 4 the first.
-            if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Keyword.Cmyk)
+            if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Core.Property.PropertyCode.Cmyk)
             {
                 // CMYK参照モードの定義
                 if (obj.oCXSerialization.groupId == 1)
@@ -523,7 +523,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                     result.Add(groupTraits[2], false);
                 }
             }
-            else if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Keyword.Cielch)
+            else if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Core.Property.PropertyCode.Cielch)
             {
                 // CIELCh参照モードの定義
                 if (obj.oCXSerialization.groupId == 1)

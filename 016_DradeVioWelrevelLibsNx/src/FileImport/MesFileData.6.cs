@@ -40,16 +40,16 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                     case 0:
                     case 3:
-                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.dEValue;
+                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.CieLabDE2000;
 						break;
                     case 1:
-                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.Lab;
+                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.Colorimetric;
 						break;
                     case 2:
-                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.XYZ;
+                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.Colorimetric;
 						break;
                     default:
-                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.dEValue;
+                        m.PlotItem = DradeVio.Welrevel.Libs.Core.QC.SpectralListItem.Type_t.CieLabDE2000;
                         break;
             }
             // The background colour is set only when the "none fill" flag is 0. Otherwise the
