@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using Prism.Commands;
-using DradeVio.Welrevel.Libs.Core.ExchangeableImageFormat;
 using System.Diagnostics.CodeAnalysis;
 
 namespace DradeVio.NewCMSA.Core

@@ -4,7 +4,6 @@ namespace DradeVio.NewCMSA.Core
     using DradeVio.Welrevel.Libs.Core;
     using DradeVio.Welrevel.Libs.Core.DataBuilder;
     using DradeVio.Welrevel.Libs.Core.Property;
-    using DradeVio.NewCMSA.Helpers;
 
     /// <summary>
     /// Refresh image when measuredata was changed formally

@@ -12,7 +12,7 @@ namespace DradeVio.NewCMSA.Core
     /// <summary>
     /// 実測肌データクラス
     /// </summary>
-    public class RealSkinData : BindableBase, ISkinData
+    public class RealSkinData : BindableBase, ISkinData, ICalculableData
     {
         /// <summary>
         /// These glyphs are the text shown for the check state. Checkmark takes one of them

@@ -7,8 +7,6 @@ using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.NewCMSA.Core.DTO;
 using DradeVio.NewCMSA.Core.Exceptions;
 using DradeVio.NewCMSA.Core.Helper;
-using DradeVio.NewCMSA.Core.interfaces;
-using DradeVio.NewCMSA.Core.Interfaces;
 using DradeVio.NewCMSA.Core.Requests;
 using System;
 using System.Collections.Generic;

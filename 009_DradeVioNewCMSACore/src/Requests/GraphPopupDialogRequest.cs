@@ -1,9 +1,7 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.ColorDifference;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.NewCMSA.Core.Extensions;
 
 
 namespace DradeVio.NewCMSA.Core.Requests
