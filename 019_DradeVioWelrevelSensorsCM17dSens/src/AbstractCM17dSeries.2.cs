@@ -1,7 +1,6 @@
 using Dradevio.CMMISDK.API;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.Extensions;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -9,14 +8,9 @@ using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
-using DradeVio.Welrevel.Libs.Sensor.CommonLogic;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.Utility;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.AdditionalMeasurement;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CalibrationActions;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CalibrationActions.CalibrationInvokeLogic;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Cmmisdk;
+using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -24,17 +18,12 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using static Dradevio.CMMISDK.API.CMMISDK_CalStatus;
-using static DradeVio.Welrevel.Libs.Sensor.Sdk.ViewFinderPreviewImageBitmapProvider;
 using static DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst;
 
 namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 {
     public abstract partial class AbstractCM17dSeries : BindableBase, ISensor, IDisposable, ISensorWavelengthCorrection, ISensorInspection
     {
-        [Execute]
-        public abstract void SetMeasurementCondition(IMeasurementCondition measurementCondition);
-
         [Execute]
         public IEnumerable<float> CheckLampIntensityForColor()
         {
@@ -81,14 +70,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         public MeasuredData GetTotalTriggerDataForAdditionalMeasurement(int autoAverageTimes, MeasuredData primaryData)
         {
-            SetWarningStatus(_sdk.SetUvCondition(_CMMISDK_Uv.CMMISDK_Uv_Yes));
+            SetWarningStatus(_sdk.SetUvCondition(_CMMISDK_Uv.UV_100));
             SetWarningStatus(_sdk.Measure(MEASUREMENT_TIMEOUT_TIME_MS));
             MeasuredData uvDataTmp = GetMeasuredData(true);
 
             // With 0 or 1 only the single UV measurement is used, with no averaging.
             if (autoAverageTimes > 1)
             {
-                AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.ARITHMETIC, DataAttribute.LAMP_B);
+                AverageDataBuilder builder = new AverageDataBuilder(AverageDataBuilder.AverageMethod.OnlyAverage, DataAttribute.Averaged);
                 builder.AddData(uvDataTmp);
                 // The first UV measurement already counts as one, so only autoAverageTimes - 1
                 // more are taken. Example: 3 gives one initial and two looped measurements
@@ -100,7 +89,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 }
                 uvDataTmp = builder.Build();
             }
-            SetWarningStatus(_sdk.SetUvCondition(_CMMISDK_Uv.CMMISDK_Uv_No));
+            SetWarningStatus(_sdk.SetUvCondition(_CMMISDK_Uv.UV_CUT400));
             // Clears the pending-UV flag so the next trigger is not treated as another additional
             // measurement.
             IsNeedAdditionalTriggerMeasurement = false;
@@ -130,7 +119,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             CM17dMeasurementAreaEnum measurementArea = _measAreaToCM17dMeasArea[condition.MeasArea];
             CM17dSpecularComponentEnum specularComponent = _specularComponentToCM17dSpecularComponent[condition.SpecularComponent];
-            _CMMISDK_CalDataType dataType = _CMMISDK_CalDataType.CMMISDK_CalData_ManualN;
+            _CMMISDK_CalDataType dataType = _CMMISDK_CalDataType.CALTYPE_MAV_SCI;
             // Each area/specular pair maps to a list of calibration data types. An empty list
             // means the pair is unsupported, and only the first entry is used.
             if (_measurementAreaCalDataDictionary[(measurementArea, specularComponent)].Length == 0)
@@ -159,13 +148,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         [Execute]
         public void GetUserCalibrationEnable(out SensorEnableOnOffEnum calEnable, out SensorMeasModeEnum measMode)
         {
-            _CMMISDK_OnOff cM17dOnOff = _CMMISDK_OnOff.CMMISDK_OnOff_OFF;
-            var ret = _sdk.GetUserCalibrationEnable(ref cM17dOnOff);
+            _CMMISDK_OnOff cM17dOnOff = _CMMISDK_OnOff.OFF;
+            var ret = _sdk.GetUserCalibrationEnable(out cM17dOnOff);
             calEnable = _cM17dOnOffToEnableOnOff[cM17dOnOff];
             SetWarningStatus(ret);
-            _status.IsUserCalibrationMode = (calEnable == SensorEnableOnOffEnum.ON);
+            _status.IsUserCalibrationMode = (calEnable == SensorEnableOnOffEnum.On);
             // This instrument always reports the Infinity measurement mode.
-            measMode = SensorMeasModeEnum.Infinity;
+            measMode = SensorMeasModeEnum.Reflectance;
         }
 
         public static bool HasWhiteCalibrationForCR400()
@@ -194,7 +183,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             throw new NotSupportedException();
         }
 
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Allow)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public bool IsActiveAnnualCalibrationInvoke()
         {
             bool isActive;
@@ -222,21 +211,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 return false;
             }
-            if (_mode.Mode == SensorModeEnum.Mini)
+            if (_mode.Mode == SensorModeEnum.Demo)
             {
                 return false;
             }
-            _CMMISDK_OnOff cM17dOnOff = _CMMISDK_OnOff.CMMISDK_OnOff_OFF;
-            var ret = _sdk.IsTriggerData(ref cM17dOnOff);
+            _CMMISDK_OnOff cM17dOnOff = _CMMISDK_OnOff.OFF;
+            var ret = _sdk.IsTriggerData(out cM17dOnOff);
             SetWarningStatus(ret);
-            return cM17dOnOff == _CMMISDK_OnOff.CMMISDK_OnOff_ON;
+            return cM17dOnOff == _CMMISDK_OnOff.ON;
         }
 
         public bool IsSkipZeroCalibration()
         {
             // Zero calibration is skipped when the status is only informational or already
             // requires calibration.
-            return Status.CalibrationStatus == SensorCalibrationStatus.Info || Status.CalibrationStatus == SensorCalibrationStatus.Require;
+            return Status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted || Status.CalibrationStatus == SensorCalibrationStatus.CalibrationUnexecuted;
         }
 
         public bool IsSpectrumTypeOrGetObservationCondition(out ObservationConditionItem condition)
@@ -257,7 +246,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
         public static InstrumentTypeEnum InstrumentType()
         {
-            return InstrumentTypeEnum.Disk;
+            return InstrumentTypeEnum.Handy;
         }
 
         public static bool HasReflectance()
@@ -324,7 +313,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public SensorColorDifferenceEnum ReadColorDifference()
         {
             _CMMISDK_Equation equation = new _CMMISDK_Equation();
-            SetWarningStatus(_sdk.GetEquation(ref equation));
+            SetWarningStatus(_sdk.GetEquation(out equation));
             return equation;
         }
 
@@ -336,7 +325,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public SensorColorSpaceEnum ReadColorSpace()
         {
             _CMMISDK_ColorSpace colorSpace = new _CMMISDK_ColorSpace();
-            SetWarningStatus(_sdk.GetColorSpace(ref colorSpace));
+            SetWarningStatus(_sdk.GetColorSpace(out colorSpace));
             return colorSpace;
         }
 
@@ -349,9 +338,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public IEnumerable<SensorCustomIndexEnum> ReadCustomIndexes()
         {
             yield return SensorCustomIndexEnum.MI;
-            yield return SensorCustomIndexEnum.OI;
-            yield return SensorCustomIndexEnum.YIE313;
-            yield return SensorCustomIndexEnum.YIE1925D;
+            yield return SensorCustomIndexEnum.WI_E;
+            yield return SensorCustomIndexEnum.YI_E;
+            yield return SensorCustomIndexEnum.YI_D;
         }
 
         public IEnumerable<SensorCustomIndexEnum> ReadCustomIndexes(int targetNumber)
@@ -402,7 +391,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private CM17dSpecularComponentEnum GetSpecularComponent(MeasuredData measuredData)
         {
             var analyzer = new GeneralMeasuredDataAnalyzer();
-            var specCompos = analyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.Spectrum_SpecularComponent).Distinct();
+            var specCompos = analyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();
             // Both SCI and SCE present gives SCI+SCE. Data with neither falls back to SCI.
             if (specCompos.Count() > 1)
             {
@@ -471,6 +460,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             throw new NotSupportedException();
         }
 
+        public IEnumerable<TargetInfo> GetTargetsInfo()
+        {
+            throw new NotSupportedException();
+        }
+
+        public Target ReadTarget(int targetNumber)
+        {
+            throw new NotSupportedException();
+        }
+
         [Execute]
         public Target ReadTarget(int number, DefaultToleranceCollection defaultToleranceCollection, ReadSampleParameter readSampleParameter, out int[] groupList, out SensorErrorCodeEnum sensorErrorCode)
         {
@@ -489,7 +488,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             return warningLevel;
         }
 
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Allow)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void SetMeasurementCondition(CM17dMeasurementModeEnum measurementMode, CM17dSpecularComponentEnum specularComponent, bool isOutputMinus = false)
         {
             SetMeasurementConditionMain(measurementMode, specularComponent, isOutputMinus);
@@ -505,7 +504,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             CM17dMeasurementAreaEnum measurementArea = _measAreaToCM17dMeasArea[condition.MeasArea];
             CM17dSpecularComponentEnum specularComponent = _specularComponentToCM17dSpecularComponent[condition.SpecularComponent];
-            _CMMISDK_CalDataType dataType = _CMMISDK_CalDataType.CMMISDK_CalData_ManualN;
+            _CMMISDK_CalDataType dataType = _CMMISDK_CalDataType.CALTYPE_MAV_SCI;
             if (_measurementAreaCalDataDictionary[(measurementArea, specularComponent)].Length == 0)
             {
                 throw new NotImplementedException();
@@ -563,7 +562,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             _CMMISDK_OnOff cM17dOnOff = _enableOnOffToCM17dOnOff[calEnable];
             var ret = _sdk.SetUserCalibrationEnable(cM17dOnOff);
             SetWarningStatus(ret);
-            _status.IsUserCalibrationMode = (calEnable == SensorEnableOnOffEnum.ON);
+            _status.IsUserCalibrationMode = (calEnable == SensorEnableOnOffEnum.On);
             // Re-reads the calibration status because switching user calibration changes what is
             // required.
             GetCalibrationStatus();
@@ -622,7 +621,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     // instance that cancels the wait.
                     var ret = _sdk.EnableTriggerMeasure(ref _remoteCts);
                     SetWarningStatus(ret);
-                    if (ret == CmmisdkAdaptor.ResultCodeEnum.OK)
+                    if (ret == CmmisdkAdaptor.ResultCodeEnum.KM_SUCCESS)
                     {
                         MeasuredData data = GetMeasuredData(true, isRemoteTrigger: true);
                         // Records the averaging count as it is now and pins it to 1 for the
@@ -649,7 +648,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
         public void ActivateHardwareViewFinder()
         {
-            var ret = _sdk.PressKey(_CMMISDK_Key.CMMISDK_Key_Measure);
+            var ret = _sdk.PressKey(_CMMISDK_Key.KEY_MEAS);
             SetWarningStatus(ret);
         }
     }

@@ -1,7 +1,6 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Utility;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
@@ -25,7 +24,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 {
     public abstract partial class AbstractCM17dSeries : BindableBase, ISensor, IDisposable, ISensorWavelengthCorrection, ISensorInspection
     {
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Allowed)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void EndSensorTriggerMeasurementMode()
         {
             ResultCodeEnum result;
@@ -169,6 +168,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
         }
 
+        public int ReadCalibrationInterval()
+        {
+            throw new NotSupportedException();
+        }
+
         public void WriteCalibrationInterval(int interval)
         {
             throw new NotSupportedException();
@@ -251,7 +255,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (!_capabilityOfFunction.HasValue)
             {
                 CMMISDK_Capability functionalTem = default;
-                ResultCodeEnum result = _sdk.GetCapabilityOfFunction(ref functionalTem);
+                ResultCodeEnum result = _sdk.GetCapabilityOfFunction(out functionalTem);
                 SetWarningStatus(result);
                 _capabilityOfFunction = functionalTem;
             }
@@ -302,7 +306,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             foreach (SensorObserverIlluminant item3 in ReadObservationIlluminantsMain())
             {
                 string userIlluminantGuid = null;
-                if (item3.Illuminant == SensorIlluminantEnum.Mtpa || item3.Illuminant == SensorIlluminantEnum.Mt || item3.Illuminant == SensorIlluminantEnum.Mt_Hyb)
+                if (item3.Illuminant == SensorIlluminantEnum.USER1 || item3.Illuminant == SensorIlluminantEnum.USER2 || item3.Illuminant == SensorIlluminantEnum.USER3)
                 {
                     // For the user illuminants, a matching entry in
                     // _userIlluminantInfoDocumentData is expected. FirstOrDefault followed by
@@ -357,7 +361,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             SetWarningStatus(_sdk.ClearTargetInfo());
             SetWarningStatus(_sdk.LoadTargetInfo(targetNumber));
             CMMISDK_TargetPropertyAll data = default;
-            ResultCodeEnum result = _sdk.GetTargetPropertyAll(ref data);
+            ResultCodeEnum result = _sdk.GetTargetPropertyAll(out data);
             SetWarningStatus(result);
             // Opacity and UV settings are taken from the stored target rather than the caller, so
             // the rebuilt tolerances match how the target was measured.
@@ -384,7 +388,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 foreach (SensorObserverIlluminant item in ReadObservationIlluminantsMain())
                 {
                     string userIlluminantGuid = null;
-                    if (item.Illuminant == SensorIlluminantEnum.Mtpa || item.Illuminant == SensorIlluminantEnum.Mt || item.Illuminant == SensorIlluminantEnum.Mt_Hyb)
+                    if (item.Illuminant == SensorIlluminantEnum.USER1 || item.Illuminant == SensorIlluminantEnum.USER2 || item.Illuminant == SensorIlluminantEnum.USER3)
                     {
                         userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.CMMISDK_Illuminant == (CmmisdkDataBuilder.CMMISDK_IlluminantEnum)item.Illuminant).FirstOrDefault().GUID;
                     }
@@ -422,14 +426,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             CMMISDK_Uuid jobId = default;
             try
             {
-                ResultCodeEnum result = _sdk.GetJobInfo(jobNum, ref outStep);
+                ResultCodeEnum result = _sdk.GetJobInfo(jobNum, out outStep);
                 SetWarningStatus(result);
                 bool stepLoop = outStep.step_loop == 1;
                 // The device name buffer is zero-padded. Every zero byte is dropped, not just
                 // trailing ones, before decoding as ASCII.
                 jobInfo = new JobInfo(jobNum, Encoding.ASCII.GetString(((IEnumerable<byte>)outStep.name).Where((byte x) => x != 0).ToArray()), stepLoop);
                 stepCount = outStep.step_count;
-                result = _sdk.GetJobId(jobNum, ref jobId);
+                result = _sdk.GetJobId(jobNum, out jobId);
                 SetWarningStatus(result);
                 jobInfo.SetJobId(ref jobId.uuid);
             }
@@ -450,7 +454,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 try
                 {
-                    ResultCodeEnum result = _sdk.GetJobImage(jobNum, i, ref jobImage);
+                    ResultCodeEnum result = _sdk.GetJobImage(jobNum, i, out jobImage);
                     SetWarningStatus(result);
                     if (!IsEmptyJobImage(jobImage))
                     {
@@ -513,7 +517,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 return targetNumber;
             }
             CMMISDK_SavedTargetList data = default;
-            ResultCodeEnum result = _sdk.GetSavedTargetList(ref data);
+            ResultCodeEnum result = _sdk.GetSavedTargetList(out data);
             SetWarningStatus(result);
             int num = 1;
             // This picks the lowest free target slot. Zeros are treated as empty entries and the

@@ -6,17 +6,13 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.SpectralInfo.Converter;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
-using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataConverter;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.SpectralInfo.Converter;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Properties;
 using Dradevio.CMMISDK.API;
 using Prism.Mvvm;
 
@@ -43,7 +39,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             for (int stepNum = 0; stepNum < stepCount; stepNum++)
             {
                 _CMMISDK_JobStepType type = default;
-                CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepType(jobNum, stepNum, ref type);
+                CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepType(jobNum, stepNum, out type);
 
                 // The result is passed through SetWarningStatus before the type is used, so a
                 // failing code can stop the step before it is read.
@@ -51,7 +47,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
                 // Every step type other than an operation is read as a result step, so any new
                 // step type from the SDK would be read through GetJobStepResult.
-                if (type == _CMMISDK_JobStepType.CMMISDK_JOB_OPERATION)
+                if (type == _CMMISDK_JobStepType.JOB_STEPTYPE_OPERATION)
                 {
                     GetJobStepOperation(jobNum, stepNum, imageNumberPairs, out JobStepOperation stepOperation);
                     jobInfo.StepList.Add(stepOperation);
@@ -75,7 +71,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private void GetJobStepOperation(int jobNum, int stepNum, in Dictionary<int, int> imageNumberPairs, out JobStepOperation stepOperation)
         {
             CMMISDK_JobStepOperation jobStepOperation = default;
-            CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepForOperation(jobNum, stepNum, ref jobStepOperation);
+            CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepForOperation(jobNum, stepNum, out jobStepOperation);
             SetWarningStatus(result);
 
             IMeasurementCondition measurementCondition = CreateMeasurementCondition(jobStepOperation);
@@ -144,7 +140,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private void GetJobStepResult(int jobNum, int stepNum, out JobStepResult stepResult)
         {
             CMMISDK_JobStepResult jobStepResult = default;
-            CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepForResult(jobNum, stepNum, ref jobStepResult);
+            CmmisdkAdaptor.ResultCodeEnum result = _sdk.GetJobStepForResult(jobNum, stepNum, out jobStepResult);
             SetWarningStatus(result);
 
             IMeasurementCondition measurementCondition = CreateMeasurementCondition(jobStepResult);
@@ -164,12 +160,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                   stepNum
                 , measurementCondition
                 , new SensorObserverIlluminant(
-                      ObservationCondition.SpecularExcluded
+                      ObservationCondition.Primary
                     , (SensorObserverEnum)jobStepResult.obs1
                     , (SensorIlluminantEnum)jobStepResult.ill1
                     )
                 , new SensorObserverIlluminant(
-                      ObservationCondition.SpecularIncluded
+                      ObservationCondition.Secondary
                     , obs2
                     , (SensorIlluminantEnum)jobStepResult.ill2
                     )
@@ -271,7 +267,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public SensorUserIlluminantData GetUserIlluminant()
         {
             CMMISDK_UserIlluminant value = new CMMISDK_UserIlluminant();
-            SetWarningStatus(_sdk.GetUserIlluminant(ref value));
+            SetWarningStatus(_sdk.GetUserIlluminant(out value));
             // The name is decoded as-is, so any trailing zero bytes in the buffer stay in the
             // returned string.
             return new SensorUserIlluminantData(Encoding.ASCII.GetString(value.name), value.data);
@@ -285,7 +281,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public SensorUserIlluminantMultiData GetUserIlluminantMulti(int inNum)
         {
             CMMISDK_UserIlluminant value = new CMMISDK_UserIlluminant();
-            SetWarningStatus(_sdk.GetUserIlluminantMulti(inNum, ref value));
+            SetWarningStatus(_sdk.GetUserIlluminantMulti(inNum, out value));
             return new SensorUserIlluminantMultiData(Encoding.ASCII.GetString(value.name), value.data, inNum);
         }
 
@@ -362,9 +358,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public bool ReadTargetProtect()
         {
             _CMMISDK_OnOff val = default;
-            SetWarningStatus(_sdk.GetTargetProtect(ref val));
+            SetWarningStatus(_sdk.GetTargetProtect(out val));
             // Only CMMISDK_ON counts as protected; any other value reads as not protected.
-            return val == _CMMISDK_OnOff.CMMISDK_ON;
+            return val == _CMMISDK_OnOff.ON;
         }
         /// <summary>ターゲットがデータベースに存在するかチェックします。</summary>
         /// <param name="targetNumber">ターゲット番地。</param>
@@ -401,8 +397,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var result = new List<SensorObserverIlluminant>();
             var observationConditions = new[]
             {
-                ObservationCondition.SpecularExcluded,
-                ObservationCondition.SpecularIncluded,
+                ObservationCondition.Primary,
+                ObservationCondition.Secondary,
             };
 
             // The same observer and illuminant variables are reused for both conditions, and the
@@ -412,12 +408,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             foreach (var observationCondition in observationConditions)
             {
                 var con = (int)observationCondition;
-                SetWarningStatus(_sdk.GetObserverAndIlluminant(con, ref observer, ref illuminant));
+                SetWarningStatus(_sdk.GetObserverAndIlluminant(con, out observer, out illuminant));
 
                 // The specular-excluded condition is always added. The specular-included one is
                 // added only when the device reports a non-default illuminant for it, so the
                 // result can hold one or two entries.
-                if (observationCondition == ObservationCondition.SpecularExcluded || illuminant != default(_CMMISDK_Illuminant))
+                if (observationCondition == ObservationCondition.Primary || illuminant != default(_CMMISDK_Illuminant))
                 {
                     result.Add(new SensorObserverIlluminant(observationConditions[con], observer, illuminant));
                 }
@@ -447,14 +443,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <returns>Sample</returns>
         private Sample ReadSampleMain(int number, out int relationTargetNumber, out SensorErrorCodeEnum sensorErrorCode)
         {
-            sensorErrorCode = SensorErrorCodeEnum.NoError;
+            sensorErrorCode = SensorErrorCodeEnum.None;
 
             // The sample buffer is cleared and then reloaded before its properties are read, so
             // that no values from an earlier address remain.
             ClearAndLoadSampleInfo(number);
 
             CMMISDK_SamplePropertyAll samplePropertyAll = default;
-            SetWarningStatus(_sdk.GetSamplePropertyAll(ref samplePropertyAll));
+            SetWarningStatus(_sdk.GetSamplePropertyAll(out samplePropertyAll));
 
             relationTargetNumber = samplePropertyAll.relation_target;
             // Bit 16 of the warning word flags the colour values and bit 32 flags the spectral
@@ -471,10 +467,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 foreach (_CMMISDK_DataType cmmisdkDataType in GetDataTypes(samplePropertyAll))
                 {
-                    SetWarningStatus(_sdk.GetSampleData(cmmisdkDataType, ref cmmisdkData));
+                    SetWarningStatus(_sdk.GetSampleData(cmmisdkDataType, out cmmisdkData));
                     // The special-exception flag is chosen per data type: the spectral flag goes
                     // with CMMISDK_SPEC and the colour flag with everything else.
-                    var unknownFlag = cmmisdkDataType == _CMMISDK_DataType.CMMISDK_SPEC ? spectralSpecialException : measColorSpecialException;
+                    var unknownFlag = cmmisdkDataType == _CMMISDK_DataType.DATATYPE_SPEC ? spectralSpecialException : measColorSpecialException;
                     dataPropertyDataList.Add(new DataPropertyData(cmmisdkDataType, cmmisdkData, unknownFlag));
                 }
             }
@@ -576,39 +572,39 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // requested at all.
             switch (measMode)
             {
-                case _CMMISDK_MeasMode.CMMISDK_SPEC:
-                    yield return _CMMISDK_DataType.CMMISDK_SPEC;
+                case _CMMISDK_MeasMode.MEASMODE_COLORANDGLOSS:
+                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
                     break;
-                case _CMMISDK_MeasMode.CMMISDK_COLOR:
-                    yield return _CMMISDK_DataType.CMMISDK_COLOR;
+                case _CMMISDK_MeasMode.MEASMODE_COLORONLY:
+                    yield return _CMMISDK_DataType.DATATYPE_SCE;
                     break;
-                case _CMMISDK_MeasMode.CMMISDK_BOTH:
+                case _CMMISDK_MeasMode.MEASMODE_GLOSSONLY:
 
                     // CM -1000で測定した図版（スペクトル＋色値）のターゲットを CM-17d で読みだしたとき、蛍光成分ありなし両方の値を返す
 
-                    yield return _CMMISDK_DataType.CMMISDK_COLOR;
-                    yield return _CMMISDK_DataType.CMMISDK_SPEC;
+                    yield return _CMMISDK_DataType.DATATYPE_SCE;
+                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
                     break;
-                case _CMMISDK_MeasMode.CMMISDK_FIRST:
+                case _CMMISDK_MeasMode.MEASMODE_OPACITY:
 
                     // CM -1000で測定した図版（スペクトル＋色値）のターゲットを CM-17d で読みだしたとき、蛍光成分ありなしの値のみを返す
 
-                    yield return _CMMISDK_DataType.CMMISDK_COLOR;
+                    yield return _CMMISDK_DataType.DATATYPE_SCE;
                     break;
                 case (_CMMISDK_MeasMode)CM17dConst.CM17dMeasurementModeSDK.SPEC_AND_COLOR:
 
                     // CM-17d で図版（スペクトル＋色値）モードでのターゲットを読みだしたとき、蛍光成分あり／なしの値を返す
                     // テーブルもそのように設定されている
 
-                    yield return _CMMISDK_DataType.CMMISDK_COLOR;
-                    yield return _CMMISDK_DataType.CMMISDK_SPEC;
+                    yield return _CMMISDK_DataType.DATATYPE_SCE;
+                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
                     break;
                 case (_CMMISDK_MeasMode)CM17dConst.CM17dMeasurementModeSDK.SPEC_WITHOUT_UV_AND_COLOR:
 
                     // CM-17d で図版（スペクトル＋色値）モードでのターゲットを読みだしたとき、蛍光成分あり／なしの値を返す
                     // テーブルもそのように設定されている
 
-                    yield return _CMMISDK_DataType.CMMISDK_COLOR;
+                    yield return _CMMISDK_DataType.DATATYPE_SCE;
                     // This mode yields colour data only, so no spectral entry is read for it.
                     break;
 
@@ -621,7 +617,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <returns>分光データであれば true。</returns>
         private bool IsSpec(_CMMISDK_DataAttr dataAttr)
         {
-            return dataAttr == _CMMISDK_DataAttr.CMMISDK_SPEC;
+            return dataAttr == _CMMISDK_DataAttr.DATAATTR_SPEC;
         }
 
         #endregion
@@ -647,14 +643,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </exception>
         private Target ReadTargetMain(int number, out int[] groupList, out SensorErrorCodeEnum sensorErrorCode)
         {
-            sensorErrorCode = SensorErrorCodeEnum.NoError;
+            sensorErrorCode = SensorErrorCodeEnum.None;
 
             // The target must be loaded into the SDK before its properties, data and tolerance
             // selection can be read. Every call below depends on this load.
             SetWarningStatus(_sdk.LoadTargetInfo(number));
 
             CMMISDK_TargetPropertyAll targetPropertyAll = default;
-            SetWarningStatus(_sdk.GetTargetPropertyAll(ref targetPropertyAll));
+            SetWarningStatus(_sdk.GetTargetPropertyAll(out targetPropertyAll));
 
             // A measuring mode of 2 is rejected before any data is read, so no group list, data or
             // tolerances are collected for such a target and the caller gets
@@ -682,8 +678,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 foreach (_CMMISDK_DataType cmmisdkDataType in GetDataTypes(targetPropertyAll))
                 {
-                    SetWarningStatus(_sdk.GetTargetData(cmmisdkDataType, ref cmmisdkData));
-                    var unknownFlag = cmmisdkDataType == _CMMISDK_DataType.CMMISDK_SPEC ? spectralSpecialException : measColorSpecialException;
+                    SetWarningStatus(_sdk.GetTargetData(cmmisdkDataType, out cmmisdkData));
+                    var unknownFlag = cmmisdkDataType == _CMMISDK_DataType.DATATYPE_SPEC ? spectralSpecialException : measColorSpecialException;
                     dataPropertyDataList.Add(new DataPropertyData(cmmisdkDataType, cmmisdkData, unknownFlag));
                 }
             }
@@ -701,7 +697,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     // to the list.
                     foreach (int obsNum in Enumerable.Range(0, 2))
                     {
-                        SetWarningStatus(_sdk.GetTargetDataColor(cmmisdkDataType, obsNum, ref colorCond, ref data));
+                        SetWarningStatus(_sdk.GetTargetDataColor(cmmisdkDataType, obsNum, out colorCond, out data));
                         if (colorCond.ill != 0)
                         {
                             dataPropertyDataList.Add(new DataPropertyDataColor(cmmisdkDataType, colorCond, data));
@@ -737,7 +733,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // 許容差
             IEnumerable<_CMMISDK_ToleranceId> selectedToleranceForTarget = null;
             CMMISDK_ToleranceList selectedToleranceIdList = default;
-            SetWarningStatus(_sdk.GetSelectedToleranceForTarget(ref selectedToleranceIdList));
+            SetWarningStatus(_sdk.GetSelectedToleranceForTarget(out selectedToleranceIdList));
             // Unused tolerance slots hold TABLE_ID_NOT_FOUND and are dropped before the remaining
             // ids are cast to tolerance ids.
             selectedToleranceForTarget = selectedToleranceIdList.selected.Where(x => x != CmmisdkConst.TABLE_ID_NOT_FOUND).Cast<_CMMISDK_ToleranceId>();

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Extension;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.UV;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -87,7 +86,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 }
 
                 // TotalTolerance Gu
-                if (observerIlluminant.Observer == SensorObserverEnum.Observer2 &&
+                if (observerIlluminant.Observer == SensorObserverEnum.Deg2 &&
                     observerIlluminant.Illuminant == SensorIlluminantEnum.D65)
                 {
                     // Gu is written only once, for the 2° observer under D65, while the other
@@ -121,7 +120,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             if (usableToleranceIds.Contains(_CMMISDK_ToleranceId._CMMISDK_ID_GU))
             {
-                _CMMISDK_ToleranceType type = _CMMISDK_ToleranceType._CMMISDK_TOLERANCE_AOI;
+                _CMMISDK_ToleranceType type = _CMMISDK_ToleranceType.TOLETYPE_SPEC;
                 _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId._CMMISDK_ID_GU;
                 var tolerance = funcGetTolerance(type, obsIll, id);
                 builder.AddToleranceTotalData(obsIll, type, id, tolerance);
@@ -139,10 +138,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // means eight calls.
                 foreach (var paramId in new _CMMISDK_ParametricId[]
                 {
-                    _CMMISDK_ParametricId._CMMISDK_PARAMETRIC_1931,
-                    _CMMISDK_ParametricId._CMMISDK_PARAMETRIC_WB,
-                    _CMMISDK_ParametricId._CMMISDK_PARAMETRIC_CMC,
-                    _CMMISDK_ParametricId._CMMISDK_PARAMETRIC_2000,
+                    _CMMISDK_ParametricId.PARAMETRIC_ID_DE94,
+                    _CMMISDK_ParametricId.PARAMETRIC_ID_DE94SP,
+                    _CMMISDK_ParametricId.PARAMETRIC_ID_CMC,
+                    _CMMISDK_ParametricId.PARAMETRIC_ID_DE00,
                 })
 
                 {
@@ -170,8 +169,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // Opacity uses reflection only for SCE and AOI otherwise. This does not depend on
                 // whether reflection is among the usable types.
                 _CMMISDK_ToleranceType type = specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE ?
-                    _CMMISDK_ToleranceType._CMMISDK_TOLERANCE_REFLECTION :
-                    _CMMISDK_ToleranceType._CMMISDK_TOLERANCE_AOI;
+                    _CMMISDK_ToleranceType.TOLETYPE_SPEC :
+                    _CMMISDK_ToleranceType.TOLETYPE_SPEC;
                 _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId._CMMISDK_ID_OPACITY;
                 var tolerance = funcGetTolerance(type, obsIll, id);
                 builder.AddToleranceTotalData(obsIll, type, id, tolerance);
@@ -234,11 +233,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private IEnumerable<_CMMISDK_ToleranceType> GetUsableToleranceTypes(
             CM17dConst.CM17dMeasurementModeEnum measurementMode, CM17dConst.CM17dSpecularComponentEnum specularComponent)
         {
-            yield return _CMMISDK_ToleranceType._CMMISDK_TOLERANCE_AOI;
+            yield return _CMMISDK_ToleranceType.TOLETYPE_SPEC;
             if (specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE &&
                 measurementMode != CM17dConst.CM17dMeasurementModeEnum.COLOR_FLUORESCENT)
             {
-                yield return _CMMISDK_ToleranceType._CMMISDK_TOLERANCE_REFLECTION;
+                yield return _CMMISDK_ToleranceType.TOLETYPE_SPEC;
             }
         }
 
@@ -284,7 +283,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             _status.CalibrationStatus = _sdk.GetCalibrationStatus(_status.CalibrationStatus);
 
             // Measuring is allowed only in the Calibrated state; every other status blocks it.
-            if (_status.CalibrationStatus == SensorCalibrationStatus.Calibrated)
+            if (_status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted)
             {
                 _status.CanMeasure = true;
             }
@@ -322,7 +321,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             protected set { SetProperty(ref _measurementMode, value); }
         }
 
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.PERMISSION)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void ReadMeasurementConditionFromSensor()
         {
             TheLogger.AnalyseDebug();
@@ -332,11 +331,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             _CMMISDK_MeasMode mode = default;
             // Each getter's result code can only refresh warnings. The value is cast to the enum
             // even when the read did not succeed, in which case it stays at its default.
-            SetWarningStatus(_sdk.GetMeasurementMode(ref mode));
+            SetWarningStatus(_sdk.GetMeasurementMode(out mode));
             MeasurementMode = (CM17dConst.CM17dMeasurementModeEnum)mode;
 
             _CMMISDK_SpecularComponent sc = default;
-            SetWarningStatus(_sdk.GetSpecularComponent(ref sc));
+            SetWarningStatus(_sdk.GetSpecularComponent(out sc));
             SpecularComponent = (CM17dConst.CM17dSpecularComponentEnum)sc;
 
             int autoAverageTimes;
@@ -344,8 +343,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             AutoAverageTimesSensor = autoAverageTimes;
 
             _CMMISDK_OnOff outputMinus = default;
-            SetWarningStatus(_sdk.GetOutputMuinus(ref outputMinus));
-            IsOutputMinus = (outputMinus == _CMMISDK_OnOff._CMMISDK_ON);
+            SetWarningStatus(_sdk.GetOutputMuinus(out outputMinus));
+            IsOutputMinus = (outputMinus == _CMMISDK_OnOff.ON);
 
             // This records the output-minus value as read from the device, for comparison with
             // later changes.
@@ -362,7 +361,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             TheLogger.AnalyseDebug();
 
             CMMISDK_LicenseInfo licenseInfo = new CMMISDK_LicenseInfo();
-            var resultCode = _sdk.GetLicenseInfo(ref licenseInfo);
+            var resultCode = _sdk.GetLicenseInfo(out licenseInfo);
 
             SetWarningStatus(resultCode);
 
@@ -405,7 +404,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
             // With no date, the status uses OK and does not query the device's correction setting.
             _status.WavelengthCorrectionStatus = SensorWavelengthCorrectionStatusFactory.Create(
-                checkedDateTime != null ? Warnings.WavelengthCorrection : SensorWarning.OK,
+                checkedDateTime != null ? Warnings.WavelengthCorrection : SensorWarning.NoWarning,
                 licenseInfo.interval_limit,
                 checkedDateTime != null ? IsEnabledWavelengthCorrection() : false);
         }
@@ -426,9 +425,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             try
             {
                 _CMMISDK_OnOff onoff = default;
-                SetWarningStatus(_sdk.GetWavelengthCorrection(ref onoff));
+                SetWarningStatus(_sdk.GetWavelengthCorrection(out onoff));
 
-                return onoff == _CMMISDK_OnOff._CMMISDK_ON;
+                return onoff == _CMMISDK_OnOff.ON;
             }
             catch (WelrevelSensorException)
             {
@@ -532,7 +531,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             SetWarningStatus(_sdk.SetSpecularComponent((_CMMISDK_SpecularComponent)specularComponent));
             SpecularComponent = specularComponent;
 
-            _CMMISDK_OnOff outPutMinus = isOutputMinus ? _CMMISDK_OnOff._CMMISDK_ON : _CMMISDK_OnOff._CMMISDK_OFF;
+            _CMMISDK_OnOff outPutMinus = isOutputMinus ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF;
             SetWarningStatus(_sdk.SetOutputMuinus(outPutMinus));
 
             // Changing mode or specular component can change calibration validity, so calibration
@@ -572,7 +571,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 _CMMISDK_DataType dataTypeEx = ConvertDataTypeForReadLatestDataSpec(dataType);
 
-                resultCode = _sdk.ReadLatestDataSpec(dataTypeEx, ref data);
+                resultCode = _sdk.ReadLatestDataSpec(dataTypeEx, out data);
                 MeasuredWarningStatus(resultCode, ref hasWarningMeasurement, ref hasErrorMeasurement);
 
                 // The warning flag accumulates, so it is true for this entry and every entry after
@@ -586,7 +585,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 try
                 {
-                    resultCode = _sdk.GetMeasurementImage(ref finderImage);
+                    resultCode = _sdk.GetMeasurementImage(out finderImage);
                     MeasuredWarningStatus(resultCode, ref hasWarningMeasurement, ref hasErrorMeasurement);
                     ConvertFinderImageToBitmap(finderImage, out measuredImage);
                 }
@@ -604,7 +603,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             CM17dDataPropertyCreator creator = null;
 
             // Any mode other than Measurement uses the demo creator.
-            if (Mode.Mode == SensorModeEnum.Measurement)
+            if (Mode.Mode == SensorModeEnum.Sensor)
             {
                 creator = new CM17dDataPropertyCreator();
             }
@@ -642,7 +641,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
         private bool IsWarning(CmmisdkAdaptorObservation.ResultCodeEnum resultCode)
         {
-            return resultCode == CmmisdkAdaptorObservation.ResultCodeEnum.WarningOccurd;
+            return resultCode == CmmisdkAdaptorObservation.ResultCodeEnum.KM_WARNING;
         }
 
         private void UpdateWarningStatus()

@@ -13,6 +13,7 @@ using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using Dradevio.CMMISDK.API;
 using Newtonsoft.Json;
+using Prism.Mvvm;
 using CM17d_MeasurementModeEnum = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dMeasurementModeEnum;
 using CM17d_SpecularComponentEnum = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dSpecularComponentEnum;
 using CM17d_MeasurementAreaEnum = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dMeasurementAreaEnum;
@@ -68,7 +69,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var finderImage = default(CMMISDK_FinderImage);
             // The SDK result goes through SetWarningStatus before conversion, but conversion runs
             // whatever the result is.
-            SetWarningStatus(_sdk.GetFinderImage(ref finderImage));
+            SetWarningStatus(_sdk.GetFinderImage(out finderImage));
 
             ConvertFinderImageToBitmap(finderImage, out var image);
 
@@ -373,12 +374,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var capability = default(CMMISDK_Capability);
             // The SDK result code is not passed to SetWarningStatus here, unlike the other SDK
             // calls.
-            _sdk.GetCapabilityOfIlluminant(0, ref capability);
+            _sdk.GetCapabilityOfIlluminant(0, out capability);
             // Each SDK illuminant goes through the sensor enum to the common enum; IllumLess
             // entries are dropped and duplicates from the mapping are removed.
             _availableIlluminants = capability.list.Cast<_CMMISDK_Illuminant>()
                                    .Select(x => x.ConvertToSensorIlluminantEnum().ConvertToIlluminantEnum())
-                                   .Where(x => x != IlluminantEnum.IllumLess)
+                                   .Where(x => x != IlluminantEnum.NONE)
                                    .Distinct()
                                    .ToArray();
             return _availableIlluminants;
@@ -412,7 +413,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 toleranceType,
                 obsIll,
                 toleranceId,
-                    ref data
+                    out data
                 ));
 
             return data;
@@ -424,7 +425,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             SetWarningStatus(_sdk.GetParametric(
                 toleranceType,
                 parametricId,
-                    ref data
+                    out data
                 ));
 
             return data;

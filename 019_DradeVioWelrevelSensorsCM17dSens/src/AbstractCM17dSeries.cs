@@ -7,8 +7,6 @@ using System.Threading.Tasks;
 using System.Drawing;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Inspection;
-using DradeVio.Welrevel.Libs.Core.Colorimetry;
-using DradeVio.Welrevel.Libs.Core.Colorimetry.ChromaticAdaptation;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -16,9 +14,6 @@ using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Analyze;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Common;
-using AttachmentAnalyzer = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Analyze.AttachmentAnalyzer;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 
 namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
@@ -106,8 +101,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private readonly IEnumerable<Dradevio.CMMISDK.API._CMMISDK_ToleranceType> _usableToleranceTypes =
             new Dradevio.CMMISDK.API._CMMISDK_ToleranceType[]
             {
-                Dradevio.CMMISDK.API._CMMISDK_ToleranceType._CMMISDK_ToleranceType_None,
-                Dradevio.CMMISDK.API._CMMISDK_ToleranceType._CMMISDK_ToleranceType_Absolute,
+                Dradevio.CMMISDK.API._CMMISDK_ToleranceType.TOLETYPE_NONE,
+                Dradevio.CMMISDK.API._CMMISDK_ToleranceType.TOLETYPE_SPEC,
             };
 
         string _portName;
@@ -478,8 +473,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             _cM17dOnOffToEnableOnOff = new Dictionary<Dradevio.CMMISDK.API._CMMISDK_OnOff, SensorEnableOnOffEnum>
             {
-                {Dradevio.CMMISDK.API._CMMISDK_OnOff.CMMISDK_OnOff_Off, SensorEnableOnOffEnum.Off},
-                {Dradevio.CMMISDK.API._CMMISDK_OnOff.CMMISDK_OnOff_On, SensorEnableOnOffEnum.On},
+                {Dradevio.CMMISDK.API._CMMISDK_OnOff.OFF, SensorEnableOnOffEnum.Off},
+                {Dradevio.CMMISDK.API._CMMISDK_OnOff.ON, SensorEnableOnOffEnum.On},
             };
 
             _measAreaToCM17dMeasArea = new Dictionary<SensorMeasAreaEnum, CM17dConst.CM17dMeasurementAreaEnum>
@@ -490,14 +485,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             _specularComponentToCM17dSpecularComponent = new Dictionary<SensorSpecularComponentEnum, CM17dConst.CM17dSpecularComponentEnum>
             {
-                {SensorSpecularComponentEnum.SPEX, CM17dConst.CM17dSpecularComponentEnum.SCE},
-                {SensorSpecularComponentEnum.SPIN, CM17dConst.CM17dSpecularComponentEnum.SCI},
+                {SensorSpecularComponentEnum.SCE, CM17dConst.CM17dSpecularComponentEnum.SCE},
+                {SensorSpecularComponentEnum.SCI, CM17dConst.CM17dSpecularComponentEnum.SCI},
             };
 
             _enableOnOffToCM17dOnOff = new Dictionary<SensorEnableOnOffEnum, Dradevio.CMMISDK.API._CMMISDK_OnOff>
             {
-                {SensorEnableOnOffEnum.Off, Dradevio.CMMISDK.API._CMMISDK_OnOff.CMMISDK_OnOff_Off},
-                {SensorEnableOnOffEnum.On, Dradevio.CMMISDK.API._CMMISDK_OnOff.CMMISDK_OnOff_On},
+                {SensorEnableOnOffEnum.Off, Dradevio.CMMISDK.API._CMMISDK_OnOff.OFF},
+                {SensorEnableOnOffEnum.On, Dradevio.CMMISDK.API._CMMISDK_OnOff.ON},
             };
 
             this._portName = portName;
@@ -518,18 +513,18 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // All warnings start as None and are set later from SDK result codes.
             this._warnings = new SensorWarningStatus
             {
-                BatteryLow = SensorWarning.None,
-                LongTimeAfterLastCalibration = SensorWarning.None,
-                AnnualCalibrationIsApproaching = SensorWarning.None,
-                AnnualCalibrationIsRequired = SensorWarning.None,
-                LampPowerForColorIsLow = SensorWarning.None,
-                SpecifiedReflectanceOver = SensorWarning.None,
-                PreWavelengthCorrection = SensorWarning.None,
-                WavelengthCorrection = SensorWarning.None,
-                LampForDiagnosis = SensorWarning.None,
-                InsufficientLampForDiagnosis = SensorWarning.None,
-                OutOfTemperatureRangeForDiagnosis = SensorWarning.None,
-                OutOfCorrectionRangeForDiagnosis = SensorWarning.None
+                BatteryLow = SensorWarning.NoWarning,
+                LongTimeAfterLastCalibration = SensorWarning.NoWarning,
+                AnnualCalibrationIsApproaching = SensorWarning.NoWarning,
+                AnnualCalibrationIsRequired = SensorWarning.NoWarning,
+                LampPowerForColorIsLow = SensorWarning.NoWarning,
+                SpecifiedReflectanceOver = SensorWarning.NoWarning,
+                PreWavelengthCorrection = SensorWarning.NoWarning,
+                WavelengthCorrection = SensorWarning.NoWarning,
+                LampForDiagnosis = SensorWarning.NoWarning,
+                InsufficientLampForDiagnosis = SensorWarning.NoWarning,
+                OutOfTemperatureRangeForDiagnosis = SensorWarning.NoWarning,
+                OutOfCorrectionRangeForDiagnosis = SensorWarning.NoWarning
             };
         }
 
@@ -719,14 +714,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // before the device is touched.
             switch (info.InspectionType)
             {
-                case InspectionType.DensityReproducibility:
-                    id =  Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.CMMISDK_DiagnosisId_DensityReproducibility;
+                case InspectionType.REPRODUCIBILITY:
+                    id =  Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.DIAGID_REPRODUCIBILITY;
                     break;
-                case InspectionType.GeometricCharacteristics:
-                    id = Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.CMMISDK_DiagnosisId_GeometricCharacteristics;
+                case InspectionType.REPEATABILITY:
+                    id = Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.DIAGID_REPEATABILITY;
                     break;
-                case InspectionType.Color:
-                    id = Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.CMMISDK_DiagnosisId_Color;
+                case InspectionType.LIGHTSOURCE:
+                    id = Dradevio.CMMISDK.API._CMMISDK_DiagnosisId.DIAGID_LIGHTSOURCE;
                     break;
                 default:
                     throw new InvalidParameterSensorException($"key of {nameof(SetDiagnosisInfo)} is NG");
@@ -735,19 +730,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo re;
             switch (info.ResultEnum)
             {
-                case InspectionResultEnum.OK:
-                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.CMMISDK_DiagnosisInfo_OK;
+                case InspectionResultEnum.PASS:
+                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.DIAGRES_GREEN;
                     break;
-                case InspectionResultEnum.NG:
-                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.CMMISDK_DiagnosisInfo_NG;
+                case InspectionResultEnum.FAIL:
+                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.DIAGRES_RED;
                     break;
-                case InspectionResultEnum.WithReservation:
-                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.CMMISDK_DiagnosisInfo_WithReservation;
+                case InspectionResultEnum.WARNING:
+                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.DIAGRES_YELLOW;
                     break;
                 default:
                     // Unlisted results are sent as Unknown rather than rejected, unlike the
                     // inspection type.
-                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo._CMMISDK_DiagnosisInfo_Unknown;
+                    re = Dradevio.CMMISDK.API._CMMISDK_DiagnosisInfo.DIAGRES_NONE;
                     break;
             }
             //Sdkの関数をコールする

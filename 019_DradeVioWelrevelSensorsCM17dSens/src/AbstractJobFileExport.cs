@@ -723,7 +723,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // Without a measured date, all six date and time fields are written as 0.
-            target.TryGetPropertyOrDefault(PropertyCode.MeasuredDate, out var prop);
+            target.TryGetPropertyOrDefault(PropertyCode.MeasurementDate, out var prop);
             if (prop is MeasuredDate tmpProp && tmpProp.Value.HasValue)
             {
                 fileTargetProperty.measurementYear = (ushort)tmpProp.Value.Value.Year;
@@ -854,7 +854,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var obsIllList = target.Data.Colors.First().GetObservationConditionList(userIlluminantCollection);
 
             // ColorBankに存在しないユーザ名称データ設定
-            foreach (var obsIll in obsIllList.Where(x => x.Illuminant == IlluminantEnum.User && x.UserIlluminant == null))
+            foreach (var obsIll in obsIllList.Where(x => x.Illuminant == IlluminantEnum.USER && x.UserIlluminant == null))
             {
                 foreach (var userIlluminant in userIlluminantCollection.UserIlluminantList)
                 {
@@ -1156,32 +1156,32 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (cmcColorItems.Any())
             {
                 var calcColorParameters = cmcColorItems.First().CalcColorParameters;
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L_SD, ref fileTargetTolerance.parametricCMC_l);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C_SD, ref fileTargetTolerance.parametricCMC_c);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L, ref fileTargetTolerance.parametricCMC_l);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C, ref fileTargetTolerance.parametricCMC_c);
             }
 
             if (de94ColorItems.Any())
             {
                 var calcColorParameters = de94ColorItems.First().CalcColorParameters;
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L_SD, ref fileTargetTolerance.parametricDE94_l);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C_SD, ref fileTargetTolerance.parametricDE94_c);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H_SD, ref fileTargetTolerance.parametricDE94_h);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L, ref fileTargetTolerance.parametricDE94_l);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C, ref fileTargetTolerance.parametricDE94_c);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H, ref fileTargetTolerance.parametricDE94_h);
             }
 
             if (de00ColorItems.Any())
             {
                 var calcColorParameters = de00ColorItems.First().CalcColorParameters;
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L_SD, ref fileTargetTolerance.parametricDE00_l);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C_SD, ref fileTargetTolerance.parametricDE00_c);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H_SD, ref fileTargetTolerance.parametricDE00_h);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L, ref fileTargetTolerance.parametricDE00_l);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C, ref fileTargetTolerance.parametricDE00_c);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H, ref fileTargetTolerance.parametricDE00_h);
             }
 
             if (de94SpColorItems.Any())
             {
                 var calcColorParameters = de94SpColorItems.First().CalcColorParameters;
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L_SD, ref fileTargetTolerance.parametricDE94Sp_l);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C_SD, ref fileTargetTolerance.parametricDE94Sp_c);
-                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H_SD, ref fileTargetTolerance.parametricDE94Sp_h);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.L, ref fileTargetTolerance.parametricDE94Sp_l);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.C, ref fileTargetTolerance.parametricDE94Sp_c);
+                TrySetParametricValue(calcColorParameters, CalcColorParameterEnum.H, ref fileTargetTolerance.parametricDE94Sp_h);
             }
 
             // The Ill1 and Ill2 conditions are derived from the enabled colour items, not from the

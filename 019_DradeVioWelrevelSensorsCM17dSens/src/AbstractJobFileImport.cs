@@ -61,10 +61,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private readonly _CMMISDK_ParametricId[] _parametricIds = new _CMMISDK_ParametricId[4]
 		{
-			_CMMISDK_ParametricId.CMMISDK_PARAM_CMC,
-			_CMMISDK_ParametricId.CMMISDK_PARAM_DE00,
-			_CMMISDK_ParametricId.CMMISDK_PARAM_DE94,
-			_CMMISDK_ParametricId.CMMISDK_PARAM_DE94_SP
+			_CMMISDK_ParametricId.PARAMETRIC_ID_CMC,
+			_CMMISDK_ParametricId.PARAMETRIC_ID_DE00,
+			_CMMISDK_ParametricId.PARAMETRIC_ID_DE94,
+			_CMMISDK_ParametricId.PARAMETRIC_ID_DE94SP
 		};
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_V100Ill1_INFOS = new List<_CMMISDK_ToleranceId>
@@ -174,8 +174,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private readonly IEnumerable<_CMMISDK_ToleranceType> _usableToleranceTypes = new List<_CMMISDK_ToleranceType>
 		{
-			_CMMISDK_ToleranceType.CMMISDK_TOL_ABS,
-			_CMMISDK_ToleranceType.CMMISDK_TOL_DIFF
+			_CMMISDK_ToleranceType.TOLETYPE_SPEC,
+			_CMMISDK_ToleranceType.TOLETYPE_SCE
 		};
 
 		private SensorInfo _instrumentSensorInfo;
@@ -1390,12 +1390,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// Result steps always use colour-only mode and the MAV area. Only the specular
 			// component comes from the file.
 			IMeasurementCondition condition = CreateMeasurementCondition(isResult: true, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, CM17dConst.CM17dMeasurementAreaEnum.MAV, JobFileFormat.ConvertFileToSensorSpecularComponent((JobFileSpecularComponentEnum)step.specularComponent));
-			SensorObserverIlluminant sensorObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.One, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
+			SensorObserverIlluminant sensorObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Primary, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
 			SensorIlluminantEnum sensorIlluminantEnum = JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill2);
 			// When the second illuminant is D50, the observer is forced to ConditionA, whatever
 			// obs2 holds.
-			SensorObserverEnum observer = ((sensorIlluminantEnum == SensorIlluminantEnum.D_50) ? SensorObserverEnum.ConditionA : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
-			SensorObserverIlluminant sensorObserverIlluminant2 = new SensorObserverIlluminant(ObservationCondition.Two, observer, sensorIlluminantEnum);
+			SensorObserverEnum observer = ((sensorIlluminantEnum == SensorIlluminantEnum.D50) ? SensorObserverEnum.Deg2 : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
+			SensorObserverIlluminant sensorObserverIlluminant2 = new SensorObserverIlluminant(ObservationCondition.Secondary, observer, sensorIlluminantEnum);
 			List<SensorCustomIndexEnum> list = new List<SensorCustomIndexEnum>();
 			// All seven custom index slots are converted, including unused ones, so the list
 			// always has seven entries.
@@ -1501,11 +1501,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			}
 			if (property.targetSpecularComponent == 1 || property.targetSpecularComponent == 3)
 			{
-				yield return _CMMISDK_DataType.CMMISDK_DATA_SCI;
+				yield return _CMMISDK_DataType.DATATYPE_SCI;
 			}
 			if (property.targetSpecularComponent == 2 || property.targetSpecularComponent == 3)
 			{
-				yield return _CMMISDK_DataType.CMMISDK_DATA_SCE;
+				yield return _CMMISDK_DataType.DATATYPE_SCE;
 			}
 		}
 
@@ -1513,7 +1513,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			data = default(CMMISDK_Data);
 			data.data = new double[39];
-			if (dataType == _CMMISDK_DataType.CMMISDK_DATA_GU)
+			if (dataType == _CMMISDK_DataType.DATATYPE_GLOSS)
 			{
 				data.data[0] = property.targetGuValue;
 				return;
@@ -1560,7 +1560,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 					colorSpace = ConvertFileToSdkColorSpace((JobFileTargetDataAttrEnum)property.targetInputAttr)
 				};
 			}
-			if (dataType == _CMMISDK_DataType.CMMISDK_DATA_GU)
+			if (dataType == _CMMISDK_DataType.DATATYPE_GLOSS)
 			{
 				data.data[0] = property.targetGuValue;
 				return;
@@ -1681,7 +1681,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			foreach (_CMMISDK_ToleranceType toleranceType in _usableToleranceTypes)
 			{
-				if (measurementMode == CM17dConst.CM17dMeasurementModeEnum.OPACITY || specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCI_SCE || ((int)specularComponent == 0 && toleranceType == _CMMISDK_ToleranceType.CMMISDK_TOL_ABS) || (specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE && toleranceType == _CMMISDK_ToleranceType.CMMISDK_TOL_DIFF))
+				if (measurementMode == CM17dConst.CM17dMeasurementModeEnum.OPACITY || specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCI_SCE || ((int)specularComponent == 0 && toleranceType == _CMMISDK_ToleranceType.TOLETYPE_SPEC) || (specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE && toleranceType == _CMMISDK_ToleranceType.TOLETYPE_SCE))
 				{
 					yield return toleranceType;
 				}
@@ -1697,7 +1697,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			int num = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)
 			{
-				if (condition == ObservationCondition.One)
+				if (condition == ObservationCondition.Primary)
 				{
 					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill1_INFOS, in tolerances[num].toleranceDataV100Ill1, ref toleranceGU);
 					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[num].toleranceDataGanzIll1);
@@ -1798,21 +1798,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 					data.coef = new double[3];
 					switch (cMMISDK_ParametricId)
 					{
-					case _CMMISDK_ParametricId.CMMISDK_PARAM_CMC:
+					case _CMMISDK_ParametricId.PARAMETRIC_ID_CMC:
 						data.coef[0] = tolerances[num].parametricCMC_l;
 						data.coef[1] = tolerances[num].parametricCMC_c;
 						break;
-					case _CMMISDK_ParametricId.CMMISDK_PARAM_DE94:
+					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE94:
 						data.coef[0] = tolerances[num].parametricDE94_l;
 						data.coef[1] = tolerances[num].parametricDE94_c;
 						data.coef[2] = tolerances[num].parametricDE94_h;
 						break;
-					case _CMMISDK_ParametricId.CMMISDK_PARAM_DE00:
+					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE00:
 						data.coef[0] = tolerances[num].parametricDE00_l;
 						data.coef[1] = tolerances[num].parametricDE00_c;
 						data.coef[2] = tolerances[num].parametricDE00_h;
 						break;
-					case _CMMISDK_ParametricId.CMMISDK_PARAM_DE94_SP:
+					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE94SP:
 						data.coef[0] = tolerances[num].parametricDE94Sp_l;
 						data.coef[1] = tolerances[num].parametricDE94Sp_c;
 						data.coef[2] = tolerances[num].parametricDE94Sp_h;

@@ -9,8 +9,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
-using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataParser;
-using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.Ex;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM16d;
@@ -35,39 +33,39 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// </summary>
 		private static readonly List<SensorCustomIndexEnum> _sensorCustomIndexes_V1_0 = new List<SensorCustomIndexEnum>
 		{
-			SensorCustomIndexEnum.L_STAR,
-			SensorCustomIndexEnum.A_STAR,
-			SensorCustomIndexEnum.B_STAR,
-			SensorCustomIndexEnum.C_STAR,
-			SensorCustomIndexEnum.H_STAR,
-			SensorCustomIndexEnum.DE2000,
-			SensorCustomIndexEnum.DL,
-			SensorCustomIndexEnum.DA,
-			SensorCustomIndexEnum.DB,
-			SensorCustomIndexEnum.DC,
-			SensorCustomIndexEnum.DH,
-			SensorCustomIndexEnum.DE76,
-			SensorCustomIndexEnum.DE94,
-			SensorCustomIndexEnum.DEcmc,
-			SensorCustomIndexEnum.M_DAB,
-			SensorCustomIndexEnum.M_DAB_R,
+			SensorCustomIndexEnum.NONE,
+			SensorCustomIndexEnum.L,
+			SensorCustomIndexEnum.A,
+			SensorCustomIndexEnum.B,
+			SensorCustomIndexEnum.C,
+			SensorCustomIndexEnum.H,
+			SensorCustomIndexEnum.HL,
+			SensorCustomIndexEnum.HA,
+			SensorCustomIndexEnum.HB,
 			SensorCustomIndexEnum.X,
 			SensorCustomIndexEnum.Y,
 			SensorCustomIndexEnum.Z,
-			SensorCustomIndexEnum.LAB_X,
-			SensorCustomIndexEnum.LAB_Y,
-			SensorCustomIndexEnum.LAB_Z,
-			SensorCustomIndexEnum.LUV_U,
-			SensorCustomIndexEnum.BAB_X,
-			SensorCustomIndexEnum.BAB_Y,
-			SensorCustomIndexEnum.xV,
-			SensorCustomIndexEnum.YV,
-			SensorCustomIndexEnum.ZV,
-			SensorCustomIndexEnum.VSPH,
-			SensorCustomIndexEnum.sDE2000,
-			SensorCustomIndexEnum.sDb,
-			SensorCustomIndexEnum.sDL,
-			SensorCustomIndexEnum.SI,
+			SensorCustomIndexEnum.SX,
+			SensorCustomIndexEnum.SY,
+			SensorCustomIndexEnum.MH,
+			SensorCustomIndexEnum.MV,
+			SensorCustomIndexEnum.MC,
+			SensorCustomIndexEnum.WI_E,
+			SensorCustomIndexEnum.WI_C,
+			SensorCustomIndexEnum.TINT_C,
+			SensorCustomIndexEnum.YI_E,
+			SensorCustomIndexEnum.YI_D,
+			SensorCustomIndexEnum.B_ISO,
+			SensorCustomIndexEnum.USER_E1,
+			SensorCustomIndexEnum.USER_C1,
+			SensorCustomIndexEnum.USER_E2,
+			SensorCustomIndexEnum.USER_C2,
+			SensorCustomIndexEnum.USER_E3,
+			SensorCustomIndexEnum.USER_C3,
+			SensorCustomIndexEnum.GLOSS8,
+			SensorCustomIndexEnum.BLACKNESS,
+			SensorCustomIndexEnum.JETNESS,
+			SensorCustomIndexEnum.BLACKNESS_HUE,
 			(SensorCustomIndexEnum)(-1),
 			(SensorCustomIndexEnum)(-2),
 			(SensorCustomIndexEnum)(-3),
@@ -129,7 +127,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				// Offline mode must be switched off before the instance is built, because the same
 				// SDK switch is turned on by ConnectDemo and would otherwise stay in effect.
-				CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.CMMISDK_OnOff_off);
+				CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.OFF);
 				s = new CM16dCore(comPortName, SensorMode.Sensor());
 				s.Connect();
 				
@@ -157,7 +155,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				// Demo mode turns the SDK offline switch on, so Connect talks to the SDK's dummy
 				// device instead of real hardware.
-				CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.CMMISDK_OnOff_on);
+				CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.ON);
 				// In demo mode the string passed where a COM port name goes is built from the ID
 				// map resource and the mode's ID map version.
 				s = new CM16dCore(Resources.IDMAPVer3630a() + sensorMode.GetIdMapVer(), sensorMode);
@@ -416,10 +414,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			outStep.relation_target = stepOperation.RelationTargetNum;
 
 			// 戻りチェック
-			outStep.enable_prev = (stepOperation.IsEnablePrev ? _CMMISDK_OnOff.CMMISDK_OnOff_on : _CMMISDK_OnOff.CMMISDK_OnOff_off);
+			outStep.enable_prev = (stepOperation.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 続くチェック
-			outStep.enable_next = (stepOperation.IsEnableNext ? _CMMISDK_OnOff.CMMISDK_OnOff_on : _CMMISDK_OnOff.CMMISDK_OnOff_off);
+			outStep.enable_next = (stepOperation.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 測定データ名
 			outStep.name = ConvertByteArray(stepOperation.MeasurementDataName, 64);
@@ -473,10 +471,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			}
 
 			// 戻りチェック
-			outStep.enable_prev = (stepResult.IsEnablePrev ? _CMMISDK_OnOff.CMMISDK_OnOff_on : _CMMISDK_OnOff.CMMISDK_OnOff_off);
+			outStep.enable_prev = (stepResult.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 続くチェック
-			outStep.enable_next = (stepResult.IsEnableNext ? _CMMISDK_OnOff.CMMISDK_OnOff_on : _CMMISDK_OnOff.CMMISDK_OnOff_off);
+			outStep.enable_next = (stepResult.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 		}
 
 
@@ -608,13 +606,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			//デフォルトのプライマリ測定条件
 			defaultPrimaryObserverIlluminantCondition = new SensorObserverIlluminant(
 				ObservationCondition.Primary,
-				SensorObserverEnum.Degree2,
+				SensorObserverEnum.Deg2,
 				SensorIlluminantEnum.C);
 
 			//デフォルトのセカンダリ測定条件
 			defaultSecondaryObserverIlluminantCondition = new SensorObserverIlluminant(
 				ObservationCondition.Secondary,
-				SensorObserverEnum.Degree2,
+				SensorObserverEnum.Deg2,
 				SensorIlluminantEnum.A);
 		}
 

@@ -1,7 +1,6 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Navigation;
 using DradeVio.Welrevel.Libs.Sensor;
 using System;
 using System.Collections.Generic;

@@ -171,8 +171,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             return new List<GroupTraitType>()
             {
                 GroupTraitType.None,
-                GroupTraitType.SpecularComponentExcluded,
-                GroupTraitType.OpacityBacking
+                GroupTraitType.SpecularComponents,
+                GroupTraitType.Opacity
             };
         }
 
@@ -213,11 +213,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             GroupTraitType active = GroupTraitType.None;
             if (this.SpecularComponent == CM17dSpecularComponentEnum.SCI_SCE)
             {
-                active = GroupTraitType.SpecularComponentExcluded;
+                active = GroupTraitType.SpecularComponents;
             }
             else if (this.MeasurementMode == CM17dMeasurementModeEnum.OPACITY)
             {
-                active = GroupTraitType.OpacityBacking;
+                active = GroupTraitType.Opacity;
             }
             else
             {

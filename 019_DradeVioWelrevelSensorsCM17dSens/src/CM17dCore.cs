@@ -34,20 +34,20 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         private static readonly List<SensorCustomIndexEnum> _sensorCustomIndexes_V1_0 = new List<SensorCustomIndexEnum>()
         {
-            SensorCustomIndexEnum.None, SensorCustomIndexEnum.De_Ab,
-               SensorCustomIndexEnum.E4, SensorCustomIndexEnum.Ins, SensorCustomIndexEnum.MI,
-               SensorCustomIndexEnum.dHUE, SensorCustomIndexEnum.WI_CIE, SensorCustomIndexEnum.Tint,
-               SensorCustomIndexEnum.WI_G,
-               SensorCustomIndexEnum.WI_CIE_ASTM, SensorCustomIndexEnum.YI_D1925,
-               SensorCustomIndexEnum.M_value, SensorCustomIndexEnum.YI_E313, SensorCustomIndexEnum.Ob,
-               SensorCustomIndexEnum.YI_D1925C, SensorCustomIndexEnum.a__b_, SensorCustomIndexEnum.PAPER_WHITE,
-               SensorCustomIndexEnum.ColorF, SensorCustomIndexEnum.TMP, SensorCustomIndexEnum.STI,
-               SensorCustomIndexEnum.Z, SensorCustomIndexEnum.H, SensorCustomIndexEnum.PASSFAIL,
-               SensorCustomIndexEnum.dL9,
-               SensorCustomIndexEnum.dJ, SensorCustomIndexEnum.K_S, SensorCustomIndexEnum.K_445,
-               SensorCustomIndexEnum.K_UV, SensorCustomIndexEnum.__CDE, SensorCustomIndexEnum.I4b_1,
-               SensorCustomIndexEnum.I4b_2,
-               SensorCustomIndexEnum.I24d_d, SensorCustomIndexEnum.dobEq,
+            SensorCustomIndexEnum.NONE, SensorCustomIndexEnum.L,
+               SensorCustomIndexEnum.A, SensorCustomIndexEnum.B, SensorCustomIndexEnum.C,
+               SensorCustomIndexEnum.H, SensorCustomIndexEnum.HL, SensorCustomIndexEnum.HA,
+               SensorCustomIndexEnum.HB,
+               SensorCustomIndexEnum.X, SensorCustomIndexEnum.Y,
+               SensorCustomIndexEnum.Z, SensorCustomIndexEnum.SX, SensorCustomIndexEnum.SY,
+               SensorCustomIndexEnum.MH, SensorCustomIndexEnum.MV, SensorCustomIndexEnum.MC,
+               SensorCustomIndexEnum.WI_E, SensorCustomIndexEnum.WI_C, SensorCustomIndexEnum.TINT_C,
+               SensorCustomIndexEnum.YI_E, SensorCustomIndexEnum.YI_D, SensorCustomIndexEnum.B_ISO,
+               SensorCustomIndexEnum.USER_E1,
+               SensorCustomIndexEnum.USER_C1, SensorCustomIndexEnum.USER_E2, SensorCustomIndexEnum.USER_C2,
+               SensorCustomIndexEnum.USER_E3, SensorCustomIndexEnum.USER_C3, SensorCustomIndexEnum.GLOSS8,
+               SensorCustomIndexEnum.BLACKNESS,
+               SensorCustomIndexEnum.JETNESS, SensorCustomIndexEnum.BLACKNESS_HUE,
                (SensorCustomIndexEnum) (-1), (SensorCustomIndexEnum) (-2), (SensorCustomIndexEnum) (-3),
                (SensorCustomIndexEnum) (-4), (SensorCustomIndexEnum) (-5), (SensorCustomIndexEnum) (-6),
                (SensorCustomIndexEnum) (-7), (SensorCustomIndexEnum) (-8), (SensorCustomIndexEnum) (-9),
@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // The offline flag is a global SDK setting and must be switched to online before
                 // the core is built, because a demo connection may have left it offline.
-                CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.CMMISDK_ON_ONLINE);
+                CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.OFF);
                 core = new CM17dCore(comPortName, SensorMode.Sensor());
                 core.Connect();
                 return core;
@@ -103,7 +103,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // Switches the SDK to offline before constructing, so the demo core never touches
                 // a serial port. The pseudo port name carries the id-map version, for example
                 // "DEMO-" followed by that version string.
-                CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.CMMISDK_ON_OFFLINE);
+                CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.ON);
                 core = new CM17dCore("DEMO-" + sensorMode.GetIdMapVer(), sensorMode);
                 core.Connect();
                 return core;
@@ -350,10 +350,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             defaultMeasurementCondition = new CM17dMeasurementCondition(CM17dConst.CM17dMeasurementAreaEnum.MAV,
                 CM17dConst.CM17dSpecularComponentEnum.SCI, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, false);
 
-            defaultPrimaryObserverIlluminantCondition = new SensorObserverIlluminant(ObservationCondition.I_1, SensorObserverEnum.Deg10,
+            defaultPrimaryObserverIlluminantCondition = new SensorObserverIlluminant(ObservationCondition.Primary, SensorObserverEnum.Deg10,
                 SensorIlluminantEnum.D50);
 
-            defaultSecondaryObserverIlluminantCondition = new SensorObserverIlluminant(ObservationCondition.I_2, SensorObserverEnum.Deg10,
+            defaultSecondaryObserverIlluminantCondition = new SensorObserverIlluminant(ObservationCondition.Secondary, SensorObserverEnum.Deg10,
                 SensorIlluminantEnum.A);
         }
 
@@ -515,7 +515,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             // Passes the OFFLINE value of the on/off enum to SetFinderEnable. Any SDK warning is
             // recorded rather than thrown.
-            this.SetWarningStatus(SDK.SetFinderEnable(_CMMISDK_OnOff.CMMISDK_ON_OFFLINE));
+            this.SetWarningStatus(SDK.SetFinderEnable(_CMMISDK_OnOff.ON));
         }
 
         protected override CM17dConst.CM17dMeasurementAreaEnum GetMeasAreaFromSensor()

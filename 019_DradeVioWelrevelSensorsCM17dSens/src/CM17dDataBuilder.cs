@@ -5,8 +5,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using System;
 using DradeVio.Welrevel.Libs.Infrastructure.Resources;
-using DradeVio.Welrevel.Libs.Infrastructure.Resources.Comparers;
-using DradeVio.Welrevel.Sensors.CM17dSensor.Properties;
 using MethodDecorator.Fody.Interfaces;
 
 namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
@@ -127,7 +125,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 .MeasuredBy(_info.Name, _info.Variation, _info.Serial);
             // A user illuminant GUID is attached only when the illuminant is User and one is
             // actually present; otherwise the record has no GUID.
-            if (observationConditionItem.Illuminant == IlluminantEnum.User && observationConditionItem.HasUserIlluminant())
+            if (observationConditionItem.Illuminant == IlluminantEnum.USER && observationConditionItem.HasUserIlluminant())
             {
                 builder.UserIlluminantGuid(observationConditionItem.UserIlluminant.GUID);
             }

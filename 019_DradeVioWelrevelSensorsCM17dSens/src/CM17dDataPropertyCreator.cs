@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Dradevio.CMMISDK.API;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.CalibrationHistory;
 using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
@@ -39,7 +38,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         internal static CM17dDataPropertyCreator CreateInstanceForDemo()
         {
-            return new CM17dDataPropertyCreator(forceDataAttribute: DataAttribute.DemoData);
+            return new CM17dDataPropertyCreator(forceDataAttribute: DataAttribute.Demo);
         }
 
         #region Supports Device IF
@@ -49,7 +48,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         internal MeasuredData CreateMeasuredDataForMeasure(SensorInfo sensorInfo, SensorStatus status, SensorWarningStatus warnings, CM17dConst.CM17dMeasurementAreaEnum measurementArea, IList<DataPropertyData> dataPropertyDatas, Bitmap sampleImage, int measurementAreaPixelSize, IList<IGGOutputParameter> ggCoefList)
         {
-            CM17dDataBuilder dataBuilder = new CM17dDataBuilder(GetDataAttribute(DataAttribute.Manual), sensorInfo);
+            CM17dDataBuilder dataBuilder = new CM17dDataBuilder(GetDataAttribute(DataAttribute.ManualInput), sensorInfo);
             MeasuredDate measuredDate = new(DateTimeOffset.Now);
             foreach (DataPropertyData dataPropertyData in dataPropertyDatas)
             {
@@ -63,7 +62,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // The specular component is passed as undefined, so the SCI or SCE geometry comes
                 // from the data type alone. The plain SPEC and SPEC_BG types therefore get no
                 // component from their branch.
-                dataBuilderSpec = CreateMeasuredDataSpec(dataBuilder, measurementArea, _CMMISDK_SpecularComponent.CMMISDK_SPEC_UNDEF, dataType, dataValue, dataPropertyData.Status);
+                dataBuilderSpec = CreateMeasuredDataSpec(dataBuilder, measurementArea, _CMMISDK_SpecularComponent.SC_NONE, dataType, dataValue, dataPropertyData.Status);
                 CalibrationHistory.CalibrationTypeEnum calibrationType = CalibrationHistory.CalibrationTypeEnum.White;
                 DateTimeOffset? calibrationDate = default;
 
@@ -144,7 +143,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 throw new WelrevelSensorException("unknown");
             }
 
-            var mergedDataBuilder = new CM17dDataBuilder(GetDataAttribute(DataAttribute.Manual), sensorInfo);
+            var mergedDataBuilder = new CM17dDataBuilder(GetDataAttribute(DataAttribute.ManualInput), sensorInfo);
             // Only the first record decides whether spectra are copied. Records without spectra
             // produce an empty merged record.
             if (firstData.HasSpectrumData())
@@ -160,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                             // Band-pass correction, polarization and serial number are not copied
                             // from the source spectra. All other properties are carried over as
                             // they are.
-                            if (prop.Key != PropertyCode.BandPassCorrection && prop.Key != PropertyCode.DevicePolarization && prop.Key != PropertyCode.SensorSerialNumber)
+                            if (prop.Key != PropertyCode.BandPassCorrection && prop.Key != PropertyCode.DevicePolarization && prop.Key != PropertyCode.DeviceSerialNo)
                             {
                                 spectrumBuilder.Property(prop.Value);
                             }
@@ -183,13 +182,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 return false;
             }
 
-            if (!datas.All(x => x.Traits.Type == GroupTraitType.Spot))
+            if (!datas.All(x => x.Traits.Type == GroupTraitType.None))
             {
                 return false;
             }
 
             //反射率データは機器シリアル番号が一致しているか
-            if (datas.First().HasSpectrumData() && !datas.All(x => x.Spectrums.First().Properties[PropertyCode.SensorSerialNumber].DispString == sensorInfo.Serial.DispString))
+            if (datas.First().HasSpectrumData() && !datas.All(x => x.Spectrums.First().Properties[PropertyCode.DeviceSerialNo].DispString == sensorInfo.Serial.DispString))
             {
                 return false;
             }
@@ -212,8 +211,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             if (IsOpacity(property))
             {
-                MeasuredData dataW = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC)), dataAttribute, instrumentSampleNumber, ggCoefList);
-                MeasuredData dataB = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_BG)), dataAttribute, instrumentSampleNumber, ggCoefList);
+                MeasuredData dataW = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_SPEC)), dataAttribute, instrumentSampleNumber, ggCoefList);
+                MeasuredData dataB = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)), dataAttribute, instrumentSampleNumber, ggCoefList);
                 MeasuredOpacityDataBuilder opacityDataBuilder = new MeasuredOpacityDataBuilder(dataW, dataB, dataAttribute);
                 opacityDataBuilder.UuidFromInstrument(property.uuid);
                 data = opacityDataBuilder.Build();
@@ -285,8 +284,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             if (IsOpacity(property))
             {
-                MeasuredData dataW = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC)), dataAttribute, ggCoefList, false);
-                MeasuredData dataB = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_BG)), dataAttribute, ggCoefList, false);
+                MeasuredData dataW = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_SPEC)), dataAttribute, ggCoefList, false);
+                MeasuredData dataB = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)), dataAttribute, ggCoefList, false);
                 MeasuredOpacityDataBuilder opacityDataBuilder = new MeasuredOpacityDataBuilder(dataW, dataB, dataAttribute);
                 opacityDataBuilder.UuidFromInstrument(property.uuid);
                 data = opacityDataBuilder.Build();
@@ -440,16 +439,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             MeasurementArea convertedMeasurementArea = ConvertMeasurementArea(measurementArea, dataType);
             // The values are copied so the builder never shares the caller's array.
             double[] data = AdjustWavelangthData(dataValue, dataType);
-            if (dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_BG)
+            if (dataType == _CMMISDK_DataType.DATATYPE_SPEC || dataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)
             {
-                if (meas_scie == _CMMISDK_SpecularComponent.CMMISDK_SPEC_SCI)
+                if (meas_scie == _CMMISDK_SpecularComponent.SC_SCI)
                 {
                     dataBuilderSpec = dataBuilder
                         .NewSpectrum(data)
                         .Property(SpecularComponent.SCI)
                         .Property(Geometry.Geo_di8);
                 }
-                else if (meas_scie == _CMMISDK_SpecularComponent.CMMISDK_SPEC_SCE)
+                else if (meas_scie == _CMMISDK_SpecularComponent.SC_SCE)
                 {
                     dataBuilderSpec = dataBuilder
                         .NewSpectrum(data)
@@ -457,7 +456,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                         .Property(Geometry.Geo_de8);
                 }
             }
-            else if (dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI
+            else if (dataType == _CMMISDK_DataType.DATATYPE_SCI
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_L34
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_CORREL
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_CORBA3)
@@ -467,7 +466,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     .Property(SpecularComponent.SCI)
                     .Property(Geometry.Geo_di8);
             }
-            else if (dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE
+            else if (dataType == _CMMISDK_DataType.DATATYPE_SCE
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_L34
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_CORREL
               || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_CORBA3)
@@ -532,8 +531,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
         private bool IsSpec(CMMISDK_TargetPropertyAll property)
         {
-            return ((_CMMISDK_DataAttrAll)property.data_attr == _CMMISDK_DataAttrAll.CMMISDK_DATA_ATTR_SPEC
-                        || (_CMMISDK_DataAttrAll)property.data_attr == _CMMISDK_DataAttrAll.CMMISDK_DATA_ATTR_SPEC_COLOR);
+            return ((_CMMISDK_DataAttrAll)property.data_attr == _CMMISDK_DataAttrAll.DATAATTRALL_SPEC
+                        || (_CMMISDK_DataAttrAll)property.data_attr == _CMMISDK_DataAttrAll.DATAATTRALL_LAB);
         }
 
         /// <summary>
@@ -593,12 +592,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             dataBuilderColor = dataBuilder.NewColor(observationConditionItem, colorSpace.Value, L, a, b);
 
-            if (dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI)
+            if (dataType == _CMMISDK_DataType.DATATYPE_SCI)
             {
                 dataBuilderColor.Property(SpecularComponent.SCI);
                 dataBuilderColor.Property(Geometry.Geo_di8);
             }
-            else if (dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE)
+            else if (dataType == _CMMISDK_DataType.DATATYPE_SCE)
             {
                 dataBuilderColor.Property(SpecularComponent.SCE);
                 dataBuilderColor.Property(Geometry.Geo_de8);
@@ -659,9 +658,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             switch (specularComponent)
             {
-                case _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI:
+                case _CMMISDK_DataType.DATATYPE_SCI:
                     return SpecularComponent.SCI;
-                case _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE:
+                case _CMMISDK_DataType.DATATYPE_SCE:
                     return SpecularComponent.SCE;
                 default:
                     return SpecularComponent.NotAvailable;
@@ -676,7 +675,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private (double L, double a, double b) SetColorData(ObservationConditionItem observationConditionItem, ColorSpace colorSpace, double[] data, bool importFlag = false)
         {
             // User illuminants (numbers 10 to 15) pass their values through unconverted.
-            if (observationConditionItem.Illuminant == IlluminantEnum.UserIlluminant)
+            if (observationConditionItem.Illuminant == IlluminantEnum.USER)
             {
                 //ユーザー照明番号（10-15）の場合　
                 return (data[0], data[1], data[2]);

@@ -3,7 +3,6 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Core.Util;
 using System;
 using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Infrastructure.Resources;

@@ -438,405 +438,405 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // numeric values are what the file stores, so they must not be renumbered, even
                 // where they are out of order, as with -32 to -44 listed after 33. Entry 0 maps to
                 // None so that empty custom slots convert cleanly.
-                fileCustom = JobFileCustoItemEnum.ColorNone, customIndexEnum = SensorCustomIndexEnum.None
+                fileCustom = JobFileCustoItemEnum.ColorNone, customIndexEnum = SensorCustomIndexEnum.NONE
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorL, customIndexEnum = SensorCustomIndexEnum.ColorL,
+                fileCustom = JobFileCustoItemEnum.ColorL, customIndexEnum = SensorCustomIndexEnum.L,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorA, customIndexEnum = SensorCustomIndexEnum.ColorA,
+                fileCustom = JobFileCustoItemEnum.ColorA, customIndexEnum = SensorCustomIndexEnum.A,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorB, customIndexEnum = SensorCustomIndexEnum.ColorB
+                fileCustom = JobFileCustoItemEnum.ColorB, customIndexEnum = SensorCustomIndexEnum.B
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorC, customIndexEnum = SensorCustomIndexEnum.ColorC,
+                fileCustom = JobFileCustoItemEnum.ColorC, customIndexEnum = SensorCustomIndexEnum.C,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorH, customIndexEnum = SensorCustomIndexEnum.ColorH
+                fileCustom = JobFileCustoItemEnum.ColorH, customIndexEnum = SensorCustomIndexEnum.H
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorHL, customIndexEnum = SensorCustomIndexEnum.ColorHL
+                fileCustom = JobFileCustoItemEnum.ColorHL, customIndexEnum = SensorCustomIndexEnum.HL
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorHa, customIndexEnum = SensorCustomIndexEnum.ColorHa
+                fileCustom = JobFileCustoItemEnum.ColorHa, customIndexEnum = SensorCustomIndexEnum.HA
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorHb, customIndexEnum = SensorCustomIndexEnum.ColorHb
+                fileCustom = JobFileCustoItemEnum.ColorHb, customIndexEnum = SensorCustomIndexEnum.HB
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorX, customIndexEnum = SensorCustomIndexEnum.ColorX
+                fileCustom = JobFileCustoItemEnum.ColorX, customIndexEnum = SensorCustomIndexEnum.X
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorY, customIndexEnum = SensorCustomIndexEnum.ColorY
+                fileCustom = JobFileCustoItemEnum.ColorY, customIndexEnum = SensorCustomIndexEnum.Y
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorZ, customIndexEnum = SensorCustomIndexEnum.ColorZ
+                fileCustom = JobFileCustoItemEnum.ColorZ, customIndexEnum = SensorCustomIndexEnum.Z
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorSx, customIndexEnum = SensorCustomIndexEnum.ColorSx
+                fileCustom = JobFileCustoItemEnum.ColorSx, customIndexEnum = SensorCustomIndexEnum.SX
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorSy, customIndexEnum = SensorCustomIndexEnum.ColorSy
+                fileCustom = JobFileCustoItemEnum.ColorSy, customIndexEnum = SensorCustomIndexEnum.SY
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorMslCH, customIndexEnum = SensorCustomIndexEnum.ColorMslCH
+                fileCustom = JobFileCustoItemEnum.ColorMslCH, customIndexEnum = SensorCustomIndexEnum.MH
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorMslCV, customIndexEnum = SensorCustomIndexEnum.ColorMslCV
+                fileCustom = JobFileCustoItemEnum.ColorMslCV, customIndexEnum = SensorCustomIndexEnum.MV
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorMslCC, customIndexEnum = SensorCustomIndexEnum.ColorMslCC
+                fileCustom = JobFileCustoItemEnum.ColorMslCC, customIndexEnum = SensorCustomIndexEnum.MC
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorWiE31373,
-                customIndexEnum = SensorCustomIndexEnum.ColorWiE31373
+                customIndexEnum = SensorCustomIndexEnum.WI_E
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorWiCIE, customIndexEnum = SensorCustomIndexEnum.ColorWiCIE
+                fileCustom = JobFileCustoItemEnum.ColorWiCIE, customIndexEnum = SensorCustomIndexEnum.WI_C
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorTintCIE, customIndexEnum = SensorCustomIndexEnum.ColorTintCIE
+                fileCustom = JobFileCustoItemEnum.ColorTintCIE, customIndexEnum = SensorCustomIndexEnum.TINT_C
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorYiE31373,
-                customIndexEnum = SensorCustomIndexEnum.ColorYiE31373
+                customIndexEnum = SensorCustomIndexEnum.YI_E
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorYiD1925, customIndexEnum = SensorCustomIndexEnum.ColorYiD1925
+                fileCustom = JobFileCustoItemEnum.ColorYiD1925, customIndexEnum = SensorCustomIndexEnum.YI_D
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorBISO, customIndexEnum = SensorCustomIndexEnum.ColorBISO
+                fileCustom = JobFileCustoItemEnum.ColorBISO, customIndexEnum = SensorCustomIndexEnum.B_ISO
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.Color8Gloss, customIndexEnum = SensorCustomIndexEnum.Color8Gloss
+                fileCustom = JobFileCustoItemEnum.Color8Gloss, customIndexEnum = SensorCustomIndexEnum.GLOSS8
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorBLACKNESS,
-                customIndexEnum = SensorCustomIndexEnum.ColorBLACKNESS
+                customIndexEnum = SensorCustomIndexEnum.BLACKNESS
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorJETNESS, customIndexEnum = SensorCustomIndexEnum.ColorJETNESS
+                fileCustom = JobFileCustoItemEnum.ColorJETNESS, customIndexEnum = SensorCustomIndexEnum.JETNESS
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorBLACKNESSHUE,
-                customIndexEnum = SensorCustomIndexEnum.ColorBLACKNESSHUE
+                customIndexEnum = SensorCustomIndexEnum.BLACKNESS_HUE
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserE1, customIndexEnum = SensorCustomIndexEnum.UserE1
+                fileCustom = JobFileCustoItemEnum.UserE1, customIndexEnum = SensorCustomIndexEnum.USER_E1
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserC1, customIndexEnum = SensorCustomIndexEnum.UserC1,
+                fileCustom = JobFileCustoItemEnum.UserC1, customIndexEnum = SensorCustomIndexEnum.USER_C1,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserE2, customIndexEnum = SensorCustomIndexEnum.UserE2
+                fileCustom = JobFileCustoItemEnum.UserE2, customIndexEnum = SensorCustomIndexEnum.USER_E2
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserC2, customIndexEnum = SensorCustomIndexEnum.UserC2
+                fileCustom = JobFileCustoItemEnum.UserC2, customIndexEnum = SensorCustomIndexEnum.USER_C2
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserE3, customIndexEnum = SensorCustomIndexEnum.UserE3
+                fileCustom = JobFileCustoItemEnum.UserE3, customIndexEnum = SensorCustomIndexEnum.USER_E3
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.UserC3, customIndexEnum = SensorCustomIndexEnum.UserC3
+                fileCustom = JobFileCustoItemEnum.UserC3, customIndexEnum = SensorCustomIndexEnum.USER_C3
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDL, customIndexEnum = SensorCustomIndexEnum.ColorDL
+                fileCustom = JobFileCustoItemEnum.ColorDL, customIndexEnum = SensorCustomIndexEnum.DL
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDA, customIndexEnum = SensorCustomIndexEnum.ColorDA
+                fileCustom = JobFileCustoItemEnum.ColorDA, customIndexEnum = SensorCustomIndexEnum.DA
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDB, customIndexEnum = SensorCustomIndexEnum.ColorDB
+                fileCustom = JobFileCustoItemEnum.ColorDB, customIndexEnum = SensorCustomIndexEnum.DB
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDC, customIndexEnum = SensorCustomIndexEnum.ColorDC
+                fileCustom = JobFileCustoItemEnum.ColorDC, customIndexEnum = SensorCustomIndexEnum.DC
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDH, customIndexEnum = SensorCustomIndexEnum.ColorDH
+                fileCustom = JobFileCustoItemEnum.ColorDH, customIndexEnum = SensorCustomIndexEnum.DH
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDHL, customIndexEnum = SensorCustomIndexEnum.ColorDHL
+                fileCustom = JobFileCustoItemEnum.ColorDHL, customIndexEnum = SensorCustomIndexEnum.DHL
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDHa, customIndexEnum = SensorCustomIndexEnum.ColorDHa
+                fileCustom = JobFileCustoItemEnum.ColorDHa, customIndexEnum = SensorCustomIndexEnum.DHA
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDHb, customIndexEnum = SensorCustomIndexEnum.ColorDHb
+                fileCustom = JobFileCustoItemEnum.ColorDHb, customIndexEnum = SensorCustomIndexEnum.DHB
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDX, customIndexEnum = SensorCustomIndexEnum.ColorDX
+                fileCustom = JobFileCustoItemEnum.ColorDX, customIndexEnum = SensorCustomIndexEnum.DX
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDY, customIndexEnum = SensorCustomIndexEnum.ColorDY
+                fileCustom = JobFileCustoItemEnum.ColorDY, customIndexEnum = SensorCustomIndexEnum.DY
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDZ, customIndexEnum = SensorCustomIndexEnum.ColorDZ
+                fileCustom = JobFileCustoItemEnum.ColorDZ, customIndexEnum = SensorCustomIndexEnum.DZ
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDSx, customIndexEnum = SensorCustomIndexEnum.ColorDSx
+                fileCustom = JobFileCustoItemEnum.ColorDSx, customIndexEnum = SensorCustomIndexEnum.DSX
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDSy, customIndexEnum = SensorCustomIndexEnum.ColorDSy
+                fileCustom = JobFileCustoItemEnum.ColorDSy, customIndexEnum = SensorCustomIndexEnum.DSY
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDWiE31373,
-                customIndexEnum = SensorCustomIndexEnum.ColorDWiE31373
+                customIndexEnum = SensorCustomIndexEnum.DWI_E
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDWiCIE, customIndexEnum = SensorCustomIndexEnum.ColorDWiCIE
+                fileCustom = JobFileCustoItemEnum.ColorDWiCIE, customIndexEnum = SensorCustomIndexEnum.DWI_C
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDTintCIE,
-                customIndexEnum = SensorCustomIndexEnum.ColorDTintCIE
+                customIndexEnum = SensorCustomIndexEnum.DTINT_C
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDYiE31373,
-                customIndexEnum = SensorCustomIndexEnum.ColorDYiE31373
+                customIndexEnum = SensorCustomIndexEnum.DYI_E
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDYiD1925,
-                customIndexEnum = SensorCustomIndexEnum.ColorDYiD1925
+                customIndexEnum = SensorCustomIndexEnum.DYI_D
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDBISO, customIndexEnum = SensorCustomIndexEnum.ColorDBISO
+                fileCustom = JobFileCustoItemEnum.ColorDBISO, customIndexEnum = SensorCustomIndexEnum.DB_ISO
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorMI, customIndexEnum = SensorCustomIndexEnum.ColorMI,
+                fileCustom = JobFileCustoItemEnum.ColorMI, customIndexEnum = SensorCustomIndexEnum.MI,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDE, customIndexEnum = SensorCustomIndexEnum.ColorDE
+                fileCustom = JobFileCustoItemEnum.ColorDE, customIndexEnum = SensorCustomIndexEnum.DE
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorCMC, customIndexEnum = SensorCustomIndexEnum.ColorCMC
+                fileCustom = JobFileCustoItemEnum.ColorCMC, customIndexEnum = SensorCustomIndexEnum.CMC
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDE94, customIndexEnum = SensorCustomIndexEnum.ColorDE94
+                fileCustom = JobFileCustoItemEnum.ColorDE94, customIndexEnum = SensorCustomIndexEnum.DE94
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDE00, customIndexEnum = SensorCustomIndexEnum.ColorDE00
+                fileCustom = JobFileCustoItemEnum.ColorDE00, customIndexEnum = SensorCustomIndexEnum.DE00
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDEH, customIndexEnum = SensorCustomIndexEnum.ColorDEH
+                fileCustom = JobFileCustoItemEnum.ColorDEH, customIndexEnum = SensorCustomIndexEnum.DEH
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDE99o, customIndexEnum = SensorCustomIndexEnum.ColorDE99o
+                fileCustom = JobFileCustoItemEnum.ColorDE99o, customIndexEnum = SensorCustomIndexEnum.DE99O
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorStrengthXYZ,
-                customIndexEnum = SensorCustomIndexEnum.ColorStrengthXYZ
+                customIndexEnum = SensorCustomIndexEnum.STRENGTH_XYZ
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorStrengthX, customIndexEnum = SensorCustomIndexEnum.ColorStrengthX
+                fileCustom = JobFileCustoItemEnum.ColorStrengthX, customIndexEnum = SensorCustomIndexEnum.STRENGTH_X
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorStrengthY, customIndexEnum = SensorCustomIndexEnum.ColorStrengthY
+                fileCustom = JobFileCustoItemEnum.ColorStrengthY, customIndexEnum = SensorCustomIndexEnum.STRENGTH_Y
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorStrengthZ, customIndexEnum = SensorCustomIndexEnum.ColorStrengthZ
+                fileCustom = JobFileCustoItemEnum.ColorStrengthZ, customIndexEnum = SensorCustomIndexEnum.STRENGTH_Z
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorGreyScale, customIndexEnum = SensorCustomIndexEnum.ColorGreyScale
+                fileCustom = JobFileCustoItemEnum.ColorGreyScale, customIndexEnum = SensorCustomIndexEnum.GREYSCALE
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorKSStrengthDE,
-                customIndexEnum = SensorCustomIndexEnum.ColorKSStrengthDE,
+                customIndexEnum = SensorCustomIndexEnum.KSSTRENGTH_DE,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorKSStrengthMax,
-                customIndexEnum = SensorCustomIndexEnum.ColorKSStrengthMax,
+                customIndexEnum = SensorCustomIndexEnum.KSSTRENGTH_MAX,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorKSStrengthApparent,
-                customIndexEnum = SensorCustomIndexEnum.ColorKSStrengthApparent,
+                customIndexEnum = SensorCustomIndexEnum.KSSTRENGTH_APPARENT,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorStaining,
-                customIndexEnum = SensorCustomIndexEnum.ColorStaining,
+                customIndexEnum = SensorCustomIndexEnum.STAIN_TEST,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorFMC2, customIndexEnum = SensorCustomIndexEnum.ColorFMC2,
+                fileCustom = JobFileCustoItemEnum.ColorFMC2, customIndexEnum = SensorCustomIndexEnum.FMC2,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDLFMC2,
-                customIndexEnum = SensorCustomIndexEnum.ColorDLFMC2,
+                customIndexEnum = SensorCustomIndexEnum.FMC2_DL,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDCrgFMC2,
-                customIndexEnum = SensorCustomIndexEnum.ColorDCrgFMC2,
+                customIndexEnum = SensorCustomIndexEnum.FMC2_DCRG,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDCybFMC2,
-                customIndexEnum = SensorCustomIndexEnum.ColorDCybFMC2,
+                customIndexEnum = SensorCustomIndexEnum.FMC2_DCYB,
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDGLOSS8, customIndexEnum = SensorCustomIndexEnum.ColorDGLOSS8,
+                fileCustom = JobFileCustoItemEnum.ColorDGLOSS8, customIndexEnum = SensorCustomIndexEnum.GLOSS_8,
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDBLACKNESS,
-                customIndexEnum = SensorCustomIndexEnum.ColorDBLACKNESS
+                customIndexEnum = SensorCustomIndexEnum.DBLACKNESS
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDJETNESS, customIndexEnum = SensorCustomIndexEnum.ColorDJETNESS
+                fileCustom = JobFileCustoItemEnum.ColorDJETNESS, customIndexEnum = SensorCustomIndexEnum.DJETNESS
             },
 
             new ConvertCustomId
             {
                 fileCustom = JobFileCustoItemEnum.ColorDBLACKNESSHUE,
-                customIndexEnum = SensorCustomIndexEnum.ColorDBLACKNESSHUE
+                customIndexEnum = SensorCustomIndexEnum.DBLACKNESS_HUE
             },
 
             new ConvertCustomId
             {
-                fileCustom = JobFileCustoItemEnum.ColorDE94SP, customIndexEnum = SensorCustomIndexEnum.ColorDE94SP
+                fileCustom = JobFileCustoItemEnum.ColorDE94SP, customIndexEnum = SensorCustomIndexEnum.DE94SP
             },
         };
 
@@ -1015,7 +1015,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // Any() runs first because ConvertCustomId is a struct, so FirstOrDefault on a miss
             // would return a default entry rather than null. That default entry would hold
             // fileCustom 0 and the zero value of SensorCustomIndexEnum. The explicit fallback
-            // below keeps the miss result as SensorCustomIndexEnum.None whatever that enum's zero
+            // below keeps the miss result as SensorCustomIndexEnum.NONE whatever that enum's zero
             // value is.
             if (ConvertCustomIds.Any(i => (short)i.fileCustom == item))
             {
@@ -1028,7 +1028,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // Codes with no entry in the table, including in-range ones that have no pair, become
             // None instead of raising an error. variationCode is not used for this lookup, so
             // every instrument variation shares the same table.
-            return SensorCustomIndexEnum.None;
+            return SensorCustomIndexEnum.NONE;
         }
 
         /// <summary>
@@ -1139,7 +1139,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <summary>
         /// Range-checks one stored colour index code against the limits for the file's format
         /// version. Values inside the range are accepted even if they have no entry in
-        /// ConvertCustomIds. Those later convert to SensorCustomIndexEnum.None rather than failing.
+        /// ConvertCustomIds. Those later convert to SensorCustomIndexEnum.NONE rather than failing.
         /// </summary>
         private void ValidateCustomId(in FILE_JOBINFO_HEADER header, short item)
         {
@@ -1158,7 +1158,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // Older file versions only accept -31 (ColorGreyScale) to 33 (UserC3). Any code
                 // outside that range makes the whole import fail instead of falling back to
-                // SensorCustomIndexEnum.None. Changing either bound changes which existing job
+                // SensorCustomIndexEnum.NONE. Changing either bound changes which existing job
                 // files can be imported.
                 if (item < -31 || item > 33)
                 {

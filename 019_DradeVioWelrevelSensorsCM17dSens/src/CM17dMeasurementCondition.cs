@@ -184,8 +184,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
       // This list is fixed and does not depend on the current settings; GetActiveGroupTraitType
       // picks which of the three applies.
       groups.Add(GroupTraitType.None);
-      groups.Add(GroupTraitType.SciSce);
-      groups.Add(GroupTraitType.Backing);
+      groups.Add(GroupTraitType.SpecularComponents);
+      groups.Add(GroupTraitType.Opacity);
       return groups;
     }
 
@@ -239,9 +239,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
       // Follows the same precedence as GetGroupTraits: SCI_SCE first, then opacity, otherwise
       // None.
       return this.SpecularComponent == CM17dConst.CM17dSpecularComponentEnum.SCI_SCE
-          ? GroupTraitType.SciSce
+          ? GroupTraitType.SpecularComponents
           : this.MeasurementMode == CM17dConst.CM17dMeasurementModeEnum.OPACITY
-          ? GroupTraitType.Backing
+          ? GroupTraitType.Opacity
           : GroupTraitType.None;
     }
 

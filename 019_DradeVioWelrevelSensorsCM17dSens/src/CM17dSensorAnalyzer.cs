@@ -100,7 +100,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
       // Duplicates are removed so that the count in ConvertSpecularComponent reflects distinct
       // components; two distinct values mean SCI_SCE.
       var specularComponents = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();//重複を削除
-      var uvCondition = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UvCondition).Distinct();
+      var uvCondition = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UVCondition).Distinct();
       var cond = new CM17dMeasurementCondition
       {
         MeasurementMode = ConvertMeasurementMode(measurementMode, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY),
@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
       var measurementMode = this._generalAnalyzer.GetMeasurementMode(measuredData);
       var measurementArea = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.MeasurementArea>(measuredData, PropertyCode.MeasurementArea).FirstOrDefault();
       var specularComponents = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();//重複を削除
-      var uvCondition = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UvCondition).Distinct();
+      var uvCondition = this._generalAnalyzer.GetProperties<Welrevel.Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UVCondition).Distinct();
       //タイミングによりデータが持たれているとは限らない
       var cond = new CM17dMeasurementCondition
       {
@@ -177,10 +177,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
       // Only Reflectance and Opacity are mapped; every other mode returns the caller's default.
       switch (measurementMode.Value)
       {
-        case MeasurementModeEnum.Reflectance:
+        case MeasurementModeEnum.COLOR_ONLY:
           return CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY;
 
-        case MeasurementModeEnum.Opacity:
+        case MeasurementModeEnum.OPACITY:
           return CM17dConst.CM17dMeasurementModeEnum.OPACITY;
 
         default:

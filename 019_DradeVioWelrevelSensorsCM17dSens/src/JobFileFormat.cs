@@ -545,7 +545,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			JobFileTargetIlluminantEnum retVal;
 			switch(ill)
 			{
-			case IlluminantEnum.None:
+			case IlluminantEnum.NONE:
 				retVal = JobFileTargetIlluminantEnum.ILL_NONE;
 				break;
 			case IlluminantEnum.A:
@@ -587,7 +587,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			case IlluminantEnum.ID65:
 				retVal = JobFileTargetIlluminantEnum.ILL_ID65;
 				break;
-			case IlluminantEnum.USER1:
+			case IlluminantEnum.USER:
 				retVal = JobFileTargetIlluminantEnum.ILL_USER01;
 				break;
 			case IlluminantEnum.LEDB1:

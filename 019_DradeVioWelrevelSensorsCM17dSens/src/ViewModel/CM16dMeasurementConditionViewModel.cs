@@ -4,7 +4,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
-using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.Device;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -334,7 +333,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             targetItemList.Add(
                 new CompareMeasurementCondition(
                     CompareItemEnum.UvCondition,
-                    new List<UvConditionEnum>() { UvConditionEnum.Off }
+                    new List<UvConditionEnum>() { UvConditionEnum.Unknown }
                 )
             );
             // Geometry is derived from the specular component rather than taken from the Geometry
@@ -382,7 +381,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                         IsDiscordSpecularComponent = targetItemList.IsDiscordItem<CompareSpecularComponentEnum>(item, ConvertToSpecularComponent(this.SpecularComponent.Value.Value));
                         break;
                     case CompareItemEnum.UvCondition:
-                        IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum>() { UvConditionEnum.Off });
+                        IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum>() { UvConditionEnum.Unknown });
                         break;
                     case CompareItemEnum.Geometry:
                         IsDiscordGeometry = targetItemList.IsDiscordItem<CompareGeometryEnum>(item, ConvertToGeometry(this.SpecularComponent.Value.Value));
@@ -556,7 +555,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             // ColorOnly. In every other case the list holds just SCI and SCE.
             if (MeasurementMode.Value.Value != CM17dConst.CM17dMeasurementModeEnum.OPACITY) //主モードではない条件の場合
             {
-                if (_type == GroupTraitType.Master || _type == GroupTraitType.ColorOnly) //編集対象が主条件、測色条件の場合
+                if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents) //編集対象が主条件、測色条件の場合
                 {
                     SpecularComponent.Items.Add(_specularComponent_sci_sce);
                 }
@@ -663,7 +662,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 // OPACITY is offered only for Master or Others when opacity is enabled. Otherwise
                 // a stored OPACITY is forced to COLOR_ONLY so that it matches the only option
                 // offered.
-                if (_type == GroupTraitType.Master || _type == GroupTraitType.Others)   //測定対象が主条件、その他の場合
+                if (_type == GroupTraitType.None || _type == GroupTraitType.Opacity)   //測定対象が主条件、その他の場合
                 {
                     var modeOptions = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>>
                     {
@@ -710,7 +709,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             // SCI_SCE is offered initially only to Master and ColorOnly. The constructor's call to
             // SetSpecularComponent narrows this further by mode.
-            if (_type == GroupTraitType.Master || _type == GroupTraitType.ColorOnly)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 var spcOptions = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>> 
                 {
@@ -774,7 +773,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// <param name="isUseOpacityAndHaze"></param>
         /// <param name="type"></param>
         /// <param name="mode"></param>
-        public CM16dMeasurementConditionViewModel(CM16dMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Master, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Default)
+        public CM16dMeasurementConditionViewModel(CM16dMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             _measurementCondition = measurementCondition ?? throw new ArgumentNullException();
             _type = type;
@@ -811,7 +810,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// <param name="sensor"></param>
         /// <param name="isUseOpacityAndHaze"></param>
         /// <param name="type"></param>
-        public CM16dMeasurementConditionViewModel(CM16dMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Master)
+        public CM16dMeasurementConditionViewModel(CM16dMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None)
         {
             _measurementCondition = measurementCondition ?? throw new ArgumentNullException();
             _type = type;
@@ -840,7 +839,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             var modeOptions = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>>();
             if (isUseOpacityAndHaze)
             {
-                if (_type == GroupTraitType.Master || _type == GroupTraitType.Others)    //測定対象が主条件、その他の場合
+                if (_type == GroupTraitType.None || _type == GroupTraitType.Opacity)    //測定対象が主条件、その他の場合
                 {
                     modeOptions.Add(_mode_color);
                     modeOptions.Add(_mode_opacity);
@@ -877,7 +876,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             //測定対象が主条件または測色条件かつ、測定ポートにセットされている整列されたグループに異なるコンポーネントのバンクが混在している場合
             //SCIとSCEの両方を使用できるように"SCI_SCE"コンポーネントを受け付ける
-            if ((_type == GroupTraitType.Master || _type == GroupTraitType.ColorOnly)
+            if ((_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
                 && analyzer.GetBankCount() == 2)
             {
                 specularComponentOptions.Add(_specularComponent_sci_sce);

@@ -95,8 +95,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// <param name="type">センサの種別</param>
         /// <param name="mode">設定モード</param>
         public CM17dMeasurementConditionViewModel(CM17dMeasurementCondition measurementCondition, bool canUseUvAdjust,
-            ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.GroupName_CM17d,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.None)
+            ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // A null condition throws at once, because every property below is seeded from it.
             _measurementCondition = measurementCondition ?? throw new ArgumentNullException();
@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// <param name="isUseOpacityAndHaze"></param>
         /// <param name="type"></param>
         public CM17dMeasurementConditionViewModel(CM17dMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer,
-            bool[] editItems, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.GroupName_CM17d)
+            bool[] editItems, bool canUseUvAdjust, ISensor sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None)
         {
             // As in the other constructor, a null condition throws before anything is built.
             _measurementCondition = measurementCondition ?? throw new ArgumentNullException();
@@ -165,7 +165,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             // or SCM. Every other case offers colour only.
             if (isUseOpacityAndHaze == true)
             {
-                if (_type == GroupTraitType.GroupName_CM17d || _type == GroupTraitType.GroupName_SCM)
+                if (_type == GroupTraitType.None || _type == GroupTraitType.Opacity)
                 {
                     measurementMode.Add(_mode_color);
                     measurementMode.Add(_mode_opacity);
@@ -215,7 +215,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             }
 
             var specularComponentList = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>>();
-            if (_type == GroupTraitType.GroupName_CM17d || _type == GroupTraitType.GroupName_SCM2)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 // With two banks for CM17d or SCM2, the only specular choice is SCI+SCE. With any
                 // other bank count, SCI and SCE are offered separately.
@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                                                        ConvertToSpecularComponent(this.SpecularComponent.Value.Value)));
             // The UV condition and the wavelength range are constant for this instrument. Only
             // mode, area, specular, geometry and the minus flag come from the user.
-            result.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<CmnCnst.UvConditionEnum>() { CmnCnst.UvConditionEnum.AUTO_NM }));
+            result.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<CmnCnst.UvConditionEnum>() { CmnCnst.UvConditionEnum.Unknown }));
             // Geometry has no control of its own. It is derived from the specular choice, for
             // example SCE gives de8.
             result.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(this.SpecularComponent.Value.Value)));
@@ -509,7 +509,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                         IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, ConvertToSpecularComponent(this.SpecularComponent.Value.Value));
                         break;
                     case CompareItemEnum.UvCondition:
-                        IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<CmnCnst.UvConditionEnum>() { CmnCnst.UvConditionEnum.AUTO_NM });
+                        IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<CmnCnst.UvConditionEnum>() { CmnCnst.UvConditionEnum.Unknown });
                         break;
                     case CompareItemEnum.Geometry:
                         // Geometry is derived from the specular choice in the same way as in
@@ -694,7 +694,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             // 不透明度モード以外の時はSCI+SCEを追加
             if (this.MeasurementMode.Value.Value != CM17dConst.CM17dMeasurementModeEnum.OPACITY)
             {
-                if (this._type == GroupTraitType.GroupName_CM17d || this._type == GroupTraitType.GroupName_SCM2)
+                if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
                 {
                     this.SpecularComponent.Items.Add(this._specularComponent_sci_sce);
                 }
@@ -836,7 +836,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>> measurementMode;
             if (isUseOpacityAndHaze == true)
             {
-                if (this._type == GroupTraitType.GroupName_CM17d || this._type == GroupTraitType.GroupName_SCM)
+                if (this._type == GroupTraitType.None || this._type == GroupTraitType.Opacity)
                 {
                     measurementMode = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>>
                     {
@@ -895,7 +895,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             // CM17d and SCM2 get all three specular choices here. The constructor then trims
             // SCI+SCE for opacity mode through SetSpecularComponent.
-            if (this._type == GroupTraitType.GroupName_CM17d || this._type == GroupTraitType.GroupName_SCM2)
+            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
             {
                 specularList = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>>()
                 {

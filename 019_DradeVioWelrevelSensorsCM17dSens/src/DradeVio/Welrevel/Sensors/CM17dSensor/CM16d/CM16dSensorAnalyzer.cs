@@ -47,9 +47,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM16d
         public IMeasurementCondition GetMeasurementCondition(MeasuredData measuredData)
         {
             var measurementMode = _generalAnalyzer.GetMeasurementMode(measuredData);
-            var measurementArea = _generalAnalyzer.GetProperties<Libs.Core.Property.MeasurementArea>(measuredData, PropertyCode.MEASUREMENT_AREA).FirstOrDefault();
-            var specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SPECULAR_COMPONENT).Distinct();
-            var uvConditions = _generalAnalyzer.GetProperties<Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UV_CONDITION).Distinct();
+            var measurementArea = _generalAnalyzer.GetProperties<Libs.Core.Property.MeasurementArea>(measuredData, PropertyCode.MeasurementArea).FirstOrDefault();
+            var specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();
+            var uvConditions = _generalAnalyzer.GetProperties<Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UVCondition).Distinct();
 #pragma warning disable 0219
             return new CM16dMeasurementCondition()
             {
@@ -63,9 +63,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM16d
         public IMeasurementCondition GetMeasurementConditionForEdit(MeasuredData measuredData)
         {
             var measurementMode = _generalAnalyzer.GetMeasurementMode(measuredData);
-            var measurementArea = _generalAnalyzer.GetProperties<Libs.Core.Property.MeasurementArea>(measuredData, PropertyCode.MEASUREMENT_AREA).FirstOrDefault();
-            var specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SPECULAR_COMPONENT).Distinct();
-            var uvConditions = _generalAnalyzer.GetProperties<Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UV_CONDITION).Distinct();
+            var measurementArea = _generalAnalyzer.GetProperties<Libs.Core.Property.MeasurementArea>(measuredData, PropertyCode.MeasurementArea).FirstOrDefault();
+            var specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();
+            var uvConditions = _generalAnalyzer.GetProperties<Libs.Core.Property.UvCondition>(measuredData, PropertyCode.UVCondition).Distinct();
             var condition = new CM16dMeasurementCondition()
             {
                 MeasurementMode = ConvertMeasurementMode(measurementMode, (CM17dMeasurementModeEnum)_generalAnalyzer.CommonNoneValue),
@@ -102,9 +102,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM16d
         {
             switch (measurementMode.Value)
             {
-                case MeasurementModeEnum.Color:
+                case MeasurementModeEnum.COLOR_ONLY:
                     return CM17dMeasurementModeEnum.COLOR_ONLY;
-                case MeasurementModeEnum.FilterC:
+                case MeasurementModeEnum.COLOR_ONLY:
                     return CM17dMeasurementModeEnum.OPACITY;
                 default:
                     return defaultValue;
