@@ -1,13 +1,9 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.FileIO;
-using DradeVio.Welrevel.Libs.Core.Log;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Infrastructure.Interfaces;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.Dialogs;
 using MethodDecorator.Fody.Interfaces;
 using Prism.Mvvm;
 using System;

@@ -2,33 +2,18 @@ using System;
 using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Infrastructure.Types;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.Core;
-using DradeVio.Welrevel.Libs.Sensor.Core.CDR;
-using DradeVio.Welrevel.Libs.Sensor.Device;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Libs.Core.Configuration;
-using DradeVio.Welrevel.Libs.Core.Configuration.Messages;
 using Prism.Mvvm;
 using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
-using static DradeVio.Welrevel.Libs.Sensor.Core.CDR.CDRData;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.Console;
-using DradeVio.Welrevel.Libs.Sensor.InternalData;
 using DradeVio.Welrevel.Libs.Core.QC;
 
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
     public abstract partial class AbstractCM2600dSeries : BindableBase, ISensor, IDisposable
     {
-        /// <summary>
-        /// These are device result codes that mean the sample was out of measurable range. They are
-        /// compared as strings, so the case and padding must match the device's reply exactly.
-        /// </summary>
-        public static readonly IList<string> MeasurementOutOfRangeCodes = new List<string> { "520A" };
-
         /// <summary>
         /// This holds one tolerance entry as read from the device: the observer and illuminant, the
         /// group, the specular component, the command it came from, and a count.

@@ -3,7 +3,6 @@ using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.Errors;
 using DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -19,59 +18,6 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
     public abstract partial class AbstractCM2600dSeries : Prism.Mvvm.BindableBase, ISensor, IDisposable
     {
-        /// <summary>
-        /// Measurement mode to measurement condition (SCI/SCE, UV condition) map.
-        /// </summary>
-        private static readonly Dictionary<CM2600dMeasurementModeEnum, Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>> _measurementModeToMeasurementConditionDictionary;
-
-        /// <summary>
-        /// Sensor information of the body.
-        /// </summary>
-        private SensorInfo _info;
-
-        /// <summary>
-        /// Current sensor status.
-        /// </summary>
-        private SensorStatus _status;
-
-        /// <summary>
-        /// Current sensor warning status.
-        /// </summary>
-        private SensorWarningStatus _warnings;
-
-        /// <summary>
-        /// CM2600d measurement mode.
-        /// </summary>
-        private CM2600dMeasurementModeEnum _measurementMode;
-
-        /// <summary>
-        /// User calibration ON / OFF information (Measurement area 0 and specular component 0)
-        /// </summary>
-        private Boolean _userCalibrationModeMavSci;
-
-        /// <summary>
-        /// User calibration ON / OFF information (Measurement area 0 and specular component 1)
-        /// </summary>
-        private Boolean _userCalibrationModeMavSce;
-
-        /// <summary>
-        /// User calibration ON / OFF information (Measurement area 1 and specular component 0)
-        /// </summary>
-        private Boolean _userCalibrationModeSavSci;
-
-        /// <summary>
-        /// User calibration ON / OFF information (Measurement area 1 and specular component 1)
-        /// </summary>
-        private Boolean _userCalibrationModeSavSce;
-
-        /// <summary>
-        /// Current sensor language.
-        /// </summary>
-        private CM2600dSensorLanguageEnum _sensorLanguage;
-
-        [Execute]
-        public abstract void SetMeasurementCondition(IMeasurementCondition measurementCondition);
-
         [Execute]
         public void DarkCalibration()
         {
@@ -480,7 +426,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <summary>
         /// This read-back is allowed in remote mode, unlike the other commands of this class.
         /// </summary>
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permit)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void ReadMeasurementConditionFromSensor()
         {
             try

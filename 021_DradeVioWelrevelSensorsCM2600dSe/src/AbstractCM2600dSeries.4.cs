@@ -284,7 +284,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         /// <exception cref="WelrevelTriggerDataConflictException">Trigger Data Conflict</exception>
         /// <exception cref="WelrevelTriggerNoMeasurementModeException">No trigger measurement mode</exception>
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Execute)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void EndSensorTriggerMeasurementMode()
         {
             // Infrastractureに投げる前にキャプチャ

@@ -7,7 +7,6 @@ using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
-using MethodDecorator;
 using Prism.Mvvm;
 using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
 
@@ -15,21 +14,6 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
     public abstract partial class AbstractCM2600dSeries : BindableBase, ISensor, IDisposable
     {
-        private Dictionary<int, ECR_Command> _ecrCommandCacheTable;
-        private int _maximumDataCount;
-        private SerialCommandRunner _serialCommandRunner;
-        private SensorInfo _info;
-        private bool _userCalibrationModeMavSci;
-        private bool _userCalibrationModeMavSce;
-        private bool _userCalibrationModeSavSci;
-        private bool _userCalibrationModeSavSce;
-        private bool _canUseJig;
-
-        /// <summary>
-        /// Each concrete model decides the device name from the identification response.
-        /// </summary>
-        internal abstract DeviceModel GetDeviceName(IDR_Command idrCommand);
-
         /// <summary>
         /// This is only for CM2600d devices, and a combined SCI_SCE component is rejected. The
         /// coefficients and the correction values each need exactly 39 entries. They are sent as

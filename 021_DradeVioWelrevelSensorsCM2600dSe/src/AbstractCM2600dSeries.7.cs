@@ -1,16 +1,11 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.Extension.Linq.Enumerable;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Translations;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.SensorBankTolerance;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommand.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
-using DradeVio.Welrevel.Libs.Sensor.Trace;
 using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
@@ -84,6 +79,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public IEnumerable<string> ReadGroupNames()
         {
             return Enumerable.Empty<string>();
+        }
+
+        public void WriteGroupNames(IEnumerable<string> groupNames)
+        {
         }
 
         public IEnumerable<int> GetDefaultGroupNumbers()
@@ -387,6 +386,30 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         public void WriteWarningLevel(int warningLevel)
         {
+        }
+
+        /// <summary>
+        /// The device keeps no warning level, so none is read back.
+        /// </summary>
+        public int ReadWarningLevel()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// Reads the target with its tolerances, as the full overload does.
+        /// </summary>
+        public Target ReadTarget(int targetNumber)
+        {
+            return ReadTarget(targetNumber, null, null, out _, out _);
+        }
+
+        /// <summary>
+        /// The illuminants the device reads back, built once and cached.
+        /// </summary>
+        public IEnumerable<IlluminantEnum> GetAvailableIlluminantList()
+        {
+            return _availableIlluminants ?? (_availableIlluminants = _TdrDispCondIllToIilluminant.Values.Where(i => i != IlluminantEnum.NONE).ToList());
         }
     }
 }

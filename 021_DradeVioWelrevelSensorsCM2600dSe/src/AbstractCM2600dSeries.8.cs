@@ -5,8 +5,6 @@ using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.MDP;
-using MethodDecorator;
 using Prism.Mvvm;
 using System;
 using System.Collections.Generic;

@@ -1,14 +1,12 @@
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.DataUtility.ValueObject;
 using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Core.LoggerService;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Utility;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
-using DradeVio.Welrevel.Libs.Sensor.SensorFunction;
 using Newtonsoft.Json;
 using Prism.Events;
 using Prism.Ioc;

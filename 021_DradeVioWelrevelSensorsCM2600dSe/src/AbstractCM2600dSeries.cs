@@ -1,23 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DradeVio.Welrevel.InfraGetter;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Configure;
-using DradeVio.Welrevel.Libs.Core.Eq;
-using DradeVio.Welrevel.Libs.Core.MeasurementBlock;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.UV;
-using DradeVio.Welrevel.Libs.Infrastructure.Messages;
-using DradeVio.Welrevel.Libs.Infrastructure.Messages.Requests;
-using DradeVio.Welrevel.Libs.Infrastructure.Messages.Responses;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.DeviceCommunication;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
-using DradeVio.Welrevel.Libs.Sensor.SerialPort;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.DataParser;
 using MethodTimer;
 using Newtonsoft.Json;
 using Prism.Mvvm;
@@ -62,125 +52,6 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         private Dictionary<int, ECR_Command> _ecrCommandCacheTable;
         private Dictionary<int, IPR_Command> _iprCommandCacheTable;
-        /// <summary>
-        /// Maps a specular component and UV condition to the device measurement mode. With UV
-        /// condition Uvc, both Sci and Sce collapse to Mav, so this map cannot be inverted one to
-        /// one.
-        /// </summary>
-        private static readonly Dictionary<Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>,
-                CM2600dMeasurementModeEnum>
-            _measurementConditionToMeasurementModeDictionary = new Dictionary<Tuple<CM2600dSpecularComponentEnum,
-                    CM2600dUvConditionEnum>,
-                CM2600dMeasurementModeEnum>
-            {
-                {Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uvc), CM2600dMeasurementModeEnum.Mav},
-                {Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uvc), CM2600dMeasurementModeEnum.Mav},
-                {Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uve), CM2600dMeasurementModeEnum.Sci},
-                {Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uve), CM2600dMeasurementModeEnum.Sce}
-            };
-
-        /// <summary>
-        /// Reverse of the table above. Because Sci+Uvc and Sce+Uvc both map to Mav, a round trip
-        /// through Mav always comes back as Sci with Uvc, and an Sce with Uvc condition is lost.
-        /// The two tables must be changed together.
-        /// </summary>
-        private static readonly Dictionary<CM2600dMeasurementModeEnum,
-                Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>>
-            _measurementModeToMeasurementConditionDictionary =
-                new Dictionary<CM2600dMeasurementModeEnum, Tuple<CM2600dSpecularComponentEnum, CM2600dUvConditionEnum>>
-                {
-                    {CM2600dMeasurementModeEnum.Mav, Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uvc)},
-                    {CM2600dMeasurementModeEnum.Sci, Tuple.Create(CM2600dSpecularComponentEnum.Sci, CM2600dUvConditionEnum.Uve)},
-                    {CM2600dMeasurementModeEnum.Sce, Tuple.Create(CM2600dSpecularComponentEnum.Sce, CM2600dUvConditionEnum.Uve)}
-                };
-
-        /// <summary>
-        /// Calibration status digit to check for white calibration per measurement mode on the
-        /// first area setting. Only Mav differs from the second table; the Sci and Sce entries are
-        /// the same in both.
-        /// </summary>
-        private static readonly Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
-            _mavWhiteCalibrationExistenceDic =
-                new Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
-                {
-                    {CM2600dMeasurementModeEnum.Mav, CM2600dCalibrationStatusDigitEnum.CalibrationStatus144},
-                    {CM2600dMeasurementModeEnum.Sci, CM2600dCalibrationStatusDigitEnum.CalibrationStatus190},
-                    {CM2600dMeasurementModeEnum.Sce, CM2600dCalibrationStatusDigitEnum.CalibrationStatus191}
-                };
-
-        /// <summary>
-        /// The same lookup as the table above for the other area setting. Mav uses its own status
-        /// digit here, while Sci and Sce share the digits of the first table.
-        /// </summary>
-        private static readonly Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
-            _savWhiteCalibrationExistenceDic =
-                new Dictionary<CM2600dMeasurementModeEnum, CM2600dCalibrationStatusDigitEnum>
-                {
-                    {CM2600dMeasurementModeEnum.Mav, CM2600dCalibrationStatusDigitEnum.CalibrationStatus154},
-                    {CM2600dMeasurementModeEnum.Sci, CM2600dCalibrationStatusDigitEnum.CalibrationStatus190},
-                    {CM2600dMeasurementModeEnum.Sce, CM2600dCalibrationStatusDigitEnum.CalibrationStatus191}
-                };
-
-
-        /// <summary>
-        /// Expands a specular component into the CDR parameters to send. Sci yields a single entry,
-        /// while Sce yields the whole set of Sci and Sce variants, including the three numbered
-        /// components.
-        /// </summary>
-        private static readonly Dictionary<CM2600dSpecularComponentEnum, List<CDR_SpecularComponentEnum>>
-            _specularComponentCdrParameterTable =
-                new Dictionary<CM2600dSpecularComponentEnum, List<CDR_SpecularComponentEnum>>
-                {
-                    {
-                        CM2600dSpecularComponentEnum.Sci, new List<CDR_SpecularComponentEnum>
-                        {
-                            CDR_SpecularComponentEnum.Sci
-                        }
-                    },
-                    {
-                        CM2600dSpecularComponentEnum.Sce, new List<CDR_SpecularComponentEnum>
-                        {
-                            CDR_SpecularComponentEnum.SciP,
-                            CDR_SpecularComponentEnum.SciV,
-                            CDR_SpecularComponentEnum.SciT,
-                            CDR_SpecularComponentEnum.SceP,
-                            CDR_SpecularComponentEnum.SceV,
-                            CDR_SpecularComponentEnum.SceT,
-                            CDR_SpecularComponentEnum.SpecularComponents141,
-                            CDR_SpecularComponentEnum.SpecularComponents142,
-                            CDR_SpecularComponentEnum.SpecularComponents143
-                        }
-                    }
-                };
-
-        /// <summary>
-        /// Maps the sample geometry stored in the device to the components it covers. The combined
-        /// value yields both Sci and Sce, so callers must handle a list of more than one.
-        /// </summary>
-        private static readonly Dictionary<SDR_MeasCondGeometryEnum, List<CM2600dSpecularComponentEnum>>
-            _sdrMeasCondGeometryToSpecularComponent =
-                new Dictionary<SDR_MeasCondGeometryEnum, List<CM2600dSpecularComponentEnum>>
-                {
-                    {SDR_MeasCondGeometryEnum.SpecularComponentIncluded, new List<CM2600dSpecularComponentEnum>{CM2600dSpecularComponentEnum.Sci}},
-                    {SDR_MeasCondGeometryEnum.SpecularComponentExcluded, new List<CM2600dSpecularComponentEnum>{CM2600dSpecularComponentEnum.Sce}},
-                    {
-                        SDR_MeasCondGeometryEnum.SpecularComponentIncludedExcludedAll, new List<CM2600dSpecularComponentEnum>
-                        {
-                            CM2600dSpecularComponentEnum.Sci,
-                            CM2600dSpecularComponentEnum.Sce
-                        }
-                    }
-                };
-
-        private static readonly Dictionary<SDR_MeasUVEnum, CM2600dMeasUvConditionEnum > _sdrMeasUvToUvCondition
-            = new Dictionary<SDR_MeasUVEnum, CM2600dMeasUvConditionEnum>
-            {
-                {SDR_MeasUVEnum.UVI, CM2600dMeasUvConditionEnum.Uvi },
-                {SDR_MeasUVEnum.UVC, CM2600dMeasUvConditionEnum.Uvc },
-                {SDR_MeasUVEnum.UVE, CM2600dMeasUvConditionEnum.Uve },
-                {SDR_MeasUVEnum.UVS, CM2600dMeasUvConditionEnum.Uvs },
-                {SDR_MeasUVEnum.UVG, CM2600dMeasUvConditionEnum.Uvg },
-            };
 
 
         /// <summary>
@@ -261,30 +132,6 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             { IlluminantEnum.IlluminantD75, TDS_DispCondIllEnum.IlluminantD75 },
         };
 
-        // マルチ測定モードに対応したので追加 tdr_sdr_cal.mod より
-        private static readonly Dictionary<TDR_SpecularComponentEnum, (CM2600dMeasurementAreaEnum, CM2600dSpecularComponentEnum[])> _specularComponentToMeasurementAreaSpecularComponent =
-            new Dictionary<TDR_SpecularComponentEnum, (CM2600dMeasurementAreaEnum, CM2600dSpecularComponentEnum[])>
-            {
-                {TDR_SpecularComponentEnum.Sci, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SpecularComponents141, (CM2600dMeasurementAreaEnum.MultiArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SceP, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SceV, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SceT, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SciP, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
-                {TDR_SpecularComponentEnum.SciV, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
-                {TDR_SpecularComponentEnum.SciT, (CM2600dMeasurementAreaEnum.StandardArea,new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci})},
-                {TDR_SpecularComponentEnum.SpecularComponents142, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
-                {TDR_SpecularComponentEnum.SpecularComponents143, (CM2600dMeasurementAreaEnum.StandardArea, new CM2600dSpecularComponentEnum[]{CM2600dSpecularComponentEnum.Sci, CM2600dSpecularComponentEnum.Sce})},
-            };
-
-        private static readonly Dictionary<TDR_MeasUVEnum, CM2600dMeasUvConditionEnum> _measUvToUvCondition = new Dictionary<TDR_MeasUVEnum, CM2600dMeasUvConditionEnum>
-        {
-            {TDR_MeasUVEnum.UVI, CM2600dMeasUvConditionEnum.Uvi },
-            {TDR_MeasUVEnum.UVC, CM2600dMeasUvConditionEnum.Uvc},
-            {TDR_MeasUVEnum.UVE, CM2600dMeasUvConditionEnum.Uve},
-            {TDR_MeasUVEnum.UVS, CM2600dMeasUvConditionEnum.Uvs},
-            {TDR_MeasUVEnum.UVG, CM2600dMeasUvConditionEnum.Uvg},
-        };
 
         /// <summary>
         /// Reverse maps for reading display conditions back from TDR responses. They must cover the

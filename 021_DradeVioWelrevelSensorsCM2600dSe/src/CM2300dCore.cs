@@ -15,7 +15,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
 	public class CM2300dCore : AbstractCM2600dSeries, ICM2300dCore, ISensor
 	{
-		private CM2300dCore(SerialCommandRunner.SerialCommandRunner serialCommandRunner) : base(serialCommandRunner)
+		private CM2300dCore(SerialCommandRunner serialCommandRunner) : base(serialCommandRunner)
 		{
 		}
 

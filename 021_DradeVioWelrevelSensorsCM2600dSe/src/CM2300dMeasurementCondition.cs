@@ -160,9 +160,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		{
 			return new List<GroupTraitType>()
 			{
-				GroupTraitType.Total,
-				GroupTraitType.Trait,
-				GroupTraitType.FormattedValue
+				GroupTraitType.None,
+				GroupTraitType.SpecularComponents,
+				GroupTraitType.Opacity
 			};
 		}
 
@@ -192,9 +192,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 			// otherwise totals are used.
 			if (this.SpecularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
 			{
-				return GroupTraitType.Trait;
+				return GroupTraitType.SpecularComponents;
 			}
-			return GroupTraitType.Total;
+			return GroupTraitType.None;
 		}
 
 		public bool HasMeasurementModeGloss()

@@ -14,14 +14,6 @@ using System.Linq;
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
     /// <summary>
-    /// CM-2500c で使われる固有機能のインターフェース
-    /// 利用者側で CM-2500c のメソッドを呼び出す必要がある場合は、本インターフェースを介す
-    /// </summary>
-    public interface ICM2500cCore
-    {
-    }
-
-    /// <summary>
     /// 分光色差計(CM-2500c)にアクセスするためのコアクラス
     /// </summary>
     public class CM2500cCore : AbstractCM2600dSeries, ISensor, ICM2500cCore

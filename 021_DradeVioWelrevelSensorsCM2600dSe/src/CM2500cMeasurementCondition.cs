@@ -212,7 +212,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Lists every trait type this sensor can produce, whatever the current mode.
             // GetActiveGroupTraitType reports the one actually in use.
-            return new List<GroupTraitType> { GroupTraitType.NoTrait, GroupTraitType.Opacity };
+            return new List<GroupTraitType> { GroupTraitType.None, GroupTraitType.Opacity };
         }
 
         public IMeasurementConditionDTO ToDTO()
@@ -249,7 +249,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
             else
             {
-                return GroupTraitType.NoTrait;
+                return GroupTraitType.None;
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DradeVio.Welrevel.Libs.Core.Common;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Core.QC;

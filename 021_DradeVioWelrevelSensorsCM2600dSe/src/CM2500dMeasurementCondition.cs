@@ -163,9 +163,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             return new List<GroupTraitType>
             {
-                GroupTraitType.SpecularComponent,
-                GroupTraitType.SpecularComponentSCI,
-                GroupTraitType.OpacityMeasurementMode
+                GroupTraitType.None,
+                GroupTraitType.SpecularComponents,
+                GroupTraitType.Opacity
             };
         }
 
@@ -224,17 +224,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             GroupTraitType result;
             if (this.SpecularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
             {
-                result = GroupTraitType.SpecularComponentSCI;
+                result = GroupTraitType.SpecularComponents;
             }
             else
             {
                 if (this.MeasCondMode == CM2600dConst.CM2600dMeasCondModeEnum.OPACITY)
                 {
-                    result = GroupTraitType.OpacityMeasurementMode;
+                    result = GroupTraitType.Opacity;
                 }
                 else
                 {
-                    result = GroupTraitType.SpecularComponent;
+                    result = GroupTraitType.None;
                 }
             }
             return result;

@@ -313,9 +313,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // settings.
             return new List<GroupTraitType>
             {
-                GroupTraitType.NoTrait,
-                GroupTraitType.Sce,
-                GroupTraitType.Sce_Include_Exclude_Uv3,
+                GroupTraitType.None,
+                GroupTraitType.SpecularComponents,
+                GroupTraitType.UvSettings,
                 GroupTraitType.Opacity,
             };
         }
@@ -362,7 +362,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             if (this.SpecularComponent ==
                 CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
             {
-                return GroupTraitType.Sce;
+                return GroupTraitType.SpecularComponents;
             }
 
             if (this.UvCondition ==
@@ -370,7 +370,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 || this.UvCondition ==
                 CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)
             {
-                return GroupTraitType.Sce_Include_Exclude_Uv3;
+                return GroupTraitType.UvSettings;
             }
 
             if (this.MeasCondMode ==
@@ -379,7 +379,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 return GroupTraitType.Opacity;
             }
 
-            return GroupTraitType.NoTrait;
+            return GroupTraitType.None;
         }
 
         /// <inheritdoc/>

@@ -2,17 +2,12 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.DemoLegacySDK;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Infrastructure.Runtime.Tracer;
 using DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
-using DradeVio.Welrevel.Libs.Core.MeasurementConditionData;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.UV;
-using DradeVio.Welrevel.Libs.DT100;
-using DradeVio.Welrevel.Libs.Sensor.Entity.FunctionUI;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.Extension;
 using Prism.Mvvm;
 using System;
 using System.Collections;
@@ -296,7 +291,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             throw new InvalidOperationException();
         }
 
-        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Allow)]
+        [Execute(PermissionInRemoteMode = ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void EndSensorTriggerMeasurementMode()
         {
             throw new InvalidOperationException();
@@ -698,7 +693,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             StatusUpdateMain();
         }
 
-        [Execute(Priority = ExecuteAttributeBase.PriorityEnum.SetPriorityToWorkerThread)]
+        [Execute(Priority = ExecuteAttributeBase.PriorityEnum.High)]
         private void StatusUpdateForFixedTermProcess()
         {
             StatusUpdateMain();
@@ -1022,6 +1017,18 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public IEnumerable<SensorCustomIndexEnum> ReadCustomIndexes(int targetNumber)
         {
             return ReadCustomIndexes();
+        }
+
+        /// <summary>
+        /// The illuminants of the series' display conditions, built once and cached.
+        /// </summary>
+        public IEnumerable<IlluminantEnum> GetAvailableIlluminantList()
+        {
+            return _availableIlluminants ?? (_availableIlluminants = new List<IlluminantEnum>
+            {
+                IlluminantEnum.A, IlluminantEnum.C, IlluminantEnum.D50, IlluminantEnum.D65, IlluminantEnum.F2, IlluminantEnum.F6,
+                IlluminantEnum.F7, IlluminantEnum.F8, IlluminantEnum.F10, IlluminantEnum.F11, IlluminantEnum.F12,
+            });
         }
 
         public int ReadWarningLevel()

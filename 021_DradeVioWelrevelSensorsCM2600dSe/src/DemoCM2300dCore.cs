@@ -4,7 +4,6 @@ using DradeVio.Welrevel.Libs.DemoLegacySDK;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
-using MethodDecorator;
 
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {

@@ -185,6 +185,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         }
 
 
+        /// <summary>
+        /// The reply spans two lines, so only the line-numbered form is used.
+        /// </summary>
+        public void FromPacket(byte[] packet)
+        {
+            throw new System.NotSupportedException();
+        }
+
         private bool IsFirstLine(int i) => i == 0;
 
 

@@ -148,8 +148,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         /// </summary>
         public CM2300dMeasurementConditionViewModel(CM2300dMeasurementCondition measurementCondition,
                                                     bool isUseOpacityAndHaze = true,
-                                                    GroupTraitType type = GroupTraitType.Default,
-                                                    MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.SettingEnable)
+                                                    GroupTraitType type = GroupTraitType.None,
+                                                    MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             _compareItems = new List<CompareItemEnum>()
                         {
@@ -242,7 +242,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>> specularComponentList = null;
             // Only the Default and ColorResAndBYWD group traits offer the combined SCI_SCE mode.
             // Every other trait offers SCI and SCE only.
-            if (_type == GroupTraitType.Default || _type == GroupTraitType.ColorResAndBYWD)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 specularComponentList = new ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>>()
                     {
@@ -481,7 +481,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         /// <returns>実際に編集が可能かどうか</returns>
         private bool GetActualEditable(bool flag = true) {
             // In UnSetting mode every property is read-only, whatever flag is passed in.
-            if(_mode == MeasurementConditionSettingMode.UnSetting) {
+            if(_mode == MeasurementConditionSettingMode.QCTemplateLimit) {
                 return false;
             }
             return flag;

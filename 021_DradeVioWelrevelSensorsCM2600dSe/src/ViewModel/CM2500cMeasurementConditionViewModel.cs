@@ -14,8 +14,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
     {
         #region フィールド
 
-        private static readonly WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum> _measurementTypeReflectance = new WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum>(CM2600dConst.CM2600dMeasCondModeEnum.Reflectance, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE_REFLECTANCE));
-        private static readonly WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum> _measurementTypeOpacity = new WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum>(CM2600dConst.CM2600dMeasCondModeEnum.OPACITY, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE_OPACITY));
+        private static readonly WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum> _measurementTypeReflectance = new WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum>(CM2600dConst.CM2600dMeasCondModeEnum.Reflectance, TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE_REFLECTANCE));
+        private static readonly WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum> _measurementTypeOpacity = new WelrevelComboBoxItem<CM2600dConst.CM2600dMeasCondModeEnum>(CM2600dConst.CM2600dMeasCondModeEnum.OPACITY, TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE_OPACITY));
 
         private CM2500cMeasurementCondition _measurementCondition;
 
@@ -116,72 +116,72 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         /// 反射・透過色
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE,
-            categoryDataBindableName: nameof(IsDiscordMeasCondMode))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASCOND_MODE,
+            nameof(IsDiscordMeasCondMode))]
         public ApplicableWelrevelComboBoxProperty<CM2600dConst.CM2600dMeasCondModeEnum> MeasCondMode { get; private set; }
 
         /// <summary>
         /// 測定エリア
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA,
-            categoryDataBindableName: nameof(IsDiscordMeasurementArea))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA,
+            nameof(IsDiscordMeasurementArea))]
         public ApplicableProperty<WelrevelBindableTextPanel> MeasurementArea { get; private set; }
 
         /// <summary>
         /// 正反射
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT,
-            categoryDataBindableName: nameof(IsDiscordSpecularComponent))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT,
+            nameof(IsDiscordSpecularComponent))]
         public ApplicableProperty<WelrevelBindableTextPanel> SpecularComponent { get; private set; }
 
         /// <summary>
         /// UV条件
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_UV_CONDITION,
-            categoryDataBindableName: nameof(IsDiscordUvCondition))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_UV_CONDITION,
+            nameof(IsDiscordUvCondition))]
         public ApplicableProperty<WelrevelBindableTextPanel> UvCondition { get; private set; }
 
         /// <summary>
         /// ジオメトリ
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_SENSORS_PLUGIN_CM2600D_GEOMETRY,
-            categoryDataBindableName: nameof(IsDiscordGeometry))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_GEOMETRY,
+            nameof(IsDiscordGeometry))]
         public ApplicableProperty<WelrevelBindableTextPanel> Geometry { get; private set; }
 
         /// <summary>
         /// 波長域
         /// </summary>
         [WelrevelCategory(
-            categoryId: "",
-            categoryCommentId: "",
-            categoryDataName: "",
-            categoryDataCommentName: "",
-            categoryDataNameId: IDs.IDS_DATA_PROPERTY_WAVELENGTH_RANGE,
-            categoryDataBindableName: nameof(IsDiscordWavelengthRange))]
+            "",
+            "",
+            "",
+            "",
+            CM2600dIds.IDS_DATA_PROPERTY_WAVELENGTH_RANGE,
+            nameof(IsDiscordWavelengthRange))]
         public ApplicableProperty<WelrevelBindableTextPanel> Wavelength { get; private set; }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                     // the mode has display text. Otherwise the result can be an empty string.
                     if (categoryAttrb != null && !string.IsNullOrEmpty(toolTipValue))
                     {
-                        backStageText.AppendLine($"{string.Format(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_BACKSTAGE_MEASUREMENT_CONDITION), categoryAttrb.Name, toolTipValue)}");
+                        backStageText.AppendLine($"{string.Format(TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_BACKSTAGE_MEASUREMENT_CONDITION), categoryAttrb.Name, toolTipValue)}");
                     }
                 }
             }
@@ -424,35 +424,35 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             }
 
             // 正反射
-            this.SpecularComponent = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_INCLUDED))
+            this.SpecularComponent = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_INCLUDED))
             {
                 Editable = this.GetActualEditable(),
             };
             this.AddProperty(this.SpecularComponent);
 
             // 測定エリア
-            this.MeasurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SPECTROCOLORIMETER_PLUGIN_CM_CONTROL_VIEW_PROPERTY_MEASUREMENT_AREA))
+            this.MeasurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(CM2600dIds.IDS_SPECTROCOLORIMETER_PLUGIN_CM_CONTROL_VIEW_PROPERTY_MEASUREMENT_AREA))
             {
                 Editable = this.GetActualEditable(),
             };
             this.AddProperty(this.MeasurementArea);
 
             // UV条件
-            this.UvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_UVCUT_FORCED_OFF))
+            this.UvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_UVCUT_FORCED_OFF))
             {
                 Editable = this.GetActualEditable(),
             };
             this.AddProperty(this.UvCondition);
 
             // ジオメトリ
-            this.Geometry = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_4_8_DEGREES))
+            this.Geometry = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_4_8_DEGREES))
             {
                 Editable = this.GetActualEditable(),
             };
             this.AddProperty(this.Geometry);
 
             // 波長域
-            this.Wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM2600D_VISIBLE_360_740NM))
+            this.Wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_VISIBLE_360_740NM))
             {
                 Editable = this.GetActualEditable(),
             };
@@ -499,7 +499,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         private bool GetActualEditable(bool flag = true)
         {
             // 通常測定の場合はnot editableとする
-            if (this._mode == MeasurementConditionSettingMode.Normal)
+            if (this._mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }

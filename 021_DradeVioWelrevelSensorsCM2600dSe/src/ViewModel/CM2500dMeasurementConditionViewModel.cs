@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
-using CM2600dConst;
+using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
@@ -81,8 +81,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         public CM2500dMeasurementConditionViewModel(
             CM2500dMeasurementCondition measurementCondition,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Outline,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Normal)
+            GroupTraitType type = GroupTraitType.None,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // The null check runs before anything else because CreatePropertyList reads and may
             // rewrite this instance's MeasCondMode.
@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             MeasuredDataAnalyzer analyzer,
             bool[] editItems,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Outline)
+            GroupTraitType type = GroupTraitType.None)
         {
             // This constructor leaves _mode at its default and attaches no change handlers. Mode
             // changes here do not add or remove SCI/SCE and do not update Geometry.
@@ -401,7 +401,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             // Opacity is offered only when the caller allows opacity and haze and the group type
             // is Outline or Custom.
             if (isUseOpacityAndHaze == true
-                && (_type == GroupTraitType.Outline || _type == GroupTraitType.Custom))
+                && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
                 measCondModeList = new ObservableCollection<WelrevelComboBoxItem<CM2600dMeasCondModeEnum>>()
                 {
@@ -434,7 +434,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>> specularComponentEnumList;
             // SCI+SCE is listed only for Outline and Delta_E94 groups; others offer SCI or SCE
             // alone.
-            if (_type == GroupTraitType.Outline || _type == GroupTraitType.Delta_E94)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 specularComponentEnumList = new ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>>()
                 {
@@ -492,7 +492,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 
             // Same opacity rule as CreatePropertyList.
             if (isUseOpacityAndHaze == true
-                    && (_type == GroupTraitType.Outline || _type == GroupTraitType.Custom))
+                    && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
                 measCondModeList.Add(_measurementTypeReflectance);
                 measCondModeList.Add(_measurementTypeOpacity);
@@ -520,7 +520,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 
             var specularComponentEnumList = new ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>>();
 
-            if (_type == GroupTraitType.Outline || _type == GroupTraitType.Delta_E94)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 // With two banks only SCI+SCE is offered; otherwise SCI and SCE are offered
                 // separately.
@@ -608,7 +608,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                 case CM2600dMeasCondModeEnum.Reflectance:
                     // Show SCI/SCE.
                     if (!this.SpecularComponent.Items.Contains(_specularComponentSciSce)
-                        && (this._type == GroupTraitType.Outline || this._type == GroupTraitType.Delta_E94))
+                        && (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents))
                     {
                         this.SpecularComponent.Items.Add(_specularComponentSciSce);
                     }
@@ -787,7 +787,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         {
             // Limited mode overrides the flag, so nothing built through this method is editable
             // there.
-            if (this._mode == MeasurementConditionSettingMode.Limited)
+            if (this._mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }

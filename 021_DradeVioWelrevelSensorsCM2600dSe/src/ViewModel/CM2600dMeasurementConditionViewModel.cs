@@ -231,7 +231,7 @@ CompareItemEnum.WavelengthRange,
             // ReSharper disable once FlagArgument
             bool isUseOpacityAndHaze = true,
             GroupTraitType type = GroupTraitType.None,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.NormalSetting)
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // The second constructor throws the same way, and a null condition is rejected before
             // any property is built.
@@ -288,7 +288,7 @@ CompareItemEnum.WavelengthRange,
             // ReSharper disable once FlagArgument
             bool isUseOpacityAndHaze = true,
             GroupTraitType type = GroupTraitType.None,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.NormalSetting)
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             _measurementCondition = measurementCondition ?? throw new ArgumentNullException();
             _type = type;
@@ -492,7 +492,7 @@ CompareItemEnum.WavelengthRange,
         {
 
             // 測定モード
-            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.SpectralPrint))
+            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
                 var measType = new ObservableCollection<WelrevelComboBoxItem<CM2600dMeasCondModeEnum>>
                 {
@@ -530,7 +530,7 @@ CompareItemEnum.WavelengthRange,
             }
 
             // 正反射光
-            if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForColorimetry)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 var reflection = new ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>>
                 {
@@ -572,7 +572,7 @@ CompareItemEnum.WavelengthRange,
 
             // UV条件
             // UV編集用でないならフル、カット、ADJのみ用意する
-            if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForUv)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.UvSettings)
             {
                 var uvCond = new ObservableCollection<WelrevelComboBoxItem<CM2600dUvConditionEnum>>
                 {
@@ -653,7 +653,7 @@ CompareItemEnum.WavelengthRange,
         {
             // 測定モード
             var measCondModeItems = new ObservableCollection<WelrevelComboBoxItem<CM2600dMeasCondModeEnum>>();
-            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.SpectralPrint))
+            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
 
                 measCondModeItems.Add(_measurementTypeReflectance);
@@ -682,7 +682,7 @@ CompareItemEnum.WavelengthRange,
 
             // 正反射光
             var itemslist = new ObservableCollection<WelrevelComboBoxItem<CM2600dSpecularComponentEnum>>();
-            if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForColorimetry)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 if (analyzer.GetBankCount() == 2)
                 {
@@ -733,7 +733,7 @@ CompareItemEnum.WavelengthRange,
             }
             // UV条件
             var uvCondItems = new ObservableCollection<WelrevelComboBoxItem<CM2600dUvConditionEnum>>();
-            if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForUv)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.UvSettings)
             {
                 // UVで編集可能なときだけ生成する
                 switch (analyzer.GetBankCount())
@@ -784,7 +784,7 @@ CompareItemEnum.WavelengthRange,
             {
                 if (!SpecularComponent.Items.Contains(_specularComponentSciSce) && UvCondition.Value != _uvFullAndCut && UvCondition.Value != _uvFullAndCutAndAdjust)
                 {
-                    if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForColorimetry)
+                    if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
                     {
                         SpecularComponent.Items.Add(_specularComponentSciSce);
                     }
@@ -881,7 +881,7 @@ CompareItemEnum.WavelengthRange,
             {
                 if (!SpecularComponent.Items.Contains(_specularComponentSciSce))
                 {
-                    if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForColorimetry)
+                    if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
                     {
                         SpecularComponent.Items.Add(_specularComponentSciSce);
                     }
@@ -977,7 +977,7 @@ CompareItemEnum.WavelengthRange,
             }
             else
             {
-                if (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForUv)
+                if (_type == GroupTraitType.None || _type == GroupTraitType.UvSettings)
                 {
                     if (_canUseUvAdjust)
                     {
@@ -987,7 +987,7 @@ CompareItemEnum.WavelengthRange,
                     }
                 }
 
-                if (available && (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForUv))
+                if (available && (_type == GroupTraitType.None || _type == GroupTraitType.UvSettings))
                 {
                     if (_canUseUvAdjust)
                     {
@@ -995,7 +995,7 @@ CompareItemEnum.WavelengthRange,
                     }
                 }
                 else if (_sensor == null && _demoSensor == null && _canUseUvAdjust
-                    && (_type == GroupTraitType.None || _type == GroupTraitType.EditMeasurementConditionForUv))
+                    && (_type == GroupTraitType.None || _type == GroupTraitType.UvSettings))
                 {
                     AddUvCondition(_uvFullAndCutAndAdjust);
                 }
@@ -1255,7 +1255,7 @@ CompareItemEnum.WavelengthRange,
         /// <returns></returns>
         private bool GetActualEditable(bool flag  = true)
         {
-            if(_mode == MeasurementConditionSettingMode.MTConditionSetting)
+            if(_mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }
