@@ -15,9 +15,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Reads the trigger-switch scan attribute. It has no Send_ parameters; only the response
         /// code and the attribute come back.
         /// </summary>
-        public override string Id => "APR";
+        public string Id => "APR";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         /// <summary>

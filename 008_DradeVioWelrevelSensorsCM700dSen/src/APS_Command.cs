@@ -14,9 +14,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Sets the trigger-switch scan attribute. It is the setting counterpart of APR.
         /// </summary>
-        public override string Id => "APS";
+        public string Id => "APS";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         /// <summary>

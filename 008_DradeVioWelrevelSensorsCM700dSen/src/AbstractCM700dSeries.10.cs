@@ -2,15 +2,9 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Log;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.Exception;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.Interface;
-using DradeVio.Welrevel.Libs.Sensor.Metadata;
-using DradeVio.Welrevel.Libs.Sensor.QC;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Sensors.CM700dSensor.Comm;
 using ModuleBaseLight;
 using ModuleBaseLight.LOGGING;
 using Prism.Events;
@@ -19,7 +13,6 @@ using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IResultParser = DradeVio.Welrevel.Sensors.CM700dSensor.Comm.IResultParser;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

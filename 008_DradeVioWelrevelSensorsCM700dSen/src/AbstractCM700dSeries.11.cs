@@ -1,17 +1,10 @@
 using System;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Functional;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Communications;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.Enums;
-using DradeVio.Welrevel.Libs.Sensor.MeasData;
-using DradeVio.Welrevel.Libs.Sensor.MeasData.EXT_MeasData;
-using DradeVio.Welrevel.Libs.Sensor.MirrorMode;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using Prism.Mvvm;
-using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConstants;
-using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dSerialCommands;
+using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

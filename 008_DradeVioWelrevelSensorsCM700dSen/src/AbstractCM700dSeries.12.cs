@@ -1,14 +1,7 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Attribute;
-using DradeVio.Welrevel.Libs.Core.Event;
-using DradeVio.Welrevel.Libs.Core.Log;
-using DradeVio.Welrevel.Libs.Core.Measure;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Target;
-using DradeVio.Welrevel.Libs.Core.Target.Information;
-using DradeVio.Welrevel.Libs.Infrastructure.Instrument;
-using DradeVio.Welrevel.Libs.Infrastructure.Instrument.ComConnector.ComShare;
+using static DradeVio.Welrevel.Libs.Core.Target;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
@@ -18,7 +11,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text;
-using DradeVio.Welrevel.Sensors.CM700dSensor.Loggers;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

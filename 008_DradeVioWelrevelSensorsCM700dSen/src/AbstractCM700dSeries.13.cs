@@ -5,7 +5,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.Log;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using Prism.Mvvm;

@@ -5,15 +5,13 @@ using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Core.Utilities;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Interface;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.Result;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Sensors.CM700dSensor.Properties;
-using ResultProperty = DradeVio.Welrevel.Sensors.CM700dSensor.SensorResult.ResultProperty;
+using ModuleBaseLight;
+using ModuleBaseLight.LOGGING;
+using Prism.Mvvm;
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 	public abstract partial class AbstractCM700dSeries : BindableBase, ISensor, IDisposable, ISensorInspection {
         /// <summary>
@@ -24,7 +22,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
         /// <returns></returns>
         [LogOperation(LogType.Debug, LogOverride = LogOverride.All), 
          SuppressMessage("ReSharper", "LoopCanBePartlyConvertedToQuery")]
-        public IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, BankToleranceCollection bankToleranceCollection,
+        internal IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, BankToleranceCollection bankToleranceCollection,
             LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
             TPR_Command tprCommand, SensorObserverIlluminant[] sensorObserverIlluminants) {
                 // One command is yielded per tolerance group, lazily: nothing is built until the
@@ -86,7 +84,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
     /// <returns></returns>
     [LogOperation(LogType.Debug, LogOverride = LogOverride.All), 
      SuppressMessage("ReSharper", "LoopCanBePartlyConvertedToQuery")]
-        public virtual IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, Target target,
+        internal virtual IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, Target target,
             SensorObserverIlluminant[] sensorObserverIlluminants,
             LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
             ECR_Command ecrCommand) {

@@ -2,14 +2,11 @@ using Atrributes = DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Context;
 using DradeVio.Welrevel.Libs.Infrastructure.Exceptions;
-using DradeVio.Welrevel.Libs.Infrastructure.Localaization;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Properties;
 using MethodDecorator.Fody.Interfaces;
 using Prism.Mvvm;
 using System;
@@ -17,9 +14,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
-using static DradeVio.Welrevel.Libs.Core.EnumTarget;
-using static DradeVio.Welrevel.Libs.Sensor.SensorConst;
 using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst;
+using Res = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -426,7 +422,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             }
         }
 
-        [Execute(PermissionInRemoteMode = Atrributes.ExecuteAttributeBase.PermissionInRemoteModeEnum.Acceptable)]
+        [Execute(PermissionInRemoteMode = Atrributes.ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void ReadMeasurementConditionFromSensor()
         {
             TheLogger.AnalyseDebug(String.Empty);
@@ -545,7 +541,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Execute "SWS" command of CM-700d
         /// </summary>
-        [Execute(PermissionInRemoteMode = Atrributes.ExecuteAttributeBase.PermissionInRemoteModeEnum.Acceptable)]
+        [Execute(PermissionInRemoteMode = Atrributes.ExecuteAttributeBase.PermissionInRemoteModeEnum.Permitted)]
         public void EndSensorTriggerMeasurementMode()
         {
             {

@@ -12,10 +12,7 @@ using DradeVio.Welrevel.Libs.Sensor.Atrributes;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
-using DradeVio.Welrevel.Libs.Sensor.Utils;
 using Prism.Mvvm;
-using DradeVio.Welrevel.Sensors.CM700dSensor.Properties;
-using static DradeVio.Welrevel.Sensors.CM700dSensor.Properties.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				if (IsFirmwareVersionBeforeV1_10()) {
 					STR_Command_BeforeV1_10 strCommandBeforeV1_10 = new STR_Command_BeforeV1_10();
 					_serialCommandRunner.Execute(strCommandBeforeV1_10);
-					response = strCommandBeforeV1_10.Recv_ResponseCode.AsString();
+					response = strCommandBeforeV1_10.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 					currentProblem = strCommandBeforeV1_10.Recv_ResponseCode;
 				} else {
 					STR_Command strCommand = new STR_Command();
@@ -120,7 +120,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				}
 				// The response is always taken from currentProblem, so both firmware branches feed
 				// the same check below.
-				response = currentProblem.AsString();
+				response = currentProblem.AsString(SensorStringCharSet.ASCII);
 				// While the device reports it is measuring, the code is not validated, so the loop
 				// keeps polling instead of throwing.
 				if (!IsMeasuring(response)) {
@@ -133,7 +133,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			SWS_Command swsCommand = new SWS_Command();
 			swsCommand.Send_RemoteStatus.Value = status;
 			_serialCommandRunner.Execute(swsCommand);
-			CommandResponseValidate(swsCommand.Recv_ResponseCode.AsString());
+			CommandResponseValidate(swsCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 		}
 		private bool IsThrowException(string errcode) {
 			if (!(errcode == "00017") && !(errcode == "10204")) {
@@ -161,7 +161,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			}
 			RDR_Command rdrCommand = new RDR_Command(RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA);
 			_serialCommandRunner.Execute(rdrCommand);
-			string response = rdrCommand.Recv_ResponseCode.AsString();
+			string response = rdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 			// Codes "00017" and "10204" are expected replies to the existence query and are not
 			// passed to validation, which would otherwise reject them.
 			if (!IsThrowException(response)) {
@@ -175,7 +175,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 		private bool IsTriggerDataExist() {
 			RDR_Command rdrCommand = new RDR_Command(RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA);
 			_serialCommandRunner.Execute(rdrCommand);
-			string response = rdrCommand.Recv_ResponseCode.AsString();
+			string response = rdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 			if (!IsThrowException(response)) {
 				CommandResponseValidate(response);
 			}
@@ -202,10 +202,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				string getBaseResult = string.Empty;
 				if (measurementRecieveData is MDR_Command) {
 					measurementResult = ((((MDR_Command)measurementRecieveData).Send_MeasCondMode.Value == MDR_MeasCondModeEnum.Sci) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded);
-					getBaseResult = ((MDR_Command)measurementRecieveData).Recv_ResponseCode.AsString();
+					getBaseResult = ((MDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				} else if (measurementRecieveData is RDR_Command) {
 					measurementResult = ((((RDR_Command)measurementRecieveData).Send_MeasCondMode.Value == RDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded);
-					getBaseResult = ((RDR_Command)measurementRecieveData).Recv_ResponseCode.AsString();
+					getBaseResult = ((RDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				}
 				// Each entry must be an MDR_Command or RDR_Command; any other command leaves the
 				// component NONE and fails here.
@@ -272,7 +272,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				_serialCommandRunner.Execute(rdrCommand);
 				// Each read is validated before it is kept, so one failing condition aborts the
 				// whole remote measurement.
-				CommandResponseValidate(rdrCommand.Recv_ResponseCode.AsString());
+				CommandResponseValidate(rdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 				commandList.Add(rdrCommand);
 			}
 			return BuildMeasuredData(commandList, _info, _status, _warnings, MeasurementArea);
@@ -283,10 +283,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			_serialCommandRunner.Execute(tprCommand);
 			// Response "00017" means no target is stored under this number; the caller gets null
 			// instead of an exception, so this check must come before validation.
-			if (tprCommand.Recv_ResponseCode.AsString() == "00017") {
+			if (tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "00017") {
 				return null;
 			}
-			CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString());
+			CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 			Target target;
 			if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.SPECTRAL) {
 				List<TDR_Command> tdrCommandList = new List<TDR_Command>();
@@ -297,7 +297,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 					tdrCommand.Send_TargetNo.Value = info.Id;
 					tdrCommand.Send_MeasCondMode.Value = measMode;
 					_serialCommandRunner.Execute(tdrCommand);
-					CommandResponseValidate(tdrCommand.Recv_ResponseCode.AsString());
+					CommandResponseValidate(tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 					tdrCommandList.Add(tdrCommand);
 				}
 				target = BuildTargetForReadTargetSpectrum(tprCommand, tdrCommandList);
@@ -308,7 +308,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 					tdr1Command.Send_TargetNo.Value = info.Id;
 					tdr1Command.Send_MeasCondMode.Value = measMode2;
 					_serialCommandRunner.Execute(tdr1Command);
-					CommandResponseValidate(tdr1Command.Recv_ResponseCode.AsString());
+					CommandResponseValidate(tdr1Command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 					tdr1CommandList.Add(tdr1Command);
 				}
 				target = BuildTargetForReadTargetColorimetric(tprCommand, tdr1CommandList);
@@ -338,7 +338,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			foreach (TDR_Command tdrCommand in tdrCommandList) {
 				CM700dSpecularComponentEnum specularComponent = (tdrCommand.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded;
 				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(31, specularComponent);
-				receiveData.Errcode = tdrCommand.Recv_ResponseCode.AsString();
+				receiveData.Errcode = tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				receiveData.SetReflectanceValue(tdrCommand.Recv_ReflectanceData);
 				// Stored targets are never flagged out of range, unlike live measurements.
 				dataPropertyList.Add(new DataPropertyData(specularComponent, receiveData.ReflectanceValueList, isOutOfRange: false));

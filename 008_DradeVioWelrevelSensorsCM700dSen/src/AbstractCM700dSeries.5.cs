@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.Calibration;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
-using DradeVio.Welrevel.Libs.Core.Measurement;
-using DradeVio.Welrevel.Libs.Core.Profile;
 using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
@@ -13,11 +10,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommand.Exceptions;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Calibration;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Measurement;
-using DradeVio.Welrevel.Sensors.CM700dSensor.Config;
-using DradeVio.Welrevel.Sensors.CM700dSensor.GlobalResource;
 using Prism.Mvvm;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
@@ -252,7 +244,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 sdrCom.Send_MeasCondMode.Value = sdrMeasCondModeEnum;
                 this._serialCommandRunner.Execute(sdrCom);
                 //応答コードによるExceptionスロー
-                this.CommandResponseValidate(sdrCom.Recv_ResponseCode.AsString());
+                this.CommandResponseValidate(sdrCom.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 //反射率値の取得
                 double[] reflectanceValue = this.SetReflectanceValue(sdrCom.Recv_ReflectanceData, reflectanceArraySize);
                 //CM700dConst.CM700dSpecularComponentEnum.BOTHの記載なし
@@ -398,7 +390,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // command again.
             this._serialCommandRunner.Execute(jig);
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(jig.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(jig.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             this._canUseJig = true;
         }
@@ -416,7 +408,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             gcs_Command command = new gcs_Command();
             this._serialCommandRunner.Execute(command);
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The interval is passed on in whatever unit the instrument reports.
             enable = command.Recv_PeriodicCalibrationEnable.Value;
@@ -437,7 +429,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             gfd_Command command = new gfd_Command();
             this._serialCommandRunner.Execute(command);
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The instrument reports the start year as an offset from 2000, so a received 0
             // becomes year 2000.
@@ -463,7 +455,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             CIR_Command command = new CIR_Command();
             this._serialCommandRunner.Execute(command);
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The ID is built with the configured digit count in _whiteCalibrationPlateIdDigits.
             this._whiteCalibrationPlateId = new WhiteCalibrationPlateId(
@@ -533,7 +525,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             }
 
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(commandModel.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(commandModel.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             //予約校正プレートの取得と設定
             this.SetPropertyWhiteCalibrationPlateIdAndData();
@@ -564,7 +556,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
 
             // 応答結果の確認
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The returned data wraps the executed command, so it holds the received values.
             return new CM700dEnvironmentConditionData(envNumber, command);
@@ -591,7 +583,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
 
             // 応答結果の確認
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
         #endregion
 
@@ -616,7 +608,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
             
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The received code is translated through _recvDateFormat, and an unmapped code throws
             // KeyNotFoundException.
@@ -654,7 +646,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
             
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -675,7 +667,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
             
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The DateTime built here has an unspecified kind, so DateTimeOffset applies the local
             // machine's UTC offset to the instrument's time. Invalid field values make the
@@ -717,7 +709,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(command);
             
             //応答コードによるExceptionスロー
-            this.CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
         #endregion
     }

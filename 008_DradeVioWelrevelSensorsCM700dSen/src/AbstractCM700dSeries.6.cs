@@ -3,8 +3,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dSensor.CM700d;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dSensor.CM700d.CmcCommand;
 using Prism.Mvvm;
 using System;
 using System.Linq;
@@ -42,7 +40,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The result is built from the response fields of the executed command, paired with
             // the requested area. It is not built from the placeholder object created above.
@@ -64,7 +62,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -79,7 +77,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The raw ID is wrapped with the configured digit count so that it formats
             // consistently.
@@ -102,7 +100,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -127,7 +125,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // Execution result storage
             double[] calDataList = new double[31];
@@ -167,7 +165,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -183,7 +181,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // A language code from the device that is missing from the table throws
             // KeyNotFoundException after a successful response.
@@ -204,7 +202,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -221,7 +219,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The value is returned as the device reports it, with no range check, so callers
             // should expect 0 or 50–900.
@@ -245,7 +243,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -261,7 +259,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // An unmapped device value throws KeyNotFoundException after a successful response.
             return _ovrOnOffAttributeToOnOffAttribute[command.Recv_OnOffAttribute.Value];
@@ -281,7 +279,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
         }
 
@@ -408,7 +406,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             try
             {
                 // Response code check
-                CommandResponseValidate(command.Recv_ResponseCode.AsString());
+                CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
                 // The values are copied only after the response check passes. A failed check
                 // reaches the catch before any partial copy.
@@ -455,7 +453,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -472,7 +470,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Response code check
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The local user-calibration mode and status are updated only after the device accepts
             // the change. A rejected response throws first and leaves the local state as it was.

@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Sensor.SensorInfo;
-using DradeVio.Welrevel.Libs.Sensor.SensorInfo.Q5P;
+using static DradeVio.Welrevel.Libs.Sensor.SensorInfo;
 using Prism.Mvvm;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommand.Type;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommand.CommandId.SensorInfo;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using Newtonsoft.Json;
-using DradeVio.Welrevel.Libs.Core.QC.ValueObject;
-using DradeVio.Welrevel.Libs.Sensor.ValueObject;
 using DradeVio.Welrevel.Libs.Sensor;
-using static DradeVio.Welrevel.Libs.Sensor.SensorInfoUtility;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -201,6 +196,43 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public void WriteWarningLevel(int warningLevel)
         {
         }
+
+        /// <summary>
+        /// The instrument has no warning-level command, the same as WriteWarningLevel above.
+        /// </summary>
+        public int ReadWarningLevel()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// The instrument has no user index.
+        /// </summary>
+        public void SetUserIndex(SensorUserIndexData sensorUserIndexData)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// The instrument keeps no diagnosis result or date; nothing is sent.
+        /// </summary>
+        public void SetDiagnosisInfo(Libs.Core.Inspection.IInspectionResultInfo info)
+        {
+        }
+
+        public void SetDiagnosisDate(DateTime dateTime)
+        {
+        }
+
+        /// <summary>
+        /// The illuminants the TDR reply can name (all but NONE); they share IlluminantEnum's
+        /// numbers. Built once and cached.
+        /// </summary>
+        public IEnumerable<IlluminantEnum> GetAvailableIlluminantList()
+        {
+            return _availableIlluminants ?? (_availableIlluminants = Enum.GetValues(typeof(TDR_DispCondIllEnum)).Cast<TDR_DispCondIllEnum>()
+                .Where(i => i != TDR_DispCondIllEnum.NONE).Select(i => (IlluminantEnum)i).ToList());
+        }
         #endregion
         //---------------------------------------------------------
         #endregion
@@ -223,6 +255,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             return ReadTargetMain(targetNumber, defaultToleranceCollection);
         }
         #endregion
+
+        /// <summary>
+        /// Reads the target without default tolerances to restore.
+        /// </summary>
+        public Target ReadTarget(int targetNumber)
+        {
+            return ReadTargetMain(targetNumber, null);
+        }
         //---------------------------------------------------------
         #endregion
 

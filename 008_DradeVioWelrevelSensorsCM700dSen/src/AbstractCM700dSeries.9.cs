@@ -1,15 +1,9 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.DataProvider;
 using DradeVio.Welrevel.Libs.Core.Factory;
-using DradeVio.Welrevel.Libs.Core.Manager;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Infrastructure.Collections;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.Common;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Libs.Sensor.Setting;
-using DradeVio.Welrevel.Libs.Sensor.SICommand;
 using Prism.Mvvm;
 using System;
 using System.Collections.Generic;

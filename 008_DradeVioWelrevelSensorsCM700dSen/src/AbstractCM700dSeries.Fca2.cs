@@ -96,13 +96,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 // FC_CIC4 is treated as "no tolerance data for this target" rather than an error.
                 // Any other response code goes through CommandResponseValidate.
-                if (TTR_Command.FC_CIC4.Equals(ttrCommand.Recv_ResponseCode.AsString()))
+                if (TTR_Command.FC_CIC4.Equals(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
                 {
                     ttrCommand = null;
                 }
                 else
                 {
-                    this.CommandResponseValidate(ttrCommand.Recv_ResponseCode.AsString());
+                    this.CommandResponseValidate(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 }
 
                 if (ttrCommand == null)
@@ -168,9 +168,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 _serialCommandRunner.Execute(tprCommand);
 
                 // FC_CIC4 marks an empty slot, which is skipped without validation.
-                if (!TPR_Command.FC_CIC4.Equals(tprCommand.Recv_ResponseCode.AsString()))
+                if (!TPR_Command.FC_CIC4.Equals(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
                 {
-                    this.CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString());
+                    this.CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                     TPR_CommandList.Add(i, tprCommand);
                     yield return i;
                 }

@@ -8,7 +8,6 @@ using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using DradeVio.Welrevel.Sensor.TranspacentLib;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -21,7 +20,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var serialCommand = new USR_Command();
             this._serialCommandRunner.Execute(serialCommand);
 
-            this.CommandResponseValidate(serialCommand.Recv_ResponseCode.AsString());
+            this.CommandResponseValidate(serialCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // The raw status picks the on/off value through the lookup table; a status missing
             // from the table throws KeyNotFoundException.
@@ -279,9 +278,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(ttrCommand);
             // An OK response code skips validation; any other code goes to
             // CommandResponseValidate.
-            if (ttrCommand.Recv_ResponseCode.AsString() != ScreenID.AddScreenForm6.OK)
+            if (ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != ScreenID.AddScreenForm6.OK)
             {
-                this.CommandResponseValidate(ttrCommand.Recv_ResponseCode.AsString());
+                this.CommandResponseValidate(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }
 
             // Same -1 fallback as the environment overload: a color space not mapped below returns

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -12,7 +12,7 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core;            // ObserverEnum, IlluminantEnum, MeasuredData 等
 using Prism.Mvvm;                                // BindableBase
 
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst;
+using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d 
 {
@@ -128,12 +128,6 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         protected abstract bool UsableByFirmwareVersion(
             DeviceFirmwareVersion deviceFirmwareVersion);
         internal abstract CM700dMeasurementAreaEnum GetMeasCondAreaToMeasurementArea(TPR_MeasCondAreaEnum measCondArea);
-        
-        /// <summary>
-        /// 设置测量条件
-        /// </summary>
-        [Execute]
-        public abstract void SetMeasurementCondition(IMeasurementCondition measurementCondition);
         
         internal abstract DeviceModel GetSensorName(DeviceVariation variation);
         internal abstract CM700dMeasurementAreaEnum ConvertToCM700dMeasurementArea(CPR_MeasCondAreaEnum measCondArea);

@@ -8,6 +8,7 @@ using Prism;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using IDSString = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

@@ -88,5 +88,36 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		public const int SPECTRUM_MULTIPLIED_VALUE = 2;
 
 		public const int TOLERANCE_DATA_LIMIT = 1000;
+
+		/// <summary>
+		/// Error replies: the 4-character response code "ER" and the two-digit error number.
+		/// </summary>
+		public const string ERR_ERROR_04 = "ER04";
+		public const string ERR_ERROR_07 = "ER07";
+		public const string ERR_ERROR_10 = "ER10";
+		public const string ERR_ERROR_14 = "ER14";
+		public const string ERR_ERROR_15 = "ER15";
+		public const string ERR_ERROR_17 = "ER17";
+		public const string ERR_ERROR_19 = "ER19";
+		public const string ERR_ERROR_20 = "ER20";
+		public const string ERR_ERROR_28 = "ER28";
+		public const string ERR_ERROR_29 = "ER29";
+		public const string ERR_ERROR_30 = "ER30";
+		public const string ERR_ERROR_31 = "ER31";
+		public const string ERR_ERROR_40 = "ER40";
+		public const string ERR_ERROR_41 = "ER41";
+		public const string ERR_ERROR_42 = "ER42";
+		public const string ERR_ERROR_43 = "ER43";
+		public const string ERR_ERROR_44 = "ER44";
+		public const string ERR_ERROR_45 = "ER45";
+		public const string ERR_ERROR_46 = "ER46";
+		public const string ERR_ERROR_47 = "ER47";
+		public const string ERR_ERROR_50 = "ER50";
+		public const string ERR_ERROR_52 = "ER52";
+
+		/// <summary>
+		/// The reply to TTR for a target without stored tolerance: the no-data error (ER20).
+		/// </summary>
+		public const string RES_TptNotSet = ERR_ERROR_20;
 	}
 }

@@ -5,18 +5,11 @@ using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
-using DradeVio.Welrevel.Libs.Core.Property.Color;
-using DradeVio.Welrevel.Libs.Core.PropertyExt;
-using DradeVio.Welrevel.Libs.Core.PropertyValue;
-using DradeVio.Welrevel.Libs.Core.Standard;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CerealCommand;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CerealCommand.Command;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CerealCommand.ResAttribute;
 using static DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
 using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst;
 

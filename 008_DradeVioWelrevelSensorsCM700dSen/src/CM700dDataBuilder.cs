@@ -5,6 +5,7 @@ using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
+using MsgCore = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

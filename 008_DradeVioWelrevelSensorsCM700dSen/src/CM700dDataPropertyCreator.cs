@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 
 using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Infrastructure;
+using MsgCore = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {

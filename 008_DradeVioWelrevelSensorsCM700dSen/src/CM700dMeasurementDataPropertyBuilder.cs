@@ -1,5 +1,5 @@
 using DradeVio.Welrevel.Libs.Core;
-using DradeVio.Welrevel.Libs.Core.CalibrationHistory;
+using static DradeVio.Welrevel.Libs.Core.CalibrationHistory;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;

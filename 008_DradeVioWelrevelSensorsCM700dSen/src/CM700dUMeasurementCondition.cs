@@ -7,6 +7,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
   using DradeVio.Welrevel.Libs.Core.Property;
   using DradeVio.Welrevel.Libs.Infrastructure;
   using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
+  using Resx = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
   /// <summary>
   /// Measurement settings for the CM-700d/600d: area, specular mode and measurement type. Two

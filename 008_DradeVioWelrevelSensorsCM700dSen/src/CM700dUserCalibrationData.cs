@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     public CM700dUserCalibrationData(double[] calData)
     {
       // The array is stored without copying, so changes made by the caller show up here.
-      WelrevelAssert.Assert(calData.Length == 31, "必ず31波長データを指定してください", Resx.MessageLevel.E, 11);
+      WelrevelAssert.Assert2(calData.Length == 31, "必ず31波長データを指定してください");
 
       this._calData = calData;
     }

@@ -14,9 +14,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Reads the date format that the instrument adds to data. It has only Recv_ parameters.
         /// </summary>
-        public override string Id => "DFR";
+        public string Id => "DFR";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         /// <summary>

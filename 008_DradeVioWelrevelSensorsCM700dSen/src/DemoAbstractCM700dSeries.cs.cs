@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
@@ -1588,6 +1589,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         public void SetDiagnosisDate(System.DateTime dateTime)
         {
+        }
+
+        /// <summary>
+        /// The illuminants the instrument's TDR reply can name (all but NONE), built once and cached.
+        /// </summary>
+        public IEnumerable<IlluminantEnum> GetAvailableIlluminantList()
+        {
+            return _availableIlluminants ?? (_availableIlluminants = Enum.GetValues(typeof(TDR_DispCondIllEnum)).Cast<TDR_DispCondIllEnum>()
+                .Where(i => i != TDR_DispCondIllEnum.NONE).Select(i => (IlluminantEnum)i).ToList());
         }
 
         public IEnumerable<float> CheckLampIntensityForColor()

@@ -15,9 +15,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Reads the conditions for one target number in target-number mode.
         /// </summary>
-        public override string Id => "TIR";
+        public string Id => "TIR";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         /// <summary>

@@ -16,9 +16,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Sets the conditions for one target number in target-number mode. It is the setting
         /// counterpart of TIR.
         /// </summary>
-        public override string Id => "TIS";
+        public string Id => "TIS";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         public IntCommandParameter Send_DefaultArea => this.defaultArea;

@@ -1,4 +1,3 @@
-using Obfuscation;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d

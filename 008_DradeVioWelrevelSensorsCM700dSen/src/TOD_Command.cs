@@ -15,9 +15,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Command that leaves remote operation mode. It sends only an integer area, with no
         /// conditions.
         /// </summary>
-        public override string Id => "TOD";
+        public string Id => "TOD";
 
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         public ResponseCommandParameter Recv_ResponseCode => this.responseCode;
         /// <summary>

@@ -12,12 +12,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Three-letter code that identifies this command to the instrument. The other commands in
         /// this folder use their own codes in the same way.
         /// </summary>
-        public override string Id => "TOS";
+        public string Id => "TOS";
 
         /// <summary>
         /// Empty, so this command supplies no extra descriptive text to the base class.
         /// </summary>
-        public override string Info => string.Empty;
+        public string Info => string.Empty;
 
         /// <summary>
         /// The Recv_ prefix marks values read back from the instrument. Send_ marks values that

@@ -339,6 +339,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         }
 
         /// <summary>
+        /// The reply is never an array (ResponseCount is 1), so element i is the whole packet.
+        /// </summary>
+        public void FromPacket(byte[] packet, int i) => FromPacket(packet);
+
+        /// <summary>
         /// パラメーターをパケットの形にする
         /// </summary>
         /// <returns>パケット</returns>

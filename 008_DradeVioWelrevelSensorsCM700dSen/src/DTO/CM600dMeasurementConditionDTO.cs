@@ -59,7 +59,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
             MeasurementMode = measurementMode;
             // The label is taken from localized resources at construction, so a stored SensorId
             // overwrites it on load.
-            SensorId = GlobalizationData.Resources.ModuleAlias;
+            SensorId = Resources.ModuleAlias;
             MeasurementType = measType;
         }
     }
@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
         {
             MeasurementArea = measurementArea;
             MeasurementMode = measurementMode;
-            SensorId = GlobalizationData.Resources.ModuleAlias;
+            SensorId = Resources.ModuleAlias;
         }
     }
 }

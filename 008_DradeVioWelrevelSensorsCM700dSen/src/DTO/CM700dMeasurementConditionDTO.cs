@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
             MeasurementMode = measurementMode;
             // The label comes from this variant's resource set, not the shared one the CM600d
             // record uses.
-            SensorId = GlobalizationData.CM700d0503_Resources.ModuleAlias;
+            SensorId = Resources.ModuleAlias;
             MeasurementType = measType;
         }
     }
@@ -93,7 +93,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
         {
             MeasurementArea = measurementArea;
             MeasurementMode = measurementMode;
-            SensorId = GlobalizationData.CM700d0503_Resources.ModuleAlias;
+            SensorId = Resources.ModuleAlias;
         }
     }
 }

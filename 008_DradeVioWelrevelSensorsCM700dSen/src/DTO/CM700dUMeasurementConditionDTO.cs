@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
             MeasurementMode = measurementMode;
             MeasurementType = measType;
             // Uses the U label resource, which sets this record apart from the plain CM700d one.
-            SensorId = GlobalizationData.CM700d0503_Resources.UModuleAlias;
+            SensorId = Resources.UModuleAlias;
         }
     }
 
@@ -90,7 +90,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO
         {
             MeasurementArea = measurementArea;
             MeasurementMode = measurementMode;
-            SensorId = GlobalizationData.CM700d0503_Resources.UModuleAlias;
+            SensorId = Resources.UModuleAlias;
         }
     }
 }

@@ -26,26 +26,26 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </summary>
         private static readonly WelrevelComboBoxItem<CM700dMeasurementTypeEnum> _measurementTypeReflectance =
             new WelrevelComboBoxItem<CM700dMeasurementTypeEnum>(CM700dMeasurementTypeEnum.Reflectance,
-                Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_299);
+                Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_299);
 
         /// <summary>
         /// 測定種類(不透明度)コンボボックス要素
         /// </summary>
         private static readonly WelrevelComboBoxItem<CM700dMeasurementTypeEnum> _measurementTypeOpacity =
             new WelrevelComboBoxItem<CM700dMeasurementTypeEnum>(CM700dMeasurementTypeEnum.OPACITY,
-                Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_331);
+                Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_331);
 
         /// <summary>
         /// 正反射光モード(SCI)コンボボックス要素
         /// </summary>
         private static readonly WelrevelComboBoxItem<CM700dMeasurementModeEnum> _specularComponentSci =
-            new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCI, Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCI);
+            new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCI, Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCI);
 
         /// <summary>
         /// 正反射光モード(SCI+SCE)コンボボックス要素
         /// </summary>
         private static readonly WelrevelComboBoxItem<CM700dMeasurementModeEnum> _specularComponentSciSce =
-            new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCI_SCE, Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCI_SCE);
+            new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCI_SCE, Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCI_SCE);
 
         #endregion
 
@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// <param name="mode">測定条件設定モード</param>
         /// <exception cref="ArgumentNullException">measurementCondition が null なら</exception>
         public CM600dMeasurementConditionViewModel(CM600dMeasurementCondition measurementCondition,
-            bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.New)
+            bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // デフォルトの測定条件インスタンスを登録
             if (measurementCondition == null)
@@ -484,7 +484,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 // 各プロパティの情報を表示文字列に整形する。
                 if (categoryAttribute != null && !string.IsNullOrEmpty(itemValue))
                 {
-                    sb.AppendLine(string.Format(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_SAVE_MEASUREMENT_CONDITION_FORMAT, categoryAttribute.Name, itemValue));
+                    sb.AppendLine(string.Format(Resources.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_SAVE_MEASUREMENT_CONDITION_FORMAT, categoryAttribute.Name, itemValue));
                 }
             }
             return sb.ToString();
@@ -505,7 +505,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 // Opacity is offered only when it is enabled and the group is None or
                 // ReflectanceOpacityAccounts. Every other combination shows reflectance alone.
-                if (this._type == GroupTraitType.None || this._type == GroupTraitType.ReflectanceOpacityAccounts)
+                if (this._type == GroupTraitType.None || this._type == GroupTraitType.Opacity)
                 {
                     var measureTypeList = new ObservableCollection<WelrevelComboBoxItem<CM700dMeasurementTypeEnum>>() { _measurementTypeReflectance, _measurementTypeOpacity };
                     var measCondMode = new ApplicableWelrevelComboBoxProperty<CM700dMeasurementTypeEnum>(measurementCondition.MeasCondMode, measureTypeList)
@@ -555,12 +555,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             }
 
             // 正反射光モード(SCI+SCE)
-            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularExcluded)
+            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
             {
                 var measurementModeList = new ObservableCollection<WelrevelComboBoxItem<CM700dMeasurementModeEnum>>()
                 {
                 _specularComponentSci,
-                new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE,Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE),
+                new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE,Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE),
                 _specularComponentSciSce
                 };
                 var measurementMode = new ApplicableWelrevelComboBoxProperty<CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, measurementModeList)
@@ -576,7 +576,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 var measurementModeList = new ObservableCollection<WelrevelComboBoxItem<CM700dMeasurementModeEnum>>()
                 {
                 _specularComponentSci,
-                new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE,Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE),
+                new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE,Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE),
                 };
                 var measurementMode = new ApplicableWelrevelComboBoxProperty<CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, measurementModeList)
                 {
@@ -588,7 +588,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             }
 
             // エリア
-            var measurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_MAV)
+            var measurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_MAV)
             {
                 Editable = this.GetActualEditable(true),
             };
@@ -597,7 +597,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             this.AddProperty(measurementArea);
 
             // UV条件
-            var uvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_UVCUT)
+            var uvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_UVCUT)
             {
                 Editable = this.GetActualEditable(true),
             };
@@ -617,7 +617,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             this.SetGeometry(this._measurementCondition.MeasurementMode);
 
             // 波長範囲
-            this.Wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_WAVELENGTH);
+            this.Wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_WAVELENGTH);
 
             this.AddProperty(this.Wavelength);
         }
@@ -634,7 +634,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // 測定条件(カスタム)
             if (isUseOpacityAndHaze)
             {
-                if (this._type == GroupTraitType.None || this._type == GroupTraitType.ReflectanceOpacityAccounts)
+                if (this._type == GroupTraitType.None || this._type == GroupTraitType.Opacity)
                 {
                     var measureTypeList = new ObservableCollection<WelrevelComboBoxItem<CM700dMeasurementTypeEnum>>() { _measurementTypeReflectance, _measurementTypeOpacity };
                     var measCondMode = new ApplicableWelrevelComboBoxProperty<CM700dMeasurementTypeEnum>(measurementCondition.MeasCondMode, measureTypeList)
@@ -683,7 +683,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             // 正反射光モード(SCI+SCE)
             var measurementModeList = new ObservableCollection<WelrevelComboBoxItem<CM700dMeasurementModeEnum>> { };
-            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularExcluded)
+            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
             {
                 // With two banks in the analyzer, SCI+SCE is the only offered item, because such
                 // data can only be shown as SCI+SCE. Otherwise SCI and SCE are offered and SCI+SCE
@@ -695,13 +695,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 else
                 {
                     measurementModeList.Add(_specularComponentSci);
-                    measurementModeList.Add(new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE, Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE));
+                    measurementModeList.Add(new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE, Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE));
                 }
             }
             else
             {
                 measurementModeList.Add(_specularComponentSci);
-                measurementModeList.Add(new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE, Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE));
+                measurementModeList.Add(new WelrevelComboBoxItem<CM700dMeasurementModeEnum>(CM700dMeasurementModeEnum.SCE, Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_SCE));
             }
 
 
@@ -729,7 +729,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             }
 
             // エリア
-            var measurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_MAV)
+            var measurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_MAV)
             {
                 Editable = this.GetActualEditable(true),
             };
@@ -745,7 +745,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             }
 
             // UV条件
-            var uvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_UVCUT)
+            var uvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_UVCUT)
             {
                 Editable = this.GetActualEditable(true),
             };
@@ -767,7 +767,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 // SpecularExcluded). Other groups never had it, so selecting reflectance must not
                 // add it.
                 if (!this.MeasurementMode.Items.Contains(_specularComponentSciSce) &&
-                (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularExcluded))
+                (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents))
                 {
                     this.MeasurementMode.Items.Add(_specularComponentSciSce);
                 }
@@ -884,15 +884,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // Any mode other than these three leaves the previous geometry text in place.
             if (mode == CM700dMeasurementModeEnum.SCI)
             {
-                this.Geometry.Value.Value = Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_D8_i0_di;
+                this.Geometry.Value.Value = Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_D8_i0_di;
             }
             else if (mode == CM700dMeasurementModeEnum.SCE)
             {
-                this.Geometry.Value.Value = Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_0d_i8_de;
+                this.Geometry.Value.Value = Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_0d_i8_de;
             }
             else if (mode == CM700dMeasurementModeEnum.SCI_SCE)
             {
-                this.Geometry.Value.Value = Localize.Loc.Strings.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_D8_i0_di_0d_i8_de;
+                this.Geometry.Value.Value = Resources.IDS_SENSORS_PLUGIN_CM700D_OPTION_LIST_D8_i0_di_0d_i8_de;
             }
         }
 
@@ -928,7 +928,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         {
             // In Edit mode every field built through this helper is read-only, whatever flag is
             // passed in.
-            if (_mode == MeasurementConditionSettingMode.Edit)
+            if (_mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }

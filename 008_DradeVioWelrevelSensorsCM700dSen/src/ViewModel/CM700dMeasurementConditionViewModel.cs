@@ -4,7 +4,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
-using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Properties;
 using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
@@ -12,6 +11,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
+using IDS = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 {
@@ -250,8 +250,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         public CM700dMeasurementConditionViewModel(
             CM700dMeasurementCondition measurementCondition,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.SPECTRAL_REFLECTANCE,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.UserSetting)
+            GroupTraitType type = GroupTraitType.None,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // Fails fast on a null condition: every property built below reads from it, and
             // GetMeasurementCondition writes the selection back into this same instance.
@@ -291,7 +291,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             MeasuredDataAnalyzer analyzer,
             bool[] editItems,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.SPECTRAL_REFLECTANCE)
+            GroupTraitType type = GroupTraitType.None)
         {
             // This constructor never subscribes to property changes, so switching MeasCondMode
             // here does not add or remove SCI+SCE and does not refresh the geometry text.
@@ -503,7 +503,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             var modes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementTypeEnum>>();
             // Opacity is offered only when the caller allows it and the group type is spectral
             // reflectance or colour values; in every other case the list holds Reflectance alone.
-            if (isUseOpacityAndHaze && (_type == GroupTraitType.SPECTRAL_REFLECTANCE || _type == GroupTraitType.COLOR_VALUES))
+            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
                 modes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementTypeEnum>>() { _measurementTypeReflectance, _measurementTypeOpacity };
 
@@ -531,7 +531,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // SCI+SCE is offered only for spectral reflectance and ellipsometry. The Reflectance
             // branch of MeasCondMode_PropertyChanged uses the same test when it adds the item
             // back.
-            if (_type == GroupTraitType.SPECTRAL_REFLECTANCE || _type == GroupTraitType.ELLIPSOMETRY)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 modes2 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>()
                 {
@@ -596,7 +596,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         private void CreatePropertyListForEditMeasurementCondition(CM700dMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool isUseOpacityAndHaze, bool[] editItems)
         {
             // Opacity,Hazeありの場合は以下
-            if (isUseOpacityAndHaze && (_type == GroupTraitType.SPECTRAL_REFLECTANCE || _type == GroupTraitType.COLOR_VALUES))
+            if (isUseOpacityAndHaze && (_type == GroupTraitType.None || _type == GroupTraitType.Opacity))
             {
                 var modeCol = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementTypeEnum>>() { _measurementTypeReflectance, _measurementTypeOpacity };
 
@@ -626,7 +626,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             MeasCondMode.Editable = GetActualEditable(false);
 
             var modes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>();
-            if (_type == GroupTraitType.SPECTRAL_REFLECTANCE || _type == GroupTraitType.ELLIPSOMETRY)
+            if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
                 // Data with two banks offers only SCI+SCE; any other bank count offers SCI and SCE
                 // on their own.
@@ -711,7 +711,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 case CM700dConst.CM700dMeasurementTypeEnum.Reflectance:
                     // The SCI+SCE item is added back only if it is missing and the group type
                     // allows it, so repeated Reflectance events never add it twice.
-                    if (!MeasurementMode.Items.Contains(_specularComponentSciSce) && (_type == GroupTraitType.SPECTRAL_REFLECTANCE || _type == GroupTraitType.ELLIPSOMETRY))
+                    if (!MeasurementMode.Items.Contains(_specularComponentSciSce) && (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents))
                     {
                         MeasurementMode.Items.Add(_specularComponentSciSce);
                     }
@@ -900,7 +900,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         private bool GetActualEditable(bool flag)
         {
             // ReadRecord mode makes every field read-only, whatever flag is passed in.
-            if (_mode == MeasurementConditionSettingMode.ReadRecord)
+            if (_mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }

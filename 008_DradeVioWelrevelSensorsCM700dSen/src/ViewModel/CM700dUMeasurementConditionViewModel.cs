@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </param>
         /// <exception cref="ArgumentNullException">
         /// </exception>
-        public CM700dUMeasurementConditionViewModel(CM700dUMeasurementCondition measurementCondition, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.OPTION_MEASUREMENT_CONDITION, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.EDIT_REFERENCE_MEASUREMENT_CONDITION)
+        public CM700dUMeasurementConditionViewModel(CM700dUMeasurementCondition measurementCondition, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             // The null check comes first, because CreatePropertyList both reads and may rewrite
             // this condition.
@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </param>
         /// <exception cref="ArgumentNullException">
         /// </exception>
-        public CM700dUMeasurementConditionViewModel(CM700dUMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.OPTION_MEASUREMENT_CONDITION)
+        public CM700dUMeasurementConditionViewModel(CM700dUMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None)
         {
             // The _mode field is not set here, so GetActualEditable compares against the field's
             // default value.
@@ -528,7 +528,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         {
             // Opacity is offered only when the caller allows it and the group type is the
             // full-option or haze type.
-            if (isUseOpacityAndHaze && (this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION || this._type == GroupTraitType.OPTION_HAZE_MEASUREMENT_CONDITION))
+            if (isUseOpacityAndHaze && (this._type == GroupTraitType.None || this._type == GroupTraitType.Haze))
             {
                 var measurementType = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementTypeEnum>>
                 {
@@ -570,7 +570,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             // SCI_SCE is offered only for the full-option and SCI-only group types. Every other
             // type gets SCI and SCE.
-            if (this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION || this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION_SCI_ONLY)
+            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
             {
                 var measurementMode = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>
                 {
@@ -657,7 +657,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </param>
         private void CreatePropertyListForEditMeasurementCondition(CM700dUMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool isUseOpacityAndHaze, bool[] editItems)
         {
-            if (isUseOpacityAndHaze && (this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION || this._type == GroupTraitType.OPTION_HAZE_MEASUREMENT_CONDITION))
+            if (isUseOpacityAndHaze && (this._type == GroupTraitType.None || this._type == GroupTraitType.Haze))
             {
                 var measurementType = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementTypeEnum>>
                 {
@@ -700,7 +700,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // set.
             this.MeasCondMode.Editable = this.GetActualEditable(false);
             var measurementMode = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>();
-            if (this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION || this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION_SCI_ONLY)
+            if (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents)
             {
                 // Two banks in the analyzer offer only SCI_SCE. Any other count offers SCI and SCE
                 // only.
@@ -791,7 +791,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 // Only the full-option and SCI-only group types get SCI_SCE back. Other types
                 // never list it, even for reflectance.
-                if (!this.MeasurementMode.Items.Contains(_specularComponentSciSce) && (this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION || this._type == GroupTraitType.OPTION_MEASUREMENT_CONDITION_SCI_ONLY))
+                if (!this.MeasurementMode.Items.Contains(_specularComponentSciSce) && (this._type == GroupTraitType.None || this._type == GroupTraitType.SpecularComponents))
                 {
                     this.MeasurementMode.Items.Add(_specularComponentSciSce);
                 }
@@ -968,7 +968,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         private bool GetActualEditable(bool flag = true)
         {
             // nothing is editable in ReferenceMode
-            if (this._mode == MeasurementConditionSettingMode.REFERENCE_MODE)
+            if (this._mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 // REFERENCE_MODE overrides every per-item flag, so no field can become editable in
                 // that mode.
