@@ -614,7 +614,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // 透過のパスレングスを考慮
-            if (groupTraitType == GroupTraitType.Transmittance && comProp.GetBankCount() == 2 && !canAutoEdit)
+            if (groupTraitType == GroupTraitType.SpecularComponents && comProp.GetBankCount() == 2 && !canAutoEdit)
             {
                 // Transmittance data with exactly two banks is still accepted after the specular
                 // check failed.
@@ -654,9 +654,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // pass; any other group type is reported as a measurement-type failure.
             switch (groupTraitType)
             {
-                case GroupTraitType.Reflectance:
-                case GroupTraitType.ReflectanceLinkedWithFluorescent:
-                case GroupTraitType.Transmittance:
+                case GroupTraitType.None:
+                case GroupTraitType.UvSettings:
+                case GroupTraitType.SpecularComponents:
                     break;
                 default:
                     cannotWriteItems.Add(TheGlobalization.Default.T("@Concerto025F98DB-B2FE-40D9-8CD5-CE5E1BF8FED8 測定タイプ"));

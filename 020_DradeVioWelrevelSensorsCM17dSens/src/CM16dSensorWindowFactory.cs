@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <param name="sensor">センサー</param>
         /// <param name="user">ユーザ種別</param>
         /// <returns>ユーザーコントロール</returns>
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Factory)
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
             CM16dMeasurementCondition condition = sensor.ReadAndGetMeasurementCondition() as CM16dMeasurementCondition;
             // One calibration condition is built per specular component, each sharing the same
@@ -212,11 +212,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <param name="sensor">センサー</param>
         /// <param name="mode">測定条件設定モード(センサー通信設定時に必要)</param>
         /// <returns>測定条件設定コントロールのコントロールビューモデル</returns>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.ModeSwitch, DeviceFirmwareVersion firmwareVersion = null)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, DeviceFirmwareVersion firmwareVersion = null)
         {
             // Opacity/haze is forced on and the group type is forced to Job. The firmware version
             // argument is not forwarded.
-            return this.CreateMeasurementConditionViewModel(measurementCondition, canUseUvAdjust, sensor, mode, true, GroupTraitType.Job);
+            return this.CreateMeasurementConditionViewModel(measurementCondition, canUseUvAdjust, sensor, mode, true, GroupTraitType.None);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <param name="firmwareVersion">ファームウェアバージョン</param>
         /// <param name="showAutoMeasAreaSetting">自動計測エリア設定を行うかどうか</param>
         /// <returns>測定条件設定コントロールのコントロールビューモデル</returns>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.ModeSwitch, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Job, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
         {
             CM16dMeasurementCondition cond = measurementCondition as CM16dMeasurementCondition;
             WelrevelAssert.Assert(cond != null);
@@ -254,7 +254,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <param name="firmwareVersion">ファームウェアバージョン</param>
         /// <param name="showAutoMeasAreaSetting">自動計測エリア設定を行うかどうか</param>
         /// <returns>測定条件設定コントロールのコントロールビューモデル</returns>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, Libs.Sensor.Analyzer.MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor = null, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Job, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.ModeSwitch)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, Libs.Sensor.Analyzer.MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor = null, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             CM16dMeasurementCondition cond = measurementCondition as CM16dMeasurementCondition;
             WelrevelAssert.Assert(cond != null);
@@ -361,8 +361,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // prompting.
             switch (step)
             {
-                case HardwareCheckStep.TriggerSwitchOn:
-                    throw new Libs.Sensor.Exceptions.WelrevelMeasurementMaskSettingFailedException(TheGlobalization.Default.T(Libs.Sensor.StringTableIDs.Welrevel_Exceptions_WelrevelSensorException_MaskMismatchMessage));
+                case HardwareCheckStep.BeforeMeasureAndSetMeasurementCondition:
+                    throw new Libs.Sensor.Exceptions.WelrevelMeasurementMaskSettingFailedException(TheGlobalization.Default.T(Properties.Resources.Welrevel_Exceptions_WelrevelSensorException_MaskMismatchMessage));
 
                 default:
                     return false;
@@ -445,8 +445,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             ret.Add(new CalibrationControlViewModel.ZeroCalibrationStep()
             {
-                Title = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_ZeroCalibration_StepsTitle),
-                Description = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_ZeroCalibration_StepsDescription),
+                Title = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_ZeroCalibration_StepsTitle),
+                Description = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_ZeroCalibration_StepsDescription),
                 Skippable = cm16d.IsSkipZeroCalibration(),
                 Execute = () => { cm16d.DarkCalibration(); },
                 BitmapImage = Properties.Resources.CM16d_ZeroCalibration,
@@ -462,13 +462,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             {
                 ret.Add(new CalibrationControlViewModel.UserCalibrationStep()
                 {
-                    Title = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_UserCalibration_StepsTitle),
-                    Description = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_UserCalibration_StepsDescription),
+                    Title = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_UserCalibration_StepsTitle),
+                    Description = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_UserCalibration_StepsDescription),
                     Skippable = false,
                     Execute = () => { cm16d.UserCalibration(); },
                     BitmapImage = Properties.Resources.CM16d_WhiteCalibration,
                     IsVisibleCalibrationPlateId = true,
-                    CalibrationPlateIdLabel = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_UserCalibration_CalibrationPlateIdLabel),
+                    CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_UserCalibration_CalibrationPlateIdLabel),
                     CalibrationPlateId = cm16d.Status.UserCalibrationPlateID == null ? String.Empty : cm16d.Status.UserCalibrationPlateID.DispString
                 });
             }
@@ -476,13 +476,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             {
                 ret.Add(new CalibrationControlViewModel.WhiteCalibrationStep()
                 {
-                    Title = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_WhiteCalibration_StepsTitle),
-                    Description = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_WhiteCalibration_StepsDescription),
+                    Title = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_WhiteCalibration_StepsTitle),
+                    Description = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_WhiteCalibration_StepsDescription),
                     Skippable = false,
                     Execute = () => { cm16d.WhiteCalibration(); },
                     BitmapImage = Properties.Resources.CM16d_WhiteCalibration,
                     IsVisibleCalibrationPlateId = true,
-                    CalibrationPlateIdLabel = TheGlobalization.Default.T(StringTableIDs.Welrevel_Plugins_CM16_WhiteCalibration_CalibrationPlateIdLabel),
+                    CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.Welrevel_Plugins_CM16_WhiteCalibration_CalibrationPlateIdLabel),
                     CalibrationPlateId = cm16d.Status.WhiteCalibrationPlateID.DispString,
                     IsEnabledWavelengthCorrection = isEnabledWavelengthCorrection.HasValue ? isEnabledWavelengthCorrection.Value : false,
                 });

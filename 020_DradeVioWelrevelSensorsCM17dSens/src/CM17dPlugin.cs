@@ -5,10 +5,8 @@ using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.WPF;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Help;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Nx;
-using DradeVio.Welrevel.Libs.Nx.Utility;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
@@ -56,7 +54,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         #endregion //フィールド
 
         #region プロパティ
-        public string SensorSeries => TheGlobalization.Default.T((IDString)$"{JalnevoInterpretationLine.CM17D}");
+        public string SensorSeries => TheGlobalization.Default.T((IDString)$"{Properties.Resources.CM17D}");
         public ISensorWindowFactory WindowFactory => _windowFactory;
 
         public ISensorArg CurrentSensorArg
@@ -65,7 +63,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             set => _currentSensorArg = value;
         }
         public WelrevelInteractionRequest<MessageWindowRequest> PluginMessageWindowRequest => _pluginMessageWindowRequest;
-        public string InstrumentName => TheGlobalization.Default.T((IDString)$"{InstrumentNameString.CM17D}");
+        public string InstrumentName => TheGlobalization.Default.T((IDString)$"{Properties.Resources.CM17D}");
 
         public Bitmap InstrumentImage => Resources.Instrument_CM17d;
         public bool IsUseSdk => _IsUseSdk;
@@ -93,7 +91,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         public string HazeBlackDescription => string.Empty;
         public Bitmap HazeBlackImage => null;
         public string HazeBlackCriteriaDescription => string.Empty;
-        public string TargetNumberWriteDetinationDescription => UserStringCM17d.TargetNameWriteDestination;
+        public string TargetNumberWriteDetinationDescription => Properties.Resources.TargetNameWriteDestination;
         public Bitmap HazeBlackCriteriaImage => null;
         public bool IsUseTargetNumberWriteDestination => true;
         public bool IsIndividualDeleteTarget => true;
@@ -141,7 +139,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         public int PermissionConnectSensors => 0;
         public ISensorAnalyzer SensorAnalyzer => CM17dSensorAnalyzer.Instance;
         public int PluginId => SensorPluginId.CM17d;
-        public string PluginName => TheGlobalization.Default.T((IDString)UserStringCM17d.CM17DSERIESSENSORPLUGINNAME);
+        public string PluginName => TheGlobalization.Default.T((IDString)Properties.Resources.CM17DSERIESSENSORPLUGINNAME);
+        public bool Available => true;
+        /// <summary>
+        /// This instrument has no device variations, so callers must not enumerate this property.
+        /// </summary>
+        public IReadOnlyCollection<string> DeviceVariations => throw new NotSupportedException();
 
         #region LicenceService
         private ILicenseService _licenceService;
@@ -202,7 +205,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             if (!specularComponents.Any() || !specularComponents.Any(x => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(x))) { isValidSpecularComponent = false; editItems[1] = true; }
             if (isValidMeasurementArea && isValidSpecularComponent) { return true; }
             //MeasuredDataが2バンクのサンプルであれば、MeasuredDataに保存されているMeasurementAreaに従って計測条件が決定できれば、計測条件の自動編集を許可する
-            if (measuredDataType == GroupTraitType.Sample &&
+            if (measuredDataType == GroupTraitType.SpecularComponents &&
                 measuredDataAnalyzer.GetBankCount() == 2 &&
                 isValidMeasurementArea &&
                 !isValidSpecularComponent) return true;
@@ -235,27 +238,27 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             GroupTraitType type = target.Data.Traits.Type;
             switch (type)
             {
-                //GroupTraitType.Unknown
-                case GroupTraitType.Unknown: break;
-                //GroupTraitType.WhiteCalibration
-                case GroupTraitType.WhiteCalibration: break;
+                //GroupTraitType.None
+                case GroupTraitType.None: break;
+                //GroupTraitType.UvSettings
+                case GroupTraitType.UvSettings: break;
                 //それ以外
                 default:
                     // Inside default this test always holds except for Sample, so only Unknown,
                     // WhiteCalibration and Sample types pass this check.
-                    if(type != GroupTraitType.Sample)
+                    if(type != GroupTraitType.SpecularComponents)
                     {
-                        cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetToSensorRemark1));
+                        cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark1));
                     }
                     break;
             }
 
             // MeasuredTypeは反射のみ
             IEnumerable<MeasuredType> measuredTypes = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasuredType);
-            if (!measuredTypes.Any() || !measuredTypes.Any(x => x == MeasuredType.Reflectance)) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetToSensorRemark3)); }
+            if (!measuredTypes.Any() || !measuredTypes.Any(x => x == MeasuredType.Reflectance)) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark3)); }
 
             // スペクトルデータが範囲外
-            if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion)) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetToSensorRemark9)); }
+            if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion)) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark9)); }
 
 
             // 外観値
@@ -265,7 +268,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             if (appearanceIlluminants.Any() && appearanceIlluminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x))
                 || (!sensor.Capability.UserIlluminant && appearanceIlluminants.Any(x => x == IlluminantEnum.User)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetToSensorRemark4));
+                cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark4));
             }
 
             // 修正できない書込み失敗理由情報
@@ -280,11 +283,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             // 測定エリア
             IEnumerable<MeasurementArea> measurementAreas = analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
-            if (!measurementAreas.Any() || !measurementAreas.Any(x => new[] { MeasurementArea.SAV_3mm, MeasurementArea.MAV_8mm }.Contains(x))) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetRemark5)); }
+            if (!measurementAreas.Any() || !measurementAreas.Any(x => new[] { MeasurementArea.SAV_3mm, MeasurementArea.MAV_8mm }.Contains(x))) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetRemark5)); }
 
             // 正反射モード
             IEnumerable<SpecularComponent> specularComponents = analyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
-            if (!specularComponents.Any() || !specularComponents.Any(x => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(x))) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetRemark1)); }
+            if (!specularComponents.Any() || !specularComponents.Any(x => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(x))) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetRemark1)); }
 
             // UV条件
             IEnumerable<UvCondition> uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
@@ -293,14 +296,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             {
                 if (!uvConditions.All(x => x == UvCondition.None))
                 {
-                    cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetRemark12));
+                    cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetRemark12));
                 }
             }
 
             // サンプル名フィルタ
             if (!SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T((IDString)UserStringCommon.CsmaCanNotWriteTargetRemark14));
+                cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetRemark14));
             }
 
             // 書込み失敗理由情報
@@ -417,6 +420,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         public IMeasurementCondition ConvertMeasurementConditionWithLastData(IMeasurementCondition currentMeasurementCondition, IMeasurementCondition lastMeasurementCondition)
         {
             return currentMeasurementCondition;
+        }
+
+        public ListItemCollection DefaultListItems()
+        {
+            return new ListItemCollection();
         }
 
         public ListItemCollection DefaultListItemsWithCurrentCondition(ISensor sensor)

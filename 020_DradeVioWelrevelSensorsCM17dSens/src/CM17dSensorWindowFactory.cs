@@ -8,7 +8,7 @@ using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.WPF;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest;
+using static DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest;
 using DradeVio.Welrevel.Libs.Nx.Tolerance;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// callback reads it again each time it runs, so the collection follows changes made on the
         /// instrument while the control is open.
         /// </summary>
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.EndUser) {
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement) {
             var condition = sensor.ReadAndGetMeasurementCondition() as CM17dMeasurementCondition;
 
             var conditionCollection = CreateCalibrationMeasurementConditionCollection(sensor, condition, user);
@@ -134,7 +134,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // The assert rejects a condition that is not CM17d before it reaches the view model.
             // The sensor cast to CM17dCore may still be null.
             var condition = measurementCondition as CM17dMeasurementCondition;
-            WelrevelAssert.Assert(condition != null, ResourcesCommon.AssertConditionIsNull);
+            WelrevelAssert.Assert(condition != null, Properties.Resources.AssertConditionIsNull);
 
             return new CM17dMeasurementConditionForJobViewModel(
                 condition,
@@ -148,7 +148,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             IMeasurementCondition measurementCondition,
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Measure,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             DeviceFirmwareVersion firmwareVersion = null) {
 
             // The firmware version is dropped, and isUseOpacityAndHaze is always passed as true.
@@ -159,14 +159,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             IMeasurementCondition measurementCondition,
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Measure,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             bool isUseOpacityAndHaze = true,
             GroupTraitType type = GroupTraitType.None,
             DeviceFirmwareVersion firmwareVersion = null,
             bool showAutoMeasAreaSetting = false) {
 
             var condition = measurementCondition as CM17dMeasurementCondition;
-            WelrevelAssert.Assert(condition != null,ResourcesCommon.AssertConditionIsNull);
+            WelrevelAssert.Assert(condition != null,Properties.Resources.AssertConditionIsNull);
 
             return new CM17dMeasurementConditionViewModel(
                 condition,
@@ -187,10 +187,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             GroupTraitType type = GroupTraitType.None,
             DeviceFirmwareVersion firmwareVersion = null,
             bool showAutoMeasAreaSetting = false,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Measure) {
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full) {
 
             var condition = measurementCondition as CM17dMeasurementCondition;
-            WelrevelAssert.Assert(condition != null, ResourcesCommon.AssertConditionIsNull);
+            WelrevelAssert.Assert(condition != null, Properties.Resources.AssertConditionIsNull);
 
             return new CM17dMeasurementConditionViewModel(
                 condition,
@@ -243,7 +243,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             // The quick QC setting step is handled separately, because there every failure to
             // reach the chosen area throws and none returns false.
-            if (step == HardwareCheckStep.QuickMeasurementConditionSetting) {
+            if (step == HardwareCheckStep.QcMeasurementConditionSetting) {
                 return PerformHardwareSettingWizardForQCMeasurementConditionSetting(realSensor, measCondFromInstrument, measCondFromView);
             }
 
@@ -277,9 +277,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             // During calibration a wrong area is an error and throws; in other steps the caller
             // just gets false.
-            if (step == HardwareCheckStep.CalibrationExecute) {
+            if (step == HardwareCheckStep.BeforeMeasureAndSetMeasurementCondition) {
                 throw new WelrevelMeasurementMaskSettingFailedException(
-                    TheGlobalization.Default.T(ResourcesSensor.MeasurementMaskSettingFailed));
+                    TheGlobalization.Default.T(Properties.Resources.MeasurementMaskSettingFailed));
             }
 
             return false;
@@ -287,13 +287,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
         private bool DisplayMeasurementAreaIncorrectWarning() {
             var window = new MessageWindow(
-                    MessageOtherResources.IDS_CM17D_MESSAGE_MEASUREMENT_MASK_LABEL,
+                    Properties.Resources.IDS_CM17D_MESSAGE_MEASUREMENT_MASK_LABEL,
                     SystemIconEnum.Warning,
                     (WelrevelStandardButton)(WelrevelStandardButton.Yes | WelrevelStandardButton.No),
                     WelrevelStandardButton.No,
-                    MessageLevel.Warning)
+                    MessageLevel.High)
             {
-                Title = TheGlobalization.Default.T(MessageOtherResources.IDS_SENSOR_MESSAGE_TITLE_ATTENTION_CORRECT_MASK),
+                Title = TheGlobalization.Default.T(Properties.Resources.IDS_SENSOR_MESSAGE_TITLE_ATTENTION_CORRECT_MASK),
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
             };
@@ -319,13 +319,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
                     measCondFromInstrument = realSensor.ReadAndGetMeasurementCondition() as CM17dMeasurementCondition;
                     if (measCondFromInstrument.MeasurementArea != measCondFromView.MeasurementArea) {
                         throw new WelrevelMeasurementMaskSettingFailedException(
-                            TheGlobalization.Default.T(ResourcesSensor.MeasurementMaskSettingFailed));
+                            TheGlobalization.Default.T(Properties.Resources.MeasurementMaskSettingFailed));
                     }
 
                     return true;
                 }
                 throw new WelrevelMeasurementMaskSettingFailedException(
-                    TheGlobalization.Default.T(ResourcesSensor.MeasurementMaskSettingFailed));
+                    TheGlobalization.Default.T(Properties.Resources.MeasurementMaskSettingFailed));
             }
 
             return true;
@@ -341,22 +341,22 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             if (to == CM17dConst.CM17dMeasurementAreaEnum.MAV) {
                 window = new MessageWindowWithImage(
-                    string.Format(TheGlobalization.Default.T(MessageOtherResources.IDS_SENSOR_MESSAGE_CHANGE_MEASUREMENT_AREA),
-                        FinderImageResources.IDS_HANSEN_MEASUREMENT_MEASUREMENT_AREA_MAV),
+                    string.Format(TheGlobalization.Default.T(Properties.Resources.IDS_SENSOR_MESSAGE_CHANGE_MEASUREMENT_AREA),
+                        Properties.Resources.IDS_HANSEN_MEASUREMENT_MEASUREMENT_AREA_MAV),
                     Resources.MeasurementAreToMAV_17d,
                     WelrevelStandardButton.Cancel,
                     WelrevelStandardButton.Cancel);
             }
             else {
                 window = new MessageWindowWithImage(
-                    string.Format(TheGlobalization.Default.T(MessageOtherResources.IDS_SENSOR_MESSAGE_CHANGE_MEASUREMENT_AREA),
-                        FinderImageResources.IDS_HANSEN_MEASUREMENT_MEASUREMENT_AREA_SAV),
+                    string.Format(TheGlobalization.Default.T(Properties.Resources.IDS_SENSOR_MESSAGE_CHANGE_MEASUREMENT_AREA),
+                        Properties.Resources.IDS_HANSEN_MEASUREMENT_MEASUREMENT_AREA_SAV),
                     Resources.MeasurementAreToSAV_17d,
                     WelrevelStandardButton.Cancel,
                     WelrevelStandardButton.Cancel);
             }
 
-            window.Title = TheGlobalization.Default.T(MessageOtherResources.IDS_SENSOR_MESSAGE_TITLE_ATTENTION_CORRECT_MASK);
+            window.Title = TheGlobalization.Default.T(Properties.Resources.IDS_SENSOR_MESSAGE_TITLE_ATTENTION_CORRECT_MASK);
             window.Owner = Application.Current.MainWindow;
             window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             return window.ShowDialog() == true;
@@ -420,8 +420,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             var result = new List<CalibrationControlViewModel.CalibrationStep>() {
                 new CalibrationControlViewModel.ZeroCalibrationStep() {
-                    Title = TheGlobalization.Default.T( ResourcesSensor.IDS_COMMON_ZERO_CALIBRATION),
-                    Description = TheGlobalization.Default.T( ResourcesSensor.IDS_COMMON_ZERO_CALIBRATION_INSTRUCTION),
+                    Title = TheGlobalization.Default.T( Properties.Resources.IDS_COMMON_ZERO_CALIBRATION),
+                    Description = TheGlobalization.Default.T( Properties.Resources.IDS_COMMON_ZERO_CALIBRATION_INSTRUCTION),
                     Skippable = cm17d.IsSkipZeroCalibration(),
                     Execute = () => cm17d.DarkCalibration(),
                     BitmapImage = Resources.CM17d_ZeroCalibration,
@@ -436,25 +436,25 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // instrument.
             if (CanUserCalibratoin(cm17d)) {
                 result.Add(new CalibrationControlViewModel.UserCalibrationStep() {
-                    Title = TheGlobalization.Default.T( ResourcesSensor.IDS_COMMON_COLOR_CALIBRATION),
-                    Description = TheGlobalization.Default.T(ResourcesSensor.IDS_COMMON_COLOR_CALIBRATION_INSTRUCTION),
+                    Title = TheGlobalization.Default.T( Properties.Resources.IDS_COMMON_COLOR_CALIBRATION),
+                    Description = TheGlobalization.Default.T(Properties.Resources.IDS_COMMON_COLOR_CALIBRATION_INSTRUCTION),
                     Skippable = false,
                     Execute = () => cm17d.UserCalibration(),
                     BitmapImage = Resources.CM17d_WhiteCalibration,
                     IsVisibleCalibrationPlateId = true,
-                    CalibrationPlateIdLabel = TheGlobalization.Default.T(ResourcesSensor.IDS_COMMON_COLOR_CALIBRATION_STEP_2_LABEL),
+                    CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.IDS_COMMON_COLOR_CALIBRATION_STEP_2_LABEL),
                     CalibrationPlateId = cm17d.Status.UserCalibrationPlateID == null ? string.Empty : cm17d.Status.UserCalibrationPlateID.DispString,
                 });
             }
             else {
                 result.Add(new CalibrationControlViewModel.WhiteCalibrationStep() {
-                    Title = TheGlobalization.Default.T( ResourcesSensor.IDS_COMMON_WHITE_CALIBRATION),
-                    Description = TheGlobalization.Default.T(ResourcesSensor.IDS_COMMON_WHITE_CALIBRATION_INSTRUCTION),
+                    Title = TheGlobalization.Default.T( Properties.Resources.IDS_COMMON_WHITE_CALIBRATION),
+                    Description = TheGlobalization.Default.T(Properties.Resources.IDS_COMMON_WHITE_CALIBRATION_INSTRUCTION),
                     Skippable = false,
                     Execute = () => cm17d.WhiteCalibration(),
                     BitmapImage = Resources.CM17d_WhiteCalibration,
                     IsVisibleCalibrationPlateId = true,
-                    CalibrationPlateIdLabel = TheGlobalization.Default.T(ResourcesSensor.IDS_COMMON_WHITE_CALIBRATION_STEP_3_LABEL),
+                    CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.IDS_COMMON_WHITE_CALIBRATION_STEP_3_LABEL),
                     CalibrationPlateId = cm17d.Status.WhiteCalibrationPlateID.DispString,
                     IsEnabledWavelengthCorrection = isEnabledWavelengthCorrection ?? false
                 });

@@ -17,7 +17,7 @@ using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.Builder;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
+using static DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
@@ -765,8 +765,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             var traitsType = target.Data.Traits.Type;
             switch (traitsType)
             {
-                case GroupTraitType.SingleBank:
-                case GroupTraitType.DoubleBank:
+                case GroupTraitType.None:
+                case GroupTraitType.SpecularComponents:
                     break;
 
                 default:
@@ -1019,7 +1019,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
             // Double-bank data with exactly two banks is still reported as auto-editable even when
             // the specular check failed. The ret == false term is always true at this point.
-            if (measType == GroupTraitType.DoubleBank
+            if (measType == GroupTraitType.SpecularComponents
                 && analyzer.GetBankCount() == 2
                 && ret == false)
             {

@@ -537,8 +537,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // Only single targets and single-split targets can be written.
             switch (target.Data.Traits.Type)
             {
-                case GroupTraitType.Single:
-                case GroupTraitType.SingleSplit:
+                case GroupTraitType.None:
+                case GroupTraitType.SpecularComponents:
                     break;
 
                 default:
@@ -743,7 +743,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             }
             else
             {
-                if (((groupTraitType == GroupTraitType.SingleSplit && analyzer.GetBankCount() == 2) && result1 == true) && !result2)
+                if (((groupTraitType == GroupTraitType.SpecularComponents && analyzer.GetBankCount() == 2) && result1 == true) && !result2)
                 {
                     return true;
                 }

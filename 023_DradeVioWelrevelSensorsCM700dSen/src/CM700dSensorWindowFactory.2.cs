@@ -14,7 +14,6 @@ using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.ViewModel;
-using DradeVio.Welrevel.Plugin.Common;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.Properties;
@@ -106,9 +105,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             (IMeasurementCondition measurementCondition, 
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Measuring,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Common,
+            GroupTraitType type = GroupTraitType.None,
             DeviceFirmwareVersion firmwareVersion = null,
             bool showAutoMeasAreaSetting = false)
         {
@@ -116,8 +115,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // the view model is built.
             var cm700dcondition = measurementCondition as CM700dMeasurementCondition;
             WelrevelAssert.Assert(cm700dcondition != null, 
-                TheResource.Current.T(PluginResource.ExceptionMessages.WelrevelUnexpectedData),
-                TheResource.Current.T(PluginResource.ExceptionMessages.WelrevelInvalidDataFromDevice));
+                TheGlobalization.Default.T(Properties.Resources.WelrevelUnexpectedData),
+                TheGlobalization.Default.T(Properties.Resources.WelrevelInvalidDataFromDevice));
 
             return new CM700dMeasurementConditionViewModel(cm700dcondition, isUseOpacityAndHaze, type, mode);
         }
@@ -127,12 +126,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             MeasuredDataAnalyzer analyzer,
             bool[] editItems,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Common)
+            GroupTraitType type = GroupTraitType.None)
         {
             var cm700dcondition = measurementCondition as CM700dMeasurementCondition;
             WelrevelAssert.Assert(cm700dcondition != null, 
-                TheResource.Current.T(PluginResource.ExceptionMessages.WelrevelUnexpectedData),
-                TheResource.Current.T(PluginResource.ExceptionMessages.WelrevelInvalidDataFromDevice));
+                TheGlobalization.Default.T(Properties.Resources.WelrevelUnexpectedData),
+                TheGlobalization.Default.T(Properties.Resources.WelrevelInvalidDataFromDevice));
 
             return new CM700dMeasurementConditionViewModel(cm700dcondition, analyzer, editItems, isUseOpacityAndHaze, type);
         }
@@ -141,7 +140,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             (IMeasurementCondition measurementCondition, 
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Measuring,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             DeviceFirmwareVersion firmwareVersion = null)
         {
             // UV adjust, sensor and mode are forwarded, but the firmware version is dropped and
@@ -179,7 +178,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         }
 
         public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor,
-            CalibrationUser user = CalibrationUser.Basic)
+            CalibrationUser user = CalibrationUser.Measurement)
         {
             // The condition comes from the instrument, not from the job, so calibration follows
             // what the device is set to now.
@@ -219,8 +218,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     // ZERO
                     new CalibrationControlViewModel.ZeroCalibrationStep
                     {
-                        Title = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabZeroCalibration),
-                        Description = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabCalZeroDescription),
+                        Title = TheGlobalization.Default.T(Properties.Resources.SensingTabZeroCalibration),
+                        Description = TheGlobalization.Default.T(Properties.Resources.SensingTabCalZeroDescription),
                         Skippable = cm700d.IsSkipZeroCalibration(),
                         Execute = cm700d.DarkCalibration,
                         BitmapImage = Properties.Resources.ZeroCalibration,
@@ -236,8 +235,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             {
                 calibrationSteps.Add(new CalibrationControlViewModel.UserCalibrationStep
                 {
-                    Title = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabUserCalibration),
-                    Description = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabCalUserDescription),
+                    Title = TheGlobalization.Default.T(Properties.Resources.SensingTabUserCalibration),
+                    Description = TheGlobalization.Default.T(Properties.Resources.SensingTabCalUserDescription),
                     Skippable = false,
                     Execute = cm700d.UserCalibration,
                     BitmapImage = Properties.Resources.WhiteCalibration,
@@ -250,13 +249,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             {
                 calibrationSteps.Add(new CalibrationControlViewModel.WhiteCalibrationStep
                 {
-                    Title = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabWhiteCalibration),
-                    Description = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabCalWhiteDescription),
+                    Title = TheGlobalization.Default.T(Properties.Resources.SensingTabWhiteCalibration),
+                    Description = TheGlobalization.Default.T(Properties.Resources.SensingTabCalWhiteDescription),
                     Skippable = false,
                     Execute = cm700d.WhiteCalibration,
                     BitmapImage = Properties.Resources.WhiteCalibration,
                     IsVisibleCalibrationPlateId = true,
-                    CalibrationPlateIdLabel = TheGlobalization.Default.T(PluginResource.PluginMessages.SensingTabCalBatch),
+                    CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.SensingTabCalBatch),
                     CalibrationPlateId = cm700d.Status.WhiteCalibrationPlateID.DispString,
                 });
             }
@@ -397,14 +396,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                         // A mismatch that remains after the guide is a hard failure only in the QC
                         // step, which throws; in Sensing and every other step it returns false so
                         // the caller can retry or stop.
-                        if (step == HardwareCheckStep.Sensing)
+                        if (step == HardwareCheckStep.BeforeMeasure)
                         {
                             return false;
                         }
-                        else if (step == HardwareCheckStep.QC)
+                        else if (step == HardwareCheckStep.QcMeasurementConditionSetting)
                         {
                             throw new WelrevelMeasurementMaskSettingFailedException(
-                                TheGlobalization.Default.T(PluginResource.ExceptionMessages.WelrevelCannotChangeMeasurementArea)
+                                TheGlobalization.Default.T(Properties.Resources.WelrevelCannotChangeMeasurementArea)
                             );
                         }
                         else
@@ -446,12 +445,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
             Window dialog = new MessageWindowWithImage(
                 string.Format(
-                    TheGlobalization.Default.T(PluginResource.PluginMessages.ModifyMeasurementAreaBody),
+                    TheGlobalization.Default.T(Properties.Resources.ModifyMeasurementAreaBody),
                     to.ToString()),
                 null,
                 WelrevelStandardButton.OK,
                 WelrevelStandardButton.OK);
-            dialog.Title = TheGlobalization.Default.T(PluginResource.PluginMessages.ModifyMeasurementAreaTitle);
+            dialog.Title = TheGlobalization.Default.T(Properties.Resources.ModifyMeasurementAreaTitle);
             // Owned by the main window so the dialog stays centred on it and in front of it; this
             // needs a running WPF Application with a main window.
             dialog.Owner = Application.Current.MainWindow;
@@ -466,12 +465,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         private bool DisplayMeasurementAreaIncorrectWarning()
         {
             Window dialog = new MessageWindow(
-                TheResource.Current.T(MessageWindow.Title.WarningTitle),
+                TheGlobalization.Default.T(Properties.Resources.WarningTitle),
                 SystemIconEnum.Warning,
                 WelrevelStandardButton.Yes | WelrevelStandardButton.No,
                 WelrevelStandardButton.No,
-                MessageWindowRequest.MessageLevel.Performing);
-            dialog.Title = TheGlobalization.Default.T(PluginResource.PluginMessages.WarnMeasurementAreaIncorrect);
+                MessageWindowRequest.MessageLevel.Low);
+            dialog.Title = TheGlobalization.Default.T(Properties.Resources.WarnMeasurementAreaIncorrect);
             dialog.Owner = Application.Current.MainWindow;
             dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
@@ -505,7 +504,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Basic)
+        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Measurement)
         {
             throw new NotImplementedException();
         }

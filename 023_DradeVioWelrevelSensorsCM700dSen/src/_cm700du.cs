@@ -15,7 +15,7 @@ using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Builder;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
-using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
+using static DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.Properties;
 
@@ -484,8 +484,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(target.Data);
       switch (target.Data.Traits.Type)
       {
-        case GroupTraitType.Sample:
-        case GroupTraitType.CalibrationAndVerification:
+        case GroupTraitType.None:
+        case GroupTraitType.SpecularComponents:
           break;
         default:
           cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseDataType"));
@@ -640,7 +640,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         flag = false;
         editItems[1] = true;
       }
-      return flag || type == GroupTraitType.CalibrationAndVerification && measuredDataAnalyzer.GetBankCount() == 2;
+      return flag || type == GroupTraitType.SpecularComponents && measuredDataAnalyzer.GetBankCount() == 2;
     }
 
     private bool CanSetOpacityWithCurrentMeasurementCondition(

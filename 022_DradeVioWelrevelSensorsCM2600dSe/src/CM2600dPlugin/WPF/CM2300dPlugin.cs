@@ -7,7 +7,6 @@ using DradeVio.Welrevel.Libs.Core.Exceptions;
 using DradeVio.Welrevel.Libs.Core.Factory;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Gui.WPF.IndependentUserIlluminant;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Runtime;
@@ -47,10 +46,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         readonly Dictionary<SensorCustomIndexEnum, string> _sensorCustomIndexDispStringTable =
             new Dictionary<SensorCustomIndexEnum, string>()
             {
-                    { SensorCustomIndexEnum.ShortWavelengthUvIndex, TheGlobalization.Default.T(IDString.sensorCustomIndex10)},
-                    { SensorCustomIndexEnum.UvIndex, TheGlobalization.Default.T(IDString.sensorCustomIndex20)},
-                    { SensorCustomIndexEnum.LongWavelengthUvIndex, TheGlobalization.Default.T(IDString.sensorCustomIndex30)},
-                    { SensorCustomIndexEnum.VisibleRangeUvIndex, TheGlobalization.Default.T(IDString.sensorCustomIndex40)},
+                    { SensorCustomIndexEnum.ShortWavelengthUvIndex, TheGlobalization.Default.T(Properties.Resources.sensorCustomIndex10)},
+                    { SensorCustomIndexEnum.UvIndex, TheGlobalization.Default.T(Properties.Resources.sensorCustomIndex20)},
+                    { SensorCustomIndexEnum.LongWavelengthUvIndex, TheGlobalization.Default.T(Properties.Resources.sensorCustomIndex30)},
+                    { SensorCustomIndexEnum.VisibleRangeUvIndex, TheGlobalization.Default.T(Properties.Resources.sensorCustomIndex40)},
             };
 
         /// <summary>プラグインを生成し、測色条件の変換処理を登録する</summary>
@@ -65,7 +64,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public int PluginId { get; } = SensorPluginId.CM2300d;
 
         /// <summary>プラグイン名を取得する</summary>
-        public string PluginName { get; } = TheGlobalization.Default.T(IDString.Plugin_Name);
+        public string PluginName { get; } = TheGlobalization.Default.T(Properties.Resources.Plugin_Name);
 
         /// <summary>アクティビティを取得する</summary>
         public bool Available { get; } = true;
@@ -77,7 +76,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         ///  機種分類<br/>
         ///  Documentのシリアライズ情報
         /// </summary>
-        public string SensorSeries { get; } = TheGlobalization.Default.T(IDString.Option_CM2300_Series);
+        public string SensorSeries { get; } = TheGlobalization.Default.T(Properties.Resources.Option_CM2300_Series);
 
         /// <summary>現在接続中の測色器情報を取得または設定する</summary>
         public ISensorArg CurrentSensorArg { get; set; }
@@ -98,7 +97,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public Bitmap InstrumentImage => Resources.Instrument_CM2600d;
 
         /// <summary>測色器名称を取得<br /></summary>
-        public string InstrumentName { get; } = TheGlobalization.Default.T(IDString.Option_CM2300_Name);
+        public string InstrumentName { get; } = TheGlobalization.Default.T(Properties.Resources.Option_CM2300_Name);
 
         /// <summary>SDKを使用するかどうか取得する<br /></summary>
         public bool IsUseSdk { get; } = AbstractCM2600dSeries.IsUseSdkStatic();
@@ -555,7 +554,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             // The view model is opened in Target mode. The data's trait type and the recorded
             // firmware version are passed through unchanged.
-            return factory.CreateMeasurementConditionViewModel(measCnd, canUseUvAdjust, sensor, MeasurementConditionSettingMode.Target, isUseOpacityAndHaze, measuredData.Traits.Type, firmwareVersion, false);
+            return factory.CreateMeasurementConditionViewModel(measCnd, canUseUvAdjust, sensor, MeasurementConditionSettingMode.Full, isUseOpacityAndHaze, measuredData.Traits.Type, firmwareVersion, false);
         }
 
         /// <summary>ターゲットへの書込みを許可する測定条件かどうかを取得<br /></summary>
@@ -574,11 +573,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             switch (target.Data.Traits.Type)
             {
-                case GroupTraitType.Reflection:
+                case GroupTraitType.None:
                 case GroupTraitType.Opacity:
                     break;
                 default:
-                    notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_DataTypeMissMatch));
+                    notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_DataTypeMissMatch));
                     break;
             }
 
@@ -587,7 +586,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // assays is Reflectance.
             if (!measuredTypes.Any() || measuredTypes.Any(p => MeasuredType.Reflectance == p) == false)
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_MeasuredType));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_MeasuredType));
             }
 
             var colorXYZIlluminants = analyzer.GetColorXYZIlluminants();
@@ -596,7 +595,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // target.
             if (colorXYZIlluminants.Any() && colorXYZIlluminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x)))
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_SpectrumInformationError_Illumination));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_SpectrumInformationError_Illumination));
             }
 
             var colorXYZObservers = analyzer.GetColorXYZObservers();
@@ -604,7 +603,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // holding two observers is rejected.
             if (colorXYZObservers.Any() && colorXYZObservers.Count() != 1)//monoでないなら
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_SpectrumInformationError_Observer));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_SpectrumInformationError_Observer));
             }
 
             var maxMinColorValueDic = analyzer.GetMaxMinColorValue();
@@ -617,7 +616,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 {
                     if (!CheckColorValueRange(key.Key, maxMinColorValueDic, key.Value.Item1, key.Value.Item2))
                     {
-                        notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_ColorInformationError));
+                        notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_ColorInformationError));
                         break;
                     }
                 }
@@ -638,14 +637,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // also rejected.
             if (!measurementAreas.Any() || !measurementAreas.Any(x => new[] { MeasurementArea.MAV_8mm }.Contains(x)))
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_MeasAreaMissMatch));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_MeasAreaMissMatch));
             }
 
             var specularComponents = analyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
             if (!specularComponents.Any() ||
                 !specularComponents.Any(x => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(x)))
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_SpecularComponentMissMatch));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_SpecularComponentMissMatch));
             }
 
             var uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
@@ -654,14 +653,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             if (!uvConditions.Any() ||
                 !uvConditions.All(x => x == UvCondition.Full))
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_UVConditionMissMatch));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_UVConditionMissMatch));
             }
 
             // This call changes the state of the shared SensorAnalyzer instance, because SetSensor
             // is applied to it before the name is validated.
             if (!SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
             {
-                notPluginRelatedResult.Add(TheGlobalization.Default.T(IDString.Message_NotWriteTarget_TargetNameError));
+                notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_TargetNameError));
             }
 
             // The failures found from here on concern measurement area, specular component, UV

@@ -10,7 +10,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx.Tolerance;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
-using DradeVio.Welrevel.Libs.Sensor.CommonProperty;
 using DradeVio.Welrevel.Libs.Sensor.ViewModel;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel;
@@ -114,14 +113,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// assertion. The UV, sensor, firmware and area flags are accepted for the interface but
         /// not used.
         /// </summary>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Job, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Job, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
         {
             var mc = measurementCondition as CM2300dMeasurementCondition;
             WelrevelAssert.Assert(mc != null, "Error.2710", "Incorrect measurement condition instance: must be instance of DradeVio.Welrevel.Sensors.CM2300dSensor.CM2300dMeasurementCondition");
             return new CM2300dMeasurementConditionViewModel(mc, isUseOpacityAndHaze, type, mode);
         }
 
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Job, DeviceFirmwareVersion firmwareVersion = null)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, DeviceFirmwareVersion firmwareVersion = null)
         {
             // Delegates to the job view model with default opacity/haze and trait type, so both
             // entry points produce the same view model.
@@ -155,7 +154,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <summary>
         /// <see cref="ISensorWindowFactoryWPF.CreateCalibrationControl"/>
         /// </summary>
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Both)
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
             var cm2300d = sensor;
             // Reads the current condition from the device; a condition of another type gives null
@@ -345,7 +344,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Both)
+        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Measurement)
         {
             throw new NotSupportedException();
         }

@@ -9,7 +9,6 @@ using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
-using DradeVio.Welrevel.Libs.Infrastructure.TheApplication;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Analyzer;
@@ -50,10 +49,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private readonly Dictionary<SensorCustomIndexEnum, string> _sensorCustomIndexDispStringTable =
             new Dictionary<SensorCustomIndexEnum, string>
             {
-                { SensorCustomIndexEnum.kWriteTargetRotateOut, TheGlobalization.Default.T(GlobalizationID.MessageWriteTargetRotateOut) },
-                { SensorCustomIndexEnum.kInAdjustment, TheGlobalization.Default.T(GlobalizationID.MessageInAdjustment) },
-                { SensorCustomIndexEnum.kAutoDark, TheGlobalization.Default.T(GlobalizationID.MessageAutoDark) },
-                { SensorCustomIndexEnum.kUVAdjust, TheGlobalization.Default.T(GlobalizationID.MessageUVAdjust) }
+                { SensorCustomIndexEnum.kWriteTargetRotateOut, TheGlobalization.Default.T(Properties.Resources.MessageWriteTargetRotateOut) },
+                { SensorCustomIndexEnum.kInAdjustment, TheGlobalization.Default.T(Properties.Resources.MessageInAdjustment) },
+                { SensorCustomIndexEnum.kAutoDark, TheGlobalization.Default.T(Properties.Resources.MessageAutoDark) },
+                { SensorCustomIndexEnum.kUVAdjust, TheGlobalization.Default.T(Properties.Resources.MessageUVAdjust) }
             };
 
         #endregion
@@ -79,7 +78,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public int PluginId { get; } = SensorPluginId.CM2500c;
 
         /// <inheritdoc/>
-        public string PluginName { get; } = TheGlobalization.Default.T(GlobalizationID.PluginNameCM2500C);
+        public string PluginName { get; } = TheGlobalization.Default.T(Properties.Resources.PluginNameCM2500C);
 
         /// <inheritdoc/>
         public bool Available { get; } = true;
@@ -87,7 +86,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public ILicenseService LicenceService { private get; set; }
 
         /// <inheritdoc/>
-        public string SensorSeries { get; } = TheGlobalization.Default.T(GlobalizationID.SensorSeriesKM);
+        public string SensorSeries { get; } = TheGlobalization.Default.T(Properties.Resources.SensorSeriesKM);
 
         #endregion メタ情報
 
@@ -102,7 +101,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public Bitmap InstrumentImage => Resources.Instrument_CM2500c;
 
-        public string InstrumentName { get; } = TheGlobalization.Default.T(GlobalizationID.InstrumentNameCM2500C);
+        public string InstrumentName { get; } = TheGlobalization.Default.T(Properties.Resources.InstrumentNameCM2500C);
 
         public bool IsUseSdk { get; } = AbstractCM2600dSeries.IsUseSdkStatic();
 
@@ -387,7 +386,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var currentMeasCond = new MeasuredDataAnalyzer(SensorAnalyzer)
                 .SetMeasuredData(measuredData)
                 .GetMeasurementConditionForEdit();
-            return windowFactory.CreateMeasurementConditionViewModel(currentMeasCond, canUseUvAdjust, sensor, MeasurementConditionSettingMode.SCE, isUseOpacityAndHaze, measuredData.Traits.Type, firmwareVersion);
+            return windowFactory.CreateMeasurementConditionViewModel(currentMeasCond, canUseUvAdjust, sensor, MeasurementConditionSettingMode.Full, isUseOpacityAndHaze, measuredData.Traits.Type, firmwareVersion);
         }
 
         /// <summary>
@@ -403,9 +402,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             // Only data whose group trait type is Unknown can pass this check. Any other trait
             // type is reported as data that cannot be written.
-            if (target.Data.Traits.Type != GroupTraitType.Unknown)
+            if (target.Data.Traits.Type != GroupTraitType.None)
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetNotCheckedMeasuredData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetNotCheckedMeasuredData));
             }
 
             // 反射率チェック
@@ -414,13 +413,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // when no value is Reflectance.
             if (!measuredType.Any() || !measuredType.Any(p => MeasuredType.Reflectance == p))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetNotReflectedData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetNotReflectedData));
             }
 
             // スペクトルチェック
             if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTardetNotSpectrumData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTardetNotSpectrumData));
             }
 
             // 光源チェック
@@ -429,7 +428,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // sensor's available list. One unsupported illuminant is enough to reject the target.
             if (illuminants.Any() && illuminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetNotSupportIlluminantData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetNotSupportIlluminantData));
             }
 
             // 視野角チェック
@@ -438,7 +437,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // observers fail, so data with both 2° and 10° observers cannot be written.
             if (observers.Any() && observers.Count() != 1)
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetIncludedDemandViewingAngleData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetIncludedDemandViewingAngleData));
             }
 
             // 数値を正しく出力できない範囲チェック
@@ -452,7 +451,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 {
                     if (!CheckColorValueRange(colorValueRangePair.Key, maxMinColorValue, colorValueRangePair.Value.Item1, colorValueRangePair.Value.Item2))
                     {
-                        cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetRangeExceededUsedChroma));
+                        cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetRangeExceededUsedChroma));
                         break;
                     }
                 }
@@ -482,7 +481,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // area property exists, the target is rejected rather than let through.
             if (!measurementMode.Any() || !measurementMode.Any(p => new MeasurementArea[] { MeasurementArea._7mm }.Contains(p)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetNotSupportedMeasurementArea));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetNotSupportedMeasurementArea));
             }
 
             // 鏡面成分チェック
@@ -491,7 +490,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // this property, which is why this check belongs to the modifiable pass.
             if (specularComponent.Any())
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CannotRecordGlossReflectedData));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CannotRecordGlossReflectedData));
             }
 
             // UV条件チェック
@@ -501,13 +500,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // rule.
             if (!uvCondition.Any() || !uvCondition.All(p => p == UvCondition.Full))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.UVConditionSettingItemNotRecord));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.UVConditionSettingItemNotRecord));
             }
 
             // ユーザー領域情報チェック
             if (!SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(GlobalizationID.CanWriteTargetNotSupportedDataAreaCharacters));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.CanWriteTargetNotSupportedDataAreaCharacters));
             }
 
             // From this point cannotWriteItems is known to be empty. Every item added in the

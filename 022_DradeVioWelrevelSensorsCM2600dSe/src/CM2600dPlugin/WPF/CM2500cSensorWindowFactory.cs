@@ -146,7 +146,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <param name="firmwareVersion">ファームウェアのバージョン情報</param>
         /// <param name="showAutoMeasAreaSetting"></param>
         /// <returns></returns>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.User, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Unknown, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
         {
             var cm2500CMeasurementCondition = measurementCondition as CM2500cMeasurementCondition;
             // The assertion documents that only CM2500cMeasurementCondition is accepted. Whether
@@ -167,7 +167,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <param name="mode"></param>
         /// <param name="firmwareVersion">ファームウェアのバージョン情報</param>
         /// <returns></returns>
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.User, DeviceFirmwareVersion firmwareVersion = null)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, DeviceFirmwareVersion firmwareVersion = null)
         {
             // isUseOpacityAndHaze is not forwarded, so the Set sensor screen always gets the
             // default value of true; firmwareVersion is dropped as well.
@@ -225,7 +225,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <param name="sensor"></param>
         /// <param name="user"></param>
         /// <returns></returns>
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Operator)
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
             // Nothing here checks whether the sensor is a CM-25cG; it is used as plain ISensor,
             // and the cast on the next line yields null for any other condition type.
@@ -437,7 +437,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <param name="sensor">校正対象のISensorインスタンス</param>
         /// <param name="use">呼び出し元のアプリケーションごとの校正可能プロパティを判定するための値</param>
         /// <returns>校正画面UI</returns>
-        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Operator)
+        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Measurement)
         {
             // Only the overload that takes an ISensorPlugin is supported; it needs the plugin for
             // the calibration durations.

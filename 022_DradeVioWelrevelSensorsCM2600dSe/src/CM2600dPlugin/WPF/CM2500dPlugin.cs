@@ -78,10 +78,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         private readonly Dictionary<SensorCustomIndexEnum, string> _sensorCustomIndexDispStringTable = new Dictionary<SensorCustomIndexEnum, string>
         {
-            { SensorCustomIndexEnum.DSTAR2, TheGlobalization.Default.T(ProductResources.SR_SENSOR_CUSTOM_INDEX_DSTAR) },
-            { SensorCustomIndexEnum.TSI, TheGlobalization.Default.T(ProductResources.SR_SENSOR_CUSTOM_INDEX_TSI) },
-            { SensorCustomIndexEnum.NBI, TheGlobalization.Default.T(ProductResources.SR_SENSOR_CUSTOM_INDEX_NBI) },
-            { SensorCustomIndexEnum.LI, TheGlobalization.Default.T(ProductResources.SR_SENSOR_CUSTOM_INDEX_LI) },
+            { SensorCustomIndexEnum.DSTAR2, TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CUSTOM_INDEX_DSTAR) },
+            { SensorCustomIndexEnum.TSI, TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CUSTOM_INDEX_TSI) },
+            { SensorCustomIndexEnum.NBI, TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CUSTOM_INDEX_NBI) },
+            { SensorCustomIndexEnum.LI, TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CUSTOM_INDEX_LI) },
         };
 
         /// <summary>
@@ -153,10 +153,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public CM2500dPlugin()
         {
             dx = SensorPluginId.CM2500d;
-            dy = TheGlobalization.Default.T(ProductResources.SR_SENSORPLUGIN_SHORT_NAME);
+            dy = TheGlobalization.Default.T(Properties.Resources.SR_SENSORPLUGIN_SHORT_NAME);
             dz = true;
-            eb = TheGlobalization.Default.T(ProductResources.SR_SENSOR_CM26D_SERIES);
-            ef = TheGlobalization.Default.T(ProductResources.SR_SENSOR_CM2500D);
+            eb = TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CM26D_SERIES);
+            ef = TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_CM2500D);
             eg = AbstractCM2600dSeries.IsUseSdkStatic();
             eh = AbstractCM2600dSeries.IsUseViewFinderStatic();
             ei = AbstractCM2600dSeries.CanUseDemoMode();
@@ -255,7 +255,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public Bitmap HazeBlackCriteriaImage => null;
         public IEnumerable<SensorCategory> SensorCategories => CM2500dCore.GetSensorCategories();
 
-        public string TargetNumberWriteDetinationDescription => ProductResources.SR_SENSOR_CALL_SAMLENO_FROM_SND;
+        public string TargetNumberWriteDetinationDescription => Properties.Resources.SR_SENSOR_CALL_SAMLENO_FROM_SND;
 
         public bool IsUseTargetNumberWriteDestination => false;
 
@@ -524,35 +524,35 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             GroupTraitType measuredType = target.Data.Traits.Type;
             switch (measuredType)
             {
-                case GroupTraitType.Normal:
-                case GroupTraitType.MultiBank:
+                case GroupTraitType.None:
+                case GroupTraitType.SpecularComponents:
                     break;
 
                 default:
-                    cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_SENSOR_MEASURE_X_TYPE_CANNOT_BE_WRITTEN));
+                    cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_MEASURE_X_TYPE_CANNOT_BE_WRITTEN));
                     break;
             }
             IEnumerable<MeasuredType> dataMeasuredTypes = measuredDataAnalyzer.GetProperties<MeasuredType>(ReadOnlyPropertyCode.MeasuredType);
             if (!dataMeasuredTypes.Any() || !dataMeasuredTypes.Any(p => p == MeasuredType.Reflectance))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_PWU_PRESENCE));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_PWU_PRESENCE));
             }
             if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_SPECTUM_VALUE));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_SPECTUM_VALUE));
             }
             IEnumerable<IlluminantEnum> dataObserverIlluminants = measuredDataAnalyzer.GetColorXYZIlluminants();
             // Only illuminants the connected sensor lists can be written. Data with no XYZ
             // illuminants passes this check.
             if (dataObserverIlluminants.Any() && dataObserverIlluminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_SENSOR_UNSUPPORTED_LIGHT_SOURCE));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_SENSOR_UNSUPPORTED_LIGHT_SOURCE));
             }
             IEnumerable<ObserverEnum> dataColorSimulatorObservers = measuredDataAnalyzer.GetColorXYZObservers();
             // Exactly one observer is allowed when observers are present. Zero observers passes.
             if (dataColorSimulatorObservers.Any() && dataColorSimulatorObservers.Count() != 1)
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_MULTIOBSERVER));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_MULTIOBSERVER));
             }
             Dictionary<ColorSpaceEnum, Tuple<double, double>> maxMinColorValues = measuredDataAnalyzer.GetMaxMinColorValue();
             // Each colour space in ColorValueRangeDictionary is checked against its range. One
@@ -564,7 +564,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 {
                     if (!CheckColorValueRange(item.Key, maxMinColorValues, item.Value.Item1, item.Value.Item2))
                     {
-                        cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_COLOR_VALUE));
+                        cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_COLOR_VALUE));
                         break;
                     }
                 }
@@ -585,23 +585,23 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // well.
             if (!dataMeasurementAreas.Any() || !dataMeasurementAreas.Any(p => new[] { MeasurementArea.MAV_8mm }.Contains(p)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_MEASUREMENT_APERATURE_SIZE));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_MEASUREMENT_APERATURE_SIZE));
             }
             IEnumerable<SpecularComponent> dataSpecularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(ReadOnlyPropertyCode.SpecularComponent);
             if (!dataSpecularComponents.Any() || !dataSpecularComponents.Any(p => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(p)))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_SPECULAR));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_SPECULAR));
             }
             IEnumerable<UvCondition> dataUvConditions = measuredDataAnalyzer.GetProperties<UvCondition>(ReadOnlyPropertyCode.UVCondition);
             // Every UV condition in the data must be Full. Data with no UV condition property at
             // all is refused.
             if (!dataUvConditions.Any() || !dataUvConditions.All(p => p == UvCondition.Full))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_UV));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_UV));
             }
             if (!SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
             {
-                cannotWriteItems.Add(TheGlobalization.Default.T(ProductResources.SR_CANNOT_WRITE_ILLIGALCHARACTOR));
+                cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_ILLIGALCHARACTOR));
             }
             // The second batch holds condition and name problems that editing can change, so
             // CanModifiedCause is true. It is reached only when the first batch was empty.
@@ -704,7 +704,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             //ダブルビームの2バンク確認
-            if (measuredType == GroupTraitType.MultiBank && measuredDataAnalyzer.GetBankCount() == 2 && !isCheckMeasurementArea)
+            if (measuredType == GroupTraitType.SpecularComponents && measuredDataAnalyzer.GetBankCount() == 2 && !isCheckMeasurementArea)
             {
                 return true;
             }

@@ -113,7 +113,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Sensor, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Normal, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
         {
             CM2500dMeasurementCondition cm2500dMC = measurementCondition as CM2500dMeasurementCondition;
             // The assert states the precondition. If it does not stop execution, a null cm2500dMC
@@ -123,7 +123,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             return new CM2500dMeasurementConditionViewModel(cm2500dMC, isUseOpacityAndHaze, type, mode);
         }
 
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor = null, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.Normal, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition, MeasuredDataAnalyzer analyzer, bool[] editItems, bool canUseUvAdjust, ISensor sensor = null, bool isUseOpacityAndHaze = true, GroupTraitType type = GroupTraitType.None, DeviceFirmwareVersion firmwareVersion = null, bool showAutoMeasAreaSetting = false)
         {
             CM2500dMeasurementCondition cm2500dMC = measurementCondition as CM2500dMeasurementCondition;
             WelrevelAssert.Assert(cm2500dMC != null, "Precondition : measurementCondition type must be CM2500dMeasurementCondition", "CM2500dSensorWindowFactory#CreateMeasurementConditionViewModel", 106);
@@ -131,7 +131,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             return new CM2500dMeasurementConditionViewModel(cm2500dMC, analyzer, editItems, isUseOpacityAndHaze, type);
         }
 
-        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Sensor, DeviceFirmwareVersion firmwareVersion = null)
+        public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition, bool canUseUvAdjust, ISensor sensor = null, MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full, DeviceFirmwareVersion firmwareVersion = null)
         {
             // mode is forwarded, but firmwareVersion is dropped. The other optional arguments fall
             // back to their defaults, so opacity/haze is on and the group type is Normal.
@@ -162,7 +162,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.User)
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
             ISensor cm2500d = sensor;
 
@@ -350,7 +350,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.User)
+        public UserControl CreateCalibrationControl(ISensor sensor, CalibrationUser use = CalibrationUser.Measurement)
         {
             throw new NotSupportedException();
         }

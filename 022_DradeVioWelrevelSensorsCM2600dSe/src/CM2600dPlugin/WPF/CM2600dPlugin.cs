@@ -122,10 +122,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         readonly Dictionary<SensorCustomIndexEnum, string> _sensorCustomIndexDispStringTable = new Dictionary<SensorCustomIndexEnum, string>()
         {
-            {SensorCustomIndexEnum.WI_E313, TheGlobalization.Default.T(IDString.Custom_CM2600d_SensorCustomIndexEnum_WIE313)},
-            {SensorCustomIndexEnum.WI_E313_2012, TheGlobalization.Default.T(IDString.Custom_CM2600d_SensorCustomIndexEnum_WIE313_2012)},
-            {SensorCustomIndexEnum.YI_E313, TheGlobalization.Default.T(IDString.Custom_CM2600d_SensorCustomIndexEnum_YIE313)},
-            {SensorCustomIndexEnum.YBI_E313, TheGlobalization.Default.T(IDString.Custom_CM2600d_SensorCustomIndexEnum_YBIE313)},
+            {SensorCustomIndexEnum.WI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_WIE313)},
+            {SensorCustomIndexEnum.WI_E313_2012, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_WIE313_2012)},
+            {SensorCustomIndexEnum.YI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_YIE313)},
+            {SensorCustomIndexEnum.YBI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_YBIE313)},
 
         };
 
@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <summary>
         /// Plugin or Windows Explorer DisplayName.
         /// </summary>
-        readonly string _pluginName = TheGlobalization.Default.T(IDString.Custom_CM2600d_PluginNameFormat);
+        readonly string _pluginName = TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_PluginNameFormat);
 
         readonly bool _available = true;
 
@@ -149,7 +149,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// Instrument Model
         /// This information may be displayed in Meas window or sensor information.
         /// </summary>
-        readonly string _sensorSeries = TheGlobalization.Default.T(IDString.Custom_CM2600d_SensorSeries);
+        readonly string _sensorSeries = TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorSeries);
         ISensorArg _currentSensorArg;
         readonly ISensorWindowFactory _windowFactory;
 
@@ -180,7 +180,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public CM2600dPlugin()
         {
-            _instrumentName = TheGlobalization.Default.T(IDString.Custom_CM2600d_InstrumentName);
+            _instrumentName = TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_InstrumentName);
             _hasUserCalibrationPlateID = CM2600dCore.HasUserCalibrationPlateID();
             _hasWhiteCalibrationForCR400 = AbstractCM2600dSeries.HasWhiteCalibrationForCR400();
             _hasBlutoothConnect = CM2600dCore.HasBlutoothConnect();
@@ -347,7 +347,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public bool HasHaze => _hasHaze;
 
-        public string TargetNumberWriteDetinationDescription => IDString.Plugin_TargetNumberWriteDestinationNotUse_select;
+        public string TargetNumberWriteDetinationDescription => Properties.Resources.Plugin_TargetNumberWriteDestinationNotUse_select;
 
         public IEnumerable<SpecularComponent> AvailableSpecularComponents => _availableSpecularComponents;
 
@@ -636,12 +636,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 var mType = target.Data.Traits.Type;
                 switch (mType)
                 {
-                    case GroupTraitType.Unknown:
-                    case GroupTraitType.D2:
-                    case GroupTraitType.D3:
+                    case GroupTraitType.None:
+                    case GroupTraitType.SpecularComponents:
+                    case GroupTraitType.UvSettings:
                         break;
                     default:
-                        cannotReasonList.Add(TheGlobalization.Default.T(IDString.Common_Plugin_InvalidSampleSingleOrDual));
+                        cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_InvalidSampleSingleOrDual));
                         break;
                 }
 
@@ -649,13 +649,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 var reflectance = npAnalyzer.GetProperties<MeasuredType>(PropertyCode.ObjectMeasMode);
                 if (!reflectance.Any() || !reflectance.Any(p => p == MeasuredType.Reflectance))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.Common_Plugin_NoReflectance));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_NoReflectance));
                 }
 
                 // spectral value range
                 if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.CM2600dPlugin_OutOfPermittedWHenTargetOfSpectralValue));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.CM2600dPlugin_OutOfPermittedWHenTargetOfSpectralValue));
                 }
 
                 // Illuminant
@@ -664,7 +664,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 // no XYZ illuminants passes.
                 if (ill.Any() && ill.Any(x => !sensor.GetAvailableIlluminantList().Contains(x)))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.CM2600dPlugin_NotSupportedIlluminant));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.CM2600dPlugin_NotSupportedIlluminant));
                 }
 
                 //Tristimulus value observer
@@ -672,7 +672,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 // Exactly one observer is allowed. Data with no observers passes.
                 if (obs.Any() && obs.Count() != 1)
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.CM2600dPlugin_NumberObservers));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.CM2600dPlugin_NumberObservers));
                 }
 
                 // color value max min check
@@ -684,7 +684,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     {
                         if (!CheckColorValueRange(item.Key, ColorValueList, item.Value.Item1, item.Value.Item2))
                         {
-                            cannotReasonList.Add(TheGlobalization.Default.T(IDString.CM2600dPlugin_OutOfPermittedWHenDataOfColorValue));
+                            cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.CM2600dPlugin_OutOfPermittedWHenDataOfColorValue));
                             break;
                         }
                     }
@@ -713,7 +713,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                                  }
                                  .Contains(p)))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
                 }
 
                 // SpecularComponent
@@ -726,7 +726,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                                  }
                                  .Contains(p)))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
                 }
 
                 // UvCondition
@@ -743,7 +743,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                                  }
                                  .Contains(p)))
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_DoesntHaveExpectedMeasurementCondition));
                 }
 
                 // sensor measurement names invalid
@@ -752,7 +752,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                                   .IsValidText(target.Name.Value);
                 if (!validStatus)
                 {
-                    cannotReasonList.Add(TheGlobalization.Default.T(IDString.Plugin_UnavailableCharacter));
+                    cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Plugin_UnavailableCharacter));
                 }
 
                 if (cannotReasonList.Any())
@@ -918,13 +918,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 editItems[2] = true;
             }
 
-            if (mType == GroupTraitType.D2 && analyzer.GetBankCount() == 2 &&
+            if (mType == GroupTraitType.SpecularComponents && analyzer.GetBankCount() == 2 &&
                 reason1 && !reason2 && reason3)
             {
                 return true;
             }
 
-            if (mType == GroupTraitType.D3 && analyzer.GetBankCount() == 2 &&
+            if (mType == GroupTraitType.UvSettings && analyzer.GetBankCount() == 2 &&
                 reason1 && reason2 && !reason3)
             {
                 return true;
@@ -986,7 +986,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private void SetMeasurementConditionForLicense(ISensor sensor)
         {
             // check license
-            if (LicenceService.ProductState == WelrevelProductState.Evaluation)
+            if (LicenceService.ProductState == WelrevelProductState.Trial)
             {
                 var condition = sensor.ReadAndGetMeasurementCondition() as CM2600dMeasurementCondition;
                 if (condition == null)

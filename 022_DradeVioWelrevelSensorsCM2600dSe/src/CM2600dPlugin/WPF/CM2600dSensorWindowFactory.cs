@@ -105,9 +105,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public IMeasurementConditionControlViewModel CreateMeasurementConditionViewModel(IMeasurementCondition measurementCondition,
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Normal,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Default,
+            GroupTraitType type = GroupTraitType.None,
             DeviceFirmwareVersion firmwareVersion = null,
             bool showAutoMeasAreaSetting = false)
         {
@@ -124,10 +124,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             bool canUseUvAdjust,
             ISensor sensor = null,
             bool isUseOpacityAndHaze = true,
-            GroupTraitType type = GroupTraitType.Default,
+            GroupTraitType type = GroupTraitType.None,
             DeviceFirmwareVersion firmwareVersion = null,
             bool showAutoMeasAreaSetting = false,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Normal)
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full)
         {
             var condition = measurementCondition as CM2600dMeasurementCondition;
             WelrevelAssert.Assert(condition != null, "CM2600d_Condition", "CM2600d_ConditionError");
@@ -138,7 +138,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public IMeasurementConditionControlViewModel CreateMeasurementConditionSetSensorViewModel(IMeasurementCondition measurementCondition,
             bool canUseUvAdjust,
             ISensor sensor = null,
-            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Normal,
+            MeasurementConditionSettingMode mode = MeasurementConditionSettingMode.Full,
             DeviceFirmwareVersion firmwareVersion = null)
         {
             // This delegates to the normal editor, so opacity/haze use and the trait type keep
@@ -173,7 +173,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             throw new NotSupportedException();
         }
 
-        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Default)
+        public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
             // This assumes the sensor returns a CM2600dMeasurementCondition. Any other type makes
             // condition null, and reading its properties throws.
@@ -419,7 +419,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             {
                 // Only the SetMeasurementMaskToSensorInAfter step turns this failure into an
                 // exception for the caller. Every other step just reports false.
-                if (step == HardwareCheckStep.SetMeasurementMaskToSensorInAfter)
+                if (step == HardwareCheckStep.BeforeMeasureAndSetMeasurementCondition)
                 {
                     throw new WelrevelMeasurementMaskSettingFailedException(Welrevel.Libs.Infrastructure.TheGlobalization.Default.T("Message_MeaningfulHardwareSetting_Error_MeasureMentMaskSet"));
                 }
@@ -490,7 +490,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 "Message_MeaningfulHardwareSetting_Error_ChangeMeasurementArea",
                 SystemIconEnum.Warning,
                 WelrevelStandardButton.OK,
-                Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.Error)
+                Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.High)
             {
                 Title = Welrevel.Libs.Infrastructure.TheGlobalization.Default.T("Message_MeaningfulHardwareSetting_Error_MeasurementAreaIsIncorrect"),
                 Owner = Application.Current.MainWindow,
