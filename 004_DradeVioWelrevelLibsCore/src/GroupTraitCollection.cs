@@ -21,9 +21,10 @@ namespace DradeVio.Welrevel.Libs.Core
         /// its own list do not reach this collection; a null sequence throws from ToList.
         /// </summary>
         /// <summary>
-        /// An empty, ungrouped trait collection.
+        /// The ungrouped collection of single-bank data: NoTrait alone, so evaluators, tolerances
+        /// and graphs find that one bank at row 0 (as AllGroupTrait lists NoTrait first).
         /// </summary>
-        internal GroupTraitCollection() : this(GroupTraitType.None, Enumerable.Empty<GroupTrait>())
+        internal GroupTraitCollection() : this(GroupTraitType.None, new[] { GroupTrait.NoTrait })
         {
         }
 

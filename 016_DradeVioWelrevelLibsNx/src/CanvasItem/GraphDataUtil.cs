@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// プロパティ ＞ 名前
         /// </summary>
         public static readonly IListItem ListItemDataName 
-            = new PropertyListItem(ListItemCode.DataName, ListItemScope.EachBank, null, null, "");
+            = new PropertyListItem(ListItemCode.DataName, ListItemScope.Data, null, null, "");
         /// <summary>
         /// The _groupTraitListItem instance below is used only to test whether a row has a channel.
         /// </summary>
@@ -640,7 +640,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Target-scoped items ignore the channel. Every other scope is read for the given
             // group.
-            if (listItem.Scope == ListItemScope.EachBank)
+            if (listItem.Scope == ListItemScope.Data)
             {
                 return evaluation.GetOrCalculateResult(listItem);
             }
@@ -662,7 +662,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             // Target-scoped items ignore the row. Every other scope is read for the given row's
             // channel.
-            if (listItem.Scope == ListItemScope.EachBank)
+            if (listItem.Scope == ListItemScope.Data)
             {
                 return evaluation.GetOrCalculateResult(listItem);
             }
