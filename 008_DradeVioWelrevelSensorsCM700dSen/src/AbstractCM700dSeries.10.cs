@@ -31,13 +31,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // Each group of factors shares the slot for its position in the colour space: the
                 // first component uses A, the second uses B, and the third uses C. Upper limits go
                 // to the positive parameter and lower limits to the negative one.
-                case ListItemCode.ColorFactor_dX:
-                case ListItemCode.ColorFactor_dL:
-                case ListItemCode.ColorFactor_dL_Hunter:
+                case ListItemCode.Diff_XYZ_X:
+                case ListItemCode.Diff_Lab_DL:
+                case ListItemCode.Diff_LabHunter_L:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaAUsePresence, ttsCommand.Send_Illum1PosDeltaAValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaAUsePresence, ttsCommand.Send_Illum1NegDeltaAValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dY:
+                case ListItemCode.Diff_XYZ_Y:
                     // dY is stored in a different slot depending on the displayed colour space:
                     // slot A in Yxy and slot B in XYZ. In any other space no dY limit is written.
                     if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.YXY)
@@ -51,26 +51,26 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaBUsePresence, ttsCommand.Send_Illum1NegDeltaBValue, upperLowerTolerance.Lower);
                     }
                     break;
-                case ListItemCode.ColorFactor_da:
-                case ListItemCode.ColorFactor_dC:
-                case ListItemCode.ColorFactor_dx:
-                case ListItemCode.ColorFactor_da_Hunter:
+                case ListItemCode.Diff_Lab_Da:
+                case ListItemCode.Diff_LCh_C:
+                case ListItemCode.Diff_xy_x:
+                case ListItemCode.Diff_LabHunter_a:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaBUsePresence, ttsCommand.Send_Illum1PosDeltaBValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaBUsePresence, ttsCommand.Send_Illum1NegDeltaBValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dZ:
-                case ListItemCode.ColorFactor_db:
-                case ListItemCode.ColorFactor_dH:
-                case ListItemCode.ColorFactor_dy:
-                case ListItemCode.ColorFactor_db_Hunter:
+                case ListItemCode.Diff_XYZ_Z:
+                case ListItemCode.Diff_Lab_Db:
+                case ListItemCode.Diff_LCh_h:
+                case ListItemCode.Diff_xy_y:
+                case ListItemCode.Diff_LabHunter_b:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaCUsePresence, ttsCommand.Send_Illum1PosDeltaCValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaCUsePresence, ttsCommand.Send_Illum1NegDeltaCValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dE_CIE:
-                case ListItemCode.ColorFactor_dE_CMC:
-                case ListItemCode.ColorFactor_dE_DIN99d:
-                case ListItemCode.ColorFactor_dE_DIN99dE:
-                case ListItemCode.ColorFactor_dEab_2000:
+                case ListItemCode.Delta_E94:
+                case ListItemCode.CMC_lc:
+                case ListItemCode.Delta_E99:
+                case ListItemCode.Delta_E99o:
+                case ListItemCode.Delta_E00:
                     if (IsMatchParametricCoefficient(calcColorListItem, legacyParametricCoefficient))
                     {
                         ttsCommand.Send_Illum1DeltaEUsePresence.Value = GetToleranceEnabled(normTolerance.Distance.Enabled);
@@ -80,16 +80,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         ttsCommand.Send_Illum1DeltaEValue.Value = (int)(normTolerance.Distance.Value * 10);
                     }
                     break;
-                case ListItemCode.ColorFactor_dEab:
+                case ListItemCode.Delta_E1976:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaIUsePresence, ttsCommand.Send_Illum1PosDeltaIValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaIUsePresence, ttsCommand.Send_Illum1NegDeltaIValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_WI_Gd:
-                case ListItemCode.ColorFactor_WI_ASTM:
-                case ListItemCode.ColorFactor_WI_CIE:
-                case ListItemCode.ColorFactor_YI_D1925:
+                case ListItemCode.WI_Ganz:
+                case ListItemCode.WI_ASTM_E313_73:
+                case ListItemCode.WI_CIE1982:
+                case ListItemCode.YI_ASTM_D1925:
                 case ListItemCode.ColorFactor_YI_D1925C:
-                case ListItemCode.ColorFactor_YI_E313:
+                case ListItemCode.YI_ASTM_E313_73:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1PosDeltaIUsePresence, ttsCommand.Send_Illum1PosDeltaIValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum1NegDeltaIUsePresence, ttsCommand.Send_Illum1NegDeltaIValue, upperLowerTolerance.Lower);
                     break;
@@ -103,13 +103,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var normTolerance = tolerance as NormTolerance;
             switch (partCode)
             {
-                case ListItemCode.ColorFactor_dX:
-                case ListItemCode.ColorFactor_dL:
-                case ListItemCode.ColorFactor_dL_Hunter:
+                case ListItemCode.Diff_XYZ_X:
+                case ListItemCode.Diff_Lab_DL:
+                case ListItemCode.Diff_LabHunter_L:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaAUsePresence, ttsCommand.Send_Illum2PosDeltaAValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaAUsePresence, ttsCommand.Send_Illum2NegDeltaAValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dY:
+                case ListItemCode.Diff_XYZ_Y:
                     // This follows the same slot choice as for the first illuminant: A in Yxy and
                     // B in XYZ, and nothing otherwise.
                     if (ttsCommand.Send_DispCondColorSpace.Value == TTS_DispCondColorSpaceEnum.YXY)
@@ -123,42 +123,42 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaBUsePresence, ttsCommand.Send_Illum2NegDeltaBValue, upperLowerTolerance.Lower);
                     }
                     break;
-                case ListItemCode.ColorFactor_da:
-                case ListItemCode.ColorFactor_dC:
-                case ListItemCode.ColorFactor_dx:
-                case ListItemCode.ColorFactor_da_Hunter:
+                case ListItemCode.Diff_Lab_Da:
+                case ListItemCode.Diff_LCh_C:
+                case ListItemCode.Diff_xy_x:
+                case ListItemCode.Diff_LabHunter_a:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaBUsePresence, ttsCommand.Send_Illum2PosDeltaBValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaBUsePresence, ttsCommand.Send_Illum2NegDeltaBValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dZ:
-                case ListItemCode.ColorFactor_db:
-                case ListItemCode.ColorFactor_dH:
-                case ListItemCode.ColorFactor_dy:
-                case ListItemCode.ColorFactor_db_Hunter:
+                case ListItemCode.Diff_XYZ_Z:
+                case ListItemCode.Diff_Lab_Db:
+                case ListItemCode.Diff_LCh_h:
+                case ListItemCode.Diff_xy_y:
+                case ListItemCode.Diff_LabHunter_b:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaCUsePresence, ttsCommand.Send_Illum2PosDeltaCValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaCUsePresence, ttsCommand.Send_Illum2NegDeltaCValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_dE_CIE:
-                case ListItemCode.ColorFactor_dE_CMC:
-                case ListItemCode.ColorFactor_dE_DIN99d:
-                case ListItemCode.ColorFactor_dE_DIN99dE:
-                case ListItemCode.ColorFactor_dEab_2000:
+                case ListItemCode.Delta_E94:
+                case ListItemCode.CMC_lc:
+                case ListItemCode.Delta_E99:
+                case ListItemCode.Delta_E99o:
+                case ListItemCode.Delta_E00:
                     if (IsMatchParametricCoefficient(calcColorListItem, legacyParametricCoefficient))
                     {
                         ttsCommand.Send_Illum2DeltaEUsePresence.Value = GetToleranceEnabled(normTolerance.Distance.Enabled);
                         ttsCommand.Send_Illum2DeltaEValue.Value = (int)(normTolerance.Distance.Value * 10);
                     }
                     break;
-                case ListItemCode.ColorFactor_dEab:
+                case ListItemCode.Delta_E1976:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaIUsePresence, ttsCommand.Send_Illum2PosDeltaIValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaIUsePresence, ttsCommand.Send_Illum2NegDeltaIValue, upperLowerTolerance.Lower);
                     break;
-                case ListItemCode.ColorFactor_WI_Gd:
-                case ListItemCode.ColorFactor_WI_ASTM:
-                case ListItemCode.ColorFactor_WI_CIE:
-                case ListItemCode.ColorFactor_YI_D1925:
+                case ListItemCode.WI_Ganz:
+                case ListItemCode.WI_ASTM_E313_73:
+                case ListItemCode.WI_CIE1982:
+                case ListItemCode.YI_ASTM_D1925:
                 case ListItemCode.ColorFactor_YI_D1925C:
-                case ListItemCode.ColorFactor_YI_E313:
+                case ListItemCode.YI_ASTM_E313_73:
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2PosDeltaIUsePresence, ttsCommand.Send_Illum2PosDeltaIValue, upperLowerTolerance.Upper);
                     SetSendUsePresenceValue(partCode, ttsCommand.Send_Illum2NegDeltaIUsePresence, ttsCommand.Send_Illum2NegDeltaIValue, upperLowerTolerance.Lower);
                     break;
@@ -173,10 +173,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             switch (propertyMeasurementArea.Value)
             {
-                case MeasurementAreaEnum.AreaDia30mm_Measure_circle_diameter_30:
+                case MeasurementAreaEnum.LAV_30mm:
                     measCondArea = TDS_MeasCondAreaEnum.SAV;
                     break;
-                case MeasurementAreaEnum.AreaDia8mm_Measure_circle_diameter_8mm:
+                case MeasurementAreaEnum.MAV_8mm:
                     measCondArea = TDS_MeasCondAreaEnum.MAV;
                     break;
             }
@@ -215,7 +215,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // The sign is dropped because positive and negative limits go to separate parameters.
             // Decimal is used so that scaling does not add binary rounding.
             var value = Math.Abs((decimal)item.Value);
-            if (listItemCode == ListItemCode.ColorFactor_dx || listItemCode == ListItemCode.ColorFactor_dy)
+            if (listItemCode == ListItemCode.Diff_xy_x || listItemCode == ListItemCode.Diff_xy_y)
             {
                 // Chromaticity x and y are sent in thousandths; for example, 0.0125 becomes 12,
                 // because the cast truncates.
@@ -309,7 +309,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // Target.Data.Banks に含まれる PropertyItemCollection を木構造からたどって
                 // MeasurementDate の Value プロパティ から DateTimeOffset を取得
-                dateTime = GetProperties<MeasuredDate>(target, PropertyCode.MeasuredDate).Select(x => x.Value).Max();
+                dateTime = GetProperties<MeasuredDate>(target, PropertyCode.MeasurementDate).Select(x => x.Value).Max();
             }
             return dateTime.Value;
         }
@@ -319,14 +319,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private SensorObserverEnum ConvertToSensorObserver(ECR_DispCondObsEnum value)
         {
             // Observers other than 10 degrees map to 2 degrees.
-            SensorObserverEnum observer = SensorObserverEnum.DegTwo;
+            SensorObserverEnum observer = SensorObserverEnum.Deg2;
             switch (value)
             {
                 case ECR_DispCondObsEnum.ANGLE2:
-                    observer = SensorObserverEnum.DegTwo;
+                    observer = SensorObserverEnum.Deg2;
                     break;
                 case ECR_DispCondObsEnum.ANGLE10:
-                    observer = SensorObserverEnum.DegTen;
+                    observer = SensorObserverEnum.Deg10;
                     break;
             }
             return observer;

@@ -391,9 +391,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Only the DE1976, DE94 and DE00 codes receive calculation parameters; other codes get
             // an empty collection.
-            if (equationListItemCode != ListItemCode.DE1976
-                && equationListItemCode != ListItemCode.DE94
-                && equationListItemCode != ListItemCode.DE00)
+            if (equationListItemCode != ListItemCode.Delta_E1976
+                && equationListItemCode != ListItemCode.Delta_E94
+                && equationListItemCode != ListItemCode.Delta_E00)
             {
                 return new CalcColorParameterCollection(Enumerable.Empty<CalcColorParameter>());
             }

@@ -27,9 +27,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private CalcColorParameterCollection CreateCalcColorParametersFromTtrCommand(TTR_Command ttrCommand, ListItemCode equationListItemCode)
         {
             // Return empty calculation parameters if not CMC, DE1994, or DE2000.
-            if ((equationListItemCode != ListItemCode.toleranceEquationlistCMCsignII) &&
-                (equationListItemCode != ListItemCode.toleranceEquationlistE1994signII) &&
-                (equationListItemCode != ListItemCode.toleranceEquationlistE2000signII))
+            if ((equationListItemCode != ListItemCode.CMC_lc) &&
+                (equationListItemCode != ListItemCode.Delta_E94) &&
+                (equationListItemCode != ListItemCode.Delta_E00))
             {
                 // Only CMC, DE1994 and DE2000 carry weighting factors. Every other equation gets
                 // an empty collection.
@@ -282,19 +282,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             string judgementString = string.Empty;
             switch (judgement)
             {
-                case DradeVio.Welrevel.Libs.Core.QC.Judgement.Ok:
+                case DradeVio.Welrevel.Libs.Core.QC.Judgement.OK:
                     // OK
                     judgementString = IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(1466);
                     break;
-                case DradeVio.Welrevel.Libs.Core.QC.Judgement.Ng:
+                case DradeVio.Welrevel.Libs.Core.QC.Judgement.NG:
                     // NG
                     judgementString = IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(1478);
                     break;
-                case DradeVio.Welrevel.Libs.Core.QC.Judgement.Warn:
+                case DradeVio.Welrevel.Libs.Core.QC.Judgement.Warning:
                     // WN
                     judgementString = IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(1490);
                     break;
-                case DradeVio.Welrevel.Libs.Core.QC.Judgement.Null:
+                case DradeVio.Welrevel.Libs.Core.QC.Judgement.NotApplicable:
                 default:
                     // Null
                     judgementString = string.Format(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(1508), IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(1524));
@@ -315,7 +315,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // The error code is always reported as successful. Failures from the runner surface as
             // exceptions, not through this value.
-            sensorErrorCode = SensorErrorCodeEnum.CommunicationSuccessful;
+            sensorErrorCode = SensorErrorCodeEnum.None;
             DSP_Command command = new DSP_Command();
             command.Send_RowNumber.Value = len;
 
@@ -337,7 +337,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private void DisplayClear(out SensorErrorCodeEnum sensorErrorCode)
         {
-            sensorErrorCode = SensorErrorCodeEnum.CommunicationSuccessful;
+            sensorErrorCode = SensorErrorCodeEnum.None;
             DSC_Command command = new DSC_Command();
             _serialCommandRunner.Execute(command);
 
@@ -358,7 +358,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // The error code is always set to successful. Failures from the runner surface as
             // exceptions, not through this value.
-            sensorErrorCode = SensorErrorCodeEnum.CommunicationSuccessful;
+            sensorErrorCode = SensorErrorCodeEnum.None;
             DSF_Command command = new DSF_Command();
             _serialCommandRunner.Execute(command);
         }

@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             try
             {
-                if (listItem.Scope == ListItemScope.Evaluation)
+                if (listItem.Scope == ListItemScope.EachBank)
                 {
                     // Item 9003 is judged per display row, while other evaluation-scope judge
                     // items use the evaluation's total judgement. evalResult stays null in the
@@ -168,7 +168,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             Judgement judgement;
             // This mirrors the branches of GetMeasuredValueString. Item 9003 uses its row
             // judgement, and other evaluation-scope judge items use the total judgement.
-            if (listItem.Scope == ListItemScope.Evaluation && listItem is JudgeListItem)
+            if (listItem.Scope == ListItemScope.EachBank && listItem is JudgeListItem)
             {
                 if (listItem.Id == 9003)
                 {
@@ -180,8 +180,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     judgement = evaluation.TotalJudgement;
                 }
             }
-            else if (listItem.Scope == ListItemScope.Measurement && listItem is JudgeListItem
-                || listItem.Scope == ListItemScope.Measurement && listItem is SignalColorListItem)
+            else if (listItem.Scope == ListItemScope.Data && listItem is JudgeListItem
+                || listItem.Scope == ListItemScope.Data && listItem is SignalColorListItem)
             {
                 judgement = evaluation.GetOrCalculateResult(evalRow, listItem).Judgement;
             }

@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                     // A group with no trait is resolved from the target's specular component: SCI
                     // only when the property says SCI. A missing property gives null, which is not
                     // SCI, so the group falls to SCE.
-                    var groupTrait = ((item == GroupTrait.NoTrait) ? (bankToleranceCollection.Target.GetProperties<SpecularComponent>(PropertyCode.Specular_Component).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
+                    var groupTrait = ((item == GroupTrait.NoTrait) ? (bankToleranceCollection.Target.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
                     // Only Sci and Sce set the mode; any other trait leaves Send_MeasCondMode at
                     // the value a new TTS_Command starts with.
                     if (GroupTrait.Sci.Equals(groupTrait)) {
@@ -98,7 +98,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                 // specular component property: SCI only if it is SCI, otherwise SCE. This call
                 // takes FirstOrDefault().Value without a null check, unlike the overload above, so
                 // the target must carry that property.
-                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.Specular_Component).FirstOrDefault().Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
+                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault().Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
                 if (GroupTrait.Sci.Equals(groupTrait)) {
                     tts_Command.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
                 } else if (GroupTrait.Sce.Equals(groupTrait)) {

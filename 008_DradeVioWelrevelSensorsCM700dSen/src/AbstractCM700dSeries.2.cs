@@ -301,9 +301,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 // A lamp-replacement warning is kept after a successful calibration; any other
                 // lamp warning is reset to Healthy.
-                if (this._warnings.LampPowerForColorIsLow != SensorWarning.MightBeNeededToReplaceTheLampSoon)
+                if (this._warnings.LampPowerForColorIsLow != SensorWarning.Warning)
                 {
-                    this._warnings.LampPowerForColorIsLow = SensorWarning.Healthy;
+                    this._warnings.LampPowerForColorIsLow = SensorWarning.NoWarning;
                 }
             }
 
@@ -334,9 +334,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 this._status.LastWhiteCalibration = DateTime.Now;
                 this._calibrationDateTable.UpdateWhiteCalibrationDate(this._status.LastWhiteCalibration);
 
-                if (this._warnings.LampPowerForColorIsLow != SensorWarning.MightBeNeededToReplaceTheLampSoon)
+                if (this._warnings.LampPowerForColorIsLow != SensorWarning.Warning)
                 {
-                    this._warnings.LampPowerForColorIsLow = SensorWarning.Healthy;
+                    this._warnings.LampPowerForColorIsLow = SensorWarning.NoWarning;
                 }
             }
 

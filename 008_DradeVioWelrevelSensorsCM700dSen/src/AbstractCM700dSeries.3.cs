@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             out int relationTargetNumber, out SensorErrorCodeEnum sensorErrorCode)
         {
             relationTargetNumber = -1;
-            sensorErrorCode = SensorErrorCodeEnum.Success;
+            sensorErrorCode = SensorErrorCodeEnum.None;
             // sensorErrorCode is always Success here; failures surface as exceptions from the
             // command validation instead.
             return ReadSampleMain(sampleNumber, out relationTargetNumber);
@@ -395,12 +395,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // Warnings is set only when it is a SensorWarningStatus; otherwise the annual
                 // calibration warning is left untouched.
                 if (Warnings is SensorWarningStatus ws)
-                    ws.AnnualCalibrationIsRequired = SensorWarning.OnAbnormalStatus;
+                    ws.AnnualCalibrationIsRequired = SensorWarning.Warning;
             }
             else
             {
                 if (Warnings is SensorWarningStatus ws)
-                    ws.AnnualCalibrationIsRequired = SensorWarning.Ok;
+                    ws.AnnualCalibrationIsRequired = SensorWarning.NoWarning;
             }
         }
 
@@ -474,14 +474,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Warnings already at Error are left as they are; only lesser levels are reset to Ok,
             // so clearing never downgrades an error.
-            if (_warnings.BatteryLow != SensorWarning.Error)
+            if (_warnings.BatteryLow != SensorWarning.Warning)
             {
-                _warnings.BatteryLow = SensorWarning.Ok;
+                _warnings.BatteryLow = SensorWarning.NoWarning;
             }
 
-            if (_warnings.LampPowerForColorIsLow != SensorWarning.Error)
+            if (_warnings.LampPowerForColorIsLow != SensorWarning.Warning)
             {
-                _warnings.LampPowerForColorIsLow = SensorWarning.Ok;
+                _warnings.LampPowerForColorIsLow = SensorWarning.NoWarning;
             }
         }
 
@@ -491,10 +491,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private void SetWarnningOk02()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
-            if (_warnings.LampPowerForColorIsLow != SensorWarning.Error)
+            if (_warnings.LampPowerForColorIsLow != SensorWarning.Warning)
             {
                 // Never overwrites an Error level, which has the highest priority.
-                _warnings.LampPowerForColorIsLow = SensorWarning.OnAbnormalStatus;
+                _warnings.LampPowerForColorIsLow = SensorWarning.Warning;
             }
         }
 
@@ -504,9 +504,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private void SetWarnningOk03()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
-            if (_warnings.BatteryLow != SensorWarning.Error)
+            if (_warnings.BatteryLow != SensorWarning.Warning)
             {
-                _warnings.BatteryLow = SensorWarning.OnAbnormalStatus;
+                _warnings.BatteryLow = SensorWarning.Warning;
             }
         }
 
@@ -528,9 +528,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private void SetWarnningOk09()
         {
             // Like the other warning setters, an existing Error level is kept.
-            if (_warnings.SpecifiedReflectanceOver != SensorWarning.Error)
+            if (_warnings.SpecifiedReflectanceOver != SensorWarning.Warning)
             {
-                this._warnings.SpecifiedReflectanceOver = SensorWarning.OnAbnormalStatus;
+                this._warnings.SpecifiedReflectanceOver = SensorWarning.Warning;
             }
         }
 
@@ -540,9 +540,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private void SetWarnningEr02()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
-            if (_warnings.BatteryLow != SensorWarning.Error)
+            if (_warnings.BatteryLow != SensorWarning.Warning)
             {
-                _warnings.BatteryLow = SensorWarning.OnAbnormalStatus;
+                _warnings.BatteryLow = SensorWarning.Warning;
             }
         }
 

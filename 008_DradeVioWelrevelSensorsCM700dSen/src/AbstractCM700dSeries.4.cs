@@ -32,10 +32,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 		private void SetSensorStatus(STR_LuminanceExistenceEnum luminanceExistence, STR_VoltageStateEnum voltageState, STR_WhiteCalibrationExistenceEnum whiteCalibrationExistence, int measurementDataCount, int standardDataCount, STR_UserProfileExistenceEnum userProfileExistence) {
 			// Once the battery warning is ExceedPolishingLimit it is never overwritten by the
 			// voltage state read here.
-			if (_warnings.BatteryLow != SensorWarning.ExceedPolishingLimit) {
+			if (_warnings.BatteryLow != SensorWarning.Warning) {
 				switch (voltageState) {
 				case STR_VoltageStateEnum.Normal:
-					_warnings.BatteryLow = SensorWarning.Nomal;
+					_warnings.BatteryLow = SensorWarning.NoWarning;
 					break;
 				default:
 					_warnings.BatteryLow = SensorWarning.Warning;
@@ -201,10 +201,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				CM700dSpecularComponentEnum measurementResult = CM700dSpecularComponentEnum.NONE;
 				string getBaseResult = string.Empty;
 				if (measurementRecieveData is MDR_Command) {
-					measurementResult = ((((MDR_Command)measurementRecieveData).Send_MeasCondMode.Value == MDR_MeasCondModeEnum.Sci) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded);
+					measurementResult = ((((MDR_Command)measurementRecieveData).Send_MeasCondMode.Value == MDR_MeasCondModeEnum.Sci) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
 					getBaseResult = ((MDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				} else if (measurementRecieveData is RDR_Command) {
-					measurementResult = ((((RDR_Command)measurementRecieveData).Send_MeasCondMode.Value == RDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded);
+					measurementResult = ((((RDR_Command)measurementRecieveData).Send_MeasCondMode.Value == RDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
 					getBaseResult = ((RDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				}
 				// Each entry must be an MDR_Command or RDR_Command; any other command leaves the
@@ -336,7 +336,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			};
 			List<DataPropertyData> dataPropertyList = new List<DataPropertyData>();
 			foreach (TDR_Command tdrCommand in tdrCommandList) {
-				CM700dSpecularComponentEnum specularComponent = (tdrCommand.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.Included : CM700dSpecularComponentEnum.Excluded;
+				CM700dSpecularComponentEnum specularComponent = (tdrCommand.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE;
 				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(31, specularComponent);
 				receiveData.Errcode = tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				receiveData.SetReflectanceValue(tdrCommand.Recv_ReflectanceData);

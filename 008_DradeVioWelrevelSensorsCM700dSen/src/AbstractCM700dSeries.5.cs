@@ -80,13 +80,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // Index 0 selects the first illuminant and index 1 the second.
                 if (tdrCommand.Recv_DispCondColorSpace.Value == TDR_DispCondColorSpaceEnum.LAB)
                 {
-                    this.ConvertXyzValue(tdrCommand, ListItemCode.QC_LAB_CIELAB, 0, ref l_value1, ref a_value1, ref b_value1);
-                    this.ConvertXyzValue(tdrCommand, ListItemCode.QC_LAB_CIELAB, 1, ref l_value2, ref a_value2, ref b_value2);
+                    this.ConvertXyzValue(tdrCommand, ListItemCode.Lab_L, 0, ref l_value1, ref a_value1, ref b_value1);
+                    this.ConvertXyzValue(tdrCommand, ListItemCode.Lab_L, 1, ref l_value2, ref a_value2, ref b_value2);
                 }
                 else if (tdrCommand.Recv_DispCondColorSpace.Value == TDR_DispCondColorSpaceEnum.HUNTER_LAB)
                 {
-                    this.ConvertXyzValue(tdrCommand, ListItemCode.QC_LAB_HUNTERLAB, 0, ref l_value1, ref a_value1, ref b_value1);
-                    this.ConvertXyzValue(tdrCommand, ListItemCode.QC_LAB_HUNTERLAB, 1, ref l_value2, ref a_value2, ref b_value2);
+                    this.ConvertXyzValue(tdrCommand, ListItemCode.LabHunter_L, 0, ref l_value1, ref a_value1, ref b_value1);
+                    this.ConvertXyzValue(tdrCommand, ListItemCode.LabHunter_L, 1, ref l_value2, ref a_value2, ref b_value2);
                 }
                 else
                 {

@@ -48,7 +48,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             // An equation value not listed below leaves the result as NoValue instead of raising
             // an error.
-            var colorDifference = SensorColorDifferenceEnum.NoValue;
+            var colorDifference = SensorColorDifferenceEnum.NONE;
             switch (command.Recv_DispCondEquation.Value)
             {
                 // DE1976 alone is split by color space: with HUNTER_LAB it becomes DE_H, with any
@@ -57,21 +57,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     // もしDE1976で色空間がHUNTER_LABだったらDE_Hへ
                     if (command.Recv_DispCondColorSpace.Value == TTR_DispCondColorSpaceEnum.HUNTER_LAB)
                     {
-                        colorDifference = SensorColorDifferenceEnum.DE_H;
+                        colorDifference = SensorColorDifferenceEnum.DEH;
                     }
                     else
                     {
-                        colorDifference = SensorColorDifferenceEnum.DE_76;
+                        colorDifference = SensorColorDifferenceEnum.DE1976;
                     }
                     break;
                 case TTR_DispCondEquationEnum.CMC:
-                    colorDifference = SensorColorDifferenceEnum.DE_CMC;
+                    colorDifference = SensorColorDifferenceEnum.CMC;
                     break;
                 case TTR_DispCondEquationEnum.DE1994:
-                    colorDifference = SensorColorDifferenceEnum.DE_94;
+                    colorDifference = SensorColorDifferenceEnum.DE1994;
                     break;
                 case TTR_DispCondEquationEnum.DE2000:
-                    colorDifference = SensorColorDifferenceEnum.DE_00;
+                    colorDifference = SensorColorDifferenceEnum.DE2000;
                     break;
             }
 
@@ -93,28 +93,28 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // target.
             var command = GetEcrCommand(GetEnvironmentNumber());
 
-            SensorCustomIndexEnum c1 = SensorCustomIndexEnum.NoValue;
+            SensorCustomIndexEnum c1 = SensorCustomIndexEnum.NONE;
             // The device reports a single index, so the result always holds exactly one entry;
             // NONE and any unlisted value both give NoValue.
             switch (command.Recv_DispCondColorIndex.Value)
             {
                 case ECR_DispCondColorIndexEnum.NONE:
-                    c1 = SensorCustomIndexEnum.NoValue;
+                    c1 = SensorCustomIndexEnum.NONE;
                     break;
                 case ECR_DispCondColorIndexEnum.WHITENESS_E313_73:
-                    c1 = SensorCustomIndexEnum.WHITENESS_E313_73;
+                    c1 = SensorCustomIndexEnum.WI_E;
                     break;
                 case ECR_DispCondColorIndexEnum.WHITENESS_E313_96:
-                    c1 = SensorCustomIndexEnum.WHITENESS_E313_96;
+                    c1 = SensorCustomIndexEnum.WI_E96;
                     break;
                 case ECR_DispCondColorIndexEnum.YELLOWNESS_E313_73:
-                    c1 = SensorCustomIndexEnum.YELLOWNESS_E313_73;
+                    c1 = SensorCustomIndexEnum.YI_E;
                     break;
                 case ECR_DispCondColorIndexEnum.YELLOWNESS_D1925:
-                    c1 = SensorCustomIndexEnum.YELLOWNESS_D1925;
+                    c1 = SensorCustomIndexEnum.YI_D;
                     break;
                 case ECR_DispCondColorIndexEnum.ISO_BRIGHTNESS:
-                    c1 = SensorCustomIndexEnum.ISO_BRIGHTNESS;
+                    c1 = SensorCustomIndexEnum.B_ISO;
                     break;
             }
 
@@ -147,28 +147,28 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }
 
-            SensorCustomIndexEnum c1 = SensorCustomIndexEnum.NoValue;
+            SensorCustomIndexEnum c1 = SensorCustomIndexEnum.NONE;
             // The index is read from the target's TTR reply; NONE and any unlisted value give
             // NoValue.
             switch (command.Recv_TargetIndex.Value)
             {
                 case TTR_TargetIndexEnum.NONE:
-                    c1 = SensorCustomIndexEnum.NoValue;
+                    c1 = SensorCustomIndexEnum.NONE;
                     break;
                 case TTR_TargetIndexEnum.WHITENESS_E313_73:
-                    c1 = SensorCustomIndexEnum.WHITENESS_E313_73;
+                    c1 = SensorCustomIndexEnum.WI_E;
                     break;
                 case TTR_TargetIndexEnum.WHITENESS_E313_96:
-                    c1 = SensorCustomIndexEnum.WHITENESS_E313_96;
+                    c1 = SensorCustomIndexEnum.WI_E96;
                     break;
                 case TTR_TargetIndexEnum.YELLOWNESS_E313_73:
-                    c1 = SensorCustomIndexEnum.YELLOWNESS_E313_73;
+                    c1 = SensorCustomIndexEnum.YI_E;
                     break;
                 case TTR_TargetIndexEnum.YELLOWNESS_D1925:
-                    c1 = SensorCustomIndexEnum.YELLOWNESS_D1925;
+                    c1 = SensorCustomIndexEnum.YI_D;
                     break;
                 case TTR_TargetIndexEnum.ISO_BRIGHTNESS:
-                    c1 = SensorCustomIndexEnum.ISO_BRIGHTNESS;
+                    c1 = SensorCustomIndexEnum.B_ISO;
                     break;
             }
             
@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             groupList = new int[0];
             // This instrument reports no error code here, and the group list is always returned
             // empty.
-            sensorErrorCode = SensorErrorCodeEnum.NoError;
+            sensorErrorCode = SensorErrorCodeEnum.None;
             return ReadTargetMain(targetNumber, defaultToleranceCollection);
         }
         #endregion

@@ -306,10 +306,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // an empty collection is returned.
                 switch (scet.FirstOrDefault().Value)
                 {
-                    case SpecularComponentEnum.Included:
+                    case SpecularComponentEnum.SCI:
                         modes.Add(TOR_MeasCondModeEnum.SCI);
                         break;
-                    case SpecularComponentEnum.Excluded:
+                    case SpecularComponentEnum.SCE:
                         modes.Add(TOR_MeasCondModeEnum.SCE);
                         break;
                 }

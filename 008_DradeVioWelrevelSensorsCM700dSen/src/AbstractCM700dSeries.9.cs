@@ -46,33 +46,33 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             switch (ecrCommand.Recv_DispCondColorSpace.Value)
             {
                 case ECR_DispCondColorSpaceEnum.XYZ:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_X);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Y);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Z);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_X);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Z);
                     break;
 
                 case ECR_DispCondColorSpaceEnum.YXY:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Y);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_YXY_x);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_YXY_y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.xy_x);
+                    colorSpaceListItemCodeList.Add(ListItemCode.xy_y);
                     break;
 
                 case ECR_DispCondColorSpaceEnum.LAB:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_a);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_b);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_a);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_b);
                     break;
 
                 case ECR_DispCondColorSpaceEnum.LCH:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LCH_C);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LCH_H);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LCh_C);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LCh_h);
                     break;
 
                 case ECR_DispCondColorSpaceEnum.HUNTER_LAB:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_a);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_b);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_a);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_b);
                     break;
             }
 
@@ -84,24 +84,24 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     // other space uses the L*a*b* difference.
                     if (ecrCommand.Recv_DispCondColorSpace.Value == ECR_DispCondColorSpaceEnum.HUNTER_LAB)
                     {
-                        equationListItemCode = ListItemCode.ColorSpaceDifference_HunterLab;
+                        equationListItemCode = ListItemCode.Delta_EHunter;
                     }
                     else
                     {
-                        equationListItemCode = ListItemCode.ColorSpaceDifference_L_a_b;
+                        equationListItemCode = ListItemCode.Delta_E1976;
                     }
                     break;
 
                 case ECR_DispCondEquationEnum.CMC:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_CMC_l_c;
+                    equationListItemCode = ListItemCode.CMC_lc;
                     break;
 
                 case ECR_DispCondEquationEnum.DE1994:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_94_L_C_H;
+                    equationListItemCode = ListItemCode.Delta_E94;
                     break;
 
                 case ECR_DispCondEquationEnum.DE2000:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_2000_L_C_H;
+                    equationListItemCode = ListItemCode.Delta_E00;
                     break;
             }
 
@@ -112,9 +112,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 case ECR_DispCondColorIndexEnum.WHITENESS_E313_73:
                     // For example, Observer D2 with Illuminant C gives Whiteness_E313_73. Any
                     // other observer or illuminant gives 0.
-                    if (conditionItem.Observer == ObserverEnum.D2 && conditionItem.Illuminant == IlluminantEnum.C)
+                    if (conditionItem.Observer == ObserverEnum.Deg2 && conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Whiteness_E313-73 only when 'Observer 2 'and' Light Source C 'are selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_73;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_73;
                     }
                     break;
 
@@ -123,22 +123,22 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     // not checked. Illuminants other than C, D50 and D65 give 0.
                     if (conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Whiteness_E313-96 only when 'Illuminant C' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_C;
                     }
                     else if (conditionItem.Illuminant == IlluminantEnum.D50)
                     {   // Select Whiteness_E313-96 only if 'light source D50' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96D50;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_D50;
                     }
                     else if (conditionItem.Illuminant == IlluminantEnum.D65)
                     {   // Choose Whiteness_E313-96 only when 'light source D65' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96D65;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_D65;
                     }
                     break;
 
                 case ECR_DispCondColorIndexEnum.YELLOWNESS_E313_73:
-                    if (conditionItem.Observer == ObserverEnum.D2 && conditionItem.Illuminant == IlluminantEnum.C)
+                    if (conditionItem.Observer == ObserverEnum.Deg2 && conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Y_Tristimulus-E313-73 only if 'Observer 2 'and' Light Source C 'are selected
-                        indexListItemCode = ListItemCode.YTristimulus_E313_73;
+                        indexListItemCode = ListItemCode.YI_ASTM_E313_73;
                     }
                     break;
 
@@ -146,13 +146,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 case ECR_DispCondColorIndexEnum.YELLOWNESS_D1925:
                     if (conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Select Y_Tristimulus-D1925 only when 'Light source C' is selected
-                        indexListItemCode = ListItemCode.YTristimulus_D1925;
+                        indexListItemCode = ListItemCode.YI_ASTM_D1925;
                     }
                     break;
 
                 // ISO brightness has no condition attached and is always returned.
                 case ECR_DispCondColorIndexEnum.ISO_BRIGHTNESS:
-                    indexListItemCode = ListItemCode.ISO_Brightness;
+                    indexListItemCode = ListItemCode.Brightness_ISO_2470;
                     break;
 
                 case ECR_DispCondColorIndexEnum.NONE:
@@ -185,33 +185,33 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             switch (torCommand.Recv_DispCondColorSpace.Value)
             {
                 case TTR_DispCondColorSpaceEnum.XYZ:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_X);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Y);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Z);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_X);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Z);
                     break;
 
                 case TTR_DispCondColorSpaceEnum.YXY:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_XYZ_Y);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_YXY_x);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_YXY_y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.XYZ_Y);
+                    colorSpaceListItemCodeList.Add(ListItemCode.xy_x);
+                    colorSpaceListItemCodeList.Add(ListItemCode.xy_y);
                     break;
 
                 case TTR_DispCondColorSpaceEnum.LAB:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_a);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_b);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_a);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_b);
                     break;
 
                 case TTR_DispCondColorSpaceEnum.LCH:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LCH_C);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_LCH_H);
+                    colorSpaceListItemCodeList.Add(ListItemCode.Lab_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LCh_C);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LCh_h);
                     break;
 
                 case TTR_DispCondColorSpaceEnum.HUNTER_LAB:
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_L);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_a);
-                    colorSpaceListItemCodeList.Add(ListItemCode.Color_HUNTER_LAB_b);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_L);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_a);
+                    colorSpaceListItemCodeList.Add(ListItemCode.LabHunter_b);
                     break;
             }
 
@@ -222,25 +222,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     // overload.
                     if (torCommand.Recv_DispCondColorSpace.Value == TTR_DispCondColorSpaceEnum.HUNTER_LAB)
                     {
-                        equationListItemCode = ListItemCode.ColorSpaceDifference_HunterLab;
+                        equationListItemCode = ListItemCode.Delta_EHunter;
                     }
                     else
                     {
-                        equationListItemCode = ListItemCode.ColorSpaceDifference_L_a_b;
+                        equationListItemCode = ListItemCode.Delta_E1976;
                     }
 
                     break;
 
                 case TTR_DispCondEquationEnum.CMC:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_CMC_l_c;
+                    equationListItemCode = ListItemCode.CMC_lc;
                     break;
 
                 case TTR_DispCondEquationEnum.DE1994:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_94_L_C_H;
+                    equationListItemCode = ListItemCode.Delta_E94;
                     break;
 
                 case TTR_DispCondEquationEnum.DE2000:
-                    equationListItemCode = ListItemCode.ColorSpaceDifference_2000_L_C_H;
+                    equationListItemCode = ListItemCode.Delta_E00;
                     break;
             }
 
@@ -249,43 +249,43 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             switch (torCommand.Recv_TargetIndex.Value)
             {
                 case TTR_TargetIndexEnum.WHITENESS_E313_73:
-                    if (conditionItem.Observer == ObserverEnum.D2 && conditionItem.Illuminant == IlluminantEnum.C)
+                    if (conditionItem.Observer == ObserverEnum.Deg2 && conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Whiteness_E313-73 only when 'Observer 2 'and' Light Source C 'are selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_73;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_73;
                     }
                     break;
 
                 case TTR_TargetIndexEnum.WHITENESS_E313_96:
                     if (conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Whiteness_E313-96 only when 'Illuminant C' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_C;
                     }
                     else if (conditionItem.Illuminant == IlluminantEnum.D50)
                     {   // Select Whiteness_E313-96 only if 'light source D50' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96D50;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_D50;
                     }
                     else if (conditionItem.Illuminant == IlluminantEnum.D65)
                     {   // Choose Whiteness_E313-96 only when 'light source D65' is selected
-                        indexListItemCode = ListItemCode.Whiteness_E313_96D65;
+                        indexListItemCode = ListItemCode.WI_ASTM_E313_98_D65;
                     }
                     break;
 
                 case TTR_TargetIndexEnum.YELLOWNESS_E313_73:
-                    if (conditionItem.Observer == ObserverEnum.D2 && conditionItem.Illuminant == IlluminantEnum.C)
+                    if (conditionItem.Observer == ObserverEnum.Deg2 && conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Choose Y_Tristimulus-E313-73 only if 'Observer 2 'and' Light Source C 'are selected
-                        indexListItemCode = ListItemCode.YTristimulus_E313_73;
+                        indexListItemCode = ListItemCode.YI_ASTM_E313_73;
                     }
                     break;
 
                 case TTR_TargetIndexEnum.YELLOWNESS_D1925:
                     if (conditionItem.Illuminant == IlluminantEnum.C)
                     {   // Select Y_Tristimulus-D1925 only when 'Light source C' is selected
-                        indexListItemCode = ListItemCode.YTristimulus_D1925;
+                        indexListItemCode = ListItemCode.YI_ASTM_D1925;
                     }
                     break;
 
                 case TTR_TargetIndexEnum.ISO_BRIGHTNESS:
-                    indexListItemCode = ListItemCode.ISO_Brightness;
+                    indexListItemCode = ListItemCode.Brightness_ISO_2470;
                     break;
 
                 case TTR_TargetIndexEnum.NONE:

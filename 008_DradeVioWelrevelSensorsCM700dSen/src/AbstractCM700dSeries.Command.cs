@@ -257,7 +257,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     {
                         ColorimetricConverter.ConvertXyzToLab(colorimetricDataValue1, out c1, out c2, out c3);
                     }
-                    else if (colorimetricDataValue1.OriginalColorSpace == ColorSpaceEnum.HunterLab)
+                    else if (colorimetricDataValue1.OriginalColorSpace == ColorSpaceEnum.Hunter_Lab)
                     {
                         ColorimetricConverter.ConvertXyzToHunterLab(colorimetricDataValue1, out c1, out c2, out c3);
                     }
@@ -287,7 +287,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         {
                             ColorimetricConverter.ConvertXyzToLab(colorimetricDataValue2, out d1, out d2, out d3);
                         }
-                        else if (colorimetricDataValue1.OriginalColorSpace == ColorSpaceEnum.HunterLab)
+                        else if (colorimetricDataValue1.OriginalColorSpace == ColorSpaceEnum.Hunter_Lab)
                         {
                             ColorimetricConverter.ConvertXyzToHunterLab(colorimetricDataValue2, out d1, out d2, out d3);
                         }
@@ -302,7 +302,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         TDSColorimetricCommand.Send_Light2ColorValue1.Value = 0.0;
                         TDSColorimetricCommand.Send_Light2ColorValue2.Value = 0.0;
                         TDSColorimetricCommand.Send_Light2ColorValue3.Value = 0.0;
-                        TDSColorimetricCommand.Send_DispCondIll2.Value = this._illuminantToTdsDispCondIll[IlluminantEnum.None];
+                        TDSColorimetricCommand.Send_DispCondIll2.Value = this._illuminantToTdsDispCondIll[IlluminantEnum.NONE];
                     }
 
                     _serialCommandRunner.Execute(TDSColorimetricCommand);
@@ -422,7 +422,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var colorListItem = (ICalcColorListItem)listItem;
 
             // The judge/summary item carries tolerances for both illuminants, whatever obsIll is.
-            if (colorListItem.Id == (int)ListItemCode.JudgeOrSummaryCode)
+            if (colorListItem.Id == (int)ListItemCode.Judgement)
             {
                 this.SetTTSCommandFirstIlluminant(colorListItem, tolerance, legacyParametricCoefficient, ref ttsCommand);
                 this.SetTTSCommandSecondIlluminant(colorListItem, tolerance, legacyParametricCoefficient, ref ttsCommand);

@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     result = SensorColorSpaceEnum.LCH;
                     break;
                 case ECR_DispCondColorSpaceEnum.HUNTER_LAB:
-                    result = SensorColorSpaceEnum.HUNTER_LAB;
+                    result = SensorColorSpaceEnum.HLAB;
                     break;
                 case ECR_DispCondColorSpaceEnum.YXY:
                     result = SensorColorSpaceEnum.YXY;
@@ -295,7 +295,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     result = SensorColorSpaceEnum.LCH;
                     break;
                 case TTR_DispCondColorSpaceEnum.HUNTER_LAB:
-                    result = SensorColorSpaceEnum.HUNTER_LAB;
+                    result = SensorColorSpaceEnum.HLAB;
                     break;
                 case TTR_DispCondColorSpaceEnum.YXY:
                     result = SensorColorSpaceEnum.YXY;
@@ -321,7 +321,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     // The device reports Hunter difference as DE1976 with a Hunter Lab color
                     // space, so the color space decides which of the two is returned.
                     result = ecrCommand.Recv_DispCondColorSpace.Value == ECR_DispCondColorSpaceEnum.HUNTER_LAB
-                        ? SensorColorDifferenceEnum.HUNTER
+                        ? SensorColorDifferenceEnum.DEH
                         : SensorColorDifferenceEnum.DE1976;
                     break;
                 case ECR_DispCondEquationEnum.CMC:

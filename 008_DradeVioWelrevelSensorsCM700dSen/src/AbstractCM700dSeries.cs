@@ -244,14 +244,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             };
 
             _tdrDispCondObsToObserver = new Dictionary<TDR_DispCondObsEnum, ObserverEnum> {
-        { TDR_DispCondObsEnum.ANGLE2, ObserverEnum.Angle2 },
-        { TDR_DispCondObsEnum.ANGLE10, ObserverEnum.Angle10 }
+        { TDR_DispCondObsEnum.ANGLE2, ObserverEnum.Deg2 },
+        { TDR_DispCondObsEnum.ANGLE10, ObserverEnum.Deg10 }
             };
 
-            // NONE maps both ways, to IlluminantEnum.None and back. Unlike the area tables, the
+            // NONE maps both ways, to IlluminantEnum.NONE and back. Unlike the area tables, the
             // illuminant maps are one-to-one, so a round trip returns the same value.
             _TdrDispCondIllToIilluminant = new Dictionary<TDR_DispCondIllEnum, IlluminantEnum> {
-        { TDR_DispCondIllEnum.NONE, IlluminantEnum.None },
+        { TDR_DispCondIllEnum.NONE, IlluminantEnum.NONE },
         { TDR_DispCondIllEnum.A, IlluminantEnum.A },
         { TDR_DispCondIllEnum.C, IlluminantEnum.C },
         { TDR_DispCondIllEnum.D50, IlluminantEnum.D50 },
@@ -268,20 +268,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // TDS code, and the indexer throws for it.
             _colorSpaceToTdsDispCondColorSpace = new Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum> {
         { ColorSpaceEnum.Lab, TDS_DispCondColorSpaceEnum.LAB },
-        { ColorSpaceEnum.HunterLab, TDS_DispCondColorSpaceEnum.HUNTER_LAB },
+        { ColorSpaceEnum.Hunter_Lab, TDS_DispCondColorSpaceEnum.HUNTER_LAB },
         { ColorSpaceEnum.XYZ, TDS_DispCondColorSpaceEnum.XYZ }
             };
 
             _observerToTdsDispCondObs = new Dictionary<ObserverEnum, TDS_DispCondObsEnum> {
-        { ObserverEnum.Angle2, TDS_DispCondObsEnum.ANGLE2 },
-        { ObserverEnum.Angle10, TDS_DispCondObsEnum.ANGLE10 }
+        { ObserverEnum.Deg2, TDS_DispCondObsEnum.ANGLE2 },
+        { ObserverEnum.Deg10, TDS_DispCondObsEnum.ANGLE10 }
             };
 
             // This is the inverse of the TDR illuminant table with the same twelve entries. An
             // illuminant added to one table must be added to the other, or the indexer throws
             // KeyNotFoundException for it.
             _illuminantToTdsDispCondIll = new Dictionary<IlluminantEnum, TDS_DispCondIllEnum> {
-        { IlluminantEnum.None, TDS_DispCondIllEnum.NONE },
+        { IlluminantEnum.NONE, TDS_DispCondIllEnum.NONE },
         { IlluminantEnum.A, TDS_DispCondIllEnum.A },
         { IlluminantEnum.C, TDS_DispCondIllEnum.C },
         { IlluminantEnum.D50, TDS_DispCondIllEnum.D50 },
@@ -341,9 +341,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // These three warnings start as Unhandled until the response-code table or other code
             // sets them.
             _warnings = new SensorWarningStatus {
-                BatteryLow           = SensorWarning.Unhandled,
-                LampPowerForColorIsLow = SensorWarning.Unhandled,
-                SpecifiedReflectanceOver = SensorWarning.Unhandled 
+                BatteryLow           = SensorWarning.NotAvailable,
+                LampPowerForColorIsLow = SensorWarning.NotAvailable,
+                SpecifiedReflectanceOver = SensorWarning.NotAvailable 
             };
             // The mode starts at NONE until a measurement mode has been decided.
             _measurementMode = CM700dMeasurementModeEnum.NONE;

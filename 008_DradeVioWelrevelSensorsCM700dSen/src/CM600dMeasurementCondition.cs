@@ -262,7 +262,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public IEnumerable<GroupTraitType> GetGroupTraitTypes()
         {
             // Lists every group kind this sensor can produce, regardless of the current settings.
-            return new List<GroupTraitType>() { GroupTraitType.Normal, GroupTraitType.SpecularComponent, GroupTraitType.OpacityBacking };
+            return new List<GroupTraitType>() { GroupTraitType.None, GroupTraitType.SpecularComponents, GroupTraitType.OpacityBacking };
         }
 
         /// <summary>
@@ -322,13 +322,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // returned there.
             if (this.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
             {
-                return GroupTraitType.SpecularComponent;
+                return GroupTraitType.SpecularComponents;
             }
             if (this.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
             {
                 return GroupTraitType.OpacityBacking;
             }
-            return GroupTraitType.Normal;
+            return GroupTraitType.None;
         }
 
         public bool HasMeasurementModeGloss()

@@ -265,7 +265,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         SetMeasuredProperty(measuredDataComponentBuilder, md, ge, sensorInfo, ma, status);
 
                         // ２光源はあるかどうかは、光源と色空間の数値が同じであるため、光源の値で判断する
-                        if (ill2 != IlluminantEnum.None)
+                        if (ill2 != IlluminantEnum.NONE)
                         {
                             measuredDataComponentBuilder = ((XYZBuilder)measuredDataBuilder.NewColor(obs, ill2, dataValue[3], dataValue[4], dataValue[5]).OriginalColorSpace(colorSpace.Value));
                             measuredDataComponentBuilder.Property(colorSpace).Property(sc);

@@ -199,7 +199,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 GroupTraitType.MeasurementMode,
                 GroupTraitType.GLOSS,
-                GroupTraitType.OPACITY
+                GroupTraitType.Opacity
             };
         }
 
@@ -249,7 +249,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             if (this.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
             {
-                return GroupTraitType.OPACITY;
+                return GroupTraitType.Opacity;
             }
 
             return GroupTraitType.MeasurementMode;

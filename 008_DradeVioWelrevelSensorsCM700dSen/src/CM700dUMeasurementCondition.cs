@@ -167,7 +167,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 GroupTraitType.SCI,
                 GroupTraitType.SCE,
-                GroupTraitType.OPACITY
+                GroupTraitType.Opacity
             };
     }
 
@@ -210,7 +210,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
       if(MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
       {
-        return GroupTraitType.OPACITY;
+        return GroupTraitType.Opacity;
       }
 
       return GroupTraitType.SCI;

@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
     private CM700dConst.CM700dMeasurementTypeEnum ConvertMeasurementType(MeasurementMode measurementMode)
     {
-      if (measurementMode.Value == MeasurementModeEnum.Opacity)
+      if (measurementMode.Value == MeasurementModeEnum.OPACITY)
       {
         return CM700dConst.CM700dMeasurementTypeEnum.OPACITY;
       }

@@ -117,8 +117,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             };
             _warnings = new SensorWarningStatus
             {
-                BatteryLow = SensorWarning.Normal,
-                LampPowerForColorIsLow = SensorWarning.Normal
+                BatteryLow = SensorWarning.NoWarning,
+                LampPowerForColorIsLow = SensorWarning.NoWarning
             };
             // NONE makes GetMeasCondScieList return one entry holding the enum's default value
             // until a real mode is set.
@@ -495,7 +495,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Trigger mode can only be switched in instrument mode; in any other mode both start
             // and end throw. The callbacks are accepted but never stored or invoked.
-            if (Mode.Mode == Libs.Sensor.SensorModeEnum.InstrumentMode)
+            if (Mode.Mode == Libs.Sensor.SensorModeEnum.Sensor)
             {
                 _status.IsRemoteTriggerMode = true;
             }
@@ -512,7 +512,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public void EndSensorTriggerMeasurementMode()
         {
             //トリガーモード状態のフラグをfalseに設定する
-            if (Mode.Mode == Libs.Sensor.SensorModeEnum.InstrumentMode)
+            if (Mode.Mode == Libs.Sensor.SensorModeEnum.Sensor)
             {
                 _status.IsRemoteTriggerMode = false;
             }

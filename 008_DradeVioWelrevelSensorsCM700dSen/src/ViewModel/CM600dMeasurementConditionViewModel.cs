@@ -103,7 +103,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </summary>
         private readonly List<CompareItemEnum> _compareItems = new List<CompareItemEnum>
         {
-            CompareItemEnum.MeasMode, CompareItemEnum.MeasArea, CompareItemEnum.SpecularComponent,
+            CompareItemEnum.MeasurementMode, CompareItemEnum.MeasurementArea, CompareItemEnum.SpecularComponent,
             CompareItemEnum.UvCondition, CompareItemEnum.Geometry, CompareItemEnum.WavelengthRange
         };
 
@@ -390,16 +390,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         {
             CompareMeasurementConditionCollection measurementCondList = new CompareMeasurementConditionCollection();
 
-            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasMode, ConvertToMeasCondMode(this.MeasCondMode.Value.Value)));
+            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, ConvertToMeasCondMode(this.MeasCondMode.Value.Value)));
             // Area, UV condition and wavelength range are fixed on this model, so constants are
             // reported instead of values read from the UI.
-            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasArea, MeasurementAreaEnum.MAV_ALL));
+            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum.MAV_ALL));
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, ConvertToMeasurementMode(this.MeasurementMode.Value.Value)));
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum> { UvConditionEnum.UVAOUT }));
             // Geometry follows directly from the specular mode, so both entries come from the same
             // MeasurementMode value.
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(this.MeasurementMode.Value.Value)));
-            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.Wave400To700_20nmPitch));
+            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From400_To700));
 
             return measurementCondList;
         }
@@ -421,10 +421,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 switch (item)
                 {
-                    case CompareItemEnum.MeasMode:
+                    case CompareItemEnum.MeasurementMode:
                         this.IsDiscordMeasCondMode = targetItemList.IsDiscordItem(item, ConvertToMeasCondMode(this.MeasCondMode.Value.Value));
                         break;
-                    case CompareItemEnum.MeasArea:
+                    case CompareItemEnum.MeasurementArea:
                         this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum.MAV_ALL);
                         break;
                     case CompareItemEnum.SpecularComponent:
@@ -439,7 +439,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                         this.IsDiscordGeometry = targetItemList.IsDiscordItem(item, ConvertToGeometry(this.MeasurementMode.Value.Value));
                         break;
                     case CompareItemEnum.WavelengthRange:
-                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.Wave400To700_20nmPitch);
+                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From400_To700);
                         break;
                 }
             }
@@ -739,7 +739,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             // When the analyzer's recorded areas do not include MAV_8mm, the area is marked
             // modified to show that the fixed MAV setting differs from the data.
-            if (!analyzer.GetProperties<MeasurementArea>(PropertyCode.MEASUREMENT_AREA).Contains(MeasurementArea.MAV_8mm))
+            if (!analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Contains(MeasurementArea.MAV_8mm))
             {
                 this.MeasurementArea.SetModified();
             }
@@ -865,13 +865,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dMeasurementModeEnum.SCI_SCE:
-                    return CompareGeometryEnum.SCI_SCE;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM700dMeasurementModeEnum.SCI:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
                 case CM700dMeasurementModeEnum.SCE:
-                    return CompareGeometryEnum.SCE;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
             }
         }
 

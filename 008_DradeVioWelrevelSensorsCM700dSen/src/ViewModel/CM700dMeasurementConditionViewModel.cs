@@ -99,12 +99,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </summary>
         private readonly List<CompareItemEnum> _compareItems = new List<CompareItemEnum>()
         {
-            CompareItemEnum.MEASUREMENT_MODE,
-            CompareItemEnum.MEASUREMENT_AREA,
-            CompareItemEnum.SPECULAR_COMPONENT,
-            CompareItemEnum.UV_CONDITION,
-            CompareItemEnum.GEOMETRY,
-            CompareItemEnum.WAVELENGTH_RANGE
+            CompareItemEnum.MeasurementMode,
+            CompareItemEnum.MeasurementArea,
+            CompareItemEnum.SpecularComponent,
+            CompareItemEnum.UvCondition,
+            CompareItemEnum.Geometry,
+            CompareItemEnum.WavelengthRange
         };
 
         /// <summary>
@@ -380,32 +380,32 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.MEASUREMENT_MODE,
+                    CompareItemEnum.MeasurementMode,
                     ConvertToMeasCondMode(MeasCondMode.Value.Value)));
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.MEASUREMENT_AREA,
+                    CompareItemEnum.MeasurementArea,
                     ConvertToMeasurementArea(MeasurementArea.Value.Value)));
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.SPECULAR_COMPONENT,
+                    CompareItemEnum.SpecularComponent,
                     ConvertToMeasurementMode(MeasurementMode.Value.Value)));
             // UV is always reported as Full and the wavelength range as 400-700 nm, matching the
             // fixed text panels built in CreatePropertyList.
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.UV_CONDITION,
+                    CompareItemEnum.UvCondition,
                     new List<UvConditionEnum>() { UvConditionEnum.Full }));
             // Geometry is derived from the specular setting, not stored apart, so it always agrees
             // with SPECULAR_COMPONENT.
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.GEOMETRY,
+                    CompareItemEnum.Geometry,
                     ConvertToGeometry(MeasurementMode.Value.Value)));
             compareMeasurementConditionCollection.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.WAVELENGTH_RANGE,
-                    CompareWavelengthRangeEnum._400nm_700nm));
+                    CompareItemEnum.WavelengthRange,
+                    CompareWavelengthRangeEnum.From400_To700));
 
             return compareMeasurementConditionCollection;
         }
@@ -423,25 +423,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 switch (condition)
                 {
-                    case CompareItemEnum.MEASUREMENT_MODE:
+                    case CompareItemEnum.MeasurementMode:
                         IsDiscordMeasCondMode = targetItemList.IsDiscordItem(condition, ConvertToMeasCondMode(MeasCondMode.Value.Value));
                         break;
-                    case CompareItemEnum.MEASUREMENT_AREA:
+                    case CompareItemEnum.MeasurementArea:
                         IsDiscordMeasurementArea = targetItemList.IsDiscordItem(condition, ConvertToMeasurementArea(MeasurementArea.Value.Value));
                         break;
-                    case CompareItemEnum.SPECULAR_COMPONENT:
+                    case CompareItemEnum.SpecularComponent:
                         IsDiscordMeasurementMode = targetItemList.IsDiscordItem(condition, ConvertToMeasurementMode(MeasurementMode.Value.Value));
                         break;
-                    case CompareItemEnum.UV_CONDITION:
+                    case CompareItemEnum.UvCondition:
                         // The values compared are built the same way as in GetCompareItemList, so
                         // comparing two instances of this view model flags only real differences.
                         IsDiscordUvCondition = targetItemList.IsDiscordItem(condition, new List<UvConditionEnum>() { UvConditionEnum.Full });
                         break;
-                    case CompareItemEnum.GEOMETRY:
+                    case CompareItemEnum.Geometry:
                         IsDiscordGeometry = targetItemList.IsDiscordItem(condition, ConvertToGeometry(MeasurementMode.Value.Value));
                         break;
-                    case CompareItemEnum.WAVELENGTH_RANGE:
-                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(condition, CompareWavelengthRangeEnum._400nm_700nm);
+                    case CompareItemEnum.WavelengthRange:
+                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(condition, CompareWavelengthRangeEnum.From400_To700);
                         break;
                 }
             }
@@ -802,13 +802,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dConst.CM700dMeasurementTypeEnum.Reflectance:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
                 case CM700dConst.CM700dMeasurementTypeEnum.OPACITY:
                     return CompareMeasurementModeEnum.OPACITY;
                 // Unknown values fall back to Reflectance so the comparison always gets a defined
                 // entry.
                 default:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
             }
         }
 
@@ -823,7 +823,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 // SAV maps to the comparison value Off, and MAV and any unknown value map to Auto.
                 case CM700dConst.CM700dMeasurementAreaEnum.SAV:
-                    return MeasurementAreaEnum.Off;
+                    return MeasurementAreaEnum.Unknown;
                 case CM700dConst.CM700dMeasurementAreaEnum.MAV:
                     return MeasurementAreaEnum.Auto;
                 default:
@@ -863,13 +863,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dConst.CM700dMeasurementModeEnum.SCI_SCE:
-                    return CompareGeometryEnum.SCI_SCE;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM700dConst.CM700dMeasurementModeEnum.SCI:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
                 case CM700dConst.CM700dMeasurementModeEnum.SCE:
-                    return CompareGeometryEnum.SCE;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
             }
         }
 

@@ -67,12 +67,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
         private readonly List<CompareItemEnum> _compareItems = new List<CompareItemEnum>()
         {
-            CompareItemEnum.MEASUREMENT_MODE,
-            CompareItemEnum.MEASUREMENT_AREA,
-            CompareItemEnum.SPECULAR_COMPONENT,
-            CompareItemEnum.UV_CONDITION,
-            CompareItemEnum.GEOMETRY,
-            CompareItemEnum.WAVELENGTH_RANGE,
+            CompareItemEnum.MeasurementMode,
+            CompareItemEnum.MeasurementArea,
+            CompareItemEnum.SpecularComponent,
+            CompareItemEnum.UvCondition,
+            CompareItemEnum.Geometry,
+            CompareItemEnum.WavelengthRange,
         };
 
         #endregion
@@ -412,12 +412,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // type, specular component and geometry come from the current selection.
             var nameTable = new CompareMeasurementConditionCollection
             {
-                new CompareMeasurementCondition(CompareItemEnum.MEASUREMENT_MODE, this.ConvertToMeasCondMode(this.MeasCondMode.Value.Value)),
-                new CompareMeasurementCondition(CompareItemEnum.MEASUREMENT_AREA, MeasurementAreaEnum.USAV),
-                new CompareMeasurementCondition(CompareItemEnum.SPECULAR_COMPONENT, this.ConvertToMeasurementMode(this.MeasurementMode.Value.Value)),
-                new CompareMeasurementCondition(CompareItemEnum.UV_CONDITION, new List<UvConditionEnum>() { UvConditionEnum.Full }),
-                new CompareMeasurementCondition(CompareItemEnum.GEOMETRY, this.ConvertToGeometry(this.MeasurementMode.Value.Value)),
-                new CompareMeasurementCondition(CompareItemEnum.WAVELENGTH_RANGE, CompareWavelengthRangeEnum.LONG_WAVELENGTH_SPEC),
+                new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, this.ConvertToMeasCondMode(this.MeasCondMode.Value.Value)),
+                new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum.USAV),
+                new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, this.ConvertToMeasurementMode(this.MeasurementMode.Value.Value)),
+                new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum>() { UvConditionEnum.Full }),
+                new CompareMeasurementCondition(CompareItemEnum.Geometry, this.ConvertToGeometry(this.MeasurementMode.Value.Value)),
+                new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From360_To740),
             };
 
             return nameTable;
@@ -437,30 +437,30 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 switch (item)
                 {
-                    case CompareItemEnum.MEASUREMENT_MODE:
+                    case CompareItemEnum.MeasurementMode:
                         this.IsDiscordMeasCondMode = targetItemList.IsDiscordItem(item, this.ConvertToMeasCondMode(this.MeasCondMode.Value.Value));
                         break;
 
-                    case CompareItemEnum.MEASUREMENT_AREA:
+                    case CompareItemEnum.MeasurementArea:
                         this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum.USAV);
                         break;
 
-                    case CompareItemEnum.SPECULAR_COMPONENT:
+                    case CompareItemEnum.SpecularComponent:
                         this.IsDiscordMeasurementMode = targetItemList.IsDiscordItem(item, this.ConvertToMeasurementMode(this.MeasurementMode.Value.Value));
                         break;
 
-                    case CompareItemEnum.UV_CONDITION:
+                    case CompareItemEnum.UvCondition:
                         // A new one-element list each time, holding Full, the only UV condition
                         // this panel represents.
                         this.IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum>() { UvConditionEnum.Full });
                         break;
 
-                    case CompareItemEnum.GEOMETRY:
+                    case CompareItemEnum.Geometry:
                         this.IsDiscordGeometry = targetItemList.IsDiscordItem(item, this.ConvertToGeometry(this.MeasurementMode.Value.Value));
                         break;
 
-                    case CompareItemEnum.WAVELENGTH_RANGE:
-                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.LONG_WAVELENGTH_SPEC);
+                    case CompareItemEnum.WavelengthRange:
+                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From360_To740);
                         break;
 
                     default:
@@ -856,11 +856,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dConst.CM700dMeasurementTypeEnum.Reflectance:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
                 case CM700dConst.CM700dMeasurementTypeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.Opacity;
+                    return CompareMeasurementModeEnum.OPACITY;
                 default:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
             }
         }
 
@@ -896,13 +896,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dConst.CM700dMeasurementModeEnum.SCI_SCE:
-                    return CompareGeometryEnum.SCI_SCE;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM700dConst.CM700dMeasurementModeEnum.SCI:
-                    return CompareGeometryEnum.di8d;
+                    return CompareGeometryEnum.Di8;
                 case CM700dConst.CM700dMeasurementModeEnum.SCE:
-                    return CompareGeometryEnum.de8d;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.di8d;
+                    return CompareGeometryEnum.Di8;
             }
         }
 
