@@ -117,21 +117,21 @@ namespace DradeVio.NewCMSA.Core
             }
             catch (JsonSerializationException ex)
             {
-                WelrevelLogger.TheLogger.Error(ex.Message);
+                TheLogger.Error(ex.Message);
                 // Serialization failures are rethrown as WelrevelRuntimeException after logging, so
                 // callers see one exception type.
                 throw new WelrevelRuntimeException("Failed to serialize AppSetting.");
             }
             catch (JsonWriterException ex)
             {
-                WelrevelLogger.TheLogger.Error(ex.Message);
+                TheLogger.Error(ex.Message);
                 throw new WelrevelRuntimeException("Failed to serialize AppSetting.");
             }
             catch (IOException ex)
             {
                 // Write IO failures are only logged and not rethrown, so a failed save leaves the
                 // caller unaware and the old file in place.
-                WelrevelLogger.TheLogger.Error(ex.StackTrace);
+                TheLogger.Error(ex.StackTrace);
             }
         }
         /// <summary>
@@ -166,14 +166,14 @@ namespace DradeVio.NewCMSA.Core
             }
             catch (JsonSerializationException ex)
             {
-                WelrevelLogger.TheLogger.Error(ex.StackTrace);
+                TheLogger.Error(ex.StackTrace);
                 // A corrupt file throws instead of falling back to defaults, while a read IO
                 // failure below returns defaults.
                 throw new WelrevelRuntimeException("Failed to load AppSetting");
             }
             catch (IOException ex)
             {
-                WelrevelLogger.TheLogger.Error(ex.StackTrace);
+                TheLogger.Error(ex.StackTrace);
                 return new AppSetting();
             }
         }
@@ -217,7 +217,7 @@ namespace DradeVio.NewCMSA.Core
             // ObservationConditionItem.DefaultObservationConditionItem then carries too; the new
             // item created above is not used.
             ObservationConditionItem newObsCondition = ObservationConditionItem.DefaultObservationConditionItem;
-            newObsCondition.Observer = ObserverEnum.TWO_DEGREE;
+            newObsCondition.Observer = ObserverEnum.Deg2;
             return newObsCondition;
         }
 
@@ -254,7 +254,7 @@ namespace DradeVio.NewCMSA.Core
             }
             catch(Exception e)
             {
-                WelrevelLogger.TheLogger.Error(e.Message);
+                TheLogger.Error(e.Message);
                 return LanguageSettingEnum.en_US;
             }
         }

@@ -21,7 +21,7 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         private static IEnumerable<SkinListItem> _listItemForCSVOutput = new List<SkinListItem>()
             {
-                new SkinListItem(ListItemFactory.Create(ListItemCode.L_STAR)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_L)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.C04_L_STAR)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.D_STAR)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.D_STAR_INVERSE)),

@@ -160,20 +160,20 @@ namespace DradeVio.NewCMSA.Core
 
         private void SetProperty(ISkinData skinData)
         {
-            IListItem instrumentName = ListItemFactory.Create(ListItemCode.DeviceModelName);
+            IListItem instrumentName = ListItemFactory.Create(ListItemCode.InstrumentName);
             IEvaluationResult instrumentNameResult = skinData.GetCalculateResult(new SkinListItem(instrumentName), null);
             var converterToString = instrumentNameResult as StringEvaluationResult;
             // Any result that is not a StringEvaluationResult, including null, shows as "----".
             string tmpInstrumentName = converterToString != null ? converterToString.Value : "----";
             InstrumentName = tmpInstrumentName;
 
-            IListItem instrumentSerialName = ListItemFactory.Create(ListItemCode.DeviceSerialNo);
+            IListItem instrumentSerialName = ListItemFactory.Create(ListItemCode.SerialNumber);
             IEvaluationResult instrumentSerialNameResult = skinData.GetCalculateResult(new SkinListItem(instrumentSerialName), null);
             var converterToSerial = instrumentSerialNameResult as StringEvaluationResult;
             string tmpInstrumentSerialNumber = converterToSerial != null ? converterToSerial.Value : "----";
             InstrumentSerialNumber = tmpInstrumentSerialNumber;
 
-            IListItem dataPropertyMeasuredDateTime = ListItemFactory.Create(ListItemCode.MeasDateTimeofDataProperty);
+            IListItem dataPropertyMeasuredDateTime = ListItemFactory.Create(ListItemCode.MeasurementDate);
             IEvaluationResult measuredDateTimeResult = skinData.GetCalculateResult(new SkinListItem(dataPropertyMeasuredDateTime), null);
             var converterToDateTime = measuredDateTimeResult as StringEvaluationResult;
 
@@ -195,7 +195,7 @@ namespace DradeVio.NewCMSA.Core
             string tmpSpecularComponent = converterToSc != null ? converterToSc.Value : "----";
             SpecularComponent = tmpSpecularComponent;
 
-            IListItem measurementArea = ListItemFactory.Create(ListItemCode.MeasArea);
+            IListItem measurementArea = ListItemFactory.Create(ListItemCode.MeasurementArea);
             IEvaluationResult measuredAreaResult = skinData.GetCalculateResult(new SkinListItem(measurementArea), null);
             var converterToMea = measuredAreaResult as StringEvaluationResult;
             string tmpMeasurementArea = converterToMea != null ? converterToMea.Value : "----";

@@ -15,7 +15,7 @@ namespace DradeVio.NewCMSA.Core
         #endregion
 
         #region Constructor
-        public DisplayedSkinDataDetailInfo(bool isDisplay, string graph, bool graphVisib, bool ellipseVisib, bool autoAjustVisib, bool isEllipseEnable, bool isAutoAjustEnable ,GraphEnum graphEnum, TwoAxisGraphCategoryEnum twoAxisGraphCategoryEnum)
+        public DisplayedSkinDataDetailInfo(bool isDisplay, string graph, bool graphVisib, bool ellipseVisib, bool autoAjustVisib, bool isEllipseEnable, bool isAutoAjustEnable ,GraphEnum graphEnum, TwoAxisGraphCategoryEnum twoAxisGraphCategoryEnum = TwoAxisGraphCategoryEnum.None)
         {
             // The category dictionary must exist before the selected category is looked up below.
             Initialize();
@@ -32,7 +32,7 @@ namespace DradeVio.NewCMSA.Core
             SetTwoAxisGraphCategory = twoAxisGraphCategoryEnum;
             // Unknown leaves no selection; any other category missing from the dictionary throws
             // KeyNotFoundException.
-            if (SetTwoAxisGraphCategory != TwoAxisGraphCategoryEnum.Unknown)
+            if (SetTwoAxisGraphCategory != TwoAxisGraphCategoryEnum.None)
                 SelectedTwoAxisGraphCategory = new WelrevelComboBoxItem<TwoAxisGraphCategoryEnum>(twoAxisGraphCategoryEnum, _idsDictionary[twoAxisGraphCategoryEnum]);
         }
 

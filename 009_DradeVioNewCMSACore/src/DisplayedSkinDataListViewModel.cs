@@ -443,7 +443,7 @@ namespace DradeVio.NewCMSA.Core
         {
             MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T("IDS_CMSA_CONFIRMATION_DELETE_IMAGE_MESSAGE"),
                 TheGlobalization.Default.T("IDS_COMMON_CONFIRMATION"), WelrevelStandardButton.Yes | WelrevelStandardButton.No,
-                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High), request =>
                 {
                     if (WelrevelStandardButton.Yes == request.ButtonResult)
                     {
@@ -621,7 +621,7 @@ namespace DradeVio.NewCMSA.Core
 
             MyMessageWindowRequest.Raise(MessageWindowRequest.Confirmation(TheGlobalization.Default.T("IDS_CMSA_CONFIRMATION_DELETE_DATA_MESSAGE"),
                 TheGlobalization.Default.T("IDS_COMMON_CONFIRMATION"), WelrevelStandardButton.Yes | WelrevelStandardButton.No,
-                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.Warning), request =>
+                WelrevelStandardButton.No, MessageWindowRequest.MessageLevel.High), request =>
                 {
                     if (WelrevelStandardButton.Yes == request.ButtonResult)
                     {

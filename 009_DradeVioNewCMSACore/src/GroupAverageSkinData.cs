@@ -71,9 +71,9 @@ namespace DradeVio.NewCMSA.Core
             // The averaged ITA category item cannot be evaluated directly. Instead the numeric ITA
             // angle is evaluated and its value is mapped to a category, which is returned as
             // localized text.
-            if (updateItem.OriginalItem.Id == ListItemCode.ITA_ANG_Average_ITA)
+            if (updateItem.OriginalItem.Id == (int)ListItemCode.ITA_Category)
             {
-                var res = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.ITA_ANG)) as NumericalEvaluationResult;
+                var res = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.ITA)) as NumericalEvaluationResult;
                 // The ITA angle may not evaluate to a numeric result. In that case no category is
                 // given and the result is reported as not available.
                 if(res != null)

@@ -36,7 +36,7 @@ namespace DradeVio.NewCMSA.Core
             // 新規作成時のみ、評価結果をコメントに入れる
             if (string.IsNullOrEmpty(this.SkinDataComment.DisplayedString) && this.SkinDataComment.IsNewlyCreated)
             {
-                var result = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.MEASURED_DATA_COMMENT)) as StringEvaluationResult;
+                var result = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.DataComment)) as StringEvaluationResult;
                 if (result != null)
                 {
                     this.SkinDataComment = new MeasuredDataComment(result.Value);
@@ -90,13 +90,13 @@ namespace DradeVio.NewCMSA.Core
             ListItemCreateHelper.ApplyObservationConditionToListItem(item, obsCon, out updateItem);
             switch (updateItem.OriginalItem.Id)
             {
-                case ((int)ListItemCode.OBSERVATION_COND):
+                case ((int)ListItemCode.ColorObservationCondition):
                     return new StringEvaluationResult(obsCon.DispString());
 
-                case ((int)ListItemCode.MEASURED_DATA_NAME):
+                case ((int)ListItemCode.DataName):
                     return new StringEvaluationResult(this.SkinDataName.DisplayedString);
 
-                case ((int)ListItemCode.SKIN_DATA_COMMENT):
+                case ((int)ListItemCode.DataComment):
                     return new StringEvaluationResult(this.SkinDataComment.DisplayedString);
             }
 

@@ -102,7 +102,7 @@ namespace DradeVio.NewCMSA.Core
             {
                 // NA is not offered as a choice, so a last observer of NA leaves
                 // SelectedObservation null.
-                if (obs == ObserverEnum.NA) continue;
+                if (obs == ObserverEnum.Unknown) continue;
                 this.ObsComboBoxItems.Add(new WelrevelComboBoxItem<ObserverEnum>(obs, obs.DispString()));
             }
 

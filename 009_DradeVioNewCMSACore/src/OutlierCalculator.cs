@@ -136,8 +136,8 @@ namespace DradeVio.NewCMSA.Core
                 case OutlinerParameter.HueValue:
                     // Hue and Value are always evaluated under the default observation condition,
                     // not under obsCon.
-                    IEvaluationResult hueResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.Hue)), ObservationConditionItem.DefaultObservationConditionItem);
-                    IEvaluationResult valueResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.Value)), ObservationConditionItem.DefaultObservationConditionItem);
+                    IEvaluationResult hueResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Hue)), ObservationConditionItem.DefaultObservationConditionItem);
+                    IEvaluationResult valueResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Value)), ObservationConditionItem.DefaultObservationConditionItem);
                     if (hueResult is StringEvaluationResult hueStringResult && valueResult is NumericalEvaluationResult valueNumericalResult)
                     {
                         // Convert the Hue float to double , because of Welrevel lib only support the double conversion
@@ -150,8 +150,8 @@ namespace DradeVio.NewCMSA.Core
                     // expected type, for example a not-available result.
                     break;
                 case OutlinerParameter.HbMelanin:
-                    IEvaluationResult hbResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.HbIndex)), ObservationConditionItem.DefaultObservationConditionItem);
-                    IEvaluationResult melaninResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.MelaninIndex)), ObservationConditionItem.DefaultObservationConditionItem);
+                    IEvaluationResult hbResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.Hemoglobin)), ObservationConditionItem.DefaultObservationConditionItem);
+                    IEvaluationResult melaninResult = data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(ListItemCode.MELANIN)), ObservationConditionItem.DefaultObservationConditionItem);
                     if (hbResult is NumericalEvaluationResult hbNumerical && melaninResult is NumericalEvaluationResult melaninNumerical)
                     {
                         var hb = hbNumerical.Value * CalculationConstHelper.HbAspectRatio;

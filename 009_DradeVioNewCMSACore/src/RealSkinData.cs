@@ -74,7 +74,7 @@ namespace DradeVio.NewCMSA.Core
             Welrevel.Libs.Core.Property.IProperty sampleImageProp;
             // Based only on whether the key exists when the object is built. After that, only
             // DeleteImageIfExist or an outside setter changes it.
-            this.HasSampleImage = this.MeasData.Properties.TryGetValue(PropertyCode.SKIN_SAMPLE_IMAGE, out sampleImageProp);
+            this.HasSampleImage = this.MeasData.Properties.TryGetValue(PropertyCode.SampleImage, out sampleImageProp);
 
             // Must run after SkinEvaluator and GroupTrait are set, because it evaluates the
             // comment item through them.
@@ -191,19 +191,19 @@ namespace DradeVio.NewCMSA.Core
             ListItemCreateHelper.ApplyObservationConditionToListItem(item, obsCon, out tempItem);
             switch (tempItem.OriginalItem.Id)
             {
-                case ((int)ListItemCode.OBSERVATION_COND):
+                case ((int)ListItemCode.ColorObservationCondition):
                     return new StringEvaluationResult(obsCon.DispString());
 
-                case ((int)ListItemCode.MEASURED_AREA):
+                case ((int)ListItemCode.MeasurementArea):
                     return new StringEvaluationResult(MeasArea.ToString());
 
-                case ((int)ListItemCode.MEASURED_DATA_NAME):
+                case ((int)ListItemCode.DataName):
                     return new StringEvaluationResult((string)(this.SkinDataName.DisplayedString));
                     
-                case ((int)ListItemCode.SKIN_DATA_COMMENT):
+                case ((int)ListItemCode.DataComment):
                     return new StringEvaluationResult((string)(this.SkinDataComment.DisplayedString));
 
-                case ((int)ListItemCode.SENSOR_NAME):
+                case ((int)ListItemCode.InstrumentName):
                     return new StringEvaluationResult(this.SensorName);
 
                 default:
@@ -221,7 +221,7 @@ namespace DradeVio.NewCMSA.Core
             IProperty property = null;
             // True means an image property is present, which is the case where the rebuild is
             // needed.
-            var NoImage = this.MeasData.Properties.TryGetValue(PropertyCode.SKIN_SAMPLE_IMAGE,out property);
+            var NoImage = this.MeasData.Properties.TryGetValue(PropertyCode.SampleImage,out property);
             if(NoImage)
             {
                 MeasuredImageRefresher build = new MeasuredImageRefresher(this.MeasData);
@@ -304,7 +304,7 @@ namespace DradeVio.NewCMSA.Core
                 && this.SkinDataComment.IsNewlyCreated
                 )
             {
-                var item = ListItemFactory.Create(ListItemCode.MEASURED_DATA_COMMENT);
+                var item = ListItemFactory.Create(ListItemCode.DataComment);
                 // Anything other than a StringEvaluationResult leaves the comment empty. The flag
                 // below is still cleared, so this is never tried again.
                 var result = this.SkinEvaluator.Evaluate(this.GroupTrait, item) as StringEvaluationResult;

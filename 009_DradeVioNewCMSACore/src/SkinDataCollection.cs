@@ -267,7 +267,7 @@ namespace DradeVio.NewCMSA.Core
                 var sd = skin as RealSkinData;
                 if (sd != null)
                 {
-                    sd.MeasData.Properties.TryGetValue(PropertyCode.Image_Sample, out skinprop);
+                    sd.MeasData.Properties.TryGetValue(PropertyCode.SampleImage, out skinprop);
                     if (skinprop != null)
                     {
                         // Only real readings with a sample image property are returned; other

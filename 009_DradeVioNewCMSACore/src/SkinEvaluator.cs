@@ -44,7 +44,7 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         public IEvaluationResult Evaluate(GroupTrait groupTrait, IListItem item)
         {
-            if (item.Scope == ListItemScope.BoundToGroup)
+            if (item.Scope == ListItemScope.EachBank)
             {
                 return SkinEvaluation.GetOrCalculateResult(groupTrait, item);
             }

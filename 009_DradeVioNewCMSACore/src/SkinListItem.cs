@@ -75,17 +75,17 @@ namespace DradeVio.NewCMSA.Core
         {
             switch (OriginalItem.Id)
             {
-                case (int)ListItemCode.Comment:
+                case (int)ListItemCode.DataComment:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_COMMENT");
-                case (int)ListItemCode.Hue:
+                case (int)ListItemCode.Munsell_C_Hue:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_HUE");
-                case (int)ListItemCode.Value:
+                case (int)ListItemCode.Munsell_C_Value:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_VALUE");
-                case (int)ListItemCode.Chroma:
+                case (int)ListItemCode.Munsell_C_Chroma:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_CHROMA");
-                case (int)ListItemCode.ObservationCondition:
+                case (int)ListItemCode.ColorObservationCondition:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_OBSERVATION_CONDITION");
-                case (int)ListItemCode.ItaCategory:
+                case (int)ListItemCode.ITA_Category:
                     return TheGlobalization.Default.T("IDS_CMSA_CORE_SKINLISTITEMNAME_ITA_CATEGORY");
                 default:
                     return OriginalItem.DispString();
@@ -98,7 +98,7 @@ namespace DradeVio.NewCMSA.Core
             // average.
             if (OriginalItem is PropertyListItem) { return false; }
             if (OriginalItem is ColorObservationConditionListItem) { return false; }
-            if (OriginalItem.Id == (int)ListItemCode.Hue) { return false; }
+            if (OriginalItem.Id == (int)ListItemCode.Munsell_C_Hue) { return false; }
 
             return true;
         }
@@ -111,9 +111,9 @@ namespace DradeVio.NewCMSA.Core
         {
             if (OriginalItem is PropertyListItem) { return false; }
             if (OriginalItem is ColorObservationConditionListItem) { return false; }
-            if (OriginalItem.Id == (int)ListItemCode.Hue) { return false; }
-            if (OriginalItem.Id == (int)ListItemCode.DeltaE2000) { return false; }
-            if (OriginalItem.Id == (int)ListItemCode.ItaCategory) { return false; }
+            if (OriginalItem.Id == (int)ListItemCode.Munsell_C_Hue) { return false; }
+            if (OriginalItem.Id == (int)ListItemCode.Delta_E00) { return false; }
+            if (OriginalItem.Id == (int)ListItemCode.ITA_Category) { return false; }
 
             return true;
         }

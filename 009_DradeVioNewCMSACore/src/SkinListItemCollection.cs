@@ -23,7 +23,7 @@ namespace DradeVio.NewCMSA.Core
         /// Items with these IDs are placed right after the light source column instead of after the
         /// fixed columns.
         /// </summary>
-        private readonly List<int> _newCustomListItemID = new List<int>() { (int)ListItemCode.Comment, (int)ListItemCode.User, (int)ListItemCode.Timestamp, (int)ListItemCode.TagName };
+        private readonly List<int> _newCustomListItemID = new List<int>() { (int)ListItemCode.DataComment, (int)ListItemCode.CreatedBy, (int)ListItemCode.MeasurementDate, (int)ListItemCode.DataTag };
 
         public SkinListItemCollection(IEnumerable<SkinListItem> activeSkinList)
         { 
@@ -147,12 +147,12 @@ namespace DradeVio.NewCMSA.Core
             PrimarySkinList = new List<SkinListItem>
             {
                 new SkinListItem(ListItemFactory.Create(ListItemCode.SkinLightSource)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Hue)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Value)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Chroma)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.L)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.A)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.B))
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Hue)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Value)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Chroma)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_L)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_a)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_b))
             };
         }
 
@@ -163,17 +163,17 @@ namespace DradeVio.NewCMSA.Core
         {
             OptionalSkinList = new List<SkinListItem>
             {
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Comment)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.User)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Timestamp)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.TagName)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.DC)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.DH)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.DeltaE2000)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.ItaCategory)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.ObservationCondition)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.DataComment)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.CreatedBy)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.MeasurementDate)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.DataTag)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Diff_LCh_C)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Diff_LCh_h)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.Delta_E00)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.ITA_Category)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.ColorObservationCondition)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.SkinObserver)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.SkinMeasurementAperture)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.MeasurementArea)),
             };
         }
 
@@ -185,10 +185,10 @@ namespace DradeVio.NewCMSA.Core
         {
             return new List<SkinListItem>
             {
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Comment)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.User)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Timestamp)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.TagName))
+                new SkinListItem(ListItemFactory.Create(ListItemCode.DataComment)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.CreatedBy)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.MeasurementDate)),
+                new SkinListItem(ListItemFactory.Create(ListItemCode.DataTag))
             };
         }
 

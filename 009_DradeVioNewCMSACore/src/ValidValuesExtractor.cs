@@ -112,9 +112,9 @@ namespace DradeVio.NewCMSA.Core
                 switch (ValidValuesParameter)
                 {
                     case ValidValuesParameter.HueValue:
-                        var hueListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.HueHorizontalValue));
+                        var hueListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Hue));
                         var hue = data.GetCalculateResult(hueListItem, _obsCon);
-                        var valueListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.HueVerticalValue));
+                        var valueListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Value));
                         var value = data.GetCalculateResult(valueListItem, _obsCon);
 
                         // Hue comes back as a string and is converted to a number. Both axes are
@@ -129,9 +129,9 @@ namespace DradeVio.NewCMSA.Core
                         // ここに来ることはない
                         return null;
                     case ValidValuesParameter.HbMelanin:
-                        var hbListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.Hb));
+                        var hbListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.Hemoglobin));
                         var hb = data.GetCalculateResult(hbListItem, _obsCon);
-                        var melaninListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.Melanin));
+                        var melaninListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.MELANIN));
                         var melanin = data.GetCalculateResult(melaninListItem, _obsCon);
 
                         if (hb is NumericalEvaluationResult hbAns && melanin is NumericalEvaluationResult melaninans)

@@ -92,11 +92,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
         private static void SetObservationCondition(ICalcColorListItem item, ObservationConditionItem condition) {
             // The Munsell columns N, V and C are always fixed to JIS2 with illuminant C, whatever
             // condition is passed in.
-            if (item.Id == (int)ListItemCode.N ||
-            item.Id == (int)ListItemCode.V ||
-            item.Id == (int)ListItemCode.C) {
+            if (item.Id == (int)ListItemCode.Munsell_C_Hue ||
+            item.Id == (int)ListItemCode.Munsell_C_Value ||
+            item.Id == (int)ListItemCode.Munsell_C_Chroma) {
 
-                item.ObservationConditionItem.Observer = ObserverEnum.JIS2;
+                item.ObservationConditionItem.Observer = ObserverEnum.Deg2;
                 item.ObservationConditionItem.Illuminant = IlluminantEnum.C;
                 return;
             }
@@ -110,13 +110,13 @@ namespace DradeVio.NewCMSA.Core.Helper {
         /// <returns></returns>
         private static IEnumerable<SkinListItem> CreateMunsellListItems() {
             List<SkinListItem> borderOriginalItems = new List<SkinListItem>();
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.N)));
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.V)));
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.C)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Hue)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Value)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Chroma)));
             List<SkinListItem> munsellListItems = new List<SkinListItem>();
             // The condition passed here matches the one SetObservationCondition forces on N, V and
             // C anyway.
-            ApplyObservationConditionToListItems(borderOriginalItems, new ObservationConditionItem() { Observer = ObserverEnum.JIS2, Illuminant = IlluminantEnum.C }, out munsellListItems);
+            ApplyObservationConditionToListItems(borderOriginalItems, new ObservationConditionItem() { Observer = ObserverEnum.Deg2, Illuminant = IlluminantEnum.C }, out munsellListItems);
             return munsellListItems;
         }
 
@@ -138,11 +138,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
                 new SkinListItem(ListItemFactory.Create (ListItemCode.L_original)),
                 new SkinListItem(ListItemFactory.Create (ListItemCode.a_original)),
                 new SkinListItem(ListItemFactory.Create (ListItemCode.b_original)),
-                new SkinListItem(ListItemFactory.Create (ListItemCode.L))  ,
-                new SkinListItem(ListItemFactory.Create (ListItemCode.a))  ,
-                new SkinListItem(ListItemFactory.Create (ListItemCode.b))  ,
-                new SkinListItem(ListItemFactory.Create (ListItemCode.c))  ,
-                new SkinListItem(ListItemFactory.Create (ListItemCode.h))  ,
+                new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_L))  ,
+                new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_a))  ,
+                new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_b))  ,
+                new SkinListItem(ListItemFactory.Create (ListItemCode.LCh_C))  ,
+                new SkinListItem(ListItemFactory.Create (ListItemCode.LCh_h))  ,
                 new SkinListItem(ListItemFactory.Create (ListItemCode.S_Lab)),
                 new SkinListItem(ListItemFactory.Create (ListItemCode.S_Lch))
             };
@@ -152,7 +152,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
             List<SkinListItem> skinListItems = new List<SkinListItem>();
 
             /// CD は観察条件で値が変わらないためループ処理から除外する
-            foreach (ObserverEnum observer in new ObserverEnum[] { ObserverEnum.JIS2, ObserverEnum.JIS10 }) {
+            foreach (ObserverEnum observer in new ObserverEnum[] { ObserverEnum.Deg2, ObserverEnum.Deg10 }) {
                 foreach (IlluminantEnum illuminant in new IlluminantEnum[] { IlluminantEnum.D50, IlluminantEnum.C }) {
                     foreach (SkinListItem item in borderOriginalItems) {
                         List<SkinListItem> tmp = new List<SkinListItem>();

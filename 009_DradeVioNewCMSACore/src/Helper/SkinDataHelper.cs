@@ -31,7 +31,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
         /// Only RealSkinData and ManualAverageData count as actual readings. Every other ISkinData
         /// type, including new ones, is treated as statistical.
         /// </summary>
-        public static bool IsStatisticValue(ISkinData data) {
+        public static bool IsStatisticValue(this ISkinData data) {
             bool isStatic = true;
             if (data is RealSkinData) {
                 isStatic = false;
@@ -49,7 +49,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
         /// <param name="groupTrait">測定値</param>
         /// <returns>測定日の文字列</returns>
         public static string GetMeasuredDate(SkinEvaluator skinEvaluator, GroupTrait groupTrait) {
-            var listItem = ListItemFactory.Create(ListItemCode.MeasuredDate);
+            var listItem = ListItemFactory.Create(ListItemCode.MeasurementDate);
             // A null result or a result that is not a StringEvaluationResult both lead to an empty
             // string.
             var evaluationResult = skinEvaluator.Evaluate(groupTrait, listItem) as StringEvaluationResult;

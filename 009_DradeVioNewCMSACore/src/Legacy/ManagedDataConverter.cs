@@ -62,8 +62,8 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // is always used.
             var obsCon = new ObservationConditionItem
             {
-                Illuminant = IlluminantEnum.Illuminant_D50,
-                Observer = ObserverEnum.Observer_10deg
+                Illuminant = IlluminantEnum.D50,
+                Observer = ObserverEnum.Deg10
             };
             // The group count passed in equals the number of converted groups.
             var groupCollection = new GroupCollection(groups, groups.Count, new AutoGroupChangingParameters(), obsCon, waiter);
