@@ -314,7 +314,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // An OK response is turned into the command's own message for validation; any other
             // response code is passed on as received.
             this.CommandResponseValidate(
-                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == Res.OK
+                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == CM700dConst.RES_OK
                 ? Res.Command_ZRC
                 : (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII));
         }
@@ -343,7 +343,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             Thread.Sleep(500);
             this.StatusUpdate();
             this.CommandResponseValidate(
-                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == Res.OK
+                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == CM700dConst.RES_OK
                 ? Res.Command_CAL
                 : (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII));
         }
@@ -366,7 +366,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this.StatusUpdate();
             // The OK message reported here is the one used for white calibration.
             this.CommandResponseValidate(
-                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == Res.OK
+                (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII) == CM700dConst.RES_OK
                 ? Res.Command_CAL
                 : (cmd.Recv_ResponseCode).AsString(SensorStringCharSet.ASCII));
         }

@@ -13,6 +13,7 @@ using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using Prism.Mvvm;
+using static DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -35,7 +36,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // removed only after a non-success reply that passed CommandResponseValidate without
             // throwing.
             if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) ==
-                DeleteTargetSuccessfulResponseCode) return;
+                CM700dConst.RES_OK) return;
             CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             //以下削除できたら実行
             _targetTable.Remove(targetNumber);
@@ -273,8 +274,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public HazeBackingEnum HazeBackingType
         {
-            get { return bm; }
-            set { bm = value; }
+            get { return _hazeBacking; }
+            set { _hazeBacking = value; }
         }
 
         /// <summary>
@@ -345,7 +346,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // rebuilt only when the reply is some other code that CommandResponseValidate does not
             // turn into an exception.
             if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) ==
-                DeleteSampleSuccessfulResponseCode) return;
+                CM700dConst.RES_OK) return;
             CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             //以下削除できたら実行
             //サンプルテーブルを更新

@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			// Measurement is allowed only when both calibration reports MeasurementPossible and
 			// the light source can emit; CalibrationStatusUpdate must run first so this reads the
 			// fresh status.
-			if (_status.CalibrationStatus == SensorCalibrationStatus.MeasurementPossible && luminanceExistence == STR_LuminanceExistenceEnum.Possible) {
+			if (_status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted && luminanceExistence == STR_LuminanceExistenceEnum.Possible) {
 				_status.CanMeasure = true;
 			} else {
 				_status.CanMeasure = false;
@@ -73,16 +73,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			// Any other calibration value leaves CalibrationStatus at its previous value.
 			switch (whiteCalibrationExistance) {
 			case STR_WhiteCalibrationExistenceEnum.DarkCalInvalid_WhiteCalInvalid_UserCalInvalid:
-				_status.CalibrationStatus = SensorCalibrationStatus.CalibrationRequired;
+				_status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
 				break;
 			case STR_WhiteCalibrationExistenceEnum.DarkCalValid_WhiteCalInvalid:
-				_status.CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationRequired;
+				_status.CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationUnexecuted;
 				break;
 			case STR_WhiteCalibrationExistenceEnum.DarkCalValid_UserCalInvalid:
-				_status.CalibrationStatus = SensorCalibrationStatus.UserCalibrationRequired;
+				_status.CalibrationStatus = SensorCalibrationStatus.UserCalibrationUnexecuted;
 				break;
 			case STR_WhiteCalibrationExistenceEnum.MeasurementPossible:
-				_status.CalibrationStatus = SensorCalibrationStatus.MeasurementPossible;
+				_status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
 				break;
 			}
 		}

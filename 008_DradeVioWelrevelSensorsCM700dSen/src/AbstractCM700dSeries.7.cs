@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
             // The response code is only validated when it differs from OK, so a successful reply
             // skips the validation call.
-            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != ResponseCode.OK)
+            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != CM700dConst.RES_OK)
             {
                 CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }
@@ -142,7 +142,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // with SCE kept and all other modes sent as SCI.
             command.Send_MeasCondMode.Value = tprCommand.Recv_MeasCondMode.Value == TPR_MeasCondModeEnum.SCE ? TTR_MeasCondModeEnum.SCE : TTR_MeasCondModeEnum.SCI;
             _serialCommandRunner.Execute(command);
-            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != ResponseCode.OK)
+            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != CM700dConst.RES_OK)
             {
                 CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }

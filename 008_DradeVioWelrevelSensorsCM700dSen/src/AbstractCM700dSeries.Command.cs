@@ -179,7 +179,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(TDDCommand);
             // ComlSetTarget is the expected reply here. Any other code goes to the common
             // validation.
-            if (TDDCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != CM700dResponseCode.ComlSetTarget)
+            if (TDDCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != CM700dConst.RES_OK)
             {
                 this.CommandResponseValidate(TDDCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }

@@ -278,7 +278,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this._serialCommandRunner.Execute(ttrCommand);
             // An OK response code skips validation; any other code goes to
             // CommandResponseValidate.
-            if (ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != ScreenID.AddScreenForm6.OK)
+            if (ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) != CM700dConst.RES_OK)
             {
                 this.CommandResponseValidate(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }

@@ -56,11 +56,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // SCE row DarkCalibrated reports DarkCalibrated.
             _calibrationStatusOrderList = new List<SensorCalibrationStatus>()
             {
-                SensorCalibrationStatus.Unknown,
-                SensorCalibrationStatus.NG,
-                SensorCalibrationStatus.DarkCalibrated,
-                SensorCalibrationStatus.WhiteCalibrated,
-                SensorCalibrationStatus.UserCalibrated
+                SensorCalibrationStatus.CalibrationUnexecuted,
+                SensorCalibrationStatus.DarkCalibrationUnexecuted,
+                SensorCalibrationStatus.WhiteCalibrationUnexecuted,
+                SensorCalibrationStatus.UserCalibrationUnexecuted,
+                SensorCalibrationStatus.CalibrationExecuted
             };
         }
 
@@ -135,8 +135,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             //当暗校准未执行，或者暗校准过期时，暗校准时间为空
             switch (calibrationState)
             {
-                case SensorCalibrationStatus.Unknown:
-                case SensorCalibrationStatus.NG:
+                case SensorCalibrationStatus.CalibrationUnexecuted:
+                case SensorCalibrationStatus.DarkCalibrationUnexecuted:
                     return null;
                 default:
                     break;
@@ -154,9 +154,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             //当白校准未执行时，白校准时间为空
             switch (calibrationState)
             {
-                case SensorCalibrationStatus.Unknown:
-                case SensorCalibrationStatus.NG:
-                case SensorCalibrationStatus.DarkCalibrated:
+                case SensorCalibrationStatus.CalibrationUnexecuted:
+                case SensorCalibrationStatus.DarkCalibrationUnexecuted:
+                case SensorCalibrationStatus.WhiteCalibrationUnexecuted:
                     return null;
                 default:
                     break;
@@ -177,7 +177,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var calibrationState = this.GetCalibrationStatus();
 
             //当用户校准执行时，返回用户校准的时间
-            if (calibrationState == SensorCalibrationStatus.UserCalibrated)
+            if (calibrationState == SensorCalibrationStatus.CalibrationExecuted)
             {
                 return _currnetCalibrationDateRows.Max(item => item.UserCalibrationDate);
             }
@@ -228,7 +228,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 row.WhiteCalibrationDate = null;
                 row.UserCalibrationDate = null;
-                row.CalibrationStatus = SensorCalibrationStatus.DarkCalibrated;
+                row.CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationUnexecuted;
             }
         }
 
@@ -240,8 +240,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // The mapping looks inverted but matches UpdateCalibrationStatusMain: with the
                 // flag set, white gives WhiteCalibrated; without it, UserCalibrated.
                 row.CalibrationStatus = _userCalibrationMode
-                    ? SensorCalibrationStatus.WhiteCalibrated
-                    : SensorCalibrationStatus.UserCalibrated;
+                    ? SensorCalibrationStatus.UserCalibrationUnexecuted
+                    : SensorCalibrationStatus.CalibrationExecuted;
             }
         }
 
@@ -255,7 +255,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             foreach (var row in _currnetCalibrationDateRows)
             {
                 row.UserCalibrationDate = calibrationDate;
-                row.CalibrationStatus = SensorCalibrationStatus.UserCalibrated;
+                row.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
             }
         }
 
@@ -369,18 +369,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // Unknown, NG and DarkCalibrated pass through unchanged.
             switch (sensorCalibrationStatus)
             {
-                case SensorCalibrationStatus.WhiteCalibrated:
+                case SensorCalibrationStatus.UserCalibrationUnexecuted:
                 {
                     sensorCalibrationStatus = _userCalibrationMode
                         ? sensorCalibrationStatus
-                        : SensorCalibrationStatus.UserCalibrated;
+                        : SensorCalibrationStatus.CalibrationExecuted;
                     break;
                 }
 
-                case SensorCalibrationStatus.UserCalibrated:
+                case SensorCalibrationStatus.CalibrationExecuted:
                 {
                     sensorCalibrationStatus = _userCalibrationMode
-                        ? SensorCalibrationStatus.WhiteCalibrated
+                        ? SensorCalibrationStatus.UserCalibrationUnexecuted
                         : sensorCalibrationStatus;
                     break;
                 }

@@ -90,6 +90,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		public const int TOLERANCE_DATA_LIMIT = 1000;
 
 		/// <summary>
+		/// The reply of a command that succeeded without warning.
+		/// </summary>
+		public const string RES_OK = "OK00";
+
+		/// <summary>
 		/// Error replies: the 4-character response code "ER" and the two-digit error number.
 		/// </summary>
 		public const string ERR_ERROR_04 = "ER04";

@@ -112,7 +112,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _status = new SensorStatus
             {
                 EmitLightStatus = true,
-                CalibrationStatus = SensorCalibrationStatus.OnlySlaveficationComplete,
+                CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationUnexecuted,
                 MaximumTargetCount = 1000
             };
             _warnings = new SensorWarningStatus
@@ -603,8 +603,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Skipping is allowed once at least the dark calibration is valid, that is, when
             // either the dark-only or the fully calibrated state is reported.
-            return Status.CalibrationStatus == SensorCalibrationStatus.OnlySlaveficationComplete ||
-                   Status.CalibrationStatus == SensorCalibrationStatus.AllCalibrationComplete;
+            return Status.CalibrationStatus == SensorCalibrationStatus.WhiteCalibrationUnexecuted ||
+                   Status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
         }
 
         /// <summary>
@@ -916,7 +916,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             CalibrationStatusUpdate(whiteCalibrationExistence);
             // Measuring is allowed only when every calibration is complete; dark-only or
             // white-only states leave CanMeasure false.
-            _status.CanMeasure = _status.CalibrationStatus == SensorCalibrationStatus.AllCalibrationComplete;
+            _status.CanMeasure = _status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
         }
 
         private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum whiteCalibrationExistance)
@@ -931,16 +931,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             switch (whiteCalibrationExistance)
             {
                 case STR_WhiteCalibrationExistenceEnum.DarkCalInvalid_WhiteCalInvalid_UserCalInvalid:
-                    _status.CalibrationStatus = SensorCalibrationStatus.NotDone;
+                    _status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
                     break;
                 case STR_WhiteCalibrationExistenceEnum.DarkCalValid_WhiteCalInvalid:
-                    _status.CalibrationStatus = SensorCalibrationStatus.OnlySlaveficationComplete;
+                    _status.CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationUnexecuted;
                     break;
                 case STR_WhiteCalibrationExistenceEnum.DarkCalValid_UserCalInvalid:
-                    _status.CalibrationStatus = SensorCalibrationStatus.OnlyWhiteCalibrationComplete;
+                    _status.CalibrationStatus = SensorCalibrationStatus.UserCalibrationUnexecuted;
                     break;
                 case STR_WhiteCalibrationExistenceEnum.MeasurementPossible:
-                    _status.CalibrationStatus = SensorCalibrationStatus.AllCalibrationComplete;
+                    _status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
                     break;
             }
         }

@@ -67,7 +67,7 @@ public class DemoCM600dCore : DemoAbstractCM700dSeries, ICM600dCore
     {
         if (!CM700dDeviceVariationUtils.IsCM600d(variation))
         {
-            throw new ConnectFailedSensorException(TheGlobalization.Default.T(IDCore.ConnectedSensorIsNotMatchedInRunningMode));
+            throw new ConnectFailedSensorException(TheGlobalization.Default.T(Resources.ConnectedSensorIsNotMatchedInRunningMode));
         }
 
         return new("CM-600d");

@@ -64,7 +64,7 @@ public class DemoCM700dCore : DemoAbstractCM700dSeries, ICM700dCore
         // A mismatched variation throws ConnectFailedSensorException and aborts Connect.
         if (!CM700dDeviceVariationUtils.IsCM700d(variation))
         {
-            throw new ConnectFailedSensorException(TheGlobalization.Default.T(IDCore.ConnectedSensorIsNotMatchedInRunningMode));
+            throw new ConnectFailedSensorException(TheGlobalization.Default.T(Resources.ConnectedSensorIsNotMatchedInRunningMode));
         }
 
         return new("CM-700d");

@@ -20,6 +20,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         internal static string CommonDTONullExceptionMessage => "CommonDTONullExceptionMessage";
 
+        internal static string ConnectedSensorIsNotMatchedInRunningMode => "ConnectedSensorIsNotMatchedInRunningMode";
+
+        internal static string E0001 => "E0001";
+
         internal static string IDS_SENSORS_PLUGIN_CM700D_GEOMETRY_DIFFUSE_8_SPECULAR_EXCLUDED => "IDS_SENSORS_PLUGIN_CM700D_GEOMETRY_DIFFUSE_8_SPECULAR_EXCLUDED";
 
         internal static string IDS_SENSORS_PLUGIN_CM700D_GEOMETRY_DIFFUSE_8_SPECULAR_INCLUDED => "IDS_SENSORS_PLUGIN_CM700D_GEOMETRY_DIFFUSE_8_SPECULAR_INCLUDED";
@@ -76,13 +80,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         internal static string IDS_SENSORS_PLUGIN_CM700D_WAVELENGTH_RANGE_DISPLAY => "IDS_SENSORS_PLUGIN_CM700D_WAVELENGTH_RANGE_DISPLAY";
 
+        internal static string IDS_SENSORS_UNAUTHORIZED_PARAMETERS => "IDS_SENSORS_UNAUTHORIZED_PARAMETERS";
+
         internal static string INVALID_ARGUMENT => "INVALID_ARGUMENT";
+
+        internal static string M10001_E => "M10001_E";
 
         internal static string ModuleAlias => "ModuleAlias";
 
         internal static string NotNullArgument_Dto => "NotNullArgument_Dto";
 
         internal static string OK => "OK";
+
+        internal static string Param_e_1_2_of_3 => "Param_e_1_2_of_3";
 
         internal static string UModuleAlias => "UModuleAlias";
     }

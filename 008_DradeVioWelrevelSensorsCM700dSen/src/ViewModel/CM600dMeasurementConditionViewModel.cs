@@ -360,7 +360,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // with InvalidCastException.
             if (!(condition is CM600dMeasurementCondition measCond))
             {
-                throw new InvalidCastException(T.Strings.M10001_E);
+                throw new InvalidCastException(Resources.M10001_E);
             }
 
             // Type is set before mode so that selecting opacity first removes SCI+SCE. If the
@@ -789,7 +789,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             {
                 // Only Reflectance and OPACITY are offered in the list, so any other value is
                 // reported through the assertion and the list is left unchanged.
-                WelrevelAssert.Assert2(false, nameof(CM600dMeasurementConditionViewModel), nameof(T.Strings.E0001), nameof(T.Strings.IDS_SENSORS_UNAUTHORIZED_PARAMETERS), 378);
+                WelrevelAssert.Assert2(false, nameof(CM600dMeasurementConditionViewModel), nameof(Resources.E0001), nameof(Resources.IDS_SENSORS_UNAUTHORIZED_PARAMETERS), 378);
             }
 
             // This runs in every branch, including the one that hits the assertion, so listeners
