@@ -23,5 +23,7 @@ namespace DradeVio.Welrevel.Libs.Core
     // No native counterpart: the old measurement files' data kinds and the total/daily reference targets.
     Spectrophotometric = 14, SpectralColor = 15, MultiBand = 16, ColorCollection = 17, Reflection = 18, MultiBandReflectance = 19,
     RefTarget_Total = 20, RefValTarget_Total = 21, RefTarget_Daily = 22, RefValTarget_Daily = 23,
+    // No native counterpart: the averaged and accessor-array density targets that 015's data tree keeps from switching between sample and target.
+    Acc1TargetWithAverage = 24, Acc3TargetWithAverage = 25, Acc1AccessorableArray = 26, Acc3AccessorableArray = 27,
   }
 }

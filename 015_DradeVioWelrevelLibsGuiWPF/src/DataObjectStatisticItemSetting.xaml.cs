@@ -134,8 +134,8 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             }
 
             HtWindow dialog = new ListItemSettingsDialog( new ListItemSettingParameter(
-                                                                    viewType: ListItemSettingsViewModel.ViewTypeEnum.Spot,
-                                                                    isMultiSelection: ListItemSettingsViewModel.SelectionModeEnum.Single,
+                                                                    viewType: ListItemSettingsViewModel.ViewTypeEnum.Document,
+                                                                    selectMode: ListItemSettingsViewModel.SelectionModeEnum.Single,
                                                                     _sessionInfo,
                                                                     new ListItemCollection( defaultListItems ),
                                                                     _listItemHistory,

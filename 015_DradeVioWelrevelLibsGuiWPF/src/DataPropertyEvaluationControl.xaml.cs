@@ -49,14 +49,14 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 if (_vm.Target.Data.Spectrums.Count != 0)
                 {
                     // 本来は全てのスペクトルの間で同じバージョンであることが期待されるが、ここではとりあえず最初の要素のみから取得
-                    _vm.Target.Data.Spectrums.First().Properties.TryGetValue(DradeVio.Welrevel.Libs.Core.Property.PropertyCode.DeviceProperty, out targetDeviceProperty);
+                    _vm.Target.Data.Spectrums.First().Properties.TryGetValue(DradeVio.Welrevel.Libs.Core.Property.PropertyCode.FirmwareVersion, out targetDeviceProperty);
                 }
                 // Colors are read after spectra, so when colors exist, their value replaces the
                 // one read from the spectra.
                 if (_vm.Target.Data.Colors.Count != 0)
                 {
                     // 本来は全てのカラーの間で同じバージョンであることが期待されるが、ここではとりあえず最初の要素のみから取得
-                    _vm.Target.Data.Colors.First().Properties.TryGetValue(DradeVio.Welrevel.Libs.Core.Property.PropertyCode.DeviceProperty, out targetDeviceProperty);
+                    _vm.Target.Data.Colors.First().Properties.TryGetValue(DradeVio.Welrevel.Libs.Core.Property.PropertyCode.FirmwareVersion, out targetDeviceProperty);
                 }
 
                 // The property must be null or a DeviceFirmwareVersion, because it is cast to that
@@ -82,15 +82,15 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // ViewModelを作成
             IMeasurementConditionControlViewModel mccState = sensorPlugin.WindowFactory.Cast().CreateMeasurementConditionViewModel(
                                                                                         measurementCondition,
-                                                                                        systemLevelFunction: true,
-                                                                                        editingMmodeProperty: null,
-                                                                                        measurementConditionSettingMode: 0,
-                                                                                        opticalFilterNameVisibility: true,
-                                                                                        groupTraits: 0,
-                                                                                        devicePropertySearch: (DeviceFirmwareVersion)property,
-                                                                                        addDefaultUnsupported: false);
+                                                                                        canUseUvAdjust: true,
+                                                                                        sensor: null,
+                                                                                        mode: 0,
+                                                                                        isUseOpacityAndHaze: true,
+                                                                                        type: 0,
+                                                                                        firmwareVersion: (DeviceFirmwareVersion)property,
+                                                                                        showAutoMeasAreaSetting: false);
             // Viewを作成
-            TargetMeasCond.Content = sensorPlugin.WindowFactory.Cast().CreateMeasurementConditionControl(mccState, true, mode: 0);
+            TargetMeasCond.Content = sensorPlugin.WindowFactory.Cast().CreateMeasurementConditionControl(mccState, true, columnTitleWidth: 0);
             // The localized label is wrapped in parentheses and placed right before the name, e.g.
             // "(label)SensorA".
             SensorName.WelrevelText = $"({TheGlobalization.Default.T(new IDString(TheGlobalization.Default.LanguageId, 3844))}){measurementCondition.SensorName}";

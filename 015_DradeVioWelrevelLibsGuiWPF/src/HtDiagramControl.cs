@@ -2,7 +2,6 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 {
     using DevExpress.Diagram.Core;
     using DevExpress.Diagram.Core.Localization;
-    using DevExpress.Utils.Commands;
     using DevExpress.Xpf.Bars;
     using DevExpress.Xpf.Core;
     using DevExpress.Xpf.Diagram;
@@ -354,7 +353,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                             // or all of the other kinds, never a mix. For example, 2
                             // ColorimetryData plus 1 SpectralData gives counts 1 and 2 against 3,
                             // so no entry.
-                            if (selectedItem.CanvasItemModel.ObjectType != CanvasObjectType.ColorimetryData)
+                            if (selectedItem.CanvasItemModel.ObjectType != CanvasObjectType.Graph)
                                 countGroup++;
                             else
                                 countGroupSingleData++;
@@ -424,14 +423,14 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         private static GroupTraitSettingModel.ModeEnum GetGroupSettingMode(ICanvasItemModel canvasItemModel)
         {
-            GroupTraitSettingModel.ModeEnum mode = GroupTraitSettingModel.ModeEnum.Spectrum;
-            if (canvasItemModel.ObjectType == CanvasObjectType.ColorimetryData)
+            GroupTraitSettingModel.ModeEnum mode = GroupTraitSettingModel.ModeEnum.Graph;
+            if (canvasItemModel.ObjectType == CanvasObjectType.Graph)
             {
-                mode = GroupTraitSettingModel.ModeEnum.Spectrum;
+                mode = GroupTraitSettingModel.ModeEnum.Graph;
             }
-            else if (canvasItemModel.ObjectType == CanvasObjectType.SpectralData)
+            else if (canvasItemModel.ObjectType == CanvasObjectType.Data)
             {
-                mode = GroupTraitSettingModel.ModeEnum.Group;
+                mode = GroupTraitSettingModel.ModeEnum.Data;
             }
             else { WelrevelAssert.Assert(false); }
 
@@ -469,7 +468,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 string groupName = GroupTraitSettingModel.GetGroupDispString(setting.Key);
 
                 // In Spectrum mode, each trait is an independent check box.
-                if (mode == GroupTraitSettingModel.ModeEnum.Spectrum)
+                if (mode == GroupTraitSettingModel.ModeEnum.Graph)
                 {
                     curItem = new BarCheckItem
                     {

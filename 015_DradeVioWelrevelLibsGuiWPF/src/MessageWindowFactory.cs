@@ -73,9 +73,9 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             var window = new MessageWindow(
                 message,
                     SystemIconEnum.Error,
-                        WelrevelStandardButton.Ok,
-                            WelrevelStandardButton.Ok,
-                                MessageWindowRequest.MessageLevel.Normal)
+                        WelrevelStandardButton.OK,
+                            WelrevelStandardButton.OK,
+                                MessageWindowRequest.MessageLevel.Medium)
                             {
                 Title = TheGlobalization.Default.T(title),
                 Owner = owner,
@@ -97,9 +97,9 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             var window = new MessageWindow(
                 message,
                     SystemIconEnum.Info,
-                        WelrevelStandardButton.Ok,
-                            WelrevelStandardButton.Ok,
-                                MessageWindowRequest.MessageLevel.Normal)
+                        WelrevelStandardButton.OK,
+                            WelrevelStandardButton.OK,
+                                MessageWindowRequest.MessageLevel.Medium)
                             {
                 Title = TheGlobalization.Default.T(title),
                 Owner = owner,

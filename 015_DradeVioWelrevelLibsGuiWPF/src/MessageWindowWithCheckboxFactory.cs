@@ -19,7 +19,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // Needs Application.Current.MainWindow as owner, so call it where that window exists.
             // request.IsChecked sets the initial checkbox state. The title key is fixed, and Ok is
             // the only button.
-            return new MessageWindowWithCheckbox(request.Message, request.CheckBoxMessage, "IDS_MESSAGEWINDOW_WITHCHECKBOX_TITLE_DEFAULT", request.IsChecked, SystemIconEnum.Question, WelrevelStandardButton.Ok, WelrevelStandardButton.Ok, MessageWindowRequest.MessageLevel.Normal)
+            return new MessageWindowWithCheckbox(request.Message, request.CheckBoxMessage, "IDS_MESSAGEWINDOW_WITHCHECKBOX_TITLE_DEFAULT", request.IsChecked, SystemIconEnum.Question, WelrevelStandardButton.OK, WelrevelStandardButton.OK, MessageWindowRequest.MessageLevel.Medium)
             {
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner

@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             Mouse.OverrideCursor = Cursors.Arrow;
 
             // Show or Hide
-            ShowOrHideButton(buttons, defaultButton, BtnOk, WelrevelStandardButton.Ok);
+            ShowOrHideButton(buttons, defaultButton, BtnOk, WelrevelStandardButton.OK);
             ShowOrHideButton(buttons, defaultButton, BtnCancel, WelrevelStandardButton.Cancel);
             ShowOrHideButton(buttons, defaultButton, BtnYes, WelrevelStandardButton.Yes);
             ShowOrHideButton(buttons, defaultButton, BtnNo, WelrevelStandardButton.No);
@@ -158,7 +158,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            PressedButton = WelrevelStandardButton.Ok;
+            PressedButton = WelrevelStandardButton.OK;
             // Setting DialogResult closes a window opened with ShowDialog. Ok and Yes give true;
             // Cancel and No give false.
             DialogResult = true;

@@ -12,7 +12,6 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
     using System.Windows.Controls;
     using System.Windows.Input;
     using DevExpress.Xpf.Grid;
-    using DevExpress.Xpf.Grid.TreeList;
     using DradeVio.Welrevel.Libs.Core;
     using DradeVio.Welrevel.Libs.Core.Exceptions;
     using DradeVio.Welrevel.Libs.Core.Property;
@@ -377,8 +376,8 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 tree.PropertyChanged -= DataTree_PropertyChanged;
                 tree.PropertyChanged += DataTree_PropertyChanged;
 
-                tree.CurrentSelectedNodes.CollectionChanged -= OnCurrentSelectedNodesChanged;
-                tree.CurrentSelectedNodes.CollectionChanged += OnCurrentSelectedNodesChanged;
+                ((INotifyCollectionChanged)tree.CurrentSelectedNodes).CollectionChanged -= OnCurrentSelectedNodesChanged;
+                ((INotifyCollectionChanged)tree.CurrentSelectedNodes).CollectionChanged += OnCurrentSelectedNodesChanged;
             }
 
             // Initial sync so the grid shows the model's state as soon as it loads.
@@ -431,14 +430,14 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             // The button toggles only between MasterWorkingEvaluation and OnlyTarget; any other
             // mode is left unchanged. The tooltip names what the next click will do.
-            if (tree.TargetRelationMode is DataTreeTargetRelationMode.MasterWorkingEvaluation)
+            if (tree.TargetRelationMode is DataTreeTargetRelationMode.MasterTarget)
             {
-                tree.TargetRelationMode = DataTreeTargetRelationMode.OnlyTarget;
+                tree.TargetRelationMode = DataTreeTargetRelationMode.None;
                 tree.MasterWorkingEvaluationSwitchToolTip = _STXTMSG.Tooltip_ShowRelationTargetToolTip;
             }
-            else if (tree.TargetRelationMode is DataTreeTargetRelationMode.OnlyTarget)
+            else if (tree.TargetRelationMode is DataTreeTargetRelationMode.None)
             {
-                tree.TargetRelationMode = DataTreeTargetRelationMode.MasterWorkingEvaluation;
+                tree.TargetRelationMode = DataTreeTargetRelationMode.MasterTarget;
                 tree.MasterWorkingEvaluationSwitchToolTip = _STXTMSG.Tooltip_HideRelationTargetToolTip;
             }
 
@@ -738,7 +737,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // selected node is kept.
             if (tree.CurrentTree is AllDataRootNode)
             {
-                var mt = tree.SearchNodeInTargetClassification(DataTreeNodeTypeID.MasterTargetEvaluationNodeID, DataTreeNodeTypeID.AllTargetFolderNodeID, mtArrayNode.InternalDataGUID);
+                var mt = tree.SearchNodeInTargetClassification(DataTreeNodeTypeID.MasterTargetEvaluationNodeID, DataTreeNodeTypeID.AllTargetFolderNodeID, mtArrayNode.InternalDataGUID, null);
                 if (mt is MasterTargetEvaluationNode masterTargetEvaluationNode)
                 {
                     mtArrayNode = masterTargetEvaluationNode;
@@ -1095,7 +1094,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         private bool ShowConfirmDialog(string msg, WelrevelStandardButton defaultbutton = WelrevelStandardButton.None)
         {
-            var result = new MessageWindow(msg, SystemIconEnum.Question, WelrevelStandardButton.Yes | WelrevelStandardButton.No, defaultbutton, MessageWindowRequest.MessageLevel.Confirm)
+            var result = new MessageWindow(msg, SystemIconEnum.Question, WelrevelStandardButton.Yes | WelrevelStandardButton.No, defaultbutton, MessageWindowRequest.MessageLevel.Medium)
             {
                 Title = _STXTMSG.SystemMessage_MessageWindow_ConfirmTitle_Text,
                 Owner = Application.Current.MainWindow,
@@ -1320,7 +1319,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             {
                 RedrawView();
             }
-            else if (args.PropertyName == nameof(DataTree.DisplayTrees))
+            else if (args.PropertyName == nameof(DataTree.DataTrees))
             {
                 RedrawView();
             }
@@ -1540,7 +1539,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             if (DataContext as DataTree is DataTree tree)
             {
                 tree.PropertyChanged -= DataTree_PropertyChanged;
-                tree.CurrentSelectedNodes.CollectionChanged -= OnCurrentSelectedNodesChanged;
+                ((INotifyCollectionChanged)tree.CurrentSelectedNodes).CollectionChanged -= OnCurrentSelectedNodesChanged;
             }
         }
 
