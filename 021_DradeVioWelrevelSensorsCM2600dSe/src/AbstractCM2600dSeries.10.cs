@@ -277,7 +277,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             _serialCommandRunner.Execute(command);
 
             // 返信チェック
-            CommandResponseValidate(command.Recv_ResponseCode.AsString());
+            CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private Target BuildTargetForReadTargetSpectrum(TDR_Command tdrCommand, out bool isSuccessDateTime)
         {
             // 日付変換
-            isSuccessDateTime = GetDateTime(tdrCommand.Recv_Comment.AsString(), out DateTime dateTime);
+            isSuccessDateTime = GetDateTime(tdrCommand.Recv_Comment.AsString(SensorStringCharSet.ASCII), out DateTime dateTime);
 
             // The received specular component decides the measurement area and which specular
             // components follow, in order. An unmapped value throws KeyNotFoundException.
@@ -374,7 +374,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private Target BuildTargetForReadTargetColorimetric(TDR_Command tdrCommand, out bool isSuccessDateTime)
         {
             // 日付変換
-            isSuccessDateTime = GetDateTime(tdrCommand.Recv_Comment.AsString(), out DateTime dateTime);
+            isSuccessDateTime = GetDateTime(tdrCommand.Recv_Comment.AsString(SensorStringCharSet.ASCII), out DateTime dateTime);
 
             // An unmapped specular component throws KeyNotFoundException here too.
             var measurementAreaAndSpecularComponents = _specularComponentToMeasurementAreaSpecularComponent[tdrCommand.Recv_SpecularComponent.Value];

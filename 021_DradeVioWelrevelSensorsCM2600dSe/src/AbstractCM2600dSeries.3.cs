@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 var uzccommand = new UZC_Command();
                 // Calibration is given a 30000 ms timeout, longer than the default used by the
                 // read commands.
-                ExecuteCommandWithRetry(uzccommand, () => uzccommand.Send_Command.Value, 30000);
+                ExecuteCommandWithRetry(uzccommand, () => uzccommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 30000);
                 if (!uzccommand.Recv_ResponseCode.IsError)
                 {
                     // The calibration timestamp uses local time and is set only when the response
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             try
             {
                 var calcommand = new CAL_Command();
-                ExecuteCommandWithRetry(calcommand, () => calcommand.Send_Command.Value, 30000);
+                ExecuteCommandWithRetry(calcommand, () => calcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 30000);
                 if (!calcommand.Recv_ResponseCode.IsError)
                 {
                     _status.LastWhiteCalibration = DateTime.Now;
@@ -90,7 +90,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             try
             {
                 var usccommand = new USC_Command();
-                ExecuteCommandWithRetry(usccommand, () => usccommand.Send_Command.Value, 30000);
+                ExecuteCommandWithRetry(usccommand, () => usccommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 30000);
                 if (!usccommand.Recv_ResponseCode.IsError)
                 {
                     _status.LastUserCalibration = DateTime.Now;
@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
                 // The TDR reply length varies, so it goes through the variable-count execution
                 // path.
-                ExecuteForVariableResponsCountCommandWithRetry(tdrcommand, () => tdrcommand.Send_Command.Value);
+                ExecuteForVariableResponsCountCommandWithRetry(tdrcommand, () => tdrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 CommandResponseValidate(tdrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
                 Target target = null;
@@ -214,7 +214,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 ucrcommand.Send_SpecularComponent.Value = specularComponent;
 
                 // Execute command
-                ExecuteCommandWithRetry(ucrcommand, () => ucrcommand.Send_Command.Value);
+                ExecuteCommandWithRetry(ucrcommand, () => ucrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 // An "E8" reply is reported as "EA" here, so a failed user calibration read
                 // surfaces under its own code instead of the shared "E8" code.
                 CommandResponseValidate(ucrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "E8" ? "EA" : ucrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
@@ -252,7 +252,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 }
 
                 // Execute command
-                ExecuteCommandWithRetry(ucscommand, () => ucscommand.Send_Command.Value);
+                ExecuteCommandWithRetry(ucscommand, () => ucscommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 CommandResponseValidate(ucscommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             }
             catch (Exception e)
@@ -434,7 +434,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 TheLogger.AnalyseDebug($"", nameof(AbstractCM2600dSeries), nameof(ReadMeasurementConditionFromSensor));
 
                 var cprcommand = new CPR_Command();
-                ExecuteCommandWithRetry(cprcommand, () => cprcommand.Send_Command.Value);
+                ExecuteCommandWithRetry(cprcommand, () => cprcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 CommandResponseValidate(cprcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
                 // Casts the raw values with no range check. An unknown mode then fails in the map

@@ -93,7 +93,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 return -1;
             }
 
-            GetDateTime(sample.Recv_Comment.AsString(), out var dateTime);
+            GetDateTime(sample.Recv_Comment.AsString(SensorStringCharSet.ASCII), out var dateTime);
             var sampleDateTime = new DateTimeOffset(dateTime);
 
             // 指定日時を含まない最初のサンプルの時系列位置を返却する
@@ -196,14 +196,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // "ER" from SDR is mapped to "ND" for the retry check. Afterwards the raw "ER" is
             // taken to mean there is no sample in this slot, and null is returned. A null here
             // ends the scan in GetSampleNumbersMain.
-            ExecuteForVariableResponsCountCommandWithRetry(sdrCommand, () => sdrCommand.Recv_ResponseCode.AsString() == "ER" ? "ND" : sdrCommand.Recv_ResponseCode.AsString());
+            ExecuteForVariableResponsCountCommandWithRetry(sdrCommand, () => sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
-            if (sdrCommand.Recv_ResponseCode.AsString() == "ER")
+            if (sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER")
             {
                 return null;
             }
 
-            CommandResponseValidate(sdrCommand.Recv_ResponseCode.AsString());
+            CommandResponseValidate(sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             // Add throws on a repeated key. This is reached only after the cache lookup above
             // missed for this pair.
             _sampleTable.Add((environmentNo, sampleNumber), sdrCommand);
@@ -239,7 +239,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             // When the comment holds no readable date, the error code is set but the sample is
             // still built.
-            if (!GetDateTime(sdrCommand.Recv_Comment.AsString(), out DateTime dateTime))
+            if (!GetDateTime(sdrCommand.Recv_Comment.AsString(SensorStringCharSet.ASCII), out DateTime dateTime))
             {
                 sensorErrorCode = SensorErrorCodeEnum.NotDateAndTimeSpecified;
             }
@@ -249,10 +249,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 var ecrCommand = new ECR_Command(_info.FirmwareVersion);
                 ecrCommand.Send_EnvironmentNo.Value = sdrCommand.Send_EnvironmentNo.Value;
-                ExecuteCommandWithRetry(ecrCommand, () => ecrCommand.Recv_ResponseCode.AsString() == "ER" ? "ND" : ecrCommand.Recv_ResponseCode.AsString());
+                ExecuteCommandWithRetry(ecrCommand, () => ecrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : ecrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 // "ER" is passed to the validator as "ND", the same way as in the retry check
                 // above.
-                CommandResponseValidate(ecrCommand.Recv_ResponseCode.AsString() == "ER" ? "ND" : ecrCommand.Recv_ResponseCode.AsString());
+                CommandResponseValidate(ecrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : ecrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 // ECR results are cached per environment number, so samples that share an
                 // environment reuse one ECR read.
                 _ecrCommandCacheTable.Add(sdrCommand.Send_EnvironmentNo.Value, ecrCommand);
@@ -264,8 +264,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             tnrCommand.Send_EnvironmentNo.Value = environmentNo;
             tnrCommand.Send_SampleNo.Value = sampleOffsetNumber;
             // TNR gives the target number that was linked to this sample when it was measured.
-            ExecuteCommandWithRetry(tnrCommand, () => tnrCommand.Recv_ResponseCode.AsString() == "ER" ? "ND" : tnrCommand.Recv_ResponseCode.AsString());
-            CommandResponseValidate(tnrCommand.Recv_ResponseCode.AsString() == "ER" ? "ND" : tnrCommand.Recv_ResponseCode.AsString());
+            ExecuteCommandWithRetry(tnrCommand, () => tnrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : tnrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
+            CommandResponseValidate(tnrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : tnrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
             relationTargetNumber = tnrCommand.Recv_TargetNo.Value;
 
             var sampleProperty = new SampleDataProperty
@@ -319,7 +319,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     {
                         break;
                     }
-                    GetDateTime(sdrCommand.Recv_Comment.AsString(), out DateTime dateTime);
+                    GetDateTime(sdrCommand.Recv_Comment.AsString(SensorStringCharSet.ASCII), out DateTime dateTime);
                     // The sample number packs the environment and the offset together. For
                     // example, environment 3, sample 12 becomes 30012.
                     // GetEnvironmentAndSampleNumber must undo this packing. Add throws if the same

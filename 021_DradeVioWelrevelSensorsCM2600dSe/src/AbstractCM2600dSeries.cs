@@ -30,6 +30,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// Receive timeout, in milliseconds, used when no command-specific timeout is given.
         /// </summary>
         protected const int DEFAULT_RECEIVE_TIMEOUT_MSEC = 5000;
+
+        /// <summary>
+        /// Response code on which a command is sent again: "ND", which SDR, ECR and TNR also use for "ER".
+        /// </summary>
+        protected const string Normal = "ND";
         #endregion Commands
 
         #region Field
@@ -59,106 +64,30 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// An area or component added to one needs the matching entry in the other, or that lookup
         /// fails with KeyNotFoundException.
         /// </summary>
-        private readonly Dictionary<SensorMeasAreaEnum, UCR_MeasCondAreaEnum> _measAreaToUcrMeasCondArea = new Dictionary<SensorMeasAreaEnum, UCR_MeasCondAreaEnum>
-        {
-            { SensorMeasAreaEnum.StandardArea14, UCR_MeasCondAreaEnum.MeasAreaMValue140},
-            { SensorMeasAreaEnum.AdditionalArea4, UCR_MeasCondAreaEnum.MeasAreaMValue141},
-            { SensorMeasAreaEnum.AdditionalArea8, UCR_MeasCondAreaEnum.MeasAreaMValue142 }
-        };
-        private readonly Dictionary<SensorSpecularComponentEnum, UCR_SpecularComponentEnum> _measCondModeToUcrMeasCondMode = new Dictionary<SensorSpecularComponentEnum, UCR_SpecularComponentEnum>
-        {
-            { SensorSpecularComponentEnum.None, UCR_SpecularComponentEnum.MeasCondSpecularComponentNone },
-            { SensorSpecularComponentEnum.SpecularComponentIncluded, UCR_SpecularComponentEnum.MeasCondSpecularComponentIncluded },
-            { SensorSpecularComponentEnum.SpecularComponentExcluded, UCR_SpecularComponentEnum.MeasCondSpecularComponentExcluded }
-        };
-        private readonly Dictionary<SensorMeasAreaEnum, UCS_MeasCondAreaEnum> _measAreaToUcsMeasCondArea = new Dictionary<SensorMeasAreaEnum, UCS_MeasCondAreaEnum>
-        {
-            { SensorMeasAreaEnum.StandardArea14, UCS_MeasCondAreaEnum.Mas14},
-            { SensorMeasAreaEnum.AdditionalArea4, UCS_MeasCondAreaEnum.Mas4},
-            { SensorMeasAreaEnum.AdditionalArea8, UCS_MeasCondAreaEnum.Mas8 }
-        };
-        private readonly Dictionary<SensorSpecularComponentEnum, UCS_SpecularComponentEnum> _measCondModeToUcsSpecularComponent = new Dictionary<SensorSpecularComponentEnum, UCS_SpecularComponentEnum>
-        {
-            { SensorSpecularComponentEnum.None, UCS_SpecularComponentEnum.NoOfSc},
-            { SensorSpecularComponentEnum.SpecularComponentIncluded, UCS_SpecularComponentEnum.Sci },
-            { SensorSpecularComponentEnum.SpecularComponentExcluded, UCS_SpecularComponentEnum.Sce }
-        };
+        private readonly Dictionary<SensorMeasAreaEnum, UCR_MeasCondAreaEnum> _measAreaToUcrMeasCondArea;
+        private readonly Dictionary<SensorSpecularComponentEnum, UCR_SpecularComponentEnum> _measCondModeToUcrMeasCondMode;
+        private readonly Dictionary<SensorMeasAreaEnum, UCS_MeasCondAreaEnum> _measAreaToUcsMeasCondArea;
+        private readonly Dictionary<SensorSpecularComponentEnum, UCS_SpecularComponentEnum> _measCondModeToUcsSpecularComponent;
 
         /// <summary>
         /// Several application colour spaces share one device code. Rgb and D65Rgb both send the
         /// D65 RGB code, and Rgbi2020 and D50Rgb both send the D50 RGB code, so the reverse lookup
         /// is not unique.
         /// </summary>
-        private readonly Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum> _colorSpaceToTdsDispCondColorSpace = new Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum>
-        {
-            { ColorSpaceEnum.Lab, TDS_DispCondColorSpaceEnum.ColorSpaceLab },
-            { ColorSpaceEnum.Xyz, TDS_DispCondColorSpaceEnum.ColorSpaceXYZ },
-            { ColorSpaceEnum.Yxy, TDS_DispCondColorSpaceEnum.ColorSpaceYXY },
-            { ColorSpaceEnum.Luv, TDS_DispCondColorSpaceEnum.ColorSpaceLUV },
-            { ColorSpaceEnum.Vyl, TDS_DispCondColorSpaceEnum.ColorSpaceVYL },
-            { ColorSpaceEnum.Msh, TDS_DispCondColorSpaceEnum.ColorSpaceMSHAB },
-            { ColorSpaceEnum.Munsell, TDS_DispCondColorSpaceEnum.ColorSpaceMunsell },
-            { ColorSpaceEnum.Apca, TDS_DispCondColorSpaceEnum.ColorSpaceAPCA },
-            { ColorSpaceEnum.Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD65Rgb },
-            { ColorSpaceEnum.D65Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD65Rgb },
-            { ColorSpaceEnum.Rgbi2020, TDS_DispCondColorSpaceEnum.ColorSpaceD50Rgb },
-            { ColorSpaceEnum.D50Rgb, TDS_DispCondColorSpaceEnum.ColorSpaceD50Rgb },
-            { ColorSpaceEnum.AdobeRgb, TDS_DispCondColorSpaceEnum.ColorSpaceAdobeRgb },
-            { ColorSpaceEnum.ProPhotoRgb, TDS_DispCondColorSpaceEnum.ColorSpaceProPhotoRgb },
-            { ColorSpaceEnum.Srgb, TDS_DispCondColorSpaceEnum.ColorSpaceSRGB },
-            { ColorSpaceEnum.Cymk, TDS_DispCondColorSpaceEnum.ColorSpaceCymkC },
-        };
+        private readonly Dictionary<ColorSpaceEnum, TDS_DispCondColorSpaceEnum> _colorSpaceToTdsDispCondColorSpace;
 
-        private readonly Dictionary<ObserverEnum, TDS_DispCondObsEnum> _observerToTdsDispCondObs = new Dictionary<ObserverEnum, TDS_DispCondObsEnum>
-        {
-            { ObserverEnum.Observer2degrees, TDS_DispCondObsEnum.Observer2degrees },
-            { ObserverEnum.Observer10degrees, TDS_DispCondObsEnum.Observer10degrees },
-                    { ObserverEnum.Observer2degreesCie2012, TDS_DispCondObsEnum.Observer2degreesCie2012 },
-        };
+        private readonly Dictionary<ObserverEnum, TDS_DispCondObsEnum> _observerToTdsDispCondObs;
 
-        private readonly Dictionary<IlluminantEnum, TDS_DispCondIllEnum> _illuminantToTdsDispCondIll = new Dictionary<IlluminantEnum, TDS_DispCondIllEnum>
-        {
-            { IlluminantEnum.IlluminantA, TDS_DispCondIllEnum.IlluminantA },
-            { IlluminantEnum.IlluminantC, TDS_DispCondIllEnum.IlluminantC },
-            { IlluminantEnum.IlluminantD50, TDS_DispCondIllEnum.IlluminantD50 },
-            { IlluminantEnum.IlluminantD65, TDS_DispCondIllEnum.IlluminantD65 },
-            { IlluminantEnum.IlluminantF2, TDS_DispCondIllEnum.IlluminantF2 },
-            { IlluminantEnum.IlluminantF6, TDS_DispCondIllEnum.IlluminantF6 },
-            { IlluminantEnum.IlluminantF7, TDS_DispCondIllEnum.IlluminantF7 },
-            { IlluminantEnum.IlluminantF8, TDS_DispCondIllEnum.IlluminantF8 },
-            { IlluminantEnum.IlluminantF11, TDS_DispCondIllEnum.IlluminantF11 },
-            { IlluminantEnum.IlluminantLED1, TDS_DispCondIllEnum.IlluminantLED1 },
-            { IlluminantEnum.IlluminantD55, TDS_DispCondIllEnum.IlluminantD55 },
-            { IlluminantEnum.IlluminantD75, TDS_DispCondIllEnum.IlluminantD75 },
-        };
+        private readonly Dictionary<IlluminantEnum, TDS_DispCondIllEnum> _illuminantToTdsDispCondIll;
 
 
         /// <summary>
         /// Reverse maps for reading display conditions back from TDR responses. They must cover the
         /// same observers and illuminants as the TDS maps above for conditions to round-trip.
         /// </summary>
-        private readonly Dictionary<TDR_DispCondObsEnum, ObserverEnum> _tdrDispCondObsToObserver = new Dictionary<TDR_DispCondObsEnum, ObserverEnum>
-        {
-            { TDR_DispCondObsEnum.Observer10degrees, ObserverEnum.Observer10degrees },
-            { TDR_DispCondObsEnum.Observer2degrees, ObserverEnum.Observer2degrees },
-            {TDR_DispCondObsEnum.Observer2degreesCie2012, ObserverEnum.Observer2degreesCie2012 },
-        };
+        private readonly Dictionary<TDR_DispCondObsEnum, ObserverEnum> _tdrDispCondObsToObserver;
 
-        private readonly Dictionary<TDR_DispCondIllEnum, IlluminantEnum> _TdrDispCondIllToIilluminant = new Dictionary<TDR_DispCondIllEnum, IlluminantEnum>
-        {
-            { TDR_DispCondIllEnum.IlluminantA, IlluminantEnum.IlluminantA },
-            { TDR_DispCondIllEnum.IlluminantC, IlluminantEnum.IlluminantC },
-            { TDR_DispCondIllEnum.IlluminantD50, IlluminantEnum.IlluminantD50 },
-            { TDR_DispCondIllEnum.IlluminantD65, IlluminantEnum.IlluminantD65 },
-            { TDR_DispCondIllEnum.IlluminantF2, IlluminantEnum.IlluminantF2 },
-            { TDR_DispCondIllEnum.IlluminantF6, IlluminantEnum.IlluminantF6 },
-            { TDR_DispCondIllEnum.IlluminantF7, IlluminantEnum.IlluminantF7 },
-            { TDR_DispCondIllEnum.IlluminantF8, IlluminantEnum.IlluminantF8 },
-            { TDR_DispCondIllEnum.IlluminantF11, IlluminantEnum.IlluminantF11 },
-            { TDR_DispCondIllEnum.IlluminantLED1, IlluminantEnum.IlluminantLED1 },
-            { TDR_DispCondIllEnum.IlluminantD55, IlluminantEnum.IlluminantD55 },
-            { TDR_DispCondIllEnum.IlluminantD75, IlluminantEnum.IlluminantD75 },
-        };
+        private readonly Dictionary<TDR_DispCondIllEnum, IlluminantEnum> _TdrDispCondIllToIilluminant;
 
         /// <summary>
         /// Maps a response code to the action that raises the matching warning.

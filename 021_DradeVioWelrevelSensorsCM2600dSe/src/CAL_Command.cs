@@ -13,6 +13,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class CAL_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal CAL_Command()
+            : base("CAL")
+        {
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         //response
         private readonly ResponseCommandParameter _ResponseCode;
 

@@ -12,6 +12,23 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class CDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal CDR_Command()
+            : base("CDR")
+        {
+            SendParams.Add(_MeasCondArea = EnumCommandParameter<CDR_MeasCondAreaEnum>.Create());
+            SendParams.Add(_MeasTypeRef = EnumCommandParameter<CDR_SpecularComponentEnum>.Create());
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(_WhiteCalId = IntCommandParameter.Create());
+            _WhiteCalData = new FixedPointNumberCommandParameter[39];
+            for (var i = 0; i < _WhiteCalData.Length; i++)
+            {
+                RecvParams.Add(_WhiteCalData[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+        }
+
 
         // request
         private readonly EnumCommandParameter<CDR_MeasCondAreaEnum> _MeasCondArea;

@@ -12,6 +12,23 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class CDS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal CDS_Command()
+            : base("CDS")
+        {
+            SendParams.Add(_CDS_MeasCondArea = EnumCommandParameter<CDS_MeasCondAreaEnum>.Create());
+            SendParams.Add(_CDS_SpecularComponent = EnumCommandParameter<CDS_SpecularComponentEnum>.Create());
+            SendParams.Add(_WhiteCalId = IntCommandParameter.Create());
+            _WhiteCalData = new FixedPointNumberCommandParameter[39];
+            for (var i = 0; i < _WhiteCalData.Length; i++)
+            {
+                SendParams.Add(_WhiteCalData[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+        }
+
 
         // request
         private readonly EnumCommandParameter<CDS_MeasCondAreaEnum> _CDS_MeasCondArea;

@@ -8,6 +8,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class IPR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal IPR_Command()
+            : base("IPR")
+        {
+            SendParams.Add(environmentNo = IntCommandParameter.Create());
+            SendParams.Add(specularComponent = EnumCommandParameter<IPR_SpecularComponentEnum>.Create());
+            SendParams.Add(kind = EnumCommandParameter<IPR_KindEnum>.Create());
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(parameterL = new PoweredFloatCommandParameter(6, -2));
+            RecvParams.Add(parameterC = new PoweredFloatCommandParameter(6, -2));
+            RecvParams.Add(parameterH = new PoweredFloatCommandParameter(6, -2));
+        }
+
         readonly IntCommandParameter environmentNo;
         readonly EnumCommandParameter<IPR_SpecularComponentEnum> specularComponent;
         readonly EnumCommandParameter<IPR_KindEnum> kind;
@@ -37,6 +52,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class IPS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal IPS_Command()
+            : base("IPS")
+        {
+            SendParams.Add(environmentNo = IntCommandParameter.Create());
+            SendParams.Add(specularComponent = EnumCommandParameter<IPS_SpecularComponentEnum>.Create());
+            SendParams.Add(kind = EnumCommandParameter<IPS_KindEnum>.Create());
+            SendParams.Add(parameterL = new PoweredFloatCommandParameter(6, -2));
+            SendParams.Add(parameterC = new PoweredFloatCommandParameter(6, -2));
+            SendParams.Add(parameterH = new PoweredFloatCommandParameter(6, -2));
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+        }
+
         readonly IntCommandParameter environmentNo;
         readonly EnumCommandParameter<IPS_SpecularComponentEnum> specularComponent;
         readonly EnumCommandParameter<IPS_KindEnum> kind;
@@ -65,6 +95,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class TAD_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TAD_Command()
+            : base("TAD")
+        {
+            RecvParams.Add(responseCode = new StringCommandParameter(4));
+        }
+
         readonly StringCommandParameter responseCode;
         internal string Id
             => "TAD";

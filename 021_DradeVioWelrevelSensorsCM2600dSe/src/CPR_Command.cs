@@ -12,6 +12,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class CPR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal CPR_Command()
+            : base("CPR")
+        {
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(_MeasCondArea = EnumCommandParameter<CPR_MeasCondAreaEnum>.Create());
+            RecvParams.Add(_MeasCondMode = EnumCommandParameter<CPR_MeasCondModeEnum>.Create());
+        }
+
 
         //response
         private readonly ResponseCommandParameter _ResponseCode;

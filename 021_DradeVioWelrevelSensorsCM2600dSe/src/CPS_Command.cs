@@ -12,6 +12,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class CPS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal CPS_Command()
+            : base("CPS")
+        {
+            SendParams.Add(_MeasCondArea = EnumCommandParameter<CPS_MeasCondAreaEnum>.Create());
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+            SendParams.Add(_MeasCondMode = EnumCommandParameter<CPS_MeasCondModeEnum>.Create());
+        }
+
         // request
         private readonly EnumCommandParameter<CPS_MeasCondAreaEnum> _MeasCondArea;
 

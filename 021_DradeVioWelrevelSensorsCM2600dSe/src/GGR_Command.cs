@@ -8,6 +8,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     internal class GGR_Command : SerialCommandBase
     {
         /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal GGR_Command()
+            : base("GGR")
+        {
+            SendParams.Add(measCondArea = EnumCommandParameter<GGR_MeasCondAreaEnum>.Create());
+            SendParams.Add(specularComponent = EnumCommandParameter<GGR_SpecularComponentEnum>.Create());
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+            ganzParameterArray = new FixedPointNumberCommandParameter[7];
+            for (var i = 0; i < ganzParameterArray.Length; i++)
+            {
+                RecvParams.Add(ganzParameterArray[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+        }
+
+        /// <summary>
         /// The area and specular mode are sent values that select which stored set of parameters
         /// the instrument returns.
         /// </summary>

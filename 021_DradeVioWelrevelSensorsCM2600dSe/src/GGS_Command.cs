@@ -8,6 +8,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     internal class GGS_Command : SerialCommandBase
     {
         /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal GGS_Command()
+            : base("GGS")
+        {
+            SendParams.Add(measCondArea = EnumCommandParameter<GGS_MeasCondAreaEnum>.Create());
+            SendParams.Add(specularComponent = EnumCommandParameter<GGS_SpecularComponentEnum>.Create());
+            ganzParameterArray = new FixedPointNumberCommandParameter[7];
+            for (var i = 0; i < ganzParameterArray.Length; i++)
+            {
+                SendParams.Add(ganzParameterArray[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+        }
+
+        /// <summary>
         /// These two sent values choose the area and specular mode that the uploaded array is
         /// written to.
         /// </summary>

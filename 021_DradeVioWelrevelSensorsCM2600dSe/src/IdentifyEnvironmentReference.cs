@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
@@ -7,6 +8,30 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class ECR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal ECR_Command(DeviceFirmwareVersion version)
+            : base("ECR")
+        {
+            SendParams.Add(_environmentNo = IntCommandParameter.Create());
+            RecvParams.Add(_responseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(_measCondGeometry = EnumCommandParameter<ECR_MeasCondGeometryEnum>.Create());
+            RecvParams.Add(_measUV = EnumCommandParameter<ECR_MeasUVEnum>.Create());
+            RecvParams.Add(_dispCondIll1 = EnumCommandParameter<ECR_DispCondIllEnum>.Create());
+            RecvParams.Add(_dispCondIll2 = EnumCommandParameter<ECR_DispCondIllEnum>.Create());
+            RecvParams.Add(_dispCondObs1 = EnumCommandParameter<ECR_DispCondObsEnum>.Create());
+            RecvParams.Add(_dispCondType = EnumCommandParameter<ECR_DispCondTypeEnum>.Create());
+            RecvParams.Add(_dispCondColorSpace = EnumCommandParameter<ECR_DispCondColorSpaceEnum>.Create());
+            RecvParams.Add(_measCondManuAve = IntCommandParameter.Create());
+            RecvParams.Add(_standerdDeviationSCI = IntCommandParameter.Create());
+            RecvParams.Add(_standerdDeviationSCE = IntCommandParameter.Create());
+            RecvParams.Add(_measCondAutoAve = EnumCommandParameter<ECR_MeasAutoAveTimesEnum>.Create());
+            RecvParams.Add(_measuredLatency = IntCommandParameter.Create());
+            RecvParams.Add(_targetNo = IntCommandParameter.Create());
+            RecvParams.Add(_comment = new VariableLengthStringCommandParameter(12));
+        }
+
         /// <summary>
         /// This is the three-letter command identifier sent to the device and must match the
         /// command name the device expects.
@@ -98,81 +123,67 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// set; ECS uses the same definition, so the same slot number addresses the same settings
         /// in both commands.
         /// </summary>
-        private readonly IntCommandParameter _environmentNo = new IntCommandParameter(0, 9, fieldLength: 4, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _environmentNo;
 
         /// <summary>
         /// The response code ends at EOL, not a space, so the settings fields that follow come
         /// after a line break.
         /// </summary>
-        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter(sep: CommandStatus.EOL);
+        private readonly ResponseCommandParameter _responseCode;
 
-        private readonly EnumCommandParameter<ECR_MeasCondGeometryEnum> _measCondGeometry
-            = new EnumCommandParameter<ECR_MeasCondGeometryEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_MeasCondGeometryEnum> _measCondGeometry;
 
-        private readonly EnumCommandParameter<ECR_MeasUVEnum> _measUV
-            = new EnumCommandParameter<ECR_MeasUVEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_MeasUVEnum> _measUV;
 
         /// <summary>
         /// Illuminant 1 and illuminant 2 share one enum type, so both accept the same set of
         /// values.
         /// </summary>
-        private readonly EnumCommandParameter<ECR_DispCondIllEnum> _dispCondIll1
-            = new EnumCommandParameter<ECR_DispCondIllEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_DispCondIllEnum> _dispCondIll1;
 
         /// <summary>
         /// Illuminant 2 takes the same set of values as illuminant 1.
         /// </summary>
-        private readonly EnumCommandParameter<ECR_DispCondIllEnum> _dispCondIll2
-            = new EnumCommandParameter<ECR_DispCondIllEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_DispCondIllEnum> _dispCondIll2;
 
-        private readonly EnumCommandParameter<ECR_DispCondObsEnum> _dispCondObs1
-            = new EnumCommandParameter<ECR_DispCondObsEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_DispCondObsEnum> _dispCondObs1;
 
-        private readonly EnumCommandParameter<ECR_DispCondTypeEnum> _dispCondType
-            = new EnumCommandParameter<ECR_DispCondTypeEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_DispCondTypeEnum> _dispCondType;
 
-        private readonly EnumCommandParameter<ECR_DispCondColorSpaceEnum> _dispCondColorSpace
-            = new EnumCommandParameter<ECR_DispCondColorSpaceEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_DispCondColorSpaceEnum> _dispCondColorSpace;
 
         /// <summary>
         /// The manual averaging count takes two characters and has no length flag, unlike the
         /// 5-character fields with hasLength, so 0–99 fits exactly.
         /// </summary>
-        private readonly IntCommandParameter _measCondManuAve
-            = new IntCommandParameter(0, 99, fieldLength: 2, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _measCondManuAve;
 
         /// <summary>
         /// The limit 0–20000 and the 5-character field with hasLength must match the ECS
         /// definition, because a value read by ECR is meant to be written back by ECS.
         /// </summary>
-        private readonly IntCommandParameter _standerdDeviationSCI
-            = new IntCommandParameter(0, 20000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _standerdDeviationSCI;
 
-        private readonly IntCommandParameter _standerdDeviationSCE
-            = new IntCommandParameter(0, 20000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _standerdDeviationSCE;
 
-        private readonly EnumCommandParameter<ECR_MeasAutoAveTimesEnum> _measCondAutoAve
-            = new EnumCommandParameter<ECR_MeasAutoAveTimesEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECR_MeasAutoAveTimesEnum> _measCondAutoAve;
 
         /// <summary>
         /// The measurement time is limited to 0–2000 in a 5-character field; ECS uses the same
         /// limits.
         /// </summary>
-        private readonly IntCommandParameter _measuredLatency
-            = new IntCommandParameter(0, 2000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _measuredLatency;
 
         /// <summary>
         /// The target code uses the same two-character 0–99 layout as manual averaging.
         /// </summary>
-        private readonly IntCommandParameter _targetNo
-            = new IntCommandParameter(0, 99, fieldLength: 2, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _targetNo;
 
         /// <summary>
         /// This is the last field of the ECR reply and ends at EOP rather than a space. It holds up
         /// to 12 characters, matching the fixed 12-character comment that ECS sends.
         /// </summary>
-        private readonly VariableLengthStringCommandParameter _comment
-            = new VariableLengthStringCommandParameter(length: 12, sep: CommandStatus.Space, end: CommandStatus.EOP);
+        private readonly VariableLengthStringCommandParameter _comment;
     }
     /// <summary>
     /// 設定パラメータを測定座標に反映し、測定条件（表示値）の幾何条件、UV条件、照明光、観測視野、表示形式、色空間を設定した測定パラメータに変更します。
@@ -180,6 +191,30 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class ECS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal ECS_Command(DeviceFirmwareVersion version)
+            : base("ECS")
+        {
+            SendParams.Add(_environmentNo = IntCommandParameter.Create());
+            SendParams.Add(_measCondGeometry = EnumCommandParameter<ECS_MeasCondGeometryEnum>.Create());
+            SendParams.Add(_measUV = EnumCommandParameter<ECS_MeasUVEnum>.Create());
+            SendParams.Add(_dispCondIll1 = EnumCommandParameter<ECS_DispCondIllEnum>.Create());
+            SendParams.Add(_dispCondIll2 = EnumCommandParameter<ECS_DispCondIllEnum>.Create());
+            SendParams.Add(_dispCondObs1 = EnumCommandParameter<ECS_DispCondObsEnum>.Create());
+            SendParams.Add(_dispCondType = EnumCommandParameter<ECS_DispCondTypeEnum>.Create());
+            SendParams.Add(_dispCondColorSpace = EnumCommandParameter<ECS_DispCondColorSpaceEnum>.Create());
+            SendParams.Add(_measCondManuAve = IntCommandParameter.Create());
+            SendParams.Add(_standerdDeviationSCI = IntCommandParameter.Create());
+            SendParams.Add(_standerdDeviationSCE = IntCommandParameter.Create());
+            SendParams.Add(_measCondAutoAve = EnumCommandParameter<ECS_MeasAutoAveTimesEnum>.Create());
+            SendParams.Add(_measuredLatency = IntCommandParameter.Create());
+            SendParams.Add(_targetNo = IntCommandParameter.Create());
+            SendParams.Add(_comment = new StringCommandParameter(12));
+            RecvParams.Add(_responseCode = new StringCommandParameter(4));
+        }
+
         /// <summary>
         /// This is the write counterpart of ECR and carries the same settings in the same order.
         /// </summary>
@@ -282,62 +317,47 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// The field order in ECS follows the same order as the ECR reply after its response code,
         /// so a value read from each ECR field is sent back in the matching ECS field.
         /// </summary>
-        private readonly IntCommandParameter _environmentNo = new IntCommandParameter(0, 9, fieldLength: 4, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _environmentNo;
 
-        private readonly EnumCommandParameter<ECS_MeasCondGeometryEnum> _measCondGeometry
-            = new EnumCommandParameter<ECS_MeasCondGeometryEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_MeasCondGeometryEnum> _measCondGeometry;
 
-        private readonly EnumCommandParameter<ECS_MeasUVEnum> _measUV
-            = new EnumCommandParameter<ECS_MeasUVEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_MeasUVEnum> _measUV;
 
-        private readonly EnumCommandParameter<ECS_DispCondIllEnum> _dispCondIll1
-            = new EnumCommandParameter<ECS_DispCondIllEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_DispCondIllEnum> _dispCondIll1;
 
-        private readonly EnumCommandParameter<ECS_DispCondIllEnum> _dispCondIll2
-            = new EnumCommandParameter<ECS_DispCondIllEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_DispCondIllEnum> _dispCondIll2;
 
-        private readonly EnumCommandParameter<ECS_DispCondObsEnum> _dispCondObs1
-            = new EnumCommandParameter<ECS_DispCondObsEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_DispCondObsEnum> _dispCondObs1;
 
-        private readonly EnumCommandParameter<ECS_DispCondTypeEnum> _dispCondType
-            = new EnumCommandParameter<ECS_DispCondTypeEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_DispCondTypeEnum> _dispCondType;
 
-        private readonly EnumCommandParameter<ECS_DispCondColorSpaceEnum> _dispCondColorSpace
-            = new EnumCommandParameter<ECS_DispCondColorSpaceEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_DispCondColorSpaceEnum> _dispCondColorSpace;
 
-        private readonly IntCommandParameter _measCondManuAve
-            = new IntCommandParameter(0, 99, fieldLength: 2, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _measCondManuAve;
 
-        private readonly IntCommandParameter _standerdDeviationSCI
-            = new IntCommandParameter(0, 20000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _standerdDeviationSCI;
 
-        private readonly IntCommandParameter _standerdDeviationSCE
-            = new IntCommandParameter(0, 20000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _standerdDeviationSCE;
 
-        private readonly EnumCommandParameter<ECS_MeasAutoAveTimesEnum> _measCondAutoAve
-            = new EnumCommandParameter<ECS_MeasAutoAveTimesEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<ECS_MeasAutoAveTimesEnum> _measCondAutoAve;
 
-        private readonly IntCommandParameter _measuredLatency
-            = new IntCommandParameter(0, 2000, fieldLength: 5, hasLength: true, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _measuredLatency;
 
-        private readonly IntCommandParameter _targetNo
-            = new IntCommandParameter(0, 99, fieldLength: 2, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _targetNo;
 
         /// <summary>
         /// The comment must be exactly 12 characters to match "^.{12}$", so a shorter comment has
         /// to be padded to 12 before sending. ECR reads the same field back as variable-length with
         /// an EOP terminator.
         /// </summary>
-        private readonly StringCommandParameter _comment
-            = new StringCommandParameter(12, exp: "^.{12}$", sep: CommandStatus.Space);
+        private readonly StringCommandParameter _comment;
 
         /// <summary>
         /// This response code is a plain 4-character string with the pattern "^..$", unlike the
         /// ResponseCommandParameter that ECR and IDR use, so only a two-character value matches the
         /// pattern.
         /// </summary>
-        private readonly StringCommandParameter _responseCode
-           = new StringCommandParameter(4, exp: "^..$", sep: CommandStatus.EOL);
+        private readonly StringCommandParameter _responseCode;
 
     }
 
@@ -346,6 +366,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class IDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal IDR_Command()
+            : base("IDR")
+        {
+            RecvParams.Add(_responseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(_productName = IntCommandParameter.Create());
+            RecvParams.Add(_romVersion = IntCommandParameter.Create());
+            RecvParams.Add(_serialNo = new StringCommandParameter(10));
+            RecvParams.Add(_measCondGeometry = EnumCommandParameter<IDR_GeometryEnum>.Create());
+            RecvParams.Add(_wavelengthLower = IntCommandParameter.Create());
+            RecvParams.Add(_wavelengthUpper = IntCommandParameter.Create());
+            RecvParams.Add(_wavelengthPitch = IntCommandParameter.Create());
+        }
+
         /// <summary>
         /// IDR takes no send parameters and only reads the fields of the reply.
         /// </summary>
@@ -398,42 +434,35 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// Here the response code is followed by a space, not EOL, because the identification
         /// fields continue on the same line.
         /// </summary>
-        private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter(sep: CommandStatus.Space);
+        private readonly ResponseCommandParameter _responseCode;
 
         /// <summary>
         /// The identification numbers are only bounded below by zero; their real range comes from
         /// the field width, for example 5 digits here and 6 for the ROM version.
         /// </summary>
-        private readonly IntCommandParameter _productName
-             = new IntCommandParameter(0, int.MaxValue, fieldLength: 5, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _productName;
 
-        private readonly IntCommandParameter _romVersion
-            = new IntCommandParameter(0, int.MaxValue, fieldLength: 6, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _romVersion;
 
         /// <summary>
         /// The serial number is read as a 10-character string rather than a number, so leading
         /// characters are kept exactly as the device sends them.
         /// </summary>
-        private readonly StringCommandParameter _serialNo
-            = new StringCommandParameter(length: 10, sep: CommandStatus.Space);
+        private readonly StringCommandParameter _serialNo;
 
-        private readonly EnumCommandParameter<IDR_GeometryEnum> _measCondGeometry
-            = new EnumCommandParameter<IDR_GeometryEnum>(sep: CommandStatus.Space);
+        private readonly EnumCommandParameter<IDR_GeometryEnum> _measCondGeometry;
 
         /// <summary>
         /// The lower and upper wavelengths and the pitch are all 5-character numeric fields with no
         /// upper limit beyond what the field width allows.
         /// </summary>
-        private readonly IntCommandParameter _wavelengthLower
-            = new IntCommandParameter(0, int.MaxValue, fieldLength: 5, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _wavelengthLower;
 
-        private readonly IntCommandParameter _wavelengthUpper
-            = new IntCommandParameter(0, int.MaxValue, fieldLength: 5, sep: CommandStatus.Space);
+        private readonly IntCommandParameter _wavelengthUpper;
 
         /// <summary>
         /// The pitch is the last IDR field and the only one ending at EOL.
         /// </summary>
-        private readonly IntCommandParameter _wavelengthPitch
-            = new IntCommandParameter(0, int.MaxValue, fieldLength: 5, sep: CommandStatus.EOL);
+        private readonly IntCommandParameter _wavelengthPitch;
     }
 }

@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
@@ -7,6 +8,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class STR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal STR_Command(DeviceFirmwareVersion version)
+            : base("STR")
+        {
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(recv_LuminanceExistence = EnumCommandParameter<STR_LuminanceExistenceEnum>.Create());
+            RecvParams.Add(recv_VoltageState = EnumCommandParameter<STR_VoltageStateEnum>.Create());
+            RecvParams.Add(recv_WhiteCalibrationExistence = new StringCommandParameter(12));
+            RecvParams.Add(recv_MaximumDataCount = IntCommandParameter.Create());
+            RecvParams.Add(recv_MeasurementDataCount = IntCommandParameter.Create());
+            RecvParams.Add(recv_StandardDataCount = IntCommandParameter.Create());
+        }
+
         private readonly ResponseCommandParameter recv_ResponseCode;
         private readonly EnumCommandParameter<STR_LuminanceExistenceEnum> recv_LuminanceExistence;
         private readonly EnumCommandParameter<STR_VoltageStateEnum> recv_VoltageState;

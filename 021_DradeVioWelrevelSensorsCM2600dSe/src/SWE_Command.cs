@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class SWE_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal SWE_Command()
+            : base("SWE")
+        {
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         private readonly ResponseCommandParameter recv_ResponseCode;
 
         internal string Id => "261";

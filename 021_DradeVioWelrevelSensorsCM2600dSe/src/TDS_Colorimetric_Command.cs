@@ -7,6 +7,26 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class TDS_Colorimetric_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TDS_Colorimetric_Command()
+            : base("TDS")
+        {
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+            SendParams.Add(targetIndex = IntCommandParameter.Create());
+            SendParams.Add(light1ColorValue1 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(light1ColorValue2 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(light1ColorValue3 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(light2ColorValue1 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(light2ColorValue2 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(light2ColorValue3 = FixedPointNumberCommandParameter.Create(2));
+            SendParams.Add(dispCondIll2 = EnumCommandParameter<TDS_DispCondIllEnum>.Create());
+            SendParams.Add(dispCondObs = EnumCommandParameter<TDS_DispCondObsEnum>.Create());
+            SendParams.Add(dispCondIll1 = EnumCommandParameter<TDS_DispCondIllEnum>.Create());
+            SendParams.Add(colorSpace = EnumCommandParameter<TDS_DispCondColorSpaceEnum>.Create());
+        }
+
         private readonly ResponseCommandParameter responseCode;
 
         private readonly IntCommandParameter targetIndex;

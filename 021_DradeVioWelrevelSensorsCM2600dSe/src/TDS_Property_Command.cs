@@ -1,5 +1,6 @@
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 {
+    using DradeVio.Welrevel.Libs.Core.Property;
     using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
     /// <summary>
@@ -7,6 +8,52 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class TDS_Property_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TDS_Property_Command(DeviceFirmwareVersion version)
+            : base("TDS")
+        {
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+            SendParams.Add(targetIndex = IntCommandParameter.Create());
+            SendParams.Add(targetNo = IntCommandParameter.Create());
+            SendParams.Add(specularComponent = EnumCommandParameter<TDS_SpecularComponentEnum>.Create());
+            SendParams.Add(measUV = EnumCommandParameter<TDS_MeasUVEnum>.Create());
+            SendParams.Add(reflectanceColor = EnumCommandParameter<TDS_ReflectanceColorEnum>.Create());
+            SendParams.Add(tolerance = EnumCommandParameter<TDS_ToleranceEnum>.Create());
+            SendParams.Add(comment = new VariableLengthStringCommandParameter(12));
+            SendParams.Add(illum1PosDeltaAValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaAValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1PosDeltaBValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaBValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1PosDeltaCValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaCValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1DeltaEValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaAValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaAValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaBValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaBValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaCValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaCValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2DeltaEValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum2MiValueSci = IntCommandParameter.Create());
+            SendParams.Add(illum1PosDeltaAValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaAValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1PosDeltaBValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaBValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1PosDeltaCValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1NegDeltaCValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum1DeltaEValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaAValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaAValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaBValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaBValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2PosDeltaCValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2NegDeltaCValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2DeltaEValueSce = IntCommandParameter.Create());
+            SendParams.Add(illum2MiValueSce = IntCommandParameter.Create());
+        }
+
         private readonly ResponseCommandParameter responseCode;
 
         /// <summary>

@@ -8,6 +8,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     internal class TDS_Spectrum_Commnad : SerialCommandBase
     {
         /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TDS_Spectrum_Commnad()
+            : base("TDS")
+        {
+            RecvParams.Add(responseCode = new ResponseCommandParameter(4));
+            SendParams.Add(targetIndex = IntCommandParameter.Create());
+            reflectanceData = new FixedPointNumberCommandParameter[39];
+            for (var i = 0; i < reflectanceData.Length; i++)
+            {
+                SendParams.Add(reflectanceData[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+        }
+
+        /// <summary>
         /// Only the target index and the reflectance array are sent; none of the attributes of
         /// TDS_Property_Command are repeated here.
         /// </summary>

@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
@@ -8,6 +9,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class TLR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TLR_Command(DeviceFirmwareVersion version)
+            : base("TLR")
+        {
+            RecvParams.Add(recv_ResponseCode = new StringCommandParameter(4));
+            RecvParams.Add(recv_TargetMode = EnumCommandParameter<TLR_TargetModeEnum>.Create());
+            RecvParams.Add(recv_Language = EnumCommandParameter<TLR_LanguageEnum>.Create());
+        }
+
         internal string Id => CommandTable.Tlr;
         internal string Info => string.Empty;
 

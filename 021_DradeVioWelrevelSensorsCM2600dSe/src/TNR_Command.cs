@@ -1,3 +1,4 @@
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
@@ -8,6 +9,18 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class TNR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal TNR_Command(DeviceFirmwareVersion version)
+            : base("TNR")
+        {
+            SendParams.Add(send_EnvironmentNo = IntCommandParameter.Create());
+            RecvParams.Add(recv_ResponseCode = new StringCommandParameter(4));
+            SendParams.Add(send_SampleNo = IntCommandParameter.Create());
+            RecvParams.Add(recv_TargetNo = IntCommandParameter.Create());
+        }
+
         internal string Id => CommandTable.Tnr;
         internal string Info => string.Empty;
 

@@ -8,6 +8,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class UCR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal UCR_Command()
+            : base("UCR")
+        {
+            SendParams.Add(send_MeasCondArea = EnumCommandParameter<UCR_MeasCondAreaEnum>.Create());
+            SendParams.Add(send_SpecularComponent = EnumCommandParameter<UCR_SpecularComponentEnum>.Create());
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+            recv_UserCalData = new FixedPointNumberCommandParameter[39];
+            for (var i = 0; i < recv_UserCalData.Length; i++)
+            {
+                RecvParams.Add(recv_UserCalData[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+        }
+
         internal string Id => CommandTable.Ucr;
         internal string Info => string.Empty;
 

@@ -8,6 +8,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class UCS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal UCS_Command()
+            : base("UCS")
+        {
+            SendParams.Add(send_MeasCondArea = EnumCommandParameter<UCS_MeasCondAreaEnum>.Create());
+            SendParams.Add(send_SpecularComponent = EnumCommandParameter<UCS_SpecularComponentEnum>.Create());
+            send_UserCalData = new FixedPointNumberCommandParameter[39];
+            for (var i = 0; i < send_UserCalData.Length; i++)
+            {
+                SendParams.Add(send_UserCalData[i] = FixedPointNumberCommandParameter.Create(2));
+            }
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         internal string Id => CommandTable.Ucs;
         internal string Info => string.Empty;
 

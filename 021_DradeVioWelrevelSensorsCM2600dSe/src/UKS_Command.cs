@@ -9,6 +9,33 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class UKS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// The process decides which array follows the area and specular component: the mode and
+        /// the 39 coefficients, or the 39 corrections.
+        /// </summary>
+        internal UKS_Command(UKS_ProcessEnum process)
+            : base(CommandTable.Uks)
+        {
+            SendParams.Add(send_Process = EnumCommandParameter<UKS_ProcessEnum>.Create());
+            send_Process.Value = process;
+            SendParams.Add(send_MeasCondArea = EnumCommandParameter<UKS_MeasCondAreaEnum>.Create());
+            SendParams.Add(send_SpecularComponent = EnumCommandParameter<UKS_SpecularComponentEnum>.Create());
+            send_UvAdjustmentMode = EnumCommandParameter<UKS_UvAdjustmentModeEnum>.Create();
+            send_FluorescentCoefficientArray = new FixedPointNumberCommandParameter[39];
+            send_FluorescentReflectingRateCorrectionArray = new FixedPointNumberCommandParameter[39];
+            if (process == UKS_ProcessEnum.FluorescentCoefficient)
+            {
+                SendParams.Add(send_UvAdjustmentMode);
+            }
+            for (var i = 0; i < 39; i++)
+            {
+                send_FluorescentCoefficientArray[i] = FixedPointNumberCommandParameter.Create(4);
+                send_FluorescentReflectingRateCorrectionArray[i] = FixedPointNumberCommandParameter.Create(4);
+                SendParams.Add(process == UKS_ProcessEnum.FluorescentCoefficient ? send_FluorescentCoefficientArray[i] : send_FluorescentReflectingRateCorrectionArray[i]);
+            }
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         internal string Id => CommandTable.Uks;
         internal string Info => string.Empty;
 

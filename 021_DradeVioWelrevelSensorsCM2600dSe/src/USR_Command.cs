@@ -8,6 +8,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class USR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal USR_Command()
+            : base("USR")
+        {
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+            RecvParams.Add(recv_UserCalEnable = IntCommandParameter.Create());
+        }
+
         internal string Id => CommandTable.Usr;
         internal string Info => string.Empty;
 

@@ -8,6 +8,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class USS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal USS_Command()
+            : base("USS")
+        {
+            SendParams.Add(send_UserCalEnable = IntCommandParameter.Create());
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         internal string Id => CommandTable.Uss;
         internal string Info => string.Empty;
 

@@ -8,6 +8,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     class UZC_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal UZC_Command()
+            : base("UZC")
+        {
+            RecvParams.Add(recv_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         internal string Id => CommandTable.Uzc;
         internal string Info => string.Empty;
 

@@ -12,6 +12,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal class WMS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal WMS_Command()
+            : base("WMS")
+        {
+            SendParams.Add(_CalWriteMode = EnumCommandParameter<WMS_CalWriteModeEnum>.Create());
+            RecvParams.Add(_ResponseCode = new ResponseCommandParameter(4));
+        }
+
         // request
         private readonly EnumCommandParameter<WMS_CalWriteModeEnum> _CalWriteMode;
 

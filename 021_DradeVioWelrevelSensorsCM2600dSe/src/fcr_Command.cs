@@ -8,6 +8,18 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     internal class fcr_Command : SerialCommandBase
     {
         /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal fcr_Command()
+            : base("fcr")
+        {
+            RecvParams.Add(responseCode = new StringCommandParameter(4));
+            RecvParams.Add(flashCountXe1 = IntCommandParameter.Create());
+            RecvParams.Add(flashCountXe2 = IntCommandParameter.Create());
+            RecvParams.Add(flashCountXe3 = IntCommandParameter.Create());
+        }
+
+        /// <summary>
         /// Gets コマンドのIDを取得する。
         /// </summary>
         public string Id

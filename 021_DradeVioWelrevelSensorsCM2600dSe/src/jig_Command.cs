@@ -8,6 +8,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     internal class jig_Command : SerialCommandBase
     {
         /// <summary>
+        /// Registers the parameters in packet order: the sent values, then the reply fields.
+        /// </summary>
+        internal jig_Command()
+            : base("jig")
+        {
+            SendParams.Add(password = new StringCommandParameter(8));
+            RecvParams.Add(responseCode = new StringCommandParameter(4));
+        }
+
+        /// <summary>
         /// Gets コマンドのIDを取得する。
         /// </summary>
         public string Id
