@@ -90,6 +90,15 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             _version = version;
         }
 
+        /// <summary>
+        /// A version that compares by major, minor and free number; the suffix only extends the text.
+        /// </summary>
+        public DeviceFirmwareVersion(int major, int minor, int free, string suffix = "")
+            : this(string.Format(FORMAT_MAJOR_MINOR_FREE_ZERO_PADDING, major, minor, free) + suffix)
+        {
+            _semanticVersion = new SemanticVersion { _major = major, _minor = minor, _free = free };
+        }
+
         public PropertyCode ID => PropertyCode.FirmwareVersion;
         public PropertyScope Scope => PropertyScope.Component;
         public string DispString => _version;
