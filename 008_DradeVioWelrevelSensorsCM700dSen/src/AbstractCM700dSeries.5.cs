@@ -219,7 +219,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // サンプルのデータプロパティを作成する
             SampleDataProperty sampleDataProperty = new SampleDataProperty()
             {
-                MeasurementArea = this._sprMeasCondAreaToCM700dMeasurementArea[sprRes.Recv_MeasCondArea.Value],
+                MeasurementArea = _sprMeasCondAreaToCM700dMeasurementArea[sprRes.Recv_MeasCondArea.Value],
                 Date = new[] { sprRes.Recv_Year.Value, sprRes.Recv_Month.Value, sprRes.Recv_Day.Value, sprRes.Recv_Hour.Value, sprRes.Recv_Minute.Value, sprRes.Recv_Second.Value },
             };
 
@@ -249,7 +249,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 double[] reflectanceValue = this.SetReflectanceValue(sdrCom.Recv_ReflectanceData, reflectanceArraySize);
                 //CM700dConst.CM700dSpecularComponentEnum.BOTHの記載なし
 
-                CM700dConst.CM700dSpecularComponentEnum tempSpecularComponent = this._sdrMeasConModeToMeasCondMode[sdrMeasCondModeEnum];
+                CM700dConst.CM700dSpecularComponentEnum tempSpecularComponent = _sdrMeasConModeToMeasCondMode[sdrMeasCondModeEnum];
                 // Each mode yields one reflectance entry, tagged with the specular component
                 // mapped from the SDR mode. The mapping table has no BOTH entry, so a BOTH mode
                 // here would throw KeyNotFoundException.
@@ -290,7 +290,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             CM700dDataBuilder.MeasuredDataProperties measuredDataProperties = new CM700dDataBuilder.MeasuredDataProperties
             {
-                MeasurementArea = this._sprMeasCondAreaToMeasurementArea[sprCommand.Recv_MeasCondArea.Value],
+                MeasurementArea = _sprMeasCondAreaToMeasurementArea[sprCommand.Recv_MeasCondArea.Value],
                 MeasurementDateTime = ConvertToDateTimeOffset(sprCommand)
             };
 
@@ -345,7 +345,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             // The exact-type comparison means that exceptions derived from
             // MeasuringSensorException do not count. Unknown codes return false.
-            return this._errorCodeTable.TryGetValue(responseCode, out exceptionData) && (exceptionData.GetType() == typeof(MeasuringSensorException));
+            return _errorCodeTable.TryGetValue(responseCode, out exceptionData) && (exceptionData.GetType() == typeof(MeasuringSensorException));
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // The ID is built with the configured digit count in _whiteCalibrationPlateIdDigits.
             this._whiteCalibrationPlateId = new WhiteCalibrationPlateId(
                 command.Recv_WhiteCalId.Value,
-                this._whiteCalibrationPlateIdDigits);
+                _whiteCalibrationPlateIdDigits);
 
             this._status.WhiteCalibrationPlateID = this._whiteCalibrationPlateId;
         }

@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private Dictionary<int, TPR_Command> _targetTable;
         private static readonly DeviceFirmwareVersion SENSOR_FIRMWARE_VERSION_1_10;
-        private static readonly Dictionary<string, WelrevelSensorException> _errorCodeTable;
+        private static readonly Dictionary<string, WelrevelSensorException> _errorCodeTable = CM700dErrorCode.ErrorCodeTable;
         private static readonly Dictionary<TPR_MeasCondModeEnum, List<TDR_MeasCondModeEnum>> _measCondModeToMeasModeList;
         private static readonly Dictionary<TPR_MeasCondAreaEnum, CM700dMeasurementAreaEnum> _measCondAreaToMeasurementArea;
         private static readonly Dictionary<SPR_MeasCondModeEnum, List<SDR_MeasCondModeEnum>> _sprMeasCondModeToSdrMeasModeList;

@@ -68,8 +68,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
       {
         // The fixed line settings are 9600 bit/s, 8 data bits, no parity, one stop bit and no
         // handshake; SearchDevice uses the same values.
-        serialAccessor = new Serial(port: port,
-                                            bitRate: 9600,
+        serialAccessor = new Serial(portName: port,
+                                            baudRate: 9600,
                                             parity: Serial.Parity.None,
                                             dataBits: 8,
                                             stopBits: Serial.StopBits.One,
@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         TheLogger.AnalyseDebug("", EncodedStrings.C0g6cNfKm(2006), EncodedStrings.C0g6cNfKm(2024), 55);
 
-        returnValue = new CM600dCore(new SerialCommandRunner(serialAccessor, receiveTimeoutMsec: receiveTimeoutMsec));
+        returnValue = new CM600dCore(new SerialCommandRunner(serialAccessor, receiveTimeoutMsec));
         ((SensorStatus)returnValue.Status).CanCommunicate = true;
 
         // Identification must run first: later steps depend on the device info it fills in, and
@@ -148,15 +148,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
       Serial serialAccessor = null;
       try
       {
-        serialAccessor = new Serial(port: port,
-                                            bitRate: 9600,
+        serialAccessor = new Serial(portName: port,
+                                            baudRate: 9600,
                                             parity: Serial.Parity.None,
                                             dataBits: 8,
                                             stopBits: Serial.StopBits.One,
                                             handshake: Serial.Handshake.None);
         serialAccessor.Open();
 
-        returnValue = new CM600dCore(new SerialCommandRunner(serialAccessor, receiveTimeoutMsec: receiveTimeoutMsec));
+        returnValue = new CM600dCore(new SerialCommandRunner(serialAccessor, receiveTimeoutMsec));
         ((SensorStatus)returnValue.Status).CanCommunicate = true;
         returnValue.GetSensorIdentification();
 

@@ -63,8 +63,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // The serial line is always opened at 9600 baud, no parity, 8 data bits, one stop
                 // bit and no handshake; the baudrate, parity, dataBits, stopBits and handshake
                 // arguments are only passed on to the retry call.
-                serial = new Serial(port, boundrate: 9600, parity: Parity.NONE, dataBits: 8, stopBits: StopBits.ONE,
-                    handshake: Handshake.NONE, readExisting: false);
+                serial = new Serial(port, 9600, Serial.Parity.None, 8, Serial.StopBits.One,
+                    Serial.Handshake.None, false);
                 serial.Open();
                 TheLogger.AnalyseDebug("");
                 // The runner uses DEFAULT_RECEIVE_TIMEOUT_MSEC, not receiveTimeoutMsec; that
@@ -138,8 +138,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             Serial serial = null;
             try
             {
-                serial = new Serial(port, boundrate: 9600, parity: Parity.NONE, dataBits: 8, stopBits: StopBits.ONE,
-                    handshake: Handshake.NONE, readExisting: false);
+                serial = new Serial(port, 9600, Serial.Parity.None, 8, Serial.StopBits.One,
+                    Serial.Handshake.None, false);
                 serial.Open();
                 // Unlike Connect, a search uses the caller's receive timeout for each reply.
                 core = new CM700dCore(new SerialCommandRunner(serial, receiveTimeoutMsec));

@@ -51,7 +51,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 TheLogger.AnalyseDebug("");
                 instance = new CM700dUCore(new SerialCommandRunner(serial, receiveTimeoutMsec));
-                instance.Status.CanCommunicate = true;
+                ((SensorStatus)instance.Status).CanCommunicate = true;
                 // Identification must come first: GetSensorName rejects a non-CM-700d variation
                 // here, before any other command is sent.
                 instance.GetSensorIdentification();
@@ -98,7 +98,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 serial.Open();
 
                 instance = new CM700dUCore(new SerialCommandRunner(serial, receiveTimeoutMsec));
-                instance.Status.CanCommunicate = true;
+                ((SensorStatus)instance.Status).CanCommunicate = true;
                 instance.GetSensorIdentification();
                 deviceInfo = instance.Info;
                 instance.DiposeForCheckPort();

@@ -30,7 +30,7 @@ public class DemoCM600dCore : DemoAbstractCM700dSeries, ICM600dCore
             DemoLegacySdk = new DemoCM600dSdk();
             DemoLegacySdk.Connect();
             // Set before any query so the following reads are treated as possible.
-            instance.Status.CanCommunicate = true;
+            ((SensorStatus)instance.Status).CanCommunicate = true;
             instance.GetSensorIdentification();
             instance.ReadMeasurementConditionFromSensor();
             instance.SetCalibrationDateTable();

@@ -30,7 +30,7 @@ public class DemoCM700dCore : DemoAbstractCM700dSeries, ICM700dCore
             DemoLegacySdk = new DemoCM700dSdk();
             DemoLegacySdk.Connect();
             // Must be set before the queries that follow it.
-            instance.Status.CanCommunicate = true;
+            ((SensorStatus)instance.Status).CanCommunicate = true;
             instance.GetSensorIdentification();
             instance.ReadMeasurementConditionFromSensor();
             instance.SetCalibrationDateTable();

@@ -28,7 +28,7 @@ public class DemoCM700dUCore : DemoAbstractCM700dSeries, ICM700dUCore
             // on the type.
             DemoLegacySdk = new DemoCM700dUSdk();
             DemoLegacySdk.Connect();
-            instance.Status.CanCommunicate = true;
+            ((SensorStatus)instance.Status).CanCommunicate = true;
             instance.GetSensorIdentification();
             instance.ReadMeasurementConditionFromSensor();
             instance.SetCalibrationDateTable();
