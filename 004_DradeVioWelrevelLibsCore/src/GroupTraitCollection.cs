@@ -17,10 +17,6 @@ namespace DradeVio.Welrevel.Libs.Core
         readonly List<GroupTrait> _traits;
 
         /// <summary>
-        /// The traits sequence is copied into a new list here, so changes the caller later makes to
-        /// its own list do not reach this collection; a null sequence throws from ToList.
-        /// </summary>
-        /// <summary>
         /// The ungrouped collection of single-bank data: NoTrait alone, so evaluators, tolerances
         /// and graphs find that one bank at row 0 (as AllGroupTrait lists NoTrait first).
         /// </summary>
@@ -28,6 +24,10 @@ namespace DradeVio.Welrevel.Libs.Core
         {
         }
 
+        /// <summary>
+        /// The traits sequence is copied into a new list here, so changes the caller later makes to
+        /// its own list do not reach this collection; a null sequence throws from ToList.
+        /// </summary>
         internal GroupTraitCollection(GroupTraitType type, IEnumerable<GroupTrait> traits) {
             Type = type;
             _traits = traits.ToList();
