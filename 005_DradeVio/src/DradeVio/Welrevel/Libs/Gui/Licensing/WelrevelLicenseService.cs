@@ -147,8 +147,8 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             int keyCount = 2;
             HaspRuntime.HaspKeyType[] keys = new HaspRuntime.HaspKeyType[]
             {
-                HaspRuntime.HaspKeyType.HASP_HLSRV,
-                HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT
+                HaspRuntime.HaspKeyType.HASP_HL,
+                HaspRuntime.HaspKeyType.HASP_SL
             };
 
             int validFeature = -1;
@@ -157,7 +157,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             bool isSentinelWarningModeEnabled = false;
             
             // Confirm License file and check sentinel warning mode
-            isSucceed = tryLogin((int)FeatureCode.SentinelWarning, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT);
+            isSucceed = tryLogin((int)FeatureCode.SentinelWarning, HaspRuntime.HaspKeyType.HASP_SL);
             if (isSucceed)
             {
                 isSentinelWarningModeEnabled = true;
@@ -205,31 +205,31 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             switch (validFeature)
             {
                 case (int)FeatureCode.WelrevelStandard:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.WelrevelStandard, HaspRuntime.HaspKeyType.HASP_HLSRV, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.WelrevelStandard, HaspRuntime.HaspKeyType.HASP_HL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.ApplicationSL:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.ApplicationSL, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.ApplicationSL, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.InspectionSL:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.InspectionSL, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.InspectionSL, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.SMPInspectionLicensing:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.SMPInspectionLicensing, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.SMPInspectionLicensing, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.SMPManagementLicensing:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.SMPManagementLicensing, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.SMPManagementLicensing, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.WelrevelPremium:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.WelrevelPremium, HaspRuntime.HaspKeyType.HASP_HLSRV, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.WelrevelPremium, HaspRuntime.HaspKeyType.HASP_HL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.ApplicationHL:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.ApplicationHL, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.ApplicationHL, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 case (int)FeatureCode.InspectionHL:
-                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.InspectionHL, HaspRuntime.HaspKeyType.HASP_HLSRV_TEXT, _dummyRuntime);
+                    UpdateMaintenanceStateFromDecidedFeature((int)FeatureCode.InspectionHL, HaspRuntime.HaspKeyType.HASP_SL, _dummyRuntime);
                     break;
                 default:
-                    this.MaintenanceState = WelrevelMaintenanceState.InvalidMaintenance;
+                    this.MaintenanceState = WelrevelMaintenanceState.Expired;
                     break;
             }
         }
@@ -265,11 +265,11 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 // as installed.
                 if(FreeForced)
                 {
-                    this.ProductState = WelrevelProductState.InvalidProduct;
+                    this.ProductState = WelrevelProductState.Invalid;
                 }
                 else
                 {
-                    this.ProductState = WelrevelProductState.StandardProduct;
+                    this.ProductState = WelrevelProductState.Pro;
                 }
                 this.FeatureId = featureCode;
             }
@@ -279,22 +279,22 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             {
                 if(FreeForced)
                 {
-                    this.ProductState = WelrevelProductState.InvalidProduct;
+                    this.ProductState = WelrevelProductState.Invalid;
                 }
                 else
                 {
-                    this.ProductState = WelrevelProductState.PremiumProduct;
+                    this.ProductState = WelrevelProductState.Lite;
                 }
                 this.FeatureId = featureCode;
             }
             else if (featureCode == (int)FeatureCode.SentinelWarning)
             {
-                this.ProductState = WelrevelProductState.SentinelWarningMode;
+                this.ProductState = WelrevelProductState.Invalid;
                 this.FeatureId = featureCode;
             }
             else
             {
-                this.ProductState = WelrevelProductState.InvalidProduct;
+                this.ProductState = WelrevelProductState.Invalid;
                 this.FeatureId = featureCode;
             }
         }
@@ -369,16 +369,16 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 case (int)FeatureCode.InspectionSL:
                     // Inspection and SMP editions do not search the key. They assume a fixed
                     // maintenance code and let the login below decide whether it is valid.
-                    valid_maintenance_feature = (int)MAINTENANCE_CODE.MC_IL_SL; //IL Fusion License
+                    valid_maintenance_feature = (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_3; //IL Fusion License
                     break;
                 case (int)FeatureCode.SMPInspectionLicensing:
-                    valid_maintenance_feature = (int)MAINTENANCE_CODE.MC_IL_SMP_SL; //IL SMP License
+                    valid_maintenance_feature = (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_6; //IL SMP License
                     break;
                 case (int)FeatureCode.SMPManagementLicensing:
-                    valid_maintenance_feature = (int)MAINTENANCE_CODE.MC_IL_SMP_BGM_SL; //IL SMP BGM License
+                    valid_maintenance_feature = (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_12; //IL SMP BGM License
                     break;
                 case (int)FeatureCode.InspectionHL:
-                    valid_maintenance_feature = (int)MAINTENANCE_CODE.MC_IL_HL; //IL HL License
+                    valid_maintenance_feature = (int)MAINTENANCE_CODE.NX2_SMP_LITE_TimePeriod_SL; //IL HL License
                     break;
                 default:
                     valid_maintenance_feature = -1;
@@ -391,12 +391,12 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             // can be set while MaintenanceState is invalid.
             if (tryLogin(valid_maintenance_feature, keyType))
             {
-                this.MaintenanceState = WelrevelMaintenanceState.ValidMaintenance;
+                this.MaintenanceState = WelrevelMaintenanceState.Valid;
                 this.MaintenanceId = (MAINTENANCE_CODE)valid_maintenance_feature;
             }
             else
             {
-                this.MaintenanceState = WelrevelMaintenanceState.InvalidMaintenance;
+                this.MaintenanceState = WelrevelMaintenanceState.Expired;
                 this.MaintenanceId = (MAINTENANCE_CODE)valid_maintenance_feature;
             }
         }
@@ -820,9 +820,9 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 case (int)FeatureCode.ApplicationMaintenanceKM1extended:
                 case (int)FeatureCode.ApplicationMaintenanceKM1:
                 case (int)FeatureCode.ApplicationMaintenanceCS6:
-                case (int)MAINTENANCE_CODE.MC_IL_SL:
-                case (int)MAINTENANCE_CODE.MC_IL_SMP_SL:
-                case (int)MAINTENANCE_CODE.MC_IL_SMP_BGM_SL:
+                case (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_3:
+                case (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_6:
+                case (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_12:
                 case (int)FeatureCode.WelrevelMaintenanceStandard:
                 case (int)FeatureCode.WelrevelMaintenanceStandardGLS:
                 case (int)FeatureCode.WelrevelMaintenanceStandardFCM:
@@ -831,7 +831,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 case (int)FeatureCode.ApplicationMaintenanceKM1ExtendedHL:
                 case (int)FeatureCode.ApplicationMaintenanceKM1HL:
                 case (int)FeatureCode.ApplicationMaintenanceCS6HL:
-                case (int)MAINTENANCE_CODE.MC_IL_HL:
+                case (int)MAINTENANCE_CODE.NX2_SMP_LITE_TimePeriod_SL:
                 case (int)FeatureCode.WelrevelMaintenancePremium:
                 case (int)FeatureCode.WelrevelMaintenancePremiumGLS:
                 case (int)FeatureCode.WelrevelMaintenancePremiumFCM:
@@ -998,8 +998,9 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
         #endregion
 
         #region <(Private) Implementation>
-        public WelrevelProductState ProductState { get; private set; }
-        public WelrevelMaintenanceState MaintenanceState { get; private set; }
+        // Both start unlicensed (017's enums put Pro and Valid first), so no path that skips the key probe reports a licence.
+        public WelrevelProductState ProductState { get; private set; } = WelrevelProductState.Invalid;
+        public WelrevelMaintenanceState MaintenanceState { get; private set; } = WelrevelMaintenanceState.Expired;
 
         private bool _freeForced;
         public bool FreeForced
@@ -1076,22 +1077,22 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                         return featureLicenseTerm;
                     }
                 }
-                if (maintenanceId == (int)MAINTENANCE_CODE.MC_IL_SL && featureId == (int)MAINTENANCE_CODE.MC_IL_SL)
+                if (maintenanceId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_3 && featureId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_3)
                 {
                     return featureLicenseTerm;
                 }
 
-                if (maintenanceId == (int)MAINTENANCE_CODE.MC_IL_SMP_SL && featureId == (int)MAINTENANCE_CODE.MC_IL_SMP_SL)
+                if (maintenanceId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_6 && featureId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_6)
                 {
                     return featureLicenseTerm;
                 }
 
-                if (maintenanceId == (int)MAINTENANCE_CODE.MC_IL_SMP_BGM_SL && featureId == (int)MAINTENANCE_CODE.MC_IL_SMP_BGM_SL)
+                if (maintenanceId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_12 && featureId == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_12)
                 {
                     return featureLicenseTerm;
                 }
 
-                if (maintenanceId == (int)MAINTENANCE_CODE.MC_IL_HL && featureId == (int)MAINTENANCE_CODE.MC_IL_HL)
+                if (maintenanceId == (int)MAINTENANCE_CODE.NX2_SMP_LITE_TimePeriod_SL && featureId == (int)MAINTENANCE_CODE.NX2_SMP_LITE_TimePeriod_SL)
                 {
                     return featureLicenseTerm;
                 }
@@ -1134,7 +1135,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             // These IDs are matched by number. IsTimebasedFeature below is a separate list and is
             // what CheckDuplicateSL uses.
             if (id == 6081
-                || id == (int)MAINTENANCE_CODE.MC_IL_SMP_BGM_SL
+                || id == (int)MAINTENANCE_CODE.NX2_SMP_PRO_TimePeriod_SL_12
                 || id == 6027
                 || id == 6090
                 || id == 6949
@@ -1227,12 +1228,12 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             // the new/update flag or the key type is looked at.
             if (product.ID >= 6901)
             {
-                return ActivationDisableReason.None;
+                return ActivationDisableReason.ENABLE;
             }
             // Only new or update activations are checked; every other activation is allowed here.
             if (!newOrupdate)
             {
-                return ActivationDisableReason.None;
+                return ActivationDisableReason.ENABLE;
             }
             // The HL path requires matching maintenance first, then lets spot licences through,
             // and otherwise needs an initial Premium licence. The SL path hands its decision to
@@ -1241,15 +1242,15 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             {
                 if (!CheckSMPAlignmentHL(product, featureId))
                 {
-                    return ActivationDisableReason.NotSameFeature;
+                    return ActivationDisableReason.ALIGINMENT;
                 }
                 if (isSpot)
                 {
-                    return ActivationDisableReason.None;
+                    return ActivationDisableReason.ENABLE;
                 }
                 if (!initialPremiumExist)
                 {
-                    return ActivationDisableReason.NoInitalPremium;
+                    return ActivationDisableReason.DOUBLEFREESMP;
                 }
             }
             else if (!HLorSL)
@@ -1259,7 +1260,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 // own features, split by whether their name carries the time marker.
                 return ActivationCheckerForNewSL(this.FeatureId, product.ID, this.SearchFeatureId(product), this.SearchMaintenanceId(product), productState);
             }
-            return ActivationDisableReason.None;
+            return ActivationDisableReason.ENABLE;
         }
 
         public ActivationDisableReason ActivationCheckerForNewSL(int installedFeatureId, int newProductId, int newFeatureId, int newMaintenanceId, WelrevelProductState productState)
@@ -1268,19 +1269,19 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             // 6000–6999 application range. SentinelWarning counts as out of range on both sides.
             if (!EnableFeatureId(installedFeatureId) && !EnableFeatureId(newFeatureId))
             {
-                return ActivationDisableReason.NoAppLic;
+                return ActivationDisableReason.ONLYUPDATELICENSE;
             }
             if (!CheckDuplicateSL(installedFeatureId, newProductId))
             {
-                return ActivationDisableReason.Duplication;
+                return ActivationDisableReason.DUPLICATION;
             }
             // The alignment check runs only when an application licence is already installed, so a
             // first-time SL activation skips it.
             if (EnableFeatureId(installedFeatureId) && !CheckSMPAlignmentSL(newMaintenanceId, productState, newProductId))
             {
-                return ActivationDisableReason.NotSameFeature;
+                return ActivationDisableReason.ALIGINMENT;
             }
-            return ActivationDisableReason.None;
+            return ActivationDisableReason.ENABLE;
         }
 
         private bool CheckSMPAlignmentHL(SentinelProduct product, int featureId)
@@ -1365,7 +1366,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
         private bool CheckSMPAlignmentSL(int newMaintenanceId, WelrevelProductState state, int newProductId)
         {
             // to Standard Product
-            if (state == WelrevelProductState.StandardProduct)
+            if (state == WelrevelProductState.Pro)
             {
                 if (newMaintenanceId == (int)FeatureCode.ApplicationMaintenanceKM1extended
                     || newMaintenanceId == (int)FeatureCode.ApplicationMaintenanceKM1
@@ -1373,7 +1374,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
                 { return true; }
             }
             // to Premium Product
-            else if (state == WelrevelProductState.PremiumProduct)
+            else if (state == WelrevelProductState.Lite)
             {
                 if (newProductId == 6108
                     || newProductId == 6109
@@ -1459,11 +1460,11 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
         {
             switch (ProductState)
             {
-                case WelrevelProductState.StandardProduct:
+                case WelrevelProductState.Pro:
                     // The text is localised, and any state other than Standard or Premium gets the
                     // no-licence text.
                     return TheGlobalization.Default.T(LangResHelperGui.Text.Id.SmpApplicationLicense_Standard);
-                case WelrevelProductState.PremiumProduct:
+                case WelrevelProductState.Lite:
                     return TheGlobalization.Default.T(LangResHelperGui.Text.Id.SmpApplicationLicense_Premium);
                 default:
                     return TheGlobalization.Default.T(LangResHelperGui.Text.Id.SmpApplicationLicense_None);
