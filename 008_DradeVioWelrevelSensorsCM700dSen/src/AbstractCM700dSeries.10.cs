@@ -244,9 +244,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     return true;
                 }
 
-                var existL = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientL, out var l);
-                var existC = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientC, out var c);
-                var existH = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.ParametricCoefficientH, out var h);
+                var existL = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.L, out var l);
+                var existC = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.C, out var c);
+                var existH = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.H, out var h);
 
                 // When all of L, C and H are present, all three must be equal. Otherwise only L
                 // and C are compared, with any missing value left at its default.

@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // Slots with no illuminant do not count as an observation condition and do not
                 // advance the condition number.
-                if (observerIlluminant.Illuminant == SensorIlluminantEnum.ILLUMINANT_NONE) { continue;}
+                if (observerIlluminant.Illuminant == SensorIlluminantEnum.None) { continue;}
 
                 if (laterSensorObserverIlluminant == null)
                 {

@@ -73,15 +73,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // Kl and Kc are always present, even when they are 0.
             List<CalcColorParameter> calcColorParameters = new List<CalcColorParameter>
             {
-                new CalcColorParameter(CalcColorParameterEnum.Kl, calcColorParameterL),
-                new CalcColorParameter(CalcColorParameterEnum.Kc, calcColorParameterC)
+                new CalcColorParameter(CalcColorParameterEnum.L, calcColorParameterL),
+                new CalcColorParameter(CalcColorParameterEnum.C, calcColorParameterC)
             };
 
             // Kh is left out when it is 0, which always happens for CMC and for any equation that
             // was not read.
             if (calcColorParameterH != 0)
             {
-                calcColorParameters.Add(new CalcColorParameter(CalcColorParameterEnum.Kh, calcColorParameterH));
+                calcColorParameters.Add(new CalcColorParameter(CalcColorParameterEnum.H, calcColorParameterH));
             }
 
             return new CalcColorParameterCollection(calcColorParameters);
@@ -527,7 +527,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             foreach (TDR_1_Command command in tdrCommandList)
             {
                 // Any mode other than SCI is treated as SCE.
-                CM700dSpecularComponentEnum cm700dMsc = command.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI ? CM700dSpecularComponentEnum.Sci : CM700dSpecularComponentEnum.Sce;
+                CM700dSpecularComponentEnum cm700dMsc = command.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE;
 
                 DataPropertyDataColor data = new DataPropertyDataColor(
                     cm700dMsc,

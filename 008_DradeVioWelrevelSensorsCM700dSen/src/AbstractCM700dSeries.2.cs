@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         public static InstrumentTypeEnum InstrumentType()
         {
-            return InstrumentTypeEnum.Spectrophotometer;
+            return InstrumentTypeEnum.Handy;
         }
 
         public static Boolean HasReflectance()

@@ -155,7 +155,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // ILLUMINANT_NONE the method returns early and leaves the ref arguments unchanged.
             if (obsCondNo == 1)
             {
-                if (observationConditionItem.Illuminant != IlluminantEnum.ILLUMINANT_NONE)
+                if (observationConditionItem.Illuminant != IlluminantEnum.NONE)
                 {
                     colorXYZ = CalcColor.CalculateInvert((int)listItemCode, observationConditionItem,
                                              new[] {

@@ -289,7 +289,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // reported as protected.
             bool isTargetProtect = true;
 
-            if (command.Recv_DataProtect.Value == DPR_DataProtectEnum.NON_PROTECT)
+            if (command.Recv_DataProtect.Value == DPR_DataProtectEnum.OFF)
             {
                 isTargetProtect = false;
             }
@@ -303,8 +303,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 校正ターゲットのデータ保護状態を設定する。
         /// </summary>
         /// <param name="isTargetProtect">
-        ///     true = プロテクト。<see cref="DPR_Command.Recv_DataProtect">Recv_DataProtect</see> = <see cref="DPR_DataProtectEnum.PROTECT">DPR_DataProtectEnum.PROTECT</see>
-        ///     false = プロテクト外す。<see cref="DPR_Command.Recv_DataProtect">Recv_DataProtect</see> = <see cref="DPR_DataProtectEnum.NON_PROTECT">DPR_DataProtectEnum.NON_PROTECT</see>
+        ///     true = プロテクト。<see cref="DPR_Command.Recv_DataProtect">Recv_DataProtect</see> = <see cref="DPR_DataProtectEnum.ON">DPR_DataProtectEnum.ON</see>
+        ///     false = プロテクト外す。<see cref="DPR_Command.Recv_DataProtect">Recv_DataProtect</see> = <see cref="DPR_DataProtectEnum.OFF">DPR_DataProtectEnum.OFF</see>
         /// </param>
         [Execute]
         public void WriteTargetProtect(bool isTargetProtect)
@@ -321,7 +321,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             var dps_command = new DPS_Command();
             // true sends PROTECT and false sends NON_PROTECT.
-            dps_command.Send_DataProtect.Value = isTargetProtect ? DPS_DataProtectEnum.PROTECT : DPS_DataProtectEnum.NON_PROTECT;
+            dps_command.Send_DataProtect.Value = isTargetProtect ? DPS_DataProtectEnum.ON : DPS_DataProtectEnum.OFF;
             // The three display settings are copied from the DPR reply so that DPS, which sets all
             // four fields at once, leaves them as they were; only the protect flag takes the new
             // value.

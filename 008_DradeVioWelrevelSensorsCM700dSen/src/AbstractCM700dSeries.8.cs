@@ -539,11 +539,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // Both take the observer from the first observer field.
             return new List<SensorObserverIlluminant>(){
                             new SensorObserverIlluminant(
-                                        ObservationCondition.Cond0
+                                        ObservationCondition.Primary
                                         , ConvertToSensorObserver(cmd.Recv_DispCondObs1.Value)
                                         , ConvertToSensorIlluminant(cmd.Recv_DispCondIll1.Value))
                             , new SensorObserverIlluminant(
-                                        ObservationCondition.Cond1
+                                        ObservationCondition.Secondary
                                         , ConvertToSensorObserver(cmd.Recv_DispCondObs1.Value)
                                         , ConvertToSensorIlluminant(cmd.Recv_DispCondIll2.Value))
                     };

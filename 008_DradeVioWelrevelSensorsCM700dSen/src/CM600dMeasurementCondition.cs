@@ -262,7 +262,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public IEnumerable<GroupTraitType> GetGroupTraitTypes()
         {
             // Lists every group kind this sensor can produce, regardless of the current settings.
-            return new List<GroupTraitType>() { GroupTraitType.None, GroupTraitType.SpecularComponents, GroupTraitType.OpacityBacking };
+            return new List<GroupTraitType>() { GroupTraitType.None, GroupTraitType.SpecularComponents, GroupTraitType.Opacity };
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             }
             if (this.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
             {
-                return GroupTraitType.OpacityBacking;
+                return GroupTraitType.Opacity;
             }
             return GroupTraitType.None;
         }

@@ -89,14 +89,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     {
                         // キャリブレーション履歴
                         calibratedDate = GetCalibrationDate(status.CalibrationHistories, sensorInfo.Name.Value, sensorInfo.Serial.Value, ma, sc,
-                            CalibrationHistory.CalibrationTypeEnum.UserCalibration);
+                            CalibrationHistory.CalibrationTypeEnum.User);
                         mdCompBuilder.Property(new UserCalibratedDate(calibratedDate));
                     }
                     else
                     {
                         // キャリブレーション履歴
                         calibratedDate = GetCalibrationDate(status.CalibrationHistories, sensorInfo.Name.Value, sensorInfo.Serial.Value, ma, sc, 
-                            CalibrationHistory.CalibrationTypeEnum.WhiteCalibration);
+                            CalibrationHistory.CalibrationTypeEnum.White);
                         mdCompBuilder.Property(new WhiteCalibrationPlateID(status.WhiteCalibrationPlateID.DispString));
                         mdCompBuilder.Property(new WhiteCalibratedDate(calibratedDate));
                     }

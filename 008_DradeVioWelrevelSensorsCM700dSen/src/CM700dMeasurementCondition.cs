@@ -197,7 +197,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             return new List<GroupTraitType>
             {
-                GroupTraitType.MeasurementMode,
+                GroupTraitType.SpecularComponents,
                 GroupTraitType.GLOSS,
                 GroupTraitType.Opacity
             };
@@ -252,7 +252,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 return GroupTraitType.Opacity;
             }
 
-            return GroupTraitType.MeasurementMode;
+            return GroupTraitType.SpecularComponents;
         }
 
         public bool HasMeasurementModeGloss()

@@ -78,7 +78,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             foreach (var data in dataList)
             {
                 // Calibration dates are always looked up for the white-tile calibration type.
-                var calibrationType = CalibrationTypeEnum.WHITE_TILE;
+                var calibrationType = CalibrationTypeEnum.White;
 
                 // Any value other than SCI is treated as SCE.
                 var sci = data.SpecularComponent == CM700dConst.CM700dSpecularComponentEnum.SCI;     // TRUE:SCI FALSE:SCE

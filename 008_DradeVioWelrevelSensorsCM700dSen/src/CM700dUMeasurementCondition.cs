@@ -165,8 +165,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     {
       return new List<GroupTraitType>
             {
-                GroupTraitType.SCI,
-                GroupTraitType.SCE,
+                GroupTraitType.SpecularComponents,
+                GroupTraitType.SpecularComponents,
                 GroupTraitType.Opacity
             };
     }
@@ -205,7 +205,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     {
       if (MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
       {
-        return GroupTraitType.SCE;
+        return GroupTraitType.SpecularComponents;
       }
 
       if(MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
@@ -213,7 +213,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         return GroupTraitType.Opacity;
       }
 
-      return GroupTraitType.SCI;
+      return GroupTraitType.SpecularComponents;
     }
 
     public bool HasMeasurementModeGloss()

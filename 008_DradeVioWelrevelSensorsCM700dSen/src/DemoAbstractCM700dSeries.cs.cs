@@ -1111,7 +1111,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public void GetUserCalibrationEnable(out SensorEnableOnOffEnum calEnable, out SensorMeasModeEnum measMode)
         {
             //Dummy
-            calEnable = SensorEnableOnOffEnum.Disable;
+            calEnable = SensorEnableOnOffEnum.Off;
             measMode = SensorMeasModeEnum.ReflectanceMeas;
         }
         #endregion

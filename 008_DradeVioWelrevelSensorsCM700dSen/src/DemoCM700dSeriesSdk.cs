@@ -63,10 +63,10 @@ public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
     /// </summary>
     protected override void InitErrorTable(ref Dictionary<LegacySdkError, string> inConvertReturnCodeTable)
     {
-        inConvertReturnCodeTable[LegacySdkError.COMMUNICATION_ERROR] = "Communication error.";
-        inConvertReturnCodeTable[LegacySdkError.CALIBRATION_ERROR] = "Calibration error.";
-        inConvertReturnCodeTable[LegacySdkError.MEASURE_ZERO_ADJUST_ERROR] = "Zero adjustment error.";
-        inConvertReturnCodeTable[LegacySdkError.GET_MEAS_DATA_ERROR] = "Failed to get measurement data.";
+        inConvertReturnCodeTable[LegacySdkError.ErCannotCommand] = "Communication error.";
+        inConvertReturnCodeTable[LegacySdkError.ErCalibrationWhiteRequired] = "Calibration error.";
+        inConvertReturnCodeTable[LegacySdkError.ErCalibrationZeroRequired] = "Zero adjustment error.";
+        inConvertReturnCodeTable[LegacySdkError.ErNoData] = "Failed to get measurement data.";
     }
 
     protected override void InitCalStatusTable(ref Dictionary<_CMMISDK_CalStatus, int> inConvertCalibrationStatusTable)
@@ -90,6 +90,6 @@ public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
         TestMeasCapability measCapability = new(measUV: false, measPhosphor: false, measFlare: true, measRef: false);
 
         inTest.Initialize(inParam, measCapability, inMeasArea, inMeasType, inMeasScie, useSpectralData: true);
-        return LegacySdkError.NONE;
+        return LegacySdkError.Success;
     }
 }

@@ -845,7 +845,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             switch (value)
             {
                 case CM700dMeasurementModeEnum.SCI_SCE:
-                    return CompareSpecularComponentEnum.INCLUDE;
+                    return CompareSpecularComponentEnum.SCI;
                 case CM700dMeasurementModeEnum.SCI:
                     return CompareSpecularComponentEnum.SCI;
                 case CM700dMeasurementModeEnum.SCE:
@@ -914,7 +914,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             }
             else
             {
-                cause = CannotApplyCause.CorrespondingPlugIn;
+                cause = CannotApplyCause.InstrumentNotMatch;
                 return false;
             }
         }

@@ -889,7 +889,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 return true;
             }
 
-            cause = CannotApplyCause.ConvertCondition; // 適用不可の理由：測定条件の変換失敗
+            cause = CannotApplyCause.ConditionNotMatch; // 適用不可の理由：測定条件の変換失敗
             return false;
         }
         /// <summary>

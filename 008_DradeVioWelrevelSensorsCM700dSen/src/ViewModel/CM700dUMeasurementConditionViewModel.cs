@@ -949,12 +949,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             // type, including null, is rejected with CONDITION_TYPE_NOT_SUPPORT.
             if (condition is CM700dUMeasurementCondition)
             {
-                cause = CannotApplyCause.NONE;
+                cause = CannotApplyCause.None;
                 return true;
             }
             else
             {
-                cause = CannotApplyCause.CONDITION_TYPE_NOT_SUPPORT;
+                cause = CannotApplyCause.ConditionNotMatch;
             }
 
             return false;
