@@ -254,7 +254,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                             }
 
                             // 多条件値定義(注目条件)
-                            if ((ListItemCode)listItem.Id == ListItemCode.PrimaryObservationMi)
+                            if ((ListItemCode)listItem.Id == ListItemCode.MI_DIN)
                             {
                                 if (GroupTrait.Sci.Equals(groupTrait))
                                 {
@@ -291,7 +291,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             decimal decimalValue = (decimal)value;
             // Only Wi and Yi take the ×1000 scale; every other item code falls through to ×10.
-            if (listItemCode == ListItemCode.Wi || listItemCode == ListItemCode.Yi)
+            if (listItemCode == ListItemCode.WI_CIE1982 || listItemCode == ListItemCode.YI_ASTM_D1925)
             {
                 // code is the sign factor: 1 for upper bounds and ΔE, -1 for lower bounds.
                 return (int)(decimalValue * 1000 * code);
@@ -406,7 +406,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 // A second entry is added only when the device reports a second illuminant. It
                 // shares the color space and observer of the first, so a component yields one or
                 // two entries.
-                if (tdrCommand.Recv_illuminant2.Value(count) != (int)TDR_DispCondIllEnum.IllNone)
+                if (tdrCommand.Recv_illuminant2.Value(count) != (int)TDR_DispCondIllEnum.None)
                 {
                     dataPropertyDatas.Add(new DataPropertyDataColor(
                         measurementAreaAndSpecularComponents.specularComponents[i],

@@ -311,7 +311,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             EnvironmentCondition_ColorSpaceEnum colorSpace,
             GroupTrait groupTrait, MeasuredData measuredData)
         {
-            if (itemCode == ListItemCode.ColorDifferenceDeltaE00)
+            if (itemCode == ListItemCode.Delta_E00)
             {
                 var list = new List<CalcColorParameter>();
                 // For LCh_CMC2_1 the ΔE00 parameters are L=2.0 and C=1.0; every other colour space
@@ -331,7 +331,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
 
             // ΔE97 always uses fixed weights of 1.0 for L, C and H.
-            if (itemCode == ListItemCode.ColorDifferenceDeltaE97)
+            if (itemCode == ListItemCode.Delta_E94)
             {
                 return new CalcColorParameterCollection(new List<CalcColorParameter>()
                 {
@@ -341,7 +341,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 });
             }
 
-            if (itemCode == ListItemCode.ColorDifferenceDeltaECMC)
+            if (itemCode == ListItemCode.CMC_lc)
             {
                 // Sci is the default, so any unmatched trait, or NoTrait with no specular property
                 // in the data, reads Sci parameters.

@@ -101,7 +101,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 						if (tdrcommand.DataCount == 1)
 						{
 							/// <remarks>実データが1つの場合はNoTraitを採用</remarks>
-							var diff = SpecularComponentEnum.SC_Include;
+							var diff = SpecularComponentEnum.SCI;
 							if (GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).Any())/// <remarks>計測対象物性に正反射補正設定がある場合は、設定値を採用</remarks>
 							{
 								diff = GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault().Value;
@@ -115,13 +115,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 							{
 								/// <remarks>実データが2つの場合はSCIを採用</remarks>
 								groupTrait = GroupTrait.Sci;
-								baseData = new ToleranceBaseData(illDat, groupTrait, SpecularComponentEnum.SC_Include, tdrcommand, i);
+								baseData = new ToleranceBaseData(illDat, groupTrait, SpecularComponentEnum.SCI, tdrcommand, i);
 							}
 							else if (cnt == 1)
 							{
 								/// <remarks>実データが2つの場合はSCEを採用</remarks>
 								groupTrait = GroupTrait.Sce;
-								baseData = new ToleranceBaseData(illDat, GroupTrait.Sce, SpecularComponentEnum.SC_Exclude, tdrcommand, i);
+								baseData = new ToleranceBaseData(illDat, GroupTrait.Sce, SpecularComponentEnum.SCE, tdrcommand, i);
 							}
 						}
 
@@ -451,7 +451,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		private bool IsBrightness(IListItem listItem)
 		{
 			// Brightness is the same for every condition, so it is kept only for index 0.
-			return listItem.Id == (int)ListItemCode.Brightness;
+			return listItem.Id == (int)ListItemCode.Brightness_ISO_2470;
 		}
 
 		/// <summary>
@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		{
 			// MI is kept only from the second condition on and only when more than one illuminant
 			// is listed, so a single-illuminant list never yields MI.
-			return listItem.Id == (int)ListItemCode.Mi;
+			return listItem.Id == (int)ListItemCode.MI_DIN;
 		}
 
 		/// <summary>
@@ -530,7 +530,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 			{
 				// Any area other than LAV reports 13; a specular setting outside the three listed
 				// values leaves the default.
-				calibrationHistory.MeasurementArea = this.MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.LAV
+				calibrationHistory.MeasurementArea = this.MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV
 					? 17
 					: 13;
 

@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 {ColorSpaceEnum.Lab, TDS_DispCondColorSpaceEnum.Lab_E},
                 {ColorSpaceEnum.XYZ, TDS_DispCondColorSpaceEnum.XYZ},
-                {ColorSpaceEnum.HunterLab, TDS_DispCondColorSpaceEnum.HunterLab},
+                {ColorSpaceEnum.Hunter_Lab, TDS_DispCondColorSpaceEnum.HunterLab},
             };
             _observerToTdsDispCondObs = new Dictionary<ObserverEnum, TDS_DispCondObsEnum>
             {
@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // TDS reads back to the same value through TDR.
             _illuminantToTdsDispCondIll = new Dictionary<IlluminantEnum, TDS_DispCondIllEnum>
             {
-                {IlluminantEnum.None, TDS_DispCondIllEnum.None},
+                {IlluminantEnum.NONE, TDS_DispCondIllEnum.None},
                 {IlluminantEnum.D65, TDS_DispCondIllEnum.D65},
                 {IlluminantEnum.D50, TDS_DispCondIllEnum.D50},
                 {IlluminantEnum.C, TDS_DispCondIllEnum.C},
@@ -104,7 +104,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             };
             _TdrDispCondIllToIilluminant = new Dictionary<TDR_DispCondIllEnum, IlluminantEnum>
             {
-                {TDR_DispCondIllEnum.None, IlluminantEnum.None},
+                {TDR_DispCondIllEnum.None, IlluminantEnum.NONE},
                 {TDR_DispCondIllEnum.A, IlluminantEnum.A},
                 {TDR_DispCondIllEnum.C, IlluminantEnum.C},
                 {TDR_DispCondIllEnum.D50, IlluminantEnum.D50},
@@ -167,9 +167,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // them.
             _warnings = new SensorWarningStatus()
             {
-                BatteryLow = SensorWarning.NotOccured,
-                LampPowerForColorIsLow = SensorWarning.NotOccured,
-                SpecifiedReflectanceOver = SensorWarning.NotOccured,
+                BatteryLow = SensorWarning.NoWarning,
+                LampPowerForColorIsLow = SensorWarning.NoWarning,
+                SpecifiedReflectanceOver = SensorWarning.NoWarning,
             };
             // The measurement mode starts as SCI and the jig as unusable until the device reports
             // otherwise.
@@ -261,7 +261,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         }
         public static InstrumentTypeEnum InstrumentType()
         {
-            return InstrumentTypeEnum.Sensor;
+            return InstrumentTypeEnum.Handy;
         }
 
         public static bool HasReflectance()

@@ -63,9 +63,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     _status.LastWhiteCalibration = DateTime.Now;
                     // Clears the low-lamp warning after a good white calibration unless it is
                     // marked Abnormal, which is left for other code to clear.
-                    if (_warnings.LampPowerForColorIsLow != SensorWarning.Abnormal)
+                    if (_warnings.LampPowerForColorIsLow != SensorWarning.Warning)
                     {
-                        _warnings.LampPowerForColorIsLow = SensorWarning.Normal;
+                        _warnings.LampPowerForColorIsLow = SensorWarning.NoWarning;
                     }
                 }
                 else
@@ -128,7 +128,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 var environmentCondition = GetEnvironmentConditionMain(1);
 
                 groupList = new int[] { };
-                sensorErrorCode = SensorErrorCodeEnum.Normal;
+                sensorErrorCode = SensorErrorCodeEnum.None;
 
                 var tdrcommand = new TDR_Command(_info.FirmwareVersion);
                 // Target number
@@ -143,7 +143,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 var validTarget = true;
                 // When the reflectance type is neither spectral nor colour, target stays null and
                 // the tolerance assignment below throws NullReferenceException.
-                if (tdrcommand.Recv_ReflectanceColor.Value == TDR_ReflectanceColorEnum.SpectralReflectance)
+                if (tdrcommand.Recv_ReflectanceColor.Value == TDR_ReflectanceColorEnum.Reflectance)
                 {
                     target = BuildTargetForReadTargetSpectrum(tdrcommand, out validTarget);
                 }
@@ -156,7 +156,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 // sensorErrorCode.
                 if (validTarget == false)
                 {
-                    sensorErrorCode = SensorErrorCodeEnum.MeasurementWithInvalidTarget;
+                    sensorErrorCode = SensorErrorCodeEnum.CannotConvertDate;
                 }
 
                 target.Tolerances = GetBankToleranceCollection(environmentCondition, tdrcommand, target);
@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             try
             {
                 relationTargetNumber = -1;
-                sensorErrorCode = SensorErrorCodeEnum.Normal;
+                sensorErrorCode = SensorErrorCodeEnum.None;
 
                 return (Sample)ReadSampleMain(sampleNumber, out relationTargetNumber, out sensorErrorCode);
             }

@@ -231,7 +231,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Trigger mode requires the remote-trigger zero-calibration-skip state. Every other
             // calibration status, including plain calibration skip, is rejected.
-            if (_status.CalibrationStatus != SensorCalibrationStatus.SCS_RemoteTriggerZeroCalibrationSkip)
+            if (_status.CalibrationStatus != SensorCalibrationStatus.CalibrationExecuted)
             {
                 // キャリブレーション未実施の場合、トリガーモードは始動できない。
                 throw new WelrevelCalibrationUnexecutedInTriggerModeException();
@@ -335,8 +335,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         /// <returns>ゼロ校正を省略が可能ならばとtrue</returns>
         public bool IsSkipZeroCalibration()
-            => Status.CalibrationStatus == SensorCalibrationStatus.SCS_CalibrationSkip
-            || Status.CalibrationStatus == SensorCalibrationStatus.SCS_RemoteTriggerZeroCalibrationSkip;
+            => Status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted
+            || Status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
 
         /// <summary>
         /// Read-modify-write on ECR 1 keeps the other environment settings unchanged. The property

@@ -18,14 +18,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             // IrreplaceableError is sticky: once set, routine status polling never lowers it to Ok
             // or Warning.
-            if (_warnings.BatteryLow != SensorWarning.IrreplaceableError)
+            if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             { 
                 var digitValue = (int)strcommand.Recv_VoltageState.Value;
                 // Only the top voltage state counts as Ok; every lower state, including any value
                 // not named in the enum, raises a battery warning.
-                if (digitValue == (int)STR_VoltageStateEnum.Vol_3_0_V_Upper)
+                if (digitValue == (int)STR_VoltageStateEnum.Normal)
                 {
-                    _warnings.BatteryLow = SensorWarning.Ok;
+                    _warnings.BatteryLow = SensorWarning.NoWarning;
                 }
                 else
                 {
@@ -34,7 +34,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
 
             var digitValue2 = (int)strcommand.Recv_LuminanceExistence.Value;
-            if (digitValue2 == (int)STR_LuminanceExistenceEnum.EmitLightThisTime)
+            if (digitValue2 == (int)STR_LuminanceExistenceEnum.Possible)
             {
                 _status.EmitLightStatus = true;
             }
@@ -51,9 +51,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             // Measuring needs both a valid calibration for the current condition and the lamp
             // having emitted light in this cycle.
-            if (_status.CalibrationStatus == SensorCalibrationStatus.Exist)
+            if (_status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted)
             {
-                if (digitValue2 == (int)STR_LuminanceExistenceEnum.EmitLightThisTime)
+                if (digitValue2 == (int)STR_LuminanceExistenceEnum.Possible)
                 {
                     _status.CanMeasure = true;
                 }
@@ -83,7 +83,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private STR_WhiteCalibrationExistenceEnum GetStrCommandCalibrationStatus(string whiteCalibrationExistence)
         {
             CM2600dConst.CM2600dCalibrationStatusDigitEnum digit;
-            if (_measurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.Mav)
+            if (_measurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV)
             {
                 WelrevelAssert.Assert(_mavWhiteCalibrationExistenceDic.TryGetValue(_measurementMode, out digit),
                     nameof(_mavWhiteCalibrationExistenceDic));
@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         private void UserCalibrationModeUpdate(CM2600dConst.CM2600dMeasurementAreaEnum measuermentArea)
         {
-            if (measuermentArea == CM2600dConst.CM2600dMeasurementAreaEnum.Mav)
+            if (measuermentArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV)
             {
                 if (SpecularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI)
                 {
@@ -279,13 +279,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     {
                         _status.LastDarkCalibration = null;
                         _status.LastWhiteCalibration = null;
-                        _status.CalibrationStatus = SensorCalibrationStatus.NonExist;
+                        _status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
                         break;
                     }
                 case STR_WhiteCalibrationExistenceEnum.DarkCalValid_WhiteCalInvalid:
                     {
                         _status.LastWhiteCalibration = null;
-                        _status.CalibrationStatus = SensorCalibrationStatus.CalibrationRequired;
+                        _status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
                         break;
                     }
                 case STR_WhiteCalibrationExistenceEnum.OwnWhiteCalValid:
@@ -295,17 +295,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         // required.
                         if (_status.IsUserCalibrationMode == false)
                         {
-                            _status.CalibrationStatus = SensorCalibrationStatus.Exist;
+                            _status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
                         }
                         else
                         {
-                            _status.CalibrationStatus = SensorCalibrationStatus.ReferenceCalibrationRequired;
+                            _status.CalibrationStatus = SensorCalibrationStatus.WhiteCalibrationUnexecuted;
                         }
                         break;
                     }
                 case STR_WhiteCalibrationExistenceEnum.UserWhiteCalValid:
                     {
-                        _status.CalibrationStatus = SensorCalibrationStatus.Exist;
+                        _status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
                         break;
                     }
             }
@@ -381,19 +381,19 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         private void ClearWarnning()
         {
-            if (_warnings.BatteryLow != SensorWarning.IrreplaceableError)
+            if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {
-                _warnings.BatteryLow = SensorWarning.Ok;
+                _warnings.BatteryLow = SensorWarning.NoWarning;
             }
-            if (_warnings.LampPowerForColorIsLow != SensorWarning.IrreplaceableError)
+            if (_warnings.LampPowerForColorIsLow != SensorWarning.NotAvailable)
             {
-                _warnings.LampPowerForColorIsLow = SensorWarning.Ok;
+                _warnings.LampPowerForColorIsLow = SensorWarning.NoWarning;
             }
         }
 
         private void SetWarnningOk02()
         {
-            if (_warnings.LampPowerForColorIsLow != SensorWarning.IrreplaceableError)
+            if (_warnings.LampPowerForColorIsLow != SensorWarning.NotAvailable)
             {
                 _warnings.LampPowerForColorIsLow = SensorWarning.Warning;
             }
@@ -401,7 +401,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         private void SetWarnningOk03()
         {
-            if (_warnings.BatteryLow != SensorWarning.IrreplaceableError)
+            if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {
                 _warnings.BatteryLow = SensorWarning.Warning;
             }
@@ -418,7 +418,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         private void SetWarnningEr02()
         {
-            if (_warnings.BatteryLow != SensorWarning.IrreplaceableError)
+            if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {
                 _warnings.BatteryLow = SensorWarning.Warning;
             }
@@ -428,7 +428,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             TheLogger.AnalyseDebug("", nameof(SetPropertyWhiteCalibrationPlateIdAndData));
 
-            var cdrMeasCondArea = MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.Mav ? CDR_MeasCondAreaEnum.Mav : CDR_MeasCondAreaEnum.Sav;
+            var cdrMeasCondArea = MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV ? CDR_MeasCondAreaEnum.Mav : CDR_MeasCondAreaEnum.Sav;
             /// F0_51 Reads the reference data of the white calibration plate of the color meter
             int? id = null;
             // One read per measurement type for the current specular component; the plate ID is

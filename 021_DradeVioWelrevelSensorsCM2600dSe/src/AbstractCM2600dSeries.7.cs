@@ -59,7 +59,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // mode.
             UserCalibrationModeUpdate(MeasurementArea);
             // Always reports Standard; the command gives no measurement mode.
-            measMode = SensorMeasModeEnum.Standard;
+            measMode = SensorMeasModeEnum.Reflectance;
         }
 
         [Execute]
@@ -177,7 +177,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         {
                             colorListItem.CalcColorParameters = CreateCalcColorParameters(listItemCode, environmentCondition.ColorSpace, item3, measuredData);
                         }
-                        ToleranceBaseData value = new ToleranceBaseData(item, item3, SpecularComponentEnum.Default, null, i);
+                        ToleranceBaseData value = new ToleranceBaseData(item, item3, SpecularComponentEnum.SCI, null, i);
                         // Add throws if the same item and trait pair appears twice, so
                         // CreateColorListItem must return items that are distinct per
                         // observer/illuminant pair.
@@ -281,23 +281,23 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.Lab_E:
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
-                    result = SensorColorSpaceEnum.Lab;
+                    result = SensorColorSpaceEnum.LAB;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_E:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-                    result = SensorColorSpaceEnum.LCh;
+                    result = SensorColorSpaceEnum.LCH;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.XYZ:
                     result = SensorColorSpaceEnum.XYZ;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.HunterLab:
-                    result = SensorColorSpaceEnum.HunterLab;
+                    result = SensorColorSpaceEnum.HLAB;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.Yxy:
-                    result = SensorColorSpaceEnum.Yxy;
+                    result = SensorColorSpaceEnum.YXY;
                     break;
             }
             return result;
@@ -313,18 +313,18 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 case EnvironmentCondition_ColorSpaceEnum.Lab_E:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_E:
-                    result = SensorColorDifferenceEnum.DE;
+                    result = SensorColorDifferenceEnum.DE1976;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1:
                     result = SensorColorDifferenceEnum.CMC;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
-                    result = SensorColorDifferenceEnum.DE94;
+                    result = SensorColorDifferenceEnum.DE1994;
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-                    result = SensorColorDifferenceEnum.DE00;
+                    result = SensorColorDifferenceEnum.DE2000;
                     break;
             }
             return result;
@@ -337,30 +337,30 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             switch (environmentCondition.ColorSpace)
             {
                 case EnvironmentCondition_ColorSpaceEnum.WI_ASTM_E313:
-                    list.Add(SensorCustomIndexEnum.WI_1);
+                    list.Add(SensorCustomIndexEnum.WI_E);
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.WI_CIE:
-                    list.Add(SensorCustomIndexEnum.WI_0);
+                    list.Add(SensorCustomIndexEnum.WI_E);
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_E313:
-                    list.Add(SensorCustomIndexEnum.YI_E313);
+                    list.Add(SensorCustomIndexEnum.YI_E);
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_D1925:
-                    list.Add(SensorCustomIndexEnum.YI_D1925);
+                    list.Add(SensorCustomIndexEnum.YI_D);
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.B_ISO_2470:
                     list.Add(SensorCustomIndexEnum.B);
                     break;
                 // This space reports two indexes.
                 case EnvironmentCondition_ColorSpaceEnum.WG_TVGG:
-                    list.Add(SensorCustomIndexEnum.GENERAL_WG0);
-                    list.Add(SensorCustomIndexEnum.GENERAL_WG1);
+                    list.Add(SensorCustomIndexEnum.WI_C);
+                    list.Add(SensorCustomIndexEnum.WI_C);
                     break;
             }
             // Non-index color spaces report the Standard index, so the result is never empty.
             if (list.Count == 0)
             {
-                list.Add(SensorCustomIndexEnum.Standard);
+                list.Add(SensorCustomIndexEnum.NONE);
             }
             return list;
         }

@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 });
             }
             else if (conditionData.ColorSpace == EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1
-                     || conditionData.ColorSpace == EnvironmentCondition_ColorSpaceEnum.Lab_CIE94)
+                     || conditionData.ColorSpace == EnvironmentCondition_ColorSpaceEnum.LCh_CIE94)
             {
                 result.Add(groupTrait, new LegacyParametricCoefficient
                 {
@@ -241,7 +241,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // still built.
             if (!GetDateTime(sdrCommand.Recv_Comment.AsString(SensorStringCharSet.ASCII), out DateTime dateTime))
             {
-                sensorErrorCode = SensorErrorCodeEnum.NotDateAndTimeSpecified;
+                sensorErrorCode = SensorErrorCodeEnum.CannotConvertDate;
             }
 
             // ECR
@@ -349,15 +349,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             CM2600dMeasurementAreaEnum measurementArea;
             switch (measCondGeometry)
             {
-                case SDR_MeasCondGeometryEnum.M1_8:
-                case SDR_MeasCondGeometryEnum.M2_8:
-                case SDR_MeasCondGeometryEnum.d_M0:
-                case SDR_MeasCondGeometryEnum.d_8:
+                case SDR_MeasCondGeometryEnum.MavSci:
+                case SDR_MeasCondGeometryEnum.MavSce:
+                case SDR_MeasCondGeometryEnum.SavSce:
+                case SDR_MeasCondGeometryEnum.MavSciSce:
                     measurementArea = CM2600dMeasurementAreaEnum.MAV;
                     break;
-                case SDR_MeasCondGeometryEnum.M3_8:
-                case SDR_MeasCondGeometryEnum.M5_8:
-                case SDR_MeasCondGeometryEnum.d_10:
+                case SDR_MeasCondGeometryEnum.MavSciSce:
+                case SDR_MeasCondGeometryEnum.SavSciSce:
+                case SDR_MeasCondGeometryEnum.SavSci:
                     measurementArea = CM2600dMeasurementAreaEnum.SAV;
                     break;
                 // Geometries not listed here are treated as MAV.
@@ -423,14 +423,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private IEnumerable<SensorObserverIlluminant> ReadObservationIlluminantsMain(CM2600dEnvironmentConditionData conditionData)
         {
             var result = new List<SensorObserverIlluminant>();
-            result.Add(new SensorObserverIlluminant(ObservationCondition.VisualCondition1
+            result.Add(new SensorObserverIlluminant(ObservationCondition.Primary
                                                     , ConvertToSensorObserver((int)conditionData.Observer)
                                                     , ConvertToSensorIlluminant((int)conditionData.Illuminant1)));
             // A second viewing condition is added only when the environment defines a second
             // illuminant. Both conditions use the same observer.
             if (conditionData.Illuminant2 != EnvironmentCondition_IlluminantEnum.None)
             {
-                result.Add(new SensorObserverIlluminant(ObservationCondition.VisualCondition2
+                result.Add(new SensorObserverIlluminant(ObservationCondition.Secondary
                                                         , ConvertToSensorObserver((int)conditionData.Observer)
                                                         , ConvertToSensorIlluminant((int)conditionData.Illuminant2)));
             }
@@ -446,12 +446,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private SensorObserverEnum ConvertToSensorObserver(int value)
         {
             // Any observer value other than 0 or 1 falls back to 2 degrees.
-            SensorObserverEnum result = SensorObserverEnum.Observer2Deg;
+            SensorObserverEnum result = SensorObserverEnum.Deg2;
 
             switch (value)
             {
-                case 0: result = SensorObserverEnum.Observer10Deg; break;
-                case 1: result = SensorObserverEnum.Observer2Deg; break;
+                case 0: result = SensorObserverEnum.Deg10; break;
+                case 1: result = SensorObserverEnum.Deg2; break;
             }
 
             return result;
@@ -469,17 +469,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             switch (value)
             {
-                case 0: result = SensorIlluminantEnum.CwlF11; break;
-                case 1: result = SensorIlluminantEnum.FLd; break;
-                case 2: result = SensorIlluminantEnum.FLh; break;
-                case 3: result = SensorIlluminantEnum.FLe; break;
-                case 4: result = SensorIlluminantEnum.TlD75; break;
-                case 5: result = SensorIlluminantEnum.TlD65; break;
-                case 6: result = SensorIlluminantEnum.TlD50; break;
-                case 7: result = SensorIlluminantEnum.TlD55; break;
-                case 8: result = SensorIlluminantEnum.CoA; break;
-                case 9: result = SensorIlluminantEnum.TlF8; break;
-                case 10: result = SensorIlluminantEnum.TlF4; break;
+                case 0: result = SensorIlluminantEnum.F11; break;
+                case 1: result = SensorIlluminantEnum.F6; break;
+                case 2: result = SensorIlluminantEnum.F2; break;
+                case 3: result = SensorIlluminantEnum.F7; break;
+                case 4: result = SensorIlluminantEnum.D65; break;
+                case 5: result = SensorIlluminantEnum.D65; break;
+                case 6: result = SensorIlluminantEnum.D50; break;
+                case 7: result = SensorIlluminantEnum.D50; break;
+                case 8: result = SensorIlluminantEnum.C; break;
+                case 9: result = SensorIlluminantEnum.F8; break;
+                case 10: result = SensorIlluminantEnum.F2; break;
                 case 11: result = SensorIlluminantEnum.None; break;
                 default:
                     result = SensorIlluminantEnum.None;

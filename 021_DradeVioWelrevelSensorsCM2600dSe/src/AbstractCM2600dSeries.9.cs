@@ -49,32 +49,32 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 {
                     // For this item code only Illuminant2 values are read; with Illuminant1 the
                     // distance stays 0 and is disabled.
-                    if (listItemCode == ListItemCode.StaticE2128099099763)
+                    if (listItemCode == ListItemCode.MI_DIN)
                     {
-                        if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2MiValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2MiValueSce.Value);
                         }
                     }
                     else
                     {
-                        if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1DeltaEValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1DeltaEValueSce.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2DeltaEValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2DeltaEValueSce.Value);
                         }
@@ -95,22 +95,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     // pair. Any other count leaves both limits at 0, so both are disabled.
                     if(count == 0)
                     {
-                        if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaAValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaAValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaAValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaAValueSce.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaAValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaAValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaAValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaAValueSce.Value);
@@ -118,22 +118,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     }
                     else if(count == 1)
                     {
-                        if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaBValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaBValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaBValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaBValueSce.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaBValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaBValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaBValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaBValueSce.Value);
@@ -141,22 +141,22 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     }
                     else if (count == 2)
                     {
-                        if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaCValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaCValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant1 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Primary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1NegDeltaCValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum1PosDeltaCValueSce.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentIncluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCI)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaCValueSci.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaCValueSci.Value);
                         }
-                        else if (condition == ObservationCondition.Illuminant2 && specularComponent == SpecularComponentEnum.SpecularComponentExcluded)
+                        else if (condition == ObservationCondition.Secondary && specularComponent == SpecularComponentEnum.SCE)
                         {
                             lower = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2NegDeltaCValueSce.Value, -1);
                             upper = this.GetReadValue(listItemCode, tdrCommand.Recv_Illum2PosDeltaCValueSce.Value);
@@ -236,7 +236,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // The property command is sent before any reference data. Its reflectance-color flag
             // is Present whenever colors exist, even though spectra take precedence below and the
             // colors are then not sent.
-            this.ExecuteTdsPropertyCommand(target.Tolerances, targetNumber, this.GetGeometry(target.Data), this.GetUvCondition(target.Data), target.Data.Colors.Count() > 0 ? TDS_ReflectanceColorEnum.Present : TDS_ReflectanceColorEnum.Not, target.Name.Value);
+            this.ExecuteTdsPropertyCommand(target.Tolerances, targetNumber, this.GetGeometry(target.Data), this.GetUvCondition(target.Data), target.Data.Colors.Count() > 0 ? TDS_ReflectanceColorEnum.Reflectance : TDS_ReflectanceColorEnum.Color, target.Name.Value);
 
             //Spectrum Data Setting
             // ･測定データ内に存在するデータの数だけ設定コマンドを送信する
@@ -306,7 +306,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     command.Send_Light2ColorValue1.Value = 0;
                     command.Send_Light2ColorValue2.Value = 0;
                     command.Send_Light2ColorValue3.Value = 0;
-                    command.Send_DispCondIll2.Value = this._illuminantToTdsDispCondIll[IlluminantEnum.IlluminantUnderD50];
+                    command.Send_DispCondIll2.Value = this._illuminantToTdsDispCondIll[IlluminantEnum.D50];
 
                     int index = 1;
                     foreach (var colorData in data)
@@ -320,7 +320,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         {
                             ColorimetricConverter.ConvertXyzToLab(colorData, out value1, out value2, out value3);
                         }
-                        else if (colorData.OriginalColorSpace == ColorSpaceEnum.HunterLab)
+                        else if (colorData.OriginalColorSpace == ColorSpaceEnum.Hunter_Lab)
                         {
                             ColorimetricConverter.ConvertXyzToHunterLab(colorData, out value1, out value2, out value3);
                         }

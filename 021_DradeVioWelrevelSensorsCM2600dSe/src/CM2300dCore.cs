@@ -288,77 +288,77 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 			switch (colorSpace)
 			{
 				case EnvironmentCondition_ColorSpaceEnum.Lab_E:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LabE_A);
-					itemCodes.Add(ListItemCode.LabE_B);
-					itemCodes.Add(ListItemCode.DeltaE_ab);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.Lab_a);
+					itemCodes.Add(ListItemCode.Lab_b);
+					itemCodes.Add(ListItemCode.Delta_E1976);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.LCh_E:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LChE_C);
-					itemCodes.Add(ListItemCode.LChE_H);
-					itemCodes.Add(ListItemCode.DeltaE_ab);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.LCh_C);
+					itemCodes.Add(ListItemCode.LCh_h);
+					itemCodes.Add(ListItemCode.Delta_E1976);
 					break;
 
 				// Both CMC variants share the same items; only the difference formula named by the
 				// colour space sets them apart.
 				case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1:
 				case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LChE_C);
-					itemCodes.Add(ListItemCode.LChE_H);
-					itemCodes.Add(ListItemCode.DeltaE_CMC);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.LCh_C);
+					itemCodes.Add(ListItemCode.LCh_h);
+					itemCodes.Add(ListItemCode.CMC_lc);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.XYZ:
-					itemCodes.Add(ListItemCode.XYZ_CIE31_X);
-					itemCodes.Add(ListItemCode.XYZ_CIE31_Y);
-					itemCodes.Add(ListItemCode.XYZ_CIE31_Z);
+					itemCodes.Add(ListItemCode.XYZ_X);
+					itemCodes.Add(ListItemCode.XYZ_Y);
+					itemCodes.Add(ListItemCode.XYZ_Z);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LChE_C);
-					itemCodes.Add(ListItemCode.LChE_H);
-					itemCodes.Add(ListItemCode.DeltaE_94);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.LCh_C);
+					itemCodes.Add(ListItemCode.LCh_h);
+					itemCodes.Add(ListItemCode.Delta_E94);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.HunterLab:
-					itemCodes.Add(ListItemCode.HLab_L);
-					itemCodes.Add(ListItemCode.HLab_A);
-					itemCodes.Add(ListItemCode.HLab_B);
-					itemCodes.Add(ListItemCode.DeltaE_Hunter);
+					itemCodes.Add(ListItemCode.LabHunter_L);
+					itemCodes.Add(ListItemCode.LabHunter_a);
+					itemCodes.Add(ListItemCode.LabHunter_b);
+					itemCodes.Add(ListItemCode.Delta_EHunter);
 					break;
 
 				// Yxy reuses the CIE 1931 Y value as its first item, so no separate Yxy luminance
 				// code is added.
 				case EnvironmentCondition_ColorSpaceEnum.Yxy:
-					itemCodes.Add(ListItemCode.XYZ_CIE31_Y);
-					itemCodes.Add(ListItemCode.Yxy_x);
-					itemCodes.Add(ListItemCode.Yxy_y);
+					itemCodes.Add(ListItemCode.XYZ_Y);
+					itemCodes.Add(ListItemCode.xy_x);
+					itemCodes.Add(ListItemCode.xy_y);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.WI_ASTM_E313:
-					itemCodes.Add(ListItemCode.WI);
+					itemCodes.Add(ListItemCode.WI_CIE1982);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_D1925:
-					itemCodes.Add(ListItemCode.YI);
+					itemCodes.Add(ListItemCode.YI_ASTM_D1925);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LabE_A);
-					itemCodes.Add(ListItemCode.LabE_B);
-					itemCodes.Add(ListItemCode.DeltaE_00);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.Lab_a);
+					itemCodes.Add(ListItemCode.Lab_b);
+					itemCodes.Add(ListItemCode.Delta_E00);
 					break;
 
 				case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-					itemCodes.Add(ListItemCode.LabE_L);
-					itemCodes.Add(ListItemCode.LChE_C);
-					itemCodes.Add(ListItemCode.LChE_H);
-					itemCodes.Add(ListItemCode.DeltaE_00);
+					itemCodes.Add(ListItemCode.Lab_L);
+					itemCodes.Add(ListItemCode.LCh_C);
+					itemCodes.Add(ListItemCode.LCh_h);
+					itemCodes.Add(ListItemCode.Delta_E00);
 					break;
 			}
 
@@ -374,7 +374,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 				case EnvironmentCondition_ColorSpaceEnum.Yxy:
 				case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
 				case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-					itemCodes.Add(ListItemCode.OpacityY);
+					itemCodes.Add(ListItemCode.Opacity_ISO_2471);
 					break;
 			}
 

@@ -47,7 +47,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 var isOverlapped = true;
                 // The link is fixed at 9600 baud, 8 data bits, no parity, the STOPBITS_10 setting
                 // and no handshake. Only the port name and timeout come from the caller.
-                com = new Serial(port, 9600, Serial.Parity.None, 8, Serial.StopBits.STOPBITS_10, Serial.Handshake.NONE, isOverlapped);
+                com = new Serial(port, 9600, Serial.Parity.None, 8, Serial.StopBits.One, Serial.Handshake.None, isOverlapped);
                 com.Open();
 
                 TheLogger.AnalyseDebug("Create CM2500cCore.");
@@ -290,73 +290,73 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             switch (colorSpace)
             {
                 case EnvironmentCondition_ColorSpaceEnum.Lab_E: { // Lab(E*)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.Colour_a);
-                        codes.Add(ListItemCode.Colour_b);
-                        codes.Add(ListItemCode.DeltaE_dLlab);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.Lab_a);
+                        codes.Add(ListItemCode.Lab_b);
+                        codes.Add(ListItemCode.Delta_E1976);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.LCh_E: { // LCh(E*)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.ChromaticityC);
-                        codes.Add(ListItemCode.Hue);
-                        codes.Add(ListItemCode.DeltaE_dLlab);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.LCh_C);
+                        codes.Add(ListItemCode.LCh_h);
+                        codes.Add(ListItemCode.Delta_E1976);
                         break;
                     }
 
                 // Both CMC weightings share one item list, and both use the DeltaE_CMC11 code.
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1: // LCh(CMC1:1)
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1: { // LCh(CMC2:1)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.ChromaticityC);
-                        codes.Add(ListItemCode.Hue);
-                        codes.Add(ListItemCode.DeltaE_CMC11);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.LCh_C);
+                        codes.Add(ListItemCode.LCh_h);
+                        codes.Add(ListItemCode.CMC_lc);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.XYZ: { //XYZ
-                        codes.Add(ListItemCode.Tristimulus_X);
-                        codes.Add(ListItemCode.Tristimulus_Y);
-                        codes.Add(ListItemCode.Tristimulus_Z);
+                        codes.Add(ListItemCode.XYZ_X);
+                        codes.Add(ListItemCode.XYZ_Y);
+                        codes.Add(ListItemCode.XYZ_Z);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94: { // LCh(CIE94)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.ChromaticityC);
-                        codes.Add(ListItemCode.Hue);
-                        codes.Add(ListItemCode.DeltaE_CIE94);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.LCh_C);
+                        codes.Add(ListItemCode.LCh_h);
+                        codes.Add(ListItemCode.Delta_E94);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.HunterLab: { // Hunter-Lab
-                        codes.Add(ListItemCode.Hunter_RV);
-                        codes.Add(ListItemCode.Colour_a_Hunter);
-                        codes.Add(ListItemCode.Colour_b_Hunter);
-                        codes.Add(ListItemCode.DeltaE_Hunter);
+                        codes.Add(ListItemCode.LabHunter_L);
+                        codes.Add(ListItemCode.LabHunter_a);
+                        codes.Add(ListItemCode.LabHunter_b);
+                        codes.Add(ListItemCode.Delta_EHunter);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.Yxy: { // Yxy
-                        codes.Add(ListItemCode.Tristimulus_Y);
-                        codes.Add(ListItemCode.Chromaticity_x);
-                        codes.Add(ListItemCode.Chromaticity_y);
+                        codes.Add(ListItemCode.XYZ_Y);
+                        codes.Add(ListItemCode.xy_x);
+                        codes.Add(ListItemCode.xy_y);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.WI_ASTM_E313: { // Whiteness ASTM E313
-                        codes.Add(ListItemCode.WI_ASTM_E313);
+                        codes.Add(ListItemCode.WI_ASTM_E313_73);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.WI_CIE: { // Whiteness CIE
-                        codes.Add(ListItemCode.WI_CIE);
+                        codes.Add(ListItemCode.WI_CIE1982);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_E313: { // Yellowness ASTM E313
-                        codes.Add(ListItemCode.YI_ASTM_E313);
+                        codes.Add(ListItemCode.YI_ASTM_E313_73);
                         break;
                     }
 
@@ -366,35 +366,35 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.B_ISO_2470: { // Brightness ISO 2470
-                        codes.Add(ListItemCode.B_ISO_2470);
+                        codes.Add(ListItemCode.Brightness_ISO_2470);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.WG_TVGG: { // Wintergreen(Tungsten GG)
-                        codes.Add(ListItemCode.WG_TVGG);
-                        codes.Add(ListItemCode.ExclusivePurityWG);
+                        codes.Add(ListItemCode.WI_Ganz);
+                        codes.Add(ListItemCode.Tint_Ganz);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.WI_Tint_CIE: { // Whiteness(CIE) Tint
-                        codes.Add(ListItemCode.WI_CIE);
-                        codes.Add(ListItemCode.Tint);
+                        codes.Add(ListItemCode.WI_CIE1982);
+                        codes.Add(ListItemCode.Tint_CIE);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00: { // Lab(CIE00)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.Colour_a);
-                        codes.Add(ListItemCode.Colour_b);
-                        codes.Add(ListItemCode.DeltaE_CIE00);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.Lab_a);
+                        codes.Add(ListItemCode.Lab_b);
+                        codes.Add(ListItemCode.Delta_E00);
                         break;
                     }
 
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00: { // LCh(CIE00)
-                        codes.Add(ListItemCode.RD);
-                        codes.Add(ListItemCode.ChromaticityC);
-                        codes.Add(ListItemCode.Hue);
-                        codes.Add(ListItemCode.DeltaE_CIE00);
+                        codes.Add(ListItemCode.Lab_L);
+                        codes.Add(ListItemCode.LCh_C);
+                        codes.Add(ListItemCode.LCh_h);
+                        codes.Add(ListItemCode.Delta_E00);
                         break;
                     }
             }
@@ -406,7 +406,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 // Target is always appended last, after the color-space items, so callers that
                 // rely on position see it at the end.
-                codes.Add(ListItemCode.Target);
+                codes.Add(ListItemCode.TargetName);
             }
             return codes;
         }

@@ -166,7 +166,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     // Any language not listed falls back to US English, which uses the
                     // non-Japanese character set.
                     default:
-                        lang = SensorLanguageEnum.englishUS;
+                        lang = SensorLanguageEnum.English;
                         break;
                 }
                 // The language must be stored before the validator is built, because
@@ -204,7 +204,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Only opacity maps to OPACITY. Every other mode reported by the data becomes
             // reflectance.
-            if (measurementMode.Value == MeasurementModeEnum.Opacity)
+            if (measurementMode.Value == MeasurementModeEnum.OPACITY)
             {
                 return CM2600dMeasCondModeEnum.OPACITY;
             }

@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         private ISensor _sensor = null;
         private GeneralMeasuredDataAnalyzer _generalAnalyzer = new GeneralMeasuredDataAnalyzer();
-        private SensorLanguageEnum _sensorLangage = SensorLanguageEnum.None;
+        private SensorLanguageEnum _sensorLangage = SensorLanguageEnum.Unknown;
 
         /// <summary>
         /// コンストラクタ
@@ -98,7 +98,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             MeasurementMode valueMeasurementMode = _generalAnalyzer.GetMeasurementMode(measuredData);
             MeasurementArea valueMeasurementArea = _generalAnalyzer.GetProperties<MeasurementArea>(measuredData, PropertyCode.MeasurementArea).FirstOrDefault();
             IEnumerable<SpecularComponent> valueSpecularComponent = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Distinct();
-            IEnumerable<UvCondition> valueUvCondition = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UvCondition).Distinct();
+            IEnumerable<UvCondition> valueUvCondition = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UVCondition).Distinct();
             var lowCondition = new CM2500dMeasurementCondition()
             {
                 MeasCondMode = ConvertMeasurementMode(valueMeasurementMode, CM2600dConst.CM2600dMeasCondModeEnum.Reflectance),
@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         lang = SensorLanguageEnum.Italian;
                         break;
                     default:
-                        lang = SensorLanguageEnum.None;
+                        lang = SensorLanguageEnum.Unknown;
                         break;
                 }
                 this.SetLanguageSetting(lang);
@@ -182,7 +182,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
 
             //不透明度
-            if (measurementMode.Value == MeasurementModeEnum.Opacity)
+            if (measurementMode.Value == MeasurementModeEnum.OPACITY)
             {
                 return CM2600dConst.CM2600dMeasCondModeEnum.OPACITY;
             }

@@ -459,14 +459,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // The rebuilder always keeps only the info and the smoothed spectrum. The data is
             // rebuilt even when no property changes.
             PropertyModifyMeasuredDataRebuilder propertyModifyDataRebuilder =
-                new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.OnlyInfoAndSmoothedSpectrum);
+                new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.Measured);
 
             if (data.HasSpectrumData())
             {
                 // Only the first spectrum's measurement-area property is checked. Every spectrum
                 // and its color data are rewritten together when that property differs from the
                 // current device area.
-                if (data.Spectrums.First().Properties.TryGetValue(PropertyCode.PropMAV_SAV, out IProperty wantData))
+                if (data.Spectrums.First().Properties.TryGetValue(PropertyCode.MeasurementArea, out IProperty wantData))
                 {
                     if (wantData is MeasurementArea myMAV_SAV)
                     {
@@ -553,96 +553,96 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 // Lab_E
                 case EnvironmentCondition_ColorSpaceEnum.Lab_E:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_a);
-                    list.Add(ListItemCode.Loc_b);
-                    list.Add(ListItemCode.Pf_E);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.Lab_a);
+                    list.Add(ListItemCode.Lab_b);
+                    list.Add(ListItemCode.Delta_E1976);
                     break;
                 // LCh_E
                 case EnvironmentCondition_ColorSpaceEnum.LCh_E:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_C);
-                    list.Add(ListItemCode.Loc_h);
-                    list.Add(ListItemCode.Pf_E);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.LCh_C);
+                    list.Add(ListItemCode.LCh_h);
+                    list.Add(ListItemCode.Delta_E1976);
                     break;
                 // LCh_CMC1:1_1
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1:
                 // CMC 2:1 shares the CMC 1:1 item list, including Pf_CMC1.
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_C);
-                    list.Add(ListItemCode.Loc_h);
-                    list.Add(ListItemCode.Pf_CMC1);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.LCh_C);
+                    list.Add(ListItemCode.LCh_h);
+                    list.Add(ListItemCode.CMC_lc);
                     break;
                 // XYZ
                 case EnvironmentCondition_ColorSpaceEnum.XYZ:
-                    list.Add(ListItemCode.Loc_X);
-                    list.Add(ListItemCode.Loc_Y);
-                    list.Add(ListItemCode.Loc_Z);
+                    list.Add(ListItemCode.XYZ_X);
+                    list.Add(ListItemCode.XYZ_Y);
+                    list.Add(ListItemCode.XYZ_Z);
                     break;
                 // LCh_CIE94
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_C);
-                    list.Add(ListItemCode.Loc_h);
-                    list.Add(ListItemCode.Pf_CIE94);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.LCh_C);
+                    list.Add(ListItemCode.LCh_h);
+                    list.Add(ListItemCode.Delta_E94);
                     break;
                 // HunterLab
                 case EnvironmentCondition_ColorSpaceEnum.HunterLab:
-                    list.Add(ListItemCode.Loc_HunterL);
-                    list.Add(ListItemCode.Loc_Huntera);
-                    list.Add(ListItemCode.Loc_Hunterb);
-                    list.Add(ListItemCode.Pf_ave);
+                    list.Add(ListItemCode.LabHunter_L);
+                    list.Add(ListItemCode.LabHunter_a);
+                    list.Add(ListItemCode.LabHunter_b);
+                    list.Add(ListItemCode.Delta_EHunter);
                     break;
                 // Yxy
                 case EnvironmentCondition_ColorSpaceEnum.Yxy:
-                    list.Add(ListItemCode.Loc_Y);
-                    list.Add(ListItemCode.Loc_x);
-                    list.Add(ListItemCode.Loc_y);
+                    list.Add(ListItemCode.XYZ_Y);
+                    list.Add(ListItemCode.xy_x);
+                    list.Add(ListItemCode.xy_y);
                     break;
                 // WI_ASTM_E313	
                 case EnvironmentCondition_ColorSpaceEnum.WI_ASTM_E313:
-                    list.Add(ListItemCode.Ind_E313WI);
+                    list.Add(ListItemCode.WI_ASTM_E313_73);
                     break;
                 // WI_CIE	
                 case EnvironmentCondition_ColorSpaceEnum.WI_CIE:
-                    list.Add(ListItemCode.Ind_CIEWI);
+                    list.Add(ListItemCode.WI_CIE1982);
                     break;
                 // YI_ASTM_E313
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_E313:
-                    list.Add(ListItemCode.Ind_E313YI);
+                    list.Add(ListItemCode.YI_ASTM_E313_73);
                     break;
                 // YI_ASTM_D1925
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_D1925:
-                    list.Add(ListItemCode.Ind_D1925YI);
+                    list.Add(ListItemCode.YI_ASTM_D1925);
                     break;
                 // B_ISO_2470	
                 case EnvironmentCondition_ColorSpaceEnum.B_ISO_2470:
-                    list.Add(ListItemCode.Ind_ISOB);
+                    list.Add(ListItemCode.Brightness_ISO_2470);
                     break;
                 // WG_TVGG
                 case EnvironmentCondition_ColorSpaceEnum.WG_TVGG:
-                    list.Add(ListItemCode.Pf_WIC);
-                    list.Add(ListItemCode.Pf_YIC);
+                    list.Add(ListItemCode.WI_CIE1982);
+                    list.Add(ListItemCode.YI_ASTM_E313_73);
                     break;
                 // WI_Tint_CIE
                 case EnvironmentCondition_ColorSpaceEnum.WI_Tint_CIE:
-                    list.Add(ListItemCode.Ind_CIEWI);
-                    list.Add(ListItemCode.Ind_CIET);
+                    list.Add(ListItemCode.WI_CIE1982);
+                    list.Add(ListItemCode.Tint_CIE);
                     break;
                 // Lab_CIE00
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_a);
-                    list.Add(ListItemCode.Loc_b);
-                    list.Add(ListItemCode.Pf_CIE00);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.Lab_a);
+                    list.Add(ListItemCode.Lab_b);
+                    list.Add(ListItemCode.Delta_E00);
                     break;
                 // LCh_CIE00
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-                    list.Add(ListItemCode.Loc_L);
-                    list.Add(ListItemCode.Loc_C);
-                    list.Add(ListItemCode.Loc_h);
-                    list.Add(ListItemCode.Pf_CIE00);
+                    list.Add(ListItemCode.Lab_L);
+                    list.Add(ListItemCode.LCh_C);
+                    list.Add(ListItemCode.LCh_h);
+                    list.Add(ListItemCode.Delta_E00);
                     break;
             }
 
@@ -657,7 +657,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
-                    list.Add(ListItemCode.Measure_uniformity_s80);
+                    list.Add(ListItemCode.TargetName);
                     break;
             }
 
@@ -682,7 +682,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             IEnumerable<MeasurementAreaEnum> measurementAreas =
                 cM2600DSensorAnalyzer.GetProperties<MeasurementArea>(
-                    measuredData, PropertyCode.PropMAV_SAV
+                    measuredData, PropertyCode.MeasurementArea
                 ).Select(x => x.Value);
 
             if (measurementAreas.Any())
@@ -706,7 +706,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             foreach (SpecularComponentEnum specularComponent in
                 cM2600DSensorAnalyzer.GetProperties<SpecularComponent>(
-                    measuredData, PropertyCode.PropSpecular
+                    measuredData, PropertyCode.SpecularComponent
                 ).Select(x => x.Value)
                 )
             {
@@ -771,7 +771,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             TDS_MeasUVEnum tdsUvCondition = TDS_MeasUVEnum.Normal;
 
             IEnumerable<UvConditionEnum> uvConditions = cM2600DSensorAnalyzer.GetProperties<UvCondition>
-                (measuredData, PropertyCode.PropUVFilter).Select(x => x.Value);
+                (measuredData, PropertyCode.UvCut).Select(x => x.Value);
 
             // Adjust wins over any cut. Both Cut400 and Cut map to the single Cut value, and data
             // with no UV property gives Normal.

@@ -468,7 +468,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 		internal static CM2600dDataPropertyCreator CreateInstanceForDemo() {
 			// The demo instance tags live measurements as DEMO instead of MEASURED, so demo
 			// readings can be told apart downstream.
-			return new CM2600dDataPropertyCreator(DataAttribute.DEMO);
+			return new CM2600dDataPropertyCreator(DataAttribute.Demo);
 		}
 
 		//--------------------------------------------------------------------
@@ -481,7 +481,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 			IList<IGGOutputParameter> ggCoefList) {
 			// The attribute goes through GetDataAttribute so that a forced attribute, such as
 			// DEMO, wins over MEASURED.
-			var dataBuilder = new CM2600dDataBuilder(GetDataAttribute(DataAttribute.MEASURED),
+			var dataBuilder = new CM2600dDataBuilder(GetDataAttribute(DataAttribute.Measured),
 				sensorInfo);
 
 			var measurementArea = GetMeasurementArea(property.MeasurementArea, sensorInfo);
@@ -552,7 +552,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 				if (status.IsUserCalibrationMode) {
 					calibratedDate = GetCalibrationDate(status.CalibrationHistories,
 						sensorInfo.Name.Value, sensorInfo.Serial.Value,
-						CalibrationHistory.CalibrationTypeEnum.USER, measurementArea,
+						CalibrationHistory.CalibrationTypeEnum.User, measurementArea,
 						specularComponentProp, uvCondition);
 					specBuilder.Property(new UserCalibratedDate(calibratedDate));
 					// A user plate ID is optional and is left out when absent. The white plate ID
@@ -564,7 +564,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 				} else {
 					calibratedDate = GetCalibrationDate(status.CalibrationHistories,
 						sensorInfo.Name.Value, sensorInfo.Serial.Value,
-						CalibrationHistory.CalibrationTypeEnum.WHITE, measurementArea,
+						CalibrationHistory.CalibrationTypeEnum.White, measurementArea,
 						specularComponentProp, uvCondition);
 					specBuilder.Property(new WhiteCalibratedDate(calibratedDate));
 					specBuilder.Property(
@@ -629,7 +629,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 			SampleDataProperty property,
 			IList<DataPropertyData> dataPropertyDatas) {
 			// Stored samples always use SAMPLE, so a forced attribute has no effect here.
-			var dataBuilder = new CM2600dDataBuilder(DataAttribute.SAMPLE, sensorInfo);
+			var dataBuilder = new CM2600dDataBuilder(DataAttribute.Uploaded, sensorInfo);
 
 			var measurementArea = GetMeasurementArea(property.MeasurementArea, sensorInfo);
 			var measuredDate = new MeasuredDate(GetMeasuredDate(property));
@@ -691,7 +691,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 			TargetDataProperty property,
 			IList<DataPropertyData> dataPropertyDatas) {
 			// Targets are tagged SAMPLE as well, whatever attribute was forced.
-			var dataBuilder = new CM2600dDataBuilder(DataAttribute.SAMPLE, sensorInfo);
+			var dataBuilder = new CM2600dDataBuilder(DataAttribute.Uploaded, sensorInfo);
 
 			var measurementArea = GetMeasurementArea(property.MeasurementArea, sensorInfo);
 			var measuredDate = new MeasuredDate(GetMeasuredDate(property));
@@ -809,7 +809,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 			ObserverEnum observer) {
 			// Values are taken as XYZ and tagged SAMPLE together with the given illuminant and
 			// observer.
-			var xyzBuilder = new XYZBuilder(DataAttribute.SAMPLE);
+			var xyzBuilder = new XYZBuilder(DataAttribute.Uploaded);
 			xyzBuilder.XYZ(valueX, valueY, valueZ);
 			xyzBuilder.Illuminant(illuminant);
 			xyzBuilder.Observer(observer);
@@ -841,7 +841,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 		private UvCondition
 			ConvertUvCondition(CM2600dConst.CM2600dMeasUvConditionEnum uvCondition) {
 			// Any device UV value other than FULL, CUT or ADJUST maps to None.
-			if (uvCondition == CM2600dConst.CM2600dMeasUvConditionEnum.FULL) {
+			if (uvCondition == CM2600dConst.CM2600dMeasUvConditionEnum.NORMAL) {
 				return UvCondition.Full;
 			} else if (uvCondition == CM2600dConst.CM2600dMeasUvConditionEnum.CUT) {
 				return UvCondition.Cut;
@@ -1057,10 +1057,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d {
 
 			switch (src) {
 				case CM2600dConst.CM2600dUvCutEnum.Zero_Copy:
-					dest = UvCutEnum.ZeroCopy;
+					dest = UvCutEnum.Zero_Copy;
 					break;
 				case CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy:
-					dest = UvCutEnum.WavelentghCopy;
+					dest = UvCutEnum.Wavelentgh_Copy;
 					break;
 			}
 

@@ -174,7 +174,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // A demo instance always reports LabD65_2, overriding the LabD50_2 that
             // BuildMeasuredData requests.
-            return new CM2600dMeasurementDataPropertyBuilder(DataAttribute.LabD65_2);
+            return new CM2600dMeasurementDataPropertyBuilder(DataAttribute.Measured);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         internal MeasuredData BuildMeasuredData(List<CM2600dMeasurementReceiveData> measurementReceiveDataList, SensorInfo info, SensorStatus status, SensorWarningStatus warnings, CM2600dConst.CM2600dMeasurementAreaEnum measurementArea, CM2600dConst.CM2600dMeasurementModeEnum measurementMode)
         {
             //　データビルダ生成
-            var builder = new CM2600dDataBuilder(GetDataAttribute(DataAttribute.LabD50_2), info, warnings);
+            var builder = new CM2600dDataBuilder(GetDataAttribute(DataAttribute.Measured), info, warnings);
 
             CM2600dMeasurementReceiveData measurementReceiveData;
             bool ret = false;
@@ -209,7 +209,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             else
             {
                 // Any area value other than MAV is reported as SAV 3 mm.
-                measuredDataProperties.MeasurementArea = (measurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.Measure_Area_MAV) ? MeasurementArea.MAV_8mm : MeasurementArea.SAV_3mm;
+                measuredDataProperties.MeasurementArea = (measurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV) ? MeasurementArea.MAV_8mm : MeasurementArea.SAV_3mm;
                 measuredDataProperties.MeasurementDateTime = d;
             }
 
@@ -236,7 +236,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
                 // The calibration type follows the instrument's current mode at build time. The
                 // same type applies to every reading in the list.
-                var calibrationType = status.IsUserCalibrationMode ? CalibrationHistory.CalibrationTypeEnum.CalibrationType_UserCalibration : CalibrationHistory.CalibrationTypeEnum.CalibrationType_FactoryCalibration;
+                var calibrationType = status.IsUserCalibrationMode ? CalibrationHistory.CalibrationTypeEnum.User : CalibrationHistory.CalibrationTypeEnum.White;
 
                 var uvCut = ConvertUvCut(measurementReceiveData.UvCut);
 
@@ -597,17 +597,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private UvCutEnum ConvertUvCut(CM2600dConst.CM2600dUvCutEnum src)
         {
             // Unrecognised sensor values map to Null rather than failing.
-            var dst = UvCutEnum.Null;
+            var dst = UvCutEnum.Unknown;
 
             switch (src)
             {
                 // Zero_Copy maps to cut off and Wavelength_Copy to cut on. These are the only two
                 // sensor settings with a library equivalent.
                 case CM2600dConst.CM2600dUvCutEnum.Zero_Copy:
-                    dst = UvCutEnum.Cut_UV400_Off;
+                    dst = UvCutEnum.Zero_Copy;
                     break;
                 case CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy:
-                    dst = UvCutEnum.Cut_UV400_On;
+                    dst = UvCutEnum.Wavelentgh_Copy;
                     break;
                 default:
                     // nop.

@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             IEnumerable<SpecularComponent> specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent)
                                                                 .Distinct();
 
-            IEnumerable<UvCondition> uvConditions = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UvCondition)
+            IEnumerable<UvCondition> uvConditions = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UVCondition)
                                                       .Distinct();
 
             // Any area other than MAV_8mm, including a missing one, becomes SAV.
@@ -120,7 +120,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             IEnumerable<SpecularComponent> specularComponents = _generalAnalyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent)
                                                                 .Distinct();
 
-            IEnumerable<UvCondition> uvConditions = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UvCondition)
+            IEnumerable<UvCondition> uvConditions = _generalAnalyzer.GetProperties<UvCondition>(measuredData, PropertyCode.UVCondition)
                                                       .Distinct();
 
             var result = new CM2600dMeasurementCondition()
@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
                     // Unlisted sensor languages map to None, which uses the non-Japanese pattern.
                     default:
-                        language = SensorLanguageEnum.None;
+                        language = SensorLanguageEnum.Unknown;
                         break;
                 }
 
@@ -216,7 +216,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Transmittance maps to OPACITY; every other mode, including any not listed, is
             // treated as reflectance.
-            if (measurementMode.Value == MeasurementModeEnum.Transmittance)
+            if (measurementMode.Value == MeasurementModeEnum.OPACITY)
             {
                 return CM2600dMeasCondModeEnum.OPACITY;
             }

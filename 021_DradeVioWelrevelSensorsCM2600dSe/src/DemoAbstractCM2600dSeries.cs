@@ -316,8 +316,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             /**
             *  ゼロ補正とゼロ補正の有効キャンセル(結果：オフセット補正無し)
             */
-            return Status.CalibrationStatus == SensorCalibrationStatus.Warning_RequiredDarkAndWhiteCalibration ||
-                   Status.CalibrationStatus == SensorCalibrationStatus.Ok;
+            return Status.CalibrationStatus == SensorCalibrationStatus.CalibrationUnexecuted ||
+                   Status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
         }
 
         [Execute]
@@ -610,14 +610,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             _status = new SensorStatus
             {
                 EmitLightStatus = true,
-                CalibrationStatus = SensorCalibrationStatus.Warning_RequiredDarkAndWhiteCalibration,
+                CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted,
 
                 MaximumTargetCount = 1700,
             };
             _warnings = new SensorWarningStatus
             {
-                BatteryLow = SensorWarning.Off,
-                LampPowerForColorIsLow = SensorWarning.Off,
+                BatteryLow = SensorWarning.NoWarning,
+                LampPowerForColorIsLow = SensorWarning.NoWarning,
             };
             _measurementMode = CM2600dMeasurementModeEnum.SCI;
         }
@@ -715,7 +715,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             CalibrationStatusUpdate(calStatus);
 
             // Measuring is allowed only when calibration is fully Ok. Any warning state blocks it.
-            _status.CanMeasure = _status.CalibrationStatus == SensorCalibrationStatus.Ok;
+            _status.CanMeasure = _status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
         }
 
         private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum calibrationStatus)
@@ -727,27 +727,27 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 case STR_WhiteCalibrationExistenceEnum.DarkCalInvalid_WhiteCalInvalid:
                     _status.LastDarkCalibration = null;
                     _status.LastWhiteCalibration = null;
-                    _status.CalibrationStatus = SensorCalibrationStatus.Warning_RequiredDarkCalibration;
+                    _status.CalibrationStatus = SensorCalibrationStatus.DarkCalibrationUnexecuted;
                     break;
                 case STR_WhiteCalibrationExistenceEnum.DarkCalValid_WhiteCalInvalid:
                     _status.LastWhiteCalibration = null;
-                    _status.CalibrationStatus = SensorCalibrationStatus.Warning_RequiredDarkAndWhiteCalibration;
+                    _status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
                     break;
                 case STR_WhiteCalibrationExistenceEnum.OwnWhiteCalValid:
                     // The instrument's own white calibration counts as Ok only outside user
                     // calibration mode.
                     if (!_status.IsUserCalibrationMode)
                     {
-                        _status.CalibrationStatus = SensorCalibrationStatus.Ok;
+                        _status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
                     }
                     else
                     {
-                        _status.CalibrationStatus = SensorCalibrationStatus.Warning_InUserCalibrationMode;
+                        _status.CalibrationStatus = SensorCalibrationStatus.UserCalibrationUnexecuted;
                     }
 
                     break;
                 case STR_WhiteCalibrationExistenceEnum.UserWhiteCalValid:
-                    _status.CalibrationStatus = SensorCalibrationStatus.Ok;
+                    _status.CalibrationStatus = SensorCalibrationStatus.CalibrationExecuted;
                     break;
                 // An unknown status value leaves the status and dates exactly as they were.
                 default:
@@ -953,7 +953,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public void GetUserCalibrationEnable(out SensorEnableOnOffEnum calEnable, out SensorMeasModeEnum measMode)
         {
             calEnable = SensorEnableOnOffEnum.Off;
-            measMode = SensorMeasModeEnum.Exclude;
+            measMode = SensorMeasModeEnum.None;
         }
 
         public IEnumerable<int> GetTargetNumbers(System.Threading.CancellationTokenSource cancellationTokenSource)

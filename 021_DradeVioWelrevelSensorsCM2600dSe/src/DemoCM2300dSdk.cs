@@ -48,9 +48,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // This model supports SCI, SCE and both at once, so all three need a conversion entry
             // to the library's specular component.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_EXCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_INCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_BOTH;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.SC_SCI;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.SC_SCIE;
             // All three are selectable, but SCI stays the default, as in the base series.
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_SCIE };
             scie.Capability.SetProperty(scie_property);
@@ -85,7 +85,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // regardless of the test setup.
             inTest.Initialize(inParam, capability, inMeasArea, inMeasType, inMeasScie, true);
 
-            return LegacySdkError.CMMISDK_NO_ERROR;
+            return LegacySdkError.Success;
         }
 
         #endregion //Measure

@@ -77,7 +77,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // The result is not checked; this method always reports no error.
             inTest.Initialize(inParam, capability, inMeasArea, inMeasType, inMeasScie, true);
 
-            return LegacySdkError.CMMISDK_NO_ERROR;
+            return LegacySdkError.Success;
         }
 
         #endregion //Measure

@@ -47,9 +47,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // All three specular settings need an entry so any selectable value converts to a
             // library component.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_EXCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_INCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_BOTH;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.SC_SCI;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.SC_SCIE;
             // SCI remains the default even though the reported position is SCE.
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_SCIE };
             scie.Capability.SetProperty(scie_property);
@@ -82,7 +82,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // The result is not checked; this method always reports no error.
             inTest.Initialize(inParam, capability, inMeasArea, inMeasType, inMeasScie, true);
 
-            return LegacySdkError.CMMISDK_NO_ERROR;
+            return LegacySdkError.Success;
         }
 
         #endregion //Measure

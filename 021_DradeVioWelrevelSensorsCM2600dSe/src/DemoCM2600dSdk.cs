@@ -57,9 +57,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         protected override void InitMeasScie(ref MeasScie scie, ref Dictionary<int, _CMMISDK_SpecularComponent> convertMeasScieTable)
         {
             // All three specular settings are registered so every selectable value converts.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_EXCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_INCLUDE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_BOTH;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.SC_SCI;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.SC_SCIE;
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_SCIE };
             scie.Capability.SetProperty(scie_property);
             scie.Data = (int)CMMISDK_MEASUREMENT_SCI;
@@ -109,7 +109,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // The result is not checked; this method always reports no error.
             inTest.Initialize(inParam, capability, inMeasArea, inMeasType, inMeasScie, true);
 
-            return LegacySdkError.CMMISDK_NO_ERROR;
+            return LegacySdkError.Success;
         }
 
         #endregion //Measure

@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // Only SCI is registered in the conversion table here, so a model that keeps this base
             // version cannot convert SCE or SCI+SCE requests; models that offer them override this
             // method.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.CMMISDK_SPECULARCOMPONENT_EXCLUDE;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
             // The capability list and the table keys should stay in step: every value listed as
             // selectable needs a conversion entry.
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI };
@@ -119,11 +119,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Each error code maps to its own enum name, so callers receive the code name as text;
             // codes not added here have no entry in the table.
-            inConvertReturnCodeTable[LegacySdkError.CMMISDK_NO_ERROR] = LegacySdkError.CMMISDK_NO_ERROR.ToString();
-            inConvertReturnCodeTable[LegacySdkError.CMMISDK_ERROR] = LegacySdkError.CMMISDK_ERROR.ToString();
-            inConvertReturnCodeTable[LegacySdkError.CMMISDK_ERROR_LOWBATTERY] = LegacySdkError.CMMISDK_ERROR_LOWBATTERY.ToString();
-            inConvertReturnCodeTable[LegacySdkError.CMMISDK_ERROR_CALIBRATION] = LegacySdkError.CMMISDK_ERROR_CALIBRATION.ToString();
-            inConvertReturnCodeTable[LegacySdkError.CMMISDK_ERROR_PARAMETER] = LegacySdkError.CMMISDK_ERROR_PARAMETER.ToString();
+            inConvertReturnCodeTable[LegacySdkError.Success] = LegacySdkError.Success.ToString();
+            inConvertReturnCodeTable[LegacySdkError.ErCannotCommand] = LegacySdkError.ErCannotCommand.ToString();
+            inConvertReturnCodeTable[LegacySdkError.ErCannotCommand] = LegacySdkError.ErCannotCommand.ToString();
+            inConvertReturnCodeTable[LegacySdkError.ErCalibrationWhiteRequired] = LegacySdkError.ErCalibrationWhiteRequired.ToString();
+            inConvertReturnCodeTable[LegacySdkError.ErInvalidParameter] = LegacySdkError.ErInvalidParameter.ToString();
         }
 
         /// <summary>
@@ -133,12 +133,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Several library statuses fold into fewer instrument statuses: both forced coloring
             // and plain not-calibrated report NOTCALIBRATED.
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CALSTATUS_CALIBRATED]	                           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_CALIBRATED;
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CALSTATUS_NOTCALIBRATED]	 		           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CALSTATUS_NOTCALIBRATED_FORCEDCOLORING]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasure]	                           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_CALIBRATED;
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusZero]	 		           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasureWrn]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
             // A not-calibrated state that allows no measurement is reported as no calibration
             // needed, not as not calibrated.
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CALSTATUS_NOTCALIBRATED_NOMEASUREMENT]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NONEEDCALIB;
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NONEEDCALIB;
         }
 
         /// <summary>

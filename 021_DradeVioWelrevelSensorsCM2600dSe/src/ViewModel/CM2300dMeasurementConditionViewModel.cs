@@ -353,13 +353,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             switch (value)
             {
                 case CM2600dSpecularComponentEnum.SCI_SCE:
-                    return CompareGeometryEnum.DSCI_SCE; 
+                    return CompareGeometryEnum.Di8_De8; 
                 case CM2600dSpecularComponentEnum.SCI:
-                    return CompareGeometryEnum.DSCI;     
+                    return CompareGeometryEnum.Di8;     
                 case CM2600dSpecularComponentEnum.SCE:
-                    return CompareGeometryEnum.DSCE;     
+                    return CompareGeometryEnum.De8;     
                 default:
-                    return CompareGeometryEnum.DSCI;       //仕様上、DSCIを他の指定容認するため、デフォルト値とする。
+                    return CompareGeometryEnum.Di8;       //仕様上、DSCIを他の指定容認するため、デフォルト値とする。
             }
         }
 
@@ -381,10 +381,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             // component and the geometry derived from it vary. For example, SCE gives
             // SpecularComponent SCE and Geometry DSCE.
             var c = new CompareMeasurementConditionCollection();
-            c.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, Libs.Core.Property.MeasurementAreaEnum.MAV));
+            c.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, Libs.Core.Property.MeasurementAreaEnum._8mm));
             c.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, ConvertToSpecularComponent(SpecularComponent.Value.Value)));
             c.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(SpecularComponent.Value.Value)));
-            c.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.Over700To780));      
+            c.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From360_To740));      
             return c;
         }
 
@@ -399,7 +399,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             foreach(var item in _compareItems) {
                 switch (item) {
                     case CompareItemEnum.MeasurementArea:
-                        IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, Libs.Core.Property.MeasurementAreaEnum.MAV);
+                        IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, Libs.Core.Property.MeasurementAreaEnum._8mm);
                         break;
                     case CompareItemEnum.SpecularComponent:
                         IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, ConvertToSpecularComponent(SpecularComponent.Value.Value));
@@ -408,7 +408,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                         IsDiscordGeometry = targetItemList.IsDiscordItem(item, ConvertToGeometry(SpecularComponent.Value.Value));
                         break ;
                     case CompareItemEnum.WavelengthRange:
-                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.Over700To780);
+                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From360_To740);
                         break;
                 }
             }          
@@ -466,10 +466,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             if(condition is CM2300dMeasurementCondition) {
                 // On success the cause out value still has to be assigned, and Unknown is used for
                 // that.
-                cause = CannotApplyCause.Unknown;
+                cause = CannotApplyCause.NoConfigurableItem;
                 return true;
             } else {
-                cause = CannotApplyCause.Other;
+                cause = CannotApplyCause.NoConfigurableItem;
                 return false;
             }
         }

@@ -42,7 +42,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             CompareItemEnum.MeasurementMode,
             CompareItemEnum.MeasurementArea,
             CompareItemEnum.SpecularComponent,
-            CompareItemEnum.UVCondition,
+            CompareItemEnum.UvCondition,
             CompareItemEnum.Geometry,
             CompareItemEnum.WavelengthRange,
         };
@@ -302,11 +302,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             // and the two must be kept in step.
             list.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, mode));
 
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum.Sml));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, CompareSpecularComponentEnum.Exclude));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.UVCondition, new List<UvConditionEnum>() { UvConditionEnum.UVFilterOff }));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, CompareGeometryEnum.SCI_d_0));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.VIS));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum._6mm));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, CompareSpecularComponentEnum.SCE));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum>() { UvConditionEnum.Full }));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, CompareGeometryEnum.Di0_De0));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From400_To700));
 
             return list;
         }
@@ -327,21 +327,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 
                     // 以下固定値
                     case CompareItemEnum.MeasurementArea:
-                        this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum.Sml);
+                        this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum._6mm);
                         break;
                     case CompareItemEnum.SpecularComponent:
-                        this.IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, CompareSpecularComponentEnum.Exclude);
+                        this.IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, CompareSpecularComponentEnum.SCE);
                         break;
-                    case CompareItemEnum.UVCondition:
+                    case CompareItemEnum.UvCondition:
                         // A fresh one-item list is passed in, matching the shape
                         // GetCompareItemList uses for the UV entry.
-                        this.IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum>() { UvConditionEnum.UVFilterOff });
+                        this.IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum>() { UvConditionEnum.Full });
                         break;
                     case CompareItemEnum.Geometry:
-                        this.IsDiscordGeometry = targetItemList.IsDiscordItem(item, CompareGeometryEnum.SCI_d_0);
+                        this.IsDiscordGeometry = targetItemList.IsDiscordItem(item, CompareGeometryEnum.Di0_De0);
                         break;
                     case CompareItemEnum.WavelengthRange:
-                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.VIS);
+                        this.IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From400_To700);
                         break;
                     // Items not handled above leave their flags unchanged.
                     default:
@@ -469,12 +469,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             switch (value)
             {
                 case CM2600dConst.CM2600dMeasCondModeEnum.Reflectance:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
                 case CM2600dConst.CM2600dMeasCondModeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.Opacity;
+                    return CompareMeasurementModeEnum.OPACITY;
                 // Any value other than the two handled modes is compared as Reflectance.
                 default:
-                    return CompareMeasurementModeEnum.Reflectance;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
             }
         }
 
@@ -488,7 +488,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                 cause = CannotApplyCause.None;
                 return true;
             }
-            cause = CannotApplyCause.UnknownError;
+            cause = CannotApplyCause.NoConfigurableItem;
             return false;
         }
 

@@ -297,12 +297,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                 ConvertToSpecularComponent(this.SpecularComponent.Value.Value)));
             // The UV condition is always the one-item list { UvD65 }, since it is not settable
             // here.
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum>() { UvConditionEnum.UvD65 }));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum>() { UvConditionEnum.Adjust }));
             // Geometry is derived from the specular component, not stored, for example SCE gives
             // Geometry_8_d.
             list.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry,
                 ConvertToGeometry(this.SpecularComponent.Value.Value)));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.VISUAL));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From400_To700));
             return list;
         }
 
@@ -335,7 +335,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                         break;
                     case CompareItemEnum.UvCondition:
                         IsDiscordUvCondition = targetItemList.IsDiscordItem(compareItem,
-                            new List<UvConditionEnum>() { UvConditionEnum.UvD65 });
+                            new List<UvConditionEnum>() { UvConditionEnum.Adjust });
                         break;
                     case CompareItemEnum.Geometry:
                         IsDiscordGeometry = targetItemList.IsDiscordItem(compareItem,
@@ -343,7 +343,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                         break;
                     case CompareItemEnum.WavelengthRange:
                         IsDiscordWavelengthRange = targetItemList.IsDiscordItem(compareItem,
-                            CompareWavelengthRangeEnum.VISUAL);
+                            CompareWavelengthRangeEnum.From400_To700);
                         break;
                     default:
                         break;
@@ -563,7 +563,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 
             // Measurement area.
             var measurementAreaList =
-                analyzer.GetProperties<MeasurementArea>(PropertyCode.Measurement_Area);
+                analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
             AddProperty(this.MeasurementArea = new ApplicableProperty<WelrevelBindableTextPanel>(
                 TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA)));
 
@@ -576,7 +576,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 
             // UV condition.
             var uvConditionList =
-                analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
+                analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             AddProperty(this.UvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(
                 TheGlobalization.Default.T(CM2600dIds.IDS_SENSORS_PLUGIN_CM2600D_MEASUREMENT_SETTINGS_UV_CONDITION)));
             // The UV row is marked modified when the list is empty or holds any value other than
@@ -691,7 +691,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             }
             else
             {
-                cause = CannotApplyCause.InvalidCondition;
+                cause = CannotApplyCause.ConditionNotMatch;
                 return false;
             }
         }
@@ -763,16 +763,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             {
                 case CM2600dSpecularComponentEnum.SCI_SCE:
                     // SCI+SCE maps to Geometry_Embedded instead of a single geometry.
-                    retValue = CompareGeometryEnum.Geometry_Embedded;
+                    retValue = CompareGeometryEnum.Di8_De8;
                     break;
                 case CM2600dSpecularComponentEnum.SCI:
-                    retValue = CompareGeometryEnum.d_8;
+                    retValue = CompareGeometryEnum.Di8;
                     break;
                 case CM2600dSpecularComponentEnum.SCE:
-                    retValue = CompareGeometryEnum.Geometry_8_d;
+                    retValue = CompareGeometryEnum.Di8;
                     break;
                 default:
-                    retValue = CompareGeometryEnum.d_8;
+                    retValue = CompareGeometryEnum.Di8;
                     break;
             }
             return retValue;

@@ -88,8 +88,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         private readonly List<CompareItemEnum> _compareItems =
             new List<CompareItemEnum>
             {
-CompareItemEnum.MeasureMode,
-CompareItemEnum.MeasureArea,
+CompareItemEnum.MeasurementMode,
+CompareItemEnum.MeasurementArea,
 CompareItemEnum.SpecularComponent,
 CompareItemEnum.UvCondition,
 CompareItemEnum.UvCut,
@@ -388,15 +388,15 @@ CompareItemEnum.WavelengthRange,
         {
             var itemList = new CompareMeasurementConditionCollection();
 
-            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasureMode, ConvertToMeasCondMode(MeasCondMode.Value.Value)));
-            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasureArea, ConvertToMeasurementArea(MeasurementArea.Value.Value)));
+            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, ConvertToMeasCondMode(MeasCondMode.Value.Value)));
+            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, ConvertToMeasurementArea(MeasurementArea.Value.Value)));
             itemList.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, ConvertToSpecularComponent(SpecularComponent.Value.Value)));
             itemList.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, ConvertToUvCondition(UvCondition.Value.Value)));
             itemList.Add(new CompareMeasurementCondition(CompareItemEnum.UvCut, ConvertToUvCut(UvCut.Value.Value)));
             itemList.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(SpecularComponent.Value.Value)));
             // The wavelength range is always reported as All, because this view has no wavelength
             // selection.
-            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.All));
+            itemList.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From360_To740));
 
             return itemList;
         }
@@ -410,10 +410,10 @@ CompareItemEnum.WavelengthRange,
             {
                 switch (itemid)
                 {
-                    case CompareItemEnum.MeasureMode:
+                    case CompareItemEnum.MeasurementMode:
                         IsDiscordMeasCondMode = targetItemList.IsDiscordItem(itemid, ConvertToMeasCondMode(MeasCondMode.Value.Value));
                         break;
-                    case CompareItemEnum.MeasureArea:
+                    case CompareItemEnum.MeasurementArea:
                         IsDiscordMeasurementArea = targetItemList.IsDiscordItem(itemid, ConvertToMeasurementArea(MeasurementArea.Value.Value));
                         break;
                     case CompareItemEnum.SpecularComponent:
@@ -429,7 +429,7 @@ CompareItemEnum.WavelengthRange,
                         IsDiscordGeometry = targetItemList.IsDiscordItem(itemid, ConvertToGeometry(SpecularComponent.Value.Value));
                         break;
                     case CompareItemEnum.WavelengthRange:
-                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(itemid, CompareWavelengthRangeEnum.All);
+                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(itemid, CompareWavelengthRangeEnum.From360_To740);
                         break;
                 }
 
@@ -613,7 +613,7 @@ CompareItemEnum.WavelengthRange,
             // first UvCut item, while its value stays Zero_Copy.
             if (_sensor == null && _demoSensor == null)
             {
-                if (_measurementCondition.UvCondition == CM2600dUvConditionEnum.None
+                if (_measurementCondition.UvCondition == CM2600dUvConditionEnum.Full
                     || _measurementCondition.UvCondition == CM2600dUvConditionEnum.Adjust)
                 {
                     // センサー未接続でUV条件がなし/ADJのときは、先頭の選択肢を差し替える
@@ -893,7 +893,7 @@ CompareItemEnum.WavelengthRange,
         private void SetUvCutEditable(CM2600dUvConditionEnum uvCondition)
         {
             if (uvCondition == CM2600dUvConditionEnum.Adjust
-                || uvCondition == CM2600dUvConditionEnum.None)
+                || uvCondition == CM2600dUvConditionEnum.Full)
             {
                 UvCut.Value = _uvCutNone;
                 UvCut.Editable = false;
@@ -1059,7 +1059,7 @@ CompareItemEnum.WavelengthRange,
         /// <returns></returns>
         public bool CanApplyMeasurementCondition(IMeasurementCondition condition, out CannotApplyCause cause)
         {
-            cause = CannotApplyCause.NoError;
+            cause = CannotApplyCause.None;
 
             if (condition is CM2600dMeasurementCondition c)
             {
@@ -1068,7 +1068,7 @@ CompareItemEnum.WavelengthRange,
                     if (!GetAvailableUvConditionStatus(c.MeasurementArea, c.SpecularComponent))
                     {
                         // UV ADJ付きの測定条件が使用できない場合
-                        cause = CannotApplyCause.SetUvAdjError;
+                        cause = CannotApplyCause.ConditionNotMatch;
                     }
                     return true;
                 }
@@ -1078,7 +1078,7 @@ CompareItemEnum.WavelengthRange,
             }
             else
             {
-                cause = CannotApplyCause.CastError;
+                cause = CannotApplyCause.InstrumentNotMatch;
 
                 return false;
             }
@@ -1148,12 +1148,12 @@ CompareItemEnum.WavelengthRange,
             switch (value)
             {
                 case CM2600dMeasCondModeEnum.Reflectance:
-                    return CompareMeasurementModeEnum.Reflection;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
                 case CM2600dMeasCondModeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.Transparency;
+                    return CompareMeasurementModeEnum.TRANSMITTANCE;
                 default:
                     // Unknown modes count as Reflection so that comparing still gives a result.
-                    return CompareMeasurementModeEnum.Reflection;
+                    return CompareMeasurementModeEnum.REFLECTANCE;
             }
         }
 
@@ -1167,11 +1167,11 @@ CompareItemEnum.WavelengthRange,
             switch (value)
             {
                 case CM2600dMeasurementAreaEnum.MAV:
-                    return MeasurementAreaEnum.Mav;
+                    return MeasurementAreaEnum._8mm;
                 case CM2600dMeasurementAreaEnum.SAV:
-                    return MeasurementAreaEnum.Sav;
+                    return MeasurementAreaEnum._6mm;
                 default:
-                    return MeasurementAreaEnum.Mav;
+                    return MeasurementAreaEnum._8mm;
             }
         }
 
@@ -1185,7 +1185,7 @@ CompareItemEnum.WavelengthRange,
             switch (value)
             {
                 case CM2600dSpecularComponentEnum.SCI_SCE:
-                    return CompareSpecularComponentEnum.All;
+                    return CompareSpecularComponentEnum.SCI_SCE;
                 case CM2600dSpecularComponentEnum.SCI:
                     return CompareSpecularComponentEnum.SCI;
                 case CM2600dSpecularComponentEnum.SCE:
@@ -1206,17 +1206,17 @@ CompareItemEnum.WavelengthRange,
             switch (value)
             {
                 case CM2600dUvConditionEnum.Full:
-                    return new List<UvConditionEnum> { UvConditionEnum.FullInfluenced };
+                    return new List<UvConditionEnum> { UvConditionEnum.Full };
                 case CM2600dUvConditionEnum.Cut:
-                    return new List<UvConditionEnum> { UvConditionEnum.Filter };
+                    return new List<UvConditionEnum> { UvConditionEnum.Cut400N };
                 case CM2600dUvConditionEnum.Adjust:
-                    return new List<UvConditionEnum> { UvConditionEnum.FluorescenceAdjust };
+                    return new List<UvConditionEnum> { UvConditionEnum.Adjust };
                 case CM2600dUvConditionEnum.Full_Cut:
-                    return new List<UvConditionEnum> { UvConditionEnum.FullInfluenced, UvConditionEnum.Filter };
+                    return new List<UvConditionEnum> { UvConditionEnum.Full, UvConditionEnum.Cut400N };
                 case CM2600dUvConditionEnum.Full_Cut_Adjust:
-                    return new List<UvConditionEnum> { UvConditionEnum.FullInfluenced, UvConditionEnum.Filter, UvConditionEnum.FluorescenceAdjust };
+                    return new List<UvConditionEnum> { UvConditionEnum.Full, UvConditionEnum.Cut400N, UvConditionEnum.Adjust };
                 default:
-                    return new List<UvConditionEnum> { UvConditionEnum.FullInfluenced };
+                    return new List<UvConditionEnum> { UvConditionEnum.Full };
             }
         }
 
@@ -1226,9 +1226,9 @@ CompareItemEnum.WavelengthRange,
                 case CM2600dUvCutEnum.Zero_Copy:
                     return UvCutEnum.Zero_Copy;
                 case CM2600dUvCutEnum.Wavelength_Copy:
-                    return UvCutEnum.Wavelength_Copy;
+                    return UvCutEnum.Wavelentgh_Copy;
                 default:
-                    return UvCutEnum.None;
+                    return UvCutEnum.Unknown;
             }
         }
         
@@ -1238,13 +1238,13 @@ CompareItemEnum.WavelengthRange,
             switch (value)
             {
                 case CM2600dSpecularComponentEnum.SCI_SCE:
-                    return CompareGeometryEnum.SCI_SCE;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM2600dSpecularComponentEnum.SCI:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
                 case CM2600dSpecularComponentEnum.SCE:
-                    return CompareGeometryEnum.SCE;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.SCI;
+                    return CompareGeometryEnum.Di8;
             }
 
         }
