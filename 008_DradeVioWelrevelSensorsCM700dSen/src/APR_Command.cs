@@ -8,6 +8,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class APR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "APR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public APR_Command() : base("APR")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            onOffAttribute = IntCommandParameter.Create();
+            RecvParams.Add(Recv_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly IntCommandParameter onOffAttribute;
 

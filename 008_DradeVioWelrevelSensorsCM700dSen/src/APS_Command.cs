@@ -8,6 +8,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class APS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "APS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public APS_Command() : base("APS")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            onOffAttribute = IntCommandParameter.Create();
+            SendParams.Add(Send_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly IntCommandParameter onOffAttribute;
 

@@ -7,9 +7,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class ATR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "ATR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ATR_Command() : base("ATR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
-        private readonly IntCommandParameter _onOffAttribute = new IntCommandParameter("1", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _onOffAttribute = IntCommandParameter.Create();
 
         public string Id
         {

@@ -8,9 +8,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class ATS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "ATS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ATS_Command() : base("ATS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
-        private readonly IntCommandParameter _onOffAttribute = new IntCommandParameter("1", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _onOffAttribute = IntCommandParameter.Create();
 
         public string Id
         {

@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CAL_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CAL" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CAL_Command() : base("CAL")
+        {
+            rescode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         public string Id => "CAL";
 
         public string Info => string.Empty;

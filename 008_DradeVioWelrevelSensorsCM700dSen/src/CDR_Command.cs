@@ -10,6 +10,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "CDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CDR_Command() : base("CDR")
+        {
+            SendParams.Add(Send_MeasCondArea);
+            RecvParams.Add(Recv_ResponseCode);
+            foreach (var parameter in Recv_WhiteCalData)
+            {
+                RecvParams.Add(parameter);
+            }
+            SendParams.Add(Send_MeasCondMode);
+        }
+
+        /// <summary>
         /// [CDR]ID値の取得
         /// </summary>
         public string Id => nameof(CDR_Command);

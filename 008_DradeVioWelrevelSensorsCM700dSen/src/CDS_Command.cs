@@ -10,6 +10,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "CDS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CDS_Command() : base("CDS")
+        {
+            SendParams.Add(Send_MeasCondArea);
+            foreach (var parameter in Send_WhiteCalData)
+            {
+                SendParams.Add(parameter);
+            }
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_MeasCondMode);
+        }
+
+        /// <summary>
         /// [CDS]ID値の取得
         /// </summary>
         public string Id => nameof(CDS_Command);

@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CIR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CIR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CIR_Command() : base("CIR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_WhiteCalId);
+        }
+
         #region SerialCommand + Source Generatorによる自動生成
 
         /// <summary>
@@ -17,7 +26,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Reads back the ID last sent with CIS.
         /// </summary>
-        private readonly IntCommandParameter _recv_WhiteCalId_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_WhiteCalId_ = IntCommandParameter.Create();
 
         public string Id => "CIR";
 

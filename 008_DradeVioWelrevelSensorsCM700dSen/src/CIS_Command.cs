@@ -7,12 +7,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CIS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CIS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CIS_Command() : base("CIS")
+        {
+            SendParams.Add(Send_WhiteCalId);
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         #region SerialCommand + Source Generatorによる自動生成
 
         /// <summary>
         /// This ID is later returned by CIR, so both sides use the same value.
         /// </summary>
-        private readonly IntCommandParameter _send_WhiteCalId_ = new IntCommandParameter();
+        private readonly IntCommandParameter _send_WhiteCalId_ = IntCommandParameter.Create();
 
         /// <summary>
         /// Only the response code is received back.

@@ -10,6 +10,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "COR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public COR_Command() : base("COR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_MeasCondMode);
+            RecvParams.Add(Recv_ColorValue);
+            RecvParams.Add(Recv_DispCondObs);
+            RecvParams.Add(Recv_DispCondIll);
+            RecvParams.Add(Recv_KindofColorValue);
+        }
+
+        /// <summary>
         /// [COR]ID値の取得
         /// </summary>
         public string Id => nameof(COR_Command);

@@ -7,6 +7,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CPR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CPR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CPR_Command() : base("CPR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_MeasCondArea);
+            RecvParams.Add(Recv_MeasCondMode);
+            RecvParams.Add(Recv_WaitingTime);
+            RecvParams.Add(Recv_AutoAverage);
+            RecvParams.Add(Recv_ManualAverageCount);
+        }
+
         #region SerialCommand + Source Generatorによる自動生成
 
         private readonly ResponseCommandParameter _recv_ResponseCode_ = new ResponseCommandParameter();
@@ -15,23 +28,23 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Uses the CPR-specific enums, separate from the CPS send enums and from CM700dConst.
         /// </summary>
         private readonly EnumCommandParameter<CPR_MeasCondAreaEnum> _recv_MeasCondArea_ =
-            new EnumCommandParameter<CPR_MeasCondAreaEnum>();
+            EnumCommandParameter<CPR_MeasCondAreaEnum>.Create();
 
         private readonly EnumCommandParameter<CPR_MeasCondModeEnum> _recv_MeasCondMode_ =
-            new EnumCommandParameter<CPR_MeasCondModeEnum>();
+            EnumCommandParameter<CPR_MeasCondModeEnum>.Create();
 
         /// <summary>
         /// Waiting time and the two average counts follow area and mode in the reply; keep this
         /// order.
         /// </summary>
-        private readonly IntCommandParameter _recv_WaitingTime_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_WaitingTime_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _recv_AutoAverage_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_AutoAverage_ = IntCommandParameter.Create();
 
         /// <summary>
         /// The manual count is separate from the auto average value.
         /// </summary>
-        private readonly IntCommandParameter _recv_ManualAverageCount_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_ManualAverageCount_ = IntCommandParameter.Create();
 
         public string Id => "CPR";
 

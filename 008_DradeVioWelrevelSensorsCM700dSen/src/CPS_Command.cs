@@ -7,6 +7,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CPS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CPS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CPS_Command() : base("CPS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_MeasCondArea);
+            SendParams.Add(Send_MeasCondMode);
+            SendParams.Add(Send_WaitingTime);
+            SendParams.Add(Send_AutoAverage);
+            SendParams.Add(Send_ManualAverageCount);
+        }
+
         #region SerialCommand + Source Generatorによる自動生成
 
         private readonly ResponseCommandParameter _recv_ResponseCode_ = new ResponseCommandParameter();
@@ -16,20 +29,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// before being written back here.
         /// </summary>
         private readonly EnumCommandParameter<CPS_MeasCondAreaEnum> _send_MeasCondArea_ =
-            new EnumCommandParameter<CPS_MeasCondAreaEnum>();
+            EnumCommandParameter<CPS_MeasCondAreaEnum>.Create();
 
         private readonly EnumCommandParameter<CPS_MeasCondModeEnum> _send_MeasCondMode_ =
-            new EnumCommandParameter<CPS_MeasCondModeEnum>();
+            EnumCommandParameter<CPS_MeasCondModeEnum>.Create();
 
         /// <summary>
         /// The waiting time and average fields follow area and mode, in the same order CPR reads
         /// them.
         /// </summary>
-        private readonly IntCommandParameter _send_WaitingTime_ = new IntCommandParameter();
+        private readonly IntCommandParameter _send_WaitingTime_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _send_AutoAverage_ = new IntCommandParameter();
+        private readonly IntCommandParameter _send_AutoAverage_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _send_ManualAverageCount_ = new IntCommandParameter();
+        private readonly IntCommandParameter _send_ManualAverageCount_ = IntCommandParameter.Create();
 
         public string Id => "CPS";
 

@@ -8,6 +8,29 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CRR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CRR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CRR_Command() : base("CRR")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            recv_dispCondObs1 = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondObs1);
+            recv_dispCondIll1 = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondIll1);
+            recv_dispCondIll2 = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondIll2);
+            recv_dispCondType = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondType);
+            recv_dispCondColorSpace = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondColorSpace);
+            recv_dispCondEquation = IntCommandParameter.Create();
+            RecvParams.Add(Recv_DispCondEquation);
+            recv_index = IntCommandParameter.Create();
+            RecvParams.Add(Recv_Index);
+        }
+
         public string Id => "CRR";
 
         public string Info => string.Empty;

@@ -8,6 +8,29 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class CRS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "CRS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public CRS_Command() : base("CRS")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_dispCondObs1 = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondObs1);
+            send_dispCondIll1 = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondIll1);
+            send_dispCondIll2 = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondIll2);
+            send_dispCondType = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondType);
+            send_dispCondColorSpace = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondColorSpace);
+            send_dispCondEquation = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondEquation);
+            send_index = IntCommandParameter.Create();
+            SendParams.Add(Send_Index);
+        }
+
         public string Id => "CRS";
 
         public string Info => string.Empty;

@@ -8,6 +8,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DFR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DFR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DFR_Command() : base("DFR")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            dateFormat = EnumCommandParameter<DFR_DateFormatEnum>.Create();
+            RecvParams.Add(Recv_DateFormat);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly EnumCommandParameter<DFR_DateFormatEnum> dateFormat;
 

@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DFS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DFS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DFS_Command() : base("DFS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_DateFormat);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

@@ -8,6 +8,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DPR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DPR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DPR_Command() : base("DPR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_DataProtect);
+            RecvParams.Add(Recv_ListIndication);
+            RecvParams.Add(Recv_MeasureScreenSetting);
+            RecvParams.Add(Recv_TargetScreenSetting);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

@@ -9,6 +9,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DPS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DPS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DPS_Command() : base("DPS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_DataProtect);
+            SendParams.Add(Send_ListIndication);
+            SendParams.Add(Send_MeasureScreenSetting);
+            SendParams.Add(Send_TargetScreenSetting);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

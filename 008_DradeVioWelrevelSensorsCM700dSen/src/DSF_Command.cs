@@ -7,6 +7,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DSF_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DSF" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DSF_Command() : base("DSF")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         public string Id

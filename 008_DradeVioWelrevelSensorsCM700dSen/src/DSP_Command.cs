@@ -8,12 +8,24 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DSP_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DSP" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DSP_Command() : base("DSP")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_RowNumber);
+            SendParams.Add(Send_TextColor);
+            SendParams.Add(Send_BackgroundColor);
+            SendParams.Add(Send_DisplayColorString);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// The row number ranges from 0 to 12, which is thirteen rows.
         /// </summary>
-        private readonly IntCommandParameter _rowNumber = new IntCommandParameter("12", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _rowNumber = IntCommandParameter.Create();
 
         /// <summary>
         /// The colour is exactly one character long. This field and the background colour are the

@@ -7,26 +7,40 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DTR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DTR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DTR_Command() : base("DTR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_Year);
+            RecvParams.Add(Recv_Month);
+            RecvParams.Add(Recv_Day);
+            RecvParams.Add(Recv_Hour);
+            RecvParams.Add(Recv_Minute);
+            RecvParams.Add(Recv_Second);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// The year is bounded to 2000 through 9999.
         /// </summary>
-        private readonly IntCommandParameter _year = new IntCommandParameter("9999", "2000", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _year = IntCommandParameter.Create();
 
         /// <summary>
         /// Month, day, hour, minute and second each have a fixed range. Day allows up to 31 for
         /// every month, so an impossible date such as 31 February passes this check.
         /// </summary>
-        private readonly IntCommandParameter _month = new IntCommandParameter("12", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _month = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _day = new IntCommandParameter("31", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _day = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _hour = new IntCommandParameter("23", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _hour = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _minute = new IntCommandParameter("59", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _minute = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _second = new IntCommandParameter("59", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _second = IntCommandParameter.Create();
 
         public string Id
         {

@@ -8,30 +8,44 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class DTS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "DTS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public DTS_Command() : base("DTS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_Year);
+            SendParams.Add(Send_Month);
+            SendParams.Add(Send_Day);
+            SendParams.Add(Send_Hour);
+            SendParams.Add(Send_Minute);
+            SendParams.Add(Send_Second);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// The year is bounded to 2000 through 9999. A two-digit year such as 24 falls below the
         /// range.
         /// </summary>
-        private readonly IntCommandParameter _year = new IntCommandParameter("9999", "2000", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _year = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _month = new IntCommandParameter("12", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _month = IntCommandParameter.Create();
 
         /// <summary>
         /// Day 1 to 31 is checked alone, with no check of the month or leap year.
         /// </summary>
-        private readonly IntCommandParameter _day = new IntCommandParameter("31", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _day = IntCommandParameter.Create();
 
         /// <summary>
         /// Hour uses the 24-hour range 0 to 23. Minute and second are 0 to 59, so a leap second of
         /// 60 is out of range.
         /// </summary>
-        private readonly IntCommandParameter _hour = new IntCommandParameter("23", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _hour = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _minute = new IntCommandParameter("59", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _minute = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _second = new IntCommandParameter("59", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _second = IntCommandParameter.Create();
 
         public string Id
         {

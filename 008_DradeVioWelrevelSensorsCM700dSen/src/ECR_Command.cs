@@ -11,6 +11,26 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "ECR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ECR_Command() : base("ECR")
+        {
+            SendParams.Add(Send_EnvironmentNo);
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_MeasCondMode);
+            RecvParams.Add(Recv_WaitingTime);
+            RecvParams.Add(Recv_MeasCondAutoAve);
+            RecvParams.Add(Recv_MeasCondManuAve);
+            RecvParams.Add(Recv_DispCondObs1);
+            RecvParams.Add(Recv_DispCondIll1);
+            RecvParams.Add(Recv_DispCondIll2);
+            RecvParams.Add(Recv_DispCondType);
+            RecvParams.Add(Recv_DispCondColorSpace);
+            RecvParams.Add(Recv_DispCondEquation);
+            RecvParams.Add(Recv_DispCondColorIndex);
+        }
+
+        /// <summary>
         /// [ECR]ID値の取得
         /// </summary>
         public string Id => nameof(ECR_Command);

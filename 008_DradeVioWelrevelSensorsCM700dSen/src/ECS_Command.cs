@@ -11,6 +11,26 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "ECS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ECS_Command() : base("ECS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_EnvironmentNo);
+            SendParams.Add(Send_MeasCondMode);
+            SendParams.Add(Send_WaitingTime);
+            SendParams.Add(Send_MeasCondAutoAve);
+            SendParams.Add(Send_MeasCondManuAve);
+            SendParams.Add(Send_DispCondObs1);
+            SendParams.Add(Send_DispCondIll1);
+            SendParams.Add(Send_DispCondIll2);
+            SendParams.Add(Send_DispCondType);
+            SendParams.Add(Send_DispCondColorSpace);
+            SendParams.Add(Send_DispCondEquation);
+            SendParams.Add(Send_DispCondColorIndex);
+        }
+
+        /// <summary>
         /// [ECS]ID値の取得
         /// </summary>
         public string Id => nameof(ECS_Command);

@@ -11,6 +11,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "EIR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public EIR_Command() : base("EIR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_EnvironmentNo);
+            RecvParams.Add(Recv_Comment);
+        }
+
+        /// <summary>
         /// [EIR]ID値の取得
         /// </summary>
         public string Id => nameof(EIR_Command);

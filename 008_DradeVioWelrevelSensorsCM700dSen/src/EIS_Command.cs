@@ -11,6 +11,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "EIS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public EIS_Command() : base("EIS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_EnvironmentNo);
+            SendParams.Add(Send_Comment);
+        }
+
+        /// <summary>
         /// [EIS]ID値の取得
         /// </summary>
         public string Id => nameof(EIS_Command);

@@ -11,6 +11,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "ENR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ENR_Command() : base("ENR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_EnvironmentNo);
+        }
+
+        /// <summary>
         /// [ENR]ID値の取得
         /// </summary>
         public string Id => nameof(ENR_Command);

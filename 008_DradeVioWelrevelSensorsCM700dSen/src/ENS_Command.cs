@@ -11,6 +11,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "ENS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ENS_Command() : base("ENS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_EnvironmentNo);
+        }
+
+        /// <summary>
         /// [ENS]ID値の取得
         /// </summary>
         public string Id => nameof(ENS_Command);

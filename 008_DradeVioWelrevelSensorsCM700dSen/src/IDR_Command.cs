@@ -7,6 +7,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class IDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "IDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public IDR_Command() : base("IDR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_ProductName);
+            RecvParams.Add(Recv_ROMVersion);
+            RecvParams.Add(Recv_SerialNo);
+            RecvParams.Add(Recv_Geometry);
+            RecvParams.Add(Recv_WavelengthLower);
+            RecvParams.Add(Recv_WavelengthUpper);
+            RecvParams.Add(Recv_WavelengthPitch);
+        }
+
 
         #region SerialCommand + Source Generatorによる自動生成
 
@@ -15,27 +30,27 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly ResponseCommandParameter _recv_ResponseCode_ = new ResponseCommandParameter();
 
-        private readonly IntCommandParameter _recv_ProductName_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_ProductName_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _recv_ROMVersion_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_ROMVersion_ = IntCommandParameter.Create();
 
         /// <summary>
         /// Typed as int although the serial number is described as ASCII text.
         /// </summary>
-        private readonly IntCommandParameter _recv_SerialNo_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_SerialNo_ = IntCommandParameter.Create();
 
         private readonly EnumCommandParameter<IDR_GeometryEnum> _recv_Geometry_ =
-            new EnumCommandParameter<IDR_GeometryEnum>();
+            EnumCommandParameter<IDR_GeometryEnum>.Create();
 
         /// <summary>
         /// Lower limit, upper limit and pitch together set the wavelength grid, e.g. 400 to 700 at
         /// 10 gives 31 points.
         /// </summary>
-        private readonly IntCommandParameter _recv_WavelengthLower_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_WavelengthLower_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _recv_WavelengthUpper_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_WavelengthUpper_ = IntCommandParameter.Create();
 
-        private readonly IntCommandParameter _recv_WavelengthPitch_ = new IntCommandParameter();
+        private readonly IntCommandParameter _recv_WavelengthPitch_ = IntCommandParameter.Create();
 
         public string Id => "IDR";
 

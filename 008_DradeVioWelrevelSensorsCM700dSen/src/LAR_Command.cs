@@ -8,6 +8,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class LAR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "LAR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public LAR_Command() : base("LAR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_Language);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

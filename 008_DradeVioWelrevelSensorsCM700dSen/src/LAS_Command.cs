@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class LAS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "LAS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public LAS_Command() : base("LAS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_Language);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

@@ -7,13 +7,22 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class LPR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "LPR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public LPR_Command() : base("LPR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_StandbyTransferTime);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// The value is an integer from 0 to 1800. The unit is defined by the instrument and is not
         /// converted here.
         /// </summary>
-        private readonly IntCommandParameter _standbyTransferTime = new IntCommandParameter("1800", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _standbyTransferTime = IntCommandParameter.Create();
 
         public string Id
         {

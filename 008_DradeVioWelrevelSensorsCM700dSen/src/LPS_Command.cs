@@ -8,12 +8,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class LPS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "LPS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public LPS_Command() : base("LPS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_StandbyTransferTime);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// A value above 1800, for example 3600, is outside the range.
         /// </summary>
-        private readonly IntCommandParameter _standbyTransferTime = new IntCommandParameter("1800", "0", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _standbyTransferTime = IntCommandParameter.Create();
 
         public string Id
         {

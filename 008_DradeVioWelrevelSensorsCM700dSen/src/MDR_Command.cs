@@ -7,6 +7,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class MDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "MDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public MDR_Command() : base("MDR")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            foreach (var parameter in Recv_Ref)
+            {
+                RecvParams.Add(parameter);
+            }
+            send_MeasCondMode = EnumCommandParameter<MDR_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+        }
+
         internal string Id => "MDR";
 
         internal string Info => string.Empty;

@@ -7,6 +7,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class MES_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "MES" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public MES_Command() : base("MES")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_MeasurementControl = EnumCommandParameter<MES_MeasurementControlEnum>.Create();
+            SendParams.Add(Send_MeasurementControl);
+        }
+
         internal string Id => "MES";
 
         internal string Info => string.Empty;

@@ -8,6 +8,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class OVR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "OVR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public OVR_Command() : base("OVR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

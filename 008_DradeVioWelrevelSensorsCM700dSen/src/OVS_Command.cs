@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class OVS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "OVS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public OVS_Command() : base("OVS")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_OnOffAttribute);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>

@@ -9,20 +9,33 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class RCR_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "RCR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public RCR_Command() : base("RCR")
+		{
+			SendParams.Add(Send_MeasCondMode);
+			SendParams.Add(Send_DispCondObs);
+			SendParams.Add(Send_DispCondIll);
+			SendParams.Add(Send_KindofColorValue);
+			RecvParams.Add(Recv_ResponseCode);
+			RecvParams.Add(Recv_ColorValue);
+		}
+
+		/// <summary>
 		/// The four request selectors are each built with the same argument of 1.
 		/// </summary>
-		private readonly EnumCommandParameter<RCR_MeasCondModeEnum> measCondMode = new EnumCommandParameter<RCR_MeasCondModeEnum>(1);
+		private readonly EnumCommandParameter<RCR_MeasCondModeEnum> measCondMode = EnumCommandParameter<RCR_MeasCondModeEnum>.CreateFixedLength(1);
 
-		private readonly EnumCommandParameter<RCR_DispCondObsEnum> dispCondObs = new EnumCommandParameter<RCR_DispCondObsEnum>(1);
+		private readonly EnumCommandParameter<RCR_DispCondObsEnum> dispCondObs = EnumCommandParameter<RCR_DispCondObsEnum>.CreateFixedLength(1);
 
-		private readonly EnumCommandParameter<RCR_DispCondIllEnum> dispCondIll = new EnumCommandParameter<RCR_DispCondIllEnum>(1);
+		private readonly EnumCommandParameter<RCR_DispCondIllEnum> dispCondIll = EnumCommandParameter<RCR_DispCondIllEnum>.CreateFixedLength(1);
 
-		private readonly EnumCommandParameter<RCR_KindofColorEnum> kindofColorValue = new EnumCommandParameter<RCR_KindofColorEnum>(1);
+		private readonly EnumCommandParameter<RCR_KindofColorEnum> kindofColorValue = EnumCommandParameter<RCR_KindofColorEnum>.CreateFixedLength(1);
 
 		/// <summary>
 		/// The reply is matched against "RCRO", the command name followed by "O".
 		/// </summary>
-		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4, "RCRO");
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4);
 
 		/// <summary>
 		/// The returned colour value is read as a powered float, built with the arguments 5 and 4.

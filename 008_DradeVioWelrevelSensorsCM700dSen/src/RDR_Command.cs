@@ -8,6 +8,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class RDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "RDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public RDR_Command() : base("RDR")
+        {
+            send_MeasCondMode = EnumCommandParameter<RDR_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+            recv_ResponseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            foreach (var parameter in Recv_Ref)
+            {
+                RecvParams.Add(parameter);
+            }
+        }
+
         internal string Id => "RDR";
 
         internal string Info => string.Empty;

@@ -9,15 +9,29 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class SDR_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "SDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public SDR_Command() : base("SDR")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			foreach (var parameter in Recv_ReflectanceData)
+			{
+				RecvParams.Add(parameter);
+			}
+			SendParams.Add(Send_SampleNo);
+			SendParams.Add(Send_MeasCondMode);
+		}
+
+		/// <summary>
 		/// The reply is matched against "SDRO", the command name followed by "O".
 		/// </summary>
-		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4, "SDRO");
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4);
 
 		private readonly PoweredFloatCommandParameter[] reflectanceData;
 
-		private readonly IntCommandParameter sampleNo = new IntCommandParameter(5, 4);
+		private readonly IntCommandParameter sampleNo = IntCommandParameter.CreateFixedLength(5);
 
-		private readonly EnumCommandParameter<SDR_MeasCondModeEnum> measCondMode = new EnumCommandParameter<SDR_MeasCondModeEnum>(1);
+		private readonly EnumCommandParameter<SDR_MeasCondModeEnum> measCondMode = EnumCommandParameter<SDR_MeasCondModeEnum>.CreateFixedLength(1);
 
 		public string Id => StringDecryptor.Decrypt(5132);
 

@@ -9,15 +9,42 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class SPR_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "SPR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public SPR_Command() : base("SPR")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			SendParams.Add(Send_SampleNo);
+			RecvParams.Add(Recv_MeasCondArea);
+			RecvParams.Add(Recv_MeasCondMode);
+			RecvParams.Add(Recv_DispCondTargetNo);
+			year = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Year);
+			month = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Month);
+			day = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Day);
+			hour = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Hour);
+			minute = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Minute);
+			second = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Second);
+			userProfileAppPresence = EnumCommandParameter<SPR_UserProfileAppPresenceEnum>.Create();
+			RecvParams.Add(Recv_UserProfileAppPresence);
+			RecvParams.Add(Recv_Comment);
+		}
+
+		/// <summary>
 		/// The reply is matched against "SPRO", the command name followed by "O".
 		/// </summary>
-		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4, "SPRO");
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4);
 
-		private readonly IntCommandParameter sampleNo = new IntCommandParameter(5, 4);
+		private readonly IntCommandParameter sampleNo = IntCommandParameter.CreateFixedLength(5);
 
-		private readonly EnumCommandParameter<SPR_MeasCondAreaEnum> measCondArea = new EnumCommandParameter<SPR_MeasCondAreaEnum>(1);
+		private readonly EnumCommandParameter<SPR_MeasCondAreaEnum> measCondArea = EnumCommandParameter<SPR_MeasCondAreaEnum>.CreateFixedLength(1);
 
-		private readonly EnumCommandParameter<SPR_MeasCondModeEnum> measCondMode = new EnumCommandParameter<SPR_MeasCondModeEnum>(1);
+		private readonly EnumCommandParameter<SPR_MeasCondModeEnum> measCondMode = EnumCommandParameter<SPR_MeasCondModeEnum>.CreateFixedLength(1);
 
 		/// <summary>
 		/// Parsed with int.Parse, so a non-numeric field throws FormatException rather than

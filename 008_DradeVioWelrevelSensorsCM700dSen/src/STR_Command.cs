@@ -9,6 +9,33 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     internal class STR_Command : SerialCommandBase
     {
         /// <summary>
+        /// Sends "STR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public STR_Command() : base("STR")
+        {
+            resCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            recv_LuminanceExistence = EnumCommandParameter<STR_LuminanceExistenceEnum>.Create();
+            RecvParams.Add(Recv_LuminanceExistence);
+            recv_VoltageState = EnumCommandParameter<STR_VoltageStateEnum>.Create();
+            RecvParams.Add(Recv_VoltageState);
+            recv_WhiteCalibrationExistence = EnumCommandParameter<STR_WhiteCalibrationExistenceEnum>.Create();
+            RecvParams.Add(Recv_WhiteCalibrationExistence);
+            recv_MaximumDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_MaximumDataCount);
+            recv_MeasurementDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_MeasurementDataCount);
+            recv_StandardDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_StandardDataCount);
+            recv_UserProfileExistence = EnumCommandParameter<STR_UserProfileExistenceEnum>.Create();
+            RecvParams.Add(Recv_UserProfileExistence);
+            recv_CalibrationWarningStatus = EnumCommandParameter<STR_CalibrationWarningStatusEnum>.Create();
+            RecvParams.Add(Recv_CalibrationWarningStatus);
+            recv_MaximumSaveDataLimit = IntCommandParameter.Create();
+            RecvParams.Add(Recv_MaximumSaveDataLimit);
+        }
+
+        /// <summary>
         /// Same identifier as the pre-V1.10 class, so choosing the wrong class for the firmware
         /// misreads the trailing fields.
         /// </summary>

@@ -9,6 +9,29 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     internal class STR_Command_BeforeV1_10 : SerialCommandBase
     {
         /// <summary>
+        /// Sends "STR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public STR_Command_BeforeV1_10() : base("STR")
+        {
+            resCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            recv_LuminanceExistence = EnumCommandParameter<STR_LuminanceExistenceEnum>.Create();
+            RecvParams.Add(Recv_LuminanceExistence);
+            recv_VoltageState = EnumCommandParameter<STR_VoltageStateEnum>.Create();
+            RecvParams.Add(Recv_VoltageState);
+            recv_WhiteCalibrationExistence = EnumCommandParameter<STR_WhiteCalibrationExistenceEnum>.Create();
+            RecvParams.Add(Recv_WhiteCalibrationExistence);
+            recv_MaximumDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_MaximumDataCount);
+            recv_MeasurementDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_MeasurementDataCount);
+            recv_StandardDataCount = IntCommandParameter.Create();
+            RecvParams.Add(Recv_StandardDataCount);
+            recv_UserProfileExistence = EnumCommandParameter<STR_UserProfileExistenceEnum>.Create();
+            RecvParams.Add(Recv_UserProfileExistence);
+        }
+
+        /// <summary>
         /// Command identifier sent on the serial link; it matches STR_Command, so the firmware
         /// version alone decides which class parses the reply.
         /// </summary>

@@ -7,6 +7,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class SWS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "SWS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public SWS_Command() : base("SWS")
+        {
+            send_RemoteStatus = EnumCommandParameter<SWS_RemoteStatusEnum>.Create();
+            SendParams.Add(Send_RemoteStatus);
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         internal string Id => "SWS";
 
         internal string Info => "[REMOTE COMMAND]";

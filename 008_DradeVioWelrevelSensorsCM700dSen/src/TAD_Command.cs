@@ -9,6 +9,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TAD_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TAD" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TAD_Command() : base("TAD")
+        {
+            vn = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         //-------------------
         // ID
         //-------------------

@@ -9,6 +9,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TDD_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TDD" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDD_Command() : base("TDD")
+        {
+            vl = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            vm = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+        }
+
         //-------------------
         // ID
         //-------------------

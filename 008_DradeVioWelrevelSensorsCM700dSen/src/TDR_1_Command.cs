@@ -9,6 +9,33 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TDR_1_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDR_1_Command() : base("TDR")
+        {
+            nt = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            nu = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+            nv = EnumCommandParameter<TDR_DispCondColorSpaceEnum>.Create();
+            RecvParams.Add(Recv_DispCondColorSpace);
+            nw = EnumCommandParameter<TDR_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+            RecvParams.Add(Recv_Light1ColorValue1);
+            RecvParams.Add(Recv_Light1ColorValue2);
+            RecvParams.Add(Recv_Light1ColorValue3);
+            RecvParams.Add(Recv_Light2ColorValue1);
+            RecvParams.Add(Recv_Light2ColorValue2);
+            RecvParams.Add(Recv_Light2ColorValue3);
+            od = EnumCommandParameter<TDR_DispCondObsEnum>.Create();
+            RecvParams.Add(Recv_DispCondObs);
+            oe = EnumCommandParameter<TDR_DispCondIllEnum>.Create();
+            RecvParams.Add(Recv_DispCondIll1);
+            of = EnumCommandParameter<TDR_DispCondIllEnum>.Create();
+            RecvParams.Add(Recv_DispCondIll2);
+        }
+
         #region Sender member
 
         /// <summary>

@@ -8,6 +8,23 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TDR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TDR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDR_Command() : base("TDR")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            foreach (var parameter in Recv_ReflectanceData)
+            {
+                RecvParams.Add(parameter);
+            }
+            send_TargetNo = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+            send_MeasCondMode = EnumCommandParameter<TDR_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+        }
+
         public string Id => "TDR";
 
         public string Info => string.Empty;

@@ -8,6 +8,31 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TDS_Colorimetric_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TDS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDS_Colorimetric_Command() : base("TDS")
+        {
+            response_responseCode_ = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_targetIndex_ = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetIndex);
+            send_dispCondColorSpace_ = EnumCommandParameter<TDS_DispCondColorSpaceEnum>.Create();
+            SendParams.Add(Send_DispCondColorSpace);
+            SendParams.Add(Send_Light1ColorValue1);
+            SendParams.Add(Send_Light1ColorValue2);
+            SendParams.Add(Send_Light1ColorValue3);
+            SendParams.Add(Send_Light2ColorValue1);
+            SendParams.Add(Send_Light2ColorValue2);
+            SendParams.Add(Send_Light2ColorValue3);
+            send_dispCondObs_ = EnumCommandParameter<TDS_DispCondObsEnum>.Create();
+            SendParams.Add(Send_DispCondObs);
+            send_dispCondIll1_ = EnumCommandParameter<TDS_DispCondIllEnum>.Create();
+            SendParams.Add(Send_DispCondIll1);
+            send_dispCondIll2_ = EnumCommandParameter<TDS_DispCondIllEnum>.Create();
+            SendParams.Add(Send_DispCondIll2);
+        }
+
         private readonly ResponseCommandParameter response_responseCode_;
         private readonly IntCommandParameter send_targetIndex_;
         private readonly EnumCommandParameter<TDS_DispCondColorSpaceEnum> send_dispCondColorSpace_;

@@ -9,6 +9,38 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     internal class TDS_Property_Command : SerialCommandBase
     {
         /// <summary>
+        /// Sends "TDS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDS_Property_Command() : base("TDS")
+        {
+            response_responseCode_ = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_targetIndex_ = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetIndex);
+            send_targetNo_ = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+            send_measCondArea_ = EnumCommandParameter<TDS_MeasCondAreaEnum>.Create();
+            SendParams.Add(Send_MeasCondArea);
+            send_measCondMode_ = EnumCommandParameter<TDS_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+            send_dataAttr_ = EnumCommandParameter<TDS_DataAttrEnum>.Create();
+            SendParams.Add(Send_DataAttr);
+            send_year_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Year);
+            send_month_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Month);
+            send_day_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Day);
+            send_hour_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Hour);
+            send_minute_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Minute);
+            send_second_ = IntCommandParameter.Create();
+            SendParams.Add(Send_Second);
+            SendParams.Add(Send_Comment);
+        }
+
+        /// <summary>
         /// Filled from the device reply rather than sent, which is why it carries no Send_ prefix.
         /// </summary>
         private readonly ResponseCommandParameter response_responseCode_;

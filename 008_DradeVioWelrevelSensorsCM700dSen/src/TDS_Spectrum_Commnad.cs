@@ -7,6 +7,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TDS_Spectrum_Commnad : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TDS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TDS_Spectrum_Commnad() : base("TDS")
+        {
+            response_responseCode_ = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            foreach (var parameter in Send_ReflectanceData)
+            {
+                SendParams.Add(parameter);
+            }
+            send_targetIndex_ = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetIndex);
+        }
+
         private readonly ResponseCommandParameter response_responseCode_;
         /// <summary>
         /// One parameter per reflectance value; the array length sets how many values are sent.

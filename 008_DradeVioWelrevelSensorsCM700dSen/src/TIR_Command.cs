@@ -8,6 +8,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TIR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TIR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TIR_Command() : base("TIR")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            defaultArea = IntCommandParameter.Create();
+            SendParams.Add(Send_DefaultArea);
+            RecvParams.Add(Recv_DefaultLimitName);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly IntCommandParameter defaultArea;
         private readonly VariableLengthStringCommandParameter defaultLimitName;

@@ -8,6 +8,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TIS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TIS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TIS_Command() : base("TIS")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            defaultArea = IntCommandParameter.Create();
+            SendParams.Add(Send_DefaultArea);
+            defaultLimitName = IntCommandParameter.Create();
+            SendParams.Add(Send_DefaultLimitName);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly IntCommandParameter defaultArea;
         private readonly IntCommandParameter defaultLimitName;

@@ -8,11 +8,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class TNR_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "TNR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public TNR_Command() : base("TNR")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			RecvParams.Add(Recv_SampleNo);
+		}
+
+		/// <summary>
 		/// The reply is matched against "TNRO", the command name followed by "O".
 		/// </summary>
-		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4, "TNRO");
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4);
 
-		private readonly IntCommandParameter sampleNo = new IntCommandParameter(5, 4);
+		private readonly IntCommandParameter sampleNo = IntCommandParameter.CreateFixedLength(5);
 
 		public string Id => StringDecryptor.Decrypt(5272);
 

@@ -9,11 +9,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class TNS_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "TNS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public TNS_Command() : base("TNS")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			SendParams.Add(Send_SampleNo);
+		}
+
+		/// <summary>
 		/// The reply is matched against "TNSO", the command name followed by "O".
 		/// </summary>
-		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4, "TNSO");
+		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter(4);
 
-		private readonly IntCommandParameter sampleNo = new IntCommandParameter(5, 4);
+		private readonly IntCommandParameter sampleNo = IntCommandParameter.CreateFixedLength(5);
 
 		public string Id => StringDecryptor.Decrypt(5318);
 

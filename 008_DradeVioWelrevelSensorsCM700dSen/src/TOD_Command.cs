@@ -8,6 +8,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TOD_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TOD" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TOD_Command() : base("TOD")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            defaultArea = IntCommandParameter.Create();
+            SendParams.Add(Send_DefaultArea);
+        }
+
         private readonly ResponseCommandParameter responseCode;
         private readonly IntCommandParameter defaultArea;
 

@@ -10,6 +10,115 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class TOR_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "TOR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public TOR_Command() : base("TOR")
+		{
+			responseCode = new ResponseCommandParameter();
+			RecvParams.Add(Recv_ResponseCode);
+			defaultArea = EnumCommandParameter<TOR_DefaultAreaEnum>.Create();
+			SendParams.Add(Send_DefaultArea);
+			kindofLimitValue = EnumCommandParameter<TOR_KindofLimitValueEnum>.Create();
+			RecvParams.Add(Recv_KindofLimitValue);
+			measCondMode = EnumCommandParameter<TOR_MeasCondModeEnum>.Create();
+			SendParams.Add(Send_MeasCondMode);
+			toleranceCMCParaml = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceCMCParaml);
+			toleranceCMCParamc = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceCMCParamc);
+			toleranceE1994Paraml = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE1994Paraml);
+			toleranceE1994Paramc = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE1994Paramc);
+			toleranceE1994Paramh = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE1994Paramh);
+			toleranceE2000Paraml = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE2000Paraml);
+			toleranceE2000Paramc = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE2000Paramc);
+			toleranceE2000Paramh = IntCommandParameter.Create();
+			RecvParams.Add(Recv_ToleranceE2000Paramh);
+			dispCondColorSpace = EnumCommandParameter<TOR_DispCondColorSpaceEnum>.Create();
+			RecvParams.Add(Recv_DispCondColorSpace);
+			dispCondEquation = EnumCommandParameter<TOR_DispCondEquationEnum>.Create();
+			RecvParams.Add(Recv_DispCondEquation);
+			targetIndex = EnumCommandParameter<TOR_TargetIndexEnum>.Create();
+			RecvParams.Add(Recv_TargetIndex);
+			illum1PosDeltaAUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaAUsePresence);
+			illum1PosDeltaAValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaAValue);
+			illum1NegDeltaAUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaAUsePresence);
+			illum1NegDeltaAValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaAValue);
+			illum1PosDeltaBUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaBUsePresence);
+			illum1PosDeltaBValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaBValue);
+			illum1NegDeltaBUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaBUsePresence);
+			illum1NegDeltaBValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaBValue);
+			illum1PosDeltaCUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaCUsePresence);
+			illum1PosDeltaCValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaCValue);
+			illum1NegDeltaCUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaCUsePresence);
+			illum1NegDeltaCValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaCValue);
+			illum1DeltaEUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1DeltaEUsePresence);
+			illum1DeltaEValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1DeltaEValue);
+			illum1PosDeltaIUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaIUsePresence);
+			illum1PosDeltaIValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1PosDeltaIValue);
+			illum1NegDeltaIUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaIUsePresence);
+			illum1NegDeltaIValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum1NegDeltaIValue);
+			illum2PosDeltaAUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaAUsePresence);
+			illum2PosDeltaAValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaAValue);
+			illum2NegDeltaAUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaAUsePresence);
+			illum2NegDeltaAValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaAValue);
+			illum2PosDeltaBUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaBUsePresence);
+			illum2PosDeltaBValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaBValue);
+			illum2NegDeltaBUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaBUsePresence);
+			illum2NegDeltaBValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaBValue);
+			illum2PosDeltaCUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaCUsePresence);
+			illum2PosDeltaCValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaCValue);
+			illum2NegDeltaCUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaCUsePresence);
+			illum2NegDeltaCValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaCValue);
+			illum2DeltaEUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2DeltaEUsePresence);
+			illum2DeltaEValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2DeltaEValue);
+			illum2PosDeltaIUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaIUsePresence);
+			illum2PosDeltaIValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2PosDeltaIValue);
+			illum2NegDeltaIUsePresence = EnumCommandParameter<TOR_UsePresenceEnum>.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaIUsePresence);
+			illum2NegDeltaIValue = IntCommandParameter.Create();
+			RecvParams.Add(Recv_Illum2NegDeltaIValue);
+		}
+
+		/// <summary>
 		/// Every parameter field is readonly, so the object behind each getter cannot be swapped
 		/// once the command is constructed; a caller holding a reference keeps seeing later
 		/// changes.

@@ -9,6 +9,115 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     internal class TOS_Command : SerialCommandBase
     {
         /// <summary>
+        /// Sends "TOS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TOS_Command() : base("TOS")
+        {
+            responseCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            defaultArea = EnumCommandParameter<TOS_DefaultAreaEnum>.Create();
+            SendParams.Add(Send_DefaultArea);
+            measCondMode = EnumCommandParameter<TOS_MeasCondModeEnum>.Create();
+            SendParams.Add(Send_MeasCondMode);
+            kindofLimitValue = EnumCommandParameter<TOS_KindofLimitValueEnum>.Create();
+            SendParams.Add(Send_KindofLimitValue);
+            toleranceCMCParaml = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceCMCParaml);
+            toleranceCMCParamc = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceCMCParamc);
+            toleranceE1994Paraml = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paraml);
+            toleranceE1994Paramc = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paramc);
+            toleranceE1994Paramh = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paramh);
+            toleranceE2000Paraml = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paraml);
+            toleranceE2000Paramc = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paramc);
+            toleranceE2000Paramh = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paramh);
+            dispCondColorSpace = EnumCommandParameter<TOS_DispCondColorSpaceEnum>.Create();
+            SendParams.Add(Send_DispCondColorSpace);
+            dispCondEquation = EnumCommandParameter<TOS_DispCondEquationEnum>.Create();
+            SendParams.Add(Send_DispCondEquation);
+            targetIndex = EnumCommandParameter<TOS_TargetIndexEnum>.Create();
+            SendParams.Add(Send_TargetIndex);
+            illum1PosDeltaAUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1PosDeltaAUsePresence);
+            illum1PosDeltaAValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaAValue);
+            illum1NegDeltaAUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1NegDeltaAUsePresence);
+            illum1NegDeltaAValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaAValue);
+            illum1PosDeltaBUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1PosDeltaBUsePresence);
+            illum1PosDeltaBValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaBValue);
+            illum1NegDeltaBUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1NegDeltaBUsePresence);
+            illum1NegDeltaBValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaBValue);
+            illum1PosDeltaCUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1PosDeltaCUsePresence);
+            illum1PosDeltaCValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaCValue);
+            illum1NegDeltaCUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1NegDeltaCUsePresence);
+            illum1NegDeltaCValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaCValue);
+            illum1DeltaEUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1DeltaEUsePresence);
+            illum1DeltaEValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1DeltaEValue);
+            illum1PosDeltaIUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1PosDeltaIUsePresence);
+            illum1PosDeltaIValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaIValue);
+            illum1NegDeltaIUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum1NegDeltaIUsePresence);
+            illum1NegDeltaIValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaIValue);
+            illum2PosDeltaAUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2PosDeltaAUsePresence);
+            illum2PosDeltaAValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaAValue);
+            illum2NegDeltaAUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2NegDeltaAUsePresence);
+            illum2NegDeltaAValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaAValue);
+            illum2PosDeltaBUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2PosDeltaBUsePresence);
+            illum2PosDeltaBValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaBValue);
+            illum2NegDeltaBUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2NegDeltaBUsePresence);
+            illum2NegDeltaBValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaBValue);
+            illum2PosDeltaCUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2PosDeltaCUsePresence);
+            illum2PosDeltaCValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaCValue);
+            illum2NegDeltaCUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2NegDeltaCUsePresence);
+            illum2NegDeltaCValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaCValue);
+            illum2DeltaEUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2DeltaEUsePresence);
+            illum2DeltaEValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2DeltaEValue);
+            illum2PosDeltaIUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2PosDeltaIUsePresence);
+            illum2PosDeltaIValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaIValue);
+            illum2NegDeltaIUsePresence = EnumCommandParameter<TOS_UsePresenceEnum>.Create();
+            SendParams.Add(Send_Illum2NegDeltaIUsePresence);
+            illum2NegDeltaIValue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaIValue);
+        }
+
+        /// <summary>
         /// Three-letter code that identifies this command to the instrument. The other commands in
         /// this folder use their own codes in the same way.
         /// </summary>

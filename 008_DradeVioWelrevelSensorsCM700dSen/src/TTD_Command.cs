@@ -7,6 +7,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TTD_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TTD" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TTD_Command() : base("TTD")
+        {
+            response_responseCode_ = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_targetNo_ = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+            send_defaultArea_ = IntCommandParameter.Create();
+            SendParams.Add(Send_DefaultArea);
+        }
+
         private readonly ResponseCommandParameter response_responseCode_;
         private readonly IntCommandParameter send_targetNo_;
         /// <summary>

@@ -9,6 +9,64 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	/// </summary>
 	internal class TTR_Command : SerialCommandBase
 	{
+		/// <summary>
+		/// Sends "TTR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public TTR_Command() : base("TTR")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			SendParams.Add(Send_TargetNo);
+			RecvParams.Add(Recv_KindofLimitValue);
+			SendParams.Add(Send_MeasCondMode);
+			RecvParams.Add(Recv_ToleranceCMCParaml);
+			RecvParams.Add(Recv_ToleranceCMCParamc);
+			RecvParams.Add(Recv_ToleranceE1994Paraml);
+			RecvParams.Add(Recv_ToleranceE1994Paramc);
+			RecvParams.Add(Recv_ToleranceE1994Paramh);
+			RecvParams.Add(Recv_ToleranceE2000Paraml);
+			RecvParams.Add(Recv_ToleranceE2000Paramc);
+			RecvParams.Add(Recv_ToleranceE2000Paramh);
+			RecvParams.Add(Recv_DispCondColorSpace);
+			RecvParams.Add(Recv_DispCondEquation);
+			RecvParams.Add(Recv_TargetIndex);
+			RecvParams.Add(Recv_Illum1PosDeltaAUsePresence);
+			RecvParams.Add(Recv_Illum1PosDeltaAValue);
+			RecvParams.Add(Recv_Illum1NegDeltaAUsePresence);
+			RecvParams.Add(Recv_Illum1NegDeltaAValue);
+			RecvParams.Add(Recv_Illum1PosDeltaBUsePresence);
+			RecvParams.Add(Recv_Illum1PosDeltaBValue);
+			RecvParams.Add(Recv_Illum1NegDeltaBUsePresence);
+			RecvParams.Add(Recv_Illum1NegDeltaBValue);
+			RecvParams.Add(Recv_Illum1PosDeltaCUsePresence);
+			RecvParams.Add(Recv_Illum1PosDeltaCValue);
+			RecvParams.Add(Recv_Illum1NegDeltaCUsePresence);
+			RecvParams.Add(Recv_Illum1NegDeltaCValue);
+			RecvParams.Add(Recv_Illum1DeltaEUsePresence);
+			RecvParams.Add(Recv_Illum1DeltaEValue);
+			RecvParams.Add(Recv_Illum1PosDeltaIUsePresence);
+			RecvParams.Add(Recv_Illum1PosDeltaIValue);
+			RecvParams.Add(Recv_Illum1NegDeltaIUsePresence);
+			RecvParams.Add(Recv_Illum1NegDeltaIValue);
+			RecvParams.Add(Recv_Illum2PosDeltaAUsePresence);
+			RecvParams.Add(Recv_Illum2PosDeltaAValue);
+			RecvParams.Add(Recv_Illum2NegDeltaAUsePresence);
+			RecvParams.Add(Recv_Illum2NegDeltaAValue);
+			RecvParams.Add(Recv_Illum2PosDeltaBUsePresence);
+			RecvParams.Add(Recv_Illum2PosDeltaBValue);
+			RecvParams.Add(Recv_Illum2NegDeltaBUsePresence);
+			RecvParams.Add(Recv_Illum2NegDeltaBValue);
+			RecvParams.Add(Recv_Illum2PosDeltaCUsePresence);
+			RecvParams.Add(Recv_Illum2PosDeltaCValue);
+			RecvParams.Add(Recv_Illum2NegDeltaCUsePresence);
+			RecvParams.Add(Recv_Illum2NegDeltaCValue);
+			RecvParams.Add(Recv_Illum2DeltaEUsePresence);
+			RecvParams.Add(Recv_Illum2DeltaEValue);
+			RecvParams.Add(Recv_Illum2PosDeltaIUsePresence);
+			RecvParams.Add(Recv_Illum2PosDeltaIValue);
+			RecvParams.Add(Recv_Illum2NegDeltaIUsePresence);
+			RecvParams.Add(Recv_Illum2NegDeltaIValue);
+		}
+
 		public string Id {
 			get {
 				// The identifier is resolved at run time through StringDecoder rather than held as

@@ -10,6 +10,96 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class TTS_1_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "TTS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public TTS_1_Command() : base("TTS")
+        {
+            tl = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            tm = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetNo);
+            tn = IntCommandParameter.Create();
+            SendParams.Add(Send_MeasCondMode);
+            SendParams.Add(Send_KindofLimitValue);
+            tp = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceCMCParaml);
+            tq = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceCMCParamc);
+            tr = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paraml);
+            ts = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paramc);
+            tt = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE1994Paramh);
+            tu = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paraml);
+            tv = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paramc);
+            tw = IntCommandParameter.Create();
+            SendParams.Add(Send_ToleranceE2000Paramh);
+            tx = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondColorSpace);
+            ty = IntCommandParameter.Create();
+            SendParams.Add(Send_DispCondEquation);
+            tz = IntCommandParameter.Create();
+            SendParams.Add(Send_TargetIndex);
+            ua = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaAUsePresence);
+            SendParams.Add(Send_Illum1PosDeltaAValue);
+            uc = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaAUsePresence);
+            SendParams.Add(Send_Illum1NegDeltaAValue);
+            ue = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaBUsePresence);
+            SendParams.Add(Send_Illum1PosDeltaBValue);
+            ug = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaBUsePresence);
+            SendParams.Add(Send_Illum1NegDeltaBValue);
+            ui = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaCUsePresence);
+            SendParams.Add(Send_Illum1PosDeltaCValue);
+            uk = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaCUsePresence);
+            SendParams.Add(Send_Illum1NegDeltaCValue);
+            um = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1DeltaEUsePresence);
+            SendParams.Add(Send_Illum1DeltaEValue);
+            uo = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1PosDeltaIUsePresence);
+            SendParams.Add(Send_Illum1PosDeltaIValue);
+            uq = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum1NegDeltaIUsePresence);
+            SendParams.Add(Send_Illum1NegDeltaIValue);
+            us = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaAUsePresence);
+            SendParams.Add(Send_Illum2PosDeltaAValue);
+            uu = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaAUsePresence);
+            SendParams.Add(Send_Illum2NegDeltaAValue);
+            ux = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaBUsePresence);
+            SendParams.Add(Send_Illum2PosDeltaBValue);
+            uz = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaBUsePresence);
+            SendParams.Add(Send_Illum2NegDeltaBValue);
+            vb = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaCUsePresence);
+            SendParams.Add(Send_Illum2PosDeltaCValue);
+            vd = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaCUsePresence);
+            SendParams.Add(Send_Illum2NegDeltaCValue);
+            vf = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2DeltaEUsePresence);
+            SendParams.Add(Send_Illum2DeltaEValue);
+            vh = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2PosDeltaIUsePresence);
+            SendParams.Add(Send_Illum2PosDeltaIValue);
+            vj = IntCommandParameter.Create();
+            SendParams.Add(Send_Illum2NegDeltaIUsePresence);
+            SendParams.Add(Send_Illum2NegDeltaIValue);
+        }
+
         //-------------------
         // ID
         //-------------------

@@ -10,6 +10,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "UCR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public UCR_Command() : base("UCR")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_MeasCondArea);
+            foreach (var parameter in Recv_UserCalData)
+            {
+                RecvParams.Add(parameter);
+            }
+            SendParams.Add(Send_MeasCondMode);
+        }
+
+        /// <summary>
         /// [UCR]ID値の取得
         /// </summary>
         public string Id => nameof(UCR_Command);

@@ -10,6 +10,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "UCS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public UCS_Command() : base("UCS")
+        {
+            SendParams.Add(Send_MeasCondArea);
+            foreach (var parameter in Send_UserCalData)
+            {
+                SendParams.Add(parameter);
+            }
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_MeasCondMode);
+        }
+
+        /// <summary>
         /// [UCS]ID値の取得
         /// </summary>
         public string Id => nameof(UCS_Command);

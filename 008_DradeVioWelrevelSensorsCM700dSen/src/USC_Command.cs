@@ -10,6 +10,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
          : SerialCommandBase
     {
         /// <summary>
+        /// Sends "USC" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public USC_Command() : base("USC")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
+        /// <summary>
         /// [USC]ID値の取得
         /// </summary>
         public string Id => nameof(USC_Command);

@@ -7,6 +7,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class USR_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "USR" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public USR_Command() : base("USR")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            recv_UserCalibrationStatus = EnumCommandParameter<USR_UserCalibrationStatusEnum>.Create();
+            RecvParams.Add(Recv_UserCalibrationStatus);
+        }
+
         public string Id => "USR";
 
         public string Info => string.Empty;

@@ -7,6 +7,17 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class USS_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "USS" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public USS_Command() : base("USS")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+            send_UserCalibrationStatus = EnumCommandParameter<USS_UserCalibrationStatusEnum>.Create();
+            SendParams.Add(Send_UserCalibrationStatus);
+        }
+
         public string Id => "USS";
 
         public string Info => string.Empty;

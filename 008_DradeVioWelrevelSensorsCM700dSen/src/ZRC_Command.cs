@@ -7,6 +7,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class ZRC_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "ZRC" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public ZRC_Command() : base("ZRC")
+        {
+            recv_ResCode = new ResponseCommandParameter();
+            RecvParams.Add(Recv_ResponseCode);
+        }
+
         public string Id => "ZRC";
 
         public string Info => string.Empty;

@@ -7,12 +7,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class fcr_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "fcr" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public fcr_Command() : base("fcr")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_FlashCount);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
         /// The upper and lower bounds are both "1", so 1 is the only value in range.
         /// </summary>
-        private readonly IntCommandParameter _flashCount = new IntCommandParameter("1", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _flashCount = IntCommandParameter.Create();
 
         public string Id
         {

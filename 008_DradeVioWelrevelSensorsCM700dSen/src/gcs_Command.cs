@@ -8,6 +8,16 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class gcs_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "gcs" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public gcs_Command() : base("gcs")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            RecvParams.Add(Recv_PeriodicCalibrationEnable);
+            RecvParams.Add(Recv_PeriodicCalibrationInterval);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         /// <summary>
@@ -22,7 +32,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// The interval runs from 1 to 99, so 0 is outside the range.
         /// </summary>
-        private readonly IntCommandParameter _periodicCalibrationInterval = new IntCommandParameter("99", "1", "pm", "No", false, false, false);
+        private readonly IntCommandParameter _periodicCalibrationInterval = IntCommandParameter.Create();
 
         public string Id
         {

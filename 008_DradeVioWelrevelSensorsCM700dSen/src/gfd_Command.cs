@@ -9,17 +9,28 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	/// </summary>
 	internal class gfd_Command : SerialCommandBase
 	{
+		/// <summary>
+		/// Sends "gfd" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public gfd_Command() : base("gfd")
+		{
+			RecvParams.Add(Recv_ResponseCode);
+			RecvParams.Add(Recv_PeriodicCalibrationStartYear);
+			RecvParams.Add(Recv_PeriodicCalibrationStartMonth);
+			RecvParams.Add(Recv_PeriodicCalibrationStartDay);
+		}
+
 		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter();
 
 		/// <summary>
 		/// Year, month and day are kept as separate parameters, so a caller must combine and
 		/// validate them together to form a real date.
 		/// </summary>
-		private readonly IntCommandParameter periodicCalibrationStartYear = new IntCommandParameter(0m, 2000uL, 2017uL);
+		private readonly IntCommandParameter periodicCalibrationStartYear = IntCommandParameter.Create();
 
-		private readonly IntCommandParameter periodicCalibrationStartMonth = new IntCommandParameter(0m, 12uL, 1uL);
+		private readonly IntCommandParameter periodicCalibrationStartMonth = IntCommandParameter.Create();
 
-		private readonly IntCommandParameter periodicCalibrationStartDay = new IntCommandParameter(0m, 31uL, 1uL);
+		private readonly IntCommandParameter periodicCalibrationStartDay = IntCommandParameter.Create();
 
 		/// <summary>
 		/// This id is the command text the instrument recognizes; changing it breaks the exchange.

@@ -8,6 +8,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     /// </summary>
     internal class jig_Command : SerialCommandBase
     {
+        /// <summary>
+        /// Sends "jig" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+        /// </summary>
+        public jig_Command() : base("jig")
+        {
+            RecvParams.Add(Recv_ResponseCode);
+            SendParams.Add(Send_Password);
+        }
+
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
         private readonly StringCommandParameter _password = new StringCommandParameter("6", "6", "pm", "No", false, false, false);

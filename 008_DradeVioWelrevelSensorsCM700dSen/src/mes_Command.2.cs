@@ -10,12 +10,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	internal class mes_Command : SerialCommandBase
 	{
 		/// <summary>
+		/// Sends "mes" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public mes_Command() : base("mes")
+		{
+			foreach (var parameter in Recv_Ref)
+			{
+				RecvParams.Add(parameter);
+			}
+			SendParams.Add(Send_SpecularComponent);
+			RecvParams.Add(Recv_ResponseCode);
+		}
+
+		/// <summary>
 		/// The reflectance array comes from one shared generator call, so every element uses the
 		/// same limits and scaling.
 		/// </summary>
 		private readonly PoweredFloatCommandParameter[] reflectance = PoweredFloatCommandParameter.generate_PowerArray(-5m, 5m, 0.001m, 36, 1m);
 
-		private readonly IntCommandParameter specularComponent = new IntCommandParameter(0m, 2uL, 1uL);
+		private readonly IntCommandParameter specularComponent = IntCommandParameter.Create();
 
 		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter();
 

@@ -9,9 +9,22 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 	/// </summary>
 	internal class zcr_Command : SerialCommandBase
 	{
+		/// <summary>
+		/// Sends "zcr" with the Send_ parameters and reads the Recv_ ones, each in declaration order.
+		/// </summary>
+		public zcr_Command() : base("zcr")
+		{
+			foreach (var parameter in Recv_Ref)
+			{
+				RecvParams.Add(parameter);
+			}
+			SendParams.Add(Send_SpecularComponent);
+			RecvParams.Add(Recv_ResponseCode);
+		}
+
 		private readonly PoweredFloatCommandParameter[] reflectance = PoweredFloatCommandParameter.generate_PowerArray(-5m, 5m, 0.001m, 36, 1m);
 
-		private readonly IntCommandParameter specularComponent = new IntCommandParameter(0m, 2uL, 1uL);
+		private readonly IntCommandParameter specularComponent = IntCommandParameter.Create();
 
 		private readonly ResponseCommandParameter responseCode = new ResponseCommandParameter();
 
