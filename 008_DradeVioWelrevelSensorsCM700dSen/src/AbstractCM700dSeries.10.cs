@@ -5,8 +5,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using ModuleBaseLight;
-using ModuleBaseLight.LOGGING;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Mvvm;

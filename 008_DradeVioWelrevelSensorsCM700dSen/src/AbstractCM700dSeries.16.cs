@@ -5,13 +5,15 @@ using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
+using DradeVio.Welrevel.Libs.Core.Utilities;
 using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Infrastructure.Interface;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
+using DradeVio.Welrevel.Libs.Sensor.Result;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
-using ModuleBaseLight;
-using ModuleBaseLight.LOGGING;
-using Prism.Mvvm;
+using DradeVio.Welrevel.Sensors.CM700dSensor.Properties;
+using ResultProperty = DradeVio.Welrevel.Sensors.CM700dSensor.SensorResult.ResultProperty;
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 	public abstract partial class AbstractCM700dSeries : BindableBase, ISensor, IDisposable, ISensorInspection {
         /// <summary>
@@ -22,7 +24,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
         /// <returns></returns>
         [LogOperation(LogType.Debug, LogOverride = LogOverride.All), 
          SuppressMessage("ReSharper", "LoopCanBePartlyConvertedToQuery")]
-        internal IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, BankToleranceCollection bankToleranceCollection,
+        public IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, BankToleranceCollection bankToleranceCollection,
             LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
             TPR_Command tprCommand, SensorObserverIlluminant[] sensorObserverIlluminants) {
                 // One command is yielded per tolerance group, lazily: nothing is built until the
@@ -35,7 +37,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                     // A group with no trait is resolved from the target's specular component: SCI
                     // only when the property says SCI. A missing property gives null, which is not
                     // SCI, so the group falls to SCE.
-                    var groupTrait = ((item == GroupTrait.NoTrait) ? (bankToleranceCollection.Target.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
+                    var groupTrait = ((item == GroupTrait.NoTrait) ? (bankToleranceCollection.Target.GetProperties<SpecularComponent>(PropertyCode.Specular_Component).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
                     // Only Sci and Sce set the mode; any other trait leaves Send_MeasCondMode at
                     // the value a new TTS_Command starts with.
                     if (GroupTrait.Sci.Equals(groupTrait)) {
@@ -84,7 +86,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
     /// <returns></returns>
     [LogOperation(LogType.Debug, LogOverride = LogOverride.All), 
      SuppressMessage("ReSharper", "LoopCanBePartlyConvertedToQuery")]
-        internal virtual IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, Target target,
+        public virtual IEnumerable<TTS_Command> GetTTSCommand(int targetNumber, Target target,
             SensorObserverIlluminant[] sensorObserverIlluminants,
             LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
             ECR_Command ecrCommand) {
@@ -98,7 +100,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                 // specular component property: SCI only if it is SCI, otherwise SCE. This call
                 // takes FirstOrDefault().Value without a null check, unlike the overload above, so
                 // the target must carry that property.
-                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault().Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
+                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.Specular_Component).FirstOrDefault().Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
                 if (GroupTrait.Sci.Equals(groupTrait)) {
                     tts_Command.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
                 } else if (GroupTrait.Sce.Equals(groupTrait)) {
