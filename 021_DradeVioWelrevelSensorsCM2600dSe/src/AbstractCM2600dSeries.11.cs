@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             var tdrCommand = new TDR_Command(_info.FirmwareVersion);
             tdrCommand.Send_TargetNo.Value = targetNumber;
             ExecuteForVariableResponsCountCommandWithRetry(tdrCommand,
-                () => ExecuteTdrExceptionMessage(tdrCommand.Send_TargetNo.AsString(SensorStringCharSet.ASCII)), 0);
+                () => tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 0);
             // A bad response stops the upload before any property or data command is sent.
             CommandResponseValidate(
                 tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
@@ -158,7 +158,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             //Tlr実行
             var tlrCommand = new TLR_Command(_info.FirmwareVersion);
             ExecuteCommandWithRetry(tlrCommand,
-                () => ExecuteTlrExceptionMessage(tlrCommand.Send_Language.AsString(SensorStringCharSet.ASCII), tlrCommand.Send_MeasMode.AsString(SensorStringCharSet.ASCII)), 0);
+                () => tlrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 0);
             CommandResponseValidate(
                 tlrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 

@@ -414,7 +414,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public bool IsUseSdk() => IsUseSdkStatic();
         public bool IsUseViewFinder() => IsUseViewFinderStatic();
 
-        public HazeBackingEnum HazeBackingType { get => cd; set => cd = value; }
+        public HazeBackingEnum HazeBackingType { get => _hazeBacking; set => _hazeBacking = value; }
 
         /// <summary>
         /// センサのステータス状況を更新する

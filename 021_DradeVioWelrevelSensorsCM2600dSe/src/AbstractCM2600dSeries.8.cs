@@ -121,7 +121,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             var result = new LegacyParametricCoefficientCollection();
             // The factors depend only on the current environment's color space. The target passed
             // in does not affect them.
-            var conditionData = GetEnvironmentConditionMain(EnvironmentNo);
+            var conditionData = GetEnvironmentConditionMain(CM2600dVariables.EnvironmentNoMin);
             var groupTrait = GroupTrait.NoTrait;
             // CMC 2:1 and CIE2000 use l=2, c=1, h=1. CMC 1:1 and CIE94 use 1, 1, 1. Any other
             // color space takes its factors from the device's SCI IPR settings.

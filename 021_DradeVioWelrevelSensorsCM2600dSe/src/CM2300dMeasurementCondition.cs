@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		{
 			get
 			{
-				return TheGlobalization.Default.T(CM2600dSensor.SENSOR_NAME);
+				return TheGlobalization.Default.T(SDC.CM2300dSensor);
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// センサー名 / Sensor name
         /// </summary>
         public string SensorName =>
-            TheGlobalization.Default.T(CM2600dResources.ID.CM2600d測定条件Preset);
+            TheGlobalization.Default.T(SDC.CM2500cSensor);
 
         /// <summary>
         /// Creates a deep copy.

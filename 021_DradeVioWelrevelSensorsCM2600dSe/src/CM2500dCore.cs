@@ -411,7 +411,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // all, this default of MavSci is returned.
             var specularComponentEnum = TDS_SpecularComponentEnum.MavSci;
             bool incExcIncCompo = false, incExcExcCompo = false;
-            foreach (var spEnum in analyzer.GetProperties<SpecularComponent>(measuredData, (PropertyCode)EP.SCEINCEXC_SPECULAR_COMPONENT).Select(x => x.Value))
+            foreach (var spEnum in analyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Select(x => x.Value))
             {
                 switch (spEnum)
                 {

@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             get
             {
-                IDString sensorName = IDC2600d.SensorName;
+                IDString sensorName = (IDString)SDC.CM2500dSensor;
                 return TheGlobalization.Default.T(sensorName);
             }
         }
@@ -66,7 +66,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             if (dto == null)
             {
-                ExceptionThrow.ThrowArgumentNullException("dto");
+                throw new ArgumentNullException("dto");
             }
             switch (dto.Version)
             {
@@ -84,7 +84,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             CM2500dMeasurementConditionDTO_V1 dtoV1 = dto as CM2500dMeasurementConditionDTO_V1;
             if (dtoV1 == null)
             {
-                ExceptionThrow.ThrowInvalidCastException("CM2500dMeasurementConditionDTO_V1");
+                throw new InvalidCastException("CM2500dMeasurementConditionDTO_V1");
             }
             // Version 1 data carries no measurement mode, so it is always read back as
             // Reflectance.
@@ -95,7 +95,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             CM2500dMeasurementConditionDTO_V2 dtoV2 = dto as CM2500dMeasurementConditionDTO_V2;
             if (dtoV2 == null)
             {
-                ExceptionThrow.ThrowInvalidCastException("CM2500dMeasurementConditionDTO_V1");
+                throw new InvalidCastException("CM2500dMeasurementConditionDTO_V1");
             }
             return new CM2500dMeasurementCondition(dtoV2.MeasurementArea, dtoV2.SpecularComponent, dtoV2.MeasCondMode);
         }

@@ -8,6 +8,20 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     public class CM2600dConst
     {
         /// <summary>
+        /// Response code of a condition the instrument keeps locked (reported as "23").
+        /// </summary>
+        public const string ResponceCodeSECondLocked = "ER23";
+
+        /// <summary>
+        /// Response codes of rejected condition settings.
+        /// </summary>
+        public static class CommandResponseCode
+        {
+            public const string UnsupportedSettings = "ER22";
+            public const string InvalidParameterSettings = "ER20";
+        }
+
+        /// <summary>
         /// Values run 0 to 3 in declaration order; inserting or reordering entries shifts every
         /// later number.
         /// </summary>

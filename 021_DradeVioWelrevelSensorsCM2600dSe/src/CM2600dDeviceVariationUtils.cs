@@ -11,6 +11,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     internal static class CM2600dDeviceVariationUtils
     {
+        /// <summary>
+        /// The name a CM-2500c reports.
+        /// </summary>
+        internal const string CM2500c_Name = "CM-2500c";
+
         internal static bool IsCM2600d(SensorInfo info)
         {
             return info.Variation.IsMatched("CM-2600d");

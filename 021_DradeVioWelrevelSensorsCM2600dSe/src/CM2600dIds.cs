@@ -29,5 +29,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public const string IDS_SENSORS_PLUGIN_CM2600D_VISIBLE_360_740NM = "IDS_SENSORS_PLUGIN_CM2600D_VISIBLE_360_740NM";
         public const string IDS_SPECTROCOLORIMETER_PLUGIN_CM_CONTROL_VIEW_PROPERTY_MEASUREMENT_AREA = "IDS_SPECTROCOLORIMETER_PLUGIN_CM_CONTROL_VIEW_PROPERTY_MEASUREMENT_AREA";
         public const string WavelengthRangeVisual = "WavelengthRangeVisual";
+        public const string IDSSensorsPluginCM2600DCommonOver700to780Wavelength = "IDSSensorsPluginCM2600DCommonOver700to780Wavelength";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsGeometry30deg = "IDSSensorsPluginCM2600DMeasurementSettingsGeometry30deg";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsGeometry85deg = "IDSSensorsPluginCM2600DMeasurementSettingsGeometry85deg";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsGeometryBoth = "IDSSensorsPluginCM2600DMeasurementSettingsGeometryBoth";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsMeasurementAreaMAV = "IDSSensorsPluginCM2600DMeasurementSettingsMeasurementAreaMAV";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCE = "IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCE";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCI = "IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCI";
+        public const string IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCISCE = "IDSSensorsPluginCM2600DMeasurementSettingsSpecularComponentSCISCE";
     }
 }

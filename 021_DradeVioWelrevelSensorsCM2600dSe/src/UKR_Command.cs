@@ -152,8 +152,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 {
                     var msg = string.Format(TheGlobalization.Default.T(IDString.Ukr + IDString.DataFromPacketArgumentOutOfRangeException)
                                             , (!string.IsNullOrEmpty(Command) ? Command : string.Empty));
-                    TheLogger.Error(msg + ( (!string.IsNullOrEmpty(e.ParamName)) ? IDString.Colon + e.ParamName : string.Empty )
-                                        , PSID.DevAlert_Detail, IDString.TheLabel_SensorLibraryLog, 1996);
+                    TheLogger.Error(msg + ( (!string.IsNullOrEmpty(e.ParamName)) ? IDString.Colon + e.ParamName : string.Empty ));
                     throw new WelrevelArgumentOutOfRangeSensorException(msg);
                 }
                 // A field must be followed by a comma or by the end of the packet; anything else

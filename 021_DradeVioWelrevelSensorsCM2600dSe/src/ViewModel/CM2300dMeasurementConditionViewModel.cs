@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
+using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dIds;
 
 namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
 {
