@@ -377,7 +377,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
                 // without affecting the plugin.
                 return new List<SensorMeasModeEnum>()
                 {
-                    SensorMeasModeEnum.Unknown,
+                    SensorMeasModeEnum.None,
                 };
             }
         }
@@ -392,7 +392,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             {
                 return new List<SensorMeasAreaEnum>()
                 {
-                    SensorMeasAreaEnum.M8,
+                    SensorMeasAreaEnum.MAV,
                 };
             }
         }
@@ -664,7 +664,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // 測定モードが数値外の場合はCannotWriteTargetExceptionをスロー
-            var measuredTypes = comProp.GetProperties<MeasuredType>(PropertyCode.MeasuredType);
+            var measuredTypes = comProp.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             // Passes only if at least one MeasuredType property is Reflectance. A target with no
             // MeasuredType at all fails.
             if (!(measuredTypes.Any(p => MeasuredType.Reflectance == p)))
@@ -715,7 +715,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // 紫外線強調が数値外の場合はCannotWriteTargetExceptionをスロー
-            var uvCondition = comProp.GetProperties<UvCondition>(PropertyCode.UV);
+            var uvCondition = comProp.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // Having no UV property passes. Otherwise every UV value must be None.
             if ((uvCondition.Any()) && (!uvCondition.All(p => p == UvCondition.None)))
             {
@@ -960,10 +960,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // 紫外線条件を削除
-            mesDataEditor.RemoveDataProperty(measuredData, PropertyCode.UV);
+            mesDataEditor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
 
             // 3次基準を削除
-            mesDataEditor.RemoveDataProperty(measuredData, PropertyCode.TriadBacking);
+            mesDataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
 
             // The same instance that was passed in is edited in place and returned.
             return measuredData;
@@ -998,7 +998,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         public IMeasurementCondition GetDefaultMeasurementCondition()
         {
             // CM-16dの場合、8mm、正反射含む、SCIモードがデフォルト
-            return new CM16dMeasurementCondition(CM17dConst.CM17dMeasurementAreaEnum.Meas8mm, CM17dConst.CM17dSpecularComponentEnum.SCIAndSCE, CM17dConst.CM17dMeasurementModeEnum.SCI, false);
+            return new CM16dMeasurementCondition(CM17dConst.CM17dMeasurementAreaEnum.MAV, CM17dConst.CM17dSpecularComponentEnum.SCI_SCE, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, false);
         }
 
         /// <summary>

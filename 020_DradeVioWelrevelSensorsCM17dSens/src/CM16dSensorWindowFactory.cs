@@ -381,7 +381,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // the calibration conditions.
             switch (src)
             {
-                case CM17dConst.CM17dMeasurementAreaEnum.MAV_8mm:
+                case CM17dConst.CM17dMeasurementAreaEnum.MAV:
                     dst = MeasurementArea.MAV_8mm;
                     break;
             }
@@ -502,7 +502,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // Only colour-only mode is mapped. Any other mode yields null.
             switch (src)
             {
-                case CM17dConst.CM17dMeasurementModeEnum.COLOUR_ONLY:
+                case CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY:
                     dst = MeasurementMode.COLOR_ONLY;
                     break;
             }
@@ -522,7 +522,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             sensor.GetUserCalibrationEnable(out enable, out sensorMode);
             // Only ON counts as enabled. The returned measurement mode is read but not used in the
             // decision.
-            return (enable == Libs.Sensor.SensorEnableOnOffEnum.ON);
+            return (enable == Libs.Sensor.SensorEnableOnOffEnum.On);
         }
     }
 }

@@ -114,9 +114,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         #endregion
 
         public IEnumerable<SensorCategory> SensorCategories => AbstractCM17dSeries.GetSensorCategories();
-        public List<SensorMeasModeEnum> MeasModes => new List<SensorMeasModeEnum> { SensorMeasModeEnum.Sci };
-        public List<SensorMeasAreaEnum> MeasAreas => new List<SensorMeasAreaEnum> { SensorMeasAreaEnum.SAV_3mm, SensorMeasAreaEnum.MAV_8mm };
-        public List<SensorSpecularComponentEnum> SpecularComponents => new List<SensorSpecularComponentEnum> { SensorSpecularComponentEnum.Sci, SensorSpecularComponentEnum.Sce };
+        public List<SensorMeasModeEnum> MeasModes => new List<SensorMeasModeEnum> { SensorMeasModeEnum.Reflectance };
+        public List<SensorMeasAreaEnum> MeasAreas => new List<SensorMeasAreaEnum> { SensorMeasAreaEnum.SAV, SensorMeasAreaEnum.MAV };
+        public List<SensorSpecularComponentEnum> SpecularComponents => new List<SensorSpecularComponentEnum> { SensorSpecularComponentEnum.SCI, SensorSpecularComponentEnum.SCE };
         /// <summary>
         /// These white-calibration members throw on access, so callers must not query them for this
         /// instrument.
@@ -254,7 +254,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // MeasuredTypeは反射のみ
-            IEnumerable<MeasuredType> measuredTypes = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasuredType);
+            IEnumerable<MeasuredType> measuredTypes = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             if (!measuredTypes.Any() || !measuredTypes.Any(x => x == MeasuredType.Reflectance)) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark3)); }
 
             // スペクトルデータが範囲外
@@ -266,7 +266,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // && binds tighter than ||, so this fails if any illuminant is missing from the device
             // list, or if a User illuminant is used on a device without user-illuminant support.
             if (appearanceIlluminants.Any() && appearanceIlluminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x))
-                || (!sensor.Capability.UserIlluminant && appearanceIlluminants.Any(x => x == IlluminantEnum.User)))
+                || (!sensor.Capability.UserIlluminant && appearanceIlluminants.Any(x => x == IlluminantEnum.USER)))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetToSensorRemark4));
             }
@@ -290,7 +290,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             if (!specularComponents.Any() || !specularComponents.Any(x => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(x))) { cannotWriteItems.Add(TheGlobalization.Default.T((IDString)Properties.Resources.CsmaCanNotWriteTargetRemark1)); }
 
             // UV条件
-            IEnumerable<UvCondition> uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
+            IEnumerable<UvCondition> uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // Absent UV data is accepted. If UV data is present, every entry must be None.
             if (uvConditions.Any())
             {
@@ -467,9 +467,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             //UV条件を削除
-            editor.RemoveDataProperty(measuredData, PropertyCode.UvCondition);
+            editor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
 
-            editor.RemoveDataProperty(measuredData, PropertyCode.ColorScaleIndex);
+            editor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
             return measuredData;
         }
 
@@ -486,9 +486,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         public IMeasurementCondition GetDefaultMeasurementCondition()
         {
             return new CM17dMeasurementCondition(
-                CM17dConst.CM17dMeasurementAreaEnum.e8mmMAV,
+                CM17dConst.CM17dMeasurementAreaEnum.MAV,
                 CM17dConst.CM17dSpecularComponentEnum.SCI,
-                CM17dConst.CM17dMeasurementModeEnum.SCI,
+                CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY,
                 false);
         }
 

@@ -386,14 +386,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// </summary>
         public IEnumerable<SpecularComponent> ConvertSpecularComponent(CM17dConst.CM17dSpecularComponentEnum src) {
             switch (src) {
-            case CM17dConst.CM17dSpecularComponentEnum.Both:
+            case CM17dConst.CM17dSpecularComponentEnum.SCI_SCE:
                 yield return SpecularComponent.SCI;
                 yield return SpecularComponent.SCE;
                 break;
-            case CM17dConst.CM17dSpecularComponentEnum.Exclude:
+            case CM17dConst.CM17dSpecularComponentEnum.SCE:
                 yield return SpecularComponent.SCE;
                 break;
-            case CM17dConst.CM17dSpecularComponentEnum.Include:
+            case CM17dConst.CM17dSpecularComponentEnum.SCI:
                 yield return SpecularComponent.SCI;
                 break;
             }
@@ -469,7 +469,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         private MeasurementMode ConvertMeasurementMode(CM17dConst.CM17dMeasurementModeEnum src) {
             MeasurementMode result = null;
 
-            if (src == CM17dConst.CM17dMeasurementModeEnum.SCE_SPI) {
+            if (src == CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY) {
                 result = MeasurementMode.COLOR_ONLY;
             }
 
@@ -485,7 +485,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             SensorMeasModeEnum mode;
             sensor.GetUserCalibrationEnable(out state, out mode);
 
-            return state == SensorEnableOnOffEnum.ON;
+            return state == SensorEnableOnOffEnum.On;
         }
     }
 }

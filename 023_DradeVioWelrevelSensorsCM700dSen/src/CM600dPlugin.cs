@@ -490,7 +490,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // The default is the MAV area, SCI+SCE mode and reflectance.
             return new CM600dMeasurementCondition(CM700dConst.CM700dMeasurementAreaEnum.MAV,
                                                   CM700dConst.CM700dMeasurementModeEnum.SCI_SCE,
-                                                  CM700dConst.CM700dMeasurementTypeEnum.Reflect);
+                                                  CM700dConst.CM700dMeasurementTypeEnum.Reflectance);
         }
 
         /// <summary>
@@ -602,7 +602,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
             // Only the transmit-and-reflect type is carried over from the last measurement. The
             // current condition object is modified in place and then returned.
-            if (cm600dCondLast.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.TransmitAndReflect)
+            if (cm600dCondLast.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)
             {
                 if (CanSetOpacityWithCurrentMeasurementCondition(cm600dCondCurrent, cm600dCondLast))
                 {
@@ -1038,7 +1038,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         private bool CanSetOpacityWithCurrentMeasurementCondition(CM600dMeasurementCondition currentMeasCond, CM600dMeasurementCondition lastMeasCond)
         {
             //DoubleShutterにはOpacity不可
-            if (currentMeasCond.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.DoubleShutter)
+            if (currentMeasCond.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
                 return false;
 
             return true;

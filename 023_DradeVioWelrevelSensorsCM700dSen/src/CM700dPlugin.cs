@@ -417,7 +417,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             WelrevelAssert.Assert(cond != null);
             var lastCom = lastMeasurementCondition as CM700dMeasurementCondition;
             WelrevelAssert.Assert(lastCom != null);
-            if (lastCom.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.Transmittance && CanSetOpacityWithCurrentMeasurementCondition(cond, lastCom))
+            if (lastCom.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY && CanSetOpacityWithCurrentMeasurementCondition(cond, lastCom))
             {
                 cond.MeasCondMode = lastCom.MeasCondMode;
             }
@@ -754,7 +754,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
         private bool CanSetOpacityWithCurrentMeasurementCondition(CM700dMeasurementCondition currentMeasCond, CM700dMeasurementCondition lastMeasCond)
         {
-            if (currentMeasCond.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.PrintOpacity)
+            if (currentMeasCond.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
             {
                 return false;
             }

@@ -277,7 +277,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             {
                 yield return SpecularComponent.SCE;
             }
-            else if (src == CM700dConst.CM700dMeasurementModeEnum.SCISCE)
+            else if (src == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
             {
                 yield return SpecularComponent.SCI;
                 yield return SpecularComponent.SCE;
@@ -311,8 +311,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             MeasuredType dst = null;
             switch (src)
             {
-                case CM700dConst.CM700dMeasurementTypeEnum.SCI:
-                case CM700dConst.CM700dMeasurementTypeEnum.SCE:
+                case CM700dConst.CM700dMeasurementTypeEnum.Reflectance:
+                case CM700dConst.CM700dMeasurementTypeEnum.OPACITY:
                     dst = MeasuredType.Reflectance;
                     break;
             }
@@ -327,10 +327,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             MeasurementArea dst = null;
             switch (src)
             {
-                case CM700dConst.CM700dMeasurementAreaEnum.M03:
+                case CM700dConst.CM700dMeasurementAreaEnum.SAV:
                     dst = MeasurementArea.SAV_3mm;
                     break;
-                case CM700dConst.CM700dMeasurementAreaEnum.M08:
+                case CM700dConst.CM700dMeasurementAreaEnum.MAV:
                     dst = MeasurementArea.MAV_8mm;
                     break;
             }

@@ -283,7 +283,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public ListItemCollection DefaultListItemsWithCurrentCondition(ISensor sensor) => new ListItemCollection();
 
-    public IMeasurementCondition GetDefaultMeasurementCondition() => (IMeasurementCondition) new CM700dUMeasurementCondition(CM700dConst.CM700dMeasurementAreaEnum.Area8mm, CM700dConst.CM700dMeasurementModeEnum.SCI_SCE, CM700dConst.CM700dMeasurementTypeEnum.Reflection);
+    public IMeasurementCondition GetDefaultMeasurementCondition() => (IMeasurementCondition) new CM700dUMeasurementCondition(CM700dConst.CM700dMeasurementAreaEnum.MAV, CM700dConst.CM700dMeasurementModeEnum.SCI_SCE, CM700dConst.CM700dMeasurementTypeEnum.Reflectance);
 
     public bool HasInstrumentDisplayInteval() => true;
 
@@ -353,7 +353,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       WelrevelAssert.Assert(condition != null, "val is CM700dUMeasurementCondition", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 340);
       CM700dUMeasurementCondition measurementCondition = lastMeasurementCondition as CM700dUMeasurementCondition;
       WelrevelAssert.Assert(measurementCondition != null, "lastMeasurementCondition as CM700dUMeasurementCondition != null", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 342);
-      if (measurementCondition.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.Transmission && this.CanSetOpacityWithCurrentMeasurementCondition(condition, measurementCondition))
+      if (measurementCondition.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY && this.CanSetOpacityWithCurrentMeasurementCondition(condition, measurementCondition))
         condition.MeasCondMode = measurementCondition.MeasCondMode;
       return (IMeasurementCondition) condition;
     }
@@ -647,7 +647,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       CM700dUMeasurementCondition currentMeasCond,
       CM700dUMeasurementCondition lastMeasCond)
     {
-      return currentMeasCond.MeasurementMode != CM700dConst.CM700dMeasurementModeEnum.TPT;
+      return currentMeasCond.MeasurementMode != CM700dConst.CM700dMeasurementModeEnum.SCI_SCE;
     }
 
     /// <summary>

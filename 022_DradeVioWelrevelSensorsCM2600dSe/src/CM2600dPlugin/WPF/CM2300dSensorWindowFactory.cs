@@ -213,7 +213,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public MeasurementArea ConvertMeasurementArea(CM2600dSensor.CM2600d.CM2600dConst.CM2600dMeasurementAreaEnum src)
         {
             MeasurementArea dst = null;
-            if (src == CM2600dSensor.CM2600d.CM2600dConst.CM2600dMeasurementAreaEnum.MA08mm)
+            if (src == CM2600dSensor.CM2600d.CM2600dConst.CM2600dMeasurementAreaEnum.MAV)
             {
                 dst = MeasurementArea.MAV_8mm;
             }

@@ -246,8 +246,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public IMeasurementCondition GetDefaultMeasurementCondition()
         {
-            return new CM2500cMeasurementCondition(CM2600dConst.CM2600dMeasurementAreaEnum.kLargeArea,
-                CM2600dConst.CM2600dMeasCondModeEnum.kSCE);
+            return new CM2500cMeasurementCondition(CM2600dConst.CM2600dMeasurementAreaEnum.MAV,
+                CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
 
         public bool HasInstrumentDisplayInteval()
@@ -294,7 +294,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             var currentMesCnd = currentMeasurementCondition as CM2500cMeasurementCondition;
             WelrevelAssert.Assert(currentMesCnd != null);
-            var bkMode = CM2600dConst.CM2600dMeasCondModeEnum.kSCE;
+            var bkMode = CM2600dConst.CM2600dMeasCondModeEnum.Reflectance;
             if (lastMeasurementCondition != null)
             {
                 var lastMesCnd = lastMeasurementCondition as CM2500cMeasurementCondition;
@@ -305,9 +305,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // Only SCI carries over from the last condition. When the last mode was SCE or there
             // is no last condition, the current mode is left as it is. The current condition
             // object is modified in place and then returned.
-            if (bkMode == CM2600dConst.CM2600dMeasCondModeEnum.kSCI)
+            if (bkMode == CM2600dConst.CM2600dMeasCondModeEnum.OPACITY)
             {
-                currentMesCnd.MeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.kSCI;
+                currentMesCnd.MeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.OPACITY;
             }
 
             return currentMeasurementCondition;
@@ -319,7 +319,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             // Returns a new large-area SCE condition whatever the input holds. The input only has
             // to be a CM2500cMeasurementCondition.
-            var convertedCondition = new CM2500cMeasurementCondition(CM2600dConst.CM2600dMeasurementAreaEnum.kLargeArea, CM2600dConst.CM2600dMeasCondModeEnum.kSCE);
+            var convertedCondition = new CM2500cMeasurementCondition(CM2600dConst.CM2600dMeasurementAreaEnum.MAV, CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
 
             return convertedCondition;
         }

@@ -318,7 +318,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             MeasurementArea dst = null;
             switch (src)
             {
-                case CM2600dConst.CM2600dMeasurementAreaEnum.Area7mm:
+                case CM2600dConst.CM2600dMeasurementAreaEnum.MAV:
                     dst = MeasurementArea._7mm;
                     break;
             }

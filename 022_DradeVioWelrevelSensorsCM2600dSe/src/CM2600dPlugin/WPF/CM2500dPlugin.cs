@@ -51,13 +51,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI, CM2600dConst.CM2600dSpecularComponentEnum.SCI), CM2600dConst.CM2600dSpecularComponentEnum.SCI},
             {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI, CM2600dConst.CM2600dSpecularComponentEnum.SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCI},
-            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI, CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX), CM2600dConst.CM2600dSpecularComponentEnum.SCI},
-            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX, CM2600dConst.CM2600dSpecularComponentEnum.SCI), CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX},
-            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX, CM2600dConst.CM2600dSpecularComponentEnum.SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
-            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX, CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX), CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX},
+            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI, CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCI},
+            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI), CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE},
+            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
+            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE},
             {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
             {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
-            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
+            {Tuple.Create(CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE), CM2600dConst.CM2600dSpecularComponentEnum.SCE},
         };
 
         /// <summary>
@@ -67,8 +67,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private static readonly Dictionary<CM2600dConst.CM2600dSpecularComponentEnum, CM2600dConst.CM2600dSpecularComponentEnum> _convertSpecularComponentForSensorDictionary = new Dictionary<CM2600dConst.CM2600dSpecularComponentEnum, CM2600dConst.CM2600dSpecularComponentEnum>
         {
             { CM2600dConst.CM2600dSpecularComponentEnum.SCI, CM2600dConst.CM2600dSpecularComponentEnum.SCI },
-            { CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX, CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX},
-            { CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SPINSPEX}
+            { CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE},
+            { CM2600dConst.CM2600dSpecularComponentEnum.SCE, CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE}
         };
 
         private bool _hasUserCalibration = false;
@@ -326,9 +326,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             // The default is the 8 mm area, SCE and TestMode.
             return new CM2500dMeasurementCondition(
-                CM2600dConst.CM2600dMeasurementAreaEnum.MAV_8mm,
+                CM2600dConst.CM2600dMeasurementAreaEnum.MAV,
                 CM2600dConst.CM2600dSpecularComponentEnum.SCE,
-                CM2600dConst.CM2600dMeasCondModeEnum.TestMode);
+                CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
         public bool HasInstrumentDisplayInteval()
         {
@@ -380,8 +380,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             WelrevelAssert.Assert(condition != null, "ConvertMeasurementConditionWithLastData", "CM2600dPlugin.cs", 336);
             // These defaults apply when there is no last condition, so the lookup key becomes
             // (current, SCI) and the mode check below cannot match ActionSettings.
-            CM2600dConst.CM2600dMeasurementAreaEnum lastModeArea = CM2600dConst.CM2600dMeasurementAreaEnum.MAV_8mm;
-            CM2600dConst.CM2600dMeasCondModeEnum lastMeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.TestMode;
+            CM2600dConst.CM2600dMeasurementAreaEnum lastModeArea = CM2600dConst.CM2600dMeasurementAreaEnum.MAV;
+            CM2600dConst.CM2600dMeasCondModeEnum lastMeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.Reflectance;
             CM2600dConst.CM2600dSpecularComponentEnum lastSpecularComponent = CM2600dConst.CM2600dSpecularComponentEnum.SCI;
             if (lastMeasurementCondition != null)
             {
@@ -404,9 +404,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // ActionSettings carries over from the last data only when the area and the resolved
             // specular component both match the last condition. Otherwise the current mode is
             // kept, for example TestMode.
-            if (lastMeasCondMode == CM2600dConst.CM2600dMeasCondModeEnum.ActionSettings && lastModeArea == condition.MeasurementArea && lastSpecularComponent == refSpecularComponent)
+            if (lastMeasCondMode == CM2600dConst.CM2600dMeasCondModeEnum.OPACITY && lastModeArea == condition.MeasurementArea && lastSpecularComponent == refSpecularComponent)
             {
-                refMeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.ActionSettings;
+                refMeasCondMode = CM2600dConst.CM2600dMeasCondModeEnum.OPACITY;
             }
 
             // The current condition object is changed in place and returned, so the caller's
@@ -429,7 +429,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             // A new condition is built rather than the input being changed, and the mode is always
             // reset to TestMode whatever the input held.
-            return new CM2500dMeasurementCondition(condition.MeasurementArea, specularComponent, CM2600dConst.CM2600dMeasCondModeEnum.TestMode);
+            return new CM2500dMeasurementCondition(condition.MeasurementArea, specularComponent, CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
 
         public int PermissionConnectSensors => 0;

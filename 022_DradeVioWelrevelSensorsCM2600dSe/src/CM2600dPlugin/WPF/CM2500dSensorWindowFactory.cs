@@ -223,8 +223,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             MeasuredType ret = null;
             switch (src)
             {
-                case CM2600dConst.CM2600dMeasCondModeEnum.CM2600D_MEASCOND_TRANS_RATIO: // fall through
-                case CM2600dConst.CM2600dMeasCondModeEnum.CM2600D_MEASCOND_COLOR_COORD:
+                case CM2600dConst.CM2600dMeasCondModeEnum.OPACITY: // fall through
+                case CM2600dConst.CM2600dMeasCondModeEnum.Reflectance:
                     ret = MeasuredType.Reflectance;
                     break;
             }
@@ -236,7 +236,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             MeasurementArea ret = null;
             switch (src)
             {
-                case CM2600dConst.CM2600dMeasurementAreaEnum.CM2600D_MEASAREA_SAV:
+                case CM2600dConst.CM2600dMeasurementAreaEnum.SAV:
                     ret = MeasurementArea.MAV_8mm;
                     break;
             }
@@ -246,14 +246,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             switch (src)
             {
-                case CM2600dConst.CM2600dSpecularComponentEnum.CM2600D_SPECULAR_COMPONENT_SCI_AND_SCE:
+                case CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE:
                     yield return SpecularComponent.SCI;
                     yield return SpecularComponent.SCE;
                     break;
-                case CM2600dConst.CM2600dSpecularComponentEnum.CM2600D_SPECULAR_COMPONENT_SCI:
+                case CM2600dConst.CM2600dSpecularComponentEnum.SCI:
                     yield return SpecularComponent.SCI;
                     break;
-                case CM2600dConst.CM2600dSpecularComponentEnum.CM2600D_SPECULAR_COMPONENT_SCE:
+                case CM2600dConst.CM2600dSpecularComponentEnum.SCE:
                     yield return SpecularComponent.SCE;
                     break;
             }

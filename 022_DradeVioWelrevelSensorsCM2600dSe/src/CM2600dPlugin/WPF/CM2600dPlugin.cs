@@ -46,31 +46,31 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         };
         private static readonly Dictionary<Tuple<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum>, CM2600dConst.CM2600dUvConditionEnum> _convertUvConditionWithLastDataDictionary = new Dictionary<Tuple<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum>, CM2600dConst.CM2600dUvConditionEnum>
         {
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvConditionEnum.M0)] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvConditionEnum.M1)] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvConditionEnum.M2)] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvConditionEnum.M3)] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvConditionEnum.M4)] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvConditionEnum.M0)] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvConditionEnum.M1)] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvConditionEnum.M2)] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvConditionEnum.M3)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvConditionEnum.M4)] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvConditionEnum.M0)] = CM2600dConst.CM2600dUvConditionEnum.M2,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvConditionEnum.M1)] = CM2600dConst.CM2600dUvConditionEnum.M2,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvConditionEnum.M2)] = CM2600dConst.CM2600dUvConditionEnum.M2,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvConditionEnum.M3)] = CM2600dConst.CM2600dUvConditionEnum.M2,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvConditionEnum.M4)] = CM2600dConst.CM2600dUvConditionEnum.M4,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvConditionEnum.M0)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvConditionEnum.M1)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvConditionEnum.M2)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvConditionEnum.M3)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvConditionEnum.M4)] = CM2600dConst.CM2600dUvConditionEnum.M3,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvConditionEnum.M0)] = CM2600dConst.CM2600dUvConditionEnum.M4,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvConditionEnum.M1)] = CM2600dConst.CM2600dUvConditionEnum.M4,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvConditionEnum.M2)] = CM2600dConst.CM2600dUvConditionEnum.M4,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvConditionEnum.M3)] = CM2600dConst.CM2600dUvConditionEnum.M4,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvConditionEnum.M4)] = CM2600dConst.CM2600dUvConditionEnum.M4,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvConditionEnum.Full)] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvConditionEnum.Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvConditionEnum.Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvConditionEnum.Full_Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvConditionEnum.Full)] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvConditionEnum.Cut)] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvConditionEnum.Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvConditionEnum.Full_Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvConditionEnum.Full)] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvConditionEnum.Cut)] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvConditionEnum.Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvConditionEnum.Full_Cut)] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvConditionEnum.Full)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvConditionEnum.Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvConditionEnum.Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvConditionEnum.Full_Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvConditionEnum.Full)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvConditionEnum.Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvConditionEnum.Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvConditionEnum.Full_Cut)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust)] = CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust,
         };
         /// <summary>
         /// Applied only when the reconciled specular component is SCI_SCE. Conditions not listed
@@ -78,21 +78,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         private static readonly Dictionary<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum> _convert_SCIE_UvConditionDictionary = new Dictionary<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum>
         {
-            [CM2600dConst.CM2600dUvConditionEnum.M3] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [CM2600dConst.CM2600dUvConditionEnum.M4] = CM2600dConst.CM2600dUvConditionEnum.M2,
+            [CM2600dConst.CM2600dUvConditionEnum.Full_Cut] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
         };
         private static readonly Dictionary<Tuple<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvCutEnum>, CM2600dConst.CM2600dUvCutEnum> _convertUvCutWithLastDataDictionary = new Dictionary<Tuple<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvCutEnum>, CM2600dConst.CM2600dUvCutEnum>
         {
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvCutEnum.UV100)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M0, CM2600dConst.CM2600dUvCutEnum.UV0)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvCutEnum.UV100)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M1, CM2600dConst.CM2600dUvCutEnum.UV0)] = CM2600dConst.CM2600dUvCutEnum.UV0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvCutEnum.UV100)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M2, CM2600dConst.CM2600dUvCutEnum.UV0)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvCutEnum.UV100)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M3, CM2600dConst.CM2600dUvCutEnum.UV0)] = CM2600dConst.CM2600dUvCutEnum.UV0,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvCutEnum.UV100)] = CM2600dConst.CM2600dUvCutEnum.UV100,
-            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.M4, CM2600dConst.CM2600dUvCutEnum.UV0)] = CM2600dConst.CM2600dUvCutEnum.UV0,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvCutEnum.Zero_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full, CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvCutEnum.Zero_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Cut, CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy)] = CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvCutEnum.Zero_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Adjust, CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvCutEnum.Zero_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut, CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy)] = CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvCutEnum.Zero_Copy)] = CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+            [Tuple.Create(CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust, CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy)] = CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy,
         };
         /// <summary>
         /// Maps the stored specular component to what is sent to the device. SCE has no direct
@@ -109,11 +109,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         private static readonly Dictionary<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum> _convertUvConditionForSensorDictionary = new Dictionary<CM2600dConst.CM2600dUvConditionEnum, CM2600dConst.CM2600dUvConditionEnum>
         {
-            [CM2600dConst.CM2600dUvConditionEnum.M0] = CM2600dConst.CM2600dUvConditionEnum.M0,
-            [CM2600dConst.CM2600dUvConditionEnum.M1] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [CM2600dConst.CM2600dUvConditionEnum.M2] = CM2600dConst.CM2600dUvConditionEnum.M2,
-            [CM2600dConst.CM2600dUvConditionEnum.M3] = CM2600dConst.CM2600dUvConditionEnum.M1,
-            [CM2600dConst.CM2600dUvConditionEnum.M4] = CM2600dConst.CM2600dUvConditionEnum.M2,
+            [CM2600dConst.CM2600dUvConditionEnum.Full] = CM2600dConst.CM2600dUvConditionEnum.Full,
+            [CM2600dConst.CM2600dUvConditionEnum.Cut] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [CM2600dConst.CM2600dUvConditionEnum.Adjust] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
+            [CM2600dConst.CM2600dUvConditionEnum.Full_Cut] = CM2600dConst.CM2600dUvConditionEnum.Cut,
+            [CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust] = CM2600dConst.CM2600dUvConditionEnum.Adjust,
         };
 
         bool _hasUserCalibration;
@@ -307,11 +307,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public IMeasurementCondition GetDefaultMeasurementCondition()
         {
             return new CM2600dMeasurementCondition(
-                CM2600dConst.CM2600dMeasurementAreaEnum.MAV_8mm,
+                CM2600dConst.CM2600dMeasurementAreaEnum.MAV,
                 CM2600dConst.CM2600dSpecularComponentEnum.SCE,
-                CM2600dConst.CM2600dUvConditionEnum.M1,
-                CM2600dConst.CM2600dUvCutEnum.UV0,
-                CM2600dConst.CM2600dMeasCondModeEnum.MEASMODE_REFLECTANCE);
+                CM2600dConst.CM2600dUvConditionEnum.Cut,
+                CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy,
+                CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
 
         public bool HasInstrumentDisplayInteval()
@@ -431,11 +431,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             WelrevelAssert.Assert(cm2600dCurrentMeasurementCondition != null);
 
             // last data setting
-            var lastMeasurementArea = CM2600dConst.CM2600dMeasurementAreaEnum.MAV_8mm;
-            var lastMeasurementMode = CM2600dConst.CM2600dMeasCondModeEnum.MEASMODE_REFLECTANCE;
+            var lastMeasurementArea = CM2600dConst.CM2600dMeasurementAreaEnum.MAV;
+            var lastMeasurementMode = CM2600dConst.CM2600dMeasCondModeEnum.Reflectance;
             var lastSpecularComponent = CM2600dConst.CM2600dSpecularComponentEnum.SCI;
-            var lastUvCondition = CM2600dConst.CM2600dUvConditionEnum.M0;
-            var lastUvCutFilter = CM2600dConst.CM2600dUvCutEnum.UV100;
+            var lastUvCondition = CM2600dConst.CM2600dUvConditionEnum.Full;
+            var lastUvCutFilter = CM2600dConst.CM2600dUvCutEnum.Zero_Copy;
             if (lastMeasurementCondition != null)
             {
                 var lastCm2600dMeasurementCondition = lastMeasurementCondition as CM2600dMeasurementCondition;
@@ -458,7 +458,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
 
             // uvCondtion
-            var uvCondition = CM2600dConst.CM2600dUvConditionEnum.M0;
+            var uvCondition = CM2600dConst.CM2600dUvConditionEnum.Full;
             // Looked up by (current, last). Current M0, M2, M3 and M4 are kept. Current M1 becomes
             // M3 only when last was M3. Current M2 becomes M4 only when last was M4. Example: (M1,
             // M3) gives M3 and (M1, M4) gives M1.
@@ -471,7 +471,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // specularComponent convert for SCI_SCE
             if (specularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
             {
-                var newUvCondition = CM2600dConst.CM2600dUvConditionEnum.M0;
+                var newUvCondition = CM2600dConst.CM2600dUvConditionEnum.Full;
                 if (_convert_SCIE_UvConditionDictionary.TryGetValue(uvCondition, out newUvCondition))
                 {
                     uvCondition = newUvCondition;
@@ -479,7 +479,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // uvCut
-            var uvCut = CM2600dConst.CM2600dUvCutEnum.UV0;
+            var uvCut = CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy;
             // The key uses the resolved uvCondition, not the current one, so this step must come
             // after the SCI_SCE fold. M0 and M2 always give UV100. M1, M3 and M4 keep the last UV
             // cut.
@@ -495,12 +495,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // specular component and UV condition all match. The comparison uses the resolved
             // specular component and UV condition, so a setting changed by the tables above drops
             // out of adjustment mode.
-            if (lastMeasurementMode == CM2600dConst.CM2600dMeasCondModeEnum.MEASMODE_UV_ADJUSTMENT &&
+            if (lastMeasurementMode == CM2600dConst.CM2600dMeasCondModeEnum.OPACITY &&
                 cm2600dCurrentMeasurementCondition.MeasurementArea == lastMeasurementArea &&
                 specularComponent == lastSpecularComponent &&
                 uvCondition == lastUvCondition)
             {
-                measCondMode = CM2600dConst.CM2600dMeasCondModeEnum.MEASMODE_UV_ADJUSTMENT;
+                measCondMode = CM2600dConst.CM2600dMeasCondModeEnum.OPACITY;
             }
 
             // new measurment condition
@@ -539,7 +539,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                          specularComponent,
                          uvCondition,
                          cm2600dCurrentMeasurementCondition.UvCut,
-                         CM2600dConst.CM2600dMeasCondModeEnum.MEASMODE_REFLECTANCE);
+                         CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
 
         public int PermissionConnectSensors => 0;
@@ -995,7 +995,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 }
                 if (condition.HasUvAdjustmentCondition())
                 {
-                    condition.UvCondition = CM2600dConst.CM2600dUvConditionEnum.M0;
+                    condition.UvCondition = CM2600dConst.CM2600dUvConditionEnum.Full;
                     sensor.SetMeasurementCondition(condition);
                 }
             }

@@ -237,10 +237,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             MeasurementArea dst = null;
             switch (src)
             {
-                case CM2600dConst.CM2600dMeasurementAreaEnum.MAV_8mm:
+                case CM2600dConst.CM2600dMeasurementAreaEnum.MAV:
                     dst = MeasurementArea.MAV_8mm;
                     break;
-                case CM2600dConst.CM2600dMeasurementAreaEnum.SAV_3mm:
+                case CM2600dConst.CM2600dMeasurementAreaEnum.SAV:
                     dst = MeasurementArea.SAV_3mm;
                     break;
             }
@@ -250,15 +250,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public IEnumerable<SpecularComponent> ConvertSpecularComponent(CM2600dConst.CM2600dSpecularComponentEnum src)
         {
-            if (src == CM2600dConst.CM2600dSpecularComponentEnum.Included)
+            if (src == CM2600dConst.CM2600dSpecularComponentEnum.SCI)
             {
                 yield return SpecularComponent.SCI;
             }
-            else if (src == CM2600dConst.CM2600dSpecularComponentEnum.Excluded)
+            else if (src == CM2600dConst.CM2600dSpecularComponentEnum.SCE)
             {
                 yield return SpecularComponent.SCE;
             }
-            else if (src == CM2600dConst.CM2600dSpecularComponentEnum.Both)
+            else if (src == CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
             {
                 yield return SpecularComponent.SCI;
                 yield return SpecularComponent.SCE;
@@ -269,23 +269,23 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             switch (src)
             {
-                case CM2600dConst.CM2600dUvConditionEnum.Uv100:
+                case CM2600dConst.CM2600dUvConditionEnum.Full:
                     yield return UvCondition.Full;
                     break;
-                case CM2600dConst.CM2600dUvConditionEnum.Uv100Cut400:
+                case CM2600dConst.CM2600dUvConditionEnum.Cut:
                     yield return UvCondition.Cut400;
                     break;
-                case CM2600dConst.CM2600dUvConditionEnum.Uv100Adjust:
+                case CM2600dConst.CM2600dUvConditionEnum.Adjust:
                     yield return UvCondition.Adjust;
                     break;
                 // Uv0 expands into two UV conditions and Uv0Cut400 into three. Any value not
                 // listed yields nothing, which removes every pair for that condition in
                 // CreateCalibrationControl.
-                case CM2600dConst.CM2600dUvConditionEnum.Uv0:
+                case CM2600dConst.CM2600dUvConditionEnum.Full_Cut:
                     yield return UvCondition.Full;
                     yield return UvCondition.Cut400;
                     break;
-                case CM2600dConst.CM2600dUvConditionEnum.Uv0Cut400:
+                case CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust:
                     yield return UvCondition.Full;
                     yield return UvCondition.Cut400;
                     yield return UvCondition.Adjust;
@@ -296,14 +296,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public UvCutEnum ConvertUvCut(CM2600dConst.CM2600dUvCutEnum src)
         {
             // Any value other than the two handled cases stays Undefined.
-            UvCutEnum dst = UvCutEnum.Undefined;
+            UvCutEnum dst = UvCutEnum.Unknown;
             switch (src)
             {
-                case CM2600dConst.CM2600dUvCutEnum.IncludedUvCut:
-                    dst = UvCutEnum.IncludedUvCut;
+                case CM2600dConst.CM2600dUvCutEnum.Zero_Copy:
+                    dst = UvCutEnum.Zero_Copy;
                     break;
-                case CM2600dConst.CM2600dUvCutEnum.ExcludedUvCut:
-                    dst = UvCutEnum.ExcludedUvCut;
+                case CM2600dConst.CM2600dUvCutEnum.Wavelength_Copy:
+                    dst = UvCutEnum.Wavelentgh_Copy;
                     break;
             }
 
