@@ -94,7 +94,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             TPR_Command tprCommand = GetTprCommand(targetNumber);
 
             Target target = null;
-            if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.SPECTRAL)
+            if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY)
             {
                 List<TDR_Command> tdrCommandList = new List<TDR_Command>();
 

@@ -135,7 +135,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     ReadTargetSuccessfulResponseCode) continue;
                 CommandResponseValidate(readcmd.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 Target target = null;
-                if (readcmd.Recv_DataAttr.Value == TPR_DataAttrEnum.MEASUREMENT)
+                if (readcmd.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY)
                 {
                     // 取得コマンドのデータアトリビュートが測定データの場合(RD_SPECTROの場合)
                     var measCondCommandList = new List<TDR_Command>();

@@ -288,7 +288,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			}
 			CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 			Target target;
-			if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.SPECTRAL) {
+			if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY) {
 				List<TDR_Command> tdrCommandList = new List<TDR_Command>();
 				// The target's stored condition mode picks which TDR reads are issued; a mode
 				// missing from the map throws KeyNotFoundException.
@@ -332,7 +332,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 					tprCommand.Recv_Minute.Value,
 					tprCommand.Recv_Second.Value
 				},
-				DataAttribute = DataAttribute.SPECTRAL
+				DataAttribute = DataAttribute.Uploaded
 			};
 			List<DataPropertyData> dataPropertyList = new List<DataPropertyData>();
 			foreach (TDR_Command tdrCommand in tdrCommandList) {

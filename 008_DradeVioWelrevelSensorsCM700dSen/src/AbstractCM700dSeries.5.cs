@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 MeasurementArea = GetMeasCondAreaToMeasurementArea(tprCommand.Recv_MeasCondArea.Value),
                 Date = new[] { tprCommand.Recv_Year.Value, tprCommand.Recv_Month.Value, tprCommand.Recv_Day.Value, tprCommand.Recv_Hour.Value, tprCommand.Recv_Minute.Value, tprCommand.Recv_Second.Value },
-                DataAttribute = (int)DataAttribute.Target,
+                DataAttribute = (int)DataAttribute.Uploaded,
             };
 
             // One entry is added per TDR command, so an empty command list yields a target with no
@@ -285,7 +285,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // This builds a Sample from SPR and SDR replies that are already in hand, without
             // talking to the device. The data attribute combines the Sample and Spectrum flags.
-            CM700dDataBuilder dataBuilder = new CM700dDataBuilder((int)(DataAttribute.Sample | DataAttribute.Spectrum), this._info, new SensorWarningStatus());
+            CM700dDataBuilder dataBuilder = new CM700dDataBuilder((int)DataAttribute.Uploaded, this._info, new SensorWarningStatus());
             CM700dSampleBuilder builder = new CM700dSampleBuilder(dataBuilder);
 
             CM700dDataBuilder.MeasuredDataProperties measuredDataProperties = new CM700dDataBuilder.MeasuredDataProperties

@@ -37,7 +37,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             TDR_Command tdr1 = null;
             TDR_1_Command tdrc0 = null;
             TDR_1_Command tdrc1 = null;
-            if (commandTPR.Recv_DataAttr.Value == TPR_DataAttrEnum.SPECTRAL)
+            if (commandTPR.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY)
             {
                 tdr0 = new TDR_Command();
                 tdr0.Send_TargetNo.Value = targetNumber;
@@ -106,7 +106,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             tds_cmd.Send_TargetNo.Value = targetNumber;
             tds_cmd.Send_MeasCondArea.Value = _tprMeasCondAreaToTdsMeasCondArea[commandTPR.Recv_MeasCondArea.Value];
             tds_cmd.Send_MeasCondMode.Value = _tprMeasCondModeEnumToTdsMeasCondModeEnum[commandTPR.Recv_MeasCondMode.Value];
-            if (commandTPR.Recv_DataAttr.Value == TPR_DataAttrEnum.SPECTRAL)
+            if (commandTPR.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY)
             {
                 tds_cmd.Send_DataAttr.Value = TDS_DataAttrEnum.REFLECTIVITY;
             }
@@ -131,7 +131,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // actually written, so if SCI is skipped, SCE takes slot 2 instead of 3.
             int tdsIndex = 2;
 
-            if (tds_cmd.Send_DataAttr.Value == TDS_DataAttrEnum.SPECTRAL)
+            if (tds_cmd.Send_DataAttr.Value == TDS_DataAttrEnum.REFLECTIVITY)
             {
                 if (tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCI || tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCISCE)
                 {

@@ -31,7 +31,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             this.UserCalibrationModeUpdate(serialCommand.Recv_UserCalibrationStatus.Value == USR_UserCalibrationStatusEnum.On);
 
             // This series always reports spot mode.
-            measMode = SensorMeasModeEnum.Spot;
+            measMode = SensorMeasModeEnum.Reflectance;
         }
 
         /// <inheritdoc />
@@ -274,7 +274,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // Only SCE is passed through; every other mode read from TPR is sent as NORMAL.
             ttrCommand.Send_MeasCondMode.Value = tprCommand.Recv_MeasCondMode.Value == TPR_MeasCondModeEnum.SCE
                 ? TTR_MeasCondModeEnum.SCE
-                : TTR_MeasCondModeEnum.NORMAL;
+                : TTR_MeasCondModeEnum.SCI;
             this._serialCommandRunner.Execute(ttrCommand);
             // An OK response code skips validation; any other code goes to
             // CommandResponseValidate.

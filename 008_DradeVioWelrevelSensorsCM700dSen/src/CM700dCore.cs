@@ -442,7 +442,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 {
                     // The rebuilder replaces the area property in both spectrum and colour data,
                     // so the two stay consistent.
-                    var rebuilder = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.WithMeasurementParameterSpectrumData);
+                    var rebuilder = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.Measured);
                     rebuilder.SetModifyPropertyForSpectrumAndColorData(measurementAreaProp,
                         CM700dDataPropertyCreator.GetMeasurementArea(MeasurementArea));
                     return rebuilder.Build();

@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // NONE overrides the attribute only where GetDataAttribute is used, which is the
             // live-measurement path. The sample and target paths always use REFERENCE.
-            return new CM700dDataPropertyCreator(DataAttribute.NONE);
+            return new CM700dDataPropertyCreator(DataAttribute.Measured);
         }
 
         /// <summary>計測データの生成</summary>
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         internal MeasuredData CreateMeasuredDataForMeasure(SensorInfo sensorInfo, SensorStatus status, SensorWarningStatus warnings, MeasuredDataProperty property,
             IList<DataPropertyData> dataPropertyDatas)
         {
-            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(GetDataAttribute(DataAttribute.ACTUAL), sensorInfo);
+            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(GetDataAttribute(DataAttribute.Measured), sensorInfo);
 
             // The measurement area and date are the same for every component, so they are resolved
             // once, before the loop.
@@ -138,7 +138,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             IList<DataPropertyData> dataPropertyDatas, int instrumentSampleNumber)
         {
             // 動画計測時には、計測データ属性にActualを指定しない。
-            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(DataAttribute.REFERENCE, sensorInfo);
+            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(DataAttribute.Uploaded, sensorInfo);
 
             MeasurementArea ma = GetMeasurementArea(property.MeasurementArea);
             // The date comes from the six-part Date array of the stored sample, not from the time
@@ -206,7 +206,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             IList<DataPropertyData> dataPropertyDatas)
         {
             // 動画計測時には、計測データ属性にActualを指定しない。
-            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(DataAttribute.REFERENCE, sensorInfo);
+            CM700dDataBuilder measuredDataBuilder = new CM700dDataBuilder(DataAttribute.Uploaded, sensorInfo);
 
             MeasurementArea ma = GetMeasurementArea(property.MeasurementArea);
             MeasuredDate md = new MeasuredDate(GetMeasuredDate(property));

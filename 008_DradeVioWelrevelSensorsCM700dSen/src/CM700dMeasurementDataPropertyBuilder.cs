@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // The demo instance forces ValueData, so BuildMeasuredData marks its data as ValueData
             // instead of RawData.
-            return new CM700dMeasurementDataPropertyBuilder(DataAttribute.ValueData);
+            return new CM700dMeasurementDataPropertyBuilder(DataAttribute.Measured);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // All spectra go into one builder, so a single MeasuredData holds every entry of
             // dataList.
-            var builder = new CM700dDataBuilder(GetDataAttribute(DataAttribute.RawData), info, warnings);
+            var builder = new CM700dDataBuilder(GetDataAttribute(DataAttribute.Measured), info, warnings);
             // Taken once so every spectrum in this measurement carries the same timestamp.
             var now = DateTimeOffset.Now;
 

@@ -353,7 +353,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 {
                     if (property is MeasurementArea measurementArea && measurementArea.Value != CM700dDataPropertyCreator.GetMeasurementArea(this.MeasurementArea).Value)
                     {
-                        var modifier = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.SpectrumData);
+                        var modifier = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.Measured);
                         modifier.SetModifyPropertyForSpectrumAndColorData(property, CM700dDataPropertyCreator.GetMeasurementArea(this.MeasurementArea));
                         return modifier.Build();
                     }

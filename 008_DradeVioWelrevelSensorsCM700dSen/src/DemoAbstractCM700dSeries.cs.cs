@@ -440,7 +440,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             foreach (var measCondSci in GetMeasCondScieList())
             {
                 //測定データを取得
-                errorCode = DemoLegacySdk.GetMeasurementData((int)measCondSci, ref reflectanceValues);
+                errorCode = DemoLegacySdk.GetMeasurementData((int)measCondSci, out reflectanceValues);
                 var sciSceMeasurementData =
                     new CM700dMeasurementReceiveData((int)Info.WavelengthSize, measCondSci)
                         {Errcode = errorCode};
@@ -1112,7 +1112,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             //Dummy
             calEnable = SensorEnableOnOffEnum.Off;
-            measMode = SensorMeasModeEnum.ReflectanceMeas;
+            measMode = SensorMeasModeEnum.Reflectance;
         }
         #endregion
 

@@ -29,10 +29,10 @@ public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
     {
         // Key 3 maps to SPECULAR_CONTROLLED but is not in the capability list below, so it cannot
         // be selected.
-        convertMeasScieTable[0] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_NONE;
-        convertMeasScieTable[1] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_EXCLUDED;
-        convertMeasScieTable[2] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_COMPONENT_INCLUDED;
-        convertMeasScieTable[3] = _CMMISDK_SpecularComponent.CMMISDK_SpecularComponent_SPECULAR_CONTROLLED;
+        convertMeasScieTable[0] = _CMMISDK_SpecularComponent.SC_NONE;
+        convertMeasScieTable[1] = _CMMISDK_SpecularComponent.SC_SCE;
+        convertMeasScieTable[2] = _CMMISDK_SpecularComponent.SC_SCI;
+        convertMeasScieTable[3] = _CMMISDK_SpecularComponent.SC_SCIE;
 
         List<int> capability = new()
         {
@@ -71,25 +71,25 @@ public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
 
     protected override void InitCalStatusTable(ref Dictionary<_CMMISDK_CalStatus, int> inConvertCalibrationStatusTable)
     {
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGUSER] = 0;
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGDARK] = 1;
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGWHITE] = 2;
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.CMMISDK_CalStatus_CAL_NGUNKNOWN] = 3;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusUser] = 0;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusZero] = 1;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite] = 2;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasure] = 3;
     }
 
     protected override void InitDataTypeTable(ref Dictionary<Tuple<int, int>, _CMMISDK_DataType> inConvertDataTypeTable)
     {
         // A second component of -1 appears in every key here.
-        inConvertDataTypeTable[new(1, -1)] = _CMMISDK_DataType.CMMISDK_DataType_SPD_D50;
-        inConvertDataTypeTable[new(2, -1)] = _CMMISDK_DataType.CMMISDK_DataType_SPD_D65;
+        inConvertDataTypeTable[new(1, -1)] = _CMMISDK_DataType.DATATYPE_SPEC;
+        inConvertDataTypeTable[new(2, -1)] = _CMMISDK_DataType.DATATYPE_SPEC;
     }
 
     protected override LegacySdkError InitTestMeasurement(Dictionary<string, string> inParam, TestMeasurement inTest, MeasArea inMeasArea, MeasType inMeasType, MeasScie inMeasScie)
     {
         // Only flare is enabled among the optional test measurements, and data is spectral.
-        TestMeasCapability measCapability = new(measUV: false, measPhosphor: false, measFlare: true, measRef: false);
+        TestMeasCapability measCapability = new(false, false, true, false);
 
-        inTest.Initialize(inParam, measCapability, inMeasArea, inMeasType, inMeasScie, useSpectralData: true);
+        inTest.Initialize(inParam, measCapability, inMeasArea, inMeasType, inMeasScie, true);
         return LegacySdkError.Success;
     }
 }
