@@ -296,7 +296,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private double[] SetReflectanceValue(PoweredFloatCommandParameter[] refValList, int spectrumDataCount)
         {
             // <see cref="refValList"/> に格納された値の抽出可能数は <see cref="spectrumDataCount"/> の値と同数であるため、同数判定を行う.
-            WelrevelAssert.Assert(refValList.Length == spectrumDataCount, "The number of spectrum data and spectrum data counts is inconsistency.", Category.SENSOR, 0x14FF);
+            WelrevelAssert.Assert2(refValList.Length == spectrumDataCount, "The number of spectrum data and spectrum data counts is inconsistency.");
             // Only the first spectrumDataCount entries are copied, so the array length follows the
             // reported count.
             var reflectanceArray = new double[spectrumDataCount];

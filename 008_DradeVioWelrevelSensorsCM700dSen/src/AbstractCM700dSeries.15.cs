@@ -163,7 +163,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 測定器画面に表示する文字色と背景色を取得する
         /// </summary>
         /// <returns>文字色と背景色</returns>
-        private (Color, Color) GetDisplayColor(InstrumentScreenDisplayColorRule okColors, InstrumentScreenDisplayColorRule ngColors, InstrumentScreenDisplayColorRule warnColors, InstrumentScreenDisplayColorRule defaultColors, Evaluation evaluation, int evalRow, IEvaluationResult evalResult, IListItem listItem)
+        private (Color fontColor, Color backgroundColor) GetDisplayColor(InstrumentScreenDisplayColorRule okColors, InstrumentScreenDisplayColorRule ngColors, InstrumentScreenDisplayColorRule warnColors, InstrumentScreenDisplayColorRule defaultColors, Evaluation evaluation, int evalRow, IEvaluationResult evalResult, IListItem listItem)
         {
             Judgement judgement;
             // This mirrors the branches of GetMeasuredValueString. Item 9003 uses its row

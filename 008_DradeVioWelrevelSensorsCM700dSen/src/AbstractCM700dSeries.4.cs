@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 	public abstract partial class AbstractCM700dSeries : BindableBase, ISensor, IDisposable, ISensorInspection {
 		private void StatusUpdateMain() {
 			Action<SerialCommandBase, int, int> executeCommand = delegate(SerialCommandBase command, int retryNum, int retryIntervalMsec) {
-				_serialCommandRunner.Execute(command, retryIntervalMsec, retryNum);
+				_serialCommandRunner.Execute(command);
 			};
 			if (IsFirmwareVersionBeforeV1_10()) {
 				STR_Command_BeforeV1_10 strCommandBeforeV1_10 = new STR_Command_BeforeV1_10();
@@ -221,7 +221,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			}
 			CM700dDataPropertyCreator propertyCreator = null;
 			// Any mode other than Release uses the demo property creator.
-			if (Mode.Mode == SensorModeEnum.Release) {
+			if (Mode.Mode == SensorModeEnum.Sensor) {
 				propertyCreator = new CM700dDataPropertyCreator();
 			} else {
 				propertyCreator = CM700dDataPropertyCreator.CreateInstanceForDemo();
@@ -332,7 +332,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 					tprCommand.Recv_Minute.Value,
 					tprCommand.Recv_Second.Value
 				},
-				DataAttribute = DataAttribute.Uploaded
+				DataAttribute = (int)DataAttribute.Uploaded
 			};
 			List<DataPropertyData> dataPropertyList = new List<DataPropertyData>();
 			foreach (TDR_Command tdrCommand in tdrCommandList) {

@@ -285,7 +285,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // This builds a Sample from SPR and SDR replies that are already in hand, without
             // talking to the device. The data attribute combines the Sample and Spectrum flags.
-            CM700dDataBuilder dataBuilder = new CM700dDataBuilder((int)DataAttribute.Uploaded, this._info, new SensorWarningStatus());
+            CM700dDataBuilder dataBuilder = new CM700dDataBuilder(DataAttribute.Uploaded, this._info, new SensorWarningStatus());
             CM700dSampleBuilder builder = new CM700dSampleBuilder(dataBuilder);
 
             CM700dDataBuilder.MeasuredDataProperties measuredDataProperties = new CM700dDataBuilder.MeasuredDataProperties
@@ -363,7 +363,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // true : _info.FirmwareVersion < SENSOR_FIRMWARE_VERSION_1_10 
             // false: _info.FirmwareVersion = SENSOR_FIRMWARE_VERSION_1_10 
             // false: _info.FirmwareVersion > SENSOR_FIRMWARE_VERSION_1_10(Not Likely)
-            return string.Compare(SENSOR_FIRMWARE_VERSION_1_10, this._info.FirmwareVersion) > 0;
+            return SENSOR_FIRMWARE_VERSION_1_10.CompareTo(this._info.FirmwareVersion) > 0;
         }
 
         /// <summary>

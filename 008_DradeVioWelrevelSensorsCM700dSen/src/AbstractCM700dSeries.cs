@@ -29,7 +29,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// assigned elsewhere.
         /// </summary>
         private Dictionary<int, TPR_Command> _targetTable;
-        private static readonly DeviceFirmwareVersion SENSOR_FIRMWARE_VERSION_1_10;
+        private static readonly DeviceFirmwareVersion SENSOR_FIRMWARE_VERSION_1_10 = new DeviceFirmwareVersion("1.10");
         private static readonly Dictionary<string, WelrevelSensorException> _errorCodeTable = CM700dErrorCode.ErrorCodeTable;
         private static readonly Dictionary<TPR_MeasCondModeEnum, List<TDR_MeasCondModeEnum>> _measCondModeToMeasModeList;
         private static readonly Dictionary<TPR_MeasCondAreaEnum, CM700dMeasurementAreaEnum> _measCondAreaToMeasurementArea;

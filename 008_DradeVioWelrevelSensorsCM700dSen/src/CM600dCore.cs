@@ -250,7 +250,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
     protected override IEnumerable<MeasurementArea> GetUsableMeasurementAreas()
     {
       // The only area offered is MAV 8 mm, matching the single entry in the area table.
-      yield return MeasurementArea.MAV_8mm;
+      yield return Libs.Core.Property.MeasurementArea.MAV_8mm;
     }
 
     protected override IEnumerable<Geometry> GetUsableGeometries()

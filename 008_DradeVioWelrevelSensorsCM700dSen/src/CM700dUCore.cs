@@ -165,7 +165,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         protected override IEnumerable<MeasurementArea> GetUsableMeasurementAreas()
         {
-            yield return MeasurementArea.USAV_24mm;
+            yield return Libs.Core.Property.MeasurementArea.USAV_24mm;
         }
 
         protected override IEnumerable<Geometry> GetUsableGeometries()

@@ -96,7 +96,7 @@ public class DemoCM600dCore : DemoAbstractCM700dSeries, ICM600dCore
             PeriodicalCalibrationSetting = true,
             TriggerModeOption = true,
             MeasurementCondition = true,
-            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.Remote,
+            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.TriggerDemo,
             CanOperateInTriggerMode = true,
         };
     }

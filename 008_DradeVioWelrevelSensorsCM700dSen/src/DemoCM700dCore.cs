@@ -93,7 +93,7 @@ public class DemoCM700dCore : DemoAbstractCM700dSeries, ICM700dCore
             PeriodicalCalibrationSetting = true,
             TriggerModeOption = true,
             MeasurementCondition = true,
-            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.Remote,
+            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.TriggerDemo,
             CanOperateInTriggerMode = true,
         };
     }

@@ -95,7 +95,7 @@ public class DemoCM700dUCore : DemoAbstractCM700dSeries, ICM700dUCore
             PeriodicalCalibrationSetting = true,
             TriggerModeOption = true,
             MeasurementCondition = true,
-            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.Remote,
+            RemoteMeasurement = this.Mode.Mode == SensorModeEnum.TriggerDemo,
             CanOperateInTriggerMode = true,
         };
     }

@@ -739,7 +739,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             // When the analyzer's recorded areas do not include MAV_8mm, the area is marked
             // modified to show that the fixed MAV setting differs from the data.
-            if (!analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Contains(MeasurementArea.MAV_8mm))
+            if (!analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Contains(Libs.Core.Property.MeasurementArea.MAV_8mm))
             {
                 this.MeasurementArea.SetModified();
             }
