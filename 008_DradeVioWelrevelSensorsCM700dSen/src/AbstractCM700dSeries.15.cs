@@ -478,6 +478,46 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         }
 
         /// <summary>
+        /// Milliseconds between two polls of the instrument for a measurement taken on it.
+        /// </summary>
+        private const int REMOTE_POLLING_INTERVAL_MSEC = 500;
+
+        /// <summary>
+        /// The remote measurement task started by StartSensorTriggerMeasurementMode.
+        /// </summary>
+        private void RemoteThread()
+        {
+            RemoteMeasureTask(_remoteCts.Token);
+        }
+
+        /// <summary>
+        /// Polls the instrument until cancelled. Each measurement taken on the instrument is read,
+        /// remote mode is set again (as StartSensorTriggerMeasurementMode does for stored data) and
+        /// the data goes to the measured handler; a failure goes to the error handler and polling
+        /// goes on.
+        /// </summary>
+        private void RemoteMeasureTask(CancellationToken token)
+        {
+            while (!token.IsCancellationRequested)
+            {
+                try
+                {
+                    if (IsTriggerDataExist())
+                    {
+                        var data = GetRemoteMeasuredData();
+                        ExecuteSWS(SWS_RemoteStatusEnum.ON);
+                        _onRemoteMeasured?.Invoke(data);
+                    }
+                }
+                catch (WelrevelRuntimeException ex)
+                {
+                    _onRemoteMeasuredError?.Invoke(ex);
+                }
+                token.WaitHandle.WaitOne(REMOTE_POLLING_INTERVAL_MSEC);
+            }
+        }
+
+        /// <summary>
         /// 輝度測定が可能になるまでSTR命令を再試行する
         /// </summary>
         /// <param name="command">STR命令</param>

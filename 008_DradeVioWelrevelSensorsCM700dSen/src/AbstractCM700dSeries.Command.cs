@@ -340,7 +340,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 var listItemCode = (ListItemCode)l.Id;
 
                 var ttsCommand = new TTS_Command();
-                ttsCommand.Send_TargetIndex.Value = 1;
+                ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)1;
                 ttsCommand.Send_TargetNo.Value = targetNumber;
 
                 var listItemDesc = DataConverter.ConvertListItem(l, MeasurementDevice.CM700d);

@@ -732,7 +732,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 default:
                     // Only Reflectance and Opacity are expected here; any other value goes through
                     // the application's assertion path with a hardware-error exit code.
-                    WelrevelAssert.Assert2(false, "#101", IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_CONDITION_ERROR, IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_CONDITION_ERROR_DETAIL, ExitCode.HardwareError);
+                    WelrevelAssert.Assert2(false, IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_CONDITION_ERROR_DETAIL);
                     break;
             }
 
