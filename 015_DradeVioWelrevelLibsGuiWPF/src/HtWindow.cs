@@ -7,5 +7,9 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
     /// </summary>
     public class HtWindow : Window
     {
+        /// <summary>
+        /// Whether the user may close the window himself; wizards turn it off and close from their view model.
+        /// </summary>
+        public bool CanCloseWindow { get; set; } = true;
     }
 }

@@ -1,4 +1,6 @@
 using System.Windows.Controls;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 
 namespace DradeVio.Welrevel.Libs.Gui.WPF
@@ -15,6 +17,16 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// <param name="isReadOnly">True to show it read-only</param>
         /// <param name="columnTitleWidth">Width of the title column; 0 for the default</param>
         UserControl CreateMeasurementConditionControl(IMeasurementConditionControlViewModel viewModel, bool isReadOnly, int columnTitleWidth = 0);
+
+        /// <summary>
+        /// Guides the user through the instrument's hardware settings until they match the condition
+        /// </summary>
+        /// <param name="sensor">Connected sensor</param>
+        /// <param name="measurementCondition">Measurement condition the hardware must match</param>
+        /// <param name="trigger">True when started by the instrument's trigger</param>
+        /// <param name="step">Step to start from</param>
+        /// <returns>True when the hardware is set correctly</returns>
+        bool PerformHardwareSettingWizard(ISensor sensor, IMeasurementCondition measurementCondition, bool trigger, HardwareCheckStep step);
     }
 
     /// <summary>

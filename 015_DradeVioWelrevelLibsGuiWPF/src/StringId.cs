@@ -27,5 +27,13 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         public const string MenuCaption_Canvas_SendToBack = "MenuCaption_Canvas_SendToBack";
         public const string MenuCaption_Canvas_StatisticItem = "MenuCaption_Canvas_StatisticItem";
         public const string MenuCaption_Canvas_Undo = "MenuCaption_Canvas_Undo";
+
+        /// <summary>
+        /// Translation keys of the licensing windows.
+        /// </summary>
+        public static class Licensing
+        {
+            public const string WELREVEL_INPUT_PRODUCT_KEY = "WELREVEL_INPUT_PRODUCT_KEY";
+        }
     }
 }
