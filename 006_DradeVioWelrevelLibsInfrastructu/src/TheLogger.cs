@@ -114,6 +114,14 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         }
 
         /// <summary>
+        /// 解析用Debugログ記録(呼び出し元のメソッド名のみ)
+        /// </summary>
+        public static void AnalyseDebug()
+        {
+            AnalyseDebug(new System.Diagnostics.StackFrame(1).GetMethod()?.Name ?? string.Empty);
+        }
+
+        /// <summary>
         /// 解析用Debugログ記録(アセンブリ名・クラス名・メソッド名付き)
         /// </summary>
         public static void AnalyseDebug(string message, string assemblyName, string className, string methodName)

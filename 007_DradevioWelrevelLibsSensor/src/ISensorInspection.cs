@@ -16,5 +16,17 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// Returns lamp intensity values for color measurement.
         /// </summary>
         IEnumerable<float> CheckLampIntensityForColor();
+
+        /// <summary>
+        /// Inspections whose tolerances the sensor adds to a target's tolerances.
+        /// </summary>
+        [System.Flags]
+        public enum SensorInspectionParam
+        {
+            None = 0,
+            HasCvd = 1,
+            HasTE = 2,
+            HasBronzeTE = 4
+        }
     }
 }

@@ -12,6 +12,11 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// </summary>
         SensorWarning BatteryLow { get; }
 
+        /// <summary>
+        /// Inspections whose tolerances the sensor adds; None unless set.
+        /// </summary>
+        ISensorInspection.SensorInspectionParam InspectionStatusMask { get; }
+
         SensorWarning LongTimeAfterLastCalibration { get; }
 
         SensorWarning AnnualCalibrationIsApproaching { get; }

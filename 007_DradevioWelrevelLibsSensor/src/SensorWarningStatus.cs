@@ -185,6 +185,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
             set => SetProperty(ref _wrongTargetMask, value);
         }
 
+        /// <summary> Inspections whose tolerances the sensor adds; None unless set. </summary>
+        public ISensorInspection.SensorInspectionParam InspectionStatusMask { get; set; }
+
         /// <summary> 測定可能グロス値を超えています。(ErrorGD08) ※ＬＡＢＳＰＥＣに表示されてない </summary>
         private SensorWarning _outofMeasureGlossRange;
         public SensorWarning OutOfMeasurementGlossRange{

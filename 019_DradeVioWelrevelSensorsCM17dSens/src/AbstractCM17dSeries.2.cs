@@ -314,7 +314,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             _CMMISDK_Equation equation = new _CMMISDK_Equation();
             SetWarningStatus(_sdk.GetEquation(out equation));
-            return equation;
+            return (SensorColorDifferenceEnum)equation;
         }
 
         public SensorColorDifferenceEnum ReadColorDifference(int targetNumber)
@@ -326,7 +326,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             _CMMISDK_ColorSpace colorSpace = new _CMMISDK_ColorSpace();
             SetWarningStatus(_sdk.GetColorSpace(out colorSpace));
-            return colorSpace;
+            return (SensorColorSpaceEnum)colorSpace;
         }
 
         public SensorColorSpaceEnum ReadColorSpace(int targetNumber)
@@ -363,12 +363,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 .Cast<_CMMISDK_ToleranceId>();
             Func<_CMMISDK_ToleranceType, int, _CMMISDK_ToleranceId, CMMISDK_ToleranceData> getToleranceData = (type, id, tolerId) =>
             {
-                return FacadeFactory.FromCmTolerance(type).GetToleranceDataForAll((int)tolerId);
+                SetWarningStatus(_sdk.GetTolerance(type, id, tolerId, out CMMISDK_ToleranceData toleranceData));
+                return toleranceData;
             };
 
             Func<_CMMISDK_ToleranceType, _CMMISDK_ParametricId, CMMISDK_ParametricCoef> getParametricCoef = (type, parametricId) =>
             {
-                return FacadeFactory.FromCmTolerance(type).GetParametricCoefficientForAll((int)parametricId);
+                SetWarningStatus(_sdk.GetParametric(type, parametricId, out CMMISDK_ParametricCoef parametricCoef));
+                return parametricCoef;
             };
             var mode = GetMeasurementMode(measuredData);
             var specularComponent = GetSpecularComponent(measuredData);
@@ -536,7 +538,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             SetWarningStatus(_sdk.GetTraceabilityForDiagnosisProp(num, out prop, out diagnosis));
             // An enable value of 0x01 means the diagnosis is active. The gap and temperature are
             // truncated to whole numbers.
-            return new WAAHistory(diagnosis.enable == 0x01, (int)diagnosis.gapWavelength, (int)diagnosis.temperature);
+            return new WAAHistory(Guid.NewGuid(), diagnosis.enable == 0x01, (int)diagnosis.gapWavelength, (int)diagnosis.temperature);
         }
 
         private double[] ConvertUserCalibrationData(double[] value)
@@ -623,12 +625,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     SetWarningStatus(ret);
                     if (ret == CmmisdkAdaptor.ResultCodeEnum.KM_SUCCESS)
                     {
-                        MeasuredData data = GetMeasuredData(true, isRemoteTrigger: true);
+                        MeasuredData data = GetMeasuredData(true);
                         // Records the averaging count as it is now and pins it to 1 for the
                         // measurement that follows the trigger.
                         _autoAverageTimesSensorBefore = AutoAverageTimesSensor;
                         AutoAverageTimesSensor = 1;
-                        OnRemoteMeasured(data);
+                        _onRemoteMeasured(data);
                     }
                 }
                 catch (OperationCanceledException)

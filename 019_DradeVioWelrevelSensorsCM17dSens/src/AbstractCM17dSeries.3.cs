@@ -83,13 +83,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     MeasuredData tempMeasuredData;
                     // NO_DATA_ERROR only means no trigger has fired since the last poll. The loop
                     // keeps waiting without raising a warning.
-                    ResultCodeEnum resultCode = _sdk.GetTriggerModeData(out tempMeasuredData);
-                    if (resultCode == ResultCodeEnum.NO_DATA_ERROR)
+                    ResultCodeEnum resultCode = _sdk.IsTriggerData(out var isTriggerData);
+                    if (isTriggerData == _CMMISDK_OnOff.OFF)
                     {
                         continue;
                     }
                     SetWarningStatus(resultCode);
-                    tempMeasuredData.MeasuredDataUUID = new MeasuredDataUUID(Guid.NewGuid(), DateTimeOffset.Now);
+                    tempMeasuredData = GetMeasuredData(true);
                     // The callback runs on the thread pool and is waited for. This keeps
                     // measurements in order and lets the callback's exceptions come back as an
                     // AggregateException.
@@ -311,7 +311,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     // For the user illuminants, a matching entry in
                     // _userIlluminantInfoDocumentData is expected. FirstOrDefault followed by
                     // .GUID assumes one exists.
-                    userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.CMMISDK_Illuminant == (CmmisdkDataBuilder.CMMISDK_IlluminantEnum)item3.Illuminant).FirstOrDefault().GUID;
+                    userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == item3.Illuminant).FirstOrDefault().GUID;
                 }
                 cmmisdkDataBuilder.ObserverIlluminant(item3, userIlluminantGuid);
             }
@@ -390,7 +390,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     string userIlluminantGuid = null;
                     if (item.Illuminant == SensorIlluminantEnum.USER1 || item.Illuminant == SensorIlluminantEnum.USER2 || item.Illuminant == SensorIlluminantEnum.USER3)
                     {
-                        userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.CMMISDK_Illuminant == (CmmisdkDataBuilder.CMMISDK_IlluminantEnum)item.Illuminant).FirstOrDefault().GUID;
+                        userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == item.Illuminant).FirstOrDefault().GUID;
                     }
                     cmmisdkDataBuilder.ObserverIlluminant(item, userIlluminantGuid);
                 }
@@ -441,7 +441,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // A job that does not exist on the device yields an empty, non-looping header with
                 // zero steps instead of an error.
-                jobInfo = new JobInfo(jobNum, string.Empty, isStepLoop: false);
+                jobInfo = new JobInfo(jobNum, string.Empty, loop: false);
                 stepCount = 0;
             }
         }

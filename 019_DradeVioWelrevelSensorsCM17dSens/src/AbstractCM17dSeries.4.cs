@@ -415,7 +415,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // result can hold one or two entries.
                 if (observationCondition == ObservationCondition.Primary || illuminant != default(_CMMISDK_Illuminant))
                 {
-                    result.Add(new SensorObserverIlluminant(observationConditions[con], observer, illuminant));
+                    result.Add(new SensorObserverIlluminant(observationConditions[con], (SensorObserverEnum)observer, (SensorIlluminantEnum)illuminant));
                 }
             }
 
@@ -498,7 +498,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 samplePropertyAll.date[4],
                 samplePropertyAll.date[5]))
             {
-                sensorErrorCode = SensorErrorCodeEnum.InaccurateMeasurementValues;
+                sensorErrorCode = SensorErrorCodeEnum.CannotConvertDate;
             }
 
             // NUL bytes are removed from anywhere in the fixed-size name field, not only from its
@@ -657,7 +657,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // UnhandledMeasuredDataException with the FirstTarget reason instead.
             if (targetPropertyAll.meas_mode == 2)
             {
-                throw new UnhandledMeasuredDataException(UnhandledMeasuredDataException.ReasonEnum.FirstTarget);
+                throw new UnhandledMeasuredDataException(UnhandledMeasuredDataException.ReasonEnum.GlossOnly, string.Empty);
             }
 
             bool measColorSpecialException = (targetPropertyAll.warning & 16) > 0;
@@ -727,7 +727,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 targetPropertyAll.date[4],
                 targetPropertyAll.date[5]))
             {
-                sensorErrorCode = SensorErrorCodeEnum.InaccurateMeasurementValues;
+                sensorErrorCode = SensorErrorCodeEnum.CannotConvertDate;
             }
 
             // 許容差
@@ -743,12 +743,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // is still routed through SetWarningStatus.
             Func<_CMMISDK_ToleranceType, int, _CMMISDK_ToleranceId, CMMISDK_ToleranceData> toleranceDataQuery = (tt, w, i) =>
             {
-                SetWarningStatus(_sdk.GetToleranceData((int)tt, (int)i, w, out CMMISDK_ToleranceData cmmisdkToleranceData));
+                SetWarningStatus(_sdk.GetToleranceForTarget(tt, w, i, out CMMISDK_ToleranceData cmmisdkToleranceData));
                 return cmmisdkToleranceData;
             };
             Func<_CMMISDK_ToleranceType, _CMMISDK_ParametricId, CMMISDK_ParametricCoef> parametricCoefQuery = (tt, i) =>
             {
-                SetWarningStatus(_sdk.GetParametricCoef((int)tt, (int)i, out CMMISDK_ParametricCoef cmmisdkParametricCoef));
+                SetWarningStatus(_sdk.GetParametricForTarget(tt, i, out CMMISDK_ParametricCoef cmmisdkParametricCoef));
                 return cmmisdkParametricCoef;
             };
             var tolerances = GetBankToleranceCollection(

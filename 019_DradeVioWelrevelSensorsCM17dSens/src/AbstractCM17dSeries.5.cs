@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     obsIll, observer, illuminant);
 
                 // Normally, GROUP_TRAIT_TYPE_TOLERANCE_GROUP
-                if (groupTraits.Type == GroupTraitType.TOLERANCE_GROUP)
+                if (groupTraits.Type == GroupTraitType.Opacity)
                 {
                     // TotalTolerance 不透明度
                     SetToleranceTotalDataOpacity(builder, specularComponent, selectedToleranceTypes, usedIds, funcGetTolerance, obsIll);
@@ -118,10 +118,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             IEnumerable<_CMMISDK_ToleranceId> usableToleranceIds,
             Func<_CMMISDK_ToleranceType, int, _CMMISDK_ToleranceId, CMMISDK_ToleranceData> funcGetTolerance)
         {
-            if (usableToleranceIds.Contains(_CMMISDK_ToleranceId._CMMISDK_ID_GU))
+            if (usableToleranceIds.Contains(_CMMISDK_ToleranceId.TOLERANCE_ID_GU))
             {
                 _CMMISDK_ToleranceType type = _CMMISDK_ToleranceType.TOLETYPE_SPEC;
-                _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId._CMMISDK_ID_GU;
+                _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId.TOLERANCE_ID_GU;
                 var tolerance = funcGetTolerance(type, obsIll, id);
                 builder.AddToleranceTotalData(obsIll, type, id, tolerance);
             }
@@ -164,14 +164,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
              IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, IEnumerable<_CMMISDK_ToleranceId> usableToleranceIds,
              Func<_CMMISDK_ToleranceType, int, _CMMISDK_ToleranceId, CMMISDK_ToleranceData> funcGetTolerance, int obsIll)
         {
-            if (usableToleranceIds.Contains(_CMMISDK_ToleranceId._CMMISDK_ID_OPACITY))
+            if (usableToleranceIds.Contains(_CMMISDK_ToleranceId.TOLERANCE_ID_DOPACITY))
             {
                 // Opacity uses reflection only for SCE and AOI otherwise. This does not depend on
                 // whether reflection is among the usable types.
                 _CMMISDK_ToleranceType type = specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE ?
-                    _CMMISDK_ToleranceType.TOLETYPE_SPEC :
+                    _CMMISDK_ToleranceType.TOLETYPE_SCE :
                     _CMMISDK_ToleranceType.TOLETYPE_SPEC;
-                _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId._CMMISDK_ID_OPACITY;
+                _CMMISDK_ToleranceId id = _CMMISDK_ToleranceId.TOLERANCE_ID_DOPACITY;
                 var tolerance = funcGetTolerance(type, obsIll, id);
                 builder.AddToleranceTotalData(obsIll, type, id, tolerance);
             }
@@ -190,7 +190,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // Bank data takes only IDs in the closed range from L* to delta YI by enum order.
             // Opacity, Gu and the inspection IDs must lie outside this range or they would also be
             // written as bank data. The second argument is ignored.
-            Func<_CMMISDK_ToleranceId, int, bool> funcIs = (x, _) => (x >= _CMMISDK_ToleranceId._CMMISDK_ID_L_STAR && x <= _CMMISDK_ToleranceId._CMMISDK_ID_DELTA_YI);
+            Func<_CMMISDK_ToleranceId, int, bool> funcIs = (x, _) => (x <= _CMMISDK_ToleranceId.TOLERANCE_ID_L && x >= _CMMISDK_ToleranceId.TOLERANCE_ID_YI_D);
 
             foreach (_CMMISDK_ToleranceType type in usableToleranceTypes)
             {
@@ -235,17 +235,17 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             yield return _CMMISDK_ToleranceType.TOLETYPE_SPEC;
             if (specularComponent == CM17dConst.CM17dSpecularComponentEnum.SCE &&
-                measurementMode != CM17dConst.CM17dMeasurementModeEnum.COLOR_FLUORESCENT)
+                measurementMode != CM17dConst.CM17dMeasurementModeEnum.OPACITY)
             {
-                yield return _CMMISDK_ToleranceType.TOLETYPE_SPEC;
+                yield return _CMMISDK_ToleranceType.TOLETYPE_SCE;
             }
         }
 
         private bool IsColor(_CMMISDK_DataAttr dataAttr)
         {
-            return dataAttr == _CMMISDK_DataAttr._CMMISDK_DATA_PROPERTY_ATTR_VECTOR ||
-                dataAttr == _CMMISDK_DataAttr._CMMISDK_DATA_PROPERTY_ATTR_COLORTIME_X ||
-                dataAttr == _CMMISDK_DataAttr._CMMISDK_DATA_PROPERTY_ATTR_COLORTIME_Y;
+            return dataAttr == _CMMISDK_DataAttr.DATAATTR_LAB ||
+                dataAttr == _CMMISDK_DataAttr.DATAATTR_HLAB ||
+                dataAttr == _CMMISDK_DataAttr.DATAATTR_XYZ;
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private MeasuredData GetMeasuredData(bool additionalShot = false)
         {
             CmmisdkAdaptorObservation.ResultCodeEnum resultCode =
-                CmmisdkAdaptorObservation.ResultCodeEnum.ReturnDefault;
+                CmmisdkAdaptorObservation.ResultCodeEnum.KM_SUCCESS;
 
             // The gloss range warning is cleared before each read, so a value from a previous
             // measurement cannot carry over.
@@ -619,8 +619,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             // Only the 30 mm and SAM areas have pixel sizes in the table. Any other area asserts
             // and falls back to the smaller value.
-            if (MeasurementArea is CM17dConst.CM17dMeasurementAreaEnum.MEASUREMENT_AREA_30MM
-                || MeasurementArea is CM17dConst.CM17dMeasurementAreaEnum.MEASUREMENT_AREA_SAM)
+            if (MeasurementArea is CM17dConst.CM17dMeasurementAreaEnum.MAV
+                || MeasurementArea is CM17dConst.CM17dMeasurementAreaEnum.SAV)
             {
                 return _measurementAreaPixelSizeTable[MeasurementArea];
             }
@@ -652,6 +652,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         #endregion Internal実装
 
         #region その他プライベート
+
+        /// <summary>
+        /// Suffix of the versions the firmware is checked against; it only extends the text.
+        /// </summary>
+        private const string FirmwareVersionFunctionAcceptRange = " ";
 
         /// <summary>
         /// ファームウェアのバージョンチェック関数

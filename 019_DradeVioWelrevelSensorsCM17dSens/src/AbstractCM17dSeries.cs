@@ -634,7 +634,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // before that load would read whichever target was loaded last.
             SetWarningStatus(_sdk.GetTargetPropertyAll(out targetPropertyAll));
 
-            if (!IsColor(targetPropertyAll.data_attr))
+            if (!IsColor((Dradevio.CMMISDK.API._CMMISDK_DataAttr)targetPropertyAll.data_attr))
             {
                 // Non-color targets are cached as false so the device is not queried again. Add
                 // throws on a duplicate key, which cannot happen here because the cache was
@@ -655,7 +655,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     Dradevio.CMMISDK.API.CMMISDK_Data colorAttribute;
                     SetWarningStatus(this._sdk.GetTargetDataColor(dataType, i, out colorCondition, out colorAttribute));
 
-                    if(CmmisdkAdaptor.IsUserIlluminant(colorCondition.ill))
+                    if(CmmisdkAdaptor.IsUserIlluminant((Dradevio.CMMISDK.API._CMMISDK_Illuminant)colorCondition.ill))
                     {
                         this._existsUserIlluminantInTargetDataColorDic.Add(targetNumber,true);
                         return true;

@@ -114,6 +114,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 
 		/// <summary>
+		/// Connect and ConnectDemo build the core on a port name and a sensor mode.
+		/// </summary>
+		protected CM16dCore(string portName, SensorMode sensorMode)
+			: base(portName, sensorMode)
+		{
+		}
+
+		/// <summary>
 		/// センサーと接続し、接続されたセンサーのインスタンスを返します。
 		/// </summary>
 		/// <param name="comPortName">COMポート名</param>
@@ -158,7 +166,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				CmmisdkAdaptor.SetOfflineMode(_CMMISDK_OnOff.ON);
 				// In demo mode the string passed where a COM port name goes is built from the ID
 				// map resource and the mode's ID map version.
-				s = new CM16dCore(Resources.IDMAPVer3630a() + sensorMode.GetIdMapVer(), sensorMode);
+				s = new CM16dCore(Resources.IDMAPVer3630a + sensorMode.GetIdMapVer(), sensorMode);
 				s.Connect();
 				return s;
 			}
@@ -265,7 +273,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		public override MeasuredData ModifyMeasuredDataIfNeed(MeasuredData data)
 		{
 			// 出力データにプロパティを追加するため、MeasuredDataBuilder作成
-			var builder = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.Sample);
+			var builder = new PropertyModifyMeasuredDataRebuilder(data, DataAttribute.Measured);
 
 			// Only the first spectrum's properties are checked; data without spectra is rebuilt
 			// unchanged.
@@ -340,7 +348,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// <returns>このセンサーにて測定可能な値の一覧</returns>
 		public static IEnumerable<SpecularComponent> GetAvailableSpecularComponents()
 		{
-			return new[] { SpecularComponent.SCI, SpecularComponent.SCE };
+			return new[] { Libs.Core.Property.SpecularComponent.SCI, Libs.Core.Property.SpecularComponent.SCE };
 		}
 
 		/// <summary>
@@ -385,7 +393,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// touched.
 			if (!(stepOperation.MeasurementCondition is CM16dMeasurementCondition measurementStepOperation))
 			{
-				throw new InvalidOperationException(Resources.InvalidMeasureCondition());
+				throw new InvalidOperationException(Resources.InvalidMeasureCondition);
 			}
 
 			// outStep is reset first so fields not set below, and the name and comment buffers,
@@ -414,10 +422,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			outStep.relation_target = stepOperation.RelationTargetNum;
 
 			// 戻りチェック
-			outStep.enable_prev = (stepOperation.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
+			outStep.enable_prev = (int)(stepOperation.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 続くチェック
-			outStep.enable_next = (stepOperation.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
+			outStep.enable_next = (int)(stepOperation.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 測定データ名
 			outStep.name = ConvertByteArray(stepOperation.MeasurementDataName, 64);
@@ -437,13 +445,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// condition is rejected.
 			if (!(stepResult.MeasurementCondition is CM16dMeasurementCondition measurementStepResult))
 			{
-				throw new InvalidOperationException(Resources.InvalidMeasureCondition());
+				throw new InvalidOperationException(Resources.InvalidMeasureCondition);
 			}
 
 			// The result step carries exactly seven colour indexes, filling the fixed seven-slot
 			// SDK array written below; a list of any other length is rejected here so the copy
 			// loop cannot overrun or leave slots unset.
-			if (stepResult.CustomItemList.Count != 7) throw new InvalidOperationException(Resources.InvalidSensorCustomIndexNumber());
+			if (stepResult.CustomItemList.Count != 7) throw new InvalidOperationException(Resources.InvalidSensorCustomIndexNumber);
 
 			// Only the specular component is copied from the condition here; result steps carry no
 			// mode or area, matching CreateMeasurementCondition for CMMISDK_JobStepResult.
@@ -471,10 +479,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			}
 
 			// 戻りチェック
-			outStep.enable_prev = (stepResult.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
+			outStep.enable_prev = (int)(stepResult.IsEnablePrev ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 
 			// 続くチェック
-			outStep.enable_next = (stepResult.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
+			outStep.enable_next = (int)(stepResult.IsEnableNext ? _CMMISDK_OnOff.ON : _CMMISDK_OnOff.OFF);
 		}
 
 
@@ -494,7 +502,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// メモリの波長補正情報を返します
 		/// </summary>
 		/// <returns>メモリの波長補正情報</returns>
-		protected override CmmisdkDataBuilder.WaveLengthPatternEnum GetWaveLengthPattern() => CmmisdkDataBuilder.WaveLengthPatternEnum.Target;
+		protected override CmmisdkDataBuilder.WaveLengthPatternEnum GetWaveLengthPattern() => CmmisdkDataBuilder.WaveLengthPatternEnum.WaveLengthFrom400To700Pitch10;
 
 		/// <summary>
 		/// センサーのターゲット番号に当てはまるかどうかを判定します。

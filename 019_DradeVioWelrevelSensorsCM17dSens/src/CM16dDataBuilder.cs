@@ -32,7 +32,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (spectrumValue.Length != _info.WavelengthSize.Value)
             {
                 throw new WelrevelApplicationException(
-                    StringResources.SensorCommon_Messenger_CannotCreateModelResult, "");
+                    Resources.SensorCommon_Messenger_CannotCreateModelResult, "");
             }
 
             var builder = this.NewSpectrum();

@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 }
                 else
                 {
-                    throw new WelrevelApplicationException(StringResources.TOUCH_0006, "");
+                    throw new WelrevelApplicationException(Resources.TOUCH_0006, "");
                 }
 
                 i++;

@@ -113,7 +113,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                                                             in List<JobFileFormat.FILE_JOB_TARGET> targetList)
         {
             // Instrument type (/CM-26d/CM-20d/CM-17d/CM-13d)
-            ConvertByteArrayToString(header.variationCode).Equals(MaginatorDialogMessage.CM17D);
+            ConvertByteArrayToString(header.variationCode).Equals(Resources.CM17D);
         }
 
         protected override void ValidateDifferentFirmware(in JobFileFormat.FILE_JOBINFO_HEADER header, in List<JobFileFormat.FILE_JOBINFO_STEP> stepList,
@@ -143,7 +143,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // M3MIDF17.
             if (step.imageNumber < 0 || step.imageNumber > 10)
             {
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF17, "");
             }
 
             // measurementMode
@@ -153,7 +153,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (step.measurementMode != 1)
             {
                 // Only mode 1 is accepted, so files using modes 0 or 3 are refused.
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF2, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
 
             // measurementArea
@@ -162,31 +162,31 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (step.measurementArea != 0 && step.measurementArea != 1)
             {
                 // Only the two area codes 0 and 1 are accepted.
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF2, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
 
             // Manual measurement count must be 0..30 inclusive.
             if (step.manualMeasNumber < 0 || step.manualMeasNumber > 30)
             {
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF2, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
 
             // Auto measurement count must be 0..10 inclusive.
             if (step.autoMeasNumber < 0 || step.autoMeasNumber > 10)
             {
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF2, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
 
             // NUL padding is stripped from the comment before its 100-character check.
             // measurementName is checked against 30 without this stripping.
             if (!ValidateString(ConvertByteArrayToString(step.comment).Replace("\0", ""), 100))
             {
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF17, "");
             }
 
             if (!ValidateString(ConvertByteArrayToString(step.measurementName), 30))
             {
-                throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                throw new WelrevelApplicationException(Resources.M3MIDF17, "");
             }
 
             //1020:M0 JOB file use
@@ -198,7 +198,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // M0 files and 1019 for M1 files.
                 if (step.targetNumber < 0 || step.targetNumber > 1020)
                 {
-                    throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                    throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }
             }
             else
@@ -207,7 +207,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // accepted above.
                 if (step.targetNumber <= 0 || step.targetNumber > 1000)
                 {
-                    throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                    throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }
             }
         }
@@ -366,7 +366,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // including the K/S, FMC2 and -40..-44 difference items.
                 if (item < -44 || item > 33)
                 {
-                    throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                    throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }
             }
             else
@@ -375,7 +375,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // enum and the mapping table define them.
                 if (item < -31 || item > 33)
                 {
-                    throw new WelrevelApplicationException(MaginatorDialogMessage.M3MIDF17, "");
+                    throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }
             }
         }

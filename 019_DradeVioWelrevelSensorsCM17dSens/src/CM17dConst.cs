@@ -27,5 +27,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             COLOR_ONLY = 1,    // 色
             OPACITY = 3     // 隠蔽率
         };
+
+        /// <summary>
+        /// Measuring modes of targets the CM-17d stores beyond the common SDK modes (0 to 3).
+        /// </summary>
+        public enum CM17dMeasurementModeSDK
+        {
+            SPEC_AND_COLOR = 4,
+            SPEC_WITHOUT_UV_AND_COLOR = 5
+        };
     }
 }

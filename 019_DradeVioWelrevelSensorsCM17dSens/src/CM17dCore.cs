@@ -22,9 +22,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
     {
 		private readonly IEnumerable<_CMMISDK_ToleranceId> _usableToleranceIds_V1_0 = new[]
 			{
-				_CMMISDK_ToleranceId.CMMISDK_TOL_ID_THRESHOLD,
-				_CMMISDK_ToleranceId.CMMISDK_TOL_ID_VERIFICATION,
-				_CMMISDK_ToleranceId.CMMISDK_TOL_ID_USER
+				_CMMISDK_ToleranceId.TOLERANCE_ID_L,
+				_CMMISDK_ToleranceId.TOLERANCE_ID_A,
+				_CMMISDK_ToleranceId.TOLERANCE_ID_B
 			};
 
 
@@ -57,6 +57,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                (SensorCustomIndexEnum) (-17), (SensorCustomIndexEnum) (-18), (SensorCustomIndexEnum) (-19), (SensorCustomIndexEnum) (-21), (SensorCustomIndexEnum) (-22), (SensorCustomIndexEnum) (-23), (SensorCustomIndexEnum) (-24), (SensorCustomIndexEnum) (-25), (SensorCustomIndexEnum) (-26), (SensorCustomIndexEnum) (-27), (SensorCustomIndexEnum) (-28), (SensorCustomIndexEnum) (-29), (SensorCustomIndexEnum) (-30), (SensorCustomIndexEnum) (-31),  (SensorCustomIndexEnum) (-32), (SensorCustomIndexEnum) (-35), (SensorCustomIndexEnum) (-36), (SensorCustomIndexEnum) (-37), (SensorCustomIndexEnum) (-38), (SensorCustomIndexEnum) (-39), (SensorCustomIndexEnum) (-40), (SensorCustomIndexEnum) (-41), (SensorCustomIndexEnum) (-42), (SensorCustomIndexEnum) (-43), (SensorCustomIndexEnum) (-44), (SensorCustomIndexEnum) (-45), (SensorCustomIndexEnum) (-46), (SensorCustomIndexEnum) (-47)
         };
 
+
+        /// <summary>
+        /// Connect and ConnectDemo build the core on a port name and a sensor mode.
+        /// </summary>
+        protected CM17dCore(string portName, SensorMode sensorMode)
+            : base(portName, sensorMode)
+        {
+        }
 
         /// <summary>
         ///     指定された COM Port で CM17dCore インスタンスを返します。
@@ -183,7 +191,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <returns></returns>
         public static IEnumerable<SpecularComponent> GetAvailableSpecularComponents()
         {
-            return new[] { SpecularComponent.SCI, SpecularComponent.SCE };
+            return new[] { Libs.Core.Property.SpecularComponent.SCI, Libs.Core.Property.SpecularComponent.SCE };
         }
 
         /// <summary>
@@ -281,7 +289,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         public override MeasuredData ModifyMeasuredDataIfNeed(MeasuredData data)
         {
             var rebuilder = new PropertyModifyMeasuredDataRebuilder(data,
-                DataAttribute.MeasurementCondition);
+                DataAttribute.Measured);
 
             // Only spectral data is corrected. Color-only data passes through and the rebuilder
             // returns it unchanged apart from what Build does.
@@ -294,7 +302,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // Only the first spectrum's measurement area is checked, and the result is applied
                 // to both spectrum and colour data. When the property is missing or not a
                 // MeasurementArea, nothing is changed.
-                if (data.Spectrums.First().Properties.TryGetValue(PropertyCodes.MeasurementArea.Value,
+                if (data.Spectrums.First().Properties.TryGetValue(PropertyCode.MeasurementArea,
                     out prop))
                 {
                     var measurementArea = prop as MeasurementArea;
@@ -329,7 +337,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         protected override CmmisdkDataBuilder.WaveLengthPatternEnum GetWaveLengthPattern()
         {
             // Prj1 仕様は CMit_C6 におけるパターン 1 相当。
-            return CmmisdkDataBuilder.WaveLengthPatternEnum.OneArgumentPattern;
+            return CmmisdkDataBuilder.WaveLengthPatternEnum.WaveLengthFrom400To700Pitch10;
         }
 
         protected override ISensorAnalyzer GetSensorAnalyzer()

@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // A spectrum whose length differs from the device's wavelength count is rejected
                 // before any builder is made, so no record can carry data that disagrees with its
                 // own range.
-                throw new WelrevelApplicationException("CM17d-00000011", Resource.CM17dId00000011);
+                throw new WelrevelApplicationException("CM17d-00000011", Resources.CM17dId00000011);
             }
 
             SpectrumBuilder builder = base.NewSpectrum();
@@ -83,8 +83,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // calibration mode, measurement area and time stamp vary per call.
             builder
                 .Property(sensorUserCalibrationMode)
-                .From(Wavelength.w400nm)
-                .Pitch(Wavelength.w10nm)
+                .From((Wavelength)400)
+                .Pitch((Wavelength)10)
                 .Size(31)
                 .MeasuredBy(_info.Name, _info.Variation, _info.Serial)
                 .Property(_info.FirmwareVersion)

@@ -207,7 +207,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         internal MeasuredData CreateMeasuredDataForSample(SensorInfo sensorInfo, SensorStatus status, CMMISDK_SamplePropertyAll property, IList<DataPropertyData> dataPropertyDatas, int instrumentSampleNumber, IList<IGGOutputParameter> ggCoefList = null)
         {
             MeasuredData data = null;
-            DataAttribute dataAttribute = DataAttribute.Target;
+            DataAttribute dataAttribute = DataAttribute.Uploaded;
 
             if (IsOpacity(property))
             {
@@ -280,7 +280,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         internal MeasuredData CreateMeasuredDataForTarget(SensorInfo sensorInfo, SensorStatus status, List<SensorUserIlluminantInfo> userIlluminantInfoDocumentData, CMMISDK_TargetPropertyAll property, IList<DataPropertyData> dataPropertyDatas, IList<IGGOutputParameter> ggCoefList = null, bool importFlag = false)
         {
             MeasuredData data = null;
-            DataAttribute dataAttribute = DataAttribute.Target;
+            DataAttribute dataAttribute = DataAttribute.Uploaded;
 
             if (IsOpacity(property))
             {
@@ -457,9 +457,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 }
             }
             else if (dataType == _CMMISDK_DataType.DATATYPE_SCI
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_L34
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_CORREL
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCI_CORBA3)
+              || dataType == _CMMISDK_DataType.DATATYPE_SCI_UVFULL
+              || dataType == _CMMISDK_DataType.DATATYPE_SCI_UVCUT
+              || dataType == _CMMISDK_DataType.DATATYPE_SCI_UVADJ)
             {
                 dataBuilderSpec = dataBuilder
                     .NewSpectrum(data)
@@ -467,9 +467,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     .Property(Geometry.Geo_di8);
             }
             else if (dataType == _CMMISDK_DataType.DATATYPE_SCE
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_L34
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_CORREL
-              || dataType == _CMMISDK_DataType.CMMISDK_MEASDATA_SPEC_SCE_CORBA3)
+              || dataType == _CMMISDK_DataType.DATATYPE_SCE_UVFULL
+              || dataType == _CMMISDK_DataType.DATATYPE_SCE_UVCUT
+              || dataType == _CMMISDK_DataType.DATATYPE_SCE_UVADJ)
             {
                 dataBuilderSpec = dataBuilder
                     .NewSpectrum(data)
@@ -641,11 +641,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private DateTimeOffset? GetCalibrationDate(ICalibrationHistories histories, string instrumentName, string serialNumber, CalibrationHistory.CalibrationTypeEnum calibrationType, MeasurementArea measurementArea, SpecularComponent specularComponent)
         {
             return histories.GetCaibrationDate(
-              instrumentName, serialNumber, (int)DeviceIFType.CMMISDK,
+              instrumentName, serialNumber, (int)MeasuredType.Reflectance.Value,
               (int)measurementArea.Value,
               (int)specularComponent.Value,
               (int)calibrationType,
-              (int)MeasurementPatternPosition.None
+              0
               );
         }
 

@@ -34,7 +34,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // sensor is rejected instead of being written with mismatched file codes.
             if (cond == null)
             {
-                throw new InvalidOperationException(SensorResourcesCM17driver.MEASUREMENT_CONDITION_EXPORT_FORMAT);
+                throw new InvalidOperationException(Resources.MEASUREMENT_CONDITION_EXPORT_FORMAT);
             }
             // The file fields are bytes, so each converted code is narrowed to byte and must fit
             // in that range.
@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // from the condition passed to SetOperationInfo.
             if (cond == null)
             {
-                throw new InvalidOperationException(SensorResourcesCM17driver.MEASUREMENT_CONDITION_EXPORT_FORMAT);
+                throw new InvalidOperationException(Resources.MEASUREMENT_CONDITION_EXPORT_FORMAT);
             }
 
             //SCI/SCE
@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 {
                     // The empty second argument gives the exception no extra detail about which id
                     // failed.
-                    throw new WelrevelApplicationException(SensorResourcesCM17driver.JOBFILE_EXPORT_NO_SUPPORT_VALUE_TAG, "");
+                    throw new WelrevelApplicationException(Resources.JOBFILE_EXPORT_NO_SUPPORT_VALUE_TAG, "");
                 }
                 customIdx++;
             }
@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var cond = target.SampleMeasurementCondition.MeasurementCondition as CM17dMeasurementCondition;
             if (cond == null)
             {
-                throw new InvalidOperationException(SensorResourcesCM17driver.MEASUREMENT_CONDITION_EXPORT_FORMAT);
+                throw new InvalidOperationException(Resources.MEASUREMENT_CONDITION_EXPORT_FORMAT);
             }
             // The target property uses the separate Target converters, which produce their own
             // file codes apart from the step codes.
@@ -120,7 +120,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             var cond = target.SampleMeasurementCondition.MeasurementCondition as CM17dMeasurementCondition;
             if (cond == null)
             {
-                throw new InvalidOperationException(SensorResourcesCM17driver.MEASUREMENT_CONDITION_EXPORT_FORMAT);
+                throw new InvalidOperationException(Resources.MEASUREMENT_CONDITION_EXPORT_FORMAT);
             }
 
             // Sci is always added before Sce. SCI_SCE gives [Sci, Sce], SCI gives [Sci, NoTrait],

@@ -22,6 +22,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             Status   = status;
         }
 
+        /// <summary>
+        /// The flag marks values outside the warranted range.
+        /// </summary>
+        public DataPropertyData(_CMMISDK_DataType dataType, CMMISDK_Data data, bool isOutOfWarrantRange)
+            : this(dataType, data, isOutOfWarrantRange ? MeasuredDataStatus.OutofWarrantRange : MeasuredDataStatus.InWarrantRange)
+        {
+        }
+
         // CMMISDK Library side data type
         // CMMISDKライブラリ側のデータタイプ
         public _CMMISDK_DataType DataType { get; }

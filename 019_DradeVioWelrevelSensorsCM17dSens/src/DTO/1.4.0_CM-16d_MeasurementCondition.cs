@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO
             this.MeasurementMode = measurementMode;
             // SensorId is a translated display name, so its stored value depends on the language
             // active when the object was created.
-            this.SensorId = TheGlobalization.Default.T(CM17DToBeLocalized.CM17d_SensorNicName);
+            this.SensorId = TheGlobalization.Default.T(Resources.CM17d_SensorNicName);
             // Version is JSON-ignored and get-only, so it is always 1 here and is never read back
             // from saved data.
             this.Version = 1;

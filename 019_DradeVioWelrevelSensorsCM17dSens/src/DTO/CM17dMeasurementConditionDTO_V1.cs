@@ -38,7 +38,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO
             this.MeasurementMode = measurementMode;
             // The stored SensorId is the translated sensor name, so its value depends on the UI
             // language at creation time.
-            this.SensorId = TheGlobalization.Default.T(CM17DToBeLocalized.CM17d_SensorName);
+            this.SensorId = TheGlobalization.Default.T(Resources.CM17d_SensorName);
             // Version is get-only and JSON-ignored, so every instance reports 1, whatever the
             // saved data holds.
             this.Version = 1;

@@ -259,7 +259,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 return true;
             }
 
-            cause = CannotApplyCause.Sensor;
+            cause = CannotApplyCause.InstrumentNotMatch;
             return false;
         }
 

@@ -62,7 +62,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 CompareItemEnum.SpecularComponent,
                 CompareItemEnum.UvCondition,
                 CompareItemEnum.Geometry,
-                CompareItemEnum.Wavelength,
+                CompareItemEnum.WavelengthRange,
                 CompareItemEnum.IsOutputMinus
             };
         /// <summary>
@@ -300,7 +300,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             {
                 return true;
             }
-            cause = CannotApplyCause.IllegalInstance;
+            cause = CannotApplyCause.InstrumentNotMatch;
             return false;
         }
 
@@ -321,7 +321,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             targetItemList.Add(
                 new CompareMeasurementCondition(
                     CompareItemEnum.MeasurementArea,
-                    MeasurementAreaEnum.MAV
+                    MeasurementAreaEnum.MAV_8mm
                 )
             );
             targetItemList.Add(
@@ -346,8 +346,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             );
             targetItemList.Add(
                 new CompareMeasurementCondition(
-                    CompareItemEnum.Wavelength,
-                    CompareWavelengthRangeEnum.Wavelength_360_to_740
+                    CompareItemEnum.WavelengthRange,
+                    CompareWavelengthRangeEnum.From360_To740
                 )
             );
             targetItemList.Add(
@@ -375,7 +375,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                         IsDiscordMeasurementMode = targetItemList.IsDiscordItem<CompareMeasurementModeEnum>(item, ConvertToMeasurementMode(this.MeasurementMode.Value.Value));
                         break;
                     case CompareItemEnum.MeasurementArea:
-                        IsDiscordMeasurementArea = targetItemList.IsDiscordItem<MeasurementAreaEnum>(item, MeasurementAreaEnum.MAV);
+                        IsDiscordMeasurementArea = targetItemList.IsDiscordItem<MeasurementAreaEnum>(item, MeasurementAreaEnum.MAV_8mm);
                         break;
                     case CompareItemEnum.SpecularComponent:
                         IsDiscordSpecularComponent = targetItemList.IsDiscordItem<CompareSpecularComponentEnum>(item, ConvertToSpecularComponent(this.SpecularComponent.Value.Value));
@@ -386,8 +386,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                     case CompareItemEnum.Geometry:
                         IsDiscordGeometry = targetItemList.IsDiscordItem<CompareGeometryEnum>(item, ConvertToGeometry(this.SpecularComponent.Value.Value));
                         break;
-                    case CompareItemEnum.Wavelength:
-                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem<CompareWavelengthRangeEnum>(item, CompareWavelengthRangeEnum.Wavelength_360_to_740);
+                    case CompareItemEnum.WavelengthRange:
+                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem<CompareWavelengthRangeEnum>(item, CompareWavelengthRangeEnum.From360_To740);
                         break;
                     case CompareItemEnum.IsOutputMinus:
                         IsDiscordIsOutputMinus = targetItemList.IsDiscordItem<bool>(item, this.IsOutputMinus.Value);
@@ -469,7 +469,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         {
             // In OnlyDisplay mode every property is read-only whatever flag is passed. In any
             // other mode the flag decides.
-            if (this._mode == MeasurementConditionSettingMode.OnlyDisplay)
+            if (this._mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }
@@ -604,11 +604,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             switch (value)
             {
                 case CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY:
-                    return CompareMeasurementModeEnum.ColorOnly;
+                    return CompareMeasurementModeEnum.COLOR_ONLY;
                 case CM17dConst.CM17dMeasurementModeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.Hiding;
+                    return CompareMeasurementModeEnum.OPACITY;
                 default:
-                    return CompareMeasurementModeEnum.ColorOnly;
+                    return CompareMeasurementModeEnum.COLOR_ONLY;
             }
         }
 
@@ -624,13 +624,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             switch (value)
             {
                 case CM17dConst.CM17dSpecularComponentEnum.SCI_SCE:
-                    return CompareSpecularComponentEnum.Included;
+                    return CompareSpecularComponentEnum.SCI_SCE;
                 case CM17dConst.CM17dSpecularComponentEnum.SCI:
-                    return CompareSpecularComponentEnum.Excluded;
+                    return CompareSpecularComponentEnum.SCI;
                 case CM17dConst.CM17dSpecularComponentEnum.SCE:
-                    return CompareSpecularComponentEnum.SpecularOnly;
+                    return CompareSpecularComponentEnum.SCE;
                 default:
-                    return CompareSpecularComponentEnum.Excluded;
+                    return CompareSpecularComponentEnum.SCI;
             }
         }
 
@@ -645,13 +645,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             switch (value)
             {
                 case CM17dConst.CM17dSpecularComponentEnum.SCI_SCE:
-                    return CompareGeometryEnum.Diffuse8deg;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM17dConst.CM17dSpecularComponentEnum.SCI:
-                    return CompareGeometryEnum.Di8deg_SCIExcluded;
+                    return CompareGeometryEnum.Di8;
                 case CM17dConst.CM17dSpecularComponentEnum.SCE:
-                    return CompareGeometryEnum.Di8deg_SCEIncluded;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.Di8deg_SCIExcluded;
+                    return CompareGeometryEnum.Di8;
             }
         }
 

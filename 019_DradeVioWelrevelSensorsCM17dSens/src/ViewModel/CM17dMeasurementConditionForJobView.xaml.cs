@@ -214,7 +214,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel {
                 cause = DradeVio.Welrevel.Libs.Sensor.CannotApplyCause.None;
                 return true;
             }
-            cause = DradeVio.Welrevel.Libs.Sensor.CannotApplyCause.DifferentDevice;
+            cause = DradeVio.Welrevel.Libs.Sensor.CannotApplyCause.InstrumentNotMatch;
             return false;
         }
         /// <summary>

@@ -27,15 +27,15 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// <summary>
         /// 測定条件.
         /// </summary>
-        private readonly WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum> _mode_color = new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>(CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_MODE_COLOR_ONLY));
+        private readonly WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum> _mode_color = new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>(CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_MODE_COLOR_ONLY));
         /// <summary>
         /// Each combo item is created once and reused in every list this class builds, so a
         /// selected item can later be found again in a rebuilt list.
         /// </summary>
-        private readonly WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum> _mode_opacity = new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>(CM17dConst.CM17dMeasurementModeEnum.OPACITY, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_MODE_OPACITY));
-        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sci = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCI, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCI));
-        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sce = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCE, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCE));
-        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sci_sce = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCI_SCE, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCI_SCE));
+        private readonly WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum> _mode_opacity = new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementModeEnum>(CM17dConst.CM17dMeasurementModeEnum.OPACITY, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_MODE_OPACITY));
+        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sci = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCI, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCI));
+        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sce = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCE, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCE));
+        private readonly WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum> _specularComponent_sci_sce = new WelrevelComboBoxItem<CM17dConst.CM17dSpecularComponentEnum>(CM17dConst.CM17dSpecularComponentEnum.SCI_SCE, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCI_SCE));
         /// <summary>
         /// 測定条件の比較アイテム.
         /// </summary>
@@ -46,7 +46,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             CompareItemEnum.SpecularComponent,
             CompareItemEnum.UvCondition,
             CompareItemEnum.Geometry,
-            CompareItemEnum.WavelengthRangeEnum,
+            CompareItemEnum.WavelengthRange,
             CompareItemEnum.IsOutputMinus,
         };
 
@@ -196,8 +196,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             var measurementAreaList = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>>()
             {
-                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
-                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV)),
+                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
+                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV)),
             };
             AddProperty(MeasurementArea = new ApplicableWelrevelComboBoxProperty<CM17dConst.CM17dMeasurementAreaEnum>(_measurementCondition.MeasurementArea, measurementAreaList));
             // When the analyzer reports the stored area as its "none" value, the first item (MAV)
@@ -249,7 +249,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 SpecularComponent.Editable = GetActualEditable(editItems[1]);
             }
 
-            var uv = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_AUTONM));
+            var uv = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_AUTONM));
             uv.Editable = this.GetActualEditable();
             AddProperty(UvCondition = uv);
             // The UV text is marked modified straight away on this path, so it counts as changed
@@ -448,7 +448,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
         public bool CanApplyMeasurementCondition(IMeasurementCondition condition, out CannotApplyCause cause)
         {
-            cause = CannotApplyCause.NoneSet;
+            cause = CannotApplyCause.None;
             // Only the runtime type is checked. Any CM17d condition is reported as applicable,
             // whatever its values.
             if (condition is CM17dMeasurementCondition)
@@ -456,7 +456,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 return true;
             }
 
-            cause = CannotApplyCause.DefferentMeasuringCondition;
+            cause = CannotApplyCause.InstrumentNotMatch;
             return false;
         }
         #endregion
@@ -480,7 +480,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             // Geometry has no control of its own. It is derived from the specular choice, for
             // example SCE gives de8.
             result.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(this.SpecularComponent.Value.Value)));
-            result.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRangeEnum, CompareWavelengthRangeEnum.VISIBLE));
+            result.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From360_To740));
             result.Add(new CompareMeasurementCondition(CompareItemEnum.IsOutputMinus, this.IsOutputMinus.Value));
 
             return result;
@@ -516,8 +516,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                         // GetCompareItemList.
                         IsDiscordGeometry = targetItemList.IsDiscordItem(item, ConvertToGeometry(this.SpecularComponent.Value.Value));
                         break;
-                    case CompareItemEnum.WavelengthRangeEnum:
-                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.VISIBLE);
+                    case CompareItemEnum.WavelengthRange:
+                        IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From360_To740);
                         break;
                     case CompareItemEnum.IsOutputMinus:
                         IsDiscordIsOutputMinus = targetItemList.IsDiscordItem(item, this.IsOutputMinus.Value);
@@ -614,7 +614,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
         /// </summary>
         private bool GetActualEditable(bool flag = true)
         {
-            if (_mode == MeasurementConditionSettingMode.Group)
+            if (_mode == MeasurementConditionSettingMode.QCTemplateLimit)
             {
                 return false;
             }
@@ -651,15 +651,15 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             CM17dConst.CM17dSpecularComponentEnum specular = this.SpecularComponent.Value.Value;
             if (specular == CM17dConst.CM17dSpecularComponentEnum.SCI)
             {
-                this.Geometry.Value.Value = TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI);
+                this.Geometry.Value.Value = TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI);
             }
             else if (specular == CM17dConst.CM17dSpecularComponentEnum.SCE)
             {
-                this.Geometry.Value.Value = TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCE);
+                this.Geometry.Value.Value = TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCE);
             }
             else if (specular == CM17dConst.CM17dSpecularComponentEnum.SCI_SCE)
             {
-                this.Geometry.Value.Value = TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI_SCE);
+                this.Geometry.Value.Value = TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI_SCE);
             }
         }
 
@@ -760,11 +760,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             {
                 case CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY:
                     // Any unlisted mode maps to the same value as COLOR_ONLY.
-                    return CompareMeasurementModeEnum.Color_CM3500d;
+                    return CompareMeasurementModeEnum.COLOR_ONLY;
                 case CM17dConst.CM17dMeasurementModeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.Opacity_CM5;
+                    return CompareMeasurementModeEnum.OPACITY;
                 default:
-                    return CompareMeasurementModeEnum.Color_CM3500d;
+                    return CompareMeasurementModeEnum.COLOR_ONLY;
             }
         }
 
@@ -778,12 +778,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             switch (value)
             {
                 case CM17dConst.CM17dMeasurementAreaEnum.MAV:
-                    return CmnCnst.MeasurementAreaEnum.MAV;
+                    return CmnCnst.MeasurementAreaEnum.MAV_8mm;
                 case CM17dConst.CM17dMeasurementAreaEnum.SAV:
-                    return CmnCnst.MeasurementAreaEnum.SAV;
+                    return CmnCnst.MeasurementAreaEnum.SAV_3mm;
                 default:
                     // Any unlisted area compares as MAV.
-                    return CmnCnst.MeasurementAreaEnum.MAV;
+                    return CmnCnst.MeasurementAreaEnum.MAV_8mm;
             }
         }
 
@@ -797,14 +797,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             switch (value)
             {
                 case CM17dConst.CM17dSpecularComponentEnum.SCI_SCE:
-                    return CompareSpecularComponentEnum.Sci_Sce;
+                    return CompareSpecularComponentEnum.SCI_SCE;
                 case CM17dConst.CM17dSpecularComponentEnum.SCI:
-                    return CompareSpecularComponentEnum.Sci;
+                    return CompareSpecularComponentEnum.SCI;
                 case CM17dConst.CM17dSpecularComponentEnum.SCE:
-                    return CompareSpecularComponentEnum.Sce;
+                    return CompareSpecularComponentEnum.SCE;
                 default:
                     // Any unlisted specular value compares as SCI.
-                    return CompareSpecularComponentEnum.Sci;
+                    return CompareSpecularComponentEnum.SCI;
             }
         }
 
@@ -820,13 +820,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 case CM17dConst.CM17dSpecularComponentEnum.SCI_SCE:
                     // SCI+SCE compares as Diffuse, SCI as d8 and SCE as de8. Any unlisted value
                     // falls back to d8.
-                    return CompareGeometryEnum.Diffuse;
+                    return CompareGeometryEnum.Di8_De8;
                 case CM17dConst.CM17dSpecularComponentEnum.SCI:
-                    return CompareGeometryEnum.d8;
+                    return CompareGeometryEnum.Di8;
                 case CM17dConst.CM17dSpecularComponentEnum.SCE:
-                    return CompareGeometryEnum.de8;
+                    return CompareGeometryEnum.De8;
                 default:
-                    return CompareGeometryEnum.d8;
+                    return CompareGeometryEnum.Di8;
             }
         }
         #endregion
@@ -884,8 +884,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>> measurementArea;
             measurementArea = new ObservableCollection<WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>>
             {
-                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
-                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV)),
+                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
+                new WelrevelComboBoxItem<CM17dConst.CM17dMeasurementAreaEnum>(CM17dConst.CM17dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV)),
             };
             var area = new ApplicableWelrevelComboBoxProperty<CM17dConst.CM17dMeasurementAreaEnum>(this._measurementCondition.MeasurementArea, measurementArea);
             area.Editable = this.GetActualEditable();
@@ -919,7 +919,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                 this.AddProperty(this.SpecularComponent = specularComponent);
             }
 
-            var uv = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_AUTONM));
+            var uv = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_MEASUREMENT_SETTINGS_AUTONM));
             uv.Editable = this.GetActualEditable();
             this.AddProperty(this.UvCondition = uv);
 
@@ -932,7 +932,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             // The wavelength range is a fixed "visible" text. GetCompareItemList and the
             // comparison likewise use VISIBLE.
-            var wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDs.IDS_SENSORS_PLUGIN_CM17D_WAVELENGTH_RANGE_VISIBLE));
+            var wavelength = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(Resources.IDS_SENSORS_PLUGIN_CM17D_WAVELENGTH_RANGE_VISIBLE));
             wavelength.Editable = this.GetActualEditable();
             this.AddProperty(this.Wavelength = wavelength);
 

@@ -657,6 +657,8 @@ namespace Dradevio.CMMISDK.API
         /// </summary>
         TOLERANCE_ID_RE = -58,
         TOLERANCE_ID_ZCIE = -59,
+        // No native counterpart: the inspection tolerances that the CM-17d series adds when its inspection mask asks for them.
+        Color_CVD = -100, TE = -101, Bronzing_TE = -102,
     }
     /// <summary>
     /// TOLETYPE_SPEC and TOLETYPE_SCE share 0 and 1 with the first two left-angle members, as the

@@ -104,7 +104,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM16d
             {
                 case MeasurementModeEnum.COLOR_ONLY:
                     return CM17dMeasurementModeEnum.COLOR_ONLY;
-                case MeasurementModeEnum.COLOR_ONLY:
+                case MeasurementModeEnum.OPACITY:
                     return CM17dMeasurementModeEnum.OPACITY;
                 default:
                     return defaultValue;

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
+using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO.SubBinder;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel;
+using Xunit;
+using Area = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dMeasurementAreaEnum;
+using Mode = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dMeasurementModeEnum;
+using Specular = DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.CM17dConst.CM17dSpecularComponentEnum;
+
+namespace CMSA.Tests
+{
+    /// <summary>
+    /// The CM-17d driver talks to the instrument only through the native CMMISDK DLL
+    /// (CmmisdkAdaptor's DllImport calls): connecting, calibrating, measuring and reading
+    /// targets cannot run here, and no stand-in fakes that DLL. These tests cover the parts
+    /// of the driver that run without it.
+    /// </summary>
+    public class Part019CM17dTests
+    {
+        [Fact]
+        public void MeasurementConditionIsSavedAndReadBack()
+        {
+            var condition = new CM17dMeasurementCondition(Area.SAV, Specular.SCE, Mode.OPACITY, isOutputMinus: true);
+            var serializer = new JsonSerializer<IMeasurementConditionDTO>();
+
+            var back = CM17dMeasurementCondition.FromDTO(serializer.Deserialize(serializer.Serialize(condition.ToDTO())));
+
+            Assert.Equal(Area.SAV, back.MeasurementArea);
+            Assert.Equal(Specular.SCE, back.SpecularComponent);
+            Assert.Equal(Mode.OPACITY, back.MeasurementMode);
+            // The reader restores the minus output as off, whatever was saved.
+            Assert.False(back.IsOutputMinus);
+            Assert.Throws<ArgumentNullException>(() => CM17dMeasurementCondition.FromDTO(null));
+        }
+
+        [Fact]
+        public void OldConditionRecordsBindOnlyFromTheirOwnAssembly()
+        {
+            var binder = new CM17dMeasurementConditionDTOSubBinder();
+
+            Assert.True(binder.TryBindToType("MeasuringSensor", "Old.Place.CM17dMeasurementConditionV2", out var type));
+            Assert.Equal(typeof(CM17dMeasurementConditionDTO_V1), type);
+            Assert.False(binder.TryBindToType("OtherSensor", "Old.Place.CM17dMeasurementCondition", out type));
+            Assert.Null(type);
+            Assert.False(binder.TryBindToType("MeasuringSensor", "Old.Place.CM16dMeasurementCondition", out type));
+        }
+
+        [Fact]
+        public void ConditionGroupsItsDataBySpecularThenOpacity()
+        {
+            var both = new CM17dMeasurementCondition(Area.MAV, Specular.SCI_SCE, Mode.OPACITY);
+            var opacity = new CM17dMeasurementCondition(Area.MAV, Specular.SCI, Mode.OPACITY);
+            var color = new CM17dMeasurementCondition(Area.MAV, Specular.SCI, Mode.COLOR_ONLY);
+
+            Assert.Equal(new[] { GroupTrait.Sci, GroupTrait.Sce }, both.GetGroupTraits());
+            Assert.Equal(GroupTraitType.SpecularComponents, both.GetActiveGroupTraitType());
+            Assert.Equal(2, opacity.GetGroupTraits().Count());
+            Assert.Equal(GroupTraitType.Opacity, opacity.GetActiveGroupTraitType());
+            Assert.Equal(new[] { GroupTrait.NoTrait }, color.GetGroupTraits());
+            Assert.Equal(GroupTraitType.None, color.GetActiveGroupTraitType());
+        }
+
+        [Fact]
+        public void AnalyzerReadsTheConditionBackFromMeasuredData()
+        {
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 31).Select(i => 40 + i / 10.0)).Property(SpecularComponent.SCI).Property(MeasurementArea.MAV_8mm);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 31).Select(i => 39 + i / 10.0)).Property(SpecularComponent.SCE).Property(MeasurementArea.MAV_8mm);
+
+            var condition = (CM17dMeasurementCondition)CM17dSensorAnalyzer.Instance.GetMeasurementCondition(builder.Build());
+
+            Assert.Equal(Specular.SCI_SCE, condition.SpecularComponent);
+            Assert.Equal(Area.MAV, condition.MeasurementArea);
+            Assert.Equal(Mode.COLOR_ONLY, condition.MeasurementMode);
+        }
+
+        [Fact]
+        public void ConditionEditorOffersOpacityOnlyWhereTheGroupAllowsIt()
+        {
+            var full = new CM17dMeasurementConditionViewModel(new CM17dMeasurementCondition(Area.MAV, Specular.SCI, Mode.OPACITY), false, null);
+            Assert.Equal(new[] { Mode.COLOR_ONLY, Mode.OPACITY }, full.MeasurementMode.Items.Select(x => x.Value).ToArray());
+            Assert.True(full.MeasurementMode.Editable);
+
+            // A specular group offers colour only, turns a stored opacity mode into colour, and a
+            // QC-template-limited editor changes nothing.
+            var limited = new CM17dMeasurementConditionViewModel(new CM17dMeasurementCondition(Area.SAV, Specular.SCI, Mode.OPACITY), false, null,
+                type: GroupTraitType.SpecularComponents, mode: MeasurementConditionSettingMode.QCTemplateLimit);
+            Assert.Equal(new[] { Mode.COLOR_ONLY }, limited.MeasurementMode.Items.Select(x => x.Value).ToArray());
+            Assert.False(limited.MeasurementMode.Editable);
+            var edited = (CM17dMeasurementCondition)limited.GetMeasurementCondition();
+            Assert.Equal(Mode.COLOR_ONLY, edited.MeasurementMode);
+            Assert.Equal(Area.SAV, edited.MeasurementArea);
+
+            Assert.True(full.CanApplyMeasurementCondition(edited, out var cause));
+            Assert.Equal(CannotApplyCause.None, cause);
+            Assert.False(full.CanApplyMeasurementCondition(new CM16dMeasurementCondition(), out cause));
+            Assert.Equal(CannotApplyCause.InstrumentNotMatch, cause);
+        }
+    }
+}
