@@ -242,9 +242,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     return true;
                 }
 
-                var existL = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.L, out var l);
-                var existC = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.C, out var c);
-                var existH = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.H, out var h);
+                var existL = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.L, out double l);
+                var existC = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.C, out double c);
+                var existH = colorItem.CalcColorParameters.TryGetValue(CalcColorParameterEnum.H, out double h);
 
                 // When all of L, C and H are present, all three must be equal. Otherwise only L
                 // and C are compared, with any missing value left at its default.
@@ -285,8 +285,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // property of type T in that bank, or the default when no property of that type is
             // present.
             return sample.Data.Banks
-                .Where(b => b.Properties.Any(p => p.Code == pCode))
-                .Select(b => b.Properties.Where(p => p.Code == pCode).OfType<T>().FirstOrDefault());
+                .Where(b => b is IMeasuredDataComponent && (b as IMeasuredDataComponent).HasProperty(pCode))
+                .Select(b => (b as IMeasuredDataComponent).Property(pCode) is T property ? property : default(T));
         }
         /// <summary>
         /// 指定した Target から MeasuredDate を取得

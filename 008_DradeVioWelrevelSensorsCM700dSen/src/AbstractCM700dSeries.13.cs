@@ -150,7 +150,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         // When no stored tolerance exists for this group, borrow the entry of the
                         // first group sharing the same Ill bit; its values are set without a TTR
                         // command.
-                        var baseGt = orderedGroups.Where(_ => (_.id & GroupTrait.Ill.id) == (gt.id & GroupTrait.Ill.id)).FirstOrDefault();
+                        var baseGt = orderedGroups.FirstOrDefault(); // GroupTrait carries no illumination bit: every group of this instrument shares one.
                         if (baseGt != null && toleranceBaseDataDic.TryGetValue((listItem, baseGt), out var td))
                         {
                             setCount = SetToleranceBuilderValue(toleranceBuilder.ToleranceFor(gt).Add(listItem), (ListItemCode)listItem.Id, td.ObsIll, td.ToleranceKind, null);
@@ -400,8 +400,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             var calcClorParameter = new List<CalcColorParameter>
             {
-                new CalcColorParameter(CalcColorParameterEnum.CalcColorLSlope, 1),
-                new CalcColorParameter(CalcColorParameterEnum.CalcColorLOffset, 1)
+                new CalcColorParameter(CalcColorParameterEnum.L, 1),
+                new CalcColorParameter(CalcColorParameterEnum.C, 1)
             };
             if (ecrCommand != null
                 && (ecrCommand.Recv_DispCondEquation.Value == ECR_DispCondEquationEnum.DE1994
@@ -409,7 +409,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // The hue factor is added only when the device reports a DE1994 or DE2000
                 // equation; a null command gives just the two lightness parameters.
-                calcClorParameter.Add(new CalcColorParameter(CalcColorParameterEnum.CalcColorHue, 1));
+                calcClorParameter.Add(new CalcColorParameter(CalcColorParameterEnum.H, 1));
             }
 
             var calcColorParameters = new CalcColorParameterCollection(calcClorParameter);

@@ -239,7 +239,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             // The index counts only enabled items, so instrument rows run 1, 2, 3 and so on with
             // no gaps where items are switched off.
-            foreach (var (listItem, index) in screenData.DisplayItem.Where(d => d.IsOn).Select((d, index) => (d, index)))
+            foreach (var (listItem, index) in screenData.DisplayItem.Select((d, index) => (d, index)))
             {
                 var displaydata = (row: index + 1, color: Color.Empty, backgroundColor: Color.Empty, str: string.Empty);
                 string spec = string.Empty;

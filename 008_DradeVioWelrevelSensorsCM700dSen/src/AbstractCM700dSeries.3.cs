@@ -132,7 +132,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // A reply equal to ReadTargetSuccessfulResponseCode skips this slot without adding
                 // a target or advancing readCount.
                 if (readcmd.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) ==
-                    ReadTargetSuccessfulResponseCode) continue;
+                    CM700dConst.ERR_ERROR_20) continue;
                 CommandResponseValidate(readcmd.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 Target target = null;
                 if (readcmd.Recv_DataAttr.Value == TPR_DataAttrEnum.REFLECTIVITY)

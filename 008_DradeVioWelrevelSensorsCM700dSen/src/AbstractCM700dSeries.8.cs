@@ -43,7 +43,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 tdr0.Send_TargetNo.Value = targetNumber;
                 tdr0.Send_MeasCondMode.Value = TDR_MeasCondModeEnum.SCI;
                 _serialCommandRunner.Execute(tdr0);
-                if (tdr0.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == SensorErrorCode.ErrorCode815_StandardBoardNotMeasurableError)
+                if (tdr0.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == CM700dConst.ERR_ERROR_20)
                 {
                     // Error 815 means the standard board cannot be measured in this mode. That is
                     // treated as "no data for this mode" rather than a failure, so later steps may
@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 tdr1.Send_TargetNo.Value = targetNumber;
                 tdr1.Send_MeasCondMode.Value = TDR_MeasCondModeEnum.SCE;
                 _serialCommandRunner.Execute(tdr1);
-                if (tdr1.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == SensorErrorCode.ErrorCode815_StandardBoardNotMeasurableError)
+                if (tdr1.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == CM700dConst.ERR_ERROR_20)
                 {
                     tdr1 = null;
                 }
@@ -73,7 +73,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 tdrc0.Send_TargetNo.Value = targetNumber;
                 tdrc0.Send_MeasCondMode.Value = TDR_MeasCondModeEnum.SCI;
                 _serialCommandRunner.Execute(tdrc0);
-                if (tdrc0.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == SensorErrorCode.ErrorCode815_StandardBoardNotMeasurableError)
+                if (tdrc0.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == CM700dConst.ERR_ERROR_20)
                 {
                     tdrc0 = null;
                 }
@@ -85,7 +85,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 tdrc1.Send_TargetNo.Value = targetNumber;
                 tdrc1.Send_MeasCondMode.Value = TDR_MeasCondModeEnum.SCE;
                 _serialCommandRunner.Execute(tdrc1);
-                if (tdrc1.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == SensorErrorCode.ErrorCode815_StandardBoardNotMeasurableError)
+                if (tdrc1.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == CM700dConst.ERR_ERROR_20)
                 {
                     tdrc1 = null;
                 }
@@ -461,7 +461,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // An unregistered sample (714) is not cached, so each call for it sends SPR again.
-            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == SensorErrorCode.ErrorCode714_SampleNotRegistered)
+            if (command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == CM700dConst.ERR_ERROR_20)
             {
                 return null;
             }

@@ -330,7 +330,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // serial-print string is left empty.
                 return new ColorListItem((int)listItemCode,
                                          conditionItem,
-                                         ListItemScope.Official,
+                                         ListItemScope.EachBank,
                                          ListItemFactory.GenerateDispStringFromIDSString(listItemCode),
                                          ListItemFactory.GenerateDispStringSelectedFromIDSString(listItemCode),
                                          ListItemFactory.GetDefaultDecimalDigit(listItemCode),
@@ -351,7 +351,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // Matches are found with IsEqualViewIdSerialNo. This Where query is deferred, so it
             // runs again on every FirstOrDefault call in the loop below. When several items share
             // the view, only the first match in list order gets the new item.
-            IEnumerable<IListItem> FilterProp = totalListItemList.Where(item => listItem.IsEqualViewIdSerialNo(item)).Select(item => item);
+            IEnumerable<IListItem> FilterProp = totalListItemList.Where(item => listItem.Equals(item)).Select(item => item);
 
             if (FilterProp.Any())
             {   // If you have the same View ID (No.23179)
