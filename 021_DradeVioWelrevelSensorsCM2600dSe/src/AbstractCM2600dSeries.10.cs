@@ -305,8 +305,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         private IEnumerable<T> GetProperties<T>(Sample sample, Libs.Core.Property.PropertyCode pCode)
         {
-            return sample.Data.Banks
-                .Where(b => b.AvailableProperties.Contains(pCode))
+            return sample.Data.Banks.OfType<IMeasuredDataComponent>()
+                .Where(b => b.HasProperty(pCode))
                 .Select(b => (T)b.Property(pCode));
         }
 

@@ -364,7 +364,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     {
                         // Only the first specular property is considered, and anything other than
                         // SCI is treated as SCE.
-                        if (properties.First() == SpecularComponent.SCI)
+                        if (properties.First() == Libs.Core.Property.SpecularComponent.SCI)
                         {
                             specularComponent = IPR_SpecularComponentEnum.Sci;
                         }

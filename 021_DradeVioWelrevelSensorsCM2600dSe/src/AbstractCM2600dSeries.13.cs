@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// visible through this field.
         /// </summary>
         private static readonly Dictionary<TDR_SpecularComponentEnum,
-                (CM2600dMeasurementAreaEnum MeasArea, CM2600dSpecularComponentEnum[] SpecularComponent)> _specularComponentToMeasurementAreaSpecularComponent =
+                (CM2600dMeasurementAreaEnum measurementArea, CM2600dSpecularComponentEnum[] specularComponents)> _specularComponentToMeasurementAreaSpecularComponent =
             new Dictionary<TDR_SpecularComponentEnum, (CM2600dMeasurementAreaEnum MeasArea, CM2600dSpecularComponentEnum[] CM2600dSpecularComponentEnum)>
             {
                 {TDR_SpecularComponentEnum.MavSciSce, (CM2600dMeasurementAreaEnum.MAV, new[] {CM2600dSpecularComponentEnum.SCI, CM2600dSpecularComponentEnum.SCE })},

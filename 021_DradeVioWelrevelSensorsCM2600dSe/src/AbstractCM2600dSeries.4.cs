@@ -234,7 +234,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             if (_status.CalibrationStatus != SensorCalibrationStatus.CalibrationExecuted)
             {
                 // キャリブレーション未実施の場合、トリガーモードは始動できない。
-                throw new WelrevelCalibrationUnexecutedInTriggerModeException();
+                throw new WelrevelCalibrationUnexecutedInTriggerModeException(string.Empty);
             }
 
             // コマンドを送信せずにモードだけを切り替える

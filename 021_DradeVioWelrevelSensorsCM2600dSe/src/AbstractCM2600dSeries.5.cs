@@ -144,7 +144,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         protected void SetUp()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             GetSensorIdentification();
             GetUserCalibrationMode();
             SetRemoteMeasurementModeOff();
@@ -301,7 +301,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         private void GetSensorIdentification()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             var idrcommand = new IDR_Command();
             ExecuteCommandWithRetry(idrcommand,
                 () => idrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
@@ -466,7 +466,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         private void StatusUpdate()
         {
-            TheLogger.AnalyseDebug();
+            TheLogger.AnalyseDebug("");
             StatusUpdateMain();
         }
 

@@ -262,7 +262,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             toleranceSetCollectionBuilder.SetGroupJudgeable(dictionary4);
             // The total set is filled with the first tolerance of each item but is never judged on
             // its own.
-            toleranceSetCollectionBuilder.SetTotalJudgeable(judgeable: false);
+            toleranceSetCollectionBuilder.SetTotalJudgeable(false);
             return toleranceSetCollectionBuilder.Build();
         }
 

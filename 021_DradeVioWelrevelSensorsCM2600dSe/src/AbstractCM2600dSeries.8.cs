@@ -351,11 +351,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 case SDR_MeasCondGeometryEnum.MavSci:
                 case SDR_MeasCondGeometryEnum.MavSce:
-                case SDR_MeasCondGeometryEnum.SavSce:
                 case SDR_MeasCondGeometryEnum.MavSciSce:
                     measurementArea = CM2600dMeasurementAreaEnum.MAV;
                     break;
-                case SDR_MeasCondGeometryEnum.MavSciSce:
+                case SDR_MeasCondGeometryEnum.SavSce:
                 case SDR_MeasCondGeometryEnum.SavSciSce:
                 case SDR_MeasCondGeometryEnum.SavSci:
                     measurementArea = CM2600dMeasurementAreaEnum.SAV;

@@ -109,10 +109,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <summary>
         /// The second argument is a resource key and is kept as written.
         /// </summary>
-        private SensorInfo _info = new SensorInfo("CM-2600d", "SensorInfoCM2500d");
+        private SensorInfo _info;
         private SensorCapability _capability;
         private ISensorCapabilityOnDeviceCondition _capabilityOnDeviceCondition;
-        private SensorStatus _status = SensorStatus.Pending;
+        private SensorStatus _status;
         private SensorWarningStatus _warnings;
         private SensorMode _mode;
         private bool _isRemoteMesured;

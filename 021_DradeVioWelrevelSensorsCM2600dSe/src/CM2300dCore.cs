@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
 				TheLogger.AnalyseDebug("");
 
-				cm = new CM2300dCore(new SerialCommandRunner.SerialCommandRunner(serial, receiveTimeoutMsec));
+				cm = new CM2300dCore(new SerialCommandRunner(serial, receiveTimeoutMsec));
 				// SetUp runs before the white calibration and firmware checks, which send commands
 				// through the runner made here.
 				cm.SetUp();
@@ -79,8 +79,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		public static IEnumerable<SpecularComponent> GetAvailableSpecularComponents()
 		{
 			return new SpecularComponent[] {
-				SpecularComponent.SCI,
-				SpecularComponent.SCE
+				Libs.Core.Property.SpecularComponent.SCI,
+				Libs.Core.Property.SpecularComponent.SCE
 			};
 		}
 

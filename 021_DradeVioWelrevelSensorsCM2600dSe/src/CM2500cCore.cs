@@ -119,7 +119,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <inheritdoc/>
         protected override IEnumerable<MeasurementArea> GetUsableMeasurementAreas()
         {
-            yield return MeasurementArea._7mm;
+            yield return Libs.Core.Property.MeasurementArea._7mm;
         }
 
         /// <inheritdoc/>

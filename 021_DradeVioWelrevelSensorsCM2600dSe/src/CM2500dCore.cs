@@ -74,8 +74,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             return new[]
             {
-                SpecularComponent.SCI,
-                SpecularComponent.SCE
+                Libs.Core.Property.SpecularComponent.SCI,
+                Libs.Core.Property.SpecularComponent.SCE
             };
         }
 
@@ -113,7 +113,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
         protected override IEnumerable<MeasurementArea> GetUsableMeasurementAreas()
         {
-            yield return MeasurementArea.MAV_8mm;
+            yield return Libs.Core.Property.MeasurementArea.MAV_8mm;
         }
 
         protected override IEnumerable<Geometry> GetUsableGeometries()

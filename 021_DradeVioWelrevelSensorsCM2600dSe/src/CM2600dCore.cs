@@ -144,7 +144,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <returns></returns>
         public static IEnumerable<SpecularComponent> GetAvailableSpecularComponents()
         {
-            return new SpecularComponent[] { SpecularComponent.SCI, SpecularComponent.SCE };
+            return new SpecularComponent[] { Libs.Core.Property.SpecularComponent.SCI, Libs.Core.Property.SpecularComponent.SCE };
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public static IEnumerable<UvCondition> GetAvailableUvConditions()
         {
             // This list omits Cut, although GetUsableUvConditions includes it.
-            return new UvCondition[] { UvCondition.Full, UvCondition.Cut400, UvCondition.Adjust };
+            return new UvCondition[] { Libs.Core.Property.UvCondition.Full, Libs.Core.Property.UvCondition.Cut400, Libs.Core.Property.UvCondition.Adjust };
         }
 
         /// <summary>
@@ -201,8 +201,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <returns>サポートされている測定エリアのリスト</returns>
         protected override IEnumerable<MeasurementArea> GetUsableMeasurementAreas()
         {
-            yield return MeasurementArea.MAV_8mm;
-            yield return MeasurementArea.SAV_3mm;
+            yield return Libs.Core.Property.MeasurementArea.MAV_8mm;
+            yield return Libs.Core.Property.MeasurementArea.SAV_3mm;
         }
 
         /// <summary>
@@ -221,10 +221,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <returns>サポートされている測定UV条件のリスト</returns>
         protected override IEnumerable<UvCondition> GetUsableUvConditions()
         {
-            yield return UvCondition.Full;
-            yield return UvCondition.Cut400;
-            yield return UvCondition.Adjust;
-            yield return UvCondition.Cut;
+            yield return Libs.Core.Property.UvCondition.Full;
+            yield return Libs.Core.Property.UvCondition.Cut400;
+            yield return Libs.Core.Property.UvCondition.Adjust;
+            yield return Libs.Core.Property.UvCondition.Cut;
         }
 
         /// <summary>

@@ -53,6 +53,20 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         }
 
         /// <summary>
+        /// 色データビルダを作成する; the caller sets the original color space.
+        /// </summary>
+        public XYZBuilder NewColor(ObserverEnum observer, IlluminantEnum illuminant, double x, double y, double z)
+        {
+            XYZBuilder builder = base.NewColor();
+            builder
+                .Illuminant(illuminant)
+                .Observer(observer)
+                .XYZ(x, y, z)
+                .MeasuredBy(_info.Name, _info.Variation, _info.Serial);
+            return builder;
+        }
+
+        /// <summary>
         /// 分光データビルダを作成する; the caller attaches the data afterwards.
         /// </summary>
         /// <param name="measuredDataProperties">測定データ属性</param>

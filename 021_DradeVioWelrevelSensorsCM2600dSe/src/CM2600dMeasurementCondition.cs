@@ -272,15 +272,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 // UV1モード・UV1Hモードは、Include/Excludeの表示切り替えが出る。
                 case CM2600dConst.CM2600dUvConditionEnum.Full_Cut:
-                    groupTraits.Add(new GroupTrait(UvCondition.Full));
-                    groupTraits.Add(new GroupTrait(UvCondition.Cut));
+                    groupTraits.Add(new GroupTrait(Libs.Core.Property.UvCondition.Full));
+                    groupTraits.Add(new GroupTrait(Libs.Core.Property.UvCondition.Cut));
                     return groupTraits;
 
                 // UV3のモードは複数グループが出る
                 case CM2600dConst.CM2600dUvConditionEnum.Full_Cut_Adjust:
-                    groupTraits.Add(new GroupTrait(UvCondition.Full));
-                    groupTraits.Add(new GroupTrait(UvCondition.Cut));
-                    groupTraits.Add(new GroupTrait(UvCondition.Adjust));
+                    groupTraits.Add(new GroupTrait(Libs.Core.Property.UvCondition.Full));
+                    groupTraits.Add(new GroupTrait(Libs.Core.Property.UvCondition.Cut));
+                    groupTraits.Add(new GroupTrait(Libs.Core.Property.UvCondition.Adjust));
                     return groupTraits;
             }
 

@@ -23,6 +23,17 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private readonly IlluminantEnum illuminant;
 
         /// <summary>
+        /// The three color values are kept as the data values.
+        /// </summary>
+        public DataPropertyDataColor(CM2600dConst.CM2600dSpecularComponentEnum specularComponent, int colorSpace, ObserverEnum observer, IlluminantEnum illuminant, double value1, double value2, double value3)
+            : base(specularComponent, new[] { value1, value2, value3 })
+        {
+            this.colorSpace = colorSpace;
+            this.observer = observer;
+            this.illuminant = illuminant;
+        }
+
+        /// <summary>
         /// No constructor sets these readonly fields, so each keeps its default: ColorSpace is
         /// always 0 and the enums hold their zero value.
         /// </summary>

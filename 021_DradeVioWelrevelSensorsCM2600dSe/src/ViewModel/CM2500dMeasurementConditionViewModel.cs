@@ -653,7 +653,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
         /// </summary>
         private void RaiseChangeViewModelProperty()
         {
-            base.RaisePropertyChanged(nameof(this.ChangeViewModelProperty));
+            base.RaisePropertyChanged("ChangeViewModelProperty");
         }
 
         /// <summary>

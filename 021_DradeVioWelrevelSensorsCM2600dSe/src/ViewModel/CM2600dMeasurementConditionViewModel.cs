@@ -363,7 +363,7 @@ CompareItemEnum.WavelengthRange,
 
             if (HasUvAdjustCondition(c.UvCondition) && UvCondition.Items.IndexOf(_uvAdjust) == -1)
             {
-                throw new WelrevelCannotSetConditionsSensorException();
+                throw new WelrevelCannotSetConditionsSensorException(string.Empty);
             }
 
             // The values are set one after another, and each one fires its handler, which can
