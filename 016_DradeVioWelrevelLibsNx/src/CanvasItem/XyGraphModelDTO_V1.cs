@@ -274,6 +274,11 @@ private readonly int _Version = 1;
 
 /* データモデル→データモデルDTOのコンストラクタ */
 /// <summary>
+/// Json.NET uses this constructor on read and then fills the properties.
+/// </summary>
+public XyGraphModelDTO_V1() { }
+
+/// <summary>
 /// DTOクラス コンストラクタ
 /// </summary>
 /// <param name="graphModel">グラフモデル情報</param>

@@ -26,6 +26,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region Constructor  ---------------------------------------------------
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public XyGraphModelDTO_V2() { }
+
+        /// <summary>
         /// Every nested part of graphModel is read without a null check, so all axis, scale, title,
         /// background, pane, legend and list members must be set before this is called.
         /// </summary>

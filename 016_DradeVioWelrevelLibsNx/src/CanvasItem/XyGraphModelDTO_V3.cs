@@ -197,6 +197,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         private readonly int version = 3;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public XyGraphModelDTO_V3() { }
+
+        /// <summary>
         /// XyGraphModelのDTO
         /// </summary>
         /// <param name="graphModel">XyグラフのModel</param>

@@ -242,6 +242,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region コンストラクタ
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public XyGraphModelDTO_V4() { }
+
+        /// <summary>
         /// モデル情報よりグラフマネージャ情報の為のDTO情報を生成
         /// </summary>
         /// <param name="graphModel"></param>

@@ -78,6 +78,11 @@ namespace DradeVio.Welrevel.Libs.Nx.DTO
         }
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public CanvasModelDTO_V1() { }
+
+        /// <summary>
         /// Copies each layout setting as given, with no range checks on margins, grid size or
         /// colors. The header/footer font is converted to its DTO form here.
         /// </summary>

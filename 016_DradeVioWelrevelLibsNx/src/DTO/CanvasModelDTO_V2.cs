@@ -76,6 +76,11 @@ namespace DradeVio.Welrevel.Libs.Nx.DTO
         }
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public CanvasModelDTO_V2() { }
+
+        /// <summary>
         /// Same fields as V1 except that dateFormat is an int. The font is converted to its DTO
         /// form and all other values are copied unchecked.
         /// </summary>

@@ -104,6 +104,11 @@ namespace DradeVio.Welrevel.Libs.Nx.DTO
 
 
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public CanvasModelDTO_V3() { this.Version = 3; }
+
+		/// <summary>
 		/// 初期化
 		/// </summary>
 		public CanvasModelDTO_V3(

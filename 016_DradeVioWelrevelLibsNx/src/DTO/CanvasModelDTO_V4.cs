@@ -118,6 +118,11 @@ namespace DradeVio.Welrevel.Libs.Nx.DTO
         public int Version { get; }
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public CanvasModelDTO_V4() { this.Version = 4; }
+
+        /// <summary>
         /// 初期化
         /// </summary>
         public CanvasModelDTO_V4(

@@ -15,6 +15,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class DataListModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, IDataListModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DataListModelDTO_V1() { _version = 1; }
+
+        /// <summary>
         /// Snapshot of a DataListModel in format version 1. Colors and font are stored through
         /// their ToDTO forms, so the DTO holds no reference to the live model's brush or font
         /// objects.
@@ -96,6 +101,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     [JsonObject("DataListModel")]
     public class DataListModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, IDataListModelDTO
     {
+        /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DataListModelDTO_V2() { _version = 2; }
+
         public DataListModelDTO_V2(DataListModel dataListModel)
         {
             ItemType = dataListModel.ItemType;

@@ -361,6 +361,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         public int Version => 1;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaHunterLabGraphModelDTO_V1() { }
+
+        /// <summary>
         /// 指定のデータをもとに <see cref="DeltaHunterLabGraphModelDTO_V1"/> インスタンスの初期化を行います。
         /// </summary>
         /// <param name="graphModel">基本データ</param>

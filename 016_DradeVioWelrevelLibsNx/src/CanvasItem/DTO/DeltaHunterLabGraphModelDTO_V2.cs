@@ -23,6 +23,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class DeltaHunterLabGraphModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, IDeltaHunterLabGraphModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaHunterLabGraphModelDTO_V2() { }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="graphModel">変換対象のグラフモデル</param>

@@ -57,6 +57,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private DeltaHunterLabGraphModel.PlotTypeEnum _plotType;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaHunterLabGraphModelDTO_V3() { }
+
+        /// <summary>
         ///     コンストラクタ
         /// </summary>
         /// <param name="graphModel"></param>

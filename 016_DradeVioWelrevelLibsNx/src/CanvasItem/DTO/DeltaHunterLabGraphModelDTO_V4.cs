@@ -73,6 +73,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private readonly int _version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaHunterLabGraphModelDTO_V4() { _version = 4; }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="graphModel">変換元のグラフモデル</param>

@@ -18,6 +18,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class DeltaLabGraphModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, IDeltaLabGraphModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaLabGraphModelDTO_V1() { }
+
+        /// <summary>
         /// Builds the version 1 snapshot of a graph model. Every sub-object read here is
         /// dereferenced directly, so each must be present on the model.
         /// </summary>

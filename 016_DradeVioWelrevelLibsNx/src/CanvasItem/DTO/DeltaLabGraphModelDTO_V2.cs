@@ -72,6 +72,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 
         #region コンストラクタ
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaLabGraphModelDTO_V2() { }
+
+        /// <summary>
         /// Takes a one-way snapshot of the chart. Every sub-object the chart exposes is turned into
         /// a DTO with ToDTO and every collection is copied into a new list, so later edits to the
         /// chart do not reach this snapshot. The chart and all of its sub-objects must be non-null,

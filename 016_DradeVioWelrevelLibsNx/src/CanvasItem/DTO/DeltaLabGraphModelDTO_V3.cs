@@ -67,6 +67,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaLabGraphModelDTO_V3() { }
+
+        /// <summary>
         /// graphModel must not be null, since every member is read from it directly.
         /// </summary>
         public DeltaLabGraphModelDTO_V3(DeltaLabGraphModel graphModel)

@@ -81,6 +81,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private readonly int _version = 4;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public DeltaLabGraphModelDTO_V4() { }
+
+        /// <summary>
         /// Copies a snapshot of the graph model into plain DTOs for saving. Every nested part is
         /// converted through ToDTO, and each collection is copied into a new list, so the DTO owns
         /// its own lists. The model and every nested member it reads are dereferenced without null

@@ -18,6 +18,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class HistogramModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, IHistogramModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HistogramModelDTO_V1() { }
+
+        /// <summary>
         /// Copies the model field by field. Every nested part except ListItem is read without a
         /// null check, so the model must have all of them set.
         /// </summary>

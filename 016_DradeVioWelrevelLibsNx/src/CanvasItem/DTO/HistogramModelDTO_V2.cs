@@ -75,6 +75,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private readonly int _version = 2;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HistogramModelDTO_V2() { }
+
+        /// <summary>
         /// This is the only constructor. It copies every persisted setting from the live model so
         /// the chart can be rebuilt from the saved JSON.
         /// </summary>

@@ -25,6 +25,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private int _version = 1;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HueValueGraphModelDTO_V1() { }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="hueValueGraphModel">HueValueGraphModel</param>

@@ -556,6 +556,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #endregion /Fields
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HunterLabGraphModelDTO_V1() { }
+
+        /// <summary>
         /// Copies the whole live model into serialisable form. Every sub-object the model exposes
         /// is dereferenced with ToDTO, so the model must have all axes, titles, scales, background,
         /// pane, legend and marker styles set. A null one throws here.

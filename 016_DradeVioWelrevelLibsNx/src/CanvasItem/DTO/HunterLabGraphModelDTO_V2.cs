@@ -300,6 +300,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         public int Version => 2;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HunterLabGraphModelDTO_V2() { }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="graphModel">Graph Model</param>

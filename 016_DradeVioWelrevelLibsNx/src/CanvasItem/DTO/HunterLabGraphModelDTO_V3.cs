@@ -19,6 +19,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class HunterLabGraphModelDTO_V3 : ICanvasItemModelDTO, IWelrevelSerializable, IHunterLabGraphModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public HunterLabGraphModelDTO_V3() { }
+
+        /// <summary>
         /// graphModel and each sub-object converted below must be non-null, because ToDTO and
         /// Select are called on them without checks.
         /// </summary>

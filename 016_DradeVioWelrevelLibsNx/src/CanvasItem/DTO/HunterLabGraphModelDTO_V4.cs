@@ -16,6 +16,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
   [JsonObject("HunterLabGraphModel")]
   public class HunterLabGraphModelDTO_V4 : ICanvasItemModelDTO, IWelrevelSerializable, IHunterLabGraphModelDTO
   {
+    /// <summary>
+    /// Json.NET uses this constructor on read and then fills the properties.
+    /// </summary>
+    public HunterLabGraphModelDTO_V4() { }
+
     public HunterLabGraphModelDTO_V4(HunterLabGraphModel graphModel)
     {
       this.ItemType = graphModel.ItemType;

@@ -35,6 +35,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private readonly int _version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public ImageObjectModelDTO_V1() { _version = 1; }
+
+        /// <summary>
         /// The source model must not be null, and neither may its ImageObjectItem, because ToDTO is
         /// called on it.
         /// </summary>

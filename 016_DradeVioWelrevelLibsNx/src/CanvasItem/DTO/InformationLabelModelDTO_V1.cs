@@ -39,6 +39,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private readonly int _version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public InformationLabelModelDTO_V1() { _version = 1; }
+
+        /// <summary>
         /// The model and its CaptionLabel, BackGround and Border must all be non-null, since ToDTO
         /// is called on each of them.
         /// </summary>

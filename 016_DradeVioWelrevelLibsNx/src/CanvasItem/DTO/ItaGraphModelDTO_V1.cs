@@ -17,6 +17,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class ItaGraphModelDTO_V1 : ICanvasItemModelDTO, IItaGraphModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public ItaGraphModelDTO_V1() { }
+
+        /// <summary>
         /// コンストラクター
         /// </summary>
         /// <param name="itaGraphModel">キャンバスアイテム</param>

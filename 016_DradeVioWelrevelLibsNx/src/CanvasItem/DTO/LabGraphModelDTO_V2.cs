@@ -19,6 +19,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     public class LabGraphModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, ILabGraphModelDTO
     {
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public LabGraphModelDTO_V2() { Version = 2; }
+
+        /// <summary>
         /// コンストラクタ（全関連DTO生成）
         /// </summary>
         /// <param name="graphModel"></param>

@@ -206,6 +206,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         private const int _version = 3;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public LabGraphModelDTO_V3() { }
+
+        /// <summary>
         /// 直列化可能なデータの情報をもとにインスタンスを初期化します。
         /// </summary>
         /// <param name="graphModel">直列化可能な情報</param>

@@ -20,6 +20,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #region 生成可能箇所は、コンストラクタのみとする
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public LabGraphModelDTO_V4() { Version = 4; }
+
+        /// <summary>
         /// Every reference member of graphModel is dereferenced here, so a model with a null axis,
         /// title, scale, setting or list throws instead of producing a partial DTO.
         /// </summary>

@@ -344,6 +344,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #endregion
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public MelaninHbGraphModelDTO_V1() { _version = 1; }
+
+        /// <summary>
         /// Builds the serializable snapshot from a live graph model. Only the members assigned
         /// below are copied. Every other property keeps its default (null for references, false, or
         /// an empty Color) until a caller sets it.

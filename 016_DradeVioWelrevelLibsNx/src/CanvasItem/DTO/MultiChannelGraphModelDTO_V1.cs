@@ -265,6 +265,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 
         #region ctor
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public MultiChannelGraphModelDTO_V1() { }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="multiChannel">MultiChannelGraphModel型データ</param>

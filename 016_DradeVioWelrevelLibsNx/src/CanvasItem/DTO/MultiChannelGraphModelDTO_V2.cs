@@ -19,6 +19,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     [JsonObject("MultiChannelGraphModel")]
     public class MultiChannelGraphModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, IMultiChannelGraphModelDTO
     {
+        /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public MultiChannelGraphModelDTO_V2() { }
+
         public MultiChannelGraphModelDTO_V2(MultiChannelGraphModel multiChannel)
         {
             ItemType = multiChannel.ItemType;

@@ -45,6 +45,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #region helper
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public NumericLabelModelDTO_V1() { }
+
+        /// <summary>
         /// Every reference member of the model is dereferenced without a null check, so a null
         /// CaptionLabel, BackGround, Border, GroupSetting or NumericItem throws here.
         /// </summary>

@@ -44,6 +44,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         #region helper
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public NumericLabelModelDTO_V2() { }
+
+        /// <summary>
         /// Same field-by-field copy as V1, plus Margin. Null sub-objects on the model throw here,
         /// as in V1.
         /// </summary>

@@ -146,6 +146,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		#region Constructors
 
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public NumericLabelModelDTO_V3() { }
+
+		/// <summary>
 		/// Copies every saved setting from the live label; the label and its caption, background,
 		/// border, group setting and numeric item must be non-null.
 		/// </summary>

@@ -21,6 +21,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 		#region Constructors
 
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public PseudoColorModelDTO_V1() { }
+
+		/// <summary>
 		/// Copies every saved setting from the live legend; the legend and its caption, background
 		/// colours, group setting, observation condition and measurement type must be non-null.
 		/// </summary>

@@ -17,6 +17,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 	public class PseudoColorModelDTO_V2 : ICanvasItemModelDTO, IWelrevelSerializable, IPseudoColorModelDTO
 	{
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public PseudoColorModelDTO_V2() { }
+
+		/// <summary>
 		/// Copies every field from the live model at construction; nested styling objects are
 		/// converted to their DTO forms, and each getter used here must return non-null or this
 		/// constructor throws.

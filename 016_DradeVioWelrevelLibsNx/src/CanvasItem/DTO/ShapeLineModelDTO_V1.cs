@@ -11,6 +11,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 	public class ShapeLineModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, IShapeLineModelDTO
 	{
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public ShapeLineModelDTO_V1() { }
+
+		/// <summary>
 		/// Copies the bounding box plus the two end points from the live model; the end points are
 		/// stored separately from Position/Size, so both sets must be kept consistent by the model.
 		/// </summary>

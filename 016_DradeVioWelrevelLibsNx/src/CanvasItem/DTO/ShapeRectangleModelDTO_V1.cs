@@ -12,6 +12,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
 	public class ShapeRectangleModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, IShapeRectangleModelDTO
 	{
 		/// <summary>
+		/// Json.NET uses this constructor on read and then fills the properties.
+		/// </summary>
+		public ShapeRectangleModelDTO_V1() { }
+
+		/// <summary>
 		/// Copies geometry and styling from the live model; ShapeBorder and ShapeBackGroud must be
 		/// non-null because ToDTO is called on them.
 		/// </summary>

@@ -181,6 +181,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         public int Version { get; }
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public SpectralGraphModelDTO_V1() { Version = 1; }
+
+        /// <summary>
         /// Copies a live spectral graph into a flat record for saving. spectralGraphModel must not
         /// be null, because every member is read from it directly. All nested parts are converted
         /// through their own ToDTO, so this record keeps no references to the model's objects.

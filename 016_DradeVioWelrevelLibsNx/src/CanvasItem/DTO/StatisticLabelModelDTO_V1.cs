@@ -25,6 +25,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
         private readonly int _version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public StatisticLabelModelDTO_V1() { this._version = 1; }
+
+        /// <summary>
         /// Copies the model field by field into serializable form. The model and each of its
         /// caption, background, border, group setting and statistic item are dereferenced without
         /// null checks, so none of them may be null here.

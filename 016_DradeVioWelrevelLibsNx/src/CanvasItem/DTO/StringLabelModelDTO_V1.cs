@@ -24,6 +24,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO {
         private readonly int _version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public StringLabelModelDTO_V1() { this._version = 1; }
+
+        /// <summary>
         /// Copies the model as it is at this moment. The caption, background and border are
         /// converted without null checks, so the model must supply all three.
         /// </summary>

@@ -51,6 +51,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// </summary>
         private readonly int version;
 
+        /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public StringLabelModelDTO_V2() { version = 2; }
+
         /// <param name="stringLabelModel"></param>
         public StringLabelModelDTO_V2(StringLabelModel stringLabelModel)
         {

@@ -19,6 +19,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
    public class TrendGraphModelDTO_V1 : ICanvasItemModelDTO, IWelrevelSerializable, ITrendGraphModelDTO
    {
       /// <summary>
+      /// Json.NET uses this constructor on read and then fills the properties.
+      /// </summary>
+      public TrendGraphModelDTO_V1() { }
+
+      /// <summary>
       /// Takes a snapshot of the live chart. trendGraphModel must not be null; apart from ListItem,
       /// its members are read without null checks.
       /// </summary>

@@ -213,6 +213,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         public bool SubScaleYVisible { get; set; }
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public TwoAxisGraphModelDTO_V1() { }
+
+        /// <summary>
         /// The constructor copies a live TwoAxisGraphModel into this serializable form. Plain
         /// values are copied directly, and nested parts are turned into their own DTOs. Later
         /// changes to the model's dictionaries do not alter the lists built here, because new lists

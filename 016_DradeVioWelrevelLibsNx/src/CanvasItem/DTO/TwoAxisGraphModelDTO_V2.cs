@@ -120,6 +120,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         public int Version => _Version;
 
         /// <summary>
+        /// Json.NET uses this constructor on read and then fills the properties.
+        /// </summary>
+        public TwoAxisGraphModelDTO_V2() { this._Version = 2; }
+
+        /// <summary>
         /// Every sub-object except ListItemX and ListItemY is dereferenced directly, so the model
         /// must supply all of them non-null.
         /// </summary>
