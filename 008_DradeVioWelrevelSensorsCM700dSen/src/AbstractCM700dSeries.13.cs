@@ -107,7 +107,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                             totalListItemDic = AddtotalListItemDic(totalListItemDic, listItemE, toleranceBaseDataE);
                         }
 
-                        if (deltaI != ListItemCode.UNKNOWN)
+                        if (deltaI != default(ListItemCode))
                         {
                             var listItemI = CreateColorListItem(deltaI, observationConditionItem, new CalcColorParameterCollection(Enumerable.Empty<CalcColorParameter>()));
                             var toleranceBaseDataI = new ToleranceBaseData(observationConditionNumber, ToleranceKindEnum.ToleranceKindI, ttrCommand);

@@ -398,7 +398,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             IDictionary<IListItem, ToleranceBaseData> newTotalListItemDic = null;
             // Keys are filtered the same way as in AddTotalListItemList. The deferred query runs
             // again on each pass of the loop.
-            IEnumerable<IListItem> FilterProp = totalListItemDic.Where(item => listItem.IsEqualViewIdSerialNo(item.Key)).Select(item => item.Key);
+            IEnumerable<IListItem> FilterProp = totalListItemDic.Where(item => listItem.Equals(item.Key)).Select(item => item.Key);
 
             if (FilterProp.Any())
             {   // If you have the same View ID (No.23179)

@@ -166,7 +166,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                     // The ink-number item is added only when the device gives a code for it; Undef
                     // means there is none.
-                    if (inkListItemCode != ListItemCode.Undef)
+                    if (inkListItemCode != default(ListItemCode))
                     {
                         var inkNumberListItem = this.CreateColorListItem(inkListItemCode,
                             observationConditionListItem,

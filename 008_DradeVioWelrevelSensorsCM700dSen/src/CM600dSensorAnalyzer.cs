@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private CM700dConst.CM700dMeasurementTypeEnum ConvertMeasurementType(MeasurementMode measurementMode)
         {
             // Only P_TA maps to OPACITY; every other measurement mode is read as Reflectance.
-            if (measurementMode.Value == MeasurementModeEnum.P_TA)
+            if (measurementMode.Value == MeasurementModeEnum.OPACITY)
             {
                 return CM700dConst.CM700dMeasurementTypeEnum.OPACITY;
             }

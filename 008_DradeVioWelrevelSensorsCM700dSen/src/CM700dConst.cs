@@ -85,6 +85,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 			CHINESE
 		}
 
+		/// <summary>
+		/// Wavelength counts of the instrument's spectral data; each member's value is its count.
+		/// </summary>
+		public enum CM700dWavelengthDataEnum
+		{
+			WLS_31 = 31
+		}
+
 		public const int SPECTRUM_MULTIPLIED_VALUE = 2;
 
 		public const int TOLERANCE_DATA_LIMIT = 1000;

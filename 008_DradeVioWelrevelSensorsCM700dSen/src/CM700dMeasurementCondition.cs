@@ -198,7 +198,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             return new List<GroupTraitType>
             {
                 GroupTraitType.SpecularComponents,
-                GroupTraitType.GLOSS,
+                GroupTraitType.SpecularComponents,
                 GroupTraitType.Opacity
             };
         }
@@ -244,7 +244,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             if (this.MeasurementMode == CM700dConst.CM700dMeasurementModeEnum.SCI_SCE)
             {
-                return GroupTraitType.GLOSS;
+                return GroupTraitType.SpecularComponents;
             }
 
             if (this.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY)

@@ -161,7 +161,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         private CM700dConst.CM700dMeasurementTypeEnum ConvertMeasurementType(MeasurementMode measurementMode)
         {
             // Only REFLECTION_OPACITY maps to OPACITY; every other mode is treated as reflectance.
-            if (measurementMode.Value == MeasurementModeEnum.REFLECTION_OPACITY)
+            if (measurementMode.Value == MeasurementModeEnum.OPACITY)
             {
                 return CM700dConst.CM700dMeasurementTypeEnum.OPACITY;
             }

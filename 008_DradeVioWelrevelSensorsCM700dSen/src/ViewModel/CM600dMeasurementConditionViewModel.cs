@@ -393,9 +393,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, ConvertToMeasCondMode(this.MeasCondMode.Value.Value)));
             // Area, UV condition and wavelength range are fixed on this model, so constants are
             // reported instead of values read from the UI.
-            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum.MAV_ALL));
+            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum.MAV_8mm));
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, ConvertToMeasurementMode(this.MeasurementMode.Value.Value)));
-            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum> { UvConditionEnum.UVAOUT }));
+            measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum> { UvConditionEnum.Cut400 }));
             // Geometry follows directly from the specular mode, so both entries come from the same
             // MeasurementMode value.
             measurementCondList.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(this.MeasurementMode.Value.Value)));
@@ -425,7 +425,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                         this.IsDiscordMeasCondMode = targetItemList.IsDiscordItem(item, ConvertToMeasCondMode(this.MeasCondMode.Value.Value));
                         break;
                     case CompareItemEnum.MeasurementArea:
-                        this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum.MAV_ALL);
+                        this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum.MAV_8mm);
                         break;
                     case CompareItemEnum.SpecularComponent:
                         this.IsDiscordMeasurementMode = targetItemList.IsDiscordItem(item, ConvertToMeasurementMode(this.MeasurementMode.Value.Value));
@@ -433,7 +433,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                     case CompareItemEnum.UvCondition:
                         // These constants must match the ones in GetCompareItemList, or the same
                         // settings would be flagged as discordant with themselves.
-                        this.IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum> { UvConditionEnum.UVAOUT });
+                        this.IsDiscordUvCondition = targetItemList.IsDiscordItem(item, new List<UvConditionEnum> { UvConditionEnum.Cut400 });
                         break;
                     case CompareItemEnum.Geometry:
                         this.IsDiscordGeometry = targetItemList.IsDiscordItem(item, ConvertToGeometry(this.MeasurementMode.Value.Value));
@@ -812,7 +812,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
         /// </summary>
         private void RaiseChangeViewModelProperty()
         {
-            this.RaisePropertyChanged(nameof(this.ChangeViewModel));
+            this.RaisePropertyChanged("ChangeViewModel");
         }
 
         /// <summary>
@@ -829,7 +829,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 case CM700dMeasurementTypeEnum.Reflectance:
                     return CompareMeasurementModeEnum.REFLECTANCE;
                 case CM700dMeasurementTypeEnum.OPACITY:
-                    return CompareMeasurementModeEnum.OPACITY_AND_OZ;
+                    return CompareMeasurementModeEnum.OPACITY;
                 default:
                     return CompareMeasurementModeEnum.REFLECTANCE;
             }

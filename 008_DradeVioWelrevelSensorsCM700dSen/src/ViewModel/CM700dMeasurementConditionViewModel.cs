@@ -690,7 +690,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             base.AddProperty(UvCondition);
 
             // メルメント条件(UV)がすべてフルでなければ強制的に比較表示する
-            var uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.MeasurementMethodUV);
+            var uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // Marks UV as modified when no UV values exist or any of them is not Full, so it is
             // shown for comparison even though the panel always reads Full.
             if (!uvConditions.Any() || !uvConditions.All(p => p == global::DradeVio.Welrevel.Libs.Core.Property.UvCondition.Full))
@@ -825,9 +825,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 case CM700dConst.CM700dMeasurementAreaEnum.SAV:
                     return MeasurementAreaEnum.Unknown;
                 case CM700dConst.CM700dMeasurementAreaEnum.MAV:
-                    return MeasurementAreaEnum.Auto;
+                    return MeasurementAreaEnum.MAV_8mm;
                 default:
-                    return MeasurementAreaEnum.Auto;
+                    return MeasurementAreaEnum.MAV_8mm;
             }
         }
 
