@@ -24,7 +24,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<DFS_DateFormatEnum> _dateFormat = new EnumCommandParameter<DFS_DateFormatEnum>("pm", new EnumCommandParameterArgument[1]
         {
-            new EnumCommandParameterArgument(DFS_DateFormatEnum.YearMonthDay.ToString(), "0", DFS_DateFormatEnum.YearMonthDay),
+            new EnumCommandParameterArgument(DFS_DateFormatEnum.YYYYMMDD.ToString(), "0", DFS_DateFormatEnum.YYYYMMDD),
         }, "No", false, false, false);
 
         public string Id

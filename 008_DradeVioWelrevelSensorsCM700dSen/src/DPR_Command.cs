@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<DPR_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPR_DataProtectEnum>("pm", new EnumCommandParameterArgument[1]
         {
-            new EnumCommandParameterArgument(DPR_DataProtectEnum.Off.ToString(), "0", DPR_DataProtectEnum.Off),
+            new EnumCommandParameterArgument(DPR_DataProtectEnum.OFF.ToString(), "0", DPR_DataProtectEnum.OFF),
         }, "No", false, false, false);
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<DPS_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPS_DataProtectEnum>("pm", new EnumCommandParameterArgument[2]
         {
-            new EnumCommandParameterArgument(DPS_DataProtectEnum.Off.ToString(), "0", DPS_DataProtectEnum.Off),
-            new EnumCommandParameterArgument(DPS_DataProtectEnum.On.ToString(), "1", DPS_DataProtectEnum.On),
+            new EnumCommandParameterArgument(DPS_DataProtectEnum.OFF.ToString(), "0", DPS_DataProtectEnum.OFF),
+            new EnumCommandParameterArgument(DPS_DataProtectEnum.ON.ToString(), "1", DPS_DataProtectEnum.ON),
         }, "No", false, false, false);
 
         /// <summary>

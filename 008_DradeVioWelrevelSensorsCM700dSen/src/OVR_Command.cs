@@ -24,8 +24,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<OVR_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVR_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
         {
-            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.Off.ToString(), "0", OVR_OnOffAttributeEnum.Off),
-            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.On.ToString(), "1", OVR_OnOffAttributeEnum.On),
+            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.OFF.ToString(), "0", OVR_OnOffAttributeEnum.OFF),
+            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.ON.ToString(), "1", OVR_OnOffAttributeEnum.ON),
         }, "No", false, false, false);
 
         public string Id

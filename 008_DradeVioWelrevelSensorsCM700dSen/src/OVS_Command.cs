@@ -24,8 +24,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<OVS_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVS_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
         {
-            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.Off.ToString(), "0", OVS_OnOffAttributeEnum.Off),
-            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.On.ToString(), "1", OVS_OnOffAttributeEnum.On),
+            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.OFF.ToString(), "0", OVS_OnOffAttributeEnum.OFF),
+            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.ON.ToString(), "1", OVS_OnOffAttributeEnum.ON),
         }, "No", false, false, false);
 
         public string Id

@@ -25,8 +25,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private readonly EnumCommandParameter<gcs_PeriodicCalibrationEnable> _periodicCalibrationEnable = new EnumCommandParameter<gcs_PeriodicCalibrationEnable>("pm", new EnumCommandParameterArgument[2]
         {
-            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.Off.ToString(), "0", gcs_PeriodicCalibrationEnable.Off),
-            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.On.ToString(), "1", gcs_PeriodicCalibrationEnable.On),
+            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.OFF.ToString(), "0", gcs_PeriodicCalibrationEnable.OFF),
+            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.ON.ToString(), "1", gcs_PeriodicCalibrationEnable.ON),
         }, "No", false, false, false);
 
         /// <summary>
