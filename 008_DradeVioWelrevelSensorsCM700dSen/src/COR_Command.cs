@@ -36,28 +36,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 1,
-            };
+            new ResponseCommandParameter();
 
         /// <summary>
         /// 送信 Measurement condition mode: 
         /// </summary>
         public IntCommandParameter Send_MeasCondMode { get; } =
-            new IntCommandParameter()
-            {
-                Key = 2,
-                ValueFormat = "{0:0}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(1);
 
         /// <summary>
         /// 受信 Color value: ~占7桁  校正が異常終了した場合 ”-99.99999E-9“ を返信する
         /// </summary>
-        public PoweredFloatCommandParameter Recv_ColorValue { get; } =
-            new PoweredFloatCommandParameter()
+        public ExponentFloatCommandParameter Recv_ColorValue { get; } =
+            new ExponentFloatCommandParameter()
             {
                 Key = 3,
                 ValueFormat = "{0:+0.00000E+0}",
@@ -67,19 +58,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 Display condition: 
         /// </summary>
         public IntCommandParameter Recv_DispCondObs { get; } =
-            new IntCommandParameter()
-            {
-                Key = 4,
-            };
+            IntCommandParameter.Create();
 
         /// <summary>
         /// 受信 Display condition: 
         /// </summary>
         public IntCommandParameter Recv_DispCondIll { get; } =
-            new IntCommandParameter()
-            {
-                Key = 5,
-            };
+            IntCommandParameter.Create();
 
         /// <summary>
         /// 受信 Kind of color value: 

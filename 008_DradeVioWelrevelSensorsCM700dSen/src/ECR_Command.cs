@@ -44,31 +44,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 送信 Environment No. Status
         /// </summary>
         public EnumCommandParameter<ECR_KeyNumberEnum> Send_EnvironmentNo { get; } =
-            new EnumCommandParameter<ECR_KeyNumberEnum>()
-            {
-                Key = 1,
-                ValueFormat = "{0:yyy}",
-                ValueParser =
-                    (value) => sbyte.Parse(value).ToString(),
-            };
+            EnumCommandParameter<ECR_KeyNumberEnum>.Create();
 
         /// <summary>
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 2,
-            };
+            new ResponseCommandParameter();
 
         /// <summary>
         /// 受信 Measurement condition mode: 
         /// </summary>
         public EnumCommandParameter<ECR_MeasCondModeEnum> Recv_MeasCondMode { get; } =
-            new EnumCommandParameter<ECR_MeasCondModeEnum>()
-            {
-                Key = 3,
-            };
+            EnumCommandParameter<ECR_MeasCondModeEnum>.Create();
 
         /// <summary>
         /// 受信 Waiting time:~占5桁 Format: xx.x
@@ -84,90 +72,54 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 Number of Auto measurement average:~占2桁 Range: 1~99
         /// </summary>
         public IntCommandParameter Recv_MeasCondAutoAve { get; } =
-            new IntCommandParameter()
-            {
-                Key = 5,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 受信 Number of Manual measurement average:~占2桁 Range: 0~99
         /// </summary>
         public IntCommandParameter Recv_MeasCondManuAve { get; } =
-            new IntCommandParameter()
-            {
-                Key = 6,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 受信 Observer angle(DispCondObs1): 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondObsEnum> Recv_DispCondObs1 { get; } =
-            new EnumCommandParameter<ECR_DispCondObsEnum>()
-            {
-                Key = 7,
-            };
+            EnumCommandParameter<ECR_DispCondObsEnum>.Create();
 
         /// <summary>
         /// 受信 1st Illuminant(DispCondIll1): 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondIllEnum> Recv_DispCondIll1 { get; } =
-            new EnumCommandParameter<ECR_DispCondIllEnum>()
-            {
-                Key = 8,
-            };
+            EnumCommandParameter<ECR_DispCondIllEnum>.Create();
 
         /// <summary>
         /// 受信 2nd Illuminant(DispCondIll2): 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondIllEnum> Recv_DispCondIll2 { get; } =
-            new EnumCommandParameter<ECR_DispCondIllEnum>()
-            {
-                Key = 9,
-            };
+            EnumCommandParameter<ECR_DispCondIllEnum>.Create();
 
         /// <summary>
         /// 受信 Display condition type: 
         /// </summary>
         public IntCommandParameter Recv_DispCondType { get; } =
-            new IntCommandParameter()
-            {
-                Key = 10,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 受信 Display color space: 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondColorSpaceEnum> Recv_DispCondColorSpace { get; } =
-            new EnumCommandParameter<ECR_DispCondColorSpaceEnum>()
-            {
-                Key = 11,
-            };
+            EnumCommandParameter<ECR_DispCondColorSpaceEnum>.Create();
 
         /// <summary>
         /// 受信 Display color equations: 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondEquationEnum> Recv_DispCondEquation { get; } =
-            new EnumCommandParameter<ECR_DispCondEquationEnum>()
-            {
-                Key = 12,
-            };
+            EnumCommandParameter<ECR_DispCondEquationEnum>.Create();
 
         /// <summary>
         /// 受信 Display color index: 
         /// </summary>
         public EnumCommandParameter<ECR_DispCondColorIndexEnum> Recv_DispCondColorIndex { get; } =
-            new EnumCommandParameter<ECR_DispCondColorIndexEnum>()
-            {
-                Key = 13,
-            };
+            EnumCommandParameter<ECR_DispCondColorIndexEnum>.Create();
     }
 }

@@ -44,31 +44,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 1,
-            };
+            new ResponseCommandParameter();
 
         /// <summary>
         /// 送信 Environment No.: 
         /// </summary>
         public EnumCommandParameter<ECS_KeyNumberEnum> Send_EnvironmentNo { get; } =
-            new EnumCommandParameter<ECS_KeyNumberEnum>()
-            {
-                Key = 2,
-                ValueFormat = "{0:yyy}",
-                ValueParser =
-                    (value) => sbyte.Parse(value).ToString(),
-            };
+            EnumCommandParameter<ECS_KeyNumberEnum>.Create();
 
         /// <summary>
         /// 送信 Measurement condition mode: 
         /// </summary>
         public EnumCommandParameter<ECS_MeasCondModeEnum> Send_MeasCondMode { get; } =
-            new EnumCommandParameter<ECS_MeasCondModeEnum>()
-            {
-                Key = 3,
-            };
+            EnumCommandParameter<ECS_MeasCondModeEnum>.Create();
 
         /// <summary>
         /// 送信 Waiting time:~占5桁 Format: xx.x Range: 0~99.9
@@ -84,90 +72,54 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 送信 Number of Auto measurement average:~占2桁 Range: 1~99
         /// </summary>
         public IntCommandParameter Send_MeasCondAutoAve { get; } =
-            new IntCommandParameter()
-            {
-                Key = 5,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 送信 Number of Manual measurement average:~占2桁 Range: 0~99
         /// </summary>
         public IntCommandParameter Send_MeasCondManuAve { get; } =
-            new IntCommandParameter()
-            {
-                Key = 6,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 送信 Observer angle(DispCondObs1): 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondObsEnum> Send_DispCondObs1 { get; } =
-            new EnumCommandParameter<ECS_DispCondObsEnum>()
-            {
-                Key = 7,
-            };
+            EnumCommandParameter<ECS_DispCondObsEnum>.Create();
 
         /// <summary>
         /// 送信 1st Illuminant(DispCondIll1): 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondIllEnum> Send_DispCondIll1 { get; } =
-            new EnumCommandParameter<ECS_DispCondIllEnum>()
-            {
-                Key = 8,
-            };
+            EnumCommandParameter<ECS_DispCondIllEnum>.Create();
 
         /// <summary>
         /// 送信 2nd Illuminant(DispCondIll2): 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondIllEnum> Send_DispCondIll2 { get; } =
-            new EnumCommandParameter<ECS_DispCondIllEnum>()
-            {
-                Key = 9,
-            };
+            EnumCommandParameter<ECS_DispCondIllEnum>.Create();
 
         /// <summary>
         /// 送信 Display condition type: 
         /// </summary>
         public IntCommandParameter Send_DispCondType { get; } =
-            new IntCommandParameter()
-            {
-                Key = 10,
-                ValueFormat = "{0:00}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(2);
 
         /// <summary>
         /// 送信 Display color space: 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondColorSpaceEnum> Send_DispCondColorSpace { get; } =
-            new EnumCommandParameter<ECS_DispCondColorSpaceEnum>()
-            {
-                Key = 11,
-            };
+            EnumCommandParameter<ECS_DispCondColorSpaceEnum>.Create();
 
         /// <summary>
         /// 送信 Display color equations: 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondEquationEnum> Send_DispCondEquation { get; } =
-            new EnumCommandParameter<ECS_DispCondEquationEnum>()
-            {
-                Key = 12,
-            };
+            EnumCommandParameter<ECS_DispCondEquationEnum>.Create();
 
         /// <summary>
         /// 送信 Display color index: 
         /// </summary>
         public EnumCommandParameter<ECS_DispCondColorIndexEnum> Send_DispCondColorIndex { get; } =
-            new EnumCommandParameter<ECS_DispCondColorIndexEnum>()
-            {
-                Key = 13,
-            };
+            EnumCommandParameter<ECS_DispCondColorIndexEnum>.Create();
     }
 }

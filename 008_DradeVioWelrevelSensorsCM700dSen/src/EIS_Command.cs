@@ -34,30 +34,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 1,
-            };
+            new ResponseCommandParameter();
 
         /// <summary>
         /// 送信 Environment No.:
         /// </summary>
         public IntCommandParameter Send_EnvironmentNo { get; } =
-            new IntCommandParameter()
-            {
-                Key = 2,
-                ValueFormat = "{0:000}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(3);
 
         /// <summary>
         /// 送信 Comment (0-20 characters)
         /// </summary>
         public IntCommandParameter Send_Comment { get; } =
-            new IntCommandParameter()
-            {
-                Key = 3,
-            };
+            IntCommandParameter.Create();
     }
 }

@@ -33,21 +33,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 1,
-            };
+            new ResponseCommandParameter();
 
         /// <summary>
         /// 送信 Environment No.
         /// </summary>
         public IntCommandParameter Send_EnvironmentNo { get; } =
-            new IntCommandParameter()
-            {
-                Key = 2,
-                ValueFormat = "{0:000}",
-                ValueParser =
-                    (value) => value,
-            };
+            IntCommandParameter.CreateFixedLength(3);
     }
 }

@@ -31,9 +31,6 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 The response code.
         /// </summary>
         public ResponseCommandParameter Recv_ResponseCode { get; } =
-            new ResponseCommandParameter()
-            {
-                Key = 1,
-            };
+            new ResponseCommandParameter();
     }
 }
