@@ -22,10 +22,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Only YearMonthDay is mapped, and it goes on the wire as "0". Any other enum value has no
         /// matching argument in this table.
         /// </summary>
-        private readonly EnumCommandParameter<DFS_DateFormatEnum> _dateFormat = new EnumCommandParameter<DFS_DateFormatEnum>("pm", new EnumCommandParameterArgument[1]
-        {
-            new EnumCommandParameterArgument(DFS_DateFormatEnum.YYYYMMDD.ToString(), "0", DFS_DateFormatEnum.YYYYMMDD),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DFS_DateFormatEnum> _dateFormat = EnumCommandParameter<DFS_DateFormatEnum>.Create();
 
         public string Id
         {

@@ -26,37 +26,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// Only Off ("0") is listed here, while the matching send command DPS maps Off and On. A
         /// reply of "1" has no matching argument in this table.
         /// </summary>
-        private readonly EnumCommandParameter<DPR_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPR_DataProtectEnum>("pm", new EnumCommandParameterArgument[1]
-        {
-            new EnumCommandParameterArgument(DPR_DataProtectEnum.OFF.ToString(), "0", DPR_DataProtectEnum.OFF),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPR_DataProtectEnum> _dataProtect = EnumCommandParameter<DPR_DataProtectEnum>.Create();
 
         /// <summary>
         /// Only Target ("0") is mapped. DPS_Command can send codes "0" to "3" for this setting, so
         /// a reply of "1" to "3" has no matching argument here.
         /// </summary>
-        private readonly EnumCommandParameter<DPR_ListIndicationEnum> _listIndication = new EnumCommandParameter<DPR_ListIndicationEnum>("pm", new EnumCommandParameterArgument[1]
-        {
-            new EnumCommandParameterArgument(DPR_ListIndicationEnum.Target.ToString(), "0", DPR_ListIndicationEnum.Target),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPR_ListIndicationEnum> _listIndication = EnumCommandParameter<DPR_ListIndicationEnum>.Create();
 
         /// <summary>
         /// Only LabRelative ("0") is mapped, while DPS_Command sends codes "0" to "2" for this
         /// setting.
         /// </summary>
-        private readonly EnumCommandParameter<DPR_MeasureScreenSettingEnum> _measureScreenSetting = new EnumCommandParameter<DPR_MeasureScreenSettingEnum>("pm", new EnumCommandParameterArgument[1]
-        {
-            new EnumCommandParameterArgument(DPR_MeasureScreenSettingEnum.LabRelative.ToString(), "0", DPR_MeasureScreenSettingEnum.LabRelative),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPR_MeasureScreenSettingEnum> _measureScreenSetting = EnumCommandParameter<DPR_MeasureScreenSettingEnum>.Create();
 
         /// <summary>
         /// Only ClosestColor ("0") is mapped, while DPS_Command sends codes "0" to "3" for this
         /// setting.
         /// </summary>
-        private readonly EnumCommandParameter<DPR_TargetScreenSettingEnum> _targetScreenSetting = new EnumCommandParameter<DPR_TargetScreenSettingEnum>("pm", new EnumCommandParameterArgument[1]
-        {
-            new EnumCommandParameterArgument(DPR_TargetScreenSettingEnum.ClosestColor.ToString(), "0", DPR_TargetScreenSettingEnum.ClosestColor),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPR_TargetScreenSettingEnum> _targetScreenSetting = EnumCommandParameter<DPR_TargetScreenSettingEnum>.Create();
 
         public string Id
         {

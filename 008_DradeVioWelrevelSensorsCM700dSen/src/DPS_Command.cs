@@ -26,45 +26,24 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Protection is a two-state flag: Off is "0" and On is "1".
         /// </summary>
-        private readonly EnumCommandParameter<DPS_DataProtectEnum> _dataProtect = new EnumCommandParameter<DPS_DataProtectEnum>("pm", new EnumCommandParameterArgument[2]
-        {
-            new EnumCommandParameterArgument(DPS_DataProtectEnum.OFF.ToString(), "0", DPS_DataProtectEnum.OFF),
-            new EnumCommandParameterArgument(DPS_DataProtectEnum.ON.ToString(), "1", DPS_DataProtectEnum.ON),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPS_DataProtectEnum> _dataProtect = EnumCommandParameter<DPS_DataProtectEnum>.Create();
 
         /// <summary>
         /// The wire codes are the argument positions "0" to "3". Reordering the entries does not
         /// change the codes, but adding one needs the next free digit.
         /// </summary>
-        private readonly EnumCommandParameter<DPS_ListIndicationEnum> _listIndication = new EnumCommandParameter<DPS_ListIndicationEnum>("pm", new EnumCommandParameterArgument[4]
-        {
-            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target.ToString(), "0", DPS_ListIndicationEnum.Target),
-            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_StandardIlluminant.ToString(), "1", DPS_ListIndicationEnum.Target_StandardIlluminant),
-            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_Black.ToString(), "2", DPS_ListIndicationEnum.Target_Black),
-            new EnumCommandParameterArgument(DPS_ListIndicationEnum.Target_Sample_StandardIlluminant.ToString(), "3", DPS_ListIndicationEnum.Target_Sample_StandardIlluminant),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPS_ListIndicationEnum> _listIndication = EnumCommandParameter<DPS_ListIndicationEnum>.Create();
 
         /// <summary>
         /// Three layouts map to "0" to "2". Lab, for example, is sent as "2".
         /// </summary>
-        private readonly EnumCommandParameter<DPS_MeasureScreenSettingEnum> _measureScreenSetting = new EnumCommandParameter<DPS_MeasureScreenSettingEnum>("pm", new EnumCommandParameterArgument[3]
-        {
-            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.LabRelative.ToString(), "0", DPS_MeasureScreenSettingEnum.LabRelative),
-            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.TotalColorDifference.ToString(), "1", DPS_MeasureScreenSettingEnum.TotalColorDifference),
-            new EnumCommandParameterArgument(DPS_MeasureScreenSettingEnum.Lab.ToString(), "2", DPS_MeasureScreenSettingEnum.Lab),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPS_MeasureScreenSettingEnum> _measureScreenSetting = EnumCommandParameter<DPS_MeasureScreenSettingEnum>.Create();
 
         /// <summary>
         /// This follows the same 0 to 3 pattern as the list indication, with ClosestColor variants
         /// in place of Target variants.
         /// </summary>
-        private readonly EnumCommandParameter<DPS_TargetScreenSettingEnum> _targetScreenSetting = new EnumCommandParameter<DPS_TargetScreenSettingEnum>("pm", new EnumCommandParameterArgument[4]
-        {
-            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor.ToString(), "0", DPS_TargetScreenSettingEnum.ClosestColor),
-            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_StandardIlluminant.ToString(), "1", DPS_TargetScreenSettingEnum.ClosestColor_StandardIlluminant),
-            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_Black.ToString(), "2", DPS_TargetScreenSettingEnum.ClosestColor_Black),
-            new EnumCommandParameterArgument(DPS_TargetScreenSettingEnum.ClosestColor_Sample_StandardIlluminant.ToString(), "3", DPS_TargetScreenSettingEnum.ClosestColor_Sample_StandardIlluminant),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<DPS_TargetScreenSettingEnum> _targetScreenSetting = EnumCommandParameter<DPS_TargetScreenSettingEnum>.Create();
 
         /// <summary>
         /// The command identifier comes from a shared string table keyed by this number. Each

@@ -22,19 +22,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// The wire codes are the single digits "0" to "9". Changing one here without changing it
         /// in LAR_Command breaks round-tripping.
         /// </summary>
-        private readonly EnumCommandParameter<LAS_LanguageEnum> _language = new EnumCommandParameter<LAS_LanguageEnum>("pm", new EnumCommandParameterArgument[10]
-        {
-            new EnumCommandParameterArgument(LAS_LanguageEnum.English.ToString(), "0", LAS_LanguageEnum.English),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.French.ToString(), "1", LAS_LanguageEnum.French),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.German.ToString(), "2", LAS_LanguageEnum.German),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Italian.ToString(), "3", LAS_LanguageEnum.Italian),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Spanish.ToString(), "4", LAS_LanguageEnum.Spanish),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Dutch.ToString(), "5", LAS_LanguageEnum.Dutch),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Danish.ToString(), "6", LAS_LanguageEnum.Danish),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Swedish.ToString(), "7", LAS_LanguageEnum.Swedish),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Brazilian.ToString(), "8", LAS_LanguageEnum.Brazilian),
-            new EnumCommandParameterArgument(LAS_LanguageEnum.Chinese.ToString(), "9", LAS_LanguageEnum.Chinese),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<LAS_LanguageEnum> _language = EnumCommandParameter<LAS_LanguageEnum>.Create();
 
         public string Id
         {

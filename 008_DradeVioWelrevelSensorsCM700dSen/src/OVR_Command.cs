@@ -22,11 +22,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Off is "0" and On is "1". Any other reply has no matching argument.
         /// </summary>
-        private readonly EnumCommandParameter<OVR_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVR_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
-        {
-            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.OFF.ToString(), "0", OVR_OnOffAttributeEnum.OFF),
-            new EnumCommandParameterArgument(OVR_OnOffAttributeEnum.ON.ToString(), "1", OVR_OnOffAttributeEnum.ON),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<OVR_OnOffAttributeEnum> _onOffAttribute = EnumCommandParameter<OVR_OnOffAttributeEnum>.Create();
 
         public string Id
         {

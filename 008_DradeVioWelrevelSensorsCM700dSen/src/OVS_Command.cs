@@ -22,11 +22,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// These codes must match OVR_Command so that a value read and then written back is
         /// unchanged.
         /// </summary>
-        private readonly EnumCommandParameter<OVS_OnOffAttributeEnum> _onOffAttribute = new EnumCommandParameter<OVS_OnOffAttributeEnum>("pm", new EnumCommandParameterArgument[2]
-        {
-            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.OFF.ToString(), "0", OVS_OnOffAttributeEnum.OFF),
-            new EnumCommandParameterArgument(OVS_OnOffAttributeEnum.ON.ToString(), "1", OVS_OnOffAttributeEnum.ON),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<OVS_OnOffAttributeEnum> _onOffAttribute = EnumCommandParameter<OVS_OnOffAttributeEnum>.Create();
 
         public string Id
         {

@@ -23,11 +23,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// Off is "0" and On is "1". Any other reply has no matching argument.
         /// </summary>
-        private readonly EnumCommandParameter<gcs_PeriodicCalibrationEnable> _periodicCalibrationEnable = new EnumCommandParameter<gcs_PeriodicCalibrationEnable>("pm", new EnumCommandParameterArgument[2]
-        {
-            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.OFF.ToString(), "0", gcs_PeriodicCalibrationEnable.OFF),
-            new EnumCommandParameterArgument(gcs_PeriodicCalibrationEnable.ON.ToString(), "1", gcs_PeriodicCalibrationEnable.ON),
-        }, "No", false, false, false);
+        private readonly EnumCommandParameter<gcs_PeriodicCalibrationEnable> _periodicCalibrationEnable = EnumCommandParameter<gcs_PeriodicCalibrationEnable>.Create();
 
         /// <summary>
         /// The interval runs from 1 to 99, so 0 is outside the range.
