@@ -426,7 +426,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public void ReadMeasurementConditionFromSensor()
         {
             TheLogger.AnalyseDebug(String.Empty);
-            var cmdCPR = new CPR_Command(this._info.Variation);
+            var cmdCPR = new CPR_Command();
             this._serialCommandRunner.Execute(cmdCPR);
 
             // The response is checked before any property is set, so a failed read leaves every

@@ -159,7 +159,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			if (!_status.IsRemoteTriggerMode) {
 				return false;
 			}
-			RDR_Command rdrCommand = new RDR_Command(RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA);
+			RDR_Command rdrCommand = new RDR_Command { Send_MeasCondMode = { Value = RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA } };
 			_serialCommandRunner.Execute(rdrCommand);
 			string response = rdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 			// Codes "00017" and "10204" are expected replies to the existence query and are not
@@ -173,7 +173,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 		}
 
 		private bool IsTriggerDataExist() {
-			RDR_Command rdrCommand = new RDR_Command(RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA);
+			RDR_Command rdrCommand = new RDR_Command { Send_MeasCondMode = { Value = RDR_MeasCondModeEnum.CONFIRM_EXISTENCE_OF_DATA } };
 			_serialCommandRunner.Execute(rdrCommand);
 			string response = rdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 			if (!IsThrowException(response)) {
@@ -268,7 +268,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			}
 			List<ISerialCommand> commandList = new List<ISerialCommand>();
 			foreach (RDR_MeasCondModeEnum measCondMode in measCondModeList) {
-				RDR_Command rdrCommand = new RDR_Command(measCondMode);
+				RDR_Command rdrCommand = new RDR_Command { Send_MeasCondMode = { Value = measCondMode } };
 				_serialCommandRunner.Execute(rdrCommand);
 				// Each read is validated before it is kept, so one failing condition aborts the
 				// whole remote measurement.

@@ -494,7 +494,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         protected void SetMeasurementConditionMain(CM700dConst.CM700dMeasurementAreaEnum measuermentArea, CM700dConst.CM700dMeasurementModeEnum measurementMode, int waitingTime, int autoAverageTimes, int manualAverageTimes)
         {
             // The command is built for the connected model variation.
-            var commandModel = new CPS_Command(this._info.Variation);
+            var commandModel = new CPS_Command();
 
             commandModel.Send_MeasCondArea.Value = ConvertToCPS_MeasCondAreaEnum(measuermentArea);
             commandModel.Send_MeasCondMode.Value = (CPS_MeasCondModeEnum)measurementMode;

@@ -117,7 +117,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
 
             // The command is built for the connected model variation, which may affect its layout.
-            CDR_Command command = new CDR_Command(_info.Variation);
+            CDR_Command command = new CDR_Command();
             command.Send_MeasCondArea.Value = _measAreaToCdrMeasCondArea[measurementArea];
             command.Send_MeasCondMode.Value = _measCondModeToCdrMeasCondMode[measCondMode];
 
@@ -152,7 +152,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             CM700dWhiteCalibrationData whiteCalData
         )
         {
-            CDS_Command command = new CDS_Command(_info.Variation);
+            CDS_Command command = new CDS_Command();
             command.Send_MeasCondArea.Value = _measAreaToCdsMeasCondArea[measurementArea];
             command.Send_MeasCondMode.Value = _measCondModeToCdsMeasCondMode[measCondMode];
             // CalData must hold at least 31 values. Only the first 31 are sent.
@@ -390,7 +390,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         [Execute]
         public void GetUserCalibrationData(UserCalibrationCondition condition, out string userCalId, out double[] data)
         {
-            UCR_Command command = new UCR_Command(_info.Variation);
+            UCR_Command command = new UCR_Command();
             // The specular component setting selects the measurement condition mode that the
             // device uses.
             command.Send_MeasCondArea.Value = _measAreaToUcrMeasCondArea[condition.MeasArea];
@@ -438,7 +438,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         [Execute]
         public void SetUserCalibrationData(UserCalibrationCondition condition, string userCalId, in double[] data)
         {
-            UCS_Command command = new UCS_Command(_info.Variation);
+            UCS_Command command = new UCS_Command();
             command.Send_MeasCondArea.Value = _measAreaToUcsMeasCondArea[condition.MeasArea];
             command.Send_MeasCondMode.Value = _measCondModeToUcsMeasCondMode[condition.SpecularComponent];
 

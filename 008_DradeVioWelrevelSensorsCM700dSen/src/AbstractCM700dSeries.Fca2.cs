@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 // FC_CIC4 is treated as "no tolerance data for this target" rather than an error.
                 // Any other response code goes through CommandResponseValidate.
-                if (TTR_Command.FC_CIC4.Equals(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
+                if (CM700dConst.RES_TptNotSet.Equals(ttrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
                 {
                     ttrCommand = null;
                 }
@@ -168,7 +168,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 _serialCommandRunner.Execute(tprCommand);
 
                 // FC_CIC4 marks an empty slot, which is skipped without validation.
-                if (!TPR_Command.FC_CIC4.Equals(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
+                if (!CM700dConst.ERR_ERROR_20.Equals(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)))
                 {
                     this.CommandResponseValidate(tprCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                     TPR_CommandList.Add(i, tprCommand);

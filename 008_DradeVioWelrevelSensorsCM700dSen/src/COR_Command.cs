@@ -70,10 +70,6 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 Kind of color value: 
         /// </summary>
         public PoweredFloatCommandParameter Recv_KindofColorValue { get; } =
-            new PoweredFloatCommandParameter()
-            {
-                Key = 6,
-                ValueFormat = "{0:0}",
-            };
+            new PoweredFloatCommandParameter(1, 0);
     }
 }

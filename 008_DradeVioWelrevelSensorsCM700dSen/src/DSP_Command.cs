@@ -31,14 +31,14 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// The colour is exactly one character long. This field and the background colour are the
         /// only ones here constructed with "Yes" rather than "No".
         /// </summary>
-        private readonly VariableLengthStringCommandParameter _textColor = new VariableLengthStringCommandParameter("1", "1", "pm", "Yes", false, false, false, 100);
+        private readonly VariableLengthStringCommandParameter _textColor = new VariableLengthStringCommandParameter(1);
 
-        private readonly VariableLengthStringCommandParameter _backgroundColor = new VariableLengthStringCommandParameter("1", "1", "pm", "Yes", false, false, false, 100);
+        private readonly VariableLengthStringCommandParameter _backgroundColor = new VariableLengthStringCommandParameter(1);
 
         /// <summary>
         /// The display string can be 0 to 128 characters long, so an empty string is within range.
         /// </summary>
-        private readonly VariableLengthStringCommandParameter _displayColorString = new VariableLengthStringCommandParameter("128", "0", "pm", "No", false, false, false, 100);
+        private readonly VariableLengthStringCommandParameter _displayColorString = new VariableLengthStringCommandParameter(128);
 
         public string Id
         {

@@ -61,12 +61,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 受信 Waiting time:~占5桁 Format: xx.x
         /// </summary>
-        public PoweredFloatCommandParameter Recv_WaitingTime { get; } =
-            new PoweredFloatCommandParameter()
-            {
-                Key = 4,
-                ValueFormat = "{0:0.0}",
-            };
+        public FixedPointNumberCommandParameter Recv_WaitingTime { get; } =
+            FixedPointNumberCommandParameter.Create(1);
 
         /// <summary>
         /// 受信 Number of Auto measurement average:~占2桁 Range: 1~99

@@ -61,12 +61,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 送信 Waiting time:~占5桁 Format: xx.x Range: 0~99.9
         /// </summary>
-        public PoweredFloatCommandParameter Send_WaitingTime { get; } =
-            new PoweredFloatCommandParameter()
-            {
-                Key = 4,
-                ValueFormat = "{0:0.0}",
-            };
+        public FixedPointNumberCommandParameter Send_WaitingTime { get; } =
+            FixedPointNumberCommandParameter.Create(1);
 
         /// <summary>
         /// 送信 Number of Auto measurement average:~占2桁 Range: 1~99

@@ -46,10 +46,6 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// 受信 Comment
         /// </summary>
         public VariableLengthStringCommandParameter Recv_Comment { get; } =
-            new VariableLengthStringCommandParameter()
-            {
-                Key = 3,
-                EndKeyDetector = EndKeyDetector,
-            };
+            new VariableLengthStringCommandParameter(11);
     }
 }

@@ -50,7 +50,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		/// Parsed with int.Parse, so a non-numeric field throws FormatException rather than
 		/// yielding a default.
 		/// </summary>
-		private readonly IntCommandParameter dispCondTargetNo = new IntCommandParameter(2, (string str) => int.Parse(str));
+		private readonly IntCommandParameter dispCondTargetNo = IntCommandParameter.CreateFixedLength(2);
 
 		private readonly IntCommandParameter year;
 

@@ -19,7 +19,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         private readonly ResponseCommandParameter _responseCode = new ResponseCommandParameter();
 
-        private readonly StringCommandParameter _password = new StringCommandParameter("6", "6", "pm", "No", false, false, false);
+        private readonly StringCommandParameter _password = new StringCommandParameter(6);
 
         public string Id
         {

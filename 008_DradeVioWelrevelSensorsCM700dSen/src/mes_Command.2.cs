@@ -1,4 +1,5 @@
 using DradeVio.Welrevel.Libs.Infrastructure;
+using System.Linq;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
@@ -26,7 +27,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		/// The reflectance array comes from one shared generator call, so every element uses the
 		/// same limits and scaling.
 		/// </summary>
-		private readonly PoweredFloatCommandParameter[] reflectance = PoweredFloatCommandParameter.generate_PowerArray(-5m, 5m, 0.001m, 36, 1m);
+		private readonly PoweredFloatCommandParameter[] reflectance = Enumerable.Range(0, 36).Select(_ => new PoweredFloatCommandParameter(5, 3)).ToArray();
 
 		private readonly IntCommandParameter specularComponent = IntCommandParameter.Create();
 
