@@ -985,13 +985,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         DELTA_E_GLOSS_SENSITIVITY_TILTAG = 100224, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_NORMAL = 100225, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_1 = 100226, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_2 = 100227,
         DELTA_E_PARAMETRIC_TILTAG = 100228, DELTA_E_PARAMETRIC_TILTAG_MODE_NORMAL = 100229, DELTA_E_PARAMETRIC_TILTAG_MODE_1 = 100230, DELTA_E_PARAMETRIC_TILTAG_MODE_2 = 100231,
         sRGBR = 100232, sRGBG = 100233, sRGBB = 100234,
-        // The skin program's (009) columns without a native counterpart: CSV export columns, manual-average row labels, original and spread Lab columns, light source and observer columns.
-        C04_L_STAR = 100235, D_STAR = 100236, D_STAR_INVERSE = 100237, D_STAR_H = 100238, D_TOP = 100239, D_LEFT = 100240, D_RIGHT = 100241,
-        C04_A_STAR = 100242, C04_B_STAR = 100243, C04_C_STAR = 100244, C06_B_STAR = 100245, C06_C_STAR = 100246,
-        C04_CIE_DELTA_A_STAR__INPUT = 100247, C04_CIE_DELTA_B_STAR__INPUT = 100248, A_DOT_STAR = 100249, D_DOT_STAR = 100250, CIE_DELTA_CH_STAR = 100251,
-        IndexStar = 100252, IndexNumberAndStar = 100253, GroupNumberAndStar = 100254, GroupNumber = 100255, Group = 100256,
-        L_original = 100257, a_original = 100258, b_original = 100259, S_Lab = 100260, S_Lch = 100261,
-        SkinLightSource = 100262, SkinObserver = 100263,
+        // The skin program's (009) columns without a native counterpart: CSV export columns, manual-average row labels, original and spread Lab columns, light source and observer columns. Numbered in the colour range (1001 to 8999), which the factory builds as colour items; a property-range code would need a scope in GetPropertyListItemScope.
+        C04_L_STAR = 7001, D_STAR = 7002, D_STAR_INVERSE = 7003, D_STAR_H = 7004, D_TOP = 7005, D_LEFT = 7006, D_RIGHT = 7007,
+        C04_A_STAR = 7008, C04_B_STAR = 7009, C04_C_STAR = 7010, C06_B_STAR = 7011, C06_C_STAR = 7012,
+        C04_CIE_DELTA_A_STAR__INPUT = 7013, C04_CIE_DELTA_B_STAR__INPUT = 7014, A_DOT_STAR = 7015, D_DOT_STAR = 7016, CIE_DELTA_CH_STAR = 7017,
+        IndexStar = 7018, IndexNumberAndStar = 7019, GroupNumberAndStar = 7020, GroupNumber = 7021, Group = 7022,
+        L_original = 7023, a_original = 7024, b_original = 7025, S_Lab = 7026, S_Lch = 7027,
+        SkinLightSource = 7028, SkinObserver = 7029,
         #endregion
     }
 
