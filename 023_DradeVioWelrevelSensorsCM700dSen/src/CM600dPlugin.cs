@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
             {ColorSpaceEnum.XYZ, Tuple.Create(0d, 200d)},
             {ColorSpaceEnum.Lab, Tuple.Create(-100d, 200d)},
-            {ColorSpaceEnum.HunterLab, Tuple.Create(-100d, 200d)}
+            {ColorSpaceEnum.Hunter_Lab, Tuple.Create(-100d, 200d)}
         };
 
         /// <summary>
@@ -58,9 +58,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                 {SensorCustomIndexEnum.Haze, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"Haze_300_CM")},
                 {SensorCustomIndexEnum.Opacity, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_Opacity_CM")},
                 {SensorCustomIndexEnum.L, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_517_CM")},
-                {SensorCustomIndexEnum.a, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_529_CM")},
-                {SensorCustomIndexEnum.b, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_547_CM")},
-                {SensorCustomIndexEnum.Yb, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_556_CM")}
+                {SensorCustomIndexEnum.A, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_529_CM")},
+                {SensorCustomIndexEnum.B, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_547_CM")},
+                {SensorCustomIndexEnum.Y, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_556_CM")}
             };
 
             WindowFactory = new CM600dSensorWindowFactory();
@@ -467,10 +467,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // default list items.
             return new ListItemCollection(new IListItem[]
             {
-                new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM600dPlugin_ListItem1_Name", "CM600dPlugin_ListItem1_Caption", 2, (CalcColorParameterCollection)null, ""),
-                new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM600dPlugin_ListItem2_Name", "CM600dPlugin_ListItem2_Caption", 2, (CalcColorParameterCollection)null, ""),
-                new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM600dPlugin_ListItem3_Name", "CM600dPlugin_ListItem3_Caption", 2, (CalcColorParameterCollection)null, ""),
-                new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM600dPlugin_ListItem4_Name", "CM600dPlugin_ListItem4_Caption", 2, (CalcColorParameterCollection)null, "")
+                new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM600dPlugin_ListItem1_Name", "CM600dPlugin_ListItem1_Caption", 2, (CalcColorParameterCollection)null, ""),
+                new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM600dPlugin_ListItem2_Name", "CM600dPlugin_ListItem2_Caption", 2, (CalcColorParameterCollection)null, ""),
+                new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM600dPlugin_ListItem3_Name", "CM600dPlugin_ListItem3_Caption", 2, (CalcColorParameterCollection)null, ""),
+                new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM600dPlugin_ListItem4_Name", "CM600dPlugin_ListItem4_Caption", 2, (CalcColorParameterCollection)null, "")
             });
         }
 
@@ -774,7 +774,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     break;
             }
 
-            var measuredType = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasuredType);
+            var measuredType = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
 
             // The !Any() test is redundant with the second test, because Any with a predicate is
             // already false on an empty sequence. Either way, data with no measured type is
@@ -861,7 +861,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                 cannotWriteItems.Add(DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_2103_CM"));
             }
 
-            var uvCondition = analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
+            var uvCondition = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             if (uvCondition.Any())
             {
                 // A UV condition is accepted only if every entry is None. Data without any UV
@@ -982,9 +982,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             }
 
             //UV
-            measuredDataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCondition);
+            measuredDataEditor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
             //グロス
-            measuredDataEditor.RemoveDataProperty(measuredData, PropertyCode.Gloss);
+            measuredDataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
 
             return measuredData;
         }

@@ -32,9 +32,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         /// </summary>
         private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary = new Dictionary<ColorSpaceEnum, Tuple<double, double>>
         {
-            {ColorSpaceEnum.CIELAB, Tuple.Create<double, double>(0, 200)},
-            {ColorSpaceEnum.HunterLab, Tuple.Create<double, double>(-100, 200)},
-            {ColorSpaceEnum.LCH, Tuple.Create<double, double>(-100, 200)}
+            {ColorSpaceEnum.Lab, Tuple.Create<double, double>(0, 200)},
+            {ColorSpaceEnum.Hunter_Lab, Tuple.Create<double, double>(-100, 200)},
+            {ColorSpaceEnum.LCh, Tuple.Create<double, double>(-100, 200)}
         };
 
         #endregion
@@ -51,12 +51,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
             _sensorCustomIndexDispStringTable = new Dictionary<SensorCustomIndexEnum, string>
             {
-                { SensorCustomIndexEnum.YI_Astm_D1925_62T, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Yi_Astm_D1925_62T")},
-                { SensorCustomIndexEnum.WI_Cie, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Cie")},
-                { SensorCustomIndexEnum.WI_Ganz, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Ganz")},
-                { SensorCustomIndexEnum.WI_Hunter, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Hunter")},
+                { SensorCustomIndexEnum.YI_D, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Yi_Astm_D1925_62T")},
+                { SensorCustomIndexEnum.WI_E, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Cie")},
+                { SensorCustomIndexEnum.WI_C, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Ganz")},
+                { SensorCustomIndexEnum.WI_H, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Hunter")},
                 { SensorCustomIndexEnum.WI_Stensby , TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_Stensby")},
-                { SensorCustomIndexEnum.WI_AstmE313, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_SoctcBrightConvensionASTME313")}
+                { SensorCustomIndexEnum.WI_E96, TheGlobalization.Default.T("ALPLUGIN_SENSOR_CM700D_SoctcBrightConvensionASTME313")}
             };
             // Capability flags are read once during construction. Later changes in the series or
             // core classes are not picked up by this instance.
@@ -290,7 +290,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                         ComPort = portNum,
                         Baudrate = 9600,
                         DataBits = 8,
-                        Handshake = Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial.Handshake.Off,
+                        Handshake = Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial.Handshake.None,
                         Parity = Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial.Parity.None,
                         StopBits = Libs.Sensor.SerialCommandRunner.Platforms.Windows.Serial.StopBits.One
                     }, sensorInfo);
@@ -310,7 +310,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     -1101,
                     ObservationConditionItem.DefaultObservationConditionItem,
                     true,
-                    ListItemScope.Both,
+                    ListItemScope.EachBank,
                     "CMC(2:1)",
                     "Color difference: CMC(2:1)",
                     2),
@@ -318,7 +318,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     -1102,
                     ObservationConditionItem.DefaultObservationConditionItem,
                     true,
-                    ListItemScope.Both,
+                    ListItemScope.EachBank,
                     "CIE2000",
                     "Color difference: CIE2000",
                     2),
@@ -326,7 +326,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     -1103,
                     ObservationConditionItem.DefaultObservationConditionItem,
                     true,
-                    ListItemScope.Both,
+                    ListItemScope.EachBank,
                     "DE*ab",
                     "Color difference: DE*ab",
                     2),
@@ -334,7 +334,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     -6000,
                     ObservationConditionItem.DefaultObservationConditionItem,
                     true,
-                    ListItemScope.Both,
+                    ListItemScope.EachBank,
                     "WhiteNessIndex_ManyA",
                     "WhiteNessIndex_ManyB",
                     2
@@ -546,7 +546,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                     break;
             }
 
-            var mesType = sensorAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasuredType);
+            var mesType = sensorAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             // At least one measured type must be Reflectance. No measured type at all is also
             // rejected.
             if (!mesType.Any() || !mesType.Any(p => p == MeasuredType.Reflectance))
@@ -612,7 +612,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                 messages.Add(TheGlobalization.Default.T("ALCONVERT_TargetCanNotWrite_SpecComponent"));
             }
 
-            var uvConditions = sensorAnalyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
+            var uvConditions = sensorAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             if (uvConditions.Any())
             {
                 // Any stored UV condition other than None blocks writing.
@@ -705,7 +705,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
             // UV condition and haze backing are removed so the edited data passes the UV check in
             // CanWriteTarget.
-            editor.RemoveDataProperty(measuredData, PropertyCode.UvCondition);
+            editor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
             editor.RemoveDataProperty(measuredData, PropertyCode.HazeBacking);
             return measuredData;
         }

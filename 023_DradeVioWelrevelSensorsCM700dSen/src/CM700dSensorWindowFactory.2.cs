@@ -486,10 +486,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         /// </summary>
         private bool CanUserCalibratoin(ISensor sensor)
         {
-            var canNext = SensorEnableOnOffEnum.ENABLE_OFF;
-            var measMode = SensorMeasModeEnum.MEAS_MODE_REFLECTANCE;
+            var canNext = SensorEnableOnOffEnum.Off;
+            var measMode = SensorMeasModeEnum.Reflectance;
             sensor.GetUserCalibrationEnable(ref canNext, ref measMode);
-            return canNext == SensorEnableOnOffEnum.ENABLE_ON;
+            return canNext == SensorEnableOnOffEnum.On;
         }
 
         public IMeasurementConditionControlViewModel CreateMeasurementConditionForJobViewModel(

@@ -30,15 +30,15 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary = (IDictionary<ColorSpaceEnum, Tuple<double, double>>) new Dictionary<ColorSpaceEnum, Tuple<double, double>>()
     {
       {
-        ColorSpaceEnum.WhitenessTint,
+        ColorSpaceEnum.XYZ,
         Tuple.Create<double, double>(0.0, 200.0)
       },
       {
-        ColorSpaceEnum.HunterLab,
+        ColorSpaceEnum.Hunter_Lab,
         Tuple.Create<double, double>(-100.0, 200.0)
       },
       {
-        ColorSpaceEnum.YellownessIndices,
+        ColorSpaceEnum.Lab,
         Tuple.Create<double, double>(-100.0, 200.0)
       }
     };
@@ -261,9 +261,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             ComPort = portNum,
             Baudrate = 9600,
             DataBits = 8,
-            Handshake = Handshake.none,
-            Parity = Parity.none,
-            StopBits = StopBits.one
+            Handshake = Handshake.None,
+            Parity = Parity.None,
+            StopBits = StopBits.One
           }, sensorInfo);
       }
       return (IReadOnlyDictionary<ISensorArg, ISensorInfo>) availableSensors;
@@ -275,10 +275,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     /// </summary>
     public ListItemCollection DefaultListItems() => new ListItemCollection((IEnumerable<IListItem>) new IListItem[4]
     {
-      (IListItem) new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM700d.Common.ColorListName1", "CM700d.Common.ColorListName1_2", 2),
-      (IListItem) new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM700d.Common.ColorListName2", "CM700d.Common.ColorListName2_2", 2),
-      (IListItem) new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM700d.Common.ColorListName3", "CM700d.Common.ColorListName3_2", 2),
-      (IListItem) new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.Default, "CM700d.Common.ColorListName4", "CM700d.Common.ColorListName4_2", 2)
+      (IListItem) new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName1", "CM700d.Common.ColorListName1_2", 2),
+      (IListItem) new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName2", "CM700d.Common.ColorListName2_2", 2),
+      (IListItem) new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName3", "CM700d.Common.ColorListName3_2", 2),
+      (IListItem) new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName4", "CM700d.Common.ColorListName4_2", 2)
     });
 
     public ListItemCollection DefaultListItemsWithCurrentCondition(ISensor sensor) => new ListItemCollection();
@@ -294,7 +294,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public List<SensorMeasAreaEnum> MeasAreas => new List<SensorMeasAreaEnum>()
     {
-      SensorMeasAreaEnum.USAV24mm
+      SensorMeasAreaEnum.USAV
     };
 
     public List<SensorSpecularComponentEnum> SpecularComponents => new List<SensorSpecularComponentEnum>()

@@ -132,6 +132,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
         /// <summary>
         /// Sits apart at -100; the name reads like WI_E96 but the value is unrelated to 102.
         /// </summary>
-        WI_E_96 = -100       // DWI(ASTM E313-96)
+        WI_E_96 = -100,      // DWI(ASTM E313-96)
+        // No counterpart above: the indexes (and status codes) that the CM-700d, CM-600d, CM-700dU, CM-2300d, CM-2500c, CM-2500d and CM-2600d plug-ins name.
+        WI_Stensby = 200, Haze, Opacity, Fluorescence1, Fluorescence2, Ueoctf_1251, UV_CutRatio, LBlue_CutRatio, YellowRedness,
+        ShortWavelengthUvIndex, UvIndex, LongWavelengthUvIndex, VisibleRangeUvIndex, kWriteTargetRotateOut, kInAdjustment, kAutoDark, kUVAdjust,
+        DSTAR2, TSI, NBI, LI, WI_E313_2012, YBI_E313
 	}
 }

@@ -33,9 +33,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary =
             new Dictionary<ColorSpaceEnum, Tuple<double, double>>
             {
-                { ColorSpaceEnum.CIEL, Tuple.Create(-200d, 200d) },
-                { ColorSpaceEnum.CIEa, Tuple.Create(-200d, 200d) },
-                { ColorSpaceEnum.CIEb, Tuple.Create(-200d, 200d) },
+                { ColorSpaceEnum.XYZ, Tuple.Create(-200d, 200d) },
+                { ColorSpaceEnum.Yxy, Tuple.Create(-200d, 200d) },
+                { ColorSpaceEnum.Hunter_Lab, Tuple.Create(-200d, 200d) },
             };
 
         /// <summary>
@@ -581,7 +581,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     break;
             }
 
-            var measuredTypes = analyzer.GetProperties<MeasuredType>(PropertyCode.Assay);
+            var measuredTypes = analyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             // The target is rejected when no assay is recorded, or when none of the recorded
             // assays is Reflectance.
             if (!measuredTypes.Any() || measuredTypes.Any(p => MeasuredType.Reflectance == p) == false)
@@ -647,7 +647,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 notPluginRelatedResult.Add(TheGlobalization.Default.T(Properties.Resources.Message_NotWriteTarget_SpecularComponentMissMatch));
             }
 
-            var uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UvCondition);
+            var uvConditions = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // Every recorded UV condition must be Full, and an empty list is rejected. Data
             // holding Full together with another condition fails.
             if (!uvConditions.Any() ||

@@ -172,7 +172,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     MeasurementArea = ConvertMeasurementArea(cm2300dVM.MeasurementArea),
                     SpecularComponent = sc,
                     UvCondition = UvCondition.Full,
-                    UvCut = UvCutEnum.Off
+                    UvCut = UvCutEnum.Unknown
                 });
             }
             var condition = new CalibrationMeasurementConditionCollection(mcList);
@@ -329,7 +329,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             SensorEnableOnOffEnum userCalibrationEnable;
             SensorMeasModeEnum userCalibrationMode;
             sensor.GetUserCalibrationEnable(out userCalibrationEnable, out userCalibrationMode);
-            return userCalibrationEnable == SensorEnableOnOffEnum.ON;
+            return userCalibrationEnable == SensorEnableOnOffEnum.On;
         }
 
         #endregion

@@ -35,9 +35,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary =
             new Dictionary<ColorSpaceEnum, Tuple<double, double>>
             {
-                { ColorSpaceEnum.CIE_LAB, new Tuple<double, double>(-200, 200) },
-                { ColorSpaceEnum.CIE_LCh, new Tuple<double, double>(-200, 200) },
-                { ColorSpaceEnum.CIE_LUV, new Tuple<double, double>(-200, 200) },
+                { ColorSpaceEnum.Lab, new Tuple<double, double>(-200, 200) },
+                { ColorSpaceEnum.LCh, new Tuple<double, double>(-200, 200) },
+                { ColorSpaceEnum.Luv, new Tuple<double, double>(-200, 200) },
             };
 
         private bool _hasUserCalibration; // ユーザーキャリブレーション機能有無フラグ
@@ -408,7 +408,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // 反射率チェック
-            var measuredType = measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.kMeasuredType);
+            var measuredType = measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             // When the measured type property is absent, the target is rejected in the same way as
             // when no value is Reflectance.
             if (!measuredType.Any() || !measuredType.Any(p => MeasuredType.Reflectance == p))
@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // 機器固有情報記録エリアに記録する情報チェック
 
             // 測定エリアチェック
-            var measurementMode = measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.kMeasurementArea);
+            var measurementMode = measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
             // The only accepted area is _7mm, and at least one stored value must equal it. When no
             // area property exists, the target is rejected rather than let through.
             if (!measurementMode.Any() || !measurementMode.Any(p => new MeasurementArea[] { MeasurementArea._7mm }.Contains(p)))
@@ -485,7 +485,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // 鏡面成分チェック
-            var specularComponent = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.kSpectralComponent);
+            var specularComponent = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
             // Any specular component property at all causes a rejection. EditMeasuredData removes
             // this property, which is why this check belongs to the modifiable pass.
             if (specularComponent.Any())
@@ -494,7 +494,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // UV条件チェック
-            var uvCondition = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.kUVCondition);
+            var uvCondition = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // All stored UV conditions must be Full, and a missing property also counts as a
             // failure. EditMeasuredData replaces the UV condition with Full, which matches this
             // rule.
@@ -563,7 +563,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var mc = measurementCondition as CM2500cMeasurementCondition;
             var measmentArea = windowFactory.ConvertMeasurementArea(mc.MeasurementArea);
             measuredDataEdit.ReplaceDataProperty(measuredData, measmentArea);
-            measuredDataEdit.RemoveDataProperty(measuredData, PropertyCode.kSpectralComponent);
+            measuredDataEdit.RemoveDataProperty(measuredData, PropertyCode.SpecularComponent);
             measuredDataEdit.ReplaceDataProperty(measuredData, UvCondition.Full);
             return measuredData;
         }

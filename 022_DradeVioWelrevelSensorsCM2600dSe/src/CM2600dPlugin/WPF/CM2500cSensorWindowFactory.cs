@@ -245,7 +245,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             conditionRef.MeasurementArea = ConvertMeasurementArea(scm2500C.MeasurementArea);
             conditionRef.SpecularComponent = SpecularComponent.NotAvailable;
             conditionRef.UvCondition = UvCondition.Full;
-            conditionRef.UvCut = UvCutEnum.UVCutNone;
+            conditionRef.UvCut = UvCutEnum.Unknown;
 
             var measurementConditions = new CalibrationMeasurementConditionCollection(measurementConditionCollection);
 
@@ -401,7 +401,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             SensorMeasModeEnum measMode;
             sensor.GetUserCalibrationEnable(out mode, out measMode);
 
-            return mode == SensorEnableOnOffEnum.Enable;
+            return mode == SensorEnableOnOffEnum.On;
         }
 
         /// <summary>

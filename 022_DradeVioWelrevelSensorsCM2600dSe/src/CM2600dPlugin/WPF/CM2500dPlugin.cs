@@ -37,9 +37,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         private static readonly IDictionary<ColorSpaceEnum, Tuple<Double, Double>> ColorValueRangeDictionary = new Dictionary<ColorSpaceEnum, Tuple<Double, Double>>()
         {
-            {ColorSpaceEnum.HunterLAB, Tuple.Create(-200d, 200d) },
-            {ColorSpaceEnum.CIELAB, Tuple.Create(-200d, 200d) },
-            {ColorSpaceEnum.CIELUV, Tuple.Create(-200d, 200d) },
+            {ColorSpaceEnum.Hunter_Lab, Tuple.Create(-200d, 200d) },
+            {ColorSpaceEnum.Lab, Tuple.Create(-200d, 200d) },
+            {ColorSpaceEnum.Luv, Tuple.Create(-200d, 200d) },
         };
 
         /// <summary>
@@ -336,10 +336,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         }
 
         public List<SensorMeasModeEnum> MeasModes =>
-            new List<SensorMeasModeEnum> { SensorMeasModeEnum.Q2 };
+            new List<SensorMeasModeEnum> { SensorMeasModeEnum.Reflectance };
 
         public List<SensorMeasAreaEnum> MeasAreas =>
-            new List<SensorMeasAreaEnum> { SensorMeasAreaEnum.Custom, };
+            new List<SensorMeasAreaEnum> { SensorMeasAreaEnum.MAV, };
 
         public List<SensorSpecularComponentEnum> SpecularComponents =>
             new List<SensorSpecularComponentEnum> { SensorSpecularComponentEnum.SCI, SensorSpecularComponentEnum.SCE };

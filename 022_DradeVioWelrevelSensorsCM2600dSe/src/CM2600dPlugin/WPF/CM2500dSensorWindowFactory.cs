@@ -184,7 +184,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 condition.MeasurementArea = ConvertMeasurementArea(mc.MeasurementArea);
                 condition.SpecularComponent = item;
                 condition.UvCondition = UvCondition.Full;
-                condition.UvCut = UvCutEnum.Outside;
+                condition.UvCut = UvCutEnum.Unknown;
             }
             var collection = new CalibrationMeasurementConditionCollection(conditions);
 
@@ -334,10 +334,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             // Starts at ENABLE_OFF, so if the call leaves the value unchanged, the user step is
             // left out. The measuring-mode value passed back by reference is never used.
-            SensorEnableOnOffEnum en_user_calibration = SensorEnableOnOffEnum.ENABLE_OFF;
-            SensorMeasModeEnum dummy = SensorMeasModeEnum.Color;
+            SensorEnableOnOffEnum en_user_calibration = SensorEnableOnOffEnum.Off;
+            SensorMeasModeEnum dummy = SensorMeasModeEnum.Reflectance;
             sensor.GetUserCalibrationEnable(ref en_user_calibration, ref dummy);
-            return en_user_calibration == SensorEnableOnOffEnum.ENABLE_ON;
+            return en_user_calibration == SensorEnableOnOffEnum.On;
         }
 
         public IMeasurementConditionControlViewModel CreateMeasurementConditionForJobViewModel(IMeasurementCondition measurementCondition, ISensor sensor = null, bool isReadOnly = false, bool isUseOpacityAndHaze = true, bool isOnlySpecularComponent = false)

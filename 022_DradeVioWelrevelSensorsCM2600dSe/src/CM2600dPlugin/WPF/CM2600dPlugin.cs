@@ -122,9 +122,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         readonly Dictionary<SensorCustomIndexEnum, string> _sensorCustomIndexDispStringTable = new Dictionary<SensorCustomIndexEnum, string>()
         {
-            {SensorCustomIndexEnum.WI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_WIE313)},
+            {SensorCustomIndexEnum.WI_E, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_WIE313)},
             {SensorCustomIndexEnum.WI_E313_2012, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_WIE313_2012)},
-            {SensorCustomIndexEnum.YI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_YIE313)},
+            {SensorCustomIndexEnum.YI_E, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_YIE313)},
             {SensorCustomIndexEnum.YBI_E313, TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorCustomIndexEnum_YBIE313)},
 
         };
@@ -369,13 +369,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public List<SensorMeasModeEnum> MeasModes => new List<SensorMeasModeEnum>
         {
-            SensorMeasModeEnum.Measurement,
+            SensorMeasModeEnum.Reflectance,
         };
 
         public List<SensorMeasAreaEnum> MeasAreas => new List<SensorMeasAreaEnum>
         {
-            SensorMeasAreaEnum.MAV_14mm,
-            SensorMeasAreaEnum.MAV_28mm,
+            SensorMeasAreaEnum.MAV,
+            SensorMeasAreaEnum.SAV,
         };
 
         public List<SensorSpecularComponentEnum> SpecularComponents => new List<SensorSpecularComponentEnum>
@@ -415,7 +415,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var measurementArea = window.ConvertMeasurementArea(mesCnd.MeasurementArea);
             var specularComponents = window.ConvertSpecularComponent(mesCnd.SpecularComponent);
             var uvConditions = window.ConvertUvCondition(mesCnd.UvCondition);
-            return histories.LastCalibrationHistoryDateForMultiple(sensorName, serialNumber, (int)MeasurementAreaEnum.None, (int)measurementArea.Value, specularComponents, uvConditions);
+            return histories.LastCalibrationHistoryDateForMultiple(sensorName, serialNumber, (int)MeasurementAreaEnum.Unknown, (int)measurementArea.Value, specularComponents, uvConditions);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 }
 
                 // Reflectance data contains check
-                var reflectance = npAnalyzer.GetProperties<MeasuredType>(PropertyCode.ObjectMeasMode);
+                var reflectance = npAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
                 if (!reflectance.Any() || !reflectance.Any(p => p == MeasuredType.Reflectance))
                 {
                     cannotReasonList.Add(TheGlobalization.Default.T(Properties.Resources.Common_Plugin_NoReflectance));
@@ -704,7 +704,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // Sensor setting check
             {
                 // MeasurementArea
-                var measurementArea = npAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasArea);
+                var measurementArea = npAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
                 if (!measurementArea.Any() ||
                     !measurementArea.Any(p => new[]
                                  {
@@ -730,7 +730,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 }
 
                 // UvCondition
-                var uvCondition = npAnalyzer.GetProperties<UvCondition>(PropertyCode.UvCond);
+                var uvCondition = npAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
                 // Every UV value must be listed, which is stricter than the Any used for area and
                 // specular component. Cut400N is not accepted here.
                 if (!uvCondition.Any() ||
@@ -836,7 +836,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // replace uv-condition
-            var uvs = analyzer.GetProperties<UvCondition>(PropertyCode.UvCond).ToList();
+            var uvs = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition).ToList();
             var ucs = window.ConvertUvCondition(condition.UvCondition).ToList();
             // Uses the same rule as the specular replacement: it writes one value when there is
             // nothing to pair, and otherwise pairs by index, so ucs must be at least as long as
@@ -872,7 +872,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var analyzer = new MeasuredDataAnalyzer(SensorAnalyzer).SetMeasuredData(measuredData);
 
             // Measurement area
-            var area = analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasArea);
+            var area = analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
             if (!area.Any() ||
                 !area.Any(p => new[]
                              {
@@ -900,7 +900,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
 
             // UvCondition
-            var uvCondition = analyzer.GetProperties<UvCondition>(PropertyCode.UvCond);
+            var uvCondition = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // This uses All rather than Any, so a single unsupported UV value fails the check.
             // This list also accepts Cut400N, which the write check in CanWriteTarget does not.
             if (!uvCondition.Any() ||
