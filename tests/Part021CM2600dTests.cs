@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.Exceptions;
+using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
+using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
+using Xunit;
+using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
+
+namespace CMSA.Tests
+{
+    public class Part021CM2600dTests
+    {
+        /// <summary>A CM-2600d at the serial seam: each command gets the reply set for its name.</summary>
+        private class FakeCM2600d : ISerial
+        {
+            private DataReceivedNormalHandler _received;
+            public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
+            public readonly List<string> Written = new List<string>();
+            public string NewLine { get; set; }
+            public byte[] DelimiterByte { get; set; }
+            public int ReceiveTimeOut { get; set; }
+            public void Open() { }
+            public void Close() { }
+            public bool IsOpen() => true;
+            public void Write(byte[] writedata, int offset, int count)
+            {
+                var text = Encoding.ASCII.GetString(writedata, offset, count).TrimEnd('\r', '\n');
+                Written.Add(text);
+                if (Replies.TryGetValue(text.Substring(0, 3), out var reply))
+                {
+                    _received?.Invoke(Encoding.ASCII.GetBytes(reply + "\r\n"));
+                }
+            }
+            public int Read(byte[] readdata, int offset, int count) => 0;
+            public string ReadLine() => "";
+            public void AddDataReceivedNormalHandler(DataReceivedNormalHandler handler) => _received += handler;
+            public void RemoveDataReceivedNormalHandler(DataReceivedNormalHandler handler) => _received -= handler;
+            public void AddDataReceivedOnlyHandler(DataReceivedOnlyHandler handler) { }
+            public void RemoveDataReceivedOnlyHandler(DataReceivedOnlyHandler handler) { }
+            public void SwitchDataReceivedEvent(bool isReadOnly) { }
+            public void AddSerialExceptionCallback(SerialExceptionCallback callback) { }
+            public void RemoveSerialExceptionCallback(SerialExceptionCallback callback) { }
+            public void RequestToSend(bool sendOk) { }
+            public void SetReceiveHandleringCount(int responseCount) { }
+            public void Dispose() { }
+        }
+
+        /// <summary>Status reply: light can be emitted, voltage normal, own white calibration valid.</summary>
+        private const string StatusOk = "OK00,0,0,222222222222,40,0,0";
+
+        /// <summary>The core the way Connect builds it, over the fake instead of a COM port.</summary>
+        private static CM2600dCore Core(FakeCM2600d device, int receiveTimeoutMsec = 1000)
+        {
+            var ctor = typeof(CM2600dCore).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialCommandRunner) }, null);
+            return (CM2600dCore)ctor.Invoke(new object[] { new SerialCommandRunner(device, receiveTimeoutMsec) });
+        }
+
+        [Fact]
+        public void DarkCalibrationRunsAndTheStatusIsReadBack()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["UZC"] = "OK00";
+            device.Replies["STR"] = StatusOk;
+            var core = Core(device);
+
+            core.DarkCalibration();
+
+            Assert.Equal(new[] { "UZC", "STR" }, device.Written);
+            Assert.NotNull(core.Status.LastDarkCalibration);
+            Assert.Equal(SensorCalibrationStatus.CalibrationExecuted, core.Status.CalibrationStatus);
+            Assert.True(core.Status.CanMeasure);
+        }
+
+        [Fact]
+        public void UserCalibrationDataIsReadForTheAreaAndComponent()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["UCR"] = "OK00," + string.Join(",", Enumerable.Range(1, 39).Select(i => (i / 100.0).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)));
+            var core = Core(device);
+
+            var data = core.ReadUserCalibrationData(CM2600dMeasurementAreaEnum.SAV, CM2600dSpecularComponentEnum.SCE);
+
+            Assert.Equal("UCR,1,1", device.Written.Single());
+            Assert.Equal(39, data.Data.Length);
+            Assert.Equal(0.01, data.Data[0], 6);
+            Assert.Equal(0.39, data.Data[38], 6);
+        }
+
+        [Fact]
+        public void AnErrorReplyBecomesItsSensorExceptionAndLeavesNoCalibrationDate()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["UZC"] = "Er02";
+            device.Replies["STR"] = StatusOk;
+            var core = Core(device);
+
+            Assert.Throws<BatteryVolLowSensorException>(() => core.DarkCalibration());
+            Assert.Null(core.Status.LastDarkCalibration);
+        }
+
+        [Fact]
+        public void ACommandLeftUnansweredIsSentFiveTimesThenFails()
+        {
+            var device = new FakeCM2600d();
+            var core = Core(device, 50);
+
+            Assert.Throws<RetryFailureSensorException>(() => core.ReadUserCalibrationData(CM2600dMeasurementAreaEnum.MAV, CM2600dSpecularComponentEnum.SCI));
+            Assert.Equal(5, device.Written.Count);
+        }
+    }
+}
