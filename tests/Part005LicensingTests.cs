@@ -45,6 +45,18 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void ActivationWizardStartsAtProductKeyEntryAndCancelEndsIt()
+        {
+            WelrevelLicenseService.Initialize("localhost", "127.0.0.1");
+            var wizard = new WelrevelLicenseActivationWizardViewModel();
+
+            Assert.Equal(ActivationPageID.InputProductKey, wizard.CurrentViewModel.ID);
+            Assert.Equal(string.Empty, wizard.ProductKey);
+            wizard.CurrentViewModel.CancelCommand.Execute(null);
+            Assert.Null(wizard.CurrentViewModel);
+        }
+
+        [Fact]
         public void TransferToAnUnreachableRecipientFailsAndLogsTheFailure()
         {
             var sender = LicenseSender.Create("localhost", FreeLocalPort());

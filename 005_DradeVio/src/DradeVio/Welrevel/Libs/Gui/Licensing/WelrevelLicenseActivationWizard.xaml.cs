@@ -5,7 +5,6 @@ using Prism.Mvvm;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DradeVio.Welrevel.Libs.Gui.Licensing.Forms;
 using System.Text.RegularExpressions;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sentinel;

@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
         private ActivationPageViewModel _currentViewModel;
 
         // windowのタイトル
-        private string _WindowTitle = TheGlobalization.Default.T(StringID.Licensing.WELREVEL_INPUT_PRODUCT_KEY);
+        private string _WindowTitle = TheGlobalization.Default.T(StringId.Licensing.WELREVEL_INPUT_PRODUCT_KEY);
 
         // バージョン情報(文字列)
         private string _version = string.Empty;
