@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
                 // Added before GetTypes, so this assembly is searched for types even if the
                 // sub-binder scan then fails.
                 _assemblies.Add(asm);
-                foreach (var item in asm.GetTypes().Where(t => t.GetInterfaces().Any(i => i == typeof(IWelrevelSerializationSubBinder))))
+                foreach (var item in LoadableTypes(asm).Where(t => t.GetInterfaces().Any(i => i == typeof(IWelrevelSerializationSubBinder))))
                 {
                     // The key is the class name minus "SubBinder" (for example, "PeakSubBinder"
                     // gives "Peak"); this matches the base name that TypeNameToBaseName produces.
@@ -130,6 +130,23 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             {
                 TheLogger.Error(ex.StackTrace + "\n" + ex.Message, Category.Exception, Priority.Normal);
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// The types of an assembly that load. Under Mono, which has no WPF, an assembly built
+        /// against WPF loads only in part; its other types are still searched.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly asm)
+        {
+            try
+            {
+                return asm.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                TheLogger.Error(ex.StackTrace + "\n" + ex.Message, Category.Exception, Priority.Normal);
+                return ex.Types.Where(t => t != null);
             }
         }
 
