@@ -53,7 +53,7 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel
         public IMeasurementCondition ConvertToSensorMeasurementCondition(SkinMeasurementAreaEnum measArea)
         {
             // Always the same fixed condition (MAV, SCE, M1); measArea is not used.
-            return new CM16dMeasurementCondition(CM17dMeasurementAreaEnum.MAV, CM17dSpecularComponentEnum.SCE, CM17dMeasurementModeEnum.M1, false);
+            return new CM16dMeasurementCondition(CM17dMeasurementAreaEnum.MAV, CM17dSpecularComponentEnum.SCE, CM17dMeasurementModeEnum.COLOR_ONLY, false);
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel{
             return new CM17dMeasurementCondition(
                 ConvertTo17dMeasurementArea(measArea),
                 CM17dConst.CM17dSpecularComponentEnum.SCE,
-                CM17dConst.CM17dMeasurementModeEnum.REFLLIGHT,
+                CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY,
                 false);
         }
 

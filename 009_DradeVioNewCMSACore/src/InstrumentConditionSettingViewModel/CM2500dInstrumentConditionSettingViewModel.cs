@@ -33,7 +33,7 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel
             return new CM2500dMeasurementCondition(
                 CM2600dConst.CM2600dMeasurementAreaEnum.MAV,
                 CM2600dConst.CM2600dSpecularComponentEnum.SCE,
-                CM2600dConst.CM2600dMeasCondModeEnum.REF);
+                CM2600dConst.CM2600dMeasCondModeEnum.Reflectance);
         }
 
         public InstrumentMeasurementParameters ConvertToAppMeasurementCondition(IMeasurementCondition measurementCondition, InstrumentMeasurementParameters parameters)

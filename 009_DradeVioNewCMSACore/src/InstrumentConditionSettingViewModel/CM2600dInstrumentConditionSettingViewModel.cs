@@ -44,9 +44,9 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel
             return new CM2600dMeasurementCondition(
                 ConvertToCM2600dMeasurementArea(measArea),
                 CM2600dConst.CM2600dSpecularComponentEnum.SCE,
-                CM2600dConst.CM2600dUvConditionEnum.UV100,
-                CM2600dConst.CM2600dUvCutEnum.UV_ON,
-                CM2600dConst.CM2600dMeasCondModeEnum.REF
+                CM2600dConst.CM2600dUvConditionEnum.Full,
+                CM2600dConst.CM2600dUvCutEnum.Zero_Copy,
+                CM2600dConst.CM2600dMeasCondModeEnum.Reflectance
             );
         }
 
