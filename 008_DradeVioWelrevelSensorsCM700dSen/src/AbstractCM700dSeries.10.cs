@@ -388,107 +388,47 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             LegacyParametricCoefficientCollection legacyParametricCoefficientCollection,
             TPR_Command tprCommand)
         {
-            // One command may be produced per measurement condition the instrument reported. A
-            // count of zero yields an empty sequence.
-            for (var tprIndex = 0; tprIndex < tprCommand.Receive_ReadingMeasCondCount.Value; tprIndex++)
+            // The display colour space, equation and index come from the current environment, as
+            // for a target written with WriteTarget.
+            var ecrCommand = GetEcrCommand(GetEnvironmentNumber());
+            // One command is yielded per tolerance group, lazily: nothing is built until the
+            // caller enumerates the result.
+            foreach (var item in bankToleranceCollection.Keys)
             {
-                var ttsCommand = new TTS_Command(targetNumber);
-                // Each measurement condition index gets its own fresh command, so limits from one
-                // condition never carry over into the next.
-                ttsCommand.Initialize(tprIndex);
-                var partCode = (PartCode)tprCommand.Receive_ReadingMeasCondType[tprIndex].Value;
-                var requiredPartCode = false;
-                foreach (var bankTolerance in bankToleranceCollection)
+                var ttsCommand = new TTS_Command();
+                ttsCommand.Send_TargetNo.Value = targetNumber;
+                ttsCommand.Send_KindofLimitValue.Value = TTS_KindofLimitValueEnum.DEFAULT;
+                // A group with no trait follows the target's measurement mode read with TPR: SCE only if it is SCE.
+                var groupTrait = GroupTrait.NoTrait.Equals(item) ? (tprCommand.Recv_MeasCondMode.Value == TPR_MeasCondModeEnum.SCE ? GroupTrait.Sce : GroupTrait.Sci) : item;
+                if (GroupTrait.Sci.Equals(groupTrait))
                 {
-                    // Illuminantが異なる場合は判定を処理しない。
-                    var observerIlluminant = sensorObserverIlluminants.FirstOrDefault(x => x.Observer == bankTolerance.Observer);
-
-                    if(observerIlluminant == null)
-                    {
-                        continue;
-                    }
-
-                    // The instrument reports the illuminant code as the setting's enum value plus
-                    // 63052, so an enum value of 3 must match a received code of 63055. A mismatch
-                    // skips this bank tolerance instead of writing limits for a different
-                    // illuminant.
-                    if (tprCommand.Receive_ReadingDispCondIll.Length >= 1 && tprCommand.Receive_ReadingDispCondIll[0].Value != (int)(63052 + (int)observerIlluminant.Illuminant))
-                    {
-                        continue;
-                    }
-
-                    // 3つめの光源に対応しないため、先頭要素で比較する
-                    if (tprCommand.Receive_ReadingDispCondObs[0].Value != ((int)(observerIlluminant.Observer) + 63050))
-                    {
-                        continue;
-                    }
-
-                    var calcColorListItems = bankTolerance.ColorItems
-                        .Where(x => (ListItemCode)x.CalcColorListItem.Id == (ListItemCode)partCode)
-                        .Select(x => x.CalcColorListItem).OfType<ICalcColorListItem>();
-
-                    // Union removes duplicates, so an item present in both the colour items and
-                    // the factor items is considered only once. The factor items are not filtered
-                    // by part code here; the part-code match happens in the predicate below.
-                    var calcColorList = calcColorListItems.Union(bankTolerance.FactorItems.Select(x => x.CalcFactorListItem).OfType<ICalcColorListItem>());
-
-                    // 計算式の設定ととれているか。
-                    var calc = calcColorList.FirstOrDefault(x =>
-                    {
-                        var id = (ListItemCode)partCode;
-
-                        var result = false;
-                        var types = this.CapabilityProvider.FetchCalcInformation(CalcBase.Key(this.SensorName));
-                        if(types.TryGetValue(id, out var list))
-                        {
-                            result = list.Any(x =>
-                            {
-                                // The reading's calculate type is converted to the application's
-                                // parameter before comparison. A list item is kept only when the
-                                // sensor's capability list for this part code contains that
-                                // parameter.
-                                return (int)x == this.CalcParameterConverter.ConvertToCalcParameter((int)tprCommand.Receive_ReadingCalculateType.Value).Value;
-                            });
-                        }
-
-                        return result;
-                    });
-
-                    ITolerance tolerance = calc switch
-                    {
-                        ICalcColorListItem calcColorListItem => calcColorListItem.Tolerance,
-                        _ => null
-                    };
-
-                    // Bank tolerances with no matching calculation, or with no tolerance, leave
-                    // the command unchanged.
-                    if(tolerance == null)
-                    {
-                        continue;
-                    }
-
-                    // 取得した許容範囲とPartCodeを元にTTSコマンドを更新する
-                    if (observerIlluminant.SensorObserverIlluminantEnum == SensorObserverIlluminantEnum.FirstIlluminant)
-                    {
-                        // The first illuminant always takes coefficient entry 0 and the second
-                        // always takes entry 1. The collection must therefore hold at least two
-                        // entries when a second illuminant is in use.
-                        this.SetTTSCommandFirstIlluminant(calc, tolerance, legacyParametricCoefficientCollection[0], ref ttsCommand);
-                        requiredPartCode = true;
-                    }
-                    else
-                    {
-                        this.SetTTSCommandSecondIlluminant(calc, tolerance, legacyParametricCoefficientCollection[1], ref ttsCommand);
-                        requiredPartCode = true;
-                    }
+                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
                 }
-
-                // A command is yielded only if at least one bank tolerance wrote limits into it.
-                // Measurement conditions with no matching tolerance send nothing.
-                if (requiredPartCode == true)
+                else if (GroupTrait.Sce.Equals(groupTrait))
                 {
-                    yield return ttsCommand;
+                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCE;
                 }
+                // 基準値が変更されていない場合はECRの値が答えになる
+                ttsCommand = SetDefaultToleranceDataForNoData(ttsCommand);
+
+                ttsCommand.Send_DispCondColorSpace.Value = (TTS_DispCondColorSpaceEnum)ecrCommand.Recv_DispCondColorSpace.Value;
+                ttsCommand.Send_DispCondEquation.Value = (TTS_DispCondEquationEnum)ecrCommand.Recv_DispCondEquation.Value;
+                // The target index is taken from the ECR display colour index by plain enum cast,
+                // so both enums must share numeric values.
+                ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)ecrCommand.Recv_DispCondColorIndex.Value;
+
+                foreach (var kvp in bankToleranceCollection[item].Tolerances)
+                {
+                    // Each tolerance key must be an ICalcColorListItem; any other key type makes
+                    // the 'as' cast give null and this line throw.
+                    var observationCondition = (kvp.Key as ICalcColorListItem).ObservationConditionItem;
+                    SetTTSCommand(GetObsIll(sensorObserverIlluminants, observationCondition), kvp.Key,
+                        kvp.Value, legacyParametricCoefficientCollection[item], ref ttsCommand);
+                }
+                // ParametricCoefficientをセット
+                SetParametricCoefficient(legacyParametricCoefficientCollection[item], ref ttsCommand);
+
+                yield return ttsCommand;
             }
         }
 

@@ -329,60 +329,47 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         }
 
         /// <summary>
-        /// Yields one tolerance record per list item. Items whose converted TargetIndex is not
-        /// positive produce no record.
+        /// Yields one tolerance record per tolerance group of the target (the builder of the older
+        /// GetTTSCommand copy in .16.cs, which is left out).
         /// </summary>
         private IEnumerable<TTS_Command> CreateTTSCommand(int targetNumber, Target target, SensorObserverIlluminant[] sensorObserverIlluminants, LegacyParametricCoefficientCollection legacyParametricCoefficientCollection, ECR_Command ecrCommand)
         {
-            foreach (var l in target.ListItems)
+            // One command is yielded per tolerance group, lazily: nothing is built until the
+            // caller enumerates the result.
+            foreach (var item in target.Tolerances.Keys)
             {
-                var obsIll = this.GetObsIll(sensorObserverIlluminants, l.ObservationCondition);
-                var listItemCode = (ListItemCode)l.Id;
-
                 var ttsCommand = new TTS_Command();
-                ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)1;
                 ttsCommand.Send_TargetNo.Value = targetNumber;
-
-                var listItemDesc = DataConverter.ConvertListItem(l, MeasurementDevice.CM700d);
-                var ttsCommandId = listItemDesc.TargetIndex.Value;
-                if (ttsCommandId > 0)
+                ttsCommand.Send_KindofLimitValue.Value = TTS_KindofLimitValueEnum.DEFAULT;
+                // A group with no trait follows the target's specular component: SCI only if it is SCI.
+                var groupTrait = GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item;
+                if (GroupTrait.Sci.Equals(groupTrait))
                 {
-                    ttsCommand.Send_TargetIndex.Value = ttsCommandId;
+                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
                 }
-                else
+                else if (GroupTrait.Sce.Equals(groupTrait))
                 {
-                    continue;
+                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCE;
                 }
+                // 基準値が変更されていない場合はECRの値が答えになる
+                ttsCommand = SetDefaultToleranceDataForNoData(ttsCommand);
 
-                // A list item without a tolerance is written with a default NormTolerance.
-                this.SetTTSCommand(obsIll, l, (ITolerance)l.Tolerance ?? new NormTolerance(), legacyParametricCoefficientCollection.FirstOrDefault(), ref ttsCommand);
+                ttsCommand.Send_DispCondColorSpace.Value = (TTS_DispCondColorSpaceEnum)ecrCommand.Recv_DispCondColorSpace.Value;
+                ttsCommand.Send_DispCondEquation.Value = (TTS_DispCondEquationEnum)ecrCommand.Recv_DispCondEquation.Value;
+                // The target index is taken from the ECR display colour index by plain enum cast,
+                // so both enums must share numeric values.
+                ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)ecrCommand.Recv_DispCondColorIndex.Value;
 
-                ttsCommand.Send_ObserverNo.Value = 0;
-                // If the ID does not parse as a device list item, ListItemNo is left at its
-                // default.
-                if (Enum.TryParse(listItemDesc.ID, out CM700dListItemIdEnum listitemId))
+                foreach (var kvp in target.Tolerances[item].Tolerances)
                 {
-                    ttsCommand.Send_ListItemNo.Value = listitemId;
+                    // Each tolerance key must be an ICalcColorListItem; any other key type makes
+                    // the 'as' cast give null and this line throw.
+                    var observationCondition = (kvp.Key as ICalcColorListItem).ObservationConditionItem;
+                    SetTTSCommand(GetObsIll(sensorObserverIlluminants, observationCondition), kvp.Key,
+                        kvp.Value, legacyParametricCoefficientCollection[item], ref ttsCommand);
                 }
-
-                // 0 means there is no reference sample.
-                if (l.ReferenceSample == null)
-                {
-                    ttsCommand.Send_StandardTargetNo.Value = 0;
-                }
-                else
-                {
-                    // A reference found at position index in Instruments maps to a slot counted
-                    // down from this one. For targetNumber 5 and index 0 this is 4, and for index
-                    // 2 it is 2. If the reference is not found, the field keeps its default.
-                    var index = target.Instruments.IndexOf(l.ReferenceSample);
-                    if (index > -1)
-                    {
-                        ttsCommand.Send_StandardTargetNo.Value = targetNumber - index - 1;
-                    }
-                }
-
-                ttsCommand.Send_ECRecord.Value = ecrCommand;
+                // ParametricCoefficientをセット
+                SetParametricCoefficient(legacyParametricCoefficientCollection[item], ref ttsCommand);
 
                 yield return ttsCommand;
             }

@@ -40,7 +40,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Target numbers are zero-based and below _targetNumbersMaximumNumber; a cancel
             // request ends the sequence early and is checked between items.
-            for (int i = 0; i < this._targetNumbersMaximumNumber && !cancellationTokenSource.IsCancellationRequested; i++)
+            for (int i = 0; i < this._maximumSaveDataLimit && !cancellationTokenSource.IsCancellationRequested; i++)
             {
                 yield return i;
             }
