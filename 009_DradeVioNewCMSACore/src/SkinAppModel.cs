@@ -180,7 +180,7 @@ namespace DradeVio.NewCMSA.Core
                 else
                 {
                     var settingRequest = new InstrumentCommunicationSettingRequest(InstrumentCommunicationModel, new WifiConnectSetting(),
-                         InstrumentCommunicationSettingDialogViewModel.InstrumentSelectionListEnum.CM17dBluetooth);
+                         InstrumentCommunicationSettingDialogViewModel.InstrumentSelectionListEnum.CMSA2SupportInstrumentList);
                     InstrumentCommunicationModel.InstrumentCommunicationSettingRequest.Raise(settingRequest);
                     return settingRequest.IsSuccess;
                 }
@@ -489,7 +489,7 @@ namespace DradeVio.NewCMSA.Core
                 }
                 catch (WelrevelSensorException)
                 {
-                    (condition as CM2600dMeasurementCondition).MeasurementArea = (condition as CM2600dMeasurementCondition).MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.LAEA ? CM2600dConst.CM2600dMeasurementAreaEnum.SAEA : CM2600dConst.CM2600dMeasurementAreaEnum.LAEA;
+                    (condition as CM2600dMeasurementCondition).MeasurementArea = (condition as CM2600dMeasurementCondition).MeasurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV ? CM2600dConst.CM2600dMeasurementAreaEnum.SAV : CM2600dConst.CM2600dMeasurementAreaEnum.MAV;
                 }
             }
             this.DocumentSetting.InstrumentMeasurementParametersDocHistory = InstrumentMeasurementSettingFactory.ConvertSensor2AppMeasurementCondition(this.Plugin, condition, this.DocumentSetting.InstrumentMeasurementParametersDocHistory);
@@ -512,18 +512,18 @@ namespace DradeVio.NewCMSA.Core
             SensorMeasModeEnum mode;
             ConnectedSensor.GetUserCalibrationEnable(out enable, out mode);
             //连接后发现用户校准设置开码，则弹出提示窗口并关闭用户校准
-            if (enable == SensorEnableOnOffEnum.ON)
+            if (enable == SensorEnableOnOffEnum.On)
             {
                 // Remembers that user calibration was ON before turning it off, so
                 // BackUserCalibrationSetting turns it back on at disconnect.
                 _isBackUserCalibration = true;
-                ConnectedSensor.SetUserCalibrationEnable(SensorEnableOnOffEnum.OFF);
+                ConnectedSensor.SetUserCalibrationEnable(SensorEnableOnOffEnum.Off);
                 MyMessageWindowRequest.Raise(MessageWindowRequest.Question(TheGlobalization.Default.T("IDS_CMSA_USERCALIBRATION_ON_MESSAGE"),
                     "IDS_COMMON_CONFIRMATION",WelrevelStandardButton.OK, WelrevelStandardButton.OK));
             }
             // A sensor that is not calibrated must pass calibration before use; a cancelled or
             // failed calibration disconnects the instrument and skips the image-saving setup.
-            if (_user.ConnectedSensor.Status.CalibrationStatus != SensorCalibrationStatus.OK)
+            if (_user.ConnectedSensor.Status.CalibrationStatus != SensorCalibrationStatus.CalibrationExecuted)
             {
                 if (!Calibration())
                 {
@@ -596,7 +596,7 @@ namespace DradeVio.NewCMSA.Core
             {
                 // With no check function assigned, verification fails, so calibration, measurement
                 // and condition updates all report false.
-                return PerformHardwareCheckFunction?.Invoke(_user.ConnectedSensor, Plugin, condition, trigger, HardwareCheckStep.Measurement) ?? false;
+                return PerformHardwareCheckFunction?.Invoke(_user.ConnectedSensor, Plugin, condition, trigger, HardwareCheckStep.BeforeMeasure) ?? false;
             }
             catch (WelrevelMeasurementMaskSettingFailedException e)
             {
@@ -762,7 +762,7 @@ namespace DradeVio.NewCMSA.Core
             {
                 if (_isBackUserCalibration && _user.ConnectedSensor != null && !(_user.ConnectedSensor is NullSensor))
                 {
-                    ConnectedSensor.SetUserCalibrationEnable(SensorEnableOnOffEnum.ON);
+                    ConnectedSensor.SetUserCalibrationEnable(SensorEnableOnOffEnum.On);
                 }
             }
             catch
