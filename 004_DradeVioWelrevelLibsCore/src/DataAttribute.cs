@@ -25,5 +25,7 @@ namespace DradeVio.Welrevel.Libs.Core
     RefTarget_Total = 20, RefValTarget_Total = 21, RefTarget_Daily = 22, RefValTarget_Daily = 23,
     // No native counterpart: the averaged and accessor-array density targets that 015's data tree keeps from switching between sample and target.
     Acc1TargetWithAverage = 24, Acc3TargetWithAverage = 25, Acc1AccessorableArray = 26, Acc3AccessorableArray = 27,
+    // No native counterpart: background data and its temporary values, whose date is their creation date (CM-700d targets, 008).
+    Background = 28, BackgroundTempValue = 29,
   }
 }

@@ -10,6 +10,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
         WhiteCalibrationUnexecuted,
         UserCalibrationUnexecuted,
         CalibrationExecuted,
-        GlossCalibrationUnexecuted
+        GlossCalibrationUnexecuted,
+        // No native counterpart: the zero calibration, or the annual and the zero calibration, were skipped (CM-700d, 008).
+        ZeroCalibrationWasSkipped,
+        AnnualCalibrationAndZeroCalibrationWasSkipped
     }
 }

@@ -992,6 +992,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         IndexStar = 7018, IndexNumberAndStar = 7019, GroupNumberAndStar = 7020, GroupNumber = 7021, Group = 7022,
         L_original = 7023, a_original = 7024, b_original = 7025, S_Lab = 7026, S_Lch = 7027,
         SkinLightSource = 7028, SkinObserver = 7029,
+        // The CM-700d driver's (008) codes without a native counterpart: the pearl and maximum black colour differences (read in thousandths) and YI D1925 under illuminant C.
+        DeltaEPerlCode = 100235, MaxDeltaEBlackCode = 100236, ColorFactor_YI_D1925C = 100237,
         #endregion
     }
 
