@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
+using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.DTO.SubBinder;
@@ -102,6 +106,52 @@ namespace CMSA.Tests
             Assert.Equal(CannotApplyCause.None, cause);
             Assert.False(full.CanApplyMeasurementCondition(new CM16dMeasurementCondition(), out cause));
             Assert.Equal(CannotApplyCause.InstrumentNotMatch, cause);
+        }
+
+        private static SensorInfo Instrument(string variation) => new SensorInfo
+        {
+            Name = new DeviceModel("CM-17d"), Variation = new DeviceVariation(variation), Serial = new DeviceSerial("1001"),
+            FirmwareVersion = new DeviceFirmwareVersion(1, 10, 0), WavelengthFrom = new SensorWavelengthFrom(400),
+            WavelengthTo = new SensorWavelengthTo(700), WavelengthPitch = new SensorWavelengthPitch(10),
+        };
+
+        private static JobInfo ImportJob(string path, SensorInfo info)
+        {
+            var job = new JobInfo(0, string.Empty, false);
+            var isProtected = false;
+            var observers = new[] { new SensorObserverIlluminant(ObservationCondition.Primary, SensorObserverEnum.Deg10, SensorIlluminantEnum.D65) };
+            new CM17dJobFileImport().ImportJobFile(path, info, observers, "a-zA-Z0-9 ", new List<SensorUserIlluminantInfo>(), ref job, ref isProtected);
+            return job;
+        }
+
+        [Fact]
+        public void JobIsExportedToAFileAndImportedBack()
+        {
+            var path = Path.GetTempFileName();
+            try
+            {
+                var job = new JobInfo(3, "JOB3", true);
+                job.StepList.Add(new JobStepOperation(0, "first", "M1", new CM17dMeasurementCondition(Area.SAV, Specular.SCE, Mode.COLOR_ONLY), 1, 1, false, 0, null, null, 0, false, false));
+                new CM17dJobFileExport().ExportJobFile(path, Instrument("100"), in job, false, new UserIlluminantCollection(), null);
+
+                var back = ImportJob(path, Instrument("100"));
+
+                Assert.Equal("JOB3", back.JobName);
+                Assert.True(back.StepLoop);
+                var step = Assert.IsType<JobStepOperation>(Assert.Single(back.StepList));
+                Assert.Equal("first", step.StepComment);
+                var condition = (CM17dMeasurementCondition)step.MeasurementCondition;
+                Assert.Equal(Area.SAV, condition.MeasurementArea);
+                Assert.Equal(Specular.SCE, condition.SpecularComponent);
+
+                // A job written for another instrument variation is refused.
+                new CM17dJobFileExport().ExportJobFile(path, Instrument("300"), in job, false, new UserIlluminantCollection(), null);
+                Assert.Equal("010501016", Assert.Throws<WelrevelApplicationException>(() => ImportJob(path, Instrument("300"))).Message);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

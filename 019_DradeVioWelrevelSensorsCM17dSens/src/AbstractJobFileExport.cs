@@ -79,115 +79,115 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <summary>V100Ill1　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_V100Ill1_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                         {
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_L, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_a, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_b, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_C, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_h, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_HunterL, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Huntera, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Hunterb, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_X, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Y, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Z, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_x, timesValue = 10000},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_y, timesValue = 10000},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_CMC, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE94, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE00, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_HunterDE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_MetamerismIndex, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_YellownessDIN6167, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessE313, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessCIE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_TintCIE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_YellownessD1925, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_YellownessE313, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_ISOBrightness, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DIN99, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleChange, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleStain, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleChangeISO, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleStainISO, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Opacity, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Staining, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessBerger, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_H, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_V, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_C, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_DFC_DE94_NORM_Norm_SP, timesValue = 100}
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_L, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_a, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_b, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LCh_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LCh_h, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_L, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_a, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_b, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_X, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_Y, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_Z, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.xy_x, timesValue = 10000},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.xy_y, timesValue = 10000},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E1976, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CMC_lc, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E94, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E00, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_EHunter, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.MI_DIN, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.YI_DIN_6167_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_ASTM_E313_73, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_CIE1982, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Tint_CIE, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.YI_ASTM_D1925, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.YI_ASTM_E313_73, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Brightness_ISO_2470, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E99, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_GreyScale, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_2_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_GreyScale_2_D65, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_10_D65, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Opacity_ISO_2471, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_Rating_2_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_BERGER, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Hue, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Value, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Chroma, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E1994_Special, timesValue = 100}
                                                                                         };
 
         /// <summary>V100Ill2　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_V100Ill2_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                         {
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_L, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_a, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_b, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_C, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_h, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_HunterL, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Huntera, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Hunterb, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_X, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Y, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_Z, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_x, timesValue = 10000},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_y, timesValue = 10000},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_CMC, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE94, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DE00, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_HunterDE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessE313, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessCIE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_TintCIE, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_YellownessD1925, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_YellownessE313, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_ISOBrightness, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CommonDifference_DIN99, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleChange, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleStain, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleChangeISO, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_GrayScaleStainISO, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Opacity, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Staining, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_WhitenessBerger, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_H, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_V, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Index_Munsell_C, timesValue = 100},
-                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Chroma_DFC_DE94_NORM_Norm_SP, timesValue = 100}
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_L, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_a, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Lab_b, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LCh_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LCh_h, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_L, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_a, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.LabHunter_b, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_X, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_Y, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.XYZ_Z, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.xy_x, timesValue = 10000},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.xy_y, timesValue = 10000},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E1976, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.CMC_lc, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E94, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E00, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_EHunter, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_ASTM_E313_73, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_CIE1982, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Tint_CIE, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.YI_ASTM_D1925, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.YI_ASTM_E313_73, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Brightness_ISO_2470, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E99, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_GreyScale, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_2_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_GreyScale_2_D65, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_10_D65, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Opacity_ISO_2471, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_Rating_2_C, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.WI_BERGER, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Hue, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Value, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Munsell_C_Chroma, timesValue = 100},
+                                                                                            new TOLERANCE_STORING_INFO {code = ListItemCode.Delta_E1994_Special, timesValue = 100}
                                                                                         };
 
         /// <summary>Ganz　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_GANZ_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                     {
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)GanzCode.IndexCode_W1, timesValue = 100},
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)GanzCode.IndexCode_WD, timesValue = 100}
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.WI_Ganz, timesValue = 100},
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.Tint_Ganz, timesValue = 100}
                                                                                     };
 
         /// <summary>K/S Strength　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_KSSTRENGTH_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                           {
-                                                                                              new TOLERANCE_STORING_INFO {code = (ListItemCode)KSStrengthCode.Strength_K_S_Value, timesValue = 100},
-                                                                                              new TOLERANCE_STORING_INFO {code = (ListItemCode)KSStrengthCode.Strength_OpacityValue, timesValue = 100},
-                                                                                              new TOLERANCE_STORING_INFO {code = (ListItemCode)KSStrengthCode.Strength_ColorStrengthRatio, timesValue = 100}
+                                                                                              new TOLERANCE_STORING_INFO {code = ListItemCode.KS_Strength_E_2_C, timesValue = 100},
+                                                                                              new TOLERANCE_STORING_INFO {code = ListItemCode.KS_Strength_Max_Abs, timesValue = 100},
+                                                                                              new TOLERANCE_STORING_INFO {code = ListItemCode.KS_Strength_Apparent, timesValue = 100}
                                                                                           };
 
         /// <summary>Stain Test　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_STAINTEST_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                          {
-                                                                                             new TOLERANCE_STORING_INFO {code = (ListItemCode)StainTestCode.YellowingVarianceRatio, timesValue = 100}
+                                                                                             new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_StainTest_2_C, timesValue = 100}
                                                                                          };
 
         /// <summary>FCM2　許容差格納情報配列</summary>
         private static readonly List<TOLERANCE_STORING_INFO> TOLERANCE_FCM2_INFOS = new List<TOLERANCE_STORING_INFO>
                                                                                     {
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)FCM2ParameterCode.FCM_DE2000_ParameterCode, timesValue = 100},
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)FCM2ParameterCode.FCM_DCMC_ParameterCode, timesValue = 100},
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)FCM2ParameterCode.FCM_DE1976Code, timesValue = 100},
-                                                                                        new TOLERANCE_STORING_INFO {code = (ListItemCode)FCM2ParameterCode.WideGamut_ParameterCode, timesValue = 100}
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.FMC2, timesValue = 100},
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_FMC2_L, timesValue = 100},
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_FMC2_Crg, timesValue = 100},
+                                                                                        new TOLERANCE_STORING_INFO {code = ListItemCode.Diff_FMC2_Cyb, timesValue = 100}
                                                                                     };
 
         /// <summary>
@@ -207,12 +207,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (_instrumentSensorInfo == null)
             {
                 // Both argument checks fail with the same error and an empty detail.
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             if (string.IsNullOrEmpty(filePath))
             {
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             // The whole file content is built in memory before the file is created. An exception
@@ -448,11 +448,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // count.
             _fileHeader.targetCount = 0;
             
-            _fileHeader.jobId = new byte[JobFileFormat.FILE_JOBINFO_JOBID_LENGTH];  
+            _fileHeader.jobId = new byte[JobFileFormat.SIZE_UUID];  
             // Array.Copy throws if JobId is null or shorter than FILE_JOBINFO_JOBID_LENGTH. Longer
             // ids are cut to that length. Because this runs outside SaveJobFile, that exception is
             // not wrapped in WelrevelApplicationException.
-            Array.Copy(jobInfo.JobId, _fileHeader.jobId, JobFileFormat.FILE_JOBINFO_JOBID_LENGTH);
+            Array.Copy(jobInfo.JobId, _fileHeader.jobId, JobFileFormat.SIZE_UUID);
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 // colorData always has the fixed instrument size, but the loops walk the bitmap's
                 // own size. The bitmap therefore must not have more pixels than CM17D_IMAGE_WIDTH
                 // * CM17D_IMAGE_HEIGHT. A smaller bitmap leaves the remaining slots at 0.
-                fileImageInfo.colorData = new int[SensorConfig.CM17D_IMAGE_WIDTH * SensorConfig.CM17D_IMAGE_HEIGHT];
+                fileImageInfo.colorData = new int[JobFileFormat.SIZE_IMAGE_DATA];
 
                 // Locking as Format24bppRgb makes GDI+ hand over 3-byte BGR pixels whatever the
                 // bitmap's own format is. The reads below depend on that byte order.
@@ -589,10 +589,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             fileStepInfo.autoMeasNumber = (byte)stepOperation.AutoAverageTimes;
             // CRLF is turned into LF before encoding, so a Windows line break takes one byte in
             // the fixed-size field. A null StepComment throws here.
-            fileStepInfo.comment = ConvertByteArray(stepOperation.StepComment.Replace("\r\n", "\n"), JobFileFormat.FILE_JOB_CONST_DSCRIPTION_LENGTH + 1);
+            fileStepInfo.comment = ConvertByteArray(stepOperation.StepComment.Replace("\r\n", "\n"), JobFileFormat.SIZE_COMMENT_FILE + 1);
             // The +1 leaves room for a terminating zero when the name is exactly the maximum
             // length.
-            fileStepInfo.measurementName = ConvertByteArray(stepOperation.MeasurementDataName, JobFileFormat.FILE_JOB_CONST_MEASURENAME_LENGTH + 1);
+            fileStepInfo.measurementName = ConvertByteArray(stepOperation.MeasurementDataName, JobFileFormat.SIZE_MEASUREMENT_NAME + 1);
             fileStepInfo.targetNumber = (ushort)stepOperation.RelationTargetNum;
 
             // Operation steps carry no observation condition, so both observer/illuminant pairs
@@ -603,7 +603,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             fileStepInfo.ill2 = (byte)JobFileFormat.FILE_JOB_CONST_NOT_SET_ILLUMINANT1_2;
 
             // Custom parameters are zero for operation steps unless SetOperationInfo fills them.
-            fileStepInfo.customs = new short[JobFileFormat.FILE_JOBINFO_CUSTOM_PARAMS_COUNT];
+            fileStepInfo.customs = new short[JobFileFormat.SIZE_JOB_INDEX];
 
             // This runs last so the derived class can override any field set above.
             SetOperationInfo(stepOperation.MeasurementCondition, ref fileStepInfo);
@@ -629,8 +629,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             fileStepInfo.measurementArea = 0;
             fileStepInfo.manualMeasNumber = 0;
             fileStepInfo.autoMeasNumber = 0;
-            fileStepInfo.comment = ConvertByteArray(String.Empty, JobFileFormat.FILE_JOB_CONST_DSCRIPTION_LENGTH + 1);
-            fileStepInfo.measurementName = ConvertByteArray(String.Empty, JobFileFormat.FILE_JOB_CONST_MEASURENAME_LENGTH + 1);
+            fileStepInfo.comment = ConvertByteArray(String.Empty, JobFileFormat.SIZE_COMMENT_FILE + 1);
+            fileStepInfo.measurementName = ConvertByteArray(String.Empty, JobFileFormat.SIZE_MEASUREMENT_NAME + 1);
             fileStepInfo.targetNumber = 0;
 
             fileStepInfo.obs1 = (byte)JobFileFormat.ConvertSensorToFileObserver(stepResult.PrimaryObservationCondition.Observer);
@@ -640,13 +640,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             // The array is allocated before the count check. SetResultInfo is expected to fill it
             // from CustomItemList.
-            fileStepInfo.customs = new short[JobFileFormat.FILE_JOBINFO_CUSTOM_PARAMS_COUNT];
+            fileStepInfo.customs = new short[JobFileFormat.SIZE_JOB_INDEX];
 
             // The file has a fixed number of custom slots. A result step with any other number of
             // custom items is rejected rather than padded or truncated.
-            if (stepResult.CustomItemList.Count != JobFileFormat.FILE_JOBINFO_CUSTOM_PARAMS_COUNT)
+            if (stepResult.CustomItemList.Count != JobFileFormat.SIZE_JOB_INDEX)
             {
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             SetResultInfo(stepResult, ref fileStepInfo);
@@ -698,7 +698,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // zero or null.
             fileTargetProperty = default;
             fileTargetProperty.targetNumber = (ushort)targetNumber;
-            fileTargetProperty.targetName = ConvertByteArray(target.Name.Value, JobFileFormat.FILE_JOB_CONST_TARGETNAME_LENGTH + 1);
+            fileTargetProperty.targetName = ConvertByteArray(target.Name.Value, JobFileFormat.SIZE_MEASUREMENT_NAME + 1);
             fileTargetProperty.shortWave = (ushort)_instrumentSensorInfo.WavelengthFrom.Value;
             fileTargetProperty.longWave = (ushort)_instrumentSensorInfo.WavelengthTo.Value;
             fileTargetProperty.pitch = (ushort)_instrumentSensorInfo.WavelengthPitch.Value;
@@ -708,8 +708,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             SetTargetMeasurementInfo(in target, ref fileTargetProperty);
 
             fileTargetProperty.targetIsOpacity = 0;
-            fileTargetProperty.targetMeasData1 = new double[JobFileFormat.FILE_JOBINFO_SPECTRUM_COUNT];
-            fileTargetProperty.targetMeasData2 = new double[JobFileFormat.FILE_JOBINFO_SPECTRUM_COUNT];
+            fileTargetProperty.targetMeasData1 = new double[JobFileFormat.SIZE_MEAS_DATA];
+            fileTargetProperty.targetMeasData2 = new double[JobFileFormat.SIZE_MEAS_DATA];
             fileTargetProperty.targetGuValue = 0;
 
             // 測定データにより、保存処理が異なる
@@ -754,7 +754,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <exception cref="WelrevelApplicationException"></exception>
         private void SetSpectrumData(in Target target, in List<GroupTrait> groupTraits, ref JobFileFormat.FILE_JOB_TARGET_PROPERTY fileTargetProperty)
         {
-            fileTargetProperty.targetMeasurementType = JobFileFormat.FILE_JOB_TARGET_TYPE_SPECTRUM;
+            fileTargetProperty.targetMeasurementType = (byte)JobFileTargetDataTypeEnum.SPECTRAL;
 
             // The data count comes from the connected instrument's wavelength range, not from the
             // stored spectrum. The stored spectrum may be longer or shorter.
@@ -767,9 +767,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             fileTargetProperty.targetIll1 = 0;
             // Spectral targets have no second observation condition of their own, so the second
             // pair is marked not set.
-            fileTargetProperty.targetObs2 = JobFileFormat.FILE_JOB_TARGET_OBSERVER_NGT_SET;
-            fileTargetProperty.targetIll2 = JobFileFormat.FILE_JOB_TARGET_ILLUMINANT_NGT_SET;
-            fileTargetProperty.targetInputAttr = JobFileFormat.FILE_JOB_TARGET_ATTR_REFLECT;
+            fileTargetProperty.targetObs2 = (byte)JobFileTargetObserverEnum.OBS_NONE;
+            fileTargetProperty.targetIll2 = (byte)JobFileTargetIlluminantEnum.ILL_NONE;
+            fileTargetProperty.targetInputAttr = (byte)JobFileTargetDataAttrEnum.SPECTRUM;
 
             SetSpectrumMeasurementValue(in target, groupTraits[0], ref fileTargetProperty.targetMeasData1);
             SetSpectrumMeasurementValue(in target, groupTraits[1], ref fileTargetProperty.targetMeasData2);
@@ -812,7 +812,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 if (!target.Data.TryGetIndexFromTraits(GroupTrait.NoTrait, out sampleTargetIndex))
                 {
-                    throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                    throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
                 }
             }
 
@@ -843,11 +843,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <exception cref="WelrevelApplicationException"></exception>
         private void SetColorBankData(in Target target, in List<GroupTrait> groupTraits, ref JobFileFormat.FILE_JOB_TARGET_PROPERTY fileTargetProperty, UserIlluminantCollection userIlluminantCollection, SensorUserIlluminantData sensorUserIlluminantData)
         {
-            fileTargetProperty.targetMeasurementType = JobFileFormat.FILE_JOB_TARGET_TYPE_LAB;
+            fileTargetProperty.targetMeasurementType = (byte)JobFileTargetDataTypeEnum.COLORIMETRIC;
             // Both the colour count and the data count are written as fixed-width fields. The
             // colour count is narrowed to a byte.
             fileTargetProperty.targetOutput = (byte)target.Data.Colors.Count;
-            fileTargetProperty.targetDataCount = JobFileFormat.FILE_JOBINFO_CHROMA_COUNT;
+            fileTargetProperty.targetDataCount = JobFileFormat.SIZE_MEAS_DATA_COLOR;
 
             // Conditions are taken from the first colour entry only. An empty Colors collection
             // throws here.
@@ -880,7 +880,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // observer and illuminant.
             if (obsIllList == null || obsIllList.Count == 0)
             {
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             fileTargetProperty.targetObs1 = (byte)JobFileFormat.ConvertSensorToFileObserverTarget(obsIllList.ElementAt(0).Observer);
@@ -894,8 +894,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
             else
             {
-                fileTargetProperty.targetObs2 = JobFileFormat.FILE_JOB_TARGET_OBSERVER_NGT_SET;
-                fileTargetProperty.targetIll2 = JobFileFormat.FILE_JOB_TARGET_ILLUMINANT_NGT_SET;
+                fileTargetProperty.targetObs2 = (byte)JobFileTargetObserverEnum.OBS_NONE;
+                fileTargetProperty.targetIll2 = (byte)JobFileTargetIlluminantEnum.ILL_NONE;
             }
 
             // Standard illuminants are looked up with an empty GUID. User illuminants are looked
@@ -906,24 +906,24 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // That needs its XYZ under the first condition to exist.
             if (!target.Data.Colors.First().TryGetXYZ(obsIllList.ElementAt(0).Observer, obsIllList.ElementAt(0).Illuminant, userIlluminantGuid, out var firstColorXYZ))
             {
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             switch (firstColorXYZ.OriginalColorSpace)
             {
                 case ColorSpaceEnum.RGB:
-                    fileTargetProperty.targetInputAttr = JobFileFormat.FILE_JOB_TARGET_ATTR_RGB;
+                    fileTargetProperty.targetInputAttr = (byte)JobFileTargetDataAttrEnum.HLAB;
                     break;
                 case ColorSpaceEnum.XYZ:
-                    fileTargetProperty.targetInputAttr = JobFileFormat.FILE_JOB_TARGET_ATTR_XYZ;
+                    fileTargetProperty.targetInputAttr = (byte)JobFileTargetDataAttrEnum.XYZ;
                     break;
                 case ColorSpaceEnum.Lab:
-                    fileTargetProperty.targetInputAttr = JobFileFormat.FILE_JOB_TARGET_ATTR_LAB;
+                    fileTargetProperty.targetInputAttr = (byte)JobFileTargetDataAttrEnum.LAB;
                     break;
                 // Input colour spaces other than RGB, XYZ and Lab have no file code, so the export
                 // fails.
                 default:
-                    throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                    throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
             }
 
             SetColorMeasurementValue(in target, groupTraits[0], obsIllList, ref fileTargetProperty.targetMeasData1);
@@ -965,7 +965,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 if (!target.Data.TryGetIndexFromTraits(GroupTrait.NoTrait, out colorTargetIndex))
                 {
-                    throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, "");
+                    throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, "");
                 }
             }
 
@@ -999,7 +999,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                         break;
                     }
                     
-                    measData[i + JobFileFormat.FILE_JOBINFO_CHROMA_COUNT] = colorInfo.Data[i];
+                    measData[i + JobFileFormat.SIZE_MEAS_DATA_COLOR] = colorInfo.Data[i];
                 }
             }
         }
@@ -1017,16 +1017,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // These sizes must not exceed the matching DEFAULT_TOLERANCE_VALUE arrays, because
             // SetDefaultToleraneValue reads the defaults by the same index. The default arrays
             // have 38, 38, 2, 2, 3, 3, 1, 1, 4 and 4 entries.
-            fileTargetTolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_V100_ILL1];
-            fileTargetTolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_V100_ILL2];
+            fileTargetTolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1];
+            fileTargetTolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2];
             fileTargetTolerance.toleranceDataGanzIll1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[2];
             fileTargetTolerance.toleranceDataGanzIll2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[2];
-            fileTargetTolerance.toleranceDataKsStrengthIll1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_KS_STRENGTH_ILL1];
-            fileTargetTolerance.toleranceDataKsStrengthIll2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_KS_STRENGTH_ILL2];
+            fileTargetTolerance.toleranceDataKsStrengthIll1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_KS_STRENGTH];
+            fileTargetTolerance.toleranceDataKsStrengthIll2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_KS_STRENGTH];
             fileTargetTolerance.toleranceDataStainTestIll1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[1];
             fileTargetTolerance.toleranceDataStainTestIll2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[1];
-            fileTargetTolerance.toleranceDataFCM2Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_FCM2_ILL1];
-            fileTargetTolerance.toleranceDataFCM2Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.FILE_JOBINFO_CHROMA_COUNT_FCM2_ILL2];
+            fileTargetTolerance.toleranceDataFCM2Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_FMC2];
+            fileTargetTolerance.toleranceDataFCM2Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_FMC2];
 
             // １つずつ初期化
             SetDefaultToleraneValue(ref fileTargetTolerance);
@@ -1367,10 +1367,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             // Every CMC variant (plain, Norm, UpperLower, Maximum) shares the same l and c
             // factors.
-            return listItemCode == ListItemCode.CommonDifference_CMC ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_CMC_Norm ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_CMC_UpperLower ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_CMC_Maximum;
+            return listItemCode == ListItemCode.CMC_lc ||
+                   listItemCode == ListItemCode.Diff_C_CMC ||
+                   listItemCode == ListItemCode.Diff_H_CMC ||
+                   listItemCode == ListItemCode.Diff_L_CMC;
         }
 
         /// <summary>
@@ -1380,10 +1380,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <returns>DE94判定結果</returns>
         private bool IsDE94(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.CommonDifference_DE94 ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE94_Norm ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE94_UpperLower ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE94_Maximum;
+            return listItemCode == ListItemCode.Delta_E94 ||
+                   listItemCode == ListItemCode.Diff_E94_C ||
+                   listItemCode == ListItemCode.Diff_E94_H ||
+                   listItemCode == ListItemCode.Diff_E94_L;
         }
 
         /// <summary>
@@ -1393,10 +1393,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <returns>DE00判定結果</returns>
         private bool IsDE00(ListItemCode listItemCode)
         {
-            return listItemCode == ListItemCode.CommonDifference_DE00 ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE00_Norm ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE00_UpperLower ||
-                   listItemCode == ListItemCode.Chroma_CommonDifference_DE00_Maximum;
+            return listItemCode == ListItemCode.Delta_E00 ||
+                   listItemCode == ListItemCode.Diff_E00_C ||
+                   listItemCode == ListItemCode.Diff_E00_H ||
+                   listItemCode == ListItemCode.Diff_E00_L;
         }
 
         /// <summary>
@@ -1407,7 +1407,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         private bool IsDE94Sp(ListItemCode listItemCode)
         {
             // The spectral DE94 has a single code and its own set of factors.
-            return listItemCode == ListItemCode.Chroma_DFC_DE94_NORM_Norm_SP;
+            return listItemCode == ListItemCode.Delta_E1994_Special;
         }
 
         /// <summary>
@@ -1646,11 +1646,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // A failed write can leave a partly written file, because File.Create has already
                 // truncated or created it.
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, filePath);
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, filePath);
             }
             catch (IOException)
             {
-                throw new WelrevelApplicationException(R.ERROR_INVALID_RESULT, filePath);
+                throw new WelrevelApplicationException(Resources.ERROR_INVALID_RESULT, filePath);
             }
             catch (WelrevelApplicationException ex)
             {

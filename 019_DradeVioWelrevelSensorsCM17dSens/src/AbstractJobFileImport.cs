@@ -69,107 +69,107 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_V100Ill1_INFOS = new List<_CMMISDK_ToleranceId>
 		{
-			_CMMISDK_ToleranceId.CMMISDK_TOL_L_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_A_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_B_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_C_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_H_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_M_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_Y_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_X_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_Z_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_OD_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_RET_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_UV_RET_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_R_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_C_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_Y_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_M_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_K_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_GU_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_GU_060,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_R2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_C2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_Y2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_M2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_K2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_D65_Z2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_R,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_Z,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_YI,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_R,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_G,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_B,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_ASTM_Y,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_ASTM_YI,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_WI_CIE,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TINT_CIE,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_WI_ASTM,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TINT_ASTM
+			_CMMISDK_ToleranceId.TOLERANCE_ID_L,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_A,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_B,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_H,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HL,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HA,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HB,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_X,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_Y,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_Z,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_SX,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_SY,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_WI_E,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_WI_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_TINT_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_YI_E,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_YI_D,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_B_ISO,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_GU,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MI,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_CMC,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE94,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE00,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEH,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEP_DIN6175,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEC_DIN6175,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FF,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE99O,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEC_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MDEC_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DECM_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEP_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MDEP_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEPM_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DSTRENGTH_XYZ,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DSTRENGTH_X
 		};
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_V100Ill2_INFOS = new List<_CMMISDK_ToleranceId>
 		{
-			_CMMISDK_ToleranceId.CMMISDK_TOL_L_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_A_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_B_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_C_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_H_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_M_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_Y_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_X_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_Z_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_OD_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_RET_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_FLO_UV_RET_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_R_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_C_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_Y_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_M_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_K_1,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_R2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_C2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_Y2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_M2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_K2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_UV_CUT_D65_Z2,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_R,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_Z,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TAPPI_YI,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_R,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_G,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_N_B,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_ASTM_Y,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_ASTM_YI,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_WI_CIE,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TINT_CIE,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_WI_ASTM,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_TINT_ASTM
+			_CMMISDK_ToleranceId.TOLERANCE_ID_L,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_A,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_B,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_H,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HL,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HA,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_HB,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_X,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_Y,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_Z,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_SX,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_SY,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_WI_E,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_WI_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_TINT_C,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_YI_E,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_YI_D,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MI,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_CMC,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE94,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE00,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEH,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEP_DIN6175,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEC_DIN6175,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FF,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DE99O,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEC_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MDEC_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DECM_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEP_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_MDEP_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DEPM_AUDI2000,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DSTRENGTH_XYZ,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_DSTRENGTH_X
 		};
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_GANZ_INFOS = new List<_CMMISDK_ToleranceId>
 		{
-			_CMMISDK_ToleranceId.CMMISDK_TOL_L_D65,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_Dab
+			_CMMISDK_ToleranceId.TOLERANCE_ID_WI_G,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_TINT_G
 		};
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_KSSTRENGTH_INFOS = new List<_CMMISDK_ToleranceId>
 		{
-			_CMMISDK_ToleranceId.CMMISDK_TOL_K_S_CHROM,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_K_S_K_VAL,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_K_S_S_VAL
+			_CMMISDK_ToleranceId.TOLERANCE_ID_KSSTRENGTH_DE,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_KSSTRENGTH_MAX,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_KSSTRENGTH_APPARENT
 		};
 
-		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_STAINTEST_INFOS = new List<_CMMISDK_ToleranceId> { _CMMISDK_ToleranceId.CMMISDK_TOL_N_S_STAIN };
+		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_STAINTEST_INFOS = new List<_CMMISDK_ToleranceId> { _CMMISDK_ToleranceId.TOLERANCE_ID_STAIN_TEST };
 
 		private static readonly List<_CMMISDK_ToleranceId> TOLERANCE_FCM2_INFOS = new List<_CMMISDK_ToleranceId>
 		{
-			_CMMISDK_ToleranceId.CMMISDK_TOL_L_D65_COM,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_Y_DIR,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_B_DIR,
-			_CMMISDK_ToleranceId.CMMISDK_TOL_LAB_Z_DIR
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FMC2,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FMC2_DL,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FMC2_DCRG,
+			_CMMISDK_ToleranceId.TOLERANCE_ID_FMC2_DCYB
 		};
 
 		private readonly IEnumerable<_CMMISDK_ToleranceType> _usableToleranceTypes = new List<_CMMISDK_ToleranceType>
@@ -984,7 +984,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		private void CreateJobInfo(in JobFileFormat.FILE_JOBINFO_HEADER header, in List<JobFileFormat.FILE_JOBINFO_STEP> stepList, in List<JobFileFormat.FILE_JOBINFO_IMAGE> imageList, in List<JobFileFormat.FILE_JOB_TARGET> targetList, IEnumerable<SensorObserverIlluminant> sensorObserverIlluminants, List<SensorUserIlluminantInfo> userIlluminantInfoDocumentData, ref JobInfo loadJobInfo)
 		{
 			loadJobInfo.JobName = ConvertByteArrayToString(header.jobName);
-			loadJobInfo.SetJobId(ref header.jobId);
+			loadJobInfo.SetJobId(in header.jobId);
 			loadJobInfo.StepLoop = header.loopEnable == 1;
 			int num = 0;
 			Dictionary<int, int> dictionary = new Dictionary<int, int>();
@@ -1235,7 +1235,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			int num2 = 0;
 			for (int i = 0; i < 38; i++)
 			{
-				if (TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.CMMISDK_TOL_GU_1 || TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.CMMISDK_TOL_GU_060)
+				if (TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_B_ISO || TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_GU)
 				{
 					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA, in toleranceGroup2.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA))
 					{
@@ -1495,8 +1495,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			if (property.targetUv == 12)
 			{
-				yield return _CMMISDK_DataType.CMMISDK_DATA_UMV;
-				yield return _CMMISDK_DataType.CMMISDK_DATA_F_UMV;
+				yield return _CMMISDK_DataType.DATATYPE_SPEC_UVFULL;
+				yield return _CMMISDK_DataType.DATATYPE_SPEC_UVCUT;
 				yield break;
 			}
 			if (property.targetSpecularComponent == 1 || property.targetSpecularComponent == 3)
@@ -1663,8 +1663,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				{
 					break;
 				}
-				_CMMISDK_Observer observer = sensorObserverIlluminant2.Observer;
-				_CMMISDK_Illuminant illuminant = sensorObserverIlluminant2.Illuminant;
+				_CMMISDK_Observer observer = (_CMMISDK_Observer)sensorObserverIlluminant2.Observer;
+				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)sensorObserverIlluminant2.Illuminant;
 				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, sensorObserverIlluminant2.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
 			}
 			SetParametriccoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
@@ -1733,7 +1733,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				// GU_060 is not added to the bank here. It is captured once into toleranceGU, and
 				// later GU_060 entries are ignored after an enable flag is set. GU_1 takes the
 				// normal path below.
-				if (toleranceId == _CMMISDK_ToleranceId.CMMISDK_TOL_GU_060)
+				if (toleranceId == _CMMISDK_ToleranceId.TOLERANCE_ID_GU)
 				{
 					if (toleranceGU.upper_enable == 0 && toleranceGU.lower_enable == 0)
 					{

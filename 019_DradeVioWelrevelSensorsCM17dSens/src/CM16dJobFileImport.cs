@@ -346,7 +346,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // GU value (gloss[GU] unit) is largest value of float
             if (property.targetGuValue == float.MaxValue)
             {
-                if (property.targetMeasurementMode == (byte)JobFileTargetMeasurementModeEnum.SCE_SAV)
+                if (property.targetMeasurementMode == (byte)JobFileTargetMeasurementModeEnum.GLOSS_ONLY)
                 {
                     // Bit 6 has the value 64. warning starts at 0 in the initializer, so after
                     // this line it is 64. It is set only when the GU value is float.MaxValue and

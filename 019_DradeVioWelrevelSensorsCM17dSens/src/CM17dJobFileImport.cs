@@ -856,7 +856,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         protected override void ValidateDifferentInstrument(in FILE_JOBINFO_HEADER header,
             in List<FILE_JOBINFO_STEP> stepList, in List<FILE_JOB_TARGET> targetList)
         {
-            ConvertByteArrayToString(header.variationCode).Equals(LOCK_SENSOR_VARIATION_CODE);
+            ConvertByteArrayToString(header.variationCode).Equals(Resources.CM17D);
         }
 
         /// <summary>
@@ -906,7 +906,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // check measurementMode 
-            if (step.measurementMode != (byte)CM17dMeasurementModeEnum.MEASMODE_SCI_D65)
+            if (step.measurementMode != (byte)CM17dMeasurementModeEnum.COLOR_ONLY)
             {
                 // Only the SCI D65 measurement mode is accepted. Every other stored mode is
                 // rejected with 1C3E.
@@ -915,8 +915,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // check measurementArea 
-            if (step.measurementArea != (byte)CM17dMeasurementAreaEnum.MEASAREA_SAC_ON &&
-                step.measurementArea != (byte)CM17dMeasurementAreaEnum.MEASAREA_SAC_OFF)
+            if (step.measurementArea != (byte)CM17dMeasurementAreaEnum.MAV &&
+                step.measurementArea != (byte)CM17dMeasurementAreaEnum.SAV)
             {
                 // The measurement area must be exactly the SAC on or SAC off value. No other area
                 // value is imported.
@@ -1046,21 +1046,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 date = new int[6],
                 group_list = EmptyTargetGroupList,
-                meas_type = (int)CMMISDK_MEAS_TYPE.MEAS_TYPE_REF,
+                meas_type = (int)_CMMISDK_MeasType.MEASTYPE_REF,
                 meas_angle = -1,
                 meas_ldirection = 0,
                 warning_level = property.warningLevel,
                 diagnosis = 0,
-                trace_attr = (int)CMMISDK_TRACE_ATTR.TRACE_ATTR_NONE,
-                trace_cal = (int)CMMISDK_TRACE_CAL.TRACE_CAL_NONE,
-                trace_cal_table = (int)CMMISDK_TRACE_CAL.TRACE_CAL_NONE,
-                trace_gcal_table = (int)CMMISDK_TRACE_CAL.TRACE_CAL_NONE,
-                trace_uv_table = (int)CMMISDK_TRACE_CAL.TRACE_CAL_NONE,
-                trace_diag_table = (int)CMMISDK_TRACE_CAL.TRACE_CAL_NONE,
+                trace_attr = (int)_CMMISDK_TraceAttr.TRACEATTR_EXCLUDE,
+                trace_cal = (int)_CMMISDK_TraceCal.TRACECAL_NONE,
+                trace_cal_table = (int)_CMMISDK_TraceCal.TRACECAL_NONE,
+                trace_gcal_table = (int)_CMMISDK_TraceCal.TRACECAL_NONE,
+                trace_uv_table = (int)_CMMISDK_TraceCal.TRACECAL_NONE,
+                trace_diag_table = (int)_CMMISDK_TraceCal.TRACECAL_NONE,
                 uuid = new byte[16],
                 name = new byte[64],
-                meas_mode = (int)CMMISDK_MODE.KMMODE_SAC_H,
-                meas_uv = (int)CMMISDK_MODE.KMMODE_CRT,
+                meas_mode = (int)_CMMISDK_MeasMode.MEASMODE_COLORONLY,
+                meas_uv = (int)_CMMISDK_Uv.UV_100,
                 warning = 0
             };
 
@@ -1075,13 +1075,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             // Only FOV_MASK selects area type 0. Every other stored area value, including unknown
             // ones, becomes type 1.
-            if (property.targetMeasurementArea == (short)JobFileTargetMeasFOVEnum.FOV_MASK)
+            if (property.targetMeasurementArea == (short)JobFileTargetMeasurementAreaEnum.MAV)
             {
-                result.meas_area = (int)CMMISDK_AREA.KMAREA_TYPE_0;
+                result.meas_area = (int)_CMMISDK_MeasArea.AREA_MAV;
             }
             else
             {
-                result.meas_area = (int)CMMISDK_AREA.KMAREA_TYPE_1;
+                result.meas_area = (int)_CMMISDK_MeasArea.AREA_SAV;
             }
 
             // A specular value outside SCI, SCE and SCI_SCE leaves meas_scie at its default,
@@ -1089,13 +1089,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             switch ((JobFileTargetSpecularComponentEnum)property.targetSpecularComponent)
             {
                 case JobFileTargetSpecularComponentEnum.SCI:
-                    result.meas_scie = (int)CMMISDK_SPECULAR.KSPECULAR_SCI;
+                    result.meas_scie = (int)_CMMISDK_SpecularComponent.SC_SCI;
                     break;
                 case JobFileTargetSpecularComponentEnum.SCE:
-                    result.meas_scie = (int)CMMISDK_SPECULAR.KSPECULAR_SCE;
+                    result.meas_scie = (int)_CMMISDK_SpecularComponent.SC_SCE;
                     break;
                 case JobFileTargetSpecularComponentEnum.SCI_SCE:
-                    result.meas_scie = (int)CMMISDK_SPECULAR.KSPECULAR_BSCIE;
+                    result.meas_scie = (int)_CMMISDK_SpecularComponent.SC_SCIE;
                     break;
             }
 
@@ -1103,16 +1103,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             switch ((JobFileTargetDataAttrEnum)property.targetInputAttr)
             {
                 case JobFileTargetDataAttrEnum.SPECTRUM:
-                    result.data_attr = (int)CMMISDK_ATTR.KATTR_SPECTRAL;
+                    result.data_attr = (int)_CMMISDK_DataAttr.DATAATTR_SPEC;
                     break;
                 case JobFileTargetDataAttrEnum.XYZ:
-                    result.data_attr = (int)CMMISDK_ATTR.KATTR_XYZ;
+                    result.data_attr = (int)_CMMISDK_DataAttr.DATAATTR_XYZ;
                     break;
                 case JobFileTargetDataAttrEnum.LAB:
-                    result.data_attr = (int)CMMISDK_ATTR.KATTR_LAB;
+                    result.data_attr = (int)_CMMISDK_DataAttr.DATAATTR_LAB;
                     break;
                 case JobFileTargetDataAttrEnum.HLAB:
-                    result.data_attr = (int)CMMISDK_ATTR.KATTR_HLAB;
+                    result.data_attr = (int)_CMMISDK_DataAttr.DATAATTR_HLAB;
                     break;
             }
 

@@ -30,6 +30,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// bytes.
 		/// </summary>
 		internal const int SIZE_VARIATION_CODE = 10;
+		/// <summary>Flag values of the file's yes/no bytes.</summary>
+		internal const byte FILE_JOB_TRUE = 1;
+		internal const byte FILE_JOB_FALSE = 0;
+		/// <summary>Image slots of a CM-17d job (imageSettings holds one byte each).</summary>
+		internal const int FILE_JOB_CONST_CM17D_TOTALIMAGE_NUM = 10;
+		/// <summary>Observer and illuminant bytes of a step that sets none.</summary>
+		internal const int FILE_JOB_CONST_NOT_SET_OBSERVER1 = 0;
+		internal const int FILE_JOB_CONST_NOT_SET_ILLUMINANT1_2 = 0;
 		internal const int SIZE_JOB_NAME = 20;
 		internal const int SIZE_COMMENT = 100;
 		internal const int SIZE_COMMENT_FILE = 400;

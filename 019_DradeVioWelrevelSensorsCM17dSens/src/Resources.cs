@@ -10,6 +10,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         internal const string CM17dId00000011 = "CM17dId00000011";
         internal const string CM17d_SensorName = "CM17d_SensorName";
         internal const string CM17d_SensorNicName = "CM17d_SensorNicName";
+        internal const string ERROR_INVALID_RESULT = "ERROR_INVALID_RESULT";
+
         internal const string IDMAPVer3630a = "IDMAPVer3630a";
         internal const string IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCE = "IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCE";
         internal const string IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI = "IDS_SENSORS_PLUGIN_CM17D_GEOMETRY_DISPLAY_SCI";

@@ -697,6 +697,8 @@ namespace Dradevio.CMMISDK.API
     {
         TRACECAL_WHITE,
         TRACECAL_USER,
+        // No native counterpart: no traced calibration, as the other SDK enums mark none.
+        TRACECAL_NONE = -1,
     }
     public enum _CMMISDK_TraceDataType
     {
