@@ -163,10 +163,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // bit, no handshake. isBluetooth is not used.
             return new InstrumentCommunicationSettingsOptionLegacyAViewModel()
             {
-                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Bd9600,
-                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.DataBit8,
+                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud9600,
+                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.Eight,
                 SelectedParity = InstrumentCommunicationSettingsOptionViewModel.Parity.None,
-                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.StopBits1,
+                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.One,
                 SelectedHandshake = InstrumentCommunicationSettingsOptionViewModel.Handshake.None
             };
         }
@@ -488,7 +488,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
             var canNext = SensorEnableOnOffEnum.Off;
             var measMode = SensorMeasModeEnum.Reflectance;
-            sensor.GetUserCalibrationEnable(ref canNext, ref measMode);
+            sensor.GetUserCalibrationEnable(out canNext, out measMode);
             return canNext == SensorEnableOnOffEnum.On;
         }
 

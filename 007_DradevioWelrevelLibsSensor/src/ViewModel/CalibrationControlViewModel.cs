@@ -284,6 +284,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
         }
 
         /// <summary>
+        /// コンストラクタ (the calibration dialog's form: no condition collection and no waits)
+        /// </summary>
+        public CalibrationControlViewModel(IEnumerable<ICalibrationStep> steps, IsSkipZeroCalibration isSkipZeroCalibration)
+            : this(steps, null, 0, 0, null, isSkipZeroCalibration)
+        {
+        }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CalibrationControlViewModel(IEnumerable<ICalibrationStep> steps, CalibrationMeasurementConditionCollection collection, int whiteCalibrationMsec, int wavelengthAAMsec, GetLatestCalibrationMeasurementConditionCollection getLatestCalibrationMeasurementConditionCollection, CalibrationControlViewModel.IsSkipZeroCalibration isSkipZeroCalibration = null)

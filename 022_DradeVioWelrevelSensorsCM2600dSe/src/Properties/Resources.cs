@@ -54,6 +54,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF.Properties
 
         internal const string Custom_CM2600d_SensorSeries = "Custom_CM2600d_SensorSeries";
 
+        internal const string E050B_A_Select_Failed = "E050B_A_Select_Failed";
+
         internal const string InstrumentNameCM2500C = "InstrumentNameCM2500C";
 
         internal const string MessageAutoDark = "MessageAutoDark";
@@ -82,6 +84,20 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF.Properties
 
         internal const string Message_NotWriteTarget_UVConditionMissMatch = "Message_NotWriteTarget_UVConditionMissMatch";
 
+        internal const string MSG_ID_CALIBRATION_DARK_TITLE = "MSG_ID_CALIBRATION_DARK_TITLE";
+
+        internal const string MSG_ID_CALIBRATION_DEVICE_WHITE_ID = "MSG_ID_CALIBRATION_DEVICE_WHITE_ID";
+
+        internal const string MSG_ID_CALIBRATION_DEVICE_WHITE_TITLE = "MSG_ID_CALIBRATION_DEVICE_WHITE_TITLE";
+
+        internal const string MSG_ID_CALIBRATION_SENSOR_DARK_DESCRIPTION = "MSG_ID_CALIBRATION_SENSOR_DARK_DESCRIPTION";
+
+        internal const string MSG_ID_CALIBRATION_SENSOR_USER_DESCRIPTION = "MSG_ID_CALIBRATION_SENSOR_USER_DESCRIPTION";
+
+        internal const string MSG_ID_CALIBRATION_SENSOR_WHITE_DESCRIPTION = "MSG_ID_CALIBRATION_SENSOR_WHITE_DESCRIPTION";
+
+        internal const string MSG_ID_CALIBRATION_USER_TITLE = "MSG_ID_CALIBRATION_USER_TITLE";
+
         internal const string Option_CM2300_Name = "Option_CM2300_Name";
 
         internal const string Option_CM2300_Series = "Option_CM2300_Series";
@@ -93,6 +109,20 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF.Properties
         internal const string Plugin_TargetNumberWriteDestinationNotUse_select = "Plugin_TargetNumberWriteDestinationNotUse_select";
 
         internal const string Plugin_UnavailableCharacter = "Plugin_UnavailableCharacter";
+
+        internal const string Sensor_CalibrationBlackMessage = "Sensor_CalibrationBlackMessage";
+
+        internal const string Sensor_CalibrationBlackTitle = "Sensor_CalibrationBlackTitle";
+
+        internal const string Sensor_CalibrationUserMessage = "Sensor_CalibrationUserMessage";
+
+        internal const string Sensor_CalibrationUserTitle = "Sensor_CalibrationUserTitle";
+
+        internal const string Sensor_CalibrationWhiteMessage = "Sensor_CalibrationWhiteMessage";
+
+        internal const string Sensor_CalibrationWhiteTitle = "Sensor_CalibrationWhiteTitle";
+
+        internal const string Sensor_WhiteCalibrationPlateIDLabel = "Sensor_WhiteCalibrationPlateIDLabel";
 
         internal const string SR_CANNOT_WRITE_COLOR_VALUE = "SR_CANNOT_WRITE_COLOR_VALUE";
 

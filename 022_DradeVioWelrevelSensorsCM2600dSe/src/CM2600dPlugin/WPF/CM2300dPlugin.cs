@@ -16,7 +16,6 @@ using DradeVio.Welrevel.Libs.Sensor.Builder;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
-using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.Exceptions;
 
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF.Properties;
 
@@ -627,7 +626,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // carries CanModifiedCause = false and the condition checks below are never reached.
             if (notPluginRelatedResult.Any())
             {
-                var exception = new CannotWriteTargetException { CanModifiedCause = false };
+                var exception = new CannotWriteTargetException(string.Empty) { CanModifiedCause = false };
                 exception.AddCannotWriteItems(notPluginRelatedResult);
                 throw exception;
             }
@@ -668,7 +667,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // exception is marked CanModifiedCause = true.
             if (notPluginRelatedResult.Any())
             {
-                var exception = new CannotWriteTargetException { CanModifiedCause = true };
+                var exception = new CannotWriteTargetException(string.Empty) { CanModifiedCause = true };
                 exception.AddCannotWriteItems(notPluginRelatedResult);
                 throw exception;
             }

@@ -22,6 +22,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
     partial class CM2500cSensorWindowFactory : ISensorWindowFactoryWPF
     {
         /// <summary>
+        /// Name passed to the assertions of this factory
+        /// </summary>
+        private const string ObjName = nameof(CM2500cSensorWindowFactory);
+
+        /// <summary>
         /// 許容差管理で利用する付帯情報
         /// </summary>
         private static readonly Dictionary<int, ToleranceAdditionalInfoProperties> _toleranceAttachedItemTable = new Dictionary<int, ToleranceAdditionalInfoProperties>() {
@@ -196,10 +201,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // parity, 2 stop bits, XON/XOFF. The isBluetooth argument does not change them.
             return new InstrumentCommunicationSettingsOptionLegacyAViewModel()
             {
-                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.b9600,
-                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.b8,
+                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud9600,
+                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.Eight,
                 SelectedParity = InstrumentCommunicationSettingsOptionViewModel.Parity.None,
-                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.b2,
+                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.Two,
                 SelectedHandshake = InstrumentCommunicationSettingsOptionViewModel.Handshake.XOnXOff
             };
         }
@@ -345,10 +350,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var steps = new List<CalibrationControlViewModel.CalibrationStep>();
             // Only the dark step can be skipped, and only if the sensor reports that zero
             // calibration may be skipped at the time this list is built.
-            steps.Add(new CalibrationControlViewModel.ZeroCalibrationStep() { Title = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationBlackTitle), Description = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationBlackMessage), Skippable = cm2500C.IsSkipZeroCalibration(), Execute = () => cm2500C.DarkCalibration(), BitmapImage = Resources.ZeroCalibration, IsVisibleCalibrationPlateId = false, CalibrationPlateIdLabel = string.Empty, CalibrationPlateId = string.Empty });
+            steps.Add(new CalibrationControlViewModel.ZeroCalibrationStep() { Title = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationBlackTitle), Description = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationBlackMessage), Skippable = cm2500C.IsSkipZeroCalibration(), Execute = () => cm2500C.DarkCalibration(), BitmapImage = Resources.ZeroCalibration, IsVisibleCalibrationPlateId = false, CalibrationPlateIdLabel = string.Empty, CalibrationPlateId = string.Empty });
             // The white plate ID is read from the sensor status when the list is built, so a later
             // status change does not show up in an open dialog.
-            steps.Add(new CalibrationControlViewModel.WhiteCalibrationStep() { Title = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationWhiteTitle), Description = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationWhiteMessage), Skippable = false, Execute = () => cm2500C.WhiteCalibration(), BitmapImage = Resources.WhiteCalibration, IsVisibleCalibrationPlateId = true, CalibrationPlateIdLabel = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_WhiteCalibrationPlateIDLabel), CalibrationPlateId = cm2500C.Status.WhiteCalibrationPlateID.DispString});
+            steps.Add(new CalibrationControlViewModel.WhiteCalibrationStep() { Title = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationWhiteTitle), Description = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationWhiteMessage), Skippable = false, Execute = () => cm2500C.WhiteCalibration(), BitmapImage = Resources.WhiteCalibration, IsVisibleCalibrationPlateId = true, CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.Sensor_WhiteCalibrationPlateIDLabel), CalibrationPlateId = cm2500C.Status.WhiteCalibrationPlateID.DispString});
 
             // This queries the sensor each time steps are built, so an open device connection is
             // needed.
@@ -356,7 +361,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             {
                 // The user step reuses the white calibration image and shows the plate ID field
                 // with an empty label and an empty value.
-                steps.Add(new CalibrationControlViewModel.UserCalibrationStep() { Title = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationUserTitle), Description = TheGlobalization.Default.T(MultiLanguageDefinition.Sensor_CalibrationUserMessage), Skippable = false, Execute = () => cm2500C.UserCalibration(), BitmapImage = Resources.WhiteCalibration, IsVisibleCalibrationPlateId = true, CalibrationPlateIdLabel = string.Empty, CalibrationPlateId = string.Empty });
+                steps.Add(new CalibrationControlViewModel.UserCalibrationStep() { Title = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationUserTitle), Description = TheGlobalization.Default.T(Properties.Resources.Sensor_CalibrationUserMessage), Skippable = false, Execute = () => cm2500C.UserCalibration(), BitmapImage = Resources.WhiteCalibration, IsVisibleCalibrationPlateId = true, CalibrationPlateIdLabel = string.Empty, CalibrationPlateId = string.Empty });
             }
 
             return steps;

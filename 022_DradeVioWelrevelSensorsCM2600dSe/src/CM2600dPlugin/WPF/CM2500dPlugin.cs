@@ -532,7 +532,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_SENSOR_MEASURE_X_TYPE_CANNOT_BE_WRITTEN));
                     break;
             }
-            IEnumerable<MeasuredType> dataMeasuredTypes = measuredDataAnalyzer.GetProperties<MeasuredType>(ReadOnlyPropertyCode.MeasuredType);
+            IEnumerable<MeasuredType> dataMeasuredTypes = measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType);
             if (!dataMeasuredTypes.Any() || !dataMeasuredTypes.Any(p => p == MeasuredType.Reflectance))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_PWU_PRESENCE));
@@ -580,19 +580,19 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 cannotWriteTargetException.AddCannotWriteItems(cannotWriteItems);
                 throw cannotWriteTargetException;
             }
-            IEnumerable<MeasurementArea> dataMeasurementAreas = measuredDataAnalyzer.GetProperties<MeasurementArea>(ReadOnlyPropertyCode.MeasurementArea);
+            IEnumerable<MeasurementArea> dataMeasurementAreas = measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
             // Only the 8 mm aperture can be written. Data with no aperture property is refused as
             // well.
             if (!dataMeasurementAreas.Any() || !dataMeasurementAreas.Any(p => new[] { MeasurementArea.MAV_8mm }.Contains(p)))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_MEASUREMENT_APERATURE_SIZE));
             }
-            IEnumerable<SpecularComponent> dataSpecularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(ReadOnlyPropertyCode.SpecularComponent);
+            IEnumerable<SpecularComponent> dataSpecularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
             if (!dataSpecularComponents.Any() || !dataSpecularComponents.Any(p => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(p)))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T(Properties.Resources.SR_CANNOT_WRITE_SPECULAR));
             }
-            IEnumerable<UvCondition> dataUvConditions = measuredDataAnalyzer.GetProperties<UvCondition>(ReadOnlyPropertyCode.UVCondition);
+            IEnumerable<UvCondition> dataUvConditions = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // Every UV condition in the data must be Full. Data with no UV condition property at
             // all is refused.
             if (!dataUvConditions.Any() || !dataUvConditions.All(p => p == UvCondition.Full))
@@ -654,7 +654,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var measArea = CM2500dSensorWindowFactory.ConvertMeasurementArea(cm2500dCondition.MeasurementArea);
             measuredDataEditor.ReplaceDataProperty(measuredData, measArea);
 
-            var measuredDataSpecularComponents = analyzer.GetProperties<SpecularComponent>(ReadOnlyPropertyCode.SpecularComponent).ToList();
+            var measuredDataSpecularComponents = analyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).ToList();
             var dataSpecularComponents = CM2500dSensorWindowFactory.ConvertSpecularComponent(cm2500dCondition.SpecularComponent).ToList();
             // If the data has no specular property, or the condition maps to a single component,
             // that one component is written as the data's specular component. Otherwise each
@@ -688,7 +688,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var measuredType = measuredData.Traits.Type;
             var measuredDataAnalyzer = new MeasuredDataAnalyzer(SensorAnalyzer).SetMeasuredData(measuredData);
 
-            var measuredDataSpecularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(ReadOnlyPropertyCode.SpecularComponent);
+            var measuredDataSpecularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
 
             if (!measuredDataSpecularComponents.Any() || !measuredDataSpecularComponents.Any(p => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(p)))
             {

@@ -149,10 +149,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // bit, no handshake. The isBluetooth flag is ignored.
             return new InstrumentCommunicationSettingsOptionLegacyAViewModel()
             {
-                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baudrate9600,
-                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.DataBits8,
+                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud9600,
+                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.Eight,
                 SelectedParity = InstrumentCommunicationSettingsOptionViewModel.Parity.None,
-                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.StopBits1,
+                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.One,
                 SelectedHandshake = InstrumentCommunicationSettingsOptionViewModel.Handshake.None
             };
         }
@@ -194,7 +194,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var control = new CalibrationControl();
             // isSkip re-queries the sensor each time it runs, unlike the Skippable flag inside
             // each step, which GetSteps reads only once when it builds the steps.
-            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500d), collection, calibratedWavelength, calibratedWavelengthAA, isSkip: () => cm2500d.IsSkipZeroCalibration());
+            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500d), collection, calibratedWavelength, calibratedWavelengthAA, isSkipZeroCalibration: () => cm2500d.IsSkipZeroCalibration());
             control.DataContext = viewModel;
             return control;
         }
@@ -267,7 +267,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var dialog = new CalibrationDialog();
             // This dialog uses the overload without a condition collection or white-calibration
             // times. It shares its step list with CreateCalibrationControl.
-            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500d), isSkip: () => cm2500d.IsSkipZeroCalibration());
+            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500d), isSkipZeroCalibration: () => cm2500d.IsSkipZeroCalibration());
             dialog.DataContext = viewModel;
             return dialog;
         }
@@ -281,8 +281,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var steps = new List<CalibrationControlViewModel.CalibrationStep>();
             steps.Add(new CalibrationControlViewModel.ZeroCalibrationStep
             {
-                Title = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_DARK_TITLE),
-                Description = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_SENSOR_DARK_DESCRIPTION),
+                Title = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_DARK_TITLE),
+                Description = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_SENSOR_DARK_DESCRIPTION),
                 Skippable = cm2500d.IsSkipZeroCalibration(),
                 Execute = () => cm2500d.DarkCalibration(),
                 BitmapImage = CM2600dSensor.CM2600dPlugin.WPF.Properties.Resources.ZeroCalibration,
@@ -292,21 +292,21 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             });
             steps.Add(new CalibrationControlViewModel.WhiteCalibrationStep()
             {
-                Title = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_DEVICE_WHITE_TITLE),
-                Description = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_SENSOR_WHITE_DESCRIPTION),
+                Title = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_DEVICE_WHITE_TITLE),
+                Description = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_SENSOR_WHITE_DESCRIPTION),
                 Skippable = false,
                 Execute = () => cm2500d.WhiteCalibration(),
                 BitmapImage = CM2600dSensor.CM2600dPlugin.WPF.Properties.Resources.WhiteCalibration,
                 IsVisibleCalibrationPlateId = true,
-                CalibrationPlateIdLabel = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_DEVICE_WHITE_ID),
+                CalibrationPlateIdLabel = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_DEVICE_WHITE_ID),
                 CalibrationPlateId = cm2500d.Status.WhiteCalibrationPlateID.DispString
             });
             if (CanUserCalibratoin(cm2500d))
             {
                 steps.Add(new CalibrationControlViewModel.UserCalibrationStep()
                 {
-                    Title = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_USER_TITLE),
-                    Description = TheGlobalization.Default.T(Strings.MSG_ID_CALIBRATION_SENSOR_USER_DESCRIPTION),
+                    Title = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_USER_TITLE),
+                    Description = TheGlobalization.Default.T(Properties.Resources.MSG_ID_CALIBRATION_SENSOR_USER_DESCRIPTION),
                     Skippable = false,
                     Execute = () => cm2500d.UserCalibration(),
                     BitmapImage = CM2600dSensor.CM2600dPlugin.WPF.Properties.Resources.WhiteCalibration,
@@ -336,7 +336,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // left out. The measuring-mode value passed back by reference is never used.
             SensorEnableOnOffEnum en_user_calibration = SensorEnableOnOffEnum.Off;
             SensorMeasModeEnum dummy = SensorMeasModeEnum.Reflectance;
-            sensor.GetUserCalibrationEnable(ref en_user_calibration, ref dummy);
+            sensor.GetUserCalibrationEnable(out en_user_calibration, out dummy);
             return en_user_calibration == SensorEnableOnOffEnum.On;
         }
 

@@ -455,7 +455,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     cm2600dCurrentMeasurementCondition.SpecularComponent,
                     lastSpecularComponent),
                 out specularComponent))
-            { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
+            { WelrevelAssert.Assert2(false, Properties.Resources.E050B_A_Select_Failed); }
 
             // uvCondtion
             var uvCondition = CM2600dConst.CM2600dUvConditionEnum.Full;
@@ -466,7 +466,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     cm2600dCurrentMeasurementCondition.UvCondition,
                     lastUvCondition),
                 out uvCondition))
-            { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
+            { WelrevelAssert.Assert2(false, Properties.Resources.E050B_A_Select_Failed); }
 
             // specularComponent convert for SCI_SCE
             if (specularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI_SCE)
@@ -487,7 +487,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                     uvCondition,
                     lastUvCutFilter),
                 out uvCut))
-            { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
+            { WelrevelAssert.Assert2(false, Properties.Resources.E050B_A_Select_Failed); }
 
             // MeasCondMode
             var measCondMode = cm2600dCurrentMeasurementCondition.MeasCondMode;
@@ -525,13 +525,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             CM2600dConst.CM2600dSpecularComponentEnum specularComponent;
             if (!_convertSpecularComponentForSensorDictionary.TryGetValue(cm2600dCurrentMeasurementCondition.SpecularComponent,
                 out specularComponent))
-            { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
+            { WelrevelAssert.Assert2(false, Properties.Resources.E050B_A_Select_Failed); }
 
             // uvCondtion
             CM2600dConst.CM2600dUvConditionEnum uvCondition;
             if (!_convertUvConditionForSensorDictionary.TryGetValue(cm2600dCurrentMeasurementCondition.UvCondition,
                 out uvCondition))
-            { WelrevelAssert.Assert2(false, CM2600dDef.ErrorMessage.E050B_A_Select_Failed); }
+            { WelrevelAssert.Assert2(false, Properties.Resources.E050B_A_Select_Failed); }
 
             // new measurment condition
             return new CM2600dMeasurementCondition(

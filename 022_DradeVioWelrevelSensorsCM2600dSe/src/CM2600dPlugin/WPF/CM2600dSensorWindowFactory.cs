@@ -160,11 +160,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // and hardware handshake. The isBluetooth argument does not affect them.
             return new InstrumentCommunicationSettingsOptionLegacyAViewModel
             {
-                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baudrate_9600,
-                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.DataBits_8,
-                SelectedParity = InstrumentCommunicationSettingsOptionViewModel.Parity.Parity_Even,
-                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.StopBits_Two,
-                SelectedHandshake = InstrumentCommunicationSettingsOptionViewModel.Handshake.HardwareEnabled
+                SelectedBaudrate = InstrumentCommunicationSettingsOptionViewModel.Baudrate.Baud9600,
+                SelectedDataBits = InstrumentCommunicationSettingsOptionViewModel.DataBits.Eight,
+                SelectedParity = InstrumentCommunicationSettingsOptionViewModel.Parity.Even,
+                SelectedStopBits = InstrumentCommunicationSettingsOptionViewModel.StopBits.Two,
+                SelectedHandshake = InstrumentCommunicationSettingsOptionViewModel.Handshake.RequestToSend
             };
         }
 
@@ -490,7 +490,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
                 "Message_MeaningfulHardwareSetting_Error_ChangeMeasurementArea",
                 SystemIconEnum.Warning,
                 WelrevelStandardButton.OK,
-                Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.High)
+                level: Welrevel.Libs.Infrastructure.Request.MessageWindowRequest.MessageLevel.High)
             {
                 Title = Welrevel.Libs.Infrastructure.TheGlobalization.Default.T("Message_MeaningfulHardwareSetting_Error_MeasurementAreaIsIncorrect"),
                 Owner = Application.Current.MainWindow,
