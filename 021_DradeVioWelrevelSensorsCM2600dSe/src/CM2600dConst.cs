@@ -22,6 +22,37 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         }
 
         /// <summary>
+        /// Model names and variations the demo instruments report.
+        /// </summary>
+        public const string CM2600D_MODEL_NAME = "CM-2600d";
+        public const string CM2500D_MODEL_NAME = "CM-2500d";
+        public const string CM2500_MODEL_NAME = "CM-2500c";
+        public const string CM2300_MODEL_NAME_300 = "CM-2300d";
+        public const string VARIATION_LHS = "CM-2500d";
+        public const string VARIATION_LHS_EX = "CM-2600d";
+
+        /// <summary>
+        /// Firmware versions packed as major * 100 + minor * 10 + free, e.g. 4.0.0 is 400.
+        /// </summary>
+        public enum CM2500dFirmVersion
+        {
+            V300_Start = 300,
+            V400_Start = 400,
+            V500_Start = 500,
+        }
+
+        public enum CM2500cFirmVersion
+        {
+            V500 = 500,
+        }
+
+        public enum CM2300dFirmVersion
+        {
+            V300 = 300,
+            ValOfV400_Start = 400,
+        }
+
+        /// <summary>
         /// Values run 0 to 3 in declaration order; inserting or reordering entries shifts every
         /// later number.
         /// </summary>

@@ -28,6 +28,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     }
 
     /// <summary>
+    /// Return codes of the demo instruments.
+    /// </summary>
+    internal static class STR_PzCode
+    {
+        internal const string STR_PzCommand_OK = "Code_OK";
+        internal const string STR_PzCommand_ErrorResponse = "Code_Exception";
+    }
+
+    /// <summary>
     /// Message formats of this part's exceptions.
     /// </summary>
     internal static class Resources

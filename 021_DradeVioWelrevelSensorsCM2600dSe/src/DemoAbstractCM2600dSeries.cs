@@ -250,7 +250,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 // values starts null and is passed by ref, so this call must supply the list. The
                 // loop below needs at least WavelengthSize entries in it.
-                var response = DemoLegacySdk.GetMeasurementData((int)meascond.Item1, (int)meascond.Item2, ref values);
+                var response = DemoLegacySdk.GetMeasurementData((int)meascond.Item1, (int)meascond.Item2, out values);
 
                 var recvdata = new CM2600dMeasurementReceiveData((int)Info.WavelengthSize, _specularComponent, _uvCondition, _uvCut);
                 // The per-condition response is not validated. It is kept as the error code and
@@ -1288,7 +1288,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             m.MeasurementType = 0;
             // Only the CM2500cDS variation reports the actual UV setting. Every other variation
             // always reports 8. A UV value not listed in the switch leaves the default.
-            if (_info.Variation.IsMatched(DeviceVariationUtils.CM2500cDS))
+            if (CM2600dDeviceVariationUtils.IsCM2500c(_info))
             {
                 switch (UvCondition)
                 {

@@ -11,6 +11,50 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     /// </summary>
     public abstract class DemoCM2600dSeriesSdk : DemoAbstractInstrument
     {
+        #region Measurement settings of the demo instruments
+
+        protected const int CMMISDK_MEASUREMENT_SCI = 0;
+        protected const int CMMISDK_MEASUREMENT_SCE = 1;
+        protected const int CMMISDK_MEASUREMENT_SCIE = 2;
+
+        /// <summary>
+        /// UV settings: with UV, without UV (cut 0), the 420 nm cut (cut 1), and the UV levels.
+        /// </summary>
+        protected const int CMMISDK_MEASUREMENT_UV = 0;
+        protected const int CMMISDK_MEASUREMENT_UVCUT0 = 1;
+        protected const int CMMISDK_MEASUREMENT_UVCUT1 = 2;
+        protected const int CMMISDK_MEASUREMENT_UV0 = 3;
+        protected const int CMMISDK_MEASUREMENT_UV25 = 4;
+        protected const int CMMISDK_MEASUREMENT_UV50 = 5;
+        protected const int CMMISDK_MEASUREMENT_UV75 = 6;
+
+        protected enum CMMISDK_MEASUREMENT_POSITION
+        {
+            CMMISDK_SCI,
+            CMMISDK_SCE,
+            CMMISDK_SCIE,
+        }
+
+        protected enum CMMISDK_MEASUREMENT_DATATYPE
+        {
+            CMMISDK_REFLECTANCE,
+        }
+
+        protected enum CMMISDK_MEASUREMENT_MEASUREAREA
+        {
+            CMMISDK_MEASUREAREA_05MMDIA,
+            CMMISDK_MEASUREAREA_08MMDIA,
+        }
+
+        protected enum CMMISDK_CALSTATUS
+        {
+            CMMISDK_CALSTATUS_NOTCALIBRATED,
+            CMMISDK_CALSTATUS_CALIBRATED,
+            CMMISDK_CALSTATUS_NONEEDCALIB,
+        }
+
+        #endregion
+
         /// <summary>
         /// constructor
         /// </summary>
@@ -149,14 +193,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // Keys are pairs of (specular setting, UV setting); a pair missing from this table,
             // such as SCI+SCE with any UV setting, has no data type.
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UV)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCI_UVCUT_WITH_UV;
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UV)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCE_UVCUT_WITH_UV;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UV)] = _CMMISDK_DataType.DATATYPE_SPEC;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UV)] = _CMMISDK_DataType.DATATYPE_SPEC;
             // UVCUT0 stands for measurement without UV and UVCUT1 for the 420 cut; the same
             // pattern repeats for SCI and SCE.
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UVCUT0)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCI_UVCUT_WITHOUT_UV;
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UVCUT0)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCE_UVCUT_WITHOUT_UV;
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UVCUT1)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCI_UVCUT_420;
-            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UVCUT1)] = _CMMISDK_DataType.CMMISDK_DATATYPE_REFLECTANCE_SCE_UVCUT_420;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UVCUT0)] = _CMMISDK_DataType.DATATYPE_SPEC;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UVCUT0)] = _CMMISDK_DataType.DATATYPE_SPEC;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_UVCUT1)] = _CMMISDK_DataType.DATATYPE_SPEC;
+            inConvertDataTypeTable[new Tuple<int, int>((int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_UVCUT1)] = _CMMISDK_DataType.DATATYPE_SPEC;
         }
 
         #endregion //Convert lib definition to CM-2600d series definition.
