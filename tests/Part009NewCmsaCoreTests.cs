@@ -114,5 +114,24 @@ namespace CMSA.Tests
 
             Assert.Throws<OverMaximumGroupCountException>(() => groups.AddGroup());
         }
+        [Fact]
+        public void DocumentIsSavedAndReadBackWithItsGroupsAndSettings()
+        {
+            var setting = new DocumentSetting(new AppSetting());
+            var groups = new GroupCollection(null, 1, null, D65, new NoWaiter());
+            groups.SelectedGroupItem.GroupName = "Cheek";
+            var path = Path.Combine(TempDir(), "doc.mln2");
+            var doc = new Document(setting.ObservationConditionDocHistory, setting.InstrumentMeasurementParametersDocHistory,
+                setting.ListItemCollectionDocHistory, groups, new CurrentDocumentDirectory(Path.GetDirectoryName(path), "doc.mln2"),
+                setting.GraphSettingParametersDocHistory, setting.MeasuredDataDocSetting, new AutoSaveSettingCondition(true),
+                new ColumnsWidthDictionary(new Dictionary<int, double> { { (int)ListItemCode.Lab_L, 80 } }));
+
+            doc.Save(path);
+            var back = Document.Load(path, new NoWaiter());
+
+            Assert.Equal(new[] { "Cheek" }, back.DocumentGroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Assert.Equal(setting.InstrumentMeasurementParametersDocHistory.MeasurementArea, back.DocumentInstrumentCondition.MeasurementArea);
+            Assert.Equal("Data #00001", back.DocumentMeasuredDataSetting.AutoNamingSettings.SelectedFormat.GetName(""));
+        }
     }
 }
