@@ -4,6 +4,7 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
+using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using System;
 
 namespace DradeVio.NewCMSA.Core
@@ -50,6 +51,10 @@ namespace DradeVio.NewCMSA.Core
                     return new CM17dInstrumentConditionSettingViewModel(measArea, isSavedImages);
                 case CM16dMeasurementCondition _:
                     return new CM16dInstrumentConditionSettingViewModel(measArea, isSavedImages);
+                case CM700dMeasurementCondition _:
+                    return new CM700dInstrumentConditionSettingViewModel(measArea, isSavedImages);
+                case CM600dMeasurementCondition _:
+                    return new CM600dInstrumentConditionSettingViewModel(measArea, isSavedImages);
                 default:
                     throw new NotSupportedException();
             }

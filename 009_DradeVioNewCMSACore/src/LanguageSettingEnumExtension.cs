@@ -14,5 +14,13 @@ namespace DradeVio.NewCMSA.Core
         {
             return (LanguageSettingEnum)Enum.Parse(typeof(LanguageSettingEnum), code.Trim().Replace('-', '_'));
         }
+
+        /// <summary>
+        /// 言語設定から言語コード（"ja-JP" など）を取得する
+        /// </summary>
+        public static string ToLanguageCode(this LanguageSettingEnum language)
+        {
+            return language.ToString().Replace('_', '-');
+        }
     }
 }

@@ -30,8 +30,8 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel
         {
             return new CM600dMeasurementCondition(
                 CM700dConst.CM700dMeasurementAreaEnum.MAV,
-                CM700dConst.CM700dMeasurementModeEnum.REFLLIGHT,
-                CM700dConst.CM700dMeasurementTypeEnum.REFLECTANCE
+                CM700dConst.CM700dMeasurementModeEnum.SCE,
+                CM700dConst.CM700dMeasurementTypeEnum.Reflectance
             );
         }
 

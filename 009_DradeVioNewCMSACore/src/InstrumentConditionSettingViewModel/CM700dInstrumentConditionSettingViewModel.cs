@@ -49,8 +49,8 @@ namespace DradeVio.NewCMSA.Core.InstrumentConditionSettingViewModel
             // same.
             return new CM700dMeasurementCondition(
                 ConvertTo700dMeasurementArea(measArea),
-                CM700dConst.CM700dMeasurementModeEnum.REFLLIGHT,
-                CM700dConst.CM700dMeasurementTypeEnum.REFLECTANCE
+                CM700dConst.CM700dMeasurementModeEnum.SCE,
+                CM700dConst.CM700dMeasurementTypeEnum.Reflectance
             );
         }
 
