@@ -572,31 +572,31 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // requested at all.
             switch (measMode)
             {
-                case _CMMISDK_MeasMode.MEASMODE_COLORANDGLOSS:
-                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
-                    break;
                 case _CMMISDK_MeasMode.MEASMODE_COLORONLY:
-                    yield return _CMMISDK_DataType.DATATYPE_SCE;
-                    break;
-                case _CMMISDK_MeasMode.MEASMODE_GLOSSONLY:
-
-                    // CM -1000で測定した図版（スペクトル＋色値）のターゲットを CM-17d で読みだしたとき、蛍光成分ありなし両方の値を返す
-
-                    yield return _CMMISDK_DataType.DATATYPE_SCE;
                     yield return _CMMISDK_DataType.DATATYPE_SPEC;
+                    break;
+                case _CMMISDK_MeasMode.MEASMODE_COLORANDGLOSS:
+                    yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
                     break;
                 case _CMMISDK_MeasMode.MEASMODE_OPACITY:
 
+                    // CM -1000で測定した図版（スペクトル＋色値）のターゲットを CM-17d で読みだしたとき、蛍光成分ありなし両方の値を返す
+
+                    yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
+                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
+                    break;
+                case _CMMISDK_MeasMode.MEASMODE_GLOSSONLY:
+
                     // CM -1000で測定した図版（スペクトル＋色値）のターゲットを CM-17d で読みだしたとき、蛍光成分ありなしの値のみを返す
 
-                    yield return _CMMISDK_DataType.DATATYPE_SCE;
+                    yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
                     break;
                 case (_CMMISDK_MeasMode)CM17dConst.CM17dMeasurementModeSDK.SPEC_AND_COLOR:
 
                     // CM-17d で図版（スペクトル＋色値）モードでのターゲットを読みだしたとき、蛍光成分あり／なしの値を返す
                     // テーブルもそのように設定されている
 
-                    yield return _CMMISDK_DataType.DATATYPE_SCE;
+                    yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
                     yield return _CMMISDK_DataType.DATATYPE_SPEC;
                     break;
                 case (_CMMISDK_MeasMode)CM17dConst.CM17dMeasurementModeSDK.SPEC_WITHOUT_UV_AND_COLOR:
@@ -604,7 +604,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     // CM-17d で図版（スペクトル＋色値）モードでのターゲットを読みだしたとき、蛍光成分あり／なしの値を返す
                     // テーブルもそのように設定されている
 
-                    yield return _CMMISDK_DataType.DATATYPE_SCE;
+                    yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
                     // This mode yields colour data only, so no spectral entry is read for it.
                     break;
 

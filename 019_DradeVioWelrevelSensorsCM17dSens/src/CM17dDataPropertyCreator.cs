@@ -212,7 +212,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (IsOpacity(property))
             {
                 MeasuredData dataW = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_SPEC)), dataAttribute, instrumentSampleNumber, ggCoefList);
-                MeasuredData dataB = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)), dataAttribute, instrumentSampleNumber, ggCoefList);
+                MeasuredData dataB = CreateMeasuredDataForSampleMain(sensorInfo, status, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKBLACK)), dataAttribute, instrumentSampleNumber, ggCoefList);
                 MeasuredOpacityDataBuilder opacityDataBuilder = new MeasuredOpacityDataBuilder(dataW, dataB, dataAttribute);
                 opacityDataBuilder.UuidFromInstrument(property.uuid);
                 data = opacityDataBuilder.Build();
@@ -285,7 +285,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (IsOpacity(property))
             {
                 MeasuredData dataW = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_SPEC)), dataAttribute, ggCoefList, false);
-                MeasuredData dataB = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)), dataAttribute, ggCoefList, false);
+                MeasuredData dataB = CreateMeasuredDataForTargetMain(sensorInfo, status, userIlluminantInfoDocumentData, property, new List<DataPropertyData>(dataPropertyDatas.Where(x => x.DataType == _CMMISDK_DataType.DATATYPE_BACKBLACK)), dataAttribute, ggCoefList, false);
                 MeasuredOpacityDataBuilder opacityDataBuilder = new MeasuredOpacityDataBuilder(dataW, dataB, dataAttribute);
                 opacityDataBuilder.UuidFromInstrument(property.uuid);
                 data = opacityDataBuilder.Build();
@@ -439,7 +439,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             MeasurementArea convertedMeasurementArea = ConvertMeasurementArea(measurementArea, dataType);
             // The values are copied so the builder never shares the caller's array.
             double[] data = AdjustWavelangthData(dataValue, dataType);
-            if (dataType == _CMMISDK_DataType.DATATYPE_SPEC || dataType == _CMMISDK_DataType.DATATYPE_BACKWHITE)
+            if (dataType == _CMMISDK_DataType.DATATYPE_SPEC || dataType == _CMMISDK_DataType.DATATYPE_BACKBLACK)
             {
                 if (meas_scie == _CMMISDK_SpecularComponent.SC_SCI)
                 {
