@@ -5,7 +5,6 @@ using DradeVio.Welrevel.Libs.Sentinel;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Gui.WPF;
 using DradeVio.Welrevel.Libs.Runtime;
-using DradeVio.Welrevel.Libs.Gui.WPF.Controls.LicenseInfo;
 
 namespace DradeVio.NewCMSA.Licensing
 {
