@@ -8,7 +8,6 @@ using System.Windows.Interop;
 using System.Windows.Markup;
 using DradeVio.NewCMSA.Core;
 using System.Threading.Tasks;
-using DradeVio.NewCMSA.ErrorHandler;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.NewCMSA.Licensing;

@@ -2,7 +2,6 @@ using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Calculation;
 using DradeVio.Welrevel.Libs.Gui.WPF;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using DradeVio.Welrevel.Libs.Specific;
 using DradeVio.NewCMSA.Core;
 using DradeVio.NewCMSA.WPF;
 using Prism.Ioc;

@@ -1,0 +1,24 @@
+namespace DradeVio.NewCMSA.WPF
+{
+    /// <summary>
+    /// String resource ids of the application; each value is its own translation key.
+    /// </summary>
+    public static class IDS
+    {
+        public const string IDS_CMSA_CORE_TWOAXISGRAPH_A_B = "IDS_CMSA_CORE_TWOAXISGRAPH_A_B";
+        public const string IDS_CMSA_CORE_TWOAXISGRAPH_A_L = "IDS_CMSA_CORE_TWOAXISGRAPH_A_L";
+        public const string IDS_CMSA_CORE_TWOAXISGRAPH_B_L = "IDS_CMSA_CORE_TWOAXISGRAPH_B_L";
+        public const string IDS_CMSA_CORE_TWOAXISGRAPH_C_L = "IDS_CMSA_CORE_TWOAXISGRAPH_C_L";
+        public const string IDS_CMSA_CORE_TWOAXISGRAPH_H_L = "IDS_CMSA_CORE_TWOAXISGRAPH_H_L";
+        public const string IDS_CMSA_DATA_EDIT_MEAS_DATA_SETTING_TITLE = "IDS_CMSA_DATA_EDIT_MEAS_DATA_SETTING_TITLE";
+        public const string IDS_CMSA_LICENSE_ACTIVATION_RECOMMEND = "IDS_CMSA_LICENSE_ACTIVATION_RECOMMEND";
+        public const string IDS_CMSA_WPF_HB_MELANINE_GRAPH = "IDS_CMSA_WPF_HB_MELANINE_GRAPH";
+        public const string IDS_CMSA_WPF_HUE_VALUE_GRAPH = "IDS_CMSA_WPF_HUE_VALUE_GRAPH";
+        public const string IDS_CMSA_WPF_ITA_GRAPH = "IDS_CMSA_WPF_ITA_GRAPH";
+        public const string IDS_CMSA_WPF_LANGUAGE_SETTING_VIEW_TITLE = "IDS_CMSA_WPF_LANGUAGE_SETTING_VIEW_TITLE";
+        public const string IDS_CMSA_WPF_MEASUREDDATASETTING_DEFAULTDATA = "IDS_CMSA_WPF_MEASUREDDATASETTING_DEFAULTDATA";
+        public const string IDS_CMSA_WPF_MEASUREDDATASETTING_OTHERS = "IDS_CMSA_WPF_MEASUREDDATASETTING_OTHERS";
+        public const string IDS_CMSA_WPF_OBS_ILL_SETTING_TITLE = "IDS_CMSA_WPF_OBS_ILL_SETTING_TITLE";
+        public const string IDS_REMIND_ACTIVATION_TRIAL_EXPIRATION_DATE = "IDS_REMIND_ACTIVATION_TRIAL_EXPIRATION_DATE";
+    }
+}
