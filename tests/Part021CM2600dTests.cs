@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
@@ -49,6 +51,20 @@ namespace CMSA.Tests
             public void Dispose() { }
         }
 
+        /// <summary>The program's calibration history store, empty: no calibration was recorded.</summary>
+        private class NoCalibrationHistory : ICalibrationHistoryRepository
+        {
+            public IEnumerable<CalibrationHistory> GetCalibrationHistoryList(string serial, string deviceModel, int recentNumber = 0, int skipNumber = 0) => new CalibrationHistory[0];
+            public void AddCalibrationHistory(CalibrationHistory calibrationHistory) => throw new NotSupportedException();
+            public CalibrationHistory GetById(string id) => throw new NotSupportedException();
+            public IEnumerable<CalibrationHistory> GetAll() => throw new NotSupportedException();
+            public void Update(CalibrationHistory history) => throw new NotSupportedException();
+            public void Delete(CalibrationHistory history) => throw new NotSupportedException();
+            public void AddWAAHistory(WAAHistory history) => throw new NotSupportedException();
+            public void DeleteWAAHistory(WAAHistory history) => throw new NotSupportedException();
+            public WAAHistory GetWAAHistoryById(string id) => throw new NotSupportedException();
+        }
+
         /// <summary>Status reply: light can be emitted, voltage normal, own white calibration valid.</summary>
         private const string StatusOk = "OK00,0,0,222222222222,40,0,0";
 
@@ -58,6 +74,10 @@ namespace CMSA.Tests
             var ctor = typeof(CM2600dCore).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialCommandRunner) }, null);
             return (CM2600dCore)ctor.Invoke(new object[] { new SerialCommandRunner(device, receiveTimeoutMsec) });
         }
+
+        /// <summary>The identification step of Connect: IDR read into the sensor info.</summary>
+        private static void Identify(CM2600dCore core)
+            => typeof(AbstractCM2600dSeries).GetMethod("GetSensorIdentification", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(core, null);
 
         [Fact]
         public void DarkCalibrationRunsAndTheStatusIsReadBack()
@@ -110,6 +130,40 @@ namespace CMSA.Tests
 
             Assert.Throws<RetryFailureSensorException>(() => core.ReadUserCalibrationData(CM2600dMeasurementAreaEnum.MAV, CM2600dSpecularComponentEnum.SCI));
             Assert.Equal(5, device.Written.Count);
+        }
+
+        [Fact]
+        public void AMeasurementBecomesMeasuredDataWithTheSpectrum()
+        {
+            var values = Enumerable.Range(0, 39).Select(i => (0.1 + i / 100.0).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture));
+            var device = new FakeCM2600d();
+            device.Replies["IDR"] = "OK00,3,140,0012345678,0,360,740,10";
+            device.Replies["CDR"] = "OK00,1234567," + string.Join(",", values);
+            device.Replies["MES"] = "OK00," + string.Join(",", values);
+            var core = Core(device);
+            Identify(core);
+            typeof(AbstractCM2600dSeries).GetMethod("SetPropertyWhiteCalibrationPlateIdAndData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(core, null);
+
+            ((CalibrationHistories)core.Status.CalibrationHistories).SetRepository(new NoCalibrationHistory());
+
+            var data = core.MeasureOneTime();
+
+            Assert.Equal("MES", device.Written.Last());
+            var spectrum = data.Spectrums.Single();
+            Assert.Equal(0.10, spectrum[0], 6);
+            Assert.Equal(0.48, spectrum[38], 6);
+            Assert.Equal(SpecularComponent.SCI, spectrum.Property(PropertyCode.SpecularComponent));
+        }
+
+        [Fact]
+        public void AnInstrumentOfAnotherProductIsRefusedOnIdentification()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["IDR"] = "OK00,2,140,0012345678,0,360,740,10";
+            var core = Core(device);
+
+            var e = Assert.Throws<TargetInvocationException>(() => Identify(core));
+            Assert.IsType<ConnectFailedSensorException>(e.InnerException);
         }
     }
 }
