@@ -140,6 +140,62 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public abstract IMeasurementCondition ReadAndGetMeasurementCondition();
         public abstract MeasuredData ModifyMeasuredDataIfNeed(MeasuredData data);
         
+        /// <summary>
+        /// The tables shared by every instrument of the series: which TDR/SDR reads a target or
+        /// sample mode needs (SCI+SCE needs both), the area and mode codes of one command in
+        /// another's terms, the reply that marks a reading out of range (OK09, specified
+        /// reflectance over) and the digit count of the white calibration plate id.
+        /// </summary>
+        static AbstractCM700dSeries()
+        {
+            MeasurementOutOfRangeCodes = new List<string> { "OK09" };
+            _whiteCalibrationPlateIdDigits = 8;
+            _measCondModeToMeasModeList = new Dictionary<TPR_MeasCondModeEnum, List<TDR_MeasCondModeEnum>>
+            {
+                { TPR_MeasCondModeEnum.SCI, new List<TDR_MeasCondModeEnum> { TDR_MeasCondModeEnum.SCI } },
+                { TPR_MeasCondModeEnum.SCE, new List<TDR_MeasCondModeEnum> { TDR_MeasCondModeEnum.SCE } },
+                { TPR_MeasCondModeEnum.SCISCE, new List<TDR_MeasCondModeEnum> { TDR_MeasCondModeEnum.SCI, TDR_MeasCondModeEnum.SCE } }
+            };
+            _sprMeasCondModeToSdrMeasModeList = new Dictionary<SPR_MeasCondModeEnum, List<SDR_MeasCondModeEnum>>
+            {
+                { SPR_MeasCondModeEnum.SCI, new List<SDR_MeasCondModeEnum> { SDR_MeasCondModeEnum.SCI } },
+                { SPR_MeasCondModeEnum.SCE, new List<SDR_MeasCondModeEnum> { SDR_MeasCondModeEnum.SCE } },
+                { SPR_MeasCondModeEnum.SCISCE, new List<SDR_MeasCondModeEnum> { SDR_MeasCondModeEnum.SCI, SDR_MeasCondModeEnum.SCE } }
+            };
+            _sprMeasCondAreaToMeasurementArea = new Dictionary<SPR_MeasCondAreaEnum, MeasurementArea>
+            {
+                { SPR_MeasCondAreaEnum.SAV, Libs.Core.Property.MeasurementArea.SAV_3mm },
+                { SPR_MeasCondAreaEnum.MAV, Libs.Core.Property.MeasurementArea.MAV_8mm }
+            };
+            _sprMeasCondAreaToCM700dMeasurementArea = new Dictionary<SPR_MeasCondAreaEnum, CM700dMeasurementAreaEnum>
+            {
+                { SPR_MeasCondAreaEnum.SAV, CM700dMeasurementAreaEnum.SAV },
+                { SPR_MeasCondAreaEnum.MAV, CM700dMeasurementAreaEnum.MAV }
+            };
+            _sdrMeasConModeToMeasCondMode = new Dictionary<SDR_MeasCondModeEnum, CM700dSpecularComponentEnum>
+            {
+                { SDR_MeasCondModeEnum.SCI, CM700dSpecularComponentEnum.SCI },
+                { SDR_MeasCondModeEnum.SCE, CM700dSpecularComponentEnum.SCE }
+            };
+            _tprMeasCondAreaToTdsMeasCondArea = new Dictionary<TPR_MeasCondAreaEnum, TDS_MeasCondAreaEnum>
+            {
+                { TPR_MeasCondAreaEnum.SAV, TDS_MeasCondAreaEnum.SAV },
+                { TPR_MeasCondAreaEnum.MAV, TDS_MeasCondAreaEnum.MAV }
+            };
+            _tprMeasCondModeEnumToTdsMeasCondModeEnum = new Dictionary<TPR_MeasCondModeEnum, TDS_MeasCondModeEnum>
+            {
+                { TPR_MeasCondModeEnum.SCI, TDS_MeasCondModeEnum.SCI },
+                { TPR_MeasCondModeEnum.SCE, TDS_MeasCondModeEnum.SCE },
+                { TPR_MeasCondModeEnum.SCISCE, TDS_MeasCondModeEnum.SCISCE }
+            };
+            _tprMeasCondModeToMeasurementMode = new Dictionary<TPR_MeasCondModeEnum, CM700dMeasurementModeEnum>
+            {
+                { TPR_MeasCondModeEnum.SCI, CM700dMeasurementModeEnum.SCI },
+                { TPR_MeasCondModeEnum.SCE, CM700dMeasurementModeEnum.SCE },
+                { TPR_MeasCondModeEnum.SCISCE, CM700dMeasurementModeEnum.SCI_SCE }
+            };
+        }
+
                 /// <summary>
         /// 初始化转换表与通信等基础配置
         /// </summary>
