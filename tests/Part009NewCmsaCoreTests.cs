@@ -5,6 +5,7 @@ using System.Linq;
 using DradeVio.NewCMSA.Core;
 using DradeVio.NewCMSA.Core.DTO;
 using DradeVio.NewCMSA.Core.Exceptions;
+using DradeVio.NewCMSA.Core.Legacy;
 using DradeVio.NewCMSA.Core.utils;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
@@ -132,6 +133,24 @@ namespace CMSA.Tests
             Assert.Equal(new[] { "Cheek" }, back.DocumentGroupCollection.FilteredGroupList.Select(g => g.GroupName));
             Assert.Equal(setting.InstrumentMeasurementParametersDocHistory.MeasurementArea, back.DocumentInstrumentCondition.MeasurementArea);
             Assert.Equal("Data #00001", back.DocumentMeasuredDataSetting.AutoNamingSettings.SelectedFormat.GetName(""));
+        }
+        [Fact]
+        public void AGroupHoldsAtMostOneHundredReadings()
+        {
+            // Unchecked readings keep the statistics (which need the native colour DLL) empty.
+            var builder = new LegacyMeasuredDataBuilder("CM-700d", "1001");
+            builder.NewSpectrum(Enumerable.Range(0, 39).Select(i => 30 + i / 2.0).ToArray());
+            var data = builder.Build();
+            var group = new SkinDataCollection();
+            for (int i = 0; i < 100; i++)
+            {
+                group.AddMeasuredSkinData(new RealSkinData(data, SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName("R" + i),
+                    new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData) { IsCheckedData = false });
+            }
+
+            var extra = new RealSkinData(data, SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName("R100"), new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData);
+            Assert.Throws<OverMaximumDataCountException>(() => group.AddMeasuredSkinData(extra));
+            Assert.Equal(100, group.DataCount);
         }
     }
 }
