@@ -331,9 +331,9 @@ namespace DradeVio.NewCMSA.WPF
                     MessageWindowRequest.Error(
                         TheGlobalization.Default.T((IDString)"IDS_GENERALQC_FILE_LOCK_ERROR"),
                         TheGlobalization.Default.T((IDString)"IDS_COMMON_ERROR"),
-                        WelrevelStandardButton.Ok,
-                        WelrevelStandardButton.Ok,
-                        MessageWindowRequest.MessageLevel.Error),
+                        WelrevelStandardButton.OK,
+                        WelrevelStandardButton.OK,
+                        MessageWindowRequest.MessageLevel.High),
                         (messageWindowRequest) =>
                         {
 

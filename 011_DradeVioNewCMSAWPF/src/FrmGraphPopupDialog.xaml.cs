@@ -49,10 +49,10 @@ namespace DradeVio.NewCMSA.WPF
             // empty and the window title stays unset.
             switch (canvasItemModel.ItemType)
             {
-                case CanvasItemCode.HueValueGraph:
+                case CanvasItemCode.HueValue:
                     var hueValueGraphView = new HueValueGraphView();
                     var hueValueGraphViewViewBoxItem = new CanvasContentItem(canvasItemModel,
-                        CanvasItemStyleFactory.Create(CanvasItemCode.HueValueGraph).ItemCustomStyleId);
+                        CanvasItemStyleFactory.Create(CanvasItemCode.HueValue).ItemCustomStyleId);
                     hueValueGraphView.Tag = hueValueGraphViewViewBoxItem;
                     hueValueGraphView.BorderThickness = new Thickness(0.5);
                     // 出力サイズを定義する
@@ -68,10 +68,10 @@ namespace DradeVio.NewCMSA.WPF
                     GraphItem.Height = 950;
                     break;
 
-                case CanvasItemCode.MelaninHbGraph:
+                case CanvasItemCode.MelaninHb:
                     var melaninHbGraphView = new MelaninHbGraphView();
                     var melaninHbGraphViewBoxItem = new CanvasContentItem(canvasItemModel,
-                        CanvasItemStyleFactory.Create(CanvasItemCode.MelaninHbGraph).ItemCustomStyleId);
+                        CanvasItemStyleFactory.Create(CanvasItemCode.MelaninHb).ItemCustomStyleId);
                     melaninHbGraphView.BorderThickness = new Thickness(0.5);
                     melaninHbGraphView.Tag = melaninHbGraphViewBoxItem;
                     // 出力サイズを定義する
@@ -87,10 +87,10 @@ namespace DradeVio.NewCMSA.WPF
                     GraphItem.Height = 950;
                     break;
 
-                case CanvasItemCode.ItaGraph:
+                case CanvasItemCode.Ita:
                     var itaGraphView = new ItaGraphView();
                     var itaGraphViewBoxItem = new CanvasContentItem(canvasItemModel,
-                        CanvasItemStyleFactory.Create(CanvasItemCode.ItaGraph).ItemCustomStyleId);
+                        CanvasItemStyleFactory.Create(CanvasItemCode.Ita).ItemCustomStyleId);
                     itaGraphView.BorderThickness = new Thickness(0.5);
                     itaGraphView.Tag = itaGraphViewBoxItem;
                     // 出力サイズを定義する
@@ -108,10 +108,10 @@ namespace DradeVio.NewCMSA.WPF
                     GraphItem.Height = 900;
                     break;
 
-                case CanvasItemCode.TwoAxisGraph:
+                case CanvasItemCode.TwoAxis:
                     var twoAxisGraphView = new TwoAxisGraphView();
                     var twoAxisGraphViewBoxItem = new CanvasContentItem(canvasItemModel,
-                        CanvasItemStyleFactory.Create(CanvasItemCode.TwoAxisGraph).ItemCustomStyleId);
+                        CanvasItemStyleFactory.Create(CanvasItemCode.TwoAxis).ItemCustomStyleId);
                     twoAxisGraphView.BorderThickness = new Thickness(0.5);
                     twoAxisGraphView.Tag = twoAxisGraphViewBoxItem;
                     // 出力サイズを定義する
@@ -141,15 +141,15 @@ namespace DradeVio.NewCMSA.WPF
             string twoAxisGraphViewTitle = string.Empty;
             switch (twoAxisGraphCategoryEnum)
             {
-                case TwoAxisGraphCategoryEnum.A_L:
+                case TwoAxisGraphCategoryEnum.a_L:
                     twoAxisGraphViewTitle = TheGlobalization.Default.T(IDS.IDS_CMSA_CORE_TWOAXISGRAPH_A_L);
                     break;
 
-                case TwoAxisGraphCategoryEnum.B_L:
+                case TwoAxisGraphCategoryEnum.b_L:
                     twoAxisGraphViewTitle = TheGlobalization.Default.T(IDS.IDS_CMSA_CORE_TWOAXISGRAPH_B_L);
                     break;
 
-                case TwoAxisGraphCategoryEnum.A_B:
+                case TwoAxisGraphCategoryEnum.a_b:
                     twoAxisGraphViewTitle = TheGlobalization.Default.T(IDS.IDS_CMSA_CORE_TWOAXISGRAPH_A_B);
                     break;
 
@@ -157,7 +157,7 @@ namespace DradeVio.NewCMSA.WPF
                     twoAxisGraphViewTitle = TheGlobalization.Default.T(IDS.IDS_CMSA_CORE_TWOAXISGRAPH_C_L);
                     break;
 
-                case TwoAxisGraphCategoryEnum.H_L:
+                case TwoAxisGraphCategoryEnum.h_L:
                     twoAxisGraphViewTitle = TheGlobalization.Default.T(IDS.IDS_CMSA_CORE_TWOAXISGRAPH_H_L);
                     break;
             }

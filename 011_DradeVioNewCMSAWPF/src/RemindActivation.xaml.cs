@@ -68,7 +68,7 @@ namespace DradeVio.NewCMSA.WPF {
         private int _days = 0;
         private int CalcDaysLeft() {
             NewCMSA_ProductState licensingSubState = _cmsaLicenseService.ProductState;
-            if (licensingSubState == NewCMSA_ProductState.Expired) return 0;//no license
+            if (licensingSubState == NewCMSA_ProductState.DISABLE) return 0;//no license
             DateTime trialTerm = _cmsaLicenseService.GetTrialLicenseTerm();
             DateTime now = DateTime.UtcNow;
             if (trialTerm < now) return 0;//expired
@@ -89,7 +89,7 @@ namespace DradeVio.NewCMSA.WPF {
             if (result == false) {
                 activationWizard.Close();
                 NewCMSA_ProductState licensingSubState = _cmsaLicenseService.ProductState;
-                if (licensingSubState == NewCMSA_ProductState.Activation || licensingSubState == NewCMSA_ProductState.Trial) {
+                if (licensingSubState == NewCMSA_ProductState.ENABLE || licensingSubState == NewCMSA_ProductState.TRIAL) {
                     if (_cmsaLicenseService.GetLicenseInstallComplete()) {
                         CloseView(this, EventArgs.Empty);
                     }

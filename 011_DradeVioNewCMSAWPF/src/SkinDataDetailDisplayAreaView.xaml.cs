@@ -171,33 +171,33 @@ namespace DradeVio.NewCMSA.WPF
 
             CanvasContentItem hueValueGraphItem =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinHueValueGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinHueValueGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.HueValue),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.HueValue).ItemCustomStyleId);
 
             CanvasContentItem melaninHbGraphItem =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinMelaninHbGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinMelaninHbGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.MelaninHb),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.MelaninHb).ItemCustomStyleId);
 
             CanvasContentItem itaGraphItem =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinItaGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinItaGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.Ita),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.Ita).ItemCustomStyleId);
 
             CanvasContentItem twoAxisGraphItem1 =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinTwoGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinTwoGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.TwoAxis),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.TwoAxis).ItemCustomStyleId);
 
             CanvasContentItem twoAxisGraphItem2 =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinTwoGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinTwoGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.TwoAxis),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.TwoAxis).ItemCustomStyleId);
 
             CanvasContentItem twoAxisGraphItem3 =
                 new CanvasContentItem(
-                    this.CreateCanvasItemModel(CanvasItemCode.BaseareaSkinTwoGraph),
-                    CanvasItemStyleFactory.Create(CanvasItemCode.BaseareaSkinTwoGraph).ItemCustomStyleId);
+                    this.CreateCanvasItemModel(CanvasItemCode.TwoAxis),
+                    CanvasItemStyleFactory.Create(CanvasItemCode.TwoAxis).ItemCustomStyleId);
 
             hueValueGraphView.Tag = hueValueGraphItem;
             hueValueGraphView.BorderThickness = new Thickness(0.5);
@@ -221,28 +221,28 @@ namespace DradeVio.NewCMSA.WPF
 
             // The factory must return a HueValueGraphModel for this code; otherwise the as-cast
             // yields null and the next line throws.
-            this._hueValueGraphModel = hueValueGraphItem.Content as HueValueGraphModel;
+            this._hueValueGraphModel = hueValueGraphItem.CanvasItemModel as HueValueGraphModel;
             this._hueValueGraphModel.Height_Px = 350;
             this._hueValueGraphModel.Width_Px = 480;
             this._viewModel.HueValueGraphModel = this._hueValueGraphModel;
             this._viewModel.GraphItems.Add(this._hueValueGraphModel);
 
-            this._melainHbGraphModel = melaninHbGraphItem.Content as MelaninHbGraphModel;
+            this._melainHbGraphModel = melaninHbGraphItem.CanvasItemModel as MelaninHbGraphModel;
             this._melainHbGraphModel.Height_Px = 350;
             this._melainHbGraphModel.Width_Px = 480;
             this._viewModel.MelaninHbGraphModel = this._melainHbGraphModel;
             this._viewModel.GraphItems.Add(this._melainHbGraphModel);
 
-            this._itaGraphModel = itaGraphItem.Content as ItaGraphModel;
+            this._itaGraphModel = itaGraphItem.CanvasItemModel as ItaGraphModel;
             // Must stay equal to the values RevertGraphSizeForExportPDF restores for the ITA
             // graph.
             this._itaGraphModel.Height_Px = 430;
             this._itaGraphModel.Width_Px = 320;
             this._viewModel.GraphItems.Add(this._itaGraphModel);
 
-            this._twoAxisGraphModel1 = twoAxisGraphItem1.Content as TwoAxisGraphModel;
-            this._twoAxisGraphModel2 = twoAxisGraphItem2.Content as TwoAxisGraphModel;
-            this._twoAxisGraphModel3 = twoAxisGraphItem3.Content as TwoAxisGraphModel;
+            this._twoAxisGraphModel1 = twoAxisGraphItem1.CanvasItemModel as TwoAxisGraphModel;
+            this._twoAxisGraphModel2 = twoAxisGraphItem2.CanvasItemModel as TwoAxisGraphModel;
+            this._twoAxisGraphModel3 = twoAxisGraphItem3.CanvasItemModel as TwoAxisGraphModel;
             // Requires all three two-axis model fields and _viewModel to be set first.
             this.InitializeTwoAxisGraphPropertyData();
             this._viewModel.TwoAxisGraphModel1 = this._twoAxisGraphModel1;
@@ -282,7 +282,7 @@ namespace DradeVio.NewCMSA.WPF
             this._twoAxisGraphModel1.Pane.BackColor = _cmsaPanelBackColor;
             this._twoAxisGraphModel1.Pane.BorderColor = _cmsaPanelBorderColor;
             this._twoAxisGraphModel1.GridColor = _cmsaGridColor;
-            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.TwoAxisGraph1, this._twoAxisGraphModel1);
+            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.a_L, this._twoAxisGraphModel1);
 
             // グラフ2
             this._twoAxisGraphModel2.AxisX.DecimalPlace = 0;
@@ -301,7 +301,7 @@ namespace DradeVio.NewCMSA.WPF
             this._twoAxisGraphModel2.Pane.BackColor = _cmsaPanelBackColor;
             this._twoAxisGraphModel2.Pane.BorderColor = _cmsaPanelBorderColor;
             this._twoAxisGraphModel2.GridColor = _cmsaGridColor;
-            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.TwoAxisGraph2, this._twoAxisGraphModel2);
+            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.b_L, this._twoAxisGraphModel2);
 
             // グラフ3
             this._twoAxisGraphModel3.AxisX.DecimalPlace = 0;
@@ -320,7 +320,7 @@ namespace DradeVio.NewCMSA.WPF
             this._twoAxisGraphModel3.Pane.BackColor = _cmsaPanelBackColor;
             this._twoAxisGraphModel3.Pane.BorderColor = _cmsaPanelBorderColor;
             this._twoAxisGraphModel3.GridColor = _cmsaGridColor;
-            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.TwoAxisGraph3, this._twoAxisGraphModel3);
+            this._viewModel.SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.a_b, this._twoAxisGraphModel3);
         }
 
         private void UpdateGraphPixelSize()
@@ -396,7 +396,7 @@ namespace DradeVio.NewCMSA.WPF
             double height_Px = this._hueValueGraphModel.Height_Px;
             double width_Px = this._hueValueGraphModel.Width_Px;
 
-            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._hueValueGraphModel);
+            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._hueValueGraphModel, TwoAxisGraphCategoryEnum.None);
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
 
             this._hueValueGraphModel.Height_Px = height_Px;
@@ -413,7 +413,7 @@ namespace DradeVio.NewCMSA.WPF
             double height_Px = this._melainHbGraphModel.Height_Px;
             double width_Px = this._melainHbGraphModel.Width_Px;
 
-            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._melainHbGraphModel);
+            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._melainHbGraphModel, TwoAxisGraphCategoryEnum.None);
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
 
             this._melainHbGraphModel.Height_Px = height_Px;
@@ -433,7 +433,7 @@ namespace DradeVio.NewCMSA.WPF
             // embedded ITA graph never keeps it.
             this._itaGraphModel.IsChangeColorSpaceTemplate = true;
 
-            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._itaGraphModel);
+            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._itaGraphModel, TwoAxisGraphCategoryEnum.None);
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
 
             this._itaGraphModel.Height_Px = height_Px;
@@ -453,7 +453,7 @@ namespace DradeVio.NewCMSA.WPF
 
             var graphPopupDialogRequest = new GraphPopupDialogRequest(
                 this._twoAxisGraphModel1,
-                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.Twoaxis1).FirstOrDefault()
+                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.TwoAxis1).FirstOrDefault()
                 .SetTwoAxisGraphCategory);
 
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
@@ -474,7 +474,7 @@ namespace DradeVio.NewCMSA.WPF
 
             var graphPopupDialogRequest = new GraphPopupDialogRequest(
                 this._twoAxisGraphModel2,
-                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.Twoaxis2).FirstOrDefault()
+                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.TwoAxis2).FirstOrDefault()
                 .SetTwoAxisGraphCategory);
 
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
@@ -495,7 +495,7 @@ namespace DradeVio.NewCMSA.WPF
 
             var graphPopupDialogRequest = new GraphPopupDialogRequest(
                 this._twoAxisGraphModel3,
-                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.Twoaxis3).FirstOrDefault()
+                this._viewModel.DetailInfo.Where(x => x.GraphEnum == GraphEnum.TwoAxis3).FirstOrDefault()
                 .SetTwoAxisGraphCategory);
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
 
@@ -723,15 +723,15 @@ namespace DradeVio.NewCMSA.WPF
             // for the label.
             switch (canvasItemModel.ItemType)
             {
-                case CanvasItemCode.BaseareaSkinHueValueGraph:
+                case CanvasItemCode.HueValue:
                     canvasItem.Height = 400;
                     canvasItem.Width = 400;
                     break;
-                case CanvasItemCode.BaseareaSkinMelaninHbGraph:
+                case CanvasItemCode.MelaninHb:
                     canvasItem.Height = 400;
                     canvasItem.Width = 400;
                     break;
-                case CanvasItemCode.BaseareaSkinTwoGraph:
+                case CanvasItemCode.TwoAxis:
                     canvasItem.Height = 370;
                     canvasItem.Width = 370;
                     break;

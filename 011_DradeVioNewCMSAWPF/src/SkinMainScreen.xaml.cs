@@ -89,7 +89,7 @@ namespace DradeVio.NewCMSA.WPF
             // is built.
             var licenseService =
                 CMSALicenseService.Initialize(CMSALicenseService.GetEmsHostname(), CMSALicenseService.GetLmsHostname());
-            if (licenseService.ProductState != NewCMSA_ProductState.Activated)
+            if (licenseService.ProductState != NewCMSA_ProductState.ENABLE)
             {
                 // Exit-no license:
                 //show activation reminder when product state not correct
@@ -100,7 +100,7 @@ namespace DradeVio.NewCMSA.WPF
                 // on.
                 if (result == false)
                 {
-                    if (licenseService.ProductState == NewCMSA_ProductState.Demo)
+                    if (licenseService.ProductState == NewCMSA_ProductState.DISABLE)
                     {
                         // This ends the process at once. The window has not been shown and its
                         // Closing handler does not run.
@@ -338,7 +338,7 @@ namespace DradeVio.NewCMSA.WPF
                 }
 
                 // If any link is null, TryGetValue is never called.
-                _skinAppVM.DisplayedSDataListVM.SkinDataCollection?.SelectedData?.MeasData?.Properties?.TryGetValue(KMP.KMP_FC_SAMPLE, out sampleImageProp);
+                _skinAppVM.DisplayedSDataListVM.SkinDataCollection?.SelectedData?.MeasData?.Properties?.TryGetValue(PropertyCode.SampleImage, out sampleImageProp);
 
                 if (sampleImageProp != null)
                 {

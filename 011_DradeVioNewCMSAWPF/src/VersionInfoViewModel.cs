@@ -212,11 +212,11 @@ namespace DradeVio.NewCMSA.WPF
             switch(_licenseService.ProductState)
             {   
                 // 有効
-                case NewCMSA_ProductState.Activated:
+                case NewCMSA_ProductState.ENABLE:
                     licenseStateString = "IDS_CMSA_WPF_VERSION_VIEW_LICENSE_STATE_ENABLED";
                     break;
                 // トライアル
-                case NewCMSA_ProductState.Trial:
+                case NewCMSA_ProductState.TRIAL:
                     licenseStateString = "IDS_CMSA_WPF_VERSION_VIEW_LICENSE_STATE_TRIAL";
                     break;
                 // 無効
@@ -236,7 +236,7 @@ namespace DradeVio.NewCMSA.WPF
             string licenseTerm = string.Empty;
 
             // トライアルじゃなければなにも返さない
-            if(_licenseService.ProductState != NewCMSA_ProductState.Trial)
+            if(_licenseService.ProductState != NewCMSA_ProductState.TRIAL)
             {
                 return licenseTerm;
             }

@@ -27,6 +27,14 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// <param name="step">Step to start from</param>
         /// <returns>True when the hardware is set correctly</returns>
         bool PerformHardwareSettingWizard(ISensor sensor, IMeasurementCondition measurementCondition, bool trigger, HardwareCheckStep step);
+
+        /// <summary>
+        /// Creates the calibration steps of the sensor (a <see cref="CalibrationControl"/> over the plug-in's calibration view model)
+        /// </summary>
+        /// <param name="plugin">Plug-in of the sensor</param>
+        /// <param name="sensor">Connected sensor</param>
+        /// <param name="user">Caller running the calibration</param>
+        UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement);
     }
 
     /// <summary>

@@ -43,6 +43,13 @@ namespace DevExpress.Xpf.Diagram
 
         public IList<DiagramItem> SelectedItems { get; } = new List<DiagramItem>();
 
+        public System.Drawing.Printing.PaperKind PaperKind { get; set; }
+
+        public bool Landscape { get; set; }
+
+        /// <summary>Sends the diagram to the printer: there is no printer here, so nothing is printed.</summary>
+        public void Print() { }
+
         protected virtual IEnumerable<IBarManagerControllerAction> CreateContextMenu()
         {
             return Enumerable.Empty<IBarManagerControllerAction>();

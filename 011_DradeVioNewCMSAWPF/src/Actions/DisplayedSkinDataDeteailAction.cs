@@ -31,7 +31,7 @@ namespace DradeVio.NewCMSA.WPF.Actions
             {
                 // This only switches the flag on. When the request flag is false, the view model
                 // keeps its own starting value.
-                viewModel.IsDisplayFinderImage = IsDisplayEnum.Enable;
+                viewModel.IsDisplayFinderImage = IsDisplayEnum.IsDisplay;
             }
 
             var view = new DisplayedSkinDataDetailSettingView(viewModel)
@@ -45,7 +45,7 @@ namespace DradeVio.NewCMSA.WPF.Actions
             if (viewModel.IsResult)
             {
                 request.DetailInfo = viewModel.DetailInfo;
-                request.IsDisplayFinderImage = viewModel.IsDisplayFinderImage == IsDisplayEnum.Enable;
+                request.IsDisplayFinderImage = viewModel.IsDisplayFinderImage == IsDisplayEnum.IsDisplay;
             }
 
             request.IsResult = viewModel.IsResult;

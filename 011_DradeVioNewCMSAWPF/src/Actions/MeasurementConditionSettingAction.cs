@@ -24,7 +24,7 @@ namespace DradeVio.NewCMSA.WPF.Actions
             {
                 // This dialog gets its own wait-cursor factory, which is handed to the view model.
                 WaitCursorFactoryWPF waitCursorFactory = new WaitCursorFactoryWPF();
-                IInstrumentConditionSettingViewModel viewModel = new BasedInstrumentConditionSettingViewModel(
+                BasedInstrumentConditionSettingViewModel viewModel = new BasedInstrumentConditionSettingViewModel(
                     request.InstrumentMeasurementParameters,
                     request.Sensor,
                     request.SensorPlugin,

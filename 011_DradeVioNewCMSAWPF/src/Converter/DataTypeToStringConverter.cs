@@ -18,11 +18,11 @@ namespace DradeVio.NewCMSA.WPF.Converter
             {
                 switch (source)
                 {
-                    case SkinDataTypeEnum.MeasuredData:
+                    case SkinDataTypeEnum.MeasuredSkinData:
                         return TheGlobalization.Default.T((IDString)"IDS_CMSA_WPF_SKINDATA_LIST_VIEW_MEASURED_DATA_LABEL");
-                    case SkinDataTypeEnum.Average:
+                    case SkinDataTypeEnum.AverageData:
                         return TheGlobalization.Default.T((IDString)"IDS_CMSA_WPF_SKINDATA_LIST_VIEW_AVERAGE_LABEL");
-                    case SkinDataTypeEnum.StandardDeviation:
+                    case SkinDataTypeEnum.StandardDeviationData:
                         return TheGlobalization.Default.T((IDString)"IDS_CMSA_WPF_SKINDATA_LIST_VIEW_STANDARD_DEVIATION_LABEL");
                     default:
                         return "Unknown";

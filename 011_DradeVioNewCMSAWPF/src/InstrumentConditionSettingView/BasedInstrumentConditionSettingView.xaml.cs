@@ -107,7 +107,7 @@ namespace DradeVio.NewCMSA.WPF.InstrumentConditionSettingView
         {
             // Runs the hardware wizard at the light-measurement step, using the conditions
             // currently selected in the view.
-            return _baseVM.Plugin.WindowFactory.Cast().PerformHardwareSettingWizard(_baseVM.ConnectedSensor, GetMeasurementConditionSettingFromView(), false, HardwareCheckStep.LightMeasurement);
+            return _baseVM.Plugin.WindowFactory.Cast().PerformHardwareSettingWizard(_baseVM.ConnectedSensor, GetMeasurementConditionSettingFromView(), false, HardwareCheckStep.MeasurementConditionSetting);
         }
     }
 }

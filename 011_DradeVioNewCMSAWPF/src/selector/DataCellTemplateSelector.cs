@@ -20,8 +20,8 @@ namespace DradeVio.NewCMSA.WPF.selector
             {
                 switch (context.Original.SkinDataType)
                 {
-                    case SkinDataTypeEnum.Checkbox:
-                    case SkinDataTypeEnum.Checkbox_GroupMark:
+                    case SkinDataTypeEnum.MeasuredSkinData:
+                    case SkinDataTypeEnum.AverageData:
                         return CheckboxTemplate;
                     default:
                         return TextTemplate;

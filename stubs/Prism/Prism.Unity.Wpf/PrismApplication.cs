@@ -26,6 +26,7 @@ namespace Prism.Unity
             var containerExtension = new UnityContainerExtension(new UnityContainer());
             containerExtension.RegisterInstance(typeof(IContainerProvider), containerExtension);
             Container = containerExtension;
+            ContainerLocator.SetContainerExtension(() => containerExtension);
             RegisterTypes(containerExtension);
 
             Window shell = CreateShell();
