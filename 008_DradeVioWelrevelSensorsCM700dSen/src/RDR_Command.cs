@@ -1,3 +1,4 @@
+using System.Linq;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
@@ -13,6 +14,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public RDR_Command() : base("RDR")
         {
+            recv_Ref = Enumerable.Range(0, (int)CM700dConst.CM700dWavelengthDataEnum.WLS_31).Select(_ => new PoweredFloatCommandParameter(5, 2)).ToArray();
             send_MeasCondMode = EnumCommandParameter<RDR_MeasCondModeEnum>.Create();
             SendParams.Add(Send_MeasCondMode);
             recv_ResponseCode = new ResponseCommandParameter();

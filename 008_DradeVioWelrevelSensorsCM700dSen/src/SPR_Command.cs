@@ -13,6 +13,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		/// </summary>
 		public SPR_Command() : base("SPR")
 		{
+			comment = new VariableLengthStringCommandParameter(11);
 			RecvParams.Add(Recv_ResponseCode);
 			SendParams.Add(Send_SampleNo);
 			RecvParams.Add(Recv_MeasCondArea);

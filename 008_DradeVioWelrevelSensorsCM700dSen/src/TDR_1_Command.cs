@@ -14,6 +14,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TDR_1_Command() : base("TDR")
         {
+            nx = new PoweredFloatCommandParameter(6, 2);
+            ny = new PoweredFloatCommandParameter(6, 2);
+            nz = new PoweredFloatCommandParameter(6, 2);
+            oa = new PoweredFloatCommandParameter(6, 2);
+            ob = new PoweredFloatCommandParameter(6, 2);
+            oc = new PoweredFloatCommandParameter(6, 2);
             nt = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             nu = IntCommandParameter.Create();

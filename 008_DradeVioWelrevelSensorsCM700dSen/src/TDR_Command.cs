@@ -1,3 +1,4 @@
+using System.Linq;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
@@ -13,6 +14,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TDR_Command() : base("TDR")
         {
+            recv_REFLECTANCEDATA = Enumerable.Range(0, (int)CM700dConst.CM700dWavelengthDataEnum.WLS_31).Select(_ => new PoweredFloatCommandParameter(5, 2)).ToArray();
             recv_ResCode = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             foreach (var parameter in Recv_ReflectanceData)

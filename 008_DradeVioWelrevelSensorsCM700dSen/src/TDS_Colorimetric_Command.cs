@@ -13,6 +13,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TDS_Colorimetric_Command() : base("TDS")
         {
+            send_light1ColorValue1_ = new PoweredFloatCommandParameter(6, 2);
+            send_light1ColorValue2_ = new PoweredFloatCommandParameter(6, 2);
+            send_light1ColorValue3_ = new PoweredFloatCommandParameter(6, 2);
+            send_light2ColorValue1_ = new PoweredFloatCommandParameter(6, 2);
+            send_light2ColorValue2_ = new PoweredFloatCommandParameter(6, 2);
+            send_light2ColorValue3_ = new PoweredFloatCommandParameter(6, 2);
             response_responseCode_ = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             send_targetIndex_ = IntCommandParameter.Create();

@@ -13,6 +13,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TDS_Property_Command() : base("TDS")
         {
+            send_comment_ = new VariableLengthStringCommandParameter(11);
             response_responseCode_ = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             send_targetIndex_ = IntCommandParameter.Create();

@@ -1,3 +1,4 @@
+using System.Linq;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
@@ -12,6 +13,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TDS_Spectrum_Commnad() : base("TDS")
         {
+            send_reflectanceData_ = Enumerable.Range(0, (int)CM700dConst.CM700dWavelengthDataEnum.WLS_31).Select(_ => new PoweredFloatCommandParameter(5, 2)).ToArray();
             response_responseCode_ = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             foreach (var parameter in Send_ReflectanceData)

@@ -13,6 +13,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TIR_Command() : base("TIR")
         {
+            defaultLimitName = new VariableLengthStringCommandParameter(11);
             responseCode = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             defaultArea = IntCommandParameter.Create();

@@ -15,6 +15,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         public TTS_1_Command() : base("TTS")
         {
+            to = new PoweredFloatCommandParameter(5, 2);
+            ub = new PoweredFloatCommandParameter(5, 2);
+            ud = new PoweredFloatCommandParameter(5, 2);
+            uf = new PoweredFloatCommandParameter(5, 2);
+            uh = new PoweredFloatCommandParameter(5, 2);
+            uj = new PoweredFloatCommandParameter(5, 2);
+            ul = new PoweredFloatCommandParameter(5, 2);
+            un = new PoweredFloatCommandParameter(5, 2);
+            up = new PoweredFloatCommandParameter(5, 2);
+            ur = new PoweredFloatCommandParameter(5, 2);
+            ut = new PoweredFloatCommandParameter(5, 2);
+            uw = new PoweredFloatCommandParameter(5, 2);
+            uy = new PoweredFloatCommandParameter(5, 2);
+            va = new PoweredFloatCommandParameter(5, 2);
+            vc = new PoweredFloatCommandParameter(5, 2);
+            ve = new PoweredFloatCommandParameter(5, 2);
+            vg = new PoweredFloatCommandParameter(5, 2);
+            vi = new PoweredFloatCommandParameter(5, 2);
+            vk = new PoweredFloatCommandParameter(5, 2);
             tl = new ResponseCommandParameter();
             RecvParams.Add(Recv_ResponseCode);
             tm = IntCommandParameter.Create();
