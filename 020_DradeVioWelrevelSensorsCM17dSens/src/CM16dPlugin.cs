@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// when the connected sensor reports no user-illuminant capability.
         /// </summary>
         private const IlluminantEnum UserIlluminantValue = (IlluminantEnum)40;  //! ユーザー照明に対応する照明光源の値
-        private readonly ISensorWindowFactory sensorWindowFactory;              //! ダイアログのインスタンスを生成するインターフェース
+        private ISensorWindowFactory sensorWindowFactory;              //! ダイアログのインスタンスを生成するインターフェース
         private ISensorArg currentSensorArg;                                    //! 現在の接続用引数情報
         private readonly WelrevelInteractionRequest<MessageWindowRequest> messageWindowRequest; //! メッセージダイアログに関する
         private readonly bool isUseSdk;                                         //! SDKの使用フラグ
@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             this.availableSpecularComponents = CM16dCore.GetAvailableSpecularComponents();
             this.availableGeometries = CM16dCore.GetAvailableGeometries();
 
-            this.sensorWindowFactory = new CM16dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             this.messageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
 
             // The condition factory is registered under InstrumentName. That is a translated
@@ -100,7 +100,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// </summary>
         public ISensorWindowFactory WindowFactory
         {
-            get { return this.sensorWindowFactory; }
+            get { return this.sensorWindowFactory ?? (this.sensorWindowFactory = new CM16dSensorWindowFactory()); }
         }
 
         /// <summary>

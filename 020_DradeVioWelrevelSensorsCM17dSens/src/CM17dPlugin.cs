@@ -30,7 +30,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         #endregion //定数
 
         #region フィールド
-        private readonly ISensorWindowFactory _windowFactory;
+        private ISensorWindowFactory _windowFactory;
         private ISensorArg _currentSensorArg = null;
         private readonly WelrevelInteractionRequest<MessageWindowRequest> _pluginMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
         private readonly bool _IsUseSdk;
@@ -55,7 +55,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
         #region プロパティ
         public string SensorSeries => TheGlobalization.Default.T((IDString)$"{Properties.Resources.CM17D}");
-        public ISensorWindowFactory WindowFactory => _windowFactory;
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM17dSensorWindowFactory());
 
         public ISensorArg CurrentSensorArg
         {
@@ -174,7 +174,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             _HasBlutoothConnect = CM17dCore.HasBlutoothConnect();
             _availableSpecularComponents = CM17dCore.GetAvailableSpecularComponents();
             _availableGeometrys = CM17dCore.GetAvailableGeometries();
-            _windowFactory = new CM17dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             // Registers the DTO converter under the localized instrument name, so condition
             // lookups depend on the same translated string being used as the key.
             MeasurementConditionDTOFactory.Register(InstrumentName, CM17dMeasurementCondition.FromDTO);

@@ -63,7 +63,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                 {SensorCustomIndexEnum.Y, DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_556_CM")}
             };
 
-            WindowFactory = new CM600dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             PluginMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
             // Registers the DTO-to-condition factory under the localised instrument name. The
             // InstrumentName initializer has already run by this point, because property
@@ -79,7 +79,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         /// <summary>
         /// ウインドウを取得する
         /// </summary>
-        public ISensorWindowFactory WindowFactory { get; }
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM600dSensorWindowFactory());
+        private ISensorWindowFactory _windowFactory;
 
         /// <summary>
         /// 派生機リストを取得する

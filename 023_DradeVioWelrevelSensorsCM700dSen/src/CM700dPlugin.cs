@@ -86,7 +86,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             HasUserCalibrationPlateID = AbstractCM700dSeries.HasUserCalibrationPlateID();
             HasWhiteCalibrationForCR400 = AbstractCM700dSeries.HasWhiteCalibrationForCR400();
             HasBlutoothConnect = AbstractCM700dSeries.HasBlutoothConnect();
-            WindowFactory = new CM700dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             PluginMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
             // Registers how a stored DTO is turned back into a condition, keyed by the localized
             // instrument name. Changing InstrumentName changes that key.
@@ -95,7 +95,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
         public string SensorSeries { get; }
 
-        public ISensorWindowFactory WindowFactory { get; }
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM700dSensorWindowFactory());
+        private ISensorWindowFactory _windowFactory;
 
         public IReadOnlyCollection<string> DeviceVariations
         {

@@ -108,7 +108,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public string SensorSeries => this.SensorSeriesString;
 
-    public ISensorWindowFactory WindowFactory { get; } = (ISensorWindowFactory) new CM700dUSensorWindowFactory();
+    public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = (ISensorWindowFactory) new CM700dUSensorWindowFactory());
+    private ISensorWindowFactory _windowFactory; // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
 
     public IReadOnlyCollection<string> DeviceVariations => throw new NotImplementedException();
 

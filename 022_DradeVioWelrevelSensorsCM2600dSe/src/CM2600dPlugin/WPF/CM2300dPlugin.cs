@@ -81,7 +81,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         public ISensorArg CurrentSensorArg { get; set; }
 
         /// <summary>センサーのWindowを生成するファクトリー</summary>
-        public ISensorWindowFactory WindowFactory { get; } = new CM2300dSensorWindowFactory();
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM2300dSensorWindowFactory());
+        private ISensorWindowFactory _windowFactory; // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
 
         /// <summary>デバイスの種類を表す文字列のリストを取得する</summary>
         /// <remarks>

@@ -61,7 +61,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public CM2500cPlugin()
         {
-            WindowFactory = new CM2500cSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             PluginMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
             // Registers the DTO reader under the localized instrument name. The key therefore
             // depends on the current UI language when the plugin is constructed.
@@ -92,7 +92,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public ISensorArg CurrentSensorArg { get; set; }
 
-        public ISensorWindowFactory WindowFactory { get; }
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM2500cSensorWindowFactory());
+        private ISensorWindowFactory _windowFactory;
 
         public IReadOnlyCollection<string> DeviceVariations =>
             throw new NotImplementedException();

@@ -121,7 +121,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         private ILicenseService ea;
         private readonly string eb;
         private ISensorArg ec;
-        private readonly ISensorWindowFactory ed;
+        private ISensorWindowFactory ed;
         private readonly WelrevelInteractionRequest<MessageWindowRequest> ee;
         private readonly string ef;
         private readonly bool eg;
@@ -175,7 +175,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             ez = CM2500dCore.GetAvailableHazeBackings();
             fa = CM2500dCore.HasUserCalibrationPlateID();
             fb = AbstractCM2600dSeries.HasWhiteCalibrationForCR400();
-            ed = new CM2500dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
             ee = new WelrevelInteractionRequest<MessageWindowRequest>();
             // This registers the DTO reader under the localised instrument name, so the key
             // depends on the current language.
@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             }
         }
 
-        public ISensorWindowFactory WindowFactory => ed;
+        public ISensorWindowFactory WindowFactory => ed ?? (ed = new CM2500dSensorWindowFactory());
 
         public IReadOnlyCollection<string> DeviceVariations =>
             throw new NotSupportedException();

@@ -151,7 +151,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         readonly string _sensorSeries = TheGlobalization.Default.T(Properties.Resources.Custom_CM2600d_SensorSeries);
         ISensorArg _currentSensorArg;
-        readonly ISensorWindowFactory _windowFactory;
+        ISensorWindowFactory _windowFactory;
 
         readonly WelrevelInteractionRequest<MessageWindowRequest> _pluginMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
         readonly string _instrumentName;
@@ -185,7 +185,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             _hasWhiteCalibrationForCR400 = AbstractCM2600dSeries.HasWhiteCalibrationForCR400();
             _hasBlutoothConnect = CM2600dCore.HasBlutoothConnect();
 
-            _windowFactory = new CM2600dSensorWindowFactory();
+            // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
 
             // Registers the DTO reader under the instrument name, so stored conditions for this
             // model can be rebuilt. The name must be set before this line.
@@ -204,7 +204,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public ISensorArg CurrentSensorArg { get => _currentSensorArg; set => _currentSensorArg = value; }
 
-        public ISensorWindowFactory WindowFactory => _windowFactory;
+        public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM2600dSensorWindowFactory());
 
         public IReadOnlyCollection<string> DeviceVariations => throw new NotImplementedException();
 

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Runtime;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
+using DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF;
+using Xunit;
+
+namespace CMSA.Tests
+{
+    /// <summary>
+    /// The CM-17d and CM-16d plug-ins. Their instruments connect only through the native CMMISDK DLL,
+    /// which does not run here, so the tests stop before a connection.
+    /// </summary>
+    public class Part020CM17dPluginTests
+    {
+        [Fact]
+        public void PluginCollectionLoadsBothPluginsOfTheDll()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Part020_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var dll = typeof(CM17dPlugin).Assembly.Location;
+                File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)));
+
+                var plugins = new SensorPluginCollection(dir, new DummyLicenseService(false));
+
+                Assert.Equal(new[] { SensorPluginId.CM17d, SensorPluginId.CM16d }, plugins.Items.Keys.OrderBy(x => x));
+                Assert.Equal(nameof(CM17dPlugin), plugins.Items[SensorPluginId.CM17d].GetType().Name);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void ConnectRefusesAPortlessArgumentAndKeepsThePreviousOne()
+        {
+            var plugin = new CM17dPlugin();
+            var previous = new SerialSensorArg { ComPort = "COM3" };
+            plugin.CurrentSensorArg = previous;
+
+            Assert.Throws<ArgumentNullException>(() => plugin.Connect(new SerialSensorArg { ComPort = "" }));
+            Assert.Same(previous, plugin.CurrentSensorArg);
+            var condition = Assert.IsType<CM17dMeasurementCondition>(plugin.GetDefaultMeasurementCondition());
+            Assert.Equal(CM17dConst.CM17dMeasurementAreaEnum.MAV, condition.MeasurementArea);
+        }
+    }
+}

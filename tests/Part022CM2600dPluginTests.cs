@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Runtime;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF;
+using Xunit;
+
+namespace CMSA.Tests
+{
+    public class Part022CM2600dPluginTests
+    {
+        [Fact]
+        public void PluginCollectionLoadsThePluginsOfTheDll()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Part022_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var dll = typeof(CM2600dPlugin).Assembly.Location;
+                File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)));
+
+                var plugins = new SensorPluginCollection(dir, new DummyLicenseService(false));
+
+                Assert.Equal(new[] { SensorPluginId.CM2600d, SensorPluginId.CM2500d, SensorPluginId.CM2500c, SensorPluginId.CM2300d }.OrderBy(x => x), plugins.Items.Keys.OrderBy(x => x));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void CM2600dPluginConnectsItsDemoInstrument()
+        {
+            var plugin = new CM2600dPlugin();
+
+            var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+
+            Assert.True(sensor.IsDemo);
+        }
+    }
+}
