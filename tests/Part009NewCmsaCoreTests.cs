@@ -152,5 +152,19 @@ namespace CMSA.Tests
             Assert.Throws<OverMaximumDataCountException>(() => group.AddMeasuredSkinData(extra));
             Assert.Equal(100, group.DataCount);
         }
+        [Fact]
+        public void MeasuredDataSettingDialogSavesAutoGroupChanging()
+        {
+            var setting = new MeasuredDataSetting();
+            var dialog = new MeasuredDataSettingViewModel(setting);
+            dialog.OthersMeasuredDataSettingViewModel.IsAutoGroupChangingActive = true;
+            dialog.OthersMeasuredDataSettingViewModel.ChangingGroupCount = 5;
+
+            dialog.SaveCommand.Execute(null);
+
+            Assert.True(dialog.IsSaved);
+            Assert.True(setting.AutoGroupChangingParameters.IsActive);
+            Assert.Equal(5, setting.AutoGroupChangingParameters.ChangingGroupCount);
+        }
     }
 }
