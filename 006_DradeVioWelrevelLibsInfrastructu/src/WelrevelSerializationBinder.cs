@@ -137,7 +137,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         /// The types of an assembly that load. Under Mono, which has no WPF, an assembly built
         /// against WPF loads only in part; its other types are still searched.
         /// </summary>
-        private static IEnumerable<Type> LoadableTypes(Assembly asm)
+        public static IEnumerable<Type> LoadableTypes(Assembly asm)
         {
             try
             {

@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Runtime
             try
             {
                 // アセンブリの読み込みに失敗した時の例外を防ぐ
-                var pluginTypes = Assembly.LoadFile(fullname).GetTypes().Where(i => i.GetInterfaces().Any(t => t == typeof(ISensorPlugin)));
+                var pluginTypes = DradeVio.Welrevel.Libs.Infrastructure.WelrevelSerializationBinder.LoadableTypes(Assembly.LoadFile(fullname)).Where(i => i.GetInterfaces().Any(t => t == typeof(ISensorPlugin)));
                 foreach (var pluginType in pluginTypes)
                 {
                     // Requires a public parameterless constructor. A type that lacks one throws,
@@ -147,8 +147,8 @@ namespace DradeVio.Welrevel.Libs.Runtime
             }
             catch (Exception e)
             {
-                // Only these assembly-load failures skip a file. Any other error, such as
-                // ReflectionTypeLoadException from GetTypes, propagates to the constructor.
+                // Only these assembly-load failures skip a file. Any other error propagates to
+                // the constructor.
                 if (e is FileLoadException || e is FileNotFoundException || e is BadImageFormatException)
                     return;
                 throw;
