@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shell;
 using Microsoft.Win32;
+using DradeVio.Welrevel.Libs.Gui.Licensing;
 using DradeVio.Welrevel.Libs.Gui.WPF;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using System.Text.RegularExpressions;
@@ -16,7 +17,7 @@ namespace DradeVio.NewCMSA.Licensing
         {
             InitializeComponent();
 
-            var ovm = new CMSALicenseActivationWizardViewModel();
+            var ovm = new WelrevelLicenseActivationWizardViewModel();
 
             this.DataContext = ovm;
 
@@ -32,11 +33,11 @@ namespace DradeVio.NewCMSA.Licensing
 
         private void Vm_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var vm = sender as CMSALicenseActivationWizardViewModel;
+            var vm = sender as WelrevelLicenseActivationWizardViewModel;
 
-            if (e.PropertyName == nameof(CMSALicenseActivationWizardViewModel.CurrentViewModel))
+            if (e.PropertyName == nameof(WelrevelLicenseActivationWizardViewModel.CurrentViewModel))
             {
-                if ((this.DataContext as CMSALicenseActivationWizardViewModel).CurrentViewModel == null)
+                if ((this.DataContext as WelrevelLicenseActivationWizardViewModel).CurrentViewModel == null)
                 {
                     // No current step means the wizard has finished, so the window closes itself.
                     this.Close();
