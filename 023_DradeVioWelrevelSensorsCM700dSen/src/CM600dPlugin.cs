@@ -436,7 +436,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
                 {
                     // Each port is probed with a 5000 ms timeout. Scanning n ports without a
                     // device can therefore take about n × 5 s.
-                    if (CM600dCore.SearchDevice(portNum, ref info, 5000) && info != null)
+                    if (CM600dCore.SearchDevice(portNum, out info, 5000) && info != null)
                     {
                         // Found devices are returned with fixed settings of 9600 baud, 8 data
                         // bits, no parity, 1 stop bit and no handshake.
@@ -877,7 +877,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             // The target name must be a StringProperty; any other type makes this line throw
             // rather than add a message. The analyzer is bound to this sensor before the text is
             // validated.
-            if (!SensorAnalyzer.SetSensor(sensor).IsValidText((target.Name as StringProperty).Value))
+            if (!SensorAnalyzer.SetSensor(sensor).IsValidText((target.Name as DataName).Value))
             {
                 cannotWriteItems.Add(DradeVio.Welrevel.Libs.Infrastructure.TheGlobalization.Default.T((IDString)"CM700dPlugin_2339_CM"));
             }

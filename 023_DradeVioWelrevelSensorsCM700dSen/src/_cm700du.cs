@@ -336,7 +336,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     {
       CM700dUMeasurementCondition measurementCondition1 = measurementCondition as CM700dUMeasurementCondition;
       CM700dUSensorWindowFactory windowFactory = this.WindowFactory as CM700dUSensorWindowFactory;
-      return histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, (int) windowFactory.ConvertMeasuredType(measurementCondition1.MeasCondMode).Value, (int) windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea).Value, windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode));
+      return histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, (int) windowFactory.ConvertMeasuredType(measurementCondition1.MeasCondMode).Value, (int) windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea).Value, windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode), 0);
     }
 
     /// <summary>

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Linq;
+using DradeVio.Welrevel.Libs.Runtime;
+using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
+using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF;
+using Xunit;
+using Area = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst.CM700dMeasurementAreaEnum;
+using Mode = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst.CM700dMeasurementModeEnum;
+using MeasType = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.CM700dConst.CM700dMeasurementTypeEnum;
+
+namespace CMSA.Tests
+{
+    public class Part023CM700dPluginTests
+    {
+        [Fact]
+        public void PluginCollectionLoadsThePluginsOfTheDll()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Part023_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var dll = typeof(CM700dPlugin).Assembly.Location;
+                File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)));
+
+                var plugins = new SensorPluginCollection(dir, new DummyLicenseService(false));
+
+                Assert.Equal(new[] { SensorPluginId.CM700d, SensorPluginId.CM600d, SensorPluginId.CM700dU }, plugins.Items.Keys.OrderBy(x => x));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void OpacityCarriesOverFromTheLastConditionExceptIntoBothComponents()
+        {
+            var plugin = new CM700dPlugin();
+            var last = new CM700dMeasurementCondition(Area.MAV, Mode.SCI, MeasType.OPACITY);
+
+            var sci = (CM700dMeasurementCondition)plugin.ConvertMeasurementConditionWithLastData(new CM700dMeasurementCondition(Area.SAV, Mode.SCI, MeasType.Reflectance), last);
+            var both = (CM700dMeasurementCondition)plugin.ConvertMeasurementConditionWithLastData(new CM700dMeasurementCondition(Area.SAV, Mode.SCI_SCE, MeasType.Reflectance), last);
+
+            Assert.Equal(MeasType.OPACITY, sci.MeasCondMode);
+            Assert.Equal(MeasType.Reflectance, both.MeasCondMode);
+        }
+    }
+}
