@@ -391,43 +391,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // The display colour space, equation and index come from the current environment, as
             // for a target written with WriteTarget.
             var ecrCommand = GetEcrCommand(GetEnvironmentNumber());
-            // One command is yielded per tolerance group, lazily: nothing is built until the
-            // caller enumerates the result.
-            foreach (var item in bankToleranceCollection.Keys)
+            // A group with no trait follows the target's measurement mode read with TPR: SCE only if it is SCE.
+            var noTraitGroupTrait = tprCommand.Recv_MeasCondMode.Value == TPR_MeasCondModeEnum.SCE ? GroupTrait.Sce : GroupTrait.Sci;
+            foreach (var ttsCommand in CreateTTSCommand(targetNumber, bankToleranceCollection, noTraitGroupTrait, sensorObserverIlluminants, legacyParametricCoefficientCollection, ecrCommand))
             {
-                var ttsCommand = new TTS_Command();
-                ttsCommand.Send_TargetNo.Value = targetNumber;
-                ttsCommand.Send_KindofLimitValue.Value = TTS_KindofLimitValueEnum.DEFAULT;
-                // A group with no trait follows the target's measurement mode read with TPR: SCE only if it is SCE.
-                var groupTrait = GroupTrait.NoTrait.Equals(item) ? (tprCommand.Recv_MeasCondMode.Value == TPR_MeasCondModeEnum.SCE ? GroupTrait.Sce : GroupTrait.Sci) : item;
-                if (GroupTrait.Sci.Equals(groupTrait))
-                {
-                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
-                }
-                else if (GroupTrait.Sce.Equals(groupTrait))
-                {
-                    ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCE;
-                }
-                // 基準値が変更されていない場合はECRの値が答えになる
-                ttsCommand = SetDefaultToleranceDataForNoData(ttsCommand);
-
-                ttsCommand.Send_DispCondColorSpace.Value = (TTS_DispCondColorSpaceEnum)ecrCommand.Recv_DispCondColorSpace.Value;
-                ttsCommand.Send_DispCondEquation.Value = (TTS_DispCondEquationEnum)ecrCommand.Recv_DispCondEquation.Value;
-                // The target index is taken from the ECR display colour index by plain enum cast,
-                // so both enums must share numeric values.
-                ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)ecrCommand.Recv_DispCondColorIndex.Value;
-
-                foreach (var kvp in bankToleranceCollection[item].Tolerances)
-                {
-                    // Each tolerance key must be an ICalcColorListItem; any other key type makes
-                    // the 'as' cast give null and this line throw.
-                    var observationCondition = (kvp.Key as ICalcColorListItem).ObservationConditionItem;
-                    SetTTSCommand(GetObsIll(sensorObserverIlluminants, observationCondition), kvp.Key,
-                        kvp.Value, legacyParametricCoefficientCollection[item], ref ttsCommand);
-                }
-                // ParametricCoefficientをセット
-                SetParametricCoefficient(legacyParametricCoefficientCollection[item], ref ttsCommand);
-
                 yield return ttsCommand;
             }
         }

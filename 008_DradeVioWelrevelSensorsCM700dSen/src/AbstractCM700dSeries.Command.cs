@@ -334,15 +334,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// </summary>
         private IEnumerable<TTS_Command> CreateTTSCommand(int targetNumber, Target target, SensorObserverIlluminant[] sensorObserverIlluminants, LegacyParametricCoefficientCollection legacyParametricCoefficientCollection, ECR_Command ecrCommand)
         {
+            // A group with no trait follows the target's specular component: SCI only if it is SCI.
+            var noTraitGroupTrait = GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci;
+            return CreateTTSCommand(targetNumber, target.Tolerances, noTraitGroupTrait, sensorObserverIlluminants, legacyParametricCoefficientCollection, ecrCommand);
+        }
+
+        /// <summary>
+        /// Yields one tolerance record per tolerance group; a group with no trait is sent as
+        /// noTraitGroupTrait.
+        /// </summary>
+        private IEnumerable<TTS_Command> CreateTTSCommand(int targetNumber, BankToleranceCollection bankToleranceCollection, GroupTrait noTraitGroupTrait, SensorObserverIlluminant[] sensorObserverIlluminants, LegacyParametricCoefficientCollection legacyParametricCoefficientCollection, ECR_Command ecrCommand)
+        {
             // One command is yielded per tolerance group, lazily: nothing is built until the
             // caller enumerates the result.
-            foreach (var item in target.Tolerances.Keys)
+            foreach (var item in bankToleranceCollection.Keys)
             {
                 var ttsCommand = new TTS_Command();
                 ttsCommand.Send_TargetNo.Value = targetNumber;
                 ttsCommand.Send_KindofLimitValue.Value = TTS_KindofLimitValueEnum.DEFAULT;
-                // A group with no trait follows the target's specular component: SCI only if it is SCI.
-                var groupTrait = GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item;
+                var groupTrait = GroupTrait.NoTrait.Equals(item) ? noTraitGroupTrait : item;
                 if (GroupTrait.Sci.Equals(groupTrait))
                 {
                     ttsCommand.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
@@ -360,7 +370,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // so both enums must share numeric values.
                 ttsCommand.Send_TargetIndex.Value = (TTS_TargetIndexEnum)ecrCommand.Recv_DispCondColorIndex.Value;
 
-                foreach (var kvp in target.Tolerances[item].Tolerances)
+                foreach (var kvp in bankToleranceCollection[item].Tolerances)
                 {
                     // Each tolerance key must be an ICalcColorListItem; any other key type makes
                     // the 'as' cast give null and this line throw.
