@@ -209,7 +209,8 @@ namespace DevExpress.XtraCharts
     {
         public bool Visible { get; set; } = true;
         public Color TextColor { get; set; }
-        public Font Font { get; set; }
+        /// <summary>Starts with the system's default font, as the chart's own axis labels do.</summary>
+        public Font Font { get; set; } = SystemFonts.DefaultFont;
         public string TextPattern { get; set; } = string.Empty;
         public AxisLabelResolveOverlappingOptions ResolveOverlappingOptions { get; } = new AxisLabelResolveOverlappingOptions();
     }

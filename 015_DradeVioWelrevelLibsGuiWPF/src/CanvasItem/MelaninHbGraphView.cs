@@ -1,12 +1,21 @@
+using System;
 using System.Windows.Controls;
+using System.Windows.Forms.Integration;
+using DradeVio.Welrevel.Libs.Nx.CanvasItem;
 
 namespace DradeVio.Welrevel.Libs.Gui.WPF.CanvasItem
 {
     /// <summary>
     /// View of a Melanin/Hb graph: its graph item is set as its <see cref="System.Windows.FrameworkElement.Tag"/>.
-    /// Its XAML is not among the sources, so it shows nothing.
+    /// Once loaded it hosts the graph form that <see cref="GraphFormDrawing"/> draws the item's model on;
+    /// unloading disposes the form, which then stops following the model.
     /// </summary>
     public class MelaninHbGraphView : UserControl
     {
+        public MelaninHbGraphView()
+        {
+            Loaded += (sender, e) => Content = new WindowsFormsHost { Child = GraphFormDrawing.CreateForm((MelaninHbGraphModel)((CanvasContentItem)Tag).CanvasItemModel) };
+            Unloaded += (sender, e) => ((IDisposable)Content).Dispose();
+        }
     }
 }
