@@ -52,7 +52,7 @@ namespace CMSA.Tests
         }
 
         /// <summary>The program's calibration history store, empty: no calibration was recorded.</summary>
-        private class NoCalibrationHistory : ICalibrationHistoryRepository
+        internal class NoCalibrationHistory : ICalibrationHistoryRepository
         {
             public IEnumerable<CalibrationHistory> GetCalibrationHistoryList(string serial, string deviceModel, int recentNumber = 0, int skipNumber = 0) => new CalibrationHistory[0];
             public void AddCalibrationHistory(CalibrationHistory calibrationHistory) => throw new NotSupportedException();

@@ -31,13 +31,22 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void CM2600dPluginConnectsItsDemoInstrument()
+        public void TheDemoCM2600dMeasuresOnceZeroAndWhiteCalibrated()
         {
-            var plugin = new CM2600dPlugin();
-
+            var plugin = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items[SensorPluginId.CM2600d];
             var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+            Assert.False(sensor.Status.CanMeasure);
 
-            Assert.True(sensor.IsDemo);
+            sensor.DarkCalibration();
+            Assert.False(sensor.Status.CanMeasure);
+            sensor.WhiteCalibration();
+            Assert.True(sensor.Status.CanMeasure);
+            sensor.Status.CalibrationHistories.SetRepository(new Part021CM2600dTests.NoCalibrationHistory());
+
+            var first = sensor.MeasureByCurrentMeasurementCondition().Spectrums.First().RawData();
+            var second = sensor.MeasureByCurrentMeasurementCondition().Spectrums.First().RawData();
+            Assert.Equal(first.Length, second.Length);
+            Assert.NotEqual(first, second);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Runtime;
+using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF;
 using Xunit;
@@ -44,6 +45,22 @@ namespace CMSA.Tests
 
             Assert.Equal(MeasType.OPACITY, sci.MeasCondMode);
             Assert.Equal(MeasType.Reflectance, both.MeasCondMode);
+        }
+
+        [Fact]
+        public void TheDemoCM700dConnectsCalibratesAndMeasures()
+        {
+            var plugin = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items[SensorPluginId.CM700d];
+            var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+            Assert.False(sensor.Status.CanMeasure);
+
+            sensor.DarkCalibration();
+            sensor.WhiteCalibration();
+            Assert.True(sensor.Status.CanMeasure);
+            sensor.Status.CalibrationHistories.SetRepository(new Part021CM2600dTests.NoCalibrationHistory());
+
+            var data = sensor.MeasureByCurrentMeasurementCondition();
+            Assert.Equal(31, data.Spectrums.First().RawData().Length);
         }
     }
 }

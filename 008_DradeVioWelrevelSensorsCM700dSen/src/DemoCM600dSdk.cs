@@ -16,7 +16,7 @@ public class DemoCM600dSdk : DemoCM700dSeriesSdk
     protected override void InitInstInfo(ref InstrumentInfo instrumentInfo, ref int whiteCalPlateId)
     {
         this.InstInfoCommInit(ref whiteCalPlateId);
-        var serialNumber = "Test Model CM-600d (Version 3)";
+        var serialNumber = ConstantDefine.CM700dCommonDefine.CM_600D_INSTRUMENT_NAME;
         // The 400, 700 and 10 values match a wavelength range of 400 to 700 in steps of 10, which
         // gives 31 points.
         instrumentInfo = new(serialNumber, 99999999, 1, 0, 9999, 400, 700, 10);

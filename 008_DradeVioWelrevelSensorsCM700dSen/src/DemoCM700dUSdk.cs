@@ -16,8 +16,8 @@ public class DemoCM700dUSdk : DemoCM700dSeriesSdk
     protected override void InitInstInfo(ref InstrumentInfo instrumentInfo, ref int whiteCalPlateId)
     {
         this.InstInfoCommInit(ref whiteCalPlateId);
-        var serialNumber = "Test Model CM-700dU";
-        // The same fixed data as the sibling models; only the serial string differs.
+        var serialNumber = ConstantDefine.CM700dCommonDefine.CM_700DU_INSTRUMENT_NAME;
+        // The same fixed data as the sibling models; only the variation (the model name) differs.
         instrumentInfo = new(serialNumber, 99999999, 1, 0, 9999, 400, 700, 10);
     }
 

@@ -176,13 +176,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         protected override void InitCalStatusTable(ref Dictionary<_CMMISDK_CalStatus, int> inConvertCalibrationStatusTable)
         {
             // Several library statuses fold into fewer instrument statuses: both forced coloring
-            // and plain not-calibrated report NOTCALIBRATED.
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasure]	                           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_CALIBRATED;
+            // and plain not-calibrated report NOTCALIBRATED. The core reads these values as
+            // STR_WhiteCalibrationExistenceEnum: NOTCALIBRATED (0) no valid calibration, CALIBRATED (1)
+            // zero calibration valid but white not, NONEEDCALIB (2) the white calibration valid.
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasure]	                           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NONEEDCALIB;
             inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusZero]	 		           =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
             inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasureWrn]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NOTCALIBRATED;
-            // A not-calibrated state that allows no measurement is reported as no calibration
-            // needed, not as not calibrated.
-            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_NONEEDCALIB;
+            // Zero calibration done, white calibration still needed.
+            inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite]	       =  (int)CMMISDK_CALSTATUS.CMMISDK_CALSTATUS_CALIBRATED;
         }
 
         /// <summary>
