@@ -26,7 +26,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// <summary>
 		/// 使用可能なトレランスIDリスト
 		/// </summary>
-		private readonly IEnumerable<_CMMISDK_ToleranceId> _usableToleranceIds_V1_0;
+		private readonly IEnumerable<_CMMISDK_ToleranceId> _usableToleranceIds_V1_0 = new[]
+			{
+				_CMMISDK_ToleranceId.TOLERANCE_ID_L,
+				_CMMISDK_ToleranceId.TOLERANCE_ID_A,
+				_CMMISDK_ToleranceId.TOLERANCE_ID_B
+			};
 
 		/// <summary>
 		/// 使用可能な細記表色系指標リスト

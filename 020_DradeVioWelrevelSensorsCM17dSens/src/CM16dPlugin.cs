@@ -92,8 +92,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <summary>
         /// センサーのシリーズ
         /// </summary>
-        [SuppressMessage("Design", "CA1065:NotImplementedExceptionを発生させるのは意図的")]
-        public string SensorSeries { get { throw new NotImplementedException(); } }
+        public string SensorSeries => TheGlobalization.Default.T((IDString)$"{Properties.Resources.CM17D}");
 
         /// <summary>
         /// ウィンドウファクトリ
