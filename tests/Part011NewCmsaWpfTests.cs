@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using DradeVio.NewCMSA.Core;
 using DradeVio.NewCMSA.Licensing;
 using DradeVio.NewCMSA.WPF;
@@ -123,6 +124,47 @@ namespace CMSA.Tests
             {
                 Thread.CurrentThread.CurrentCulture = before;
                 Thread.CurrentThread.CurrentUICulture = before;
+            }
+        }
+
+        /// <summary>What CMSATranslator finds among a language's two dictionaries, read as the XML they are
+        /// (WPF resources don't load under Mono); the later dictionary wins, as in the merged resources.</summary>
+        private sealed class LanguageDictionaries : ITranslator
+        {
+            private readonly Dictionary<string, string> _texts = new Dictionary<string, string>();
+
+            public LanguageDictionaries(string languageCode)
+            {
+                XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+                foreach (var dictionary in new[] { "CMSA.Resource", "Resource" })
+                    foreach (var entry in XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource", $"{languageCode}.{dictionary}.xaml")).Root.Elements())
+                        _texts[(string)entry.Attribute(x + "Key")] = entry.Value;
+            }
+
+            public CultureInfo CurrentCulture => CultureInfo.InvariantCulture;
+            public void Select(string name) { }
+            public string Translate(IDString id) => _texts.TryGetValue(id.Value, out var text) ? text : id.Value;
+        }
+
+        [Fact]
+        public void InEveryLanguageTheModelAnInstrumentReportsFindsItsPlugIn()
+        {
+            var reportedNames = new Dictionary<string, int> { { "CM-2600d", SensorPluginId.CM2600d }, { "CM-2500d", SensorPluginId.CM2500d },
+                { "CM-2500c", SensorPluginId.CM2500c }, { "CM-2300d", SensorPluginId.CM2300d }, { "CM-700d", SensorPluginId.CM700dU } };
+            try
+            {
+                foreach (LanguageSettingEnum language in Enum.GetValues(typeof(LanguageSettingEnum)))
+                {
+                    TheGlobalization.Default.SetTranaslator(new LanguageDictionaries(language.ToLanguageCode()));
+                    var plugins = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory);
+
+                    foreach (var name in reportedNames)
+                        Assert.Equal(name.Value, plugins.GetSensorPlugin(name.Key)?.PluginId);
+                }
+            }
+            finally
+            {
+                TheGlobalization.Default.ClearTransrator();
             }
         }
     }
