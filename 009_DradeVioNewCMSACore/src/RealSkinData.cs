@@ -243,8 +243,7 @@ namespace DradeVio.NewCMSA.Core
         public ISkinDataDTO ToDTO()
         {
             // The data type is not written, and FromDTO_V1 always restores the object as
-            // MeasuredSkinData. The check state is written, but FromDTO_V1 does not read it back,
-            // so restored data starts out checked.
+            // MeasuredSkinData. The check state is written, and FromDTO_V1 restores it.
             return new SkinDataDTO_V1(this.ID, 
                                       this.IsCheckedData, 
                                       this.MeasData.ToDTO(), 
@@ -287,6 +286,7 @@ namespace DradeVio.NewCMSA.Core
                     convOrigin.Id,
                     convOrigin.SensorName,
                     SkinDataTypeEnum.MeasuredSkinData);
+                retObj.IsCheckedData = convOrigin.IsChecked;
 
                 return retObj;
             }
