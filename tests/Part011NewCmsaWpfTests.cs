@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using DradeVio.NewCMSA.Core;
+using DradeVio.NewCMSA.Core.Requests;
 using DradeVio.NewCMSA.Licensing;
 using DradeVio.NewCMSA.WPF;
 using DradeVio.Welrevel.Libs.Core;
@@ -12,6 +14,8 @@ using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.Request;
 using DradeVio.Welrevel.Libs.Runtime;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF;
 using Xunit;
 
 namespace CMSA.Tests
@@ -74,13 +78,211 @@ namespace CMSA.Tests
             var path = Path.Combine(dir, "broken.mln2");
             File.WriteAllText(path, "not a document");
             var vm = MainViewModel(dir);
+            var before = vm.GroupCollection;
             MessageWindowRequest shown = null;
             vm.SkinAppModel.MyMessageWindowRequest.Raised += (s, e) => shown = (MessageWindowRequest)e.Request;
 
             vm.LoadDocument(path);
 
             Assert.Equal(MessageWindowRequest.MessageLevel.High, shown.Level);
-            Assert.Null(vm.GroupCollection);
+            Assert.Same(before, vm.GroupCollection);
+        }
+
+        /// <summary>
+        /// No instrument can be connected here (the plug-ins connect through serial ports), so a
+        /// demo CM-2600d stands in for the one the user connected, with its plug-in, and the
+        /// plug-in's hardware check (a window) passes.
+        /// </summary>
+        private static ISensor ConnectDemoCM2600d(SkinAppViewModel vm)
+        {
+            var plugin = new CM2600dPlugin();
+            var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+            sensor.Status.CalibrationHistories.SetRepository(new CalibrationHistoryRepository());
+            sensor.DarkCalibration();
+            sensor.WhiteCalibration();
+            object user = typeof(SkinAppModel).GetField("_user", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vm.SkinAppModel);
+            user.GetType().GetField("_currentSensor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(user, sensor);
+            typeof(SkinAppModel).GetProperty(nameof(SkinAppModel.Plugin)).SetValue(vm.SkinAppModel, plugin);
+            vm.SkinAppModel.PerformHardwareCheckFunction = (s, p, c, trigger, step) => true;
+            // As connecting does, the document's measurement parameters are written to the instrument.
+            vm.SkinAppModel.LoadMeasurementParameters(vm.SkinAppModel.DocumentSetting.InstrumentMeasurementParametersDocHistory, out bool written);
+            Assert.True(written);
+            return sensor;
+        }
+
+        [Fact]
+        public void NewDocumentTakesAReadingIntoTheSelectedGroupAndTheDataList()
+        {
+            var vm = MainViewModel(TempDir());
+            vm.NewDocumentCommand.Execute(null);
+            var sensor = ConnectDemoCM2600d(vm);
+            var reading = sensor.MeasureByCurrentMeasurementCondition();
+
+            vm.SkinAppModel.OnMeasured(reading);
+
+            var group = vm.GroupCollection.SelectedGroupItem.DataCollection;
+            var data = Assert.Single(group.RealSkinDataList);
+            Assert.Same(reading, data.MeasData);
+            Assert.Equal("CM-2600d", data.SensorName);
+            Assert.Contains(vm.DisplayedSDataListVM.DispSkinDataList, row => row.Original == data);
+            Assert.Same(group, vm.SkinDataDetailDisplayAreaVM.SkinDataCollection);
+            // The columns are the document's active list items with the observation condition, colour columns included.
+            Assert.Contains(vm.DisplayedSDataListVM.DispHeaderList, column => column.ID == (int)ListItemCode.Lab_L);
+        }
+
+        [Fact]
+        public void SaveAsThenOpenGivesBackTheGroupsReadingsAndCheckStates()
+        {
+            var dir = TempDir();
+            var path = Path.Combine(dir, "skin.mln2");
+            var vm = MainViewModel(dir);
+            var sensor = ConnectDemoCM2600d(vm);
+            vm.SkinAppModel.OnMeasured(sensor.MeasureByCurrentMeasurementCondition());
+            vm.GroupCollection.SelectedGroupItem.DataCollection.RealSkinDataList.Single().IsCheckedData = false;
+            vm.AddGroupCommand.Execute(null);
+            vm.SkinAppModel.OnMeasured(sensor.MeasureByCurrentMeasurementCondition());
+            vm.SkinAppModel.SaveFileRequest.Raised += (s, e) => ((SaveFileRequest)e.Request).FileDialogFileName = path;
+
+            vm.SaveDocumentAsCommand.Execute(null);
+            var back = MainViewModel(dir);
+            back.OpenCMSADocumentRequest.Raised += (s, e) => ((OpenCMSADocumentRequest)e.Request).FileDialogFileName = path;
+            back.OpenDocumentCommand.Execute(null);
+
+            Assert.Equal(new[] { "Group1", "Group2" }, back.GroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Assert.Equal(new[] { false, true }, back.GroupCollection.FilteredGroupList.Select(g => g.DataCollection.SkinDataList.Single().IsCheckedData));
+            Assert.Equal(path, back.SkinAppModel.DocumentSetting.CurrentDocumentDirectory.GetFullPath());
+        }
+
+        [Fact]
+        public void EachRequestCarriesWhatItsDialogNeedsAndTheAnswerIsApplied()
+        {
+            var vm = MainViewModel(TempDir());
+            var raised = new List<IWelrevelRequest>();
+            SkinMeasurementAreaEnum? areaAsked = null;
+            vm.OpenCMSADocumentRequest.Raised += (s, e) => raised.Add(e.Request);
+            vm.VersionInfoRequest.Raised += (s, e) => raised.Add(e.Request);
+            vm.LanguageSettingRequest.Raised += (s, e) =>
+            {
+                var request = (LanguageSettingRequest)e.Request;
+                var dialog = new LanguageSettingViewModel(request.LanguageSetting);
+                dialog.SelectedLanguage = dialog.Languages.Single(x => x.Value == LanguageSettingEnum.ja_JP);
+                dialog.OkCommand.Execute(null);
+                request.IsCompleted = dialog.IsCompleted;
+                request.LanguageSetting = dialog.SelectedLanguage.Value;
+            };
+            vm.ListItemsRequest.Raised += (s, e) =>
+            {
+                var request = (ListItemsRequest)e.Request;
+                var dialog = new DisplayedColumnSettingViewModel(request.SkinListItemCollection);
+                dialog.OptionalListItems.Single(x => x.DispSkinLiteItem.ID == (int)ListItemCode.ITA_Category).IsChecked = true;
+                dialog.CompleteDisplayedColumnSettingCmd.Execute(null);
+                request.IsComplete = dialog.IsSave;
+                request.SkinListItemCollection = dialog.ListItemCollection;
+            };
+            vm.MeasuredDataSettingDialogRequest.Raised += (s, e) =>
+            {
+                var request = (MeasuredDataSettingDialogRequest)e.Request;
+                var dialog = new MeasuredDataSettingViewModel(request.MeasuredDataSetting);
+                dialog.OthersMeasuredDataSettingViewModel.IsAutoGroupChangingActive = true;
+                dialog.OthersMeasuredDataSettingViewModel.ChangingGroupCount = 3;
+                dialog.SaveCommand.Execute(null);
+                request.IsComplete = dialog.IsSaved;
+                request.MeasuredDataSetting = dialog.MeasuredDataSetting;
+            };
+            vm.MeasurementConditionSettingRequest.Raised += (s, e) =>
+            {
+                var request = (MeasurementConditionSettingRequest)e.Request;
+                areaAsked = request.InstrumentMeasurementParameters.MeasurementArea;
+                request.InstrumentMeasurementParameters = new InstrumentMeasurementParameters(SkinMeasurementAreaEnum.SAV, false, request.InstrumentMeasurementParameters.OutlinerCalculator);
+                request.IsCompleted = true;
+            };
+
+            vm.DataPropertyRequest.Raised += (s, e) =>
+            {
+                var request = (DataPropertyRequest)e.Request;
+                var dialog = new DataPropertyViewModel(request.RealSkinData) { DataName = "Forehead 1" };
+                dialog.CompleteCommand.Execute(null);
+                request.IsComplete = dialog.IsComplete;
+            };
+            vm.SkinAppModel.OnMeasured(ConnectDemoCM2600d(vm).MeasureByCurrentMeasurementCondition());
+
+            vm.DisplayedSDataListVM.DataPropertyCommand.Execute(null);
+            vm.OpenDocumentCommand.Execute(null);
+            vm.VersionInfoCommand.Execute(null);
+            vm.LanguageSettingCommand.Execute(null);
+            vm.ListItemsSettingCommand.Execute(null);
+            vm.MeasuredDataSettingCommand.Execute(null);
+            vm.MeasurementConditionSettingCommand.Execute(null);
+
+            Assert.Equal("Forehead 1", vm.GroupCollection.SelectedGroupItem.DataCollection.RealSkinDataList.Single().SkinDataName.DisplayedString);
+            var open = (OpenCMSADocumentRequest)raised[0];
+            Assert.Contains("(.mln2)|*.mln2", open.FileDialogFilter);
+            Assert.Equal(vm.SkinAppModel.AppSetting.FolderPath, open.FileDialogInitialDirectory);
+            Assert.Equal(LanguageSettingEnum.en_US, ((VersionInfoRequest)raised[1]).LanguageSetting);
+            Assert.Equal(SkinMeasurementAreaEnum.MAV, areaAsked);
+            Assert.Equal(LanguageSettingEnum.ja_JP, vm.SkinAppModel.AppSetting.LanguageSetting);
+            Assert.Contains(vm.DisplayedSDataListVM.DispHeaderList, column => column.ID == (int)ListItemCode.ITA_Category);
+            Assert.Equal(3, vm.GroupCollection.AutoGroupChangingParameters.ChangingGroupCount);
+            Assert.Equal(SkinMeasurementAreaEnum.SAV, vm.SkinAppModel.DocumentSetting.InstrumentMeasurementParametersDocHistory.MeasurementArea);
+            Assert.Equal(SkinMeasurementAreaEnum.SAV, vm.FooterVM.MeasurementArea);
+        }
+
+        [Fact]
+        public void GroupsAreAddedRenamedAndDeletedAndAnEmptyNameIsRefused()
+        {
+            var vm = MainViewModel(TempDir());
+            string newName = "";
+            vm.GroupCollection.EditGroupNameRequest.Raised += (s, e) =>
+            {
+                var request = (EditGroupNameRequest)e.Request;
+                var dialog = new EditGroupNameViewModel(request.GroupName) { GroupName = newName };
+                if (dialog.SaveCommand.CanExecute(null))
+                {
+                    dialog.SaveCommand.Execute(null);
+                }
+                request.IsCompleted = dialog.IsSaved;
+                request.GroupName = dialog.GroupName;
+            };
+            vm.GroupCollection.MyMessageWindowRequest.Raised += (s, e) =>
+            {
+                ((MessageWindowRequest)e.Request).ButtonResult = WelrevelStandardButton.Yes;
+                e.Callback();
+            };
+
+            vm.AddGroupCommand.Execute(null);
+            vm.EditGroupNameCommand.Execute(null);
+            Assert.Equal("Group2", vm.GroupCollection.SelectedGroupItem.GroupName);
+            newName = "Cheek";
+            vm.EditGroupNameCommand.Execute(null);
+            Assert.Equal(new[] { "Group1", "Cheek" }, vm.GroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Assert.Equal("Cheek", vm.DisplayedSDataListVM.CurrentGroupNameText);
+            Assert.True(vm.GroupCollection.CanDeleteGroup);
+
+            vm.DeleteGroupCommand.Execute(null);
+
+            Assert.Equal(new[] { "Group1" }, vm.GroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Assert.False(vm.GroupCollection.CanDeleteGroup);
+        }
+
+        [Fact]
+        public void ReadingsMoveOnToANewGroupAfterTheSetCount()
+        {
+            var vm = MainViewModel(TempDir());
+            vm.MeasuredDataSettingDialogRequest.Raised += (s, e) =>
+            {
+                var request = (MeasuredDataSettingDialogRequest)e.Request;
+                request.MeasuredDataSetting.AutoGroupChangingParameters = new AutoGroupChangingParameters(true, 1);
+                request.IsComplete = true;
+            };
+            vm.MeasuredDataSettingCommand.Execute(null);
+            var sensor = ConnectDemoCM2600d(vm);
+
+            vm.SkinAppModel.OnMeasured(sensor.MeasureByCurrentMeasurementCondition());
+            vm.SkinAppModel.OnMeasured(sensor.MeasureByCurrentMeasurementCondition());
+
+            Assert.Equal(new[] { 1, 1 }, vm.GroupCollection.FilteredGroupList.Select(g => g.DataCollection.DataCount));
+            Assert.Equal("Group2", vm.GroupCollection.SelectedGroupItem.GroupName);
+            Assert.Same(vm.GroupCollection.SelectedGroupItem.DataCollection, vm.DisplayedSDataListVM.SkinDataCollection);
         }
 
         [Fact]

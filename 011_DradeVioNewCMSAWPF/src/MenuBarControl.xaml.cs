@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.NewCMSA.WPF
 {
@@ -10,11 +12,29 @@ namespace DradeVio.NewCMSA.WPF
         {
             InitializeComponent();
 
+            foreach (MenuItem topMenu in new[] { FileTopMenu, DisplayTopMenu, InstTopMenu, DataTopMenu, AppSettingTopMenu, HelpTopMenu })
+            {
+                TranslateHeaders(topMenu);
+            }
+
             // Only the Data, File and Inst menus get key handling. PreviewKeyUp fires before the
             // menu items see the key.
             DataTopMenu.PreviewKeyUp += DataMenuBarControl_KeyUp;
             FileTopMenu.PreviewKeyUp += FileMenuBarControl_KeyUp;
             InstTopMenu.PreviewKeyUp += InstTopMenu_PreviewKeyUp;
+        }
+
+        /// <summary>
+        /// A menu's header and its items' headers are translation keys (or plain text, which
+        /// translates to itself).
+        /// </summary>
+        private static void TranslateHeaders(MenuItem menu)
+        {
+            menu.Header = TheGlobalization.Default.T((string)menu.Header);
+            foreach (MenuItem item in menu.Items.OfType<MenuItem>())
+            {
+                TranslateHeaders(item);
+            }
         }
 
         private void InstTopMenu_PreviewKeyUp(object sender, KeyEventArgs e)

@@ -206,6 +206,7 @@ namespace DradeVio.NewCMSA.WPF
                 // the UI thread.
                 this._skinAppVM.SkinAppModel.CheckHardwareSettingFunction = this.CheckHardwareSettingMethod;
                 this._skinAppVM.SkinAppModel.PerformHardwareCheckFunction = this.PerformHardwareCheckInMeasCondiSettingMethod;
+                this._skinAppVM.SkinAppModel.RemoteMeasurementRequest.Raised += this.RemoteMeasurementRequest_Raised;
 
 
                 // CMSAプロジェクトファイルがダブルクリックで選択された時などの処理
@@ -419,6 +420,21 @@ namespace DradeVio.NewCMSA.WPF
         {
             return sensorPlugin.WindowFactory.Cast()
                 .PerformHardwareSettingWizard(sensor, condition, trriger, step);
+        }
+
+        /// <summary>
+        /// Puts an instrument that measures remotely into trigger mode. Its readings and errors
+        /// come on the instrument's thread and are handed on on the UI thread.
+        /// </summary>
+        private void RemoteMeasurementRequest_Raised(object sender, WelrevelInteractionArgs e)
+        {
+            var request = (DradeVio.Welrevel.Libs.Sensor.Request.RemoteMeasurementRequest)e.Request;
+            if (request.Sensor.Capability.RemoteMeasurement)
+            {
+                request.Sensor.StartSensorTriggerMeasurementMode(
+                    data => Dispatcher.Invoke(() => request.OnMeasured(data)),
+                    error => Dispatcher.Invoke(() => request.OnMeasuredError(error)));
+            }
         }
 
         private void ExitApp()
