@@ -204,6 +204,8 @@ namespace CMSA.Tests
                 dialog.CompleteCommand.Execute(null);
                 request.IsComplete = dialog.IsComplete;
             };
+            ObservationConditionItem shownCondition = null;
+            vm.ChangeObsConSetting = condition => { shownCondition = condition; return D65; };
             vm.SkinAppModel.OnMeasured(ConnectDemoCM2600d(vm).MeasureByCurrentMeasurementCondition());
 
             vm.DisplayedSDataListVM.DataPropertyCommand.Execute(null);
@@ -213,6 +215,7 @@ namespace CMSA.Tests
             vm.ListItemsSettingCommand.Execute(null);
             vm.MeasuredDataSettingCommand.Execute(null);
             vm.MeasurementConditionSettingCommand.Execute(null);
+            vm.ObservationConditionSettingCommand.Execute(null);
 
             Assert.Equal("Forehead 1", vm.GroupCollection.SelectedGroupItem.DataCollection.RealSkinDataList.Single().SkinDataName.DisplayedString);
             var open = (OpenCMSADocumentRequest)raised[0];
@@ -225,6 +228,10 @@ namespace CMSA.Tests
             Assert.Equal(3, vm.GroupCollection.AutoGroupChangingParameters.ChangingGroupCount);
             Assert.Equal(SkinMeasurementAreaEnum.SAV, vm.SkinAppModel.DocumentSetting.InstrumentMeasurementParametersDocHistory.MeasurementArea);
             Assert.Equal(SkinMeasurementAreaEnum.SAV, vm.FooterVM.MeasurementArea);
+            Assert.Equal(ObserverEnum.Deg2, shownCondition.Observer);
+            Assert.Same(D65, vm.DisplayedSDataListVM.ObservationCondition);
+            Assert.Same(D65, vm.GroupCollection.ObservationConditionItem);
+            Assert.Equal(D65.DispString(), vm.FooterVM.ObservationCondition);
         }
 
         [Fact]
