@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using DradeVio.Welrevel.Libs.Gui.Licensing;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Runtime;
@@ -17,6 +21,22 @@ namespace CMSA.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        private static string Setting => Path.Combine(Directory.GetCurrentDirectory(), "conf.xml");
+
+        // The recipient's key as the transfer's test seam takes it: it gives an ID, and installs through the
+        // HASP stand-in, which finds no key.
+        private sealed class RecipientKey : LicenseRecipient.IHaspMock
+        {
+            public string GenerateRecipientId() => "RECIPIENT";
+            public void InstallH2H(string h2h) => HaspRuntime.GetInstance().InstallH2H(h2h);
+        }
+
+        private sealed class SenderKey : LicenseSender.IHaspMock
+        {
+            public string GenerateId() => string.Empty;
+            public string GenerateH2H(string recipientId, string protectKey) => recipientId + protectKey;
         }
 
         [Fact]
@@ -67,16 +87,92 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void RecipientWithNoKeyAnswersTheIdRequestWithAnError()
+        public async Task OnlineActivationAsksTheServerTheSettingNamesAndReportsItsRefusal()
+        {
+            int port = FreeLocalPort();
+            File.WriteAllText(Setting, $"<configure><emsHostname>http://127.0.0.1:{port}/</emsHostname></configure>");
+            var server = new HttpListener();
+            server.Prefixes.Add($"http://127.0.0.1:{port}/");
+            server.Start();
+            try
+            {
+                // The server refuses, as the licence server refuses an unknown product key.
+                string asked = null;
+                var refusal = Task.Run(() =>
+                {
+                    var context = server.GetContext();
+                    asked = context.Request.HttpMethod + " " + context.Request.RawUrl;
+                    context.Response.StatusCode = 403;
+                    context.Response.Headers.Add("x-borland-errcode", "0");
+                    context.Response.Close();
+                });
+
+                Assert.Throws<SentinelEmsProductKeyInvaridException>(() => SentinelEmsService.CustomerLogin(
+                    WelrevelLicenseService.GetEmsHostname(), Encoding.UTF8.GetBytes("AAAA-BBBB"), string.Empty, string.Empty));
+                await refusal;
+                Assert.Equal("POST /ems/api/v5/partnerLogin?productKey=AAAA-BBBB", asked);
+            }
+            finally
+            {
+                server.Close();
+                File.Delete(Setting);
+            }
+        }
+
+        [Fact]
+        public void LicenceServerSettingNamingAnotherMachineIsNotTaken()
+        {
+            File.WriteAllText(Setting, "<configure><emsHostname>https://ems.example</emsHostname><kmHostname>https://lms.example/</kmHostname></configure>");
+            try
+            {
+                Assert.Equal("http://localhost", WelrevelLicenseService.GetEmsHostname());
+                Assert.Equal("http://127.0.0.1/", WelrevelLicenseService.GetLmsHostname());
+            }
+            finally
+            {
+                File.Delete(Setting);
+            }
+        }
+
+        [Fact]
+        public void TransferToARecipientWithNoKeyStopsAtItsId()
         {
             int port = FreeLocalPort();
             using (var recipient = LicenseRecipient.Start(port))
             {
-                Assert.True(recipient.IsRunning);
-                var error = Assert.Throws<WebException>(() => new WebClient().DownloadString($"http://localhost:{port}/license/"));
-                Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+                var sender = LicenseSender.Create("localhost", port);
+
+                var error = Assert.Throws<LicenseTransferException>(() => sender.StartTransferSequence("PROTECTKEY"));
+                Assert.Contains("InternalServerError", error.Message);
+                Assert.Equal(0, sender.Progress);
                 Assert.Equal(string.Empty, recipient.TransferedKey);
             }
+        }
+
+        [Fact]
+        public void TransferReachesTheRecipientWhoseKeyRefusesTheInstallAndTheSenderReportsIt()
+        {
+            int port = FreeLocalPort();
+            var recipient = LicenseRecipient.Start(port, new RecipientKey());
+            var sender = LicenseSender.Create("localhost", port, null, new SenderKey());
+            // A failed send leaves the licence beside the desktop, named after the protection key.
+            string saved = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\PROTECTKEY.xml";
+            try
+            {
+                var error = Assert.Throws<LicenseTransferException>(() => sender.StartTransferSequence("PROTECTKEY"));
+
+                Assert.Equal(50, sender.Progress);
+                Assert.Contains("InternalServerError", error.Message);
+                Assert.EndsWith(error.DispMessage, sender.LogMessage);
+                Assert.Equal(string.Empty, recipient.TransferedKey);
+            }
+            finally
+            {
+                recipient.Dispose();
+                File.Delete(saved);
+            }
+            // Stopped, as the wizard's Cancel stops it, the recipient leaves its port to a new start.
+            LicenseRecipient.Start(port).Dispose();
         }
     }
 }

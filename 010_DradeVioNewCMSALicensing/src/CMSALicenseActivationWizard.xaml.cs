@@ -39,7 +39,10 @@ namespace DradeVio.NewCMSA.Licensing
             {
                 if ((this.DataContext as WelrevelLicenseActivationWizardViewModel).CurrentViewModel == null)
                 {
-                    // No current step means the wizard has finished, so the window closes itself.
+                    // No current step means the wizard has finished, so the window closes itself. The
+                    // program's licence state is read anew from the keys first, so whoever opened the
+                    // wizard sees what it installed.
+                    CMSALicenseService.GetInstance().UpdateState();
                     this.Close();
                 }
             }

@@ -237,8 +237,8 @@ namespace DradeVio.NewCMSA.Licensing
         }
         /// <summary>
         /// Reset returns the wizard to its initial page. It detaches the IsRunning handler before
-        /// the recipient is dropped, so a stale recipient cannot later switch Mode to Finished.
-        /// Mode itself is left unchanged.
+        /// the recipient is stopped and dropped, so a stale recipient cannot later switch Mode to
+        /// Finished, and its port is free for the next start. Mode itself is left unchanged.
         /// </summary>
         private void Reset()
         {
@@ -250,6 +250,7 @@ namespace DradeVio.NewCMSA.Licensing
             // Recipient
             if (_recipient != null) {
                 _recipient.PropertyChanged -= IsRunning;
+                _recipient.Dispose();
             }
             _recipient = null;
 

@@ -202,7 +202,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             // The timeout is set on the shared client before its first request and so also applies
             // to the later send.
             client.Timeout = TimeSpan.FromSeconds(30);
-            string requestUri = RecipientAddress + "downloadid";
+            string requestUri = RecipientAddress + "license/";
 
             try
             {
@@ -275,7 +275,7 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
         /// <param name="client">The HTTP client used for the transfer</param>
         void TransferAndInstallH2H(string h2h, HttpClient client)
         {
-            string requestUri = RecipientAddress + "sendh2h";
+            string requestUri = RecipientAddress + "license/install";
             StringContent content = new StringContent(h2h);
             try
             {

@@ -5,7 +5,7 @@ using System.Windows.Data;
 
 namespace DradeVio.Welrevel.Libs.Gui.Licensing
 {
-    class ModeToBoolConverter : IValueConverter
+    public class ModeToBoolConverter : IValueConverter
     {
         /// <summary>
         /// Parameter names an enum member; the result is true when the bound value equals that

@@ -1160,12 +1160,15 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             return false;
         }
 
+        /// <summary>
+        /// The licence server's URL, such as http://localhost:8080, from the emsHostname node of conf.xml;
+        /// the API paths ("/ems/api/v5/...") are joined to it, so it ends without a slash.
+        /// </summary>
         public static string GetEmsHostname()
         {
             // The file is looked up in the process's current working directory, not next to the
             // executable.
-            string currentPath = "\\conf.xml";
-            string hostname = Directory.GetCurrentDirectory().ToString() + currentPath;
+            string hostname = Path.Combine(Directory.GetCurrentDirectory(), "conf.xml");
             XmlDocument doc = new XmlDocument();
 
             try
@@ -1176,28 +1179,31 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             {
                 // A missing or malformed file falls back to localhost. Other load errors, such as
                 // a missing directory or denied access, are not caught here.
-                return "localhost";
+                return "http://localhost";
             }
             catch (FileNotFoundException)
             {
-                return "localhost";
+                return "http://localhost";
             }
 
             XmlNodeList names = doc.SelectNodes("/configure/emsHostname");
-            // Only the first emsHostname node is read, and only the two loopback spellings are
-            // returned. Any other configured host falls back to localhost.
-            if (names.Count > 0 && (names[0].InnerText == "localhost" || names[0].InnerText == "127.0.0.1"))
+            // Only the first emsHostname node is read, and only a URL on this machine (localhost,
+            // 127.0.0.1, ::1) is returned. Any other configured host falls back to localhost.
+            if (names.Count > 0 && Uri.TryCreate(names[0].InnerText, UriKind.Absolute, out Uri uri) && uri.IsLoopback)
             {
-                return names[0].InnerText;
+                return names[0].InnerText.TrimEnd('/');
             }
 
-            return "localhost";
+            return "http://localhost";
         }
 
+        /// <summary>
+        /// The user registration server's URL from the kmHostname node of conf.xml, read as GetEmsHostname
+        /// reads its own; the registration path ("cgi-bin/...") is joined to it, so it ends with a slash.
+        /// </summary>
         public static string GetLmsHostname()
         {
-            string currentPath = "\\conf.xml";
-            string hostname = Directory.GetCurrentDirectory().ToString() + currentPath;
+            string hostname = Path.Combine(Directory.GetCurrentDirectory(), "conf.xml");
             XmlDocument doc = new XmlDocument();
 
             try
@@ -1206,20 +1212,20 @@ namespace DradeVio.Welrevel.Libs.Gui.Licensing
             }
             catch (XmlException)
             {
-                return "127.0.0.1";
+                return "http://127.0.0.1/";
             }
             catch (FileNotFoundException)
             {
-                return "127.0.0.1";
+                return "http://127.0.0.1/";
             }
 
             XmlNodeList names = doc.SelectNodes("/configure/kmHostname");
-            if (names.Count > 0 && (names[0].InnerText == "127.0.0.1" || names[0].InnerText == "localhost"))
+            if (names.Count > 0 && Uri.TryCreate(names[0].InnerText, UriKind.Absolute, out Uri uri) && uri.IsLoopback)
             {
-                return names[0].InnerText;
+                return names[0].InnerText.TrimEnd('/') + "/";
             }
 
-            return "127.0.0.1";
+            return "http://127.0.0.1/";
         }
 
         public ActivationDisableReason ActivationChecker(bool newOrupdate, bool HLorSL, SentinelProduct product, WelrevelProductState productState, int featureId, bool initialPremiumExist, bool isSpot)
