@@ -155,7 +155,7 @@ namespace CMSA.Tests
             int port = FreeLocalPort();
             var recipient = LicenseRecipient.Start(port, new RecipientKey());
             var sender = LicenseSender.Create("localhost", port, null, new SenderKey());
-            // A failed send leaves the licence beside the desktop, named after the protection key.
+            // A failed send saves the licence to the desktop, named after the protection key.
             string saved = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\PROTECTKEY.xml";
             try
             {
