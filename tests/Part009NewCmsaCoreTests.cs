@@ -8,8 +8,12 @@ using DradeVio.NewCMSA.Core.Exceptions;
 using DradeVio.NewCMSA.Core.Legacy;
 using DradeVio.NewCMSA.Core.utils;
 using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Factory;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using Xunit;
 
 namespace CMSA.Tests
@@ -34,6 +38,59 @@ namespace CMSA.Tests
             var dir = Path.Combine(Path.GetTempPath(), "p009_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>A skin-like reflectance (percent), 400-700 nm at 10 nm: 37 % at 560 nm, 55 % at 650 nm.</summary>
+        private static readonly double[] Skin = { 18, 19, 20, 21, 23, 25, 27, 29, 31, 32, 34, 34, 33, 34, 35, 35, 37, 40, 44, 47, 49, 51, 52, 53, 54, 55, 56, 56, 57, 57, 58 };
+
+        /// <summary>A reading built the way the CM-700d driver builds one from a measurement: an SCI spectrum of 31 values.</summary>
+        private static RealSkinData Reading(string name, double[] reflectance)
+        {
+            var info = new SensorInfo { Name = new DeviceModel("CM-700d"), Variation = new DeviceVariation("0"), Serial = new DeviceSerial("1001"), FirmwareVersion = new DeviceFirmwareVersion(1, 0, 0) };
+            var builder = new CM700dDataBuilder(DataAttribute.Measured, info);
+            builder.NewSpectrum(new CM700dDataBuilder.MeasuredDataProperties { MeasurementArea = MeasurementArea._8mm, MeasurementDateTime = DateTimeOffset.Now }, SensorUserCalibrationMode.False)
+                .Data(reflectance).Property(SpecularComponent.SCI);
+            return new RealSkinData(builder.Build(), SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName(name), new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData);
+        }
+
+        private static IEvaluationResult Result(ISkinData data, ListItemCode code, ObservationConditionItem condition) =>
+            data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(code)), condition);
+
+        private static double Number(ISkinData data, ListItemCode code, ObservationConditionItem condition) =>
+            Assert.IsType<NumericalEvaluationResult>(Result(data, code, condition)).Value;
+
+        [Fact]
+        public void AReadingGivesTheColourValuesOfItsSpectrum()
+        {
+            // The data list's columns under its observation condition: Munsell under C/2 degree, L*a*b* under D65/10 degree.
+            var columns = new SkinListItemCollection().GetAllActiveSkinList(D65).ToDictionary(c => (ListItemCode)c.ID);
+            var grey = Reading("grey", Enumerable.Repeat(50.0, 31).ToArray());
+            Func<ListItemCode, IEvaluationResult> cell = code => grey.GetCalculateResult(columns[code], D65);
+
+            // Y = 50 gives L* = 116 * 0.5^(1/3) - 16; a flat spectrum is neutral.
+            Assert.Equal(116 * Math.Pow(0.5, 1 / 3.0) - 16, ((NumericalEvaluationResult)cell(ListItemCode.Lab_L)).Value, 2);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Lab_a)).Value, 2);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Lab_b)).Value, 2);
+            Assert.DoesNotMatch("[RYGBP]", ((StringEvaluationResult)cell(ListItemCode.Munsell_C_Hue)).Value);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Munsell_C_Chroma)).Value, 1);
+            // ASTM D1535: Y = 1.1914V - 0.22533V^2 + 0.23352V^3 - 0.020484V^4 + 0.00081939V^5.
+            double v = ((NumericalEvaluationResult)cell(ListItemCode.Munsell_C_Value)).Value;
+            Assert.InRange(v * (1.1914 + v * (-0.22533 + v * (0.23352 + v * (-0.020484 + v * 0.00081939)))), 49.95, 50.05);
+            // Melanin index 100 log10(1/R650); erythema index 100 (log10(1/R560) - log10(1/R650)).
+            Assert.Equal(100 * Math.Log10(2), Number(grey, ListItemCode.MELANIN, D65), 3);
+            Assert.Equal(0, Number(grey, ListItemCode.Hemoglobin, D65), 3);
+            // ITA needs b* above 0.
+            Assert.IsType<ErrorEvaluationResult>(Result(grey, ListItemCode.ITA, D65));
+
+            var skin = Reading("skin", Skin);
+            Assert.EndsWith("YR", ((StringEvaluationResult)skin.GetCalculateResult(columns[ListItemCode.Munsell_C_Hue], D65)).Value);
+            Assert.Equal(100 * Math.Log10(100 / 55.0), Number(skin, ListItemCode.MELANIN, D65), 3);
+            Assert.Equal(100 * (Math.Log10(100 / 37.0) - Math.Log10(100 / 55.0)), Number(skin, ListItemCode.Hemoglobin, D65), 3);
+            // ITA = atan((L* - 50) / b*) in degrees, with L* and b* under D65/2 degree.
+            var d65Deg2 = new ObservationConditionItem { Illuminant = IlluminantEnum.D65, Observer = ObserverEnum.Deg2 };
+            double l = Number(skin, ListItemCode.Lab_L, d65Deg2), b = Number(skin, ListItemCode.Lab_b, d65Deg2);
+            Assert.InRange(b, 10, 30);
+            Assert.Equal(Math.Atan((l - 50) / b) * 180 / Math.PI, Number(skin, ListItemCode.ITA, D65), 6);
         }
 
         [Fact]

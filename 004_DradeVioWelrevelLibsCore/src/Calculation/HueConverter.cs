@@ -55,10 +55,9 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
 
         private static string GetAlphabetPart(string hue)
         {
-            // Alternatives are tried left to right at each position, so in "5YR" the match is "Y"
-            // at the first letter and "PB" comes before "P"; "RP", "GY" and "BG" can never be
-            // returned here.
-            Regex pattern = new Regex(@"R|Y|G|B|PB|P|YR");
+            // Alternatives are tried left to right at each position, so the two-letter hues come
+            // first: in "5YR" the match is "YR", not "Y".
+            Regex pattern = new Regex(@"RP|YR|GY|BG|PB|R|Y|G|B|P");
             return pattern.Match(hue).Value;
         }
 
