@@ -94,20 +94,29 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void GroupIsExportedToCsvWithItsStatisticsRows()
+        public void GroupOfThreeReadingsHasItsStatisticsAndIsExportedToCsv()
         {
-            // Colour values from spectra need the native colour DLL, which is not here, so the
-            // group has no readings yet and only its average and deviation rows are written.
+            var group = new SkinDataCollection();
+            var readings = new[] { 0.9, 1.0, 1.1 }.Select((f, i) => Reading("R" + (i + 1), Skin.Select(r => r * f).ToArray())).ToList();
+            readings.ForEach(group.AddMeasuredSkinData);
+            var l = readings.Select(r => Math.Round(Number(r, ListItemCode.Lab_L, D65), 2)).ToList();
+            double mean = l.Average();
+
+            Assert.Equal(mean, Number(group.AverageData, ListItemCode.Lab_L, D65), 2);
+            Assert.Equal(Math.Sqrt(l.Sum(x => (x - mean) * (x - mean)) / 2), Number(group.StandardDeviationData, ListItemCode.Lab_L, D65), 2);
+
             var path = Path.Combine(TempDir(), "skin.csv");
-            var groups = new List<GroupItem> { new GroupItem("Cheek, left", new SkinDataCollection()) };
+            CSVExporter.ExportDataToCSV(new List<GroupItem> { new GroupItem("Cheek, left", group) }, D65, true, path);
 
-            CSVExporter.ExportDataToCSV(groups, D65, true, path);
-
-            var lines = File.ReadAllLines(path);
-            Assert.Equal(3, lines.Length); // header, average, deviation
-            Assert.StartsWith("\"Cheek, left\",1,", lines[1]);
-            Assert.StartsWith("\"Cheek, left\",\"\",", lines[2]);
-            Assert.Throws<WelrevelRuntimeException>(() => CSVExporter.ExportDataToCSV(groups, D65, true, Path.Combine(path, "no", "such.csv")));
+            var rows = File.ReadAllLines(path).Select(line => line.Split(',')).ToList();
+            Assert.Equal(6, rows.Count); // header, average, deviation, three readings
+            Assert.All(rows.Skip(1), row => Assert.Equal(rows[0].Length + 1, row.Length)); // the group name holds a comma
+            int lColumn = Array.IndexOf(rows[0], new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_L)).DisplayedName) + 1;
+            int r650Column = Array.IndexOf(rows[0], new SkinListItem(ListItemFactory.Create(ListItemCode.Spectral_650)).DisplayedName) + 1;
+            Assert.Equal(mean.ToString("F2"), double.Parse(rows[1][lColumn]).ToString("F2"));
+            Assert.Equal(l.Select(x => x.ToString("F2")), rows.Skip(3).Select(row => row[lColumn]));
+            Assert.Equal(new[] { "49.50", "55.00", "60.50" }, rows.Skip(3).Select(row => row[r650Column]));
+            Assert.Throws<WelrevelRuntimeException>(() => CSVExporter.ExportDataToCSV(new List<GroupItem>(), D65, true, Path.Combine(path, "no", "such.csv")));
         }
 
         [Fact]
@@ -173,11 +182,12 @@ namespace CMSA.Tests
             Assert.Throws<OverMaximumGroupCountException>(() => groups.AddGroup());
         }
         [Fact]
-        public void DocumentIsSavedAndReadBackWithItsGroupsAndSettings()
+        public void DocumentIsSavedAndReadBackWithItsGroupsReadingsAndSettings()
         {
             var setting = new DocumentSetting(new AppSetting());
-            var groups = new GroupCollection(null, 1, null, D65, new NoWaiter());
-            groups.SelectedGroupItem.GroupName = "Cheek";
+            var groups = new GroupCollection(new[] { ("Cheek", 2), ("Forehead", 3) }.Select(g =>
+                new GroupItem(g.Item1, new SkinDataCollection(Enumerable.Range(1, g.Item2).Select(i => Reading(g.Item1 + i, Skin.Select(r => r * (0.8 + i / 10.0)).ToArray())))))
+                .ToList(), 2, null, D65, new NoWaiter());
             var path = Path.Combine(TempDir(), "doc.mln2");
             var doc = new Document(setting.ObservationConditionDocHistory, setting.InstrumentMeasurementParametersDocHistory,
                 setting.ListItemCollectionDocHistory, groups, new CurrentDocumentDirectory(Path.GetDirectoryName(path), "doc.mln2"),
@@ -187,7 +197,12 @@ namespace CMSA.Tests
             doc.Save(path);
             var back = Document.Load(path, new NoWaiter());
 
-            Assert.Equal(new[] { "Cheek" }, back.DocumentGroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Func<GroupCollection, IEnumerable<string>> readings = collection => collection.FilteredGroupList.SelectMany(g => g.DataCollection.RealSkinDataList.Select(d =>
+                $"{g.GroupName}/{d.SkinDataName.DisplayedString}: {Number(d, ListItemCode.Lab_L, D65):F4} {Result(d, ListItemCode.Munsell_C_Hue, D65).ToDispObject()} {d.MeasData.Spectrums.Single()[25]}"));
+            Assert.Equal(5, readings(back.DocumentGroupCollection).Count());
+            Assert.Equal(readings(groups), readings(back.DocumentGroupCollection));
+            Assert.Equal(Number(groups.FilteredGroupList.Last().DataCollection.AverageData, ListItemCode.Lab_b, D65),
+                Number(back.DocumentGroupCollection.FilteredGroupList.Last().DataCollection.AverageData, ListItemCode.Lab_b, D65));
             Assert.Equal(setting.InstrumentMeasurementParametersDocHistory.MeasurementArea, back.DocumentInstrumentCondition.MeasurementArea);
             Assert.Equal("Data #00001", back.DocumentMeasuredDataSetting.AutoNamingSettings.SelectedFormat.GetName(""));
         }

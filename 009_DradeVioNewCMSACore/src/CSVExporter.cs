@@ -133,12 +133,9 @@ namespace DradeVio.NewCMSA.Core
                 {
                     var resultValue = item.value.GetCalculateResult(column, observationConditionItem).ToDispObject() as string;
 
-                    // Results that do not display as strings are skipped, so such a row ends up
-                    // shorter than the header and later values shift left.
-                    if(resultValue != null)
-                    {
-                        values.Add(EscapeField(resultValue));
-                    }
+                    // A result that does not display as a string is written as an empty field, so
+                    // every value stays under its header.
+                    values.Add(EscapeField(resultValue));
                 }
 
                 sb.AppendLine(string.Join(",", values));

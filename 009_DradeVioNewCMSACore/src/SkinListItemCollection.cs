@@ -113,7 +113,7 @@ namespace DradeVio.NewCMSA.Core
 
                 // Example: with Comment and DC active the order is light source, Comment, Hue,
                 // Value, Chroma, L, a, b, DC.
-                if (item.ID == (int)ListItemCode.SkinLightSource)
+                if (item.ID == (int)ListItemCode.ColorObservationCondition)
                 {
                     foreach (var activeItem in _activeSkinList)
                     {
@@ -146,7 +146,8 @@ namespace DradeVio.NewCMSA.Core
         {
             PrimarySkinList = new List<SkinListItem>
             {
-                new SkinListItem(ListItemFactory.Create(ListItemCode.SkinLightSource)),
+                // The light source column is the observation condition column.
+                new SkinListItem(ListItemFactory.Create(ListItemCode.ColorObservationCondition)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Hue)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Value)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.Munsell_C_Chroma)),
@@ -172,7 +173,6 @@ namespace DradeVio.NewCMSA.Core
                 new SkinListItem(ListItemFactory.Create(ListItemCode.Delta_E00)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.ITA_Category)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.ColorObservationCondition)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.SkinObserver)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.MeasurementArea)),
             };
         }

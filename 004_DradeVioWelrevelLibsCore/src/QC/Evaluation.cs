@@ -344,10 +344,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             Dictionary<IListItem, IEvaluationResult> total;
             Dictionary<IListItem, IEvaluationResult>[] banks;
             _evaluator.EvaluateListItems(temporaryItemList, out total, out banks);
-            if (!_totalEvaluateResult.ContainsKey(item)) { _totalEvaluateResult.Add(item, total[item]); }
+            // An averaging evaluator answers only the items it averaged; any other item is not
+            // available there.
+            if (!_totalEvaluateResult.ContainsKey(item)) { _totalEvaluateResult.Add(item, total.TryGetValue(item, out var t) ? t : NotAvailableEvaluationResult.TheInstance); }
             for (int i = 0; i < banks.GetLength(0); i++)
             {
-                if (!_bankEvaluationResult[i].ContainsKey(item)) { _bankEvaluationResult[i].Add(item, banks[i][item]); }
+                if (!_bankEvaluationResult[i].ContainsKey(item)) { _bankEvaluationResult[i].Add(item, banks[i].TryGetValue(item, out var b) ? b : NotAvailableEvaluationResult.TheInstance); }
             }
         }
 

@@ -985,13 +985,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         DELTA_E_GLOSS_SENSITIVITY_TILTAG = 100224, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_NORMAL = 100225, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_1 = 100226, DELTA_E_GLOSS_SENSITIVITY_TILTAG_MODE_2 = 100227,
         DELTA_E_PARAMETRIC_TILTAG = 100228, DELTA_E_PARAMETRIC_TILTAG_MODE_NORMAL = 100229, DELTA_E_PARAMETRIC_TILTAG_MODE_1 = 100230, DELTA_E_PARAMETRIC_TILTAG_MODE_2 = 100231,
         sRGBR = 100232, sRGBG = 100233, sRGBB = 100234,
-        // The skin program's (009) columns without a native counterpart: CSV export columns, manual-average row labels, original and spread Lab columns, light source and observer columns. Numbered in the colour range (1001 to 8999), which the factory builds as colour items; a property-range code would need a scope in GetPropertyListItemScope.
+        // The skin program's (009) columns without a native counterpart: CSV export columns, manual-average row labels, spread Lab columns (its original L, a, b and its light source and observer columns are Lab_L, Lab_a, Lab_b and ColorObservationCondition). Numbered in the colour range (1001 to 8999), which the factory builds as colour items; a property-range code would need a scope in GetPropertyListItemScope. The colour library computes none of them.
         C04_L_STAR = 7001, D_STAR = 7002, D_STAR_INVERSE = 7003, D_STAR_H = 7004, D_TOP = 7005, D_LEFT = 7006, D_RIGHT = 7007,
         C04_A_STAR = 7008, C04_B_STAR = 7009, C04_C_STAR = 7010, C06_B_STAR = 7011, C06_C_STAR = 7012,
         C04_CIE_DELTA_A_STAR__INPUT = 7013, C04_CIE_DELTA_B_STAR__INPUT = 7014, A_DOT_STAR = 7015, D_DOT_STAR = 7016, CIE_DELTA_CH_STAR = 7017,
         IndexStar = 7018, IndexNumberAndStar = 7019, GroupNumberAndStar = 7020, GroupNumber = 7021, Group = 7022,
-        L_original = 7023, a_original = 7024, b_original = 7025, S_Lab = 7026, S_Lch = 7027,
-        SkinLightSource = 7028, SkinObserver = 7029,
+        S_Lab = 7026, S_Lch = 7027,
         // The CM-700d driver's (008) codes without a native counterpart: the pearl and maximum black colour differences (read in thousandths) and YI D1925 under illuminant C.
         DeltaEPerlCode = 100235, MaxDeltaEBlackCode = 100236, ColorFactor_YI_D1925C = 100237,
         #endregion

@@ -31,15 +31,15 @@ namespace DradeVio.NewCMSA.Core.Helper {
             .Concat(CreateSpectrumListItems());
 
         /// <summary>
-        /// Gives the three original L, a and b columns with the given observer and illuminant
-        /// applied. N, V and C are not among them, so the condition is always used as given.
+        /// Gives the three L*, a* and b* columns with the given observer and illuminant applied. N,
+        /// V and C are not among them, so the condition is always used as given.
         /// </summary>
         public static List<SkinListItem> CreateLabListItemsWithObsCon(ObservationConditionItem condition) {
 
             List<SkinListItem> borderOriginalItems = new List<SkinListItem>();
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.L_original)));
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.a_original)));
-            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.b_original)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_L)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_a)));
+            borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_b)));
 
             List<SkinListItem> skinListItemWihtOC = new List<SkinListItem>();
             // The called method empties borderOriginalItems. The new list only takes its value
@@ -135,9 +135,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
         /// <returns>作成された観察条件の値を表すスキンリストアイテムのリストのIEnumerable</returns>
         private static IEnumerable<SkinListItem> CreateListItemsForObsCons() {
             List<SkinListItem> borderOriginalItems = new List<SkinListItem> {
-                new SkinListItem(ListItemFactory.Create (ListItemCode.L_original)),
-                new SkinListItem(ListItemFactory.Create (ListItemCode.a_original)),
-                new SkinListItem(ListItemFactory.Create (ListItemCode.b_original)),
+                // The original L, a and b are L*, a* and b*, the next three.
                 new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_L))  ,
                 new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_a))  ,
                 new SkinListItem(ListItemFactory.Create (ListItemCode.Lab_b))  ,
@@ -148,12 +146,13 @@ namespace DradeVio.NewCMSA.Core.Helper {
             };
 
             // Order is observer, then illuminant, then column. For example, JIS2/D50 gives items 0
-            // to 9 and JIS2/C gives items 10 to 19.
+            // to 6 and JIS2/D65 gives items 7 to 13 (D50 and D65 are the illuminants
+            // the observation condition setting offers).
             List<SkinListItem> skinListItems = new List<SkinListItem>();
 
             /// CD は観察条件で値が変わらないためループ処理から除外する
             foreach (ObserverEnum observer in new ObserverEnum[] { ObserverEnum.Deg2, ObserverEnum.Deg10 }) {
-                foreach (IlluminantEnum illuminant in new IlluminantEnum[] { IlluminantEnum.D50, IlluminantEnum.C }) {
+                foreach (IlluminantEnum illuminant in new IlluminantEnum[] { IlluminantEnum.D50, IlluminantEnum.D65 }) {
                     foreach (SkinListItem item in borderOriginalItems) {
                         List<SkinListItem> tmp = new List<SkinListItem>();
                         // Passes a one-item list so each column gets its own clone. tmp[0] is that
