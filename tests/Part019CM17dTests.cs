@@ -22,9 +22,9 @@ namespace CMSA.Tests
 {
     /// <summary>
     /// The CM-17d driver talks to the instrument only through the native CMMISDK DLL
-    /// (CmmisdkAdaptor's DllImport calls): connecting, calibrating, measuring and reading
-    /// targets cannot run here, and no stand-in fakes that DLL. These tests cover the parts
-    /// of the driver that run without it.
+    /// (CmmisdkAdaptor's DllImport calls), whose stand-in finds no instrument: calibrating,
+    /// measuring and reading targets cannot run here. These tests cover the parts of the
+    /// driver that run without an instrument.
     /// </summary>
     public class Part019CM17dTests
     {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF;
 using Xunit;
@@ -11,7 +12,7 @@ namespace CMSA.Tests
 {
     /// <summary>
     /// The CM-17d and CM-16d plug-ins. Their instruments connect only through the native CMMISDK DLL,
-    /// which does not run here, so the tests stop before a connection.
+    /// whose stand-in finds no instrument.
     /// </summary>
     public class Part020CM17dPluginTests
     {
@@ -47,6 +48,15 @@ namespace CMSA.Tests
             Assert.Same(previous, plugin.CurrentSensorArg);
             var condition = Assert.IsType<CM17dMeasurementCondition>(plugin.GetDefaultMeasurementCondition());
             Assert.Equal(CM17dConst.CM17dMeasurementAreaEnum.MAV, condition.MeasurementArea);
+        }
+
+        [Fact]
+        public void ConnectOnAPortEndsInNoInstrumentConnected()
+        {
+            var plugin = new CM17dPlugin();
+
+            Assert.Throws<NoConnectSensorException>(() => plugin.Connect(new SerialSensorArg { ComPort = "COM3" }));
+            Assert.Throws<NoConnectSensorException>(() => plugin.ConnectDemo(SensorMode.Sensor()));
         }
     }
 }
