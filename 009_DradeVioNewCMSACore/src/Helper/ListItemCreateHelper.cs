@@ -15,7 +15,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
 
         /// <summary>
         /// Built once when the class is first used. Munsell columns come first, then the 2
-        /// observers x 2 illuminants x 10 colour columns (40 items), then the spectral columns.
+        /// observers x 2 illuminants x 7 colour columns (28 items), then the spectral columns.
         /// Because the chain is lazy, every enumeration creates new SkinListItem instances.
         /// </summary>
         public static IEnumerable<SkinListItem> ManualListItems = (
