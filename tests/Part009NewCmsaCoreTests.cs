@@ -8,8 +8,12 @@ using DradeVio.NewCMSA.Core.Exceptions;
 using DradeVio.NewCMSA.Core.Legacy;
 using DradeVio.NewCMSA.Core.utils;
 using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.Factory;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Infrastructure;
+using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
 using Xunit;
 
 namespace CMSA.Tests
@@ -36,21 +40,83 @@ namespace CMSA.Tests
             return dir;
         }
 
-        [Fact]
-        public void GroupIsExportedToCsvWithItsStatisticsRows()
+        /// <summary>A skin-like reflectance (percent), 400-700 nm at 10 nm: 37 % at 560 nm, 55 % at 650 nm.</summary>
+        private static readonly double[] Skin = { 18, 19, 20, 21, 23, 25, 27, 29, 31, 32, 34, 34, 33, 34, 35, 35, 37, 40, 44, 47, 49, 51, 52, 53, 54, 55, 56, 56, 57, 57, 58 };
+
+        /// <summary>A reading built the way the CM-700d driver builds one from a measurement: an SCI spectrum of 31 values.</summary>
+        private static RealSkinData Reading(string name, double[] reflectance)
         {
-            // Colour values from spectra need the native colour DLL, which is not here, so the
-            // group has no readings yet and only its average and deviation rows are written.
+            var info = new SensorInfo { Name = new DeviceModel("CM-700d"), Variation = new DeviceVariation("0"), Serial = new DeviceSerial("1001"), FirmwareVersion = new DeviceFirmwareVersion(1, 0, 0) };
+            var builder = new CM700dDataBuilder(DataAttribute.Measured, info);
+            builder.NewSpectrum(new CM700dDataBuilder.MeasuredDataProperties { MeasurementArea = MeasurementArea._8mm, MeasurementDateTime = DateTimeOffset.Now }, SensorUserCalibrationMode.False)
+                .Data(reflectance).Property(SpecularComponent.SCI);
+            return new RealSkinData(builder.Build(), SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName(name), new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData);
+        }
+
+        private static IEvaluationResult Result(ISkinData data, ListItemCode code, ObservationConditionItem condition) =>
+            data.GetCalculateResult(new SkinListItem(ListItemFactory.Create(code)), condition);
+
+        private static double Number(ISkinData data, ListItemCode code, ObservationConditionItem condition) =>
+            Assert.IsType<NumericalEvaluationResult>(Result(data, code, condition)).Value;
+
+        [Fact]
+        public void AReadingGivesTheColourValuesOfItsSpectrum()
+        {
+            // The data list's columns under its observation condition: Munsell under C/2 degree, L*a*b* under D65/10 degree.
+            var columns = new SkinListItemCollection().GetAllActiveSkinList(D65).ToDictionary(c => (ListItemCode)c.ID);
+            var grey = Reading("grey", Enumerable.Repeat(50.0, 31).ToArray());
+            Func<ListItemCode, IEvaluationResult> cell = code => grey.GetCalculateResult(columns[code], D65);
+
+            // Y = 50 gives L* = 116 * 0.5^(1/3) - 16; a flat spectrum is neutral.
+            Assert.Equal(116 * Math.Pow(0.5, 1 / 3.0) - 16, ((NumericalEvaluationResult)cell(ListItemCode.Lab_L)).Value, 2);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Lab_a)).Value, 2);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Lab_b)).Value, 2);
+            Assert.DoesNotMatch("[RYGBP]", ((StringEvaluationResult)cell(ListItemCode.Munsell_C_Hue)).Value);
+            Assert.Equal(0, ((NumericalEvaluationResult)cell(ListItemCode.Munsell_C_Chroma)).Value, 1);
+            // ASTM D1535: Y = 1.1914V - 0.22533V^2 + 0.23352V^3 - 0.020484V^4 + 0.00081939V^5.
+            double v = ((NumericalEvaluationResult)cell(ListItemCode.Munsell_C_Value)).Value;
+            Assert.InRange(v * (1.1914 + v * (-0.22533 + v * (0.23352 + v * (-0.020484 + v * 0.00081939)))), 49.95, 50.05);
+            // Melanin index 100 log10(1/R650); erythema index 100 (log10(1/R560) - log10(1/R650)).
+            Assert.Equal(100 * Math.Log10(2), Number(grey, ListItemCode.MELANIN, D65), 3);
+            Assert.Equal(0, Number(grey, ListItemCode.Hemoglobin, D65), 3);
+            // ITA needs b* above 0.
+            Assert.IsType<ErrorEvaluationResult>(Result(grey, ListItemCode.ITA, D65));
+
+            var skin = Reading("skin", Skin);
+            Assert.EndsWith("YR", ((StringEvaluationResult)skin.GetCalculateResult(columns[ListItemCode.Munsell_C_Hue], D65)).Value);
+            Assert.Equal(100 * Math.Log10(100 / 55.0), Number(skin, ListItemCode.MELANIN, D65), 3);
+            Assert.Equal(100 * (Math.Log10(100 / 37.0) - Math.Log10(100 / 55.0)), Number(skin, ListItemCode.Hemoglobin, D65), 3);
+            // ITA = atan((L* - 50) / b*) in degrees, with L* and b* under D65/2 degree.
+            var d65Deg2 = new ObservationConditionItem { Illuminant = IlluminantEnum.D65, Observer = ObserverEnum.Deg2 };
+            double l = Number(skin, ListItemCode.Lab_L, d65Deg2), b = Number(skin, ListItemCode.Lab_b, d65Deg2);
+            Assert.InRange(b, 10, 30);
+            Assert.Equal(Math.Atan((l - 50) / b) * 180 / Math.PI, Number(skin, ListItemCode.ITA, D65), 6);
+        }
+
+        [Fact]
+        public void GroupOfThreeReadingsHasItsStatisticsAndIsExportedToCsv()
+        {
+            var group = new SkinDataCollection();
+            var readings = new[] { 0.9, 1.0, 1.1 }.Select((f, i) => Reading("R" + (i + 1), Skin.Select(r => r * f).ToArray())).ToList();
+            readings.ForEach(group.AddMeasuredSkinData);
+            var l = readings.Select(r => Math.Round(Number(r, ListItemCode.Lab_L, D65), 2)).ToList();
+            double mean = l.Average();
+
+            Assert.Equal(mean, Number(group.AverageData, ListItemCode.Lab_L, D65), 2);
+            Assert.Equal(Math.Sqrt(l.Sum(x => (x - mean) * (x - mean)) / 2), Number(group.StandardDeviationData, ListItemCode.Lab_L, D65), 2);
+
             var path = Path.Combine(TempDir(), "skin.csv");
-            var groups = new List<GroupItem> { new GroupItem("Cheek, left", new SkinDataCollection()) };
+            CSVExporter.ExportDataToCSV(new List<GroupItem> { new GroupItem("Cheek, left", group) }, D65, true, path);
 
-            CSVExporter.ExportDataToCSV(groups, D65, true, path);
-
-            var lines = File.ReadAllLines(path);
-            Assert.Equal(3, lines.Length); // header, average, deviation
-            Assert.StartsWith("\"Cheek, left\",1,", lines[1]);
-            Assert.StartsWith("\"Cheek, left\",\"\",", lines[2]);
-            Assert.Throws<WelrevelRuntimeException>(() => CSVExporter.ExportDataToCSV(groups, D65, true, Path.Combine(path, "no", "such.csv")));
+            var rows = File.ReadAllLines(path).Select(line => line.Split(',')).ToList();
+            Assert.Equal(6, rows.Count); // header, average, deviation, three readings
+            Assert.All(rows.Skip(1), row => Assert.Equal(rows[0].Length + 1, row.Length)); // the group name holds a comma
+            int lColumn = Array.IndexOf(rows[0], new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_L)).DisplayedName) + 1;
+            int r650Column = Array.IndexOf(rows[0], new SkinListItem(ListItemFactory.Create(ListItemCode.Spectral_650)).DisplayedName) + 1;
+            Assert.Equal(mean.ToString("F2"), double.Parse(rows[1][lColumn]).ToString("F2"));
+            Assert.Equal(l.Select(x => x.ToString("F2")), rows.Skip(3).Select(row => row[lColumn]));
+            Assert.Equal(new[] { "49.50", "55.00", "60.50" }, rows.Skip(3).Select(row => row[r650Column]));
+            Assert.Throws<WelrevelRuntimeException>(() => CSVExporter.ExportDataToCSV(new List<GroupItem>(), D65, true, Path.Combine(path, "no", "such.csv")));
         }
 
         [Fact]
@@ -116,11 +182,12 @@ namespace CMSA.Tests
             Assert.Throws<OverMaximumGroupCountException>(() => groups.AddGroup());
         }
         [Fact]
-        public void DocumentIsSavedAndReadBackWithItsGroupsAndSettings()
+        public void DocumentIsSavedAndReadBackWithItsGroupsReadingsAndSettings()
         {
             var setting = new DocumentSetting(new AppSetting());
-            var groups = new GroupCollection(null, 1, null, D65, new NoWaiter());
-            groups.SelectedGroupItem.GroupName = "Cheek";
+            var groups = new GroupCollection(new[] { ("Cheek", 2), ("Forehead", 3) }.Select(g =>
+                new GroupItem(g.Item1, new SkinDataCollection(Enumerable.Range(1, g.Item2).Select(i => Reading(g.Item1 + i, Skin.Select(r => r * (0.8 + i / 10.0)).ToArray())))))
+                .ToList(), 2, null, D65, new NoWaiter());
             var path = Path.Combine(TempDir(), "doc.mln2");
             var doc = new Document(setting.ObservationConditionDocHistory, setting.InstrumentMeasurementParametersDocHistory,
                 setting.ListItemCollectionDocHistory, groups, new CurrentDocumentDirectory(Path.GetDirectoryName(path), "doc.mln2"),
@@ -130,7 +197,12 @@ namespace CMSA.Tests
             doc.Save(path);
             var back = Document.Load(path, new NoWaiter());
 
-            Assert.Equal(new[] { "Cheek" }, back.DocumentGroupCollection.FilteredGroupList.Select(g => g.GroupName));
+            Func<GroupCollection, IEnumerable<string>> readings = collection => collection.FilteredGroupList.SelectMany(g => g.DataCollection.RealSkinDataList.Select(d =>
+                $"{g.GroupName}/{d.SkinDataName.DisplayedString}: {Number(d, ListItemCode.Lab_L, D65):F4} {Result(d, ListItemCode.Munsell_C_Hue, D65).ToDispObject()} {d.MeasData.Spectrums.Single()[25]}"));
+            Assert.Equal(5, readings(back.DocumentGroupCollection).Count());
+            Assert.Equal(readings(groups), readings(back.DocumentGroupCollection));
+            Assert.Equal(Number(groups.FilteredGroupList.Last().DataCollection.AverageData, ListItemCode.Lab_b, D65),
+                Number(back.DocumentGroupCollection.FilteredGroupList.Last().DataCollection.AverageData, ListItemCode.Lab_b, D65));
             Assert.Equal(setting.InstrumentMeasurementParametersDocHistory.MeasurementArea, back.DocumentInstrumentCondition.MeasurementArea);
             Assert.Equal("Data #00001", back.DocumentMeasuredDataSetting.AutoNamingSettings.SelectedFormat.GetName(""));
         }
