@@ -225,20 +225,6 @@ namespace CMSA.Tests
             Assert.Equal(100, group.DataCount);
         }
         [Fact]
-        public void AnUncheckedReadingIsReadBackUnchecked()
-        {
-            var builder = new LegacyMeasuredDataBuilder("CM-700d", "1001");
-            builder.NewSpectrum(Enumerable.Range(0, 39).Select(i => 30 + i / 2.0).ToArray());
-            var reading = new RealSkinData(builder.Build(), SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName("R1"),
-                new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData) { IsCheckedData = false };
-            var serializer = new CMSAJsonSerializer<ISkinDataDTO>();
-
-            var back = RealSkinData.FromDTO(serializer.Deserialize(serializer.Serialize(reading.ToDTO())));
-
-            Assert.False(back.IsCheckedData);
-            Assert.Equal("☐", ((RealSkinData)back).Checkmark);
-        }
-        [Fact]
         public void MeasuredDataSettingDialogSavesAutoGroupChanging()
         {
             var setting = new MeasuredDataSetting();

@@ -127,8 +127,11 @@ namespace CMSA.Tests
             Assert.Equal("CM-2600d", data.SensorName);
             Assert.Contains(vm.DisplayedSDataListVM.DispSkinDataList, row => row.Original == data);
             Assert.Same(group, vm.SkinDataDetailDisplayAreaVM.SkinDataCollection);
-            // The columns are the document's active list items with the observation condition, colour columns included.
-            Assert.Contains(vm.DisplayedSDataListVM.DispHeaderList, column => column.ID == (int)ListItemCode.Lab_L);
+            // The columns are the document's active list items with the observation condition, colour columns included,
+            // and the reading's row shows its colour values: its L* as its one bank (NoTrait) gives it.
+            var lightness = Assert.Single(vm.DisplayedSDataListVM.DispHeaderList, column => column.ID == (int)ListItemCode.Lab_L);
+            var own = Assert.IsType<NumericalEvaluationResult>(new SkinEvaluator(reading).Evaluate(GroupTrait.NoTrait, lightness.OriginalItem));
+            Assert.Equal(own.ToDispObject(), vm.DisplayedSDataListVM.DispSkinDataList.Single(row => row.Original == data)[lightness.DisplayedName]);
         }
 
         [Fact]
