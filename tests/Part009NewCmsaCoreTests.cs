@@ -41,10 +41,10 @@ namespace CMSA.Tests
         }
 
         /// <summary>A skin-like reflectance (percent), 400-700 nm at 10 nm: 37 % at 560 nm, 55 % at 650 nm.</summary>
-        private static readonly double[] Skin = { 18, 19, 20, 21, 23, 25, 27, 29, 31, 32, 34, 34, 33, 34, 35, 35, 37, 40, 44, 47, 49, 51, 52, 53, 54, 55, 56, 56, 57, 57, 58 };
+        internal static readonly double[] Skin = { 18, 19, 20, 21, 23, 25, 27, 29, 31, 32, 34, 34, 33, 34, 35, 35, 37, 40, 44, 47, 49, 51, 52, 53, 54, 55, 56, 56, 57, 57, 58 };
 
         /// <summary>A reading built the way the CM-700d driver builds one from a measurement: an SCI spectrum of 31 values.</summary>
-        private static RealSkinData Reading(string name, double[] reflectance)
+        internal static RealSkinData Reading(string name, double[] reflectance)
         {
             var info = new SensorInfo { Name = new DeviceModel("CM-700d"), Variation = new DeviceVariation("0"), Serial = new DeviceSerial("1001"), FirmwareVersion = new DeviceFirmwareVersion(1, 0, 0) };
             var builder = new CM700dDataBuilder(DataAttribute.Measured, info);

@@ -50,59 +50,6 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void HueValueGraph_DrawsPointsEllipsesAxesAndTitle()
-        {
-            var form = new HueValueGraphForm();
-            form.DrawXAxis(Axis(0, 90), new HtScale(), AxisTitle("Hue"));
-            form.DrawYAxis(Axis(30, 80), new HtScale(), AxisTitle("Value"));
-            form.DrawTitle(new HtGraphTitle(true, "Hue/Value", Color.Black, new HtFont()));
-            form.DrawLine(true, new List<HtLineSeries> { Line("99%", new HtPoint(10, 40), new HtPoint(20, 50), new HtPoint(10, 40)) },
-                new List<HtLineSeries>(), new List<HtLineSeries>());
-            form.DrawPointLine(new List<HtPointSeries> { Points("Sample", Color.Red, new HtPoint(45, 60), new HtPoint(50, 65)) });
-
-            var chart = form.GraphFormChartControl;
-            var diagram = Diagram(chart);
-            AssertRange(diagram.AxisX, 0, 90);
-            AssertRange(diagram.AxisY, 30, 80);
-            Assert.Equal("Hue", diagram.AxisX.Title.Text);
-            Assert.Equal("Hue/Value", chart.Titles[0].Text);
-            Assert.Equal(DefaultBoolean.True, chart.Titles[0].Visibility);
-
-            var ellipse = chart.Series.Single(s => s.Name == "99%");
-            var ellipseView = Assert.IsType<ScatterLineSeriesView>(ellipse.View);
-            Assert.Equal(DashStyle.Dash, ellipseView.LineStyle.DashStyle);
-            Assert.Equal(3, ellipse.Points.Count);
-            Assert.False(ellipse.ShowInLegend);
-
-            var sample = chart.Series.Single(s => s.Name == "Sample");
-            Assert.IsType<PointSeriesView>(sample.View);
-            Assert.Equal(new object[] { 45d, 50d }, sample.Points.Select(p => p.Argument));
-            Assert.Equal(new[] { 60d, 65d }, sample.Points.Select(p => p.Values[0]));
-            Assert.Equal(Color.Red, sample.Points[0].Color);
-            Assert.Equal("No.1", sample.Points[0].Tag);
-
-            form.ClearLines();
-            Assert.DoesNotContain(chart.Series, s => s.Name == "Sample" || s.Name == "99%");
-        }
-
-        [Fact]
-        public void MelaninHbGraph_DrawsPointsAndAxes()
-        {
-            var form = new MelaninHbGraphForm();
-            form.DrawXAxis(Axis(0, 4), new HtScale(), AxisTitle("Melanin"));
-            form.DrawYAxis(Axis(0, 2), new HtScale(), AxisTitle("Hb"));
-            form.DrawPointLine(new List<HtPointSeries> { Points("Sample", Color.Brown, new HtPoint(1.5, 0.8)) });
-
-            var chart = form.GraphFormChartControl;
-            AssertRange(Diagram(chart).AxisX, 0, 4);
-            AssertRange(Diagram(chart).AxisY, 0, 2);
-            var sample = chart.Series.Single(s => s.Name == "Sample");
-            Assert.Equal(1.5d, sample.Points.Single().Argument);
-            Assert.Equal(0.8d, sample.Points.Single().Values[0]);
-            Assert.Equal(MarkerKind.Circle, ((PointSeriesView)sample.View).PointMarkerOptions.Kind);
-        }
-
-        [Fact]
         public void ItaGraph_DrawsPointsAxesAndTemplate()
         {
             var form = new ItaGraphForm();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraCharts;
+using DradeVio.NewCMSA.Core;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Factory;
 using DradeVio.Welrevel.Libs.Core.QC;
@@ -23,57 +24,71 @@ namespace CMSA.Tests
             Assert.Equal(((SpectralListItem)item).DispString_Selected(), item.ToDispName());
         }
 
-        private static Evaluation Stored(IListItem x, double valueX, IListItem y, double valueY)
-        {
-            var total = new Dictionary<IListItem, IEvaluationResult> { { x, new NumericalEvaluationResult(valueX, 2) }, { y, new NumericalEvaluationResult(valueY, 2) } };
-            var bank = new[] { new Dictionary<IListItem, IEvaluationResult> { { new GroupTraitListItem(), new StringEvaluationResult("") } } };
-            return new AverageEvaluator(null, total, bank, new List<IListItem> { x, y }, new List<GroupTrait> { GroupTrait.NoTrait }).Evaluate();
-        }
+        private static IEnumerable<(double, double)> PointSeries(ChartControl chart) =>
+            chart.Series.Cast<Series>().Where(s => s.View is PointSeriesView).SelectMany(s => s.Points.Cast<SeriesPoint>()).Select(p => ((double)p.Argument, p.Values[0]));
 
-        private static void AssertDrawn(ChartControl chart, List<HtPointSeries> series, HtAxis axisX, HtAxis axisY, int count)
+        /// <summary>
+        /// The chart holds one point a reading, at the reading's values of the graph's X and Y items,
+        /// over the model's axis ranges.
+        /// </summary>
+        private static void AssertDrawn(ChartControl chart, IListItemUserCanvasItem model, HtAxis axisX, HtAxis axisY, IEnumerable<RealSkinData> readings)
         {
-            var drawn = chart.Series.Cast<Series>().Where(s => s.View is PointSeriesView).SelectMany(s => s.Points.Cast<SeriesPoint>()).Select(p => new[] { (double)p.Argument, p.Values[0] });
-            var model = series.SelectMany(s => s.MarkerPoints).Select(p => new[] { p.Point.X, p.Point.Y });
-            Assert.Equal(model, drawn);
-            Assert.Equal(count, drawn.Count());
+            var items = model.ListItems.ToList();
+            double Value(RealSkinData reading, IListItem item) =>
+                GraphDataUtil.TryGetEvaluationResultValue(reading.SkinEvaluator.SkinEvaluation, GroupTrait.NoTrait, item, out double value) ? value : double.NaN;
+            Assert.Equal(readings.Select(r => (Value(r, items[0]), Value(r, items[1]))).OrderBy(p => p), PointSeries(chart).OrderBy(p => p));
             var diagram = (XYDiagram)chart.Diagram;
             Assert.Equal(new[] { axisX.Min.Value, axisX.Max.Value, axisY.Min.Value, axisY.Max.Value },
-                new[] { diagram.AxisX.WholeRange.MinValue, diagram.AxisX.WholeRange.MaxValue, diagram.AxisY.WholeRange.MinValue, diagram.AxisY.WholeRange.MaxValue }.Select(v => (double)v));
+                new[] { diagram.AxisX.WholeRange.MinValue, diagram.AxisX.WholeRange.MaxValue, diagram.AxisY.WholeRange.MinValue, diagram.AxisY.WholeRange.MaxValue }.Cast<double>());
         }
 
         [Fact]
-        public void SkinGraphModelsAreDrawnOnTheirFormsAndRedrawnOnUpdate()
+        public void SkinGraphsDrawTheGroupsReadingsOnTheirFormsAndRedrawWhenAReadingIsAdded()
         {
-            var hue = new HueValueGraphModel { Width_Px = 480, Height_Px = 350 };
+            // The graph area's models (its factory also names the data list model, whose WPF column widths Mono
+            // can't load), sized as it sizes them; its first two-axis graph is a* against L*.
+            var readings = new[] { 0.9, 1.1 }.Select((f, i) => Part009NewCmsaCoreTests.Reading("R" + i, Part009NewCmsaCoreTests.Skin.Select(r => r * f).ToArray())).ToList();
+            var group = new SkinDataCollection(readings);
+            var hue = new HueValueGraphModel();
+            var melanin = new MelaninHbGraphModel();
+            var ita = new ItaGraphModel();
+            var twoAxis = new TwoAxisGraphModel();
+            (hue.Width_Px, hue.Height_Px, melanin.Width_Px, melanin.Height_Px, ita.Width_Px, ita.Height_Px, twoAxis.Width_Px, twoAxis.Height_Px) = (480, 350, 480, 350, 320, 430, 400, 400);
+            new SkinDataDetailDisplayAreaViewModel(new AppSetting(), group).SetListItemForTwoAxisGraph(TwoAxisGraphCategoryEnum.a_L, twoAxis);
+
             var hueForm = GraphFormDrawing.CreateForm(hue);
-            var data = new List<Evaluation> { Stored(hue.ListItemX, 45, hue.ListItemY, 6.2), Stored(hue.ListItemX, 48, hue.ListItemY, 6.8) };
-            hue.UpdateEvaluations(data, new List<Evaluation>(), null);
-            AssertDrawn(hueForm.GraphFormChartControl, hue.PointSeries, hue.AxisX, hue.AxisY, 2);
-            Assert.Equal(480, hueForm.Width);
-            data.Add(Stored(hue.ListItemX, 50, hue.ListItemY, 7.1));
-            hue.UpdateEvaluations(data, new List<Evaluation>(), null);
-            AssertDrawn(hueForm.GraphFormChartControl, hue.PointSeries, hue.AxisX, hue.AxisY, 3);
-
-            var melanin = new MelaninHbGraphModel { Width_Px = 480, Height_Px = 350 };
             var melaninForm = GraphFormDrawing.CreateForm(melanin);
-            melanin.UpdateEvaluations(new List<Evaluation> { Stored(melanin.ListItemX, 1.2, melanin.ListItemY, 0.8) }, new List<Evaluation>(), null);
-            AssertDrawn(melaninForm.GraphFormChartControl, melanin.PointSeries, melanin.AxisX, melanin.AxisY, 1);
-
-            var ita = new ItaGraphModel { Width_Px = 320, Height_Px = 430 };
             var itaForm = GraphFormDrawing.CreateForm(ita);
-            ita.UpdateEvaluations(new List<Evaluation> { Stored(ita.ListItemX, 15, ita.ListItemY, 60) }, new List<Evaluation>(), null);
-            AssertDrawn(itaForm.GraphFormChartControl, ita.PointSeries, ita.AxisX, ita.AxisY, 1);
-
-            var twoAxis = new TwoAxisGraphModel { Width_Px = 400, Height_Px = 400 };
-            var condition = ObservationConditionItem.DefaultObservationConditionItem;
-            twoAxis.UpdateListItem(new ColorListItem((int)ListItemCode.Lab_a, condition, ListItemScope.Data, "a*", "a*"), new ColorListItem((int)ListItemCode.Lab_b, condition, ListItemScope.Data, "b*", "b*"));
             var twoAxisForm = GraphFormDrawing.CreateForm(twoAxis);
-            twoAxis.UpdateEvaluations(new List<Evaluation> { Stored(twoAxis.ListItemX, 50, twoAxis.ListItemY, 60) }, new List<Evaluation>(), null);
-            AssertDrawn(twoAxisForm.GraphFormChartControl, twoAxis.PointSeries, twoAxis.AxisX, twoAxis.AxisY, 1);
+            void Update()
+            {
+                foreach (ICanvasItemModel model in new ICanvasItemModel[] { hue, melanin, ita, twoAxis })
+                {
+                    model.UpdateEvaluations(group.Evaluations, group.SelectedEvaluations, group.AverageEvaluation);
+                }
+                AssertDrawn(hueForm.GraphFormChartControl, hue, hue.AxisX, hue.AxisY, readings);
+                AssertDrawn(melaninForm.GraphFormChartControl, melanin, melanin.AxisX, melanin.AxisY, readings);
+                AssertDrawn(itaForm.GraphFormChartControl, ita, ita.AxisX, ita.AxisY, readings);
+                AssertDrawn(twoAxisForm.GraphFormChartControl, twoAxis, twoAxis.AxisX, twoAxis.AxisY, readings);
+            }
 
+            Update();
+            Assert.Equal(new[] { 480, 350 }, new[] { hueForm.Width, hueForm.Height });
+            Assert.Equal(twoAxis.AxisTitleY.Label.Text, ((XYDiagram)twoAxisForm.GraphFormChartControl.Diagram).AxisY.Title.Text);
+            // The Hue/Value and Melanin/Hb graphs show their three reliability ellipses; the ITA graph its colour space.
+            Assert.Equal(3, hueForm.GraphFormChartControl.Series.Cast<Series>().Count(s => s.View is ScatterLineSeriesView));
+            Assert.Equal(3, melaninForm.GraphFormChartControl.Series.Cast<Series>().Count(s => s.View is ScatterLineSeriesView));
+            Assert.NotNull(((XYDiagram)itaForm.GraphFormChartControl.Diagram).DefaultPane.BackImage.Image);
+
+            readings.Add(Part009NewCmsaCoreTests.Reading("R2", Part009NewCmsaCoreTests.Skin));
+            group.AddMeasuredSkinData(readings[2]);
+            Update();
+            Assert.Equal(3, PointSeries(hueForm.GraphFormChartControl).Count());
+
+            // A disposed form (its view unloaded) no longer follows the model.
             hueForm.Dispose();
             hue.UpdateEvaluations(new List<Evaluation>(), new List<Evaluation>(), null);
-            Assert.Equal(3, hueForm.GraphFormChartControl.Series.Cast<Series>().Where(s => s.View is PointSeriesView).Sum(s => s.Points.Count));
+            Assert.Equal(3, PointSeries(hueForm.GraphFormChartControl).Count());
         }
     }
 }

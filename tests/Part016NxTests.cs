@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
-using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Nx;
 using DradeVio.Welrevel.Libs.Nx.CanvasItem;
@@ -16,53 +15,6 @@ namespace CMSA.Tests
 {
     public class Part016NxTests
     {
-        // Colour values from spectra need the native colour DLL, which is not here, so each skin
-        // measurement enters as the stored results the skin program keeps: one bank, NoTrait.
-        private static Evaluation StoredSkinEvaluation(IListItem x, double valueX, IListItem y, double valueY)
-        {
-            var total = new Dictionary<IListItem, IEvaluationResult> { { x, new NumericalEvaluationResult(valueX, 2) }, { y, new NumericalEvaluationResult(valueY, 2) } };
-            var bank = new[] { new Dictionary<IListItem, IEvaluationResult> { { new GroupTraitListItem(), new StringEvaluationResult("") } } };
-            return new AverageEvaluator(null, total, bank, new List<IListItem> { x, y }, new List<GroupTrait> { GroupTrait.NoTrait }).Evaluate();
-        }
-
-        private static List<Evaluation> Measured(IListItem x, IListItem y, params double[] xy)
-        {
-            return Enumerable.Range(0, xy.Length / 2).Select(i => StoredSkinEvaluation(x, xy[2 * i], y, xy[2 * i + 1])).ToList();
-        }
-
-        private static double[] Points(IEnumerable<HtPointSeries> series)
-        {
-            return series.SelectMany(s => s.MarkerPoints).SelectMany(p => new[] { p.Point.X, p.Point.Y }).ToArray();
-        }
-
-        [Fact]
-        public void SkinGraphsPlotMeasuredDataInTheirRanges()
-        {
-            var hue = new HueValueGraphModel();
-            hue.UpdateEvaluations(Measured(hue.ListItemX, hue.ListItemY, 45, 6.2, 48, 6.8), new List<Evaluation>(), null);
-            Assert.Equal(new[] { 45, 6.2, 48, 6.8 }, Points(hue.PointSeries));
-            Assert.Equal(new[] { 35.0, 55, 5, 8 }, new[] { hue.AxisX.Min.Value, hue.AxisX.Max.Value, hue.AxisY.Min.Value, hue.AxisY.Max.Value });
-
-            var melanin = new MelaninHbGraphModel();
-            melanin.UpdateEvaluations(Measured(melanin.ListItemX, melanin.ListItemY, 1.2, 0.8, 1.6, 1.1), new List<Evaluation>(), null);
-            Assert.Equal(new[] { 1.2, 0.8, 1.6, 1.1 }, Points(melanin.PointSeries));
-            Assert.Equal(new[] { 0.0, 3, 0.5, 2 }, new[] { melanin.AxisX.Min.Value, melanin.AxisX.Max.Value, melanin.AxisY.Min.Value, melanin.AxisY.Max.Value });
-
-            var ita = new ItaGraphModel();
-            ita.UpdateEvaluations(Measured(ita.ListItemX, ita.ListItemY, 15, 60, 18, 65), new List<Evaluation>(), null);
-            Assert.Equal(new[] { 15.0, 60, 18, 65 }, Points(ita.PointSeries));
-            Assert.Equal(new[] { 20.0, 80 }, new[] { ita.AxisY.Min.Value, ita.AxisY.Max.Value });
-
-            // The two-axis graph scales itself to the points.
-            var twoAxis = new TwoAxisGraphModel();
-            var condition = ObservationConditionItem.DefaultObservationConditionItem;
-            twoAxis.UpdateListItem(new ColorListItem((int)ListItemCode.Lab_a, condition, ListItemScope.Data, "a*", "a*"), new ColorListItem((int)ListItemCode.Lab_b, condition, ListItemScope.Data, "b*", "b*"));
-            twoAxis.UpdateEvaluations(Measured(twoAxis.ListItemX, twoAxis.ListItemY, 10, 15, 12, 18), new List<Evaluation>(), null);
-            Assert.Equal(new[] { 10.0, 15, 12, 18 }, Points(twoAxis.PointSeries));
-            Assert.True(twoAxis.AxisX.Min.Auto);
-            Assert.True(twoAxis.AxisX.Min.Value <= 10 && twoAxis.AxisX.Max.Value >= 12 && twoAxis.AxisY.Min.Value <= 15 && twoAxis.AxisY.Max.Value >= 18);
-        }
-
         [Fact]
         public void CanvasIsSavedAndReadBackWithUndoAndRedoStacks()
         {

@@ -491,17 +491,17 @@ namespace DradeVio.NewCMSA.Core
             _observationConditionItem = item;
             // Each two-axis chart keeps its axis ids and display strings and gets only the new
             // observation condition. All three models must already be assigned.
-            TwoAxisGraphModel1.UpdateListItem(new ColorListItem(TwoAxisGraphModel1.ListItemX.Id, item, ListItemScope.Data,
+            TwoAxisGraphModel1.UpdateListItem(new ColorListItem(TwoAxisGraphModel1.ListItemX.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel1.ListItemX.DispString(), TwoAxisGraphModel1.ListItemX.DispString_Selected()),
-                                   new ColorListItem(TwoAxisGraphModel1.ListItemY.Id, item, ListItemScope.Data,
+                                   new ColorListItem(TwoAxisGraphModel1.ListItemY.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel1.ListItemY.DispString(), TwoAxisGraphModel1.ListItemY.DispString_Selected()));
-            TwoAxisGraphModel2.UpdateListItem(new ColorListItem(TwoAxisGraphModel2.ListItemX.Id, item, ListItemScope.Data,
+            TwoAxisGraphModel2.UpdateListItem(new ColorListItem(TwoAxisGraphModel2.ListItemX.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel2.ListItemX.DispString(), TwoAxisGraphModel2.ListItemX.DispString_Selected()),
-                                   new ColorListItem(TwoAxisGraphModel2.ListItemY.Id, item, ListItemScope.Data,
+                                   new ColorListItem(TwoAxisGraphModel2.ListItemY.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel2.ListItemY.DispString(), TwoAxisGraphModel2.ListItemY.DispString_Selected()));
-            TwoAxisGraphModel3.UpdateListItem(new ColorListItem(TwoAxisGraphModel3.ListItemX.Id, item, ListItemScope.Data,
+            TwoAxisGraphModel3.UpdateListItem(new ColorListItem(TwoAxisGraphModel3.ListItemX.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel3.ListItemX.DispString(), TwoAxisGraphModel3.ListItemX.DispString_Selected()),
-                                   new ColorListItem(TwoAxisGraphModel3.ListItemY.Id, item, ListItemScope.Data,
+                                   new ColorListItem(TwoAxisGraphModel3.ListItemY.Id, item, ListItemScope.EachBank,
                                    TwoAxisGraphModel3.ListItemY.DispString(), TwoAxisGraphModel3.ListItemY.DispString_Selected()));
         }
 
@@ -909,8 +909,8 @@ namespace DradeVio.NewCMSA.Core
             switch (listItem)
             {
                 case TwoAxisGraphCategoryEnum.a_L:
-                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
+                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     // Any() guards against FirstOrDefault returning null. CanSetCenterValue
                     // already implies a single selection.
@@ -919,32 +919,32 @@ namespace DradeVio.NewCMSA.Core
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.b_L:
-                    model.UpdateListItem(new ColorListItem(1103, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem(1103, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"),
+                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.a_b:
-                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
-                        new ColorListItem(1103, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"));
+                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
+                        new ColorListItem(1103, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.C_L:
-                    model.UpdateListItem(new ColorListItem(1202, _observationConditionItem, ListItemScope.Data, "IDS_CALCCOLOR_PARAMETER_C", "IDS_CALCCOLOR_PARAMETER_C"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem(1202, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_C", "IDS_CALCCOLOR_PARAMETER_C"),
+                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.h_L:
-                    model.UpdateListItem(new ColorListItem(1203, _observationConditionItem, ListItemScope.Data, "IDS_CALCCOLOR_PARAMETER_H", "IDS_CALCCOLOR_PARAMETER_H"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.Data, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem(1203, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_H", "IDS_CALCCOLOR_PARAMETER_H"),
+                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());

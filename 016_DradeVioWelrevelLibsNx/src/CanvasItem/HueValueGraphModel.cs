@@ -867,10 +867,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // Defaults to the hue item on X and the value item on Y under D65 and the 2-degree
             // observer.
             ListItemX = new ColorListItem(1701, DefaultObservationConditionItem,
-                ListItemScope.Data, Properties.Resources.ID_TI_STD_FIELD_HUE, Properties.Resources.ID_TI_STD_FIELD_HUE,
+                ListItemScope.EachBank, Properties.Resources.ID_TI_STD_FIELD_HUE, Properties.Resources.ID_TI_STD_FIELD_HUE,
                 2, null, "");
             ListItemY = new ColorListItem(1702, DefaultObservationConditionItem,
-                ListItemScope.Data, Properties.Resources.ID_TI_STD_FIELD_VALUE, Properties.Resources.ID_TI_STD_FIELD_VALUE,
+                ListItemScope.EachBank, Properties.Resources.ID_TI_STD_FIELD_VALUE, Properties.Resources.ID_TI_STD_FIELD_VALUE,
                 2, null, "");
 
             InitializeAxisXData();

@@ -998,14 +998,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             ListItemX = new ColorListItem(
                 1103,
                 DefaultObservationConditionItem,
-                ListItemScope.Data,
+                ListItemScope.EachBank,
                 Properties.Resources.HueArcAxisTitleHueAngle,
                 Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");
             ListItemY = new ColorListItem(
                 1101,
                 DefaultObservationConditionItem,
-                ListItemScope.Data,
+                ListItemScope.EachBank,
                 Properties.Resources.HueArcAxisTitleChroma,
                 Properties.Resources.HueArcAxisValueWithoutUnit,
                 2, null, "");

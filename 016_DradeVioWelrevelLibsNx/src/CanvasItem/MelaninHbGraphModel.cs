@@ -1255,9 +1255,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             #region 画面項目デフォルト値
 
             ListItemX = new ColorListItem(2354, DefaultObservationConditionItem,
-                 ListItemScope.Data, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD);
+                 ListItemScope.EachBank, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD, CanvasItemDefaultValues.MelaninHbGraphAxisX_STD);
             ListItemY = new ColorListItem(2350, DefaultObservationConditionItem,
-                 ListItemScope.Data, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD);
+                 ListItemScope.EachBank, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD, CanvasItemDefaultValues.MelaninHbGraphAxisY_STD);
             #endregion
 
             // X軸のプロパティ初期化

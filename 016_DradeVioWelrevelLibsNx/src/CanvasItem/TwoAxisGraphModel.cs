@@ -840,8 +840,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // This also initialises GroupList to empty through the setter, so UpdateData never
             // sees a null list after construction.
             GroupSetting = new Dictionary<GroupTrait, bool>();
-            ListItemX = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Data, "L*", "**", 2, null, "");
-            ListItemY = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.Data, "L*", "**", 2, null, "");
+            ListItemX = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "L*", "**", 2, null, "");
+            ListItemY = new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "L*", "**", 2, null, "");
             InitializeAxisXData();
             InitializeAxisYData();
             InitializeTitleData();
