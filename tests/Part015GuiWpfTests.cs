@@ -29,14 +29,20 @@ namespace CMSA.Tests
 
         /// <summary>
         /// The chart holds one point a reading, at the reading's values of the graph's X and Y items,
+        /// and with the group average, one more at their mean (of the values to two decimals, as averaged),
         /// over the model's axis ranges.
         /// </summary>
-        private static void AssertDrawn(ChartControl chart, IListItemUserCanvasItem model, HtAxis axisX, HtAxis axisY, IEnumerable<RealSkinData> readings)
+        private static void AssertDrawn(ChartControl chart, IListItemUserCanvasItem model, HtAxis axisX, HtAxis axisY, IEnumerable<RealSkinData> readings, bool average = false)
         {
             var items = model.ListItems.ToList();
             double Value(RealSkinData reading, IListItem item) =>
                 GraphDataUtil.TryGetEvaluationResultValue(reading.SkinEvaluator.SkinEvaluation, GroupTrait.NoTrait, item, out double value) ? value : double.NaN;
-            Assert.Equal(readings.Select(r => (Value(r, items[0]), Value(r, items[1]))).OrderBy(p => p), PointSeries(chart).OrderBy(p => p));
+            var points = readings.Select(r => (Value(r, items[0]), Value(r, items[1]))).ToList();
+            if (average)
+            {
+                points.Add((points.Average(p => System.Math.Round(p.Item1, 2)), points.Average(p => System.Math.Round(p.Item2, 2))));
+            }
+            Assert.Equal(points.OrderBy(p => p), PointSeries(chart).OrderBy(p => p));
             var diagram = (XYDiagram)chart.Diagram;
             Assert.Equal(new[] { axisX.Min.Value, axisX.Max.Value, axisY.Min.Value, axisY.Max.Value },
                 new[] { diagram.AxisX.WholeRange.MinValue, diagram.AxisX.WholeRange.MaxValue, diagram.AxisY.WholeRange.MinValue, diagram.AxisY.WholeRange.MaxValue }.Cast<double>());
@@ -60,7 +66,7 @@ namespace CMSA.Tests
             var melaninForm = GraphFormDrawing.CreateForm(melanin);
             var itaForm = GraphFormDrawing.CreateForm(ita);
             var twoAxisForm = GraphFormDrawing.CreateForm(twoAxis);
-            void Update()
+            void Update(bool average = false)
             {
                 foreach (ICanvasItemModel model in new ICanvasItemModel[] { hue, melanin, ita, twoAxis })
                 {
@@ -68,8 +74,8 @@ namespace CMSA.Tests
                 }
                 AssertDrawn(hueForm.GraphFormChartControl, hue, hue.AxisX, hue.AxisY, readings);
                 AssertDrawn(melaninForm.GraphFormChartControl, melanin, melanin.AxisX, melanin.AxisY, readings);
-                AssertDrawn(itaForm.GraphFormChartControl, ita, ita.AxisX, ita.AxisY, readings);
-                AssertDrawn(twoAxisForm.GraphFormChartControl, twoAxis, twoAxis.AxisX, twoAxis.AxisY, readings);
+                AssertDrawn(itaForm.GraphFormChartControl, ita, ita.AxisX, ita.AxisY, readings, average);
+                AssertDrawn(twoAxisForm.GraphFormChartControl, twoAxis, twoAxis.AxisX, twoAxis.AxisY, readings, average);
             }
 
             Update();
@@ -80,9 +86,12 @@ namespace CMSA.Tests
             Assert.Equal(3, melaninForm.GraphFormChartControl.Series.Cast<Series>().Count(s => s.View is ScatterLineSeriesView));
             Assert.NotNull(((XYDiagram)itaForm.GraphFormChartControl.Diagram).DefaultPane.BackImage.Image);
 
+            // With the group average checked, the ITA and two-axis graphs show it too (Munsell hue,
+            // melanin and haemoglobin are not averaged, so the other two don't).
+            group.AverageData.IsCheckedData = true;
             readings.Add(Part009NewCmsaCoreTests.Reading("R2", Part009NewCmsaCoreTests.Skin));
             group.AddMeasuredSkinData(readings[2]);
-            Update();
+            Update(true);
             Assert.Equal(3, PointSeries(hueForm.GraphFormChartControl).Count());
 
             // A disposed form (its view unloaded) no longer follows the model.

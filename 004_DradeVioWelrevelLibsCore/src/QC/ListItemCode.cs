@@ -989,7 +989,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         C04_L_STAR = 7001, D_STAR = 7002, D_STAR_INVERSE = 7003, D_STAR_H = 7004, D_TOP = 7005, D_LEFT = 7006, D_RIGHT = 7007,
         C04_A_STAR = 7008, C04_B_STAR = 7009, C04_C_STAR = 7010, C06_B_STAR = 7011, C06_C_STAR = 7012,
         C04_CIE_DELTA_A_STAR__INPUT = 7013, C04_CIE_DELTA_B_STAR__INPUT = 7014, A_DOT_STAR = 7015, D_DOT_STAR = 7016, CIE_DELTA_CH_STAR = 7017,
-        IndexStar = 7018, IndexNumberAndStar = 7019, GroupNumberAndStar = 7020, GroupNumber = 7021, Group = 7022,
+        IndexStar = 7018, IndexNumberAndStar = 7019, GroupNumberAndStar = 7020, GroupNumber = 7021,
         S_Lab = 7026, S_Lch = 7027,
         // The CM-700d driver's (008) codes without a native counterpart: the pearl and maximum black colour differences (read in thousandths) and YI D1925 under illuminant C.
         DeltaEPerlCode = 100235, MaxDeltaEBlackCode = 100236, ColorFactor_YI_D1925C = 100237,

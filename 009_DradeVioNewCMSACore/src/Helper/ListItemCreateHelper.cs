@@ -25,7 +25,8 @@ namespace DradeVio.NewCMSA.Core.Helper {
                 new SkinListItem(ListItemFactory.Create(ListItemCode.IndexNumberAndStar)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.GroupNumberAndStar)),
                 new SkinListItem(ListItemFactory.Create(ListItemCode.GroupNumber)),
-                new SkinListItem(ListItemFactory.Create(ListItemCode.Group))
+                // The group column is the group trait, which the graphs read to find each row.
+                new SkinListItem(ListItemFactory.Create(ListItemCode.GroupTraits))
             }).Concat(CreateMunsellListItems())
             .Concat(CreateListItemsForObsCons())
             .Concat(CreateSpectrumListItems());
