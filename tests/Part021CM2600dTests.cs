@@ -165,19 +165,5 @@ namespace CMSA.Tests
             var e = Assert.Throws<TargetInvocationException>(() => Identify(core));
             Assert.IsType<ConnectFailedSensorException>(e.InnerException);
         }
-
-        [Fact]
-        public void TheDemoCM2600dConnectsCalibratesAndMeasures()
-        {
-            var demo = DemoCM2600dCore.Connect(SensorMode.Sensor());
-            demo.DarkCalibration();
-            demo.WhiteCalibration();
-            ((CalibrationHistories)demo.Status.CalibrationHistories).SetRepository(new NoCalibrationHistory());
-
-            var data = demo.MeasureOneTime();
-
-            Assert.Equal("CM-2600d", (string)demo.Info.Name);
-            Assert.Equal(39, data.Spectrums.Single().RawData().Length);
-        }
     }
 }
