@@ -155,6 +155,13 @@ namespace CMSA.Tests
             Assert.Equal(new[] { "Group1", "Group2" }, back.GroupCollection.FilteredGroupList.Select(g => g.GroupName));
             Assert.Equal(new[] { false, true }, back.GroupCollection.FilteredGroupList.Select(g => g.DataCollection.SkinDataList.Single().IsCheckedData));
             Assert.Equal(path, back.SkinAppModel.DocumentSetting.CurrentDocumentDirectory.GetFullPath());
+            // The opened document is saved in place, without asking for a name.
+            bool asked = false;
+            back.SkinAppModel.SaveFileRequest.Raised += (s, e) => asked = true;
+            back.AddGroupCommand.Execute(null);
+            back.SaveDocumentCommand.Execute(null);
+            Assert.False(asked);
+            Assert.Equal(3, Document.Load(path, new NoWaiter()).DocumentGroupCollection.FilteredGroupList.Count());
         }
 
         [Fact]

@@ -198,6 +198,7 @@ namespace DradeVio.NewCMSA.WPF
                     return;
                 }
                 SkinAppModel.UpdateDocumentSetting(document);
+                SkinAppModel.DocumentSetting.CurrentDocumentDirectory.IsNewDocument = false;
                 ShowDocument(document.DocumentGroupCollection);
             }
             catch (Exception ex)
