@@ -101,14 +101,44 @@ namespace CMSA.Tests
             sensor.Status.CalibrationHistories.SetRepository(new CalibrationHistoryRepository());
             sensor.DarkCalibration();
             sensor.WhiteCalibration();
-            object user = typeof(SkinAppModel).GetField("_user", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vm.SkinAppModel);
-            user.GetType().GetField("_currentSensor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(user, sensor);
-            typeof(SkinAppModel).GetProperty(nameof(SkinAppModel.Plugin)).SetValue(vm.SkinAppModel, plugin);
+            PutInPlace(vm, sensor, plugin);
             vm.SkinAppModel.PerformHardwareCheckFunction = (s, p, c, trigger, step) => true;
             // As connecting does, the document's measurement parameters are written to the instrument.
             vm.SkinAppModel.LoadMeasurementParameters(vm.SkinAppModel.DocumentSetting.InstrumentMeasurementParametersDocHistory, out bool written);
             Assert.True(written);
             return sensor;
+        }
+
+        /// <summary>
+        /// Puts the sensor and its plug-in in place of the instrument the user connected.
+        /// </summary>
+        private static void PutInPlace(SkinAppViewModel vm, ISensor sensor, ISensorPlugin plugin)
+        {
+            object user = typeof(SkinAppModel).GetField("_user", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vm.SkinAppModel);
+            user.GetType().GetField("_currentSensor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(user, sensor);
+            typeof(SkinAppModel).GetProperty(nameof(SkinAppModel.Plugin)).SetValue(vm.SkinAppModel, plugin);
+        }
+
+        /// <summary>
+        /// A CM-700d reports the name of the CM-700dU plug-in, whose condition the program has no
+        /// setting view model for: the connect ends as for an instrument with no plug-in.
+        /// </summary>
+        [Fact]
+        public void AnInstrumentWithoutMeasurementConditionIsReportedAndDisconnected()
+        {
+            var vm = MainViewModel(TempDir());
+            var plugins = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items;
+            PutInPlace(vm, plugins[SensorPluginId.CM700d].ConnectDemo(SensorMode.Sensor()), plugins[SensorPluginId.CM700dU]);
+            // As connecting does before its post-connect step, the connection status is taken from the instrument.
+            typeof(SkinAppModel).GetMethod("UpdateSensorConnectStatus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vm.SkinAppModel, null);
+            Assert.True(vm.SkinAppModel.IsConnected);
+            MessageWindowRequest shown = null;
+            vm.SkinAppModel.MyMessageWindowRequest.Raised += (s, e) => shown = (MessageWindowRequest)e.Request;
+
+            vm.SkinAppModel.PostConnectProcess();
+
+            Assert.False(vm.SkinAppModel.IsConnected);
+            Assert.Equal(MessageWindowRequest.MessageLevel.High, shown.Level);
         }
 
         [Fact]

@@ -56,7 +56,8 @@ namespace DradeVio.NewCMSA.Core
                 case CM600dMeasurementCondition _:
                     return new CM600dInstrumentConditionSettingViewModel(measArea, isSavedImages);
                 default:
-                    throw new NotSupportedException();
+                    // A plugin whose condition has no view model here (the CM-700dU) counts as no plugin.
+                    throw new NullInstrumentException();
             }
         }
     }
