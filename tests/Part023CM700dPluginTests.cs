@@ -53,6 +53,8 @@ namespace CMSA.Tests
             var plugin = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items[SensorPluginId.CM700d];
             var sensor = plugin.ConnectDemo(SensorMode.Sensor());
             Assert.False(sensor.Status.CanMeasure);
+            Assert.Equal(SensorCalibrationStatus.WhiteCalibrationUnexecuted, sensor.Status.CalibrationStatus);
+            Assert.True(sensor.IsSkipZeroCalibration());
 
             sensor.DarkCalibration();
             sensor.WhiteCalibration();

@@ -71,9 +71,11 @@ public abstract class DemoCM700dSeriesSdk : DemoAbstractInstrument
 
     protected override void InitCalStatusTable(ref Dictionary<_CMMISDK_CalStatus, int> inConvertCalibrationStatusTable)
     {
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusUser] = 0;
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusZero] = 1;
-        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite] = 2;
+        // The core reads these values as STR_WhiteCalibrationExistenceEnum: 0 no valid calibration,
+        // 1 zero valid but white not, 2 zero valid but user not, 3 measurement possible.
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusUser] = 2;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusZero] = 0;
+        inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusWhite] = 1;
         inConvertCalibrationStatusTable[_CMMISDK_CalStatus.StatusMeasure] = 3;
     }
 
