@@ -33,8 +33,10 @@ namespace CMSA.Tests
         [Fact]
         public void TheDemoCM2600dMeasuresOnceZeroAndWhiteCalibrated()
         {
-            var plugin = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items[SensorPluginId.CM2600d];
-            var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+            var plugins = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items;
+            Assert.True(plugins[SensorPluginId.CM2500c].ConnectDemo(SensorMode.Sensor()).IsDemo);
+            Assert.True(plugins[SensorPluginId.CM2300d].ConnectDemo(SensorMode.Sensor()).IsDemo);
+            var sensor = plugins[SensorPluginId.CM2600d].ConnectDemo(SensorMode.Sensor());
             Assert.False(sensor.Status.CanMeasure);
 
             sensor.DarkCalibration();

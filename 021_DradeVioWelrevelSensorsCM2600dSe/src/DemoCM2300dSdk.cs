@@ -31,8 +31,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // this model's identity and spectral layout.
             InstInfoCommInit(ref whiteCalId);
             // Spectral range 360 to 740 at step 10 gives (740 - 360) / 10 + 1 = 39 wavelengths;
-            // this model reports SCI+SCE as its measurement position.
-            instrumentInfo = new InstrumentInfo("CM-2300d", 9999999, (int)CMMISDK_MEASUREMENT_POSITION.CMMISDK_SCIE, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
+            // this model reports the variation its core checks with firmware 3 (3.0.9).
+            instrumentInfo = new InstrumentInfo(CM2600dConst.VARIATION_LHS, 9999999, 3, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
         }
 
         #endregion //Initialize instrument information.

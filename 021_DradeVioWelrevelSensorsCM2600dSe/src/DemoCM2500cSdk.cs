@@ -27,12 +27,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         protected override void InitInstInfo(ref InstrumentInfo instrumentInfo, ref int whiteCalId)
         {
-            // Shares the series white calibration id; only the model name and position differ from
-            // its sibling models.
+            // Shares the series white calibration id; only the firmware version differs from its
+            // sibling models.
             InstInfoCommInit(ref whiteCalId);
-            // This model reports SCI only as its position and keeps the base SCI-only specular
-            // setup, because InitMeasScie is not overridden.
-            instrumentInfo = new InstrumentInfo("CM-2500c", 9999999, (int)CMMISDK_MEASUREMENT_POSITION.CMMISDK_SCI, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
+            // This model reports the variation its core checks with firmware 5 (5.0.9), which tells
+            // it from its siblings; it keeps the base SCI-only setup, as InitMeasScie is not overridden.
+            instrumentInfo = new InstrumentInfo(CM2600dConst.VARIATION_LHS, 9999999, 5, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
         }
 
         #endregion //Initialize instrument information.
