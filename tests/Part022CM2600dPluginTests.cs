@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF;
@@ -34,7 +35,14 @@ namespace CMSA.Tests
         public void TheDemoCM2600dMeasuresOnceZeroAndWhiteCalibrated()
         {
             var plugins = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items;
-            Assert.True(plugins[SensorPluginId.CM2500c].ConnectDemo(SensorMode.Sensor()).IsDemo);
+            var cm2500c = plugins[SensorPluginId.CM2500c].ConnectDemo(SensorMode.Sensor());
+            cm2500c.DarkCalibration();
+            cm2500c.WhiteCalibration();
+            cm2500c.Status.CalibrationHistories.SetRepository(new Part021CM2600dTests.NoCalibrationHistory());
+            var reading = cm2500c.MeasureByCurrentMeasurementCondition().Spectrums.First();
+            Assert.Equal(Geometry.Geo_45_a0, reading.Property(PropertyCode.Geometry));
+            Assert.Equal(MeasurementArea._7mm, reading.Property(PropertyCode.MeasurementArea));
+            Assert.False(reading.HasProperty(PropertyCode.SpecularComponent));
             Assert.True(plugins[SensorPluginId.CM2300d].ConnectDemo(SensorMode.Sensor()).IsDemo);
             var sensor = plugins[SensorPluginId.CM2600d].ConnectDemo(SensorMode.Sensor());
             Assert.False(sensor.Status.CanMeasure);

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public const string CM2500D_MODEL_NAME = "CM-2500d";
         public const string CM2500_MODEL_NAME = "CM-2500c";
         public const string CM2300_MODEL_NAME_300 = "CM-2300d";
-        public const string VARIATION_LHS = "CM-2500d";
+        public const string VARIATION_LHS = "CM-25";
         public const string VARIATION_LHS_EX = "CM-2600d";
 
         /// <summary>

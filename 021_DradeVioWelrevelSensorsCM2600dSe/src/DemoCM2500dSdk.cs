@@ -31,7 +31,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             InstInfoCommInit(ref whiteCalId);
             // Position is reported as SCE, yet InitMeasScie below still offers SCI, SCE and both,
             // with SCI as the default.
-            instrumentInfo = new InstrumentInfo("CM-2500d", 9999999, (int)CMMISDK_MEASUREMENT_POSITION.CMMISDK_SCE, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
+            instrumentInfo = new InstrumentInfo(CM2600dConst.VARIATION_LHS, 9999999, (int)CMMISDK_MEASUREMENT_POSITION.CMMISDK_SCE, (int)CMMISDK_MEASUREMENT_DATATYPE.CMMISDK_REFLECTANCE, 9, 360, 740, 10);
         }
 
         #endregion //Initialize instrument information.
