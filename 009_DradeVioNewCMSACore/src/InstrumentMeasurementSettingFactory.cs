@@ -5,7 +5,6 @@ using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Sensors.CM17dSensor.CM17d;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
-using System;
 
 namespace DradeVio.NewCMSA.Core
 {
