@@ -547,7 +547,7 @@ EXIT:
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // 光源データ 10~15は 1 回目が正常終了した場合は格納しない
-                        if (!((int)data >= 10 && isGlossCalclated))
+                        if (!((int)data >= 10 && (int)data <= 15 && isGlossCalclated))
                         {
                             isAllSucceeded = false;
 
