@@ -328,10 +328,14 @@ namespace Dradevio
                                                 data = ArrayFromList(list, 39),
                                             };
                                             result = CMMISDK.API.CMMISDK_API.CMMISDK_SetTargetData(instrumentNumber, (int)pair.dataType, ref apiData);
+                                            if (!ErrorDefine.IsNormalCode(result))
+                                            {
+                                                break;
+                                            }
                                         }
                                         // A failure from SetTargetData or a mapping error stops
-                                        // the outer loop. Note that inside the inner loop only the
-                                        // last write's result survives if an earlier one failed.
+                                        // the outer loop. Inside the inner loop the first failed
+                                        // write stops the writing and its result is kept.
                                         if (!ErrorDefine.IsNormalCode(result))
                                         {
                                             break;
@@ -420,7 +424,7 @@ namespace Dradevio
                                         result = CMMISDK.API.CMMISDK_API.CMMISDK_SetTargetData(instrumentNumber, (int)data.Key, ref targetData);
                                         if (!ErrorDefine.IsNormalCode(result))
                                         {
-                                            break;
+                                            return ReturnMessageFromErrorCode(result, instrumentNumber);
                                         }
                                     }
                                 }
@@ -439,7 +443,7 @@ namespace Dradevio
                                     result = CMMISDK.API.CMMISDK_API.CMMISDK_SetTargetData(instrumentNumber, (int)data.Key, ref targetData);
                                     if (!ErrorDefine.IsNormalCode(result))
                                     {
-                                        break;
+                                        return ReturnMessageFromErrorCode(result, instrumentNumber);
                                     }
                                 }
 
