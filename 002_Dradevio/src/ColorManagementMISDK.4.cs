@@ -704,7 +704,7 @@ namespace Dradevio
                         CMMISDK_ToleranceData toleranceData = new CMMISDK_ToleranceData();
                         result = CMMISDK_API.CMMISDK_GetToleranceForTarget(instrumentNumber.Value, (int)toleranceType.Value, numObsIll, key, ref toleranceData);
                         // If an item fails to read, the caller's entry for that key is left as it
-                        // was. Only the code from the last key ends up in result.
+                        // was and the loop stops, so result holds the code of the failing key.
                         if (ErrorDefine.IsNormalCode(result))
                         {
                             tolerance.Tolerance[key] = new ToleranceParam
@@ -714,6 +714,10 @@ namespace Dradevio
                                 Lower_enable = (byte)toleranceData.lower_enable,
                                 Lower_value  = toleranceData.lower_value / ApiToleranceRatio((_CMMISDK_ToleranceId)key),
                             };
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
                 }
