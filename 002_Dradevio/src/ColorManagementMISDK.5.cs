@@ -692,13 +692,12 @@ namespace Dradevio
                 // Gloss-only mode yields DTYPE_GLOSS and nothing else.
                 if (mode == MeasCondMode.MeasModeGlossOnly) {
                     if (type == MeasDataType.DTYPE_GLOSS) yield return (DataId)type;
-                    else continue;
+                    continue;
                 }
-                // Colour-only mode yields every type except DTYPE_GLOSS here, before the SCI/SCE
-                // and UV filters below are applied.
+                // Colour-only mode skips DTYPE_GLOSS; every other type goes on to the SCI/SCE
+                // and UV filters below.
                 if (mode == MeasCondMode.MeasModeColorOnly) {
-                    if (type != MeasDataType.DTYPE_GLOSS) yield return (DataId)type;
-                    else continue;
+                    if (type == MeasDataType.DTYPE_GLOSS) continue;
                 }
 
                 // An SCI-only measurement has no SCE data of any UV kind, so those types are
