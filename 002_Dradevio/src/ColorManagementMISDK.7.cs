@@ -656,10 +656,12 @@ namespace Dradevio
                             break;
                         }
                     }
-                    // The result is forced to success once the loop ends, even after a break on
-                    // another error. The caller gets a possibly partial dictionary and a normal
-                    // return message.
-                    errorCode = 0;
+                    // A skipped metric at the end of the loop counts as success. After a break on
+                    // another error, that error is returned with a possibly partial dictionary.
+                    if (errorCode == 25)
+                    {
+                        errorCode = 0;
+                    }
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
