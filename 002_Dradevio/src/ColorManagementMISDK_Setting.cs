@@ -415,11 +415,12 @@ namespace Dradevio {
                             // The keys are copied to an array first because the loop assigns into
                             // the same dictionary.
                             int[] itemIdList= tolerance.Tolerance.Keys.ToArray();
+                            int? failedResult= null;
                             foreach (int itemId in itemIdList) {
                                 CMMISDK_ToleranceData apiData= new CMMISDK_ToleranceData();
                                 result= CMMISDK_API.CMMISDK_GetTolerance(instrumentNumber.Value, (int)toleranceType.Value, numObsIll, itemId, ref apiData);
                                 // A failed item keeps the caller's old value and the loop goes on.
-                                // result then reflects only the last item read.
+                                // result then reports the first failed item, if any.
                                 if (ErrorDefine.IsNormalCode(result)) {
                                     tolerance.Tolerance[itemId]= new ToleranceParam {
                                         Upper_enable= (byte)apiData.upper_enable,
@@ -427,7 +428,12 @@ namespace Dradevio {
                                         Lower_enable= (byte)apiData.lower_enable,
                                         Lower_value= apiData.lower_value / ColorManagementMISDK.ApiToleranceRatio((_CMMISDK_ToleranceId)itemId),
                                     };
+                                } else if (failedResult == null) {
+                                    failedResult= result;
                                 }
+                            }
+                            if (failedResult != null) {
+                                result= failedResult.Value;
                             }
                         }
                     }
