@@ -49,12 +49,12 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         {
             // Returning early on an equal value keeps Value from being reassigned, so Modified is
             // not recomputed when nothing changed.
-            if (Value.Value.Equals(newEnumValue))
+            if (Value != null && Value.Value.Equals(newEnumValue))
             {
                 return;
             }
             // If no item carries newEnumValue, FirstOrDefault gives null and Value becomes null;
-            // the next call then throws on Value.Value.
+            // the check above therefore tolerates a null Value.
             Value = Items.FirstOrDefault(item => item.Value.Equals(newEnumValue));
         }
     }
