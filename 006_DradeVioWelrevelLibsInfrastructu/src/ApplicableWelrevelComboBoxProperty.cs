@@ -84,9 +84,9 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         /// <param name="newEnumValue">変更する列挙体の値</param>
         public void ChangeValue(T newEnumValue)
         {
-            // Value.Value throws if no item is currently selected; an equal value returns early so
+            // With no item selected the comparison is skipped; an equal value returns early so
             // Modified is not recomputed.
-            if (Value.Value.Equals(newEnumValue))
+            if (Value != null && Value.Value.Equals(newEnumValue))
             {
                 return;
             }
