@@ -37,14 +37,16 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             if (reader.TokenType == JsonToken.String)
             {
                 using (var ms = new MemoryStream(Convert.FromBase64String(reader.Value.ToString())))
+                using (var image = new Bitmap(ms))
                 {
-                    var image = new Bitmap(ms);
                     var data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), ImageLockMode.ReadOnly, image.PixelFormat);
                     bitmap = new Bitmap(image.Width, image.Height, data.Stride, image.PixelFormat, data.Scan0);
                     image.UnlockBits(data);
+                    using (bitmap)
+                    {
+                        return new Bitmap(bitmap);   // date.Scan0で関連付けられたBitmapはnewしなおさないとどっからか叩かれて落ちるっぽいので苦肉のコピー
+                    }
                 }
-
-                return new Bitmap(bitmap);   // date.Scan0で関連付けられたBitmapはnewしなおさないとどっからか叩かれて落ちるっぽいので苦肉のコピー
             }
             else
             {
@@ -62,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         {
             if (value is Bitmap)
             {
-                Bitmap image = new Bitmap((Bitmap)value);
+                using (Bitmap image = new Bitmap((Bitmap)value))
                 using (var stream = new MemoryStream())
                 {
                     image.Save(stream, ImageFormat.Jpeg);
