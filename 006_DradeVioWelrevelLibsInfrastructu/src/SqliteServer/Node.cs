@@ -142,10 +142,15 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
         // recv message
         protected string ReceiveMessage(NetworkStream stream)
         {
+            // Trailing NUL characters are trimmed off.
+            return Encoding.UTF8.GetString(ReceiveBytes(stream)).TrimEnd('\0');
+        }
+
+        // recv raw bytes currently available
+        private byte[] ReceiveBytes(NetworkStream stream)
+        {
             try
             {
-                string recvmsg = string.Empty;
-
                 using (MemoryStream ms_recv = new MemoryStream())
                 {
                     byte[] recdata = new byte[RECVBUFFSIZE];
@@ -165,18 +170,14 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                         ms_recv.Flush();
                     } while (stream.DataAvailable);
 
-                    ms_recv.Flush();
-                    // GetBuffer can be longer than the data written, so only Length bytes are
-                    // decoded. Trailing NUL characters are trimmed off.
-                    recvmsg = Encoding.UTF8.GetString(ms_recv.GetBuffer(), 0, (int)ms_recv.Length).TrimEnd('\0');
+                    return ms_recv.ToArray();
                 }
-                return recvmsg;
             }
             catch (Exception e)
             {
                 Console.WriteLine(e);
                 TheLogger.Error(e.Message);
-                return string.Empty;
+                return new byte[0];
             }
         }
 
@@ -184,21 +185,22 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
         protected string ReceiveMessageUntilDatasize(NetworkStream stream, int datasize)
         {
             string recvmsg = string.Empty;
+            MemoryStream ms_all = new MemoryStream();
             // Keeps reading until the accumulated UTF-8 byte count equals datasize, making at most
             // 10 reads 100 ms apart. Overshooting the size never matches and ends in failure.
             int trialCnt = 10;
             while (trialCnt > 0)
             {
-                string temp = ReceiveMessage(stream);
+                byte[] temp = ReceiveBytes(stream);
                 // An empty read aborts at once. This means a datasize of 0 can never succeed,
-                // because ReceiveMessage blocks or returns empty.
-                if (string.IsNullOrEmpty(temp))
+                // because ReceiveBytes blocks or returns empty.
+                if (temp.Length == 0)
                 {
                     TheLogger.Error("recv: null");
                     return string.Empty;
                 }
-                recvmsg += temp;
-                int oursSize = Misc.GetStringSizeUTF8(recvmsg);
+                ms_all.Write(temp, 0, temp.Length);
+                int oursSize = (int)ms_all.Length;
                 if (oursSize < 0)
                 {
                     TheLogger.Error("data size: ours: -1");
@@ -207,6 +209,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
 
                 if (oursSize == datasize)
                 {
+                    recvmsg = Encoding.UTF8.GetString(ms_all.ToArray()).TrimEnd('\0');
                     break;
                 }
                 trialCnt--;
