@@ -141,7 +141,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         public string Format(DateTimeOffset datetime, string format = "G")
         {
             string output = null;
-            if (format == null || !Regex.IsMatch(format, @"^[tTdDfFgGMmoOrRsUyY]$"))
+            if (format == null || !Regex.IsMatch(format, @"^[tTdDfFgGMmoOrRsyY]$"))
             {
                 output = datetime.ToString(_translator.CurrentCulture);
             }
