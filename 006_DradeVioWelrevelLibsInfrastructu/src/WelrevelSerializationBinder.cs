@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         {
             try
             {
-                Assembly asm = Assembly.LoadFile(dllName);
+                Assembly asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => !a.IsDynamic && string.Equals(a.Location, dllName, StringComparison.OrdinalIgnoreCase)) ?? Assembly.LoadFrom(dllName);
                 // Added before GetTypes, so this assembly is searched for types even if the
                 // sub-binder scan then fails.
                 _assemblies.Add(asm);
@@ -293,6 +293,10 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             // the concrete type.
             if (_binders[theBaseName].IsGenericType)
             {
+                if (theGenericTypes.Count == 0)
+                {
+                    AppendGenericType(assemblyName, typeName, true, ref theGenericTypes);
+                }
                 if (theGenericTypes.Count != 1)
                 {
                     throw new NotSupportedException("引数はnの値に一致しません");
@@ -330,27 +334,30 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             // DradeVio.Welrevel.Measurements.Peaks.PeakBase, DradeVio.Business.Legacy
             // DradeVio.ApplicationManagement.ManagementList`1[[DradeVio.Welrevel.Controls.ProgramData.MetaJob, DradeVio.Business]], DradeVio.ApplicationManagement
 
-            if (theBaseName.Contains("[[System"))
+            if (theBaseName.Contains("`1[[System"))
             {
-                // Any name containing "[[System" is treated as a single-argument List, checked
-                // before the two-argument case.
+                // Any one-argument name whose argument starts with "System" is treated as a List,
+                // checked before the two-argument case.
                 AppendGenericType(assemblyName, fullTypeName, true, ref genericTypes);
                 return "List";
             }
 
             // A "`2[[" name is read as a key and value pair of arguments, taken from the third and
             // fourth '['-separated segments.
-            if (theBaseName.Contains("`2[["))
+            if (theBaseName.Contains("`2[[") && !theBaseName.StartsWith("System.Collections.Generic.KeyValuePair`2[["))
             {
                 AppendGenericType(assemblyName, fullTypeName, true, ref genericTypes);
                 AppendGenericType(assemblyName, fullTypeName, false, ref genericTypes);
                 return "Dictionary";
             }
 
-            if (theBaseName.Contains("`2[[System.Collections.Generic.KeyValuePair"))
+            if (theBaseName.StartsWith("System.Collections.Generic.KeyValuePair`2[["))
             {
-                System.Type pairType = System.Type.GetType(fullTypeName);
-                genericTypes.Add(pairType);
+                // The key and value are read as for a dictionary, and the pair type is built from them.
+                AppendGenericType(assemblyName, fullTypeName, true, ref genericTypes);
+                AppendGenericType(assemblyName, fullTypeName, false, ref genericTypes);
+                System.Type pairType = typeof(KeyValuePair<,>).MakeGenericType(genericTypes.ToArray());
+                genericTypes = new System.Collections.Generic.List<Type> { pairType };
                 return "KeyValuePair";
             }
 
@@ -370,6 +377,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
         /// <returns>型名</returns>
         private string ExtractTypeName(string typeName)
         {
+            typeName = typeName.Split('[')[0];
             if (typeName.Contains('+'))
             {
                 // For a nested type the part after the first '+' is kept, so "Outer+Inner" gives
@@ -427,6 +435,15 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
                 // For "X`1[[A, Asm]]", splitting on '[' gives "A, Asm]]" at index 2; index 3 is
                 // the second argument of a two-argument name.
                 exactTypeName = fullTypeName.Split('[')[2];
+                if (exactTypeName.Contains('`'))
+                {
+                    // A generic argument is taken whole, with its own arguments, and bound by name.
+                    int start = fullTypeName.IndexOf("[[") + 2;
+                    string inner = fullTypeName.Substring(start, fullTypeName.LastIndexOf("]]") - start);
+                    int end = inner.LastIndexOf("]]") + 2;
+                    AppendTypeFromAsseblies(inner.Substring(end).TrimStart(',').Trim(), inner.Substring(0, end), ref genericTypes);
+                    return;
+                }
             }
             else
             {
@@ -497,7 +514,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             _legacyAssemlyDictionary = new Dictionary<string, string>();
             // Maps an old stored name of SelectableItem<IElement> to its current location. The key
             // must match the stored string exactly, spacing included.
-            _legacyAssemlyDictionary.Add("DradeVio.Components.Selection.SelectableItem`1[[DradeVio.Welrevel.Elements.IElement, DradeVio.Business.App]],  DradeVio.Components.Legacy", "DradeVio.Components.Selection.SelectableItem`1[[DradeVio.Welrevel.Libs.Infrastructure.Interfaces.IElement,DradeVio.Welrevel.Libraries.Infrastructure]], DradeVio.Welrevel.Libraries.Infrastructure");
+            _legacyAssemlyDictionary.Add("DradeVio.Components.Selection.SelectableItem`1[[DradeVio.Welrevel.Elements.IElement, DradeVio.Business.App]],  DradeVio.Components.Legacy", "DradeVio.Components.Selection.SelectableItem`1[[DradeVio.Welrevel.Libs.Infrastructure.Interfaces.IElement,DradeVio.Welrevel.Libraries.Infrastructure]]");
         }
     }
 }
