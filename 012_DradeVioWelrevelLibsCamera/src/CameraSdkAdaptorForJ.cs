@@ -40,6 +40,11 @@ namespace DradeVio.Welrevel.Libs.Camera
         private CancellationTokenSource _cts = null;
 
         /// <summary>
+        /// プレビュータスク
+        /// </summary>
+        private Task _previewTask = null;
+
+        /// <summary>
         /// モードパラメータ
         /// </summary>
         private CameraSettings _settings = null;
@@ -173,6 +178,15 @@ namespace DradeVio.Welrevel.Libs.Camera
                 // Transfer stops before the stream is disposed, so the preview task and device
                 // acquisition are not left using a closed stream.
                 StopTransfer();
+
+                // プレビュータスクの終了を待つ
+                try
+                {
+                    _previewTask?.Wait();
+                }
+                catch (AggregateException)
+                {
+                }
 
                 // ストリーム解放
                 _stream?.Dispose();
@@ -507,12 +521,13 @@ namespace DradeVio.Welrevel.Libs.Camera
             }
 
             _cts = new CancellationTokenSource();
-            // The loop reads _cts when it runs. A later StartTransfer that replaces _cts could
-            // leave an older loop watching the new token.
+            CancellationToken token = _cts.Token;
+            // The loop watches the token of the _cts it was started with, so a later
+            // StartTransfer that replaces _cts does not keep an older loop running.
             Task previewTask = new Task(() =>
             {
                 // bitmapを取得してイベントを実行する
-                while (!_cts.Token.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     var bmp = GetBitmapFromStream();
                     if (bmp != null)
@@ -524,6 +539,7 @@ namespace DradeVio.Welrevel.Libs.Camera
 
             // The task starts before acquisition. Early reads simply time out after 100 ms and
             // return null until frames flow.
+            _previewTask = previewTask;
             previewTask.Start();
             StartAcquisition();
 
@@ -625,7 +641,9 @@ namespace DradeVio.Welrevel.Libs.Camera
                                 (int)_offsetY,
                                 (int)_imageWidth,
                                 (int)_imageHeight);
-                            bmp = bmp.Clone(rect, bmp.PixelFormat);
+                            BmpLib source = bmp;
+                            bmp = source.Clone(rect, source.PixelFormat);
+                            source.Dispose();
                         }
                     }
 
