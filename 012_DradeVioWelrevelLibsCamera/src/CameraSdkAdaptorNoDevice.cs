@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Camera
         /// <returns>横幅</returns>
         public int GetPreviewWidth()
         {
-            // Zero width and height here match the 0x0 placeholder bitmaps below.
+            // Zero width and height here report that no camera preview is available.
             return 0;
         }
 
@@ -148,7 +148,7 @@ namespace DradeVio.Welrevel.Libs.Camera
 
             // Subscribers get exactly one empty bitmap and no more frames, so a preview can clear
             // itself even though ERROR is returned.
-            PreviewBitmapEventHander?.Invoke(this, new Bitmap(0, 0));
+            PreviewBitmapEventHander?.Invoke(this, new Bitmap(1, 1));
 
             return CameraSdkResult.ERROR;
         }
@@ -178,9 +178,9 @@ namespace DradeVio.Welrevel.Libs.Camera
         /// <returns>実行結果</returns>
         public CameraSdkResult GetSnapshot(out object image)
         {
-            // A 0x0 bitmap is returned and not null, so the snapshot display has an image object
+            // A 1x1 bitmap is returned and not null, so the snapshot display has an image object
             // to work with.
-            image = new Bitmap(0, 0); // プレビュー表示用にダミーイメージ作成
+            image = new Bitmap(1, 1); // プレビュー表示用にダミーイメージ作成
             return CameraSdkResult.ERROR;
         }
     }
