@@ -39,9 +39,9 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             // keeps no adjuster, so Update on an instance built this way has nothing to call.
             _auto = auto;
             _manualValue = manualValue;
-            // _value is left at default(T) here and is only recomputed once Auto, ManualValue or
-            // AutoValue is next set. For double that means Value reads 0 until then.
             _autoValue = autoValue;
+            // _value is computed here from the stored mode and values, so Value is correct at once.
+            _value = Calc();
         }
 
         #endregion
