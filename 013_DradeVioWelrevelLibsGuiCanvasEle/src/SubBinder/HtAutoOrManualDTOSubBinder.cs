@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements.SubBinder
             t = null;
             if (assemblyName != _assemblyName) { return false; }
 
-            string s = typeFullName;
+            string s = typeFullName.Split(new char[] { '[' })[0];
             // For nested names, the segment after the first '+' is used, e.g.
             // "Outer+HtAutoOrManualDTO_V2" gives "HtAutoOrManualDTO_V2".
             if (s.Contains('+')) { s = s.Split(new char[] { '+' })[1];}
