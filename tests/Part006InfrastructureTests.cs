@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -86,6 +87,30 @@ namespace CMSA.Tests
                 Assert.Equal(1L, db.ExecuteInsertQuery("insert into item (name) values ($name)", p));
                 Assert.Equal("{\"id\":\"1\",\"name\":\"white\"}", db.ExecQuery("select id, name from item where name = $name", p));
             }
+        }
+
+        [Fact]
+        public void StoredGenericTypeNamesBindToTheirTypes()
+        {
+            var binder = WelrevelSerializationBinder.GetDefault();
+            Assert.Equal(typeof(Dictionary<bool, int>), binder.BindToType("System.Private.CoreLib",
+                "System.Collections.Generic.Dictionary`2[[System.Boolean, System.Private.CoreLib],[System.Int32, System.Private.CoreLib]]"));
+            Assert.Equal(typeof(List<KeyValuePair<string, int>>), binder.BindToType("System.Private.CoreLib",
+                "System.Collections.Generic.List`1[[System.Collections.Generic.KeyValuePair`2[[System.String, System.Private.CoreLib],[System.Int32, System.Private.CoreLib]], System.Private.CoreLib]]"));
+        }
+
+        [Fact]
+        public void ComboBoxValueNotAmongTheItemsCanBeChangedAgain()
+        {
+            var e = new ApplicableEnumProperty<DayOfWeek>(DayOfWeek.Monday, new ObservableCollection<EnumDisplayItem<DayOfWeek>> { new EnumDisplayItem<DayOfWeek>(DayOfWeek.Monday, "Mon") });
+            e.ChangeValue(DayOfWeek.Sunday);
+            e.ChangeValue(DayOfWeek.Monday);
+            Assert.Equal(DayOfWeek.Monday, e.Value.Value);
+
+            var c = new ApplicableWelrevelComboBoxProperty<int>(1, new ObservableCollection<WelrevelComboBoxItem<int>> { new WelrevelComboBoxItem<int>(1, "1") });
+            c.ChangeValue(2);
+            c.ChangeValue(1);
+            Assert.Equal(1, c.Value.Value);
         }
 
         private class UpperTranslator : ITranslator
