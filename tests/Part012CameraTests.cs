@@ -17,5 +17,18 @@ namespace CMSA.Tests
             Assert.Equal(CameraSdkResult.ERROR, sdk.IsConnect(out var isConnect));
             Assert.False(isConnect);
         }
+
+        [Fact]
+        public void NoDeviceAdaptorGivesDummyImagesForPreviewAndSnapshot()
+        {
+            var sdk = new CameraSdkAdaptorNoDevice();
+            object preview = null;
+            sdk.PreviewBitmapEventHander += (s, b) => preview = b;
+
+            Assert.Equal(CameraSdkResult.ERROR, sdk.StartTransfer());
+            Assert.NotNull(preview);
+            Assert.Equal(CameraSdkResult.ERROR, sdk.GetSnapshot(out var image));
+            Assert.NotNull(image);
+        }
     }
 }
