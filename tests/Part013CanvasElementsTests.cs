@@ -52,5 +52,16 @@ namespace CMSA.Tests
             Assert.Equal(Color.FromArgb(224, 0, 0).ToArgb(), WaveLengthToRGBConverter.ConvertWaveLengthToRGB(650).ToArgb());
             Assert.Equal(Color.FromArgb(180, 0, 0).ToArgb(), WaveLengthToRGBConverter.ConvertWaveLengthToRGB(800).ToArgb());
         }
+
+        [Fact]
+        public void RestoredScaleItemHasItsStoredGridSpacing()
+        {
+            var item = new HtScaleItem();
+            item.GridSpacing.ManualValue = 0.5d;
+
+            var read = HtScaleItem.FromDTO(new JsonSerializerUsingJsonNet<IHtScaleItemDTO>().Deserialize(new JsonSerializerUsingJsonNet<IHtScaleItemDTO>().Serialize(item.ToDTO())));
+
+            Assert.Equal(0.5d, read.GridSpacing.Value);
+        }
     }
 }
