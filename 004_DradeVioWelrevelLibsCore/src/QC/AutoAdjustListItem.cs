@@ -196,16 +196,20 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         int CompareTo_OverrideWithObservationConditionItem(AutoAdjustListItem other)
         {
-            // Items with different observation conditions always compare as 1, in both directions.
-            // That is not a consistent ordering, so sorting should not rely on it. Equals
-            // therefore needs equal conditions and equal Id.
+            // Items with different observation conditions are ordered by Id, then by the
+            // condition. Equals therefore needs equal conditions and equal Id.
             if (this.ObservationConditionItem.Equals(other.ObservationConditionItem))
             {
                 // For example, Ids 5 and 3 give 2. Subtraction can overflow for Ids near the int
                 // limits.
                 return this.Id - other.Id;
             }
-            return 1;
+            int idOrder = this.Id.CompareTo(other.Id);
+            if (idOrder != 0)
+            {
+                return idOrder;
+            }
+            return new ObservationConditionComparer().Compare(this.ObservationConditionItem, other.ObservationConditionItem);
         }
 
         /// <summary>
