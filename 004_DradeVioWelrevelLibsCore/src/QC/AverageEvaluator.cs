@@ -256,8 +256,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 foreach (var item in listItem)
                 {
                     #region 無効なリストアイテムはスキップ(N.A.)
-                    // This checks Scope.Data, while totals check DataOnly, so the two tables mark
-                    // different items as not available.
+                    // This checks Scope.Data, like the totals, so the two tables mark the same
+                    // items as not available.
                     if (item.Scope == ListItemScope.Data)
                     {
                         bankValues[row].Add(item, new NotAvailableEvaluationResult());
