@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             /// <summary>
             /// RedderLessRed
             /// </summary>
-            else if (s.Contains("H)+"))
+            else if (s.Contains("H)+") && !s.Contains("(-H)+"))
             {
                 _ColorAssess = ColorAssessmentEnum.RedderLessRed;
                 _IDS = "IDS_CHART_RLESSR";
@@ -108,22 +108,22 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             else if (s.Contains("Chroma") && !s.Contains("-"))
             {
                 _ColorAssess = isAstarOrBstar ? ColorAssessmentEnum.LessYellow : ColorAssessmentEnum.YellowerLessYellow;
-                _IDS = isAstarOrBstar ? "IDS_CHART_LYELLOW" : "IDS_CHART_LYELLOW";
+                _IDS = isAstarOrBstar ? "IDS_CHART_LYELLOW" : "IDS_CHART_YLESSY";
             }
             else if (s.Contains("Chroma") && s.Contains("-"))
             {
                 _ColorAssess = isAstarOrBstar ? ColorAssessmentEnum.LessBlue : ColorAssessmentEnum.BluerLessBlue;
-                _IDS = isAstarOrBstar ? "IDS_CHART_LBLUE" : "IDS_CHART_LBLUE";
+                _IDS = isAstarOrBstar ? "IDS_CHART_LBLUE" : "IDS_CHART_BLESSB";
             }
             else if (s.Contains("Hue") && s.Contains("-"))
             {
                 _ColorAssess = isAstarOrBstar ? ColorAssessmentEnum.LessGreen : ColorAssessmentEnum.GreenerLessGreen;
-                _IDS = isAstarOrBstar ? "IDS_CHART_LGREEN" : "IDS_CHART_LGREEN";
+                _IDS = isAstarOrBstar ? "IDS_CHART_LGREEN" : "IDS_CHART_GLESSG";
             }
             else if (s.Contains("Hue") && !s.Contains("-"))
             {
                 _ColorAssess = isAstarOrBstar ? ColorAssessmentEnum.LessRed : ColorAssessmentEnum.RedderLessRed;
-                _IDS = isAstarOrBstar ? "IDS_CHART_LRED" : "IDS_CHART_LRED";
+                _IDS = isAstarOrBstar ? "IDS_CHART_LRED" : "IDS_CHART_RLESSR";
             }
             /// <summary>
             /// Same Color
