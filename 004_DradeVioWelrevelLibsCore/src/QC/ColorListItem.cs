@@ -456,9 +456,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <returns>ハッシュコード</returns>
         public override int GetHashCode()
         {
-            // The hash mixes Id with illuminant and observer; items in the no-condition Id list
-            // that are Equal but differ in condition get different hashes, and dictionary lookups
-            // can then miss. This also requires a non-null observation condition.
+            // Items in the no-condition Id list hash by Id alone, matching Equals; other items mix
+            // Id with illuminant and observer, which requires a non-null observation condition.
+            if (!HasObservationCondition(this.Id))
+            {
+                return Id * 1000;
+            }
             return Id * 1000 + (int)this.ObservationConditionItem.Illuminant * 10 + (int)this.ObservationConditionItem.Observer;
         }
 
