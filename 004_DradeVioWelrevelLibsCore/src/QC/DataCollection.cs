@@ -1749,7 +1749,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             List<ITargetDTO> targets = new List<ITargetDTO>();
 
-            foreach (var target in _targetTable.Values)
+            // Working targets are written after all others so their masters load first.
+            foreach (var target in _targetTable.Values.OrderBy(t => t is WorkingTarget))
             {
                 targets.Add(target.ToDTO());
             }
