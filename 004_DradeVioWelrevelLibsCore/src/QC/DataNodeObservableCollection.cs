@@ -18,6 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         public void EndBatch()
         {
             _batch = false;
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
