@@ -2761,9 +2761,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             EndBatchDataUpdate();
 
             CreateDataSelectedList();
-            // constructed can be null here. ChangeSelectedNodes then reads First() of a list
-            // holding null.
-            ChangeSelectedNodes(new List<IDataTreeNode>() { constructed }, true);
+            // constructed can be null here, in which case the selection is not changed.
+            if (constructed != null)
+            {
+                ChangeSelectedNodes(new List<IDataTreeNode>() { constructed }, true);
+            }
             CallUpdateTreeView();
         }
 
@@ -2776,7 +2778,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 IDataTreeNode newnode = null;
                 foreach (var item in deletedRelationEvaluation.Zip(sampleToAbsoluteEvaluation, (r, s) => new { Relation = r, Absolute = s }))
                 {
-                    constructed = tree.DeleteRelation(item.Relation, item.Absolute);
+                    newnode = tree.DeleteRelation(item.Relation, item.Absolute);
                 }
 
                 if (tree == CurrentTree)
@@ -2788,7 +2790,10 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 }
             }
 
-            ChangeSelectedNodes(new List<IDataTreeNode>() { constructed }, true);
+            if (constructed != null)
+            {
+                ChangeSelectedNodes(new List<IDataTreeNode>() { constructed }, true);
+            }
             RefleshSearchResult();
         }
 
