@@ -207,6 +207,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         public void ChangeJudgementRule(TotalJudgementRule rule)
         {
             _evaluator.SetTotalJudgementRule(rule);
+            TotalJudgementRule = rule;
 
 
       var pseudoColors = _totalEvaluateResult.Keys.Where(x => x.Id == 9501);  //PseudoColor
