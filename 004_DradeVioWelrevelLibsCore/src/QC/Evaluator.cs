@@ -141,8 +141,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				}
 			}
 
-			// The evaluation stores a snapshot evaluator. That snapshot still shares the judgement
-			// dictionary and trait lists with this instance.
+			// The evaluation stores a snapshot evaluator. That snapshot still shares the trait
+			// lists with this instance.
 			var evaluate = new Evaluation(this.Sample, this.Target, DeepClone(), totalResult, bankResults);
 			return evaluate;
 		}
@@ -300,11 +300,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		{
 			try
 			{
-				// The target and the sample are both read at sample row sRow, each under its own
-				// observation condition.
+				// The target is read at target row tRow and the sample at sample row sRow, each
+				// under its own observation condition.
 				if (CanDiffEvaluate(sRow, tRow))
 				{
-					return CalcColor.Calculate(this.Target.Data.GetCalculableData(sRow, calcColorListItem.PrimaryObservationConditionItem),
+					return CalcColor.Calculate(this.Target.Data.GetCalculableData(tRow, calcColorListItem.PrimaryObservationConditionItem),
 											this.Sample.Data.GetCalculableData(sRow, calcColorListItem.SecondaryObservationConditionItem),
 											calcColorListItem.Id, calcColorListItem.PrimaryObservationConditionItem,
 											calcColorListItem.SecondaryObservationConditionItem);
@@ -335,14 +335,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		}
 		/// <summary>
 		/// The copy is initialised without judgement settings and then receives the current rules.
-		/// The dictionary and lists are assigned, not copied, so both evaluators reference the same
-		/// instances.
+		/// The judgement dictionary is copied. The lists are assigned, not copied, so both
+		/// evaluators reference the same list instances.
 		/// </summary>
 		public virtual IEvaluator DeepClone()
 		{
 			Evaluator copyEvaluation = new Evaluator();
 			copyEvaluation.Initialize(_strategy, this.Sample, this.Target);
-			copyEvaluation.BankJudge = this._bankJudge;
+			copyEvaluation.BankJudge = new Dictionary<GroupTrait, Judgement>(this._bankJudge);
 			copyEvaluation.TotalJudge = this._totalJudge;
 			copyEvaluation.TotalRowJudge = this._totalRowJudge;
 			copyEvaluation.TotalJudgementRule = this._totalJudgementRule;
@@ -357,8 +357,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 		#region メンバ
 		private void AddBankJudge(Dictionary<IListItem, IEvaluationResult>[] bankResults)
 		{
-			// The dictionary is cleared in place rather than replaced. Any clone that received
-			// this same instance through DeepClone therefore sees the new judgements too.
+			// The dictionary is cleared in place rather than replaced. Clones made through
+			// DeepClone hold their own copy and are not affected.
 			_bankJudge.Clear();
 			for (int i = 0; i < bankResults.GetLength(0); i++)
 			{
@@ -758,9 +758,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 				}
 
 
-				// The difference is refused only when neither side's row was measured under a UV
+				// The difference is refused when either side's row was not measured under a UV
 				// cut or adjust condition. Both sides must carry Ganz-Griesser coefficients.
-				if (!IsGroupTraitUvAdjust(this.Target.Data, tRow) && !IsGroupTraitUvAdjust(this.Sample.Data, sRow))
+				if (!IsGroupTraitUvAdjust(this.Target.Data, tRow) || !IsGroupTraitUvAdjust(this.Sample.Data, sRow))
 				{
 					return new NotAvailableEvaluationResult();
 				}
