@@ -107,22 +107,19 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
                 // Calculate slope and intercept of two sample points.
                 var slopeAndInterceptOfSamplePoints = new List<Tuple<double, double>>();
-                // Builds one line per consecutive pair of vertices only; no closing edge from the
-                // last vertex back to the first is added here. For 4 vertices this gives 3 lines.
+                // Builds one line per edge, including the closing edge from the last vertex back
+                // to the first. For 4 vertices this gives 4 lines.
                 for (int i = 0; i < SignalColorParameter.Parameters.Count; i++)
                 {
-                    if (i != 0)
-                    {
-                        slopeAndInterceptOfSamplePoints.Add(_calculator.CalSlopeAndIntercept(SignalColorParameter.Parameters[i - 1], SignalColorParameter.Parameters[i]));
-                    }
+                    slopeAndInterceptOfSamplePoints.Add(_calculator.CalSlopeAndIntercept(SignalColorParameter.Parameters[i], SignalColorParameter.Parameters[(i + 1) % SignalColorParameter.Parameters.Count]));
                 }
                 // Calculate slope and intercept of reference point.
                 var slopeAndInterceptOfReferancePoint = _calculator.CalSlopeAndIntercept(_referanceParam, sampleParmater);
 
                 var intersepctionItems = new List<Tuple<double, double>>();
-                // Skips the first and last edge lines, so with 3 lines only the middle one is
-                // intersected.
-                for (int i = 1; i < slopeAndInterceptOfSamplePoints.Count - 1; i++)
+                // Every edge is intersected, so edge index and intersection index stay aligned for
+                // JudgeSampleInPolygon.
+                for (int i = 0; i < slopeAndInterceptOfSamplePoints.Count; i++)
                 {
                     intersepctionItems.Add(_calculator.CalIntersection(slopeAndInterceptOfReferancePoint,
                         slopeAndInterceptOfSamplePoints[i]));
