@@ -34,6 +34,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             this.name = name;
             this.judgementCondition = condition;
+            this.value = name;
             // Goes through the private setter because UpdateOriginalItem replaces the item later.
             // The name and the judgement condition stay fixed for the life of the object.
             this.OriginalItem = item;
