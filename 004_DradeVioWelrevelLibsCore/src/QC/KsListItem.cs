@@ -253,13 +253,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 throw new InvalidReadDataApplicationException("Expected DTO to be KsListItemDTO_V2 type, given :" + dto);
             return new KsListItem(impldto.Id, impldto.IsJudgeable, impldto.Scope,
                                   Wavelength.FromDTO(impldto.OptionalWavelength), impldto.Dispstr,
-                                  impldto.DispstrSelected, impldto.DecimalDigit, impldto.DispstrSerialPrint, ObservationConditionItem.FromDTO(impldto.ObservationConditionItem), CalcColorParameterCollection.FromDTO(impldto.CalcColorParameterCollection));
+                                  impldto.DispstrSelected, impldto.DecimalDigit, impldto.DispstrSerialPrint, impldto.ObservationConditionItem != null ? ObservationConditionItem.FromDTO(impldto.ObservationConditionItem) : null, CalcColorParameterCollection.FromDTO(impldto.CalcColorParameterCollection));
         }
 
         /// <summary>
         /// Version 1 records carry no serial-print string, observation condition or calculation
         /// parameters, so these become string.Empty, null and null. Items read this way have a null
-        /// observation condition, and ToDTO later dereferences it.
+        /// observation condition, which ToDTO writes as null and FromDTO_V2 reads back as null.
         /// </summary>
         private static KsListItem FromDTO_V1(IKsListItemDTO dto)
         {
@@ -282,18 +282,18 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         }
 
         /// <summary>
-        /// Always writes version 2, so a version 1 item is upgraded on save. OptionalWavelength and
-        /// the observation condition must be non-null here, while calculation parameters may be
-        /// null.
+        /// Always writes version 2, so a version 1 item is upgraded on save. OptionalWavelength
+        /// must be non-null here, while the observation condition and calculation parameters may
+        /// be null.
         /// </summary>
         public IListItemDTO ToDTO()
         {
-            return new KsListItemDTO_V2(Id, Scope, _isJudgeable, _optionalWavelength.ToDTO(), _dispstr, _dispstr_selected, _decimalDigit, _dispstr_serialprint, _observationConditionItem.ToDTO(), _calcColorParameters != null ? _calcColorParameters.ToDTO() : null);
+            return new KsListItemDTO_V2(Id, Scope, _isJudgeable, _optionalWavelength.ToDTO(), _dispstr, _dispstr_selected, _decimalDigit, _dispstr_serialprint, _observationConditionItem != null ? _observationConditionItem.ToDTO() : null, _calcColorParameters != null ? _calcColorParameters.ToDTO() : null);
         }
 
         public IListItemDTO ToIListItemDTO()
         {
-            return new KsListItemDTO_V2(Id, Scope, _isJudgeable, _optionalWavelength.ToDTO(), _dispstr, _dispstr_selected, _decimalDigit, _dispstr_serialprint, _observationConditionItem.ToDTO(), _calcColorParameters != null ? _calcColorParameters.ToDTO() : null);
+            return new KsListItemDTO_V2(Id, Scope, _isJudgeable, _optionalWavelength.ToDTO(), _dispstr, _dispstr_selected, _decimalDigit, _dispstr_serialprint, _observationConditionItem != null ? _observationConditionItem.ToDTO() : null, _calcColorParameters != null ? _calcColorParameters.ToDTO() : null);
         }
 
         /// <summary>
