@@ -442,7 +442,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
                     if (removeNode != null)
                     {
-                        break;
+                        return ((GroupFolderNode)target).RemoveEvaluationNode(relation);
                     }
                 }
             }
@@ -452,6 +452,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 int index = Children.IndexOf(removeNode);
                 _childrenCollection.Remove(removeNode);
                 removeNode.EndProcess();
+                UpdateStatisticsEvaluation();
 
                 if (index > 0)
                 {
@@ -857,6 +858,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 foreach (var child in folder.Children)
                 {
+                    if (collection.Children.Contains(child))
+                    {
+                        continue;
+                    }
+
                     child.ChangeParent(this);
                     collection.Add(child);
                 }
