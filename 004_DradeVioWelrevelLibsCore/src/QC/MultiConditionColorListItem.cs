@@ -130,13 +130,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
                 int primaryCompareResult = new ObservationConditionComparer().Compare(this.PrimaryObservationConditionItem, castItem.PrimaryObservationConditionItem);
                 int secondaryCompareResult = new ObservationConditionComparer().Compare(this.SecondaryObservationConditionItem, castItem.SecondaryObservationConditionItem);
-                // Any difference in either condition gives -1 in both directions, so this sets no
-                // order between items of the same colour; it only tells equal from unequal.
-                if (primaryCompareResult != 0 || secondaryCompareResult != 0)
+                // Items of the same colour are ordered by the primary condition, then by the
+                // secondary condition.
+                if (primaryCompareResult != 0)
                 {
-                    return -1;
+                    return primaryCompareResult;
                 }
-                return 0;
+                return secondaryCompareResult;
             }
 
             return result;
