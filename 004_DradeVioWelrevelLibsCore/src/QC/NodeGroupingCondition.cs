@@ -155,13 +155,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 // Only the value stored under this record's GUID becomes a group, and other fields
                 // on the sample are ignored.
                 if (record.GUID != info.Key) continue;
-                if (record.ItemType == UserDefinedInformationFieldTypeEnum.Text)
+                if (record.ItemType == UserDefinedInformationFieldTypeEnum.Text ||
+                    record.ItemType == UserDefinedInformationFieldTypeEnum.None)
                 {
                     AddUserDefinedInformation(new UserDefinedTextInfo(record, info.Value.DisplayValue));
                 }
                 else
                 {
-                    // Any non-text field reaching this point is treated as numeric, and the
+                    // Any field other than text or None reaching this point is treated as numeric, and the
                     // as-cast yields null if the stored value is of another type.
                     var numericInfo = info.Value as UserDefinedNumericInfo;
                     AddUserDefinedInformation(new UserDefinedNumericInfo(record, numericInfo.Value));
