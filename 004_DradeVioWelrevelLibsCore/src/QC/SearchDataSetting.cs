@@ -745,7 +745,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 			{
 				return false;
 			}
-			else if (!EndDateTime.ToString()!.EndsWith("0:00:00"))
+			else if (EndDateTime?.TimeOfDay != TimeSpan.Zero)
 			{
 				return false;
 			}
