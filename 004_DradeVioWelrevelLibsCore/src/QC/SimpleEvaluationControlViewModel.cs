@@ -230,6 +230,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             // Rows are adjusted only in absolute mode, and only once the traits are known.
             if (!ShowOnlyAbsolute) return;
             if (DisplayGroupTraits == null) return;
+            if (defaultCollection == null) return;
 
             if (DisplayGroupTraits?.Count() > 1)
             {
