@@ -147,7 +147,7 @@ public class TargetClassificationFolderNode : TargetFolderNodeBase {
         }
         if (IsGrouped) {
             foreach (var group in Children.OfType<GroupFolderNode>()) {
-                foreach (var workingNode in group.Children.OfType<WorkingTargetEvaluationNode>()) {
+                foreach (var workingNode in group.Children.OfType<WorkingTargetEvaluationNode>().ToList()) {
                     if (workingNode.Target.MasterTargetID.Equals(masterID)) {
                         workingNodes.Add(workingNode);
                         group.RemoveEvaluationNode(workingNode.Evaluation);
