@@ -434,6 +434,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 var index = Children.IndexOf(searchedNode);
                 _childrenCollection.Remove(searchedNode);
                 searchedNode.EndProcess();
+                UpdateStatisticsEvaluation();
                 if (0 < index)
                 {
                     return Children[index - 1];
