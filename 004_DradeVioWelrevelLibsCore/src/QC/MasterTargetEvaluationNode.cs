@@ -526,6 +526,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             UnregisterMasterTargetEvaluationNodeEvent();
             foreach (var childNode in Children)
             {
+                // Working nodes that a folder has taken over when this master was deleted stay in
+                // the tree, so they are not ended.
+                if (childNode is WorkingTargetEvaluationNode && childNode.Parent != this)
+                {
+                    continue;
+                }
                 childNode.EndProcess();
             }
         }

@@ -159,8 +159,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 // moved up to this folder first.
                 if (node is MasterTargetEvaluationNode)
                 {
-                    foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode))
-                        _childrenCollection.Add(n);
+                    foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode).ToList())
+                        AddTargetNode(n);
                 }
 
                 // The index is read before removal so the previous sibling can be returned, for
