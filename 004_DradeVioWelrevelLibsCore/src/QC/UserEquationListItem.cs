@@ -109,9 +109,13 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             int value = Id - other.Id;
             if (value == 0)
             {
-                // When the Ids are equal, other is assumed to be a UserEquationListItem; any other
-                // type gives a null reference here.
+                // When the Ids are equal, equation items order by the equation's ID; any other
+                // type orders by its type name.
                 var o2 = other as UserEquationListItem;
+                if (o2 == null)
+                {
+                    return string.CompareOrdinal(GetType().FullName, other.GetType().FullName);
+                }
                 return EquationData.ID.CompareTo(o2.EquationData.ID);
             }
             return value;
