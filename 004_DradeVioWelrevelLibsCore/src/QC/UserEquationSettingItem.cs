@@ -60,9 +60,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             set
             {
-                // HasChanged reflects only the most recent edit, so editing a second field back to
-                // its old value clears the flag even if another field still differs.
-                HasChanged = !string.Equals(_equation, value);
+                // HasChanged stays set once any field has been edited, until it is reset explicitly.
+                HasChanged = HasChanged || !string.Equals(_equation, value);
                 this.SetProperty(ref _equation, value);
             }
         }
@@ -75,15 +74,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             set
             {
-                // While the name is empty, any value at all marks the item as changed. This setter
-                // writes the field directly, so HasChanged raises no notification from here.
+                // While the name is empty, any value at all marks the item as changed.
                 if (_dataName == string.Empty)
                 {
-                    _hasChanged = true;
+                    HasChanged = true;
                 }
                 else
                 {
-                    _hasChanged = !string.Equals(_dataName, value);
+                    HasChanged = HasChanged || !string.Equals(_dataName, value);
                 }
                 this.SetProperty(ref _dataName, value);
             }
@@ -97,7 +95,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             set
             {
-                HasChanged = !string.Equals(_comment, value);
+                HasChanged = HasChanged || !string.Equals(_comment, value);
                 this.SetProperty(ref _comment, value);
             }
         }
