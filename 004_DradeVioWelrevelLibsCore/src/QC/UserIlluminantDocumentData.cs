@@ -117,9 +117,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public override int GetHashCode()
         {
-            // The hash is per instance and does not follow Equals, so equal sources may end up in
-            // different hash buckets.
-            return base.GetHashCode();
+            // The hash uses the GUID only, so equal sources always share a hash bucket.
+            return GUID?.GetHashCode() ?? 0;
         }
 
         private static UserIlluminantDocumentData FromDTO_V2(IUserIlluminantDocumentDataDTO dto)
