@@ -231,6 +231,12 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     // The same relation is placed under both collections here, unlike the overload below that
     // takes a separate master relation.
     IDataTreeNode node2 = this.AddEvaluationNodeToMasterChildren(relation);
+    if (doSort)
+    {
+      this._childrenCollectionToWorking.SortChildrenBySampleCounter();
+      this._childrenCollectionToMaster.SortChildrenBySampleCounter();
+    }
+    this.UpdateStatisticsEvaluation();
     // Returns the node from the collection currently shown, so the caller can select it.
     return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? node1 : node2;
   }
@@ -339,7 +345,9 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   public void EndProcess()
   {
     this.UnregisterTargetEvaluationNodeEvent();
-    foreach (IDataTreeNode child in this.Children)
+    foreach (IDataTreeNode child in this._childrenCollectionToWorking.Children)
+      child.EndProcess();
+    foreach (IDataTreeNode child in this._childrenCollectionToMaster.Children)
       child.EndProcess();
   }
 
