@@ -101,14 +101,15 @@ namespace DradeVio.Welrevel.Libs.Core
             var other = obj as SelectListEntities;
             if(other != null)
             {
-                // This compares the two key collections as objects, not their contents.
-                return SelectList.Keys.Equals(other.SelectList.Keys);
+                // This compares the two key collections by their contents.
+                return new HashSet<DataGUID>(SelectList.Keys).SetEquals(other.SelectList.Keys);
             }
             return base.Equals(obj);
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Lists with the same keys have the same count, so equal lists share a hash.
+            return SelectList.Count;
         }
         #endregion method
         #region public property
