@@ -67,9 +67,9 @@ namespace DradeVio.Welrevel.Libs.Core
 
         public SignalColorParameterCollection(IEnumerable<SignalColorParameter> signalColorParameters)
         {
-            // The cast throws InvalidCastException unless the runtime object really is a
-            // List<SignalColorParameter>; a lazy sequence is not accepted.
-            Parameters = (List<SignalColorParameter>)signalColorParameters;
+            // A List<SignalColorParameter> is kept by reference; any other sequence is copied
+            // into a new list.
+            Parameters = signalColorParameters as List<SignalColorParameter> ?? signalColorParameters.ToList();
             //For old project to files. SignalColorParameter did not have status.
             SetSCIStatus();
         }
