@@ -175,7 +175,7 @@ namespace DradeVio.Welrevel.Libs.Core
         public bool TryGetIndex(Wavelength wavelength, out int index)
         {
             var result = IndexFromWavelength(wavelength);
-            if (result.Item2)
+            if (result.Item2 && result.Item1 >= 0 && result.Item1 < Count)
             {
                 index = result.Item1;
                 return true;
