@@ -21,6 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             if (judgementsBySCI != null)
             {
+                judgementsByTolerance = new List<Judgement>(judgementsByTolerance);
                 foreach (Judgement item in judgementsBySCI)
                 {
                     judgementsByTolerance.Add(item);
