@@ -115,7 +115,7 @@ namespace DradeVio.Welrevel.Libs.Core.UV
                 return;
             }
             // Equal dates keep the current values, so a duplicate record changes nothing.
-            if (info.UvAdjustDateTime > this.UvAdjustDateTime)
+            if (info.UvAdjustDateTime.HasValue && (!this.UvAdjustDateTime.HasValue || info.UvAdjustDateTime > this.UvAdjustDateTime))
             {
                 this.UvAdjustDateTime = info.UvAdjustDateTime;
                 this.UvAdjustMode = info.UvAdjustMode;
