@@ -236,8 +236,8 @@ namespace DradeVio.Welrevel.Libs.Core
 			{
 				list.Add(item.Key, ListItemContent.FromDTO(item.Value));
 			}
-			// IsUsedInDocument from a V3 record is not passed on, so it comes back false.
-			return new UserEquation(dto2.ID, dto2.Equation, dto2.Name, dto2.Comment, list, dto2.UsedUserIlluminantList, dto2.IsLocked);
+			// IsUsedInDocument from a V3 record is passed on as stored.
+			return new UserEquation(dto2.ID, dto2.Equation, dto2.Name, dto2.Comment, list, dto2.UsedUserIlluminantList, dto2.IsLocked, dto2.IsUsedInDocument);
 		}
 
 		/// <summary>
