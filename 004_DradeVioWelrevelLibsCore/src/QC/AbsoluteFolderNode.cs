@@ -437,6 +437,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 foreach (IDataTreeNode node in group.Children)
                 {
+                    // A node that matched several folders is added back once.
+                    if (_childrenCollection.Children.Contains(node))
+                    {
+                        continue;
+                    }
                     node.ChangeParent(this);
                     _childrenCollection.Add(node);
                 }

@@ -531,7 +531,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 foreach (IDataTreeNode child in groupNode.Children)
                 {
                     // Each child is re-parented to this node before it is added back, so its
-                    // Parent no longer points at the folder being dropped.
+                    // Parent no longer points at the folder being dropped. A node that matched
+                    // several folders is added back once.
+                    if (_childrenCollection.Children.Contains(child))
+                    {
+                        continue;
+                    }
                     child.ChangeParent(this);
                     _childrenCollection.Add(child);
                 }

@@ -262,6 +262,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 foreach (var child in node.Children)
                 {
+                    // A node that matched several folders is added back once.
+                    if (_childrenCollection.Children.Contains(child))
+                        continue;
                     child.ChangeParent(this);
                     _childrenCollection.Add(child);
                 }

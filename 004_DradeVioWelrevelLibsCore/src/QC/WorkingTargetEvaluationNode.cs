@@ -506,6 +506,9 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
       // Each child is reparented to this node before it is added back to the flat collection.
       foreach (IDataTreeNode child in (IEnumerable) groupFolder.Children)
       {
+        // A node that matched several folders is added back once.
+        if (collection.Children.Contains(child))
+          continue;
         child.ChangeParent((IDataTreeNode) this);
         collection.Add(child);
       }
