@@ -193,8 +193,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 {
                     if(node is MasterTargetEvaluationNode)
                     {
-                        foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode))
-                            _childrenCollection.Add(n);
+                        foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode).ToList())
+                            AddTargetNode(n);
                     }
 
                     return groupNode.RemoveEvaluationNode(node.Evaluation);
