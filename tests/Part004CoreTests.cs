@@ -137,5 +137,48 @@ namespace CMSA.Tests
             Assert.Equal("褐色", ITAConverter.ConvertToCategory(CalcColor.CalculateITA(45, 10)));
             Assert.Throws<CalcColorException>(() => CalcColor.CalculateITA(60, 0));
         }
+
+        [Fact]
+        public void SavedListItemAndEquationReadBackAsWritten()
+        {
+            // An item read from a version 1 record has no observation condition; saving writes it
+            // as version 2, which must read back.
+            var old = KsListItem.FromDTO(new KsListItemDTO_V1(1101, ListItemScope.EachBank, true, new Wavelength(550).ToDTO(), "L", "L*", 2));
+            var back = KsListItem.FromDTO((IKsListItemDTO)old.ToDTO());
+            Assert.Equal(1101, back.Id);
+            Assert.Null(back.ObservationConditionItem);
+
+            var used = new UserEquationDTO_V3(Guid.NewGuid(), "L * 2", "Double L", "", false, new Dictionary<string, IListItemContentDTO>(), new Dictionary<string, Guid>(), true);
+            Assert.True(UserEquation.FromDTO(UserEquation.FromDTO(used).ToDTO()).IsUsedInDocument);
+        }
+
+        [Fact]
+        public void TemplateWithWorkingTargetLoadsBack()
+        {
+            var working = new TargetBuilderForTest(new MeasuredDataBuilderForTest()).BuildTargetForTest();
+            var master = new TargetBuilderForTest(new MeasuredDataBuilderForTest()).BuildTargetForTest();
+            var collection = new DataCollection(new RDEvaluationStrategy(), new Evaluator());
+            collection.AddTarget(working);
+            collection.AddTarget(master);
+            collection.ChangeTargetToMasterTarget(master.DataID);
+            collection.ChangeTargetToWorkingTarget(working.DataID, master.DataID);
+
+            var back = DataCollection.FromDTO(collection.ToQCTemplateDTO(), new UserDefinedInformationList(), new Evaluator(), null);
+
+            Assert.True(back.TryGetMasterTarget(working.DataID, out MasterTarget loadedMaster));
+            Assert.Equal(master.DataID, loadedMaster.DataID);
+        }
+
+        [Fact]
+        public void TotalJudgementAndColourAssessment()
+        {
+            // Signal colour judgements join the tolerance ones without touching the caller's array.
+            var byTolerance = new[] { Judgement.OK };
+            Assert.Equal(Judgement.NG, TotalJudgementJudge.JudgeTotalJudgement(TotalJudgementJudge.TotalJudgementRule.PrioritizeToleranceJudgement, byTolerance, VisualJudgement.NotApplicable, new List<Judgement> { Judgement.NG }));
+            Assert.Equal(new[] { Judgement.OK }, byTolerance);
+
+            Assert.Equal(ColorAssessmentEnum.GreenerLessGreen, new ColorAssessmentEvaluationResult("1.2 (-H)+", false).ColorAssess);
+            Assert.Equal(ColorAssessmentEnum.RedderLessRed, new ColorAssessmentEvaluationResult("1.2 (H)+", false).ColorAssess);
+        }
     }
 }
