@@ -178,7 +178,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Clsdk
             if(state == 2)
             {
                 // The 8 passed here is handed to the SDK as is.
-                CLSDK_API.CLGetMeasData(_hDevice, 8, out md);
+                if (!IsCommandSuccess((ReturnCd)CLSDK_API.CLGetMeasData(_hDevice, 8, out md)))
+                {
+                    throw new NoConnectSensorException("FD-7");
+                }
             }
 
 
