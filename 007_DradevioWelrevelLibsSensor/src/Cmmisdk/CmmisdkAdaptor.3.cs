@@ -371,6 +371,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             int outValue1 = 0;
             int num = CMMISDK_API.CMMISDK_GetAnnualCalibration(this._instrumentNo, ref outValue1);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1770);
             // Only a raw value of 1 maps to true; every other value maps to false.
             outValue = outValue1 == 1;
             return (CmmisdkAdaptor.ResultCodeEnum)num;
