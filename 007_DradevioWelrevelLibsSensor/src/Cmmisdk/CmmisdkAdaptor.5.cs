@@ -195,14 +195,16 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // at byte index i*32, so the third name goes at 64.
             var bytes = new byte[1600];
             int index = 0;
-            // The loop is bounded by the caller's array and not by the buffer. A 51st name puts
-            // the copy at offset 1600 and Array.Copy throws. A name longer than 32 encoded bytes
-            // runs into the next slot, or past the end when it is in the last slot. A null entry
-            // makes GetBytes throw.
+            // The loop stops once the buffer is full, so names past the 50th are dropped. A name
+            // longer than 32 encoded bytes is cut at 32 bytes. A null entry makes GetBytes throw.
             foreach (var name in groupNameAll)
             {
+                if (index >= bytes.Length)
+                {
+                    break;
+                }
                 var encodingBytes = ENCORDING.GetBytes(name);
-                Array.Copy(encodingBytes, 0, bytes, index, encodingBytes.Length);
+                Array.Copy(encodingBytes, 0, bytes, index, Math.Min(encodingBytes.Length, 32));
                 // The slot advances by a fixed 32 bytes, not by the encoded length, so each name
                 // stays aligned to its own slot. Unwritten bytes stay zero.
                 index += 32;
