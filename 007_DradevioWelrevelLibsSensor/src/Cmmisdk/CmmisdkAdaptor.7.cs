@@ -140,6 +140,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             var h = new CMMISDK_IP { IpAddress = ipAddress };
             var ret = CMMISDK_JIG_API.CMMISDK_GetWLANBroadcast(ref h);
             ThrowExceptionIfCommandIsFailed(ret, "CMMISDK_GetWLANBroadcast");
+            if (ipAddress != null && h.IpAddress != null)
+            {
+                Array.Copy(h.IpAddress, ipAddress, Math.Min(h.IpAddress.Length, ipAddress.Length));
+            }
             // The SDK code is cast to the LDAP ResultCode enum, unlike the other methods here,
             // which return ResultCodeEnum.
             return (ResultCodeEnum) ret;
