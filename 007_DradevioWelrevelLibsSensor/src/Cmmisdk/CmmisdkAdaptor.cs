@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         public static readonly byte[] MAGIC_UUID_BYTES = { 56, 44, 38, 39, 35, 33, 25, 25, 19, 33, 50, 33, 38, 33, 51, 25 };
         #endregion
         /// <summary>使用可能文字列正規表現パターン</summary>
-        public static readonly string USABLE_TEXT_CHARACTORS_PATTERN = @"[^a-zA-Z0-9! #$%&'()-=@^_`{}.~]";
+        public static readonly string USABLE_TEXT_CHARACTORS_PATTERN = @"[^a-zA-Z0-9! #$%&'()\-=@^_`{}.~]";
 
         #region 各種パラメーター用の固定値定数
         /// <summary>測色データインデックス(X)</summary>
