@@ -219,8 +219,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         /// <returns></returns>
         public CmmisdkDataBuilder ObserverIlluminant(SensorObserverIlluminant observerIlluminant, string guid)
         {
-            // The GUID is registered before the condition is stored. GetObsIll reads it by index
-            // when matching user illuminants.
+            // The GUID is registered before the condition is stored. GetObsIll reads it by the
+            // condition when matching user illuminants.
             if (this._userIlluminantList != null && !this._userIlluminantList.ContainsKey(observerIlluminant.Condition))
             {
                 this._userIlluminantList.Add(observerIlluminant.Condition, guid);
@@ -647,8 +647,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                     else
                     {
                         // Key 10 is added here, so a no-condition tolerance always finds an entry
-                        // in pairs. Only indexes 0, 1 and 10 exist, so a tolerance that resolves
-                        // to index 2 throws when pairs is read.
+                        // in pairs. It holds the items that have no observation condition.
+                        pairs.Add(obsIll, (colorCmc, colorDE94, colorDE00, colorDE94sp));
+                        TryGetParametricListItem(bankTolerance, _noObservationConditionItemObsIll, out colorCmc, out colorDE94, out colorDE00, out colorDE94sp);
                         pairs.Add(_noObservationConditionItemObsIll, (colorCmc, colorDE94, colorDE00, colorDE94sp));
                     }
                 }
@@ -1147,10 +1148,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 {
                     if (illuminantEnum == IlluminantEnum.USER)
                     {
-                        // The list position is cast back to ObservationCondition to look up the
-                        // GUID. This relies on Primary, Secondary and Teritary mapping to 0, 1 and
-                        // 2, and a missing key throws.
-                        if (observationConditionItem.UserIlluminant.GUID == _userIlluminantList[(ObservationCondition)sensorObserverIlluminantAndIndex.i])
+                        // The GUID is looked up by the condition of the configured entry.
+                        if (observationConditionItem.UserIlluminant.GUID == _userIlluminantList[sensorObserverIlluminantAndIndex.x.Condition])
                         {
                             return sensorObserverIlluminantAndIndex.i;
                         }
@@ -1285,6 +1284,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                 case UvConditionEnum.Cut420:
                 case UvConditionEnum.Cut400N:
                 case UvConditionEnum.Cut400L:
+                case UvConditionEnum.Cut420N:
+                case UvConditionEnum.Cut420L:
                 case UvConditionEnum.Cut:
                     return _CMMISDK_DataType.DATATYPE_UVCUT;
             }
@@ -1719,7 +1720,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                     return x is ColorListItem
                         && funcArg((ListItemCode)x.Id)
                         && IsEnabled(bankTolerance.TryGetTolerance(x))
-                        && GetObsIll((x as ColorListItem).ObservationConditionItem) == obsIll
+                        && (obsIll == _noObservationConditionItemObsIll ? ((x as ColorListItem).ObservationConditionItem is NoObservationConditionItem) : GetObsIll((x as ColorListItem).ObservationConditionItem) == obsIll)
                         ;
                 }).Cast<ColorListItem>();
 
@@ -1734,7 +1735,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                     return x is ColorListItem
                         && funcArg((ListItemCode)x.Id)
                         && !IsEnabled(bankTolerance.TryGetTolerance(x))
-                        && GetObsIll((x as ColorListItem).ObservationConditionItem) == obsIll
+                        && (obsIll == _noObservationConditionItemObsIll ? ((x as ColorListItem).ObservationConditionItem is NoObservationConditionItem) : GetObsIll((x as ColorListItem).ObservationConditionItem) == obsIll)
                         ;
                 }).Cast<ColorListItem>();
 
