@@ -205,7 +205,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             {
                 return this.PreBuild().Build();
             }
-            return this.PreDummyToleranceBuild().Build();
+            this.PreDummyToleranceBuild();
+            return this._builder.Build();
         }
 
         /// <summary>
@@ -361,7 +362,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 }
 
                 // 個別公差
-                if (this._toleranceBankDatas.Any(x => x.ToleranceId == toleranceData.ToleranceId))
+                if (this._toleranceBankDatas.Contains(toleranceData))
                 {
                     var sdkToleranceTypes = this.ConvertToGroupTraits(isTwoLayer, toleranceData.ToleranceType);
                     foreach (var groupTrait in sdkToleranceTypes)
