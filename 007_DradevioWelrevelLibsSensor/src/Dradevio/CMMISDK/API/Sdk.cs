@@ -821,27 +821,27 @@ namespace Dradevio.CMMISDK.API
     }
 
     /// <summary>
-    /// The enable fields are unsigned char natively but are declared here as 4-byte ints. With Pack
-    /// = 1 this puts every later prop field at a different offset than a one-byte field would, so
+    /// The enable fields are unsigned char natively and are declared here as one-byte fields. With
+    /// Pack = 1 every later prop field follows them without padding, so
     /// marshalling depends on this declaration matching what the native side expects.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack = 1)]
     public struct CMMISDK_TraceabilityForMeas
     {
         /// unsigned char
-        public int enableWhiteCal;
+        public byte enableWhiteCal;
 
         /// unsigned char
-        public int enableGlossCal;
+        public byte enableGlossCal;
 
         /// unsigned char
-        public int enableUserCal;
+        public byte enableUserCal;
 
         /// unsigned char
-        public int enableUvAdjust;
+        public byte enableUvAdjust;
 
         /// unsigned char
-        public int enableWaveDiag;
+        public byte enableWaveDiag;
 
         /// CMMISDK_TraceabilityProp
         public CMMISDK_TraceabilityProp propWhiteCal;
