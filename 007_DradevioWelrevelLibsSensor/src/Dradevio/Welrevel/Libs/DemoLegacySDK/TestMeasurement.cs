@@ -518,9 +518,9 @@ namespace DradeVio.Welrevel.Libs.DemoLegacySDK
                 // This is the number of trailing values to drop. For example, an end of 700 nm
                 // with a 10 nm pitch gives (740 - 700) / 10 = 4 values.
                 int FootDataNo = (740 - instrumentInfo.WaveLengthEnd) / instrumentInfo.WaveLengthPitch;
-                // Starting at 0 makes the first search begin at index 1, and the Substring below
-                // starts at HeadDropPointPos + 1. With no head drop, position 0 is then skipped.
-                int HeadDropPointPos = 0;
+                // Starting at -1 makes the first search begin at index 0, and the Substring below
+                // starts at HeadDropPointPos + 1. With no head drop, position 0 is then kept.
+                int HeadDropPointPos = -1;
                 // Starting at Length makes the first backward search begin at the last character.
                 // With no foot drop, the Substring below runs to the end of the string.
                 int FootDropPointPos = measData.Length;
