@@ -186,13 +186,16 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                 }
 
                 // When the target trait already exists as another group, both groups write into
-                // the same builder.
+                // the same builder; an item that both hold keeps the first group's tolerance.
                 rTSetBuilder = rTSetCBuilder.ToleranceFor(setTrait);
 
                 foreach (var listItem in tTSetBuilder.Items.ToArray())
                 {
                     tTSetBuilder.TryGetToleranceBuilder(listItem, out var ttTolBuilder);
-                    Copy(ttTolBuilder, rTSetBuilder.Add(listItem));
+                    if (!rTSetBuilder.HasListItem(listItem))
+                    {
+                        Copy(ttTolBuilder, rTSetBuilder.Add(listItem));
+                    }
 
                     if (!judgeable)
                     {
@@ -200,9 +203,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
                     }
                 }
 
-                // If toGroupTrait is already a key of the base, this Add throws on the duplicate
-                // key.
-                gJudgeables.Add(setTrait, judgeable);
+                // If toGroupTrait is already a key of the base, the judgeable flags of both
+                // groups are merged.
+                gJudgeables.TryGetValue(setTrait, out var prevJudgeable);
+                gJudgeables[setTrait] = prevJudgeable || judgeable;
             }
 
             rTSetCBuilder.SetGroupJudgeable(gJudgeables);
