@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
             var userIlluminantDoc = obsItem.UserIlluminant;
             // An empty or null name in the condition skips the name check, so only the spectral
             // data decides; a non-empty name must match exactly, case-sensitively.
-            if (!string.IsNullOrEmpty(userIlluminant.name) && !userIlluminantDoc.Name.Equals(userIlluminant.name))
+            if (!string.IsNullOrEmpty(userIlluminant.name) && !string.Equals(userIlluminantDoc.Name, userIlluminant.name))
             {
                 return false;
             }
