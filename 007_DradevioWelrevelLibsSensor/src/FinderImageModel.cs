@@ -275,13 +275,14 @@ namespace DradeVio.Welrevel.Libs.Sensor
 			int counter = 0;
 			// Reader loop, started without being awaited: it polls Sensor.FinderImage every
 			// interval and counts only non-null frames. When imageAcquisitionsCount (other than
-			// -1) is reached, it cancels its own token.
+			// -1) is reached, it cancels its own token and the producer's.
 			Task.Run(delegate ()
 			{
 				while (!_ctsGetImage.Token.IsCancellationRequested)
 				{
 					if (imageAcquisitionsCount != -1 && imageAcquisitionsCount <= counter)
 					{
+						_ctsCreateImage.Cancel();
 						_ctsGetImage.Cancel();
 						break;
 					}
@@ -305,7 +306,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 				return true;
 			}, _ctsGetImage.Token);
 			// Producer loop, which is the only task awaited. It ends only when _ctsCreateImage is
-			// cancelled, so reaching the acquisition count stops the reader but not this loop.
+			// cancelled, so reaching the acquisition count stops both the reader and this loop.
 			return await Task.Run(delegate ()
 			{
 				while (!_ctsCreateImage.Token.IsCancellationRequested)
