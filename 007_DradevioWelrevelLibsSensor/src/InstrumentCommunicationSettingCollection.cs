@@ -151,11 +151,10 @@ namespace DradeVio.Welrevel.Libs.Sensor
             var f = dto as InstrumentCommunicationSettingCollectionDTO_V1;
             if (f != null)
             {
-                // Select is lazy, so the items are converted when the list is enumerated, not when
-                // the file is loaded. The constructor's CreateCheckpoint enumerates it at once, so
-                // a bad item record throws during Load.
+                // The items are converted once, when the file is loaded, so a bad item record
+                // throws during Load and later changes to the items are kept.
                 return new InstrumentCommunicationSettingCollection(
-                    f.InstrumentCommunicationSettingList.Select(i => InstrumentCommunicationSetting.FromDTO(i)), filePath);
+                    f.InstrumentCommunicationSettingList.Select(i => InstrumentCommunicationSetting.FromDTO(i)).ToList(), filePath);
             }
             else
             {
