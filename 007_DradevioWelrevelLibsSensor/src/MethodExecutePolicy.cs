@@ -85,6 +85,8 @@ namespace DradeVio.Welrevel.Libs.Sensor
             // 実行優先度の取得
             ExecuteAttributeBase.PriorityEnum priority = GetExecutePriority(method);
 
+            lock (this._lockObject)
+            {
             // 実行優先順位の確認
             if (!GetInstance().EnabledExecute(sensor, priority))
             {
@@ -108,6 +110,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 
             // 測定情報管理クラスに実行開始をレポートする
             Add(guid, sensor, method, priority);
+            }
         }
 
         /// <summary>
