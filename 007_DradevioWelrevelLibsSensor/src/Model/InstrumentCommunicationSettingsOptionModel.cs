@@ -86,9 +86,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
                 return new List<string>();
             }
 
-            // Only entries ending in "COM" plus digits match; anything else is skipped rather than
-            // failing.
-            Regex regex = new Regex(@"(COM[0-9]*)$");
+            // Only entries ending in "COM" plus digits, optionally followed by a closing parenthesis,
+            // match; anything else is skipped rather than failing.
+            Regex regex = new Regex(@"(COM[0-9]*)(?=\)?$)");
             Dictionary<int, string> pairs = new Dictionary<int, string>();
 
             foreach (string name in names)
