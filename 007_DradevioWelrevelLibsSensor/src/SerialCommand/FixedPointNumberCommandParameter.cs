@@ -38,16 +38,14 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
 
             var leadingZero = new string('0', intLength);
             var tailingZero = new string('0', decimalPlace);
-            _format = "\\d" + leadingZero + "." + tailingZero + "}";
+            _format = "{0:" + leadingZero + "." + tailingZero + "}";
         }
 
         private FixedPointNumberCommandParameter(int decimalPlace, string name = "") : base(name)
         {
             _decimal = decimalPlace;
-            var tailingZero = new string('0', decimalPlace);
-            // Builds a format such as {0:F00}; F with a multi-digit precision of zeros still means
-            // zero decimals for the runtime, so rounding below carries the precision.
-            _format = "{0:F" + tailingZero + "}";
+            // Builds a format such as {0:F2}, carrying the configured number of decimals.
+            _format = "{0:F" + decimalPlace.ToString(CultureInfo.InvariantCulture) + "}";
         }
 
         public static Tuple<int, double> ParsePacket(byte[] buffer, int from, int length)
@@ -72,9 +70,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
 
         public override byte[] ToPacket()
         {
-            // Rounds to the configured decimals before formatting; the format uses the current
-            // culture, unlike the parser.
-            var strValue = string.Format(_format, Math.Round(Value, _decimal));
+            // Rounds to the configured decimals before formatting; like the parser, the format uses
+            // the invariant culture, so a period is always the decimal separator.
+            var strValue = string.Format(CultureInfo.InvariantCulture, _format, Math.Round(Value, _decimal));
             // Removes the backslashes that escape digits in the fixed-length format string.
             strValue = strValue.Replace("\\", "");
 
