@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
             var strValue = string.Format(CultureInfo.InvariantCulture, _format, Value);
             // Moves the sign to the front by dropping the first two characters; e.g. D4 of -7
             // gives "-0007", reduced to "-007" so the field keeps its width.
-            if (_includeMinus && Value < 0)
+            if (_includeMinus && Value < 0 && strValue.StartsWith("-", StringComparison.Ordinal))
             {
                 strValue = "-" + strValue.Substring(2);
             }
