@@ -43,6 +43,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
                 return from;
             }
 
+            isEmpty = false;
             foreach (int i in Enumerable.Range(0, length))
             {
                 toBuffer[i] = buffer[from + i];
