@@ -305,7 +305,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
                 }
                 catch (UnauthorizedAccessException)
                 {
-                    // Close only acts on an open port, so here it does no more than log.
+                    // Close removes the handler here even though the port never opened.
                     Close();
                     throw;
                 }
@@ -335,12 +335,13 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
             {
                 WelrevelAssert.Assert(_serialPort != null);
 
+                // Both handlers are removed, even when the port is not open, so a later Open
+                // attaches exactly one.
+                _serialPort.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(DataReceivedNormalEventHandler);
+                _serialPort.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(DataReceivedOnlyEventHandler);
+
                 if (IsOpen())
                 {
-                    // Only the Normal handler is removed. If SwitchDataReceivedEvent attached the
-                    // Only handler, that one stays subscribed.
-                    _serialPort.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(DataReceivedNormalEventHandler);
-
                     // Loops until the buffer reads zero, because bytes can arrive while it is
                     // being discarded.
                     while (_serialPort.BytesToRead != 0)
@@ -657,8 +658,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
         {
             var port = (SerialPort)sender;
             // Keeps reading messages while the port is open. Each pass ends with a break, whether
-            // the message was handled or timed out; after an IO or operation error the loop goes
-            // on to the next pass.
+            // the message was handled, timed out or hit an IO error; after an operation error the
+            // loop goes on to the next pass.
             do
             {
                 try
@@ -723,6 +724,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner.Platforms.Windows
 
                     TheLogger.Error(TheGlobalization.Default.T(exp.Message));
                     _setSerialExceptionCallback?.Invoke(exp);
+                    break;
                 }
                 catch (InvalidOperationException ex)
                 {
