@@ -34,6 +34,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
 
         private Action<WelrevelRuntimeException> _noCommandReceivedError;
 
+        // Kept by ExecuteNoCommandSequenceEnd so RevertNoCommandSequenceEnd can resume the sequence.
+        private ISerialCommand _endedNoCommandReceiver;
+
+        private Action _endedNoCommandReceived;
+
+        private Action<WelrevelRuntimeException> _endedNoCommandReceivedError;
+
+        private bool _isCR400Sequence;
+
         private int _defaultTimeoutTime;
 
         public WelrevelRuntimeException SerialException
@@ -193,6 +202,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
                         {
                             ErrorHandlingInReceiveData(ae, serialCommand.Command);
                         }
+                    }
+
+                    if (SerialException != null && !(SerialException is ReceivedDataEndFuncSensorException))
+                    {
+                        throw SerialException;
                     }
 
                     IEnumerable<byte[]> data = null;
@@ -357,7 +371,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
         /// <summary>
         /// This runs on the receive-only event while a no-command sequence is active. Each read
         /// waits at most the ReceiveTimeOut set when the sequence started. A timeout is logged and
-        /// rethrown, and the buffer is left as it was.
+        /// rethrown, and the partial buffer is discarded.
         /// </summary>
         private void DataReceiveOnly()
         {
@@ -384,6 +398,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
                     catch (TimeoutException timeoutexception)
                     {
                         TheLogger.Error(timeoutexception.Message, "TimeoutError", "LibsSensor/SerialCommandRunner");
+                        _readdata = null;
                         throw timeoutexception;
                     }
 
@@ -655,6 +670,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
                 // the constructor.
                 _serial.ReceiveTimeOut = timeout_msec;
                 _serial.AddDataReceivedOnlyHandler(DataReceiveOnly);
+                _isCR400Sequence = false;
                 _serial.SwitchDataReceivedEvent(true);
                 _noCommandReceiver = noCommandReceiver;
                 _noCommandReceived = noCommandReceived;
@@ -680,6 +696,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
             {
                 _serial.ReceiveTimeOut = timeout_msec;
                 _serial.AddDataReceivedOnlyHandler(DataReceiveOnlyForCR400);
+                _isCR400Sequence = true;
                 _serial.SwitchDataReceivedEvent(true);
                 _noCommandReceiver = noCommandReceiver;
                 _noCommandReceived = noCommandReceived;
@@ -696,6 +713,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
                 // Both no-command handlers are removed, so this ends either sequence kind.
                 _serial.SwitchDataReceivedEvent(false);
                 _serial.ReceiveTimeOut = 500;
+                if (_noCommandReceiver != null)
+                {
+                    _endedNoCommandReceiver = _noCommandReceiver;
+                    _endedNoCommandReceived = _noCommandReceived;
+                    _endedNoCommandReceivedError = _noCommandReceivedError;
+                }
                 _noCommandReceivedError = null;
                 _noCommandReceived = null;
                 _noCommandReceiver = null;
@@ -716,6 +739,20 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner
                 // This resumes with the default timeout, not the one passed when the sequence
                 // started. The receiver and callbacks kept from the start are reused.
                 _serial.ReceiveTimeOut = _defaultTimeoutTime;
+                if (_noCommandReceiver == null && _endedNoCommandReceiver != null)
+                {
+                    _noCommandReceiver = _endedNoCommandReceiver;
+                    _noCommandReceived = _endedNoCommandReceived;
+                    _noCommandReceivedError = _endedNoCommandReceivedError;
+                    if (_isCR400Sequence)
+                    {
+                        _serial.AddDataReceivedOnlyHandler(DataReceiveOnlyForCR400);
+                    }
+                    else
+                    {
+                        _serial.AddDataReceivedOnlyHandler(DataReceiveOnly);
+                    }
+                }
                 _serial.SwitchDataReceivedEvent(true);
                 IsNoCommandSequence = true;
             }
