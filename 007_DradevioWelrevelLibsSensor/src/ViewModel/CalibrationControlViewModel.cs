@@ -312,13 +312,23 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
             });
             MeasurementConditionCollection = collection;
 
-            // Moves to the next step with no bounds check. If the last step is skipped, the index
-            // runs past the end and the list indexer throws, so the last step must not be offered
-            // as skippable.
+            // Moves to the next step. Skipping the last step finishes the run, as with a
+            // message-only last step: IsCompletedCalibration is set and CloseView is raised.
             SkipCommand = new DelegateCommand(() =>
             {
                 _currentStepNumber++;
-                CurrentStep = _calibrationSteps[_currentStepNumber];
+                if (_calibrationSteps.Count > _currentStepNumber)
+                {
+                    CurrentStep = _calibrationSteps[_currentStepNumber];
+                }
+                else
+                {
+                    IsCompletedCalibration = true;
+                    if (CloseView != null)
+                    {
+                        CloseView(this, EventArgs.Empty);
+                    }
+                }
             });
 
             IrregularCloseCommand = new DelegateCommand(() =>
