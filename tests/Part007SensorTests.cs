@@ -280,5 +280,56 @@ namespace CMSA.Tests
             var unknown = Assert.Throws<WelrevelSensorException>(() => ThrowIfFailed(999));
             Assert.Equal(typeof(WelrevelSensorException), unknown.GetType());
         }
+
+        /// <summary>A command that sends a waiting time with one decimal and a reflectance with two.</summary>
+        private class SendFixedPointCommand : SerialCommandBase
+        {
+            public readonly ResponseCommandParameter Response = new ResponseCommandParameter();
+            public readonly FixedPointNumberCommandParameter WaitingTime = FixedPointNumberCommandParameter.Create(1);
+            public readonly FixedPointNumberCommandParameter Reflectance = FixedPointNumberCommandParameter.Create(2);
+
+            public SendFixedPointCommand() : base("SFP")
+            {
+                SendParams.Add(WaitingTime);
+                SendParams.Add(Reflectance);
+                RecvParams.Add(Response);
+            }
+        }
+
+        [Fact]
+        public void FixedPointParametersAreSentWithTheirDecimals()
+        {
+            var serial = new FakeSerial { Reply = "OK00\r\n" };
+            var runner = new SerialCommandRunner(serial, 1000);
+            var before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // A comma-decimal culture must not change the packet.
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                var command = new SendFixedPointCommand();
+                command.WaitingTime.Value = 12.5;
+                command.Reflectance.Value = 95.236;
+                runner.Execute(command);
+                Assert.Equal("SFP,12.5,95.24\r\n", serial.Written);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
+        public void ChangedSettingOfALoadedCollectionIsSaved()
+        {
+            var path = Path.Combine(_dir, "InstrumentCommunicationSetting.json");
+            new InstrumentCommunicationSettingCollection(new[] { new InstrumentCommunicationSetting { Id = 1, ComPortNumber = "COM3", RegistrationName = "Skin 1" } }, path).Save();
+
+            var collection = InstrumentCommunicationSettingCollection.Load(path);
+            collection.CommunicationSettingList.Single().RegistrationName = "Skin 2";
+            collection.Save();
+
+            Assert.Equal("Skin 2", collection.CommunicationSettingList.Single().RegistrationName);
+            Assert.Equal("Skin 2", InstrumentCommunicationSettingCollection.Load(path).CommunicationSettingList.Single().RegistrationName);
+        }
     }
 }
