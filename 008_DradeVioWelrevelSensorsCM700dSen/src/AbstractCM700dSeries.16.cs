@@ -97,10 +97,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                 tts_Command.Send_TargetNo.Value = targetNumber;
                 tts_Command.Send_KindofLimitValue.Value = TTS_KindofLimitValueEnum.DEFAULT;
                 // When the tolerance group has no trait, the measurement mode follows the target's
-                // specular component property: SCI only if it is SCI, otherwise SCE. This call
-                // takes FirstOrDefault().Value without a null check, unlike the overload above, so
-                // the target must carry that property.
-                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.Specular_Component).FirstOrDefault().Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
+                // specular component property: SCI only if it is SCI, otherwise SCE. A missing
+                // property gives null, which is not SCI, so the group falls to SCE.
+                var groupTrait = (GroupTrait.NoTrait.Equals(item) ? (GetProperties<SpecularComponent>(target, PropertyCode.Specular_Component).FirstOrDefault()?.Value != SpecularComponentEnum.SCI ? GroupTrait.Sce : GroupTrait.Sci) : item);
                 if (GroupTrait.Sci.Equals(groupTrait)) {
                     tts_Command.Send_MeasCondMode.Value = TTS_MeasCondModeEnum.SCI;
                 } else if (GroupTrait.Sce.Equals(groupTrait)) {
