@@ -58,7 +58,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <returns>表示用オブジェクト</returns>
         private static object ToDispObject_(ErrorEvaluationResult r)
         {
-            return ToDispObject(r);
+            return DradeVio.Welrevel.Libs.Core.QC.EvaluationResultExtension.ToDispObject(r);
         }
 
         /// <summary>
