@@ -203,13 +203,20 @@ namespace DradeVio.NewCMSA.Core
         
         private static string CreateDateFormat()
         {
-            // Throws KeyNotFoundException when the current culture is not listed in the table.
-            return "Data " + _dateFormatTable[CultureInfo.CurrentCulture.TextInfo.CultureName];
+            // Uses the en-US format when the current culture is not listed in the table.
+            return "Data " + GetCultureDateFormat();
         }
 
         private static string CreateUserFormat()
         {
-            return "Data $N " + _dateFormatTable[CultureInfo.CurrentCulture.TextInfo.CultureName];
+            return "Data $N " + GetCultureDateFormat();
+        }
+
+        private static string GetCultureDateFormat()
+        {
+            return _dateFormatTable.TryGetValue(CultureInfo.CurrentCulture.TextInfo.CultureName, out string format)
+                ? format
+                : _dateFormatTable["en-US"];
         }
 
         private static AutoNamingData FromDTO_V1(IAutoNamingDataDTO dto)
