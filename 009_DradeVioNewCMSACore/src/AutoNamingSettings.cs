@@ -45,13 +45,13 @@ namespace DradeVio.NewCMSA.Core
             UserFormat2 = userFormat2;
             UserFormat3 = userFormat3;
             Comment = comment;
-            // propertyName must name a property of this class; an unknown name makes GetProperty
-            // return null, and GetValue then throws.
-            var pi = typeof(AutoNamingSettings).GetProperty(propertyName);
+            // propertyName should name a property of this class; an empty or unknown name selects
+            // the index format, as a new setting does.
+            var pi = string.IsNullOrEmpty(propertyName) ? null : typeof(AutoNamingSettings).GetProperty(propertyName);
             // Assigned to the field directly, so no change notification is raised while
             // constructing.
-            _selectedFormat = pi.GetValue(this) as AutoNamingData;
-            _selectedFormatPropertyName = propertyName;
+            _selectedFormat = pi?.GetValue(this) as AutoNamingData ?? IndexFormat;
+            _selectedFormatPropertyName = GetTargetPropertyName(_selectedFormat);
         }
 
         public AutoNamingData IndexFormat { get; set; }
