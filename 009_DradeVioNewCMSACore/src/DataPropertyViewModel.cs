@@ -120,10 +120,10 @@ namespace DradeVio.NewCMSA.Core
         /// <returns>True if data property length is in valid range.</returns>
         private bool ValidDataInput()
         {
-            // Throws if DataName or Comment is still null, which happens when the data was not
-            // ICalculableData.
-            bool validDataNameLength = DataName.Length <= _maxDataNameLength;
-            bool validCommentLength = Comment.Length <= _maxCommentLength;
+            // A null DataName or Comment, which happens when the data was not ICalculableData,
+            // counts as valid; nothing is written back in that case.
+            bool validDataNameLength = (DataName?.Length ?? 0) <= _maxDataNameLength;
+            bool validCommentLength = (Comment?.Length ?? 0) <= _maxCommentLength;
             return validDataNameLength && validCommentLength;
         }
 
@@ -147,7 +147,7 @@ namespace DradeVio.NewCMSA.Core
 
         private void UpdatedSkinData()
         {
-            if (_original == null)
+            if (_original == null || DataName == null || Comment == null)
             {
                 return;
             }
