@@ -284,10 +284,9 @@ namespace DradeVio.NewCMSA.Core
 
             ExecuteFilterGroupList(_searchString);
 
-            // When the new group's name does not match the active filter, it is not in the
-            // filtered list and the last visible group is selected instead; if nothing is visible,
-            // the selection setter ignores null and keeps the previous group.
-            SelectedGroupItem = FilteredGroupList.LastOrDefault(); // グループセレクタを自動的に新しく生成したグループを選択する
+            // The new group is selected even when its name does not match the active filter and
+            // it is therefore not in the filtered list.
+            SelectedGroupItem = newGroup; // グループセレクタを自動的に新しく生成したグループを選択する
 
             UpdateGroupNumberFactionString();
 
