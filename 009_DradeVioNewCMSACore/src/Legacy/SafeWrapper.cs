@@ -105,16 +105,14 @@ namespace DradeVio.NewCMSA.Core.Legacy
             int measureArea = _data.MeasureArea;
             int specularComponent = _data.SpecularComponent;
 
-            // Marshal.PtrToStringAnsi returns null for a zero pointer, and String.Copy throws on
-            // null, so a null Name, Comment, Instrument or BodyNumber makes this throw
-            // ArgumentNullException.
+            // A zero Name, Comment, Instrument or BodyNumber pointer yields an empty string.
             return new ManagedMeasuredData
             {
                 // 文字列のコピーを作成
-                Name = String.Copy(Marshal.PtrToStringAnsi(_data.Name)),
-                Comment = String.Copy(Marshal.PtrToStringAnsi(_data.Comment)),
-                Instrument = String.Copy(Marshal.PtrToStringAnsi(_data.Instrument)),
-                BodyNumber = String.Copy(Marshal.PtrToStringAnsi(_data.BodyNumber)),
+                Name = _data.Name == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Name)),
+                Comment = _data.Comment == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Comment)),
+                Instrument = _data.Instrument == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Instrument)),
+                BodyNumber = _data.BodyNumber == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.BodyNumber)),
                 MeasureArea = measureArea,
                 SpecularComponent = specularComponent,
                 Time = TryConvertDateTime(),
@@ -299,11 +297,10 @@ namespace DradeVio.NewCMSA.Core.Legacy
         /// </summary>
         public ManagedGroupData ToManaged()
         {
-            // Throws if the group name pointer is zero, for the same String.Copy reason as in
-            // measured data.
+            // A zero group name pointer yields an empty name, as in measured data.
             var manageData = new ManagedGroupData
             {
-                Name = String.Copy(Marshal.PtrToStringAnsi(_group.Name))
+                Name = _group.Name == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_group.Name))
             };
 
             // 換装したデータを追加
