@@ -39,11 +39,18 @@ namespace DradeVio.NewCMSA.Core
         /// <returns><see cref="SpectrumBuilder"/></returns>
         public SpectrumBuilder CopySpectrumData()
         {
-            // A single builder collects every spectrum of the original, so each loop pass sets
-            // From, Pitch, Size and Data on that same builder.
+            // Each spectrum of the original gets its own builder, so each loop pass sets
+            // From, Pitch, Size and Data on the builder of that spectrum.
             SpectrumBuilder spectrumBuilder = this.NewSpectrum();
+            bool firstSpectrum = true;
             foreach (var spectrum in _originalData.Spectrums)
             {
+                if (!firstSpectrum)
+                {
+                    spectrumBuilder = this.NewSpectrum();
+                }
+
+                firstSpectrum = false;
                 // The result of this lookup is discarded; the line has no effect on what the
                 // builder receives.
                 _ = spectrum.GetPropertyOrDefault(CM2600dPropertyCode.TristimulusReflectValues, null);
