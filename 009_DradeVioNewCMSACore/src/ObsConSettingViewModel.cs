@@ -87,9 +87,9 @@ namespace DradeVio.NewCMSA.Core
         /// <returns>ObservationConditionItem</returns>
         public ObservationConditionItem GetUpdatedObservationCondition()
         {
-            // Throws when either selection is null, which happens when the last condition had no
-            // matching entry in its list.
-            return new ObservationConditionItem { Illuminant = _selectedIlluminant.Value, Observer = _selectedObservation.Value };
+            // A null selection, which happens when the last condition had no matching entry in its
+            // list, keeps the last value.
+            return new ObservationConditionItem { Illuminant = _selectedIlluminant?.Value ?? _lastObsCon.Illuminant, Observer = _selectedObservation?.Value ?? _lastObsCon.Observer };
         }
 
         /// <summary>
@@ -130,10 +130,10 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         private void ResetSetting()
         {
-            // First throws InvalidOperationException when the last observer or illuminant is not
-            // in its list, unlike the FirstOrDefault used when loading.
-            this.SelectedObservation = this.ObsComboBoxItems.First(i => i.Value == _lastObsCon.Observer);
-            this.SelectedIlluminant = this.IllComboBoxItems.First(i => i.Value == _lastObsCon.Illuminant);
+            // Leaves the selection null when the last observer or illuminant is not in its list,
+            // as when loading.
+            this.SelectedObservation = this.ObsComboBoxItems.FirstOrDefault(i => i.Value == _lastObsCon.Observer);
+            this.SelectedIlluminant = this.IllComboBoxItems.FirstOrDefault(i => i.Value == _lastObsCon.Illuminant);
         }
     }
 }
