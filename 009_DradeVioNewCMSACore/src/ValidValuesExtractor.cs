@@ -229,8 +229,8 @@ namespace DradeVio.NewCMSA.Core
         private IEnumerable<int> GetMinThreeDimVarianceIndexCombination(List<Tuple<double, double, double>> targetDataList)
         {
             var minVarianceIndex = new List<int>();
-            // Zero marks "not yet set", so a later subset is taken as the first best. Once a
-            // subset with a spread of exactly zero is found, the next subset replaces it.
+            // An empty index list marks "not yet set", so the first subset is taken as the first
+            // best. Ties keep the earlier subset.
             var minVariance = 0d;
             var indexes = GetIndexList(targetDataList.Count());
 
@@ -260,7 +260,7 @@ namespace DradeVio.NewCMSA.Core
 
                 // This runs before the strict comparison below, so the first subset is stored as
                 // the best.
-                if (minVariance == 0d)
+                if (minVarianceIndex.Count == 0)
                 {
                     minVariance = GetVariance(datas, means);
                     minVarianceIndex = indexList.ToList();
