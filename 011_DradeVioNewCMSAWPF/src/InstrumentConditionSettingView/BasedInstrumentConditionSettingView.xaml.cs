@@ -46,7 +46,7 @@ namespace DradeVio.NewCMSA.WPF.InstrumentConditionSettingView
         /// </summary>
         public InstrumentMeasurementParameters GetMode()
         {
-            if (_baseVM.IsCompleted)
+            if (_baseVM.IsCompleted && _activeView != null)
             {
                 return new InstrumentMeasurementParameters(
                     _activeView.VM.GetSelectedSkinMeasurementEnum(),
@@ -63,6 +63,11 @@ namespace DradeVio.NewCMSA.WPF.InstrumentConditionSettingView
 
         private bool ExecuteApplyInstrumentSetting()
         {
+            if (_activeView == null)
+            {
+                return false;
+            }
+
             try
             {
                 //set to sensor.
@@ -107,6 +112,11 @@ namespace DradeVio.NewCMSA.WPF.InstrumentConditionSettingView
         {
             // Runs the hardware wizard at the light-measurement step, using the conditions
             // currently selected in the view.
+            if (_activeView == null)
+            {
+                return false;
+            }
+
             return _baseVM.Plugin.WindowFactory.Cast().PerformHardwareSettingWizard(_baseVM.ConnectedSensor, GetMeasurementConditionSettingFromView(), false, HardwareCheckStep.MeasurementConditionSetting);
         }
     }
