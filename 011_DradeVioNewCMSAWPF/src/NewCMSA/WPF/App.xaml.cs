@@ -271,12 +271,14 @@ namespace NewCMSA.WPF
 
         private void SaveLayoutInfo(SkinMainScreen window)
         {
+            bool minimized = window.WindowState == WindowState.Minimized;
+            Rect bounds = minimized ? window.RestoreBounds : new Rect(window.Left, window.Top, window.Width, window.Height);
             LayoutInfo layoutInfo = new LayoutInfo()
             {
-                Width = window.Width,
-                Height = window.Height,
-                WindowState = window.WindowState,
-                Position = new Point(window.Left, window.Top),
+                Width = bounds.Width,
+                Height = bounds.Height,
+                WindowState = minimized ? WindowState.Normal : window.WindowState,
+                Position = new Point(bounds.Left, bounds.Top),
                 FontSize = window.DisplayedSkinDataListView.DataGrid.FontSize
             };
             layoutInfo.Save();
