@@ -528,7 +528,7 @@ namespace DradeVio.NewCMSA.WPF
                 // above.
                 this.SetHeader();
                 // Print sizes are applied after the diagram items are built and before Print, and
-                // are reverted only after Print returns.
+                // are reverted once Print has finished or failed.
                 this.UpdateGraphSizeForExportPDF();
 
                 // The print coordinate tables (rows at y 0, 50 and 420, columns up to x 780) are
@@ -536,10 +536,6 @@ namespace DradeVio.NewCMSA.WPF
                 this.PrintDiagram.PaperKind = PaperKind.A4;
                 this.PrintDiagram.Landscape = true;
                 this.PrintDiagram.Print();
-
-                this.RevertGraphSizeForExportPDF();
-                // Cleared so the next print starts from an empty diagram.
-                this.PrintDiagram.Items.Clear();
             }
             catch (Exception exception)
             {
@@ -551,6 +547,12 @@ namespace DradeVio.NewCMSA.WPF
                         TheGlobalization.Default.T(IDString.IDS_GENERALQC_FILE_LOCK_ERROR),
                         TheGlobalization.Default.T(IDString.IDS_COMMON_ERROR)),
                     msg => { });
+            }
+            finally
+            {
+                this.RevertGraphSizeForExportPDF();
+                // Cleared so the next print starts from an empty diagram.
+                this.PrintDiagram.Items.Clear();
             }
         }
 
