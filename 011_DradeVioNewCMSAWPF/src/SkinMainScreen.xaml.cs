@@ -110,13 +110,16 @@ namespace DradeVio.NewCMSA.WPF
             }
 
             // The panel stays disabled behind the loading indicator until InitializeTask
-            // re-enables it on the UI thread. Until then _skinAppVM is null, which the Closing and
-            // ArgsReceived handlers do not check.
+            // re-enables it on the UI thread. Until then _skinAppVM is null, which the
+            // ArgsReceived handler does not check.
             DisableUIControls();
 
             // The constructor does not await this. It returns while the view model is still being
-            // built, and any exception stays inside the stored task.
+            // built, and any exception is shown to the user by the continuation below.
             _initializationTask = InitializeTask(app.AppSetting);
+            _initializationTask.ContinueWith(
+                t => Dispatcher.InvokeAsync(() => MessageBox.Show(t.Exception.GetBaseException().Message)),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -253,6 +256,10 @@ namespace DradeVio.NewCMSA.WPF
         {
             // Closing is cancelled when ConfirmDiscardDocument returns false. Otherwise the sensor
             // is disconnected before the window goes.
+            if (this._skinAppVM == null)
+            {
+                return;
+            }
             if (!(this._skinAppVM.ConfirmDiscardDocument()))
             {
                 e.Cancel = true;
