@@ -500,6 +500,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
                     // ポリゴン領域に背景(色)描画
                     g.DrawImage(e.EllipseTemplate, 0, 0);
+                    e.EllipseTemplate.Dispose();
                 }
             }
 
