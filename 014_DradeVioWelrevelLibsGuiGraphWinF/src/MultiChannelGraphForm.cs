@@ -71,6 +71,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
             InitializeComponent();
             _multiChannelGraph = new D.ChartControl();
+            Controls.Add(_multiChannelGraph);
             _multiChannelGraph.Series.Clear();
 
             // The default pane and judgementPane are only set up after the diagram exists, and
@@ -224,6 +225,8 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             _diagramChartControl.SecondaryAxesX[SecondaryAxesXIndex].Tickmarks.MinorVisible = false;                // ticker hide
 
             JudgementAxisY = GraphElementAdapter.MakeBinded(_diagramChartControl.SecondaryAxesY[0]);
+            JudgementScaleX = GraphElementAdapter.MakeBindedScale(_diagramChartControl.SecondaryAxesX[0]);
+            JudgementScaleX2 = GraphElementAdapter.MakeBindedScale(_diagramChartControl.SecondaryAxesX[SecondaryAxesXIndex]);
 
             // A series view can only use secondary axes that are already in the diagram's
             // collections, so these are assigned after the Add calls.
@@ -286,9 +289,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
         public void DrawJudgementXAxis(HtAxis judgementAxisX, HtScale judgementScaleX)
         {
-            // The same scale is copied into both judgement X scales. This throws if either
-            // JudgementScaleX or JudgementScaleX2 has not been assigned, because the constructor
-            // does not set them.
+            // The same scale is copied into both judgement X scales.
             JudgementScaleX.CopyFrom(judgementScaleX);
             JudgementScaleX2.CopyFrom(judgementScaleX);
         }
