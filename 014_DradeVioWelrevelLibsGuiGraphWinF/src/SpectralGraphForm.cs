@@ -702,7 +702,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         {
             // The label text uses the format string built from DecimalPlace, and the label is
             // placed at val itself.
-            customAxisLabels.Add(new CustomAxisLabel(val.ToString("0." + dec.ToString()),
+            customAxisLabels.Add(new CustomAxisLabel(val.ToString("F" + dec.ToString()),
                 val)
             {
                 TextColor = Color.Black,
