@@ -403,10 +403,9 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// <param name="dec">数値の路下げ有効桁数</param>
         private void CustomLabelAdd(CustomAxisLabelCollection customAxisLabels, double val, int dec)
         {
-            // The format string is "0." followed by the digit count, for example dec 2 gives
-            // "0.2"; the digit is taken as a literal character, so 3.14159 prints as "3.2" rather
-            // than 3.14.
-            customAxisLabels.Add(new CustomAxisLabel(val.ToString("0." + dec.ToString()), val)
+            // The format string is "F" followed by the digit count, for example dec 2 gives
+            // "F2", so 3.14159 prints as 3.14.
+            customAxisLabels.Add(new CustomAxisLabel(val.ToString("F" + dec.ToString()), val)
             {
                 TextColor = Color.Black,
                 BackColor = Color.Transparent
