@@ -47,6 +47,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 // Detaching from the old view model stops its marker updates from redrawing into
                 // this control after the switch.
                 oldViewmodel.MarkerDrawInfo.PropertyChanged -= MarkerDrawInfoChanged;
+                ClearImageMarker();
             }
 
             // BindingでviewModelからモデルのイベントを受け取るのはうまくうごかないので
