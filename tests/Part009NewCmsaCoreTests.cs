@@ -238,5 +238,65 @@ namespace CMSA.Tests
             Assert.True(setting.AutoGroupChangingParameters.IsActive);
             Assert.Equal(5, setting.AutoGroupChangingParameters.ChangingGroupCount);
         }
+
+        [Fact]
+        public void DateNamingWorksUnderACultureMissingFromItsTable()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try
+            {
+                // The table has no en-GB: the en-US date format is used.
+                var settings = new AutoNamingSettings();
+                Assert.Equal("Data 12/13/2026 - 10:20:30", settings.DateFormat.GetName("2026-12-13T10:20:30"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void AGroupAddedWhileASearchHidesItIsSelected()
+        {
+            var groups = new GroupCollection(null, 1, null, D65, new NoWaiter());
+            groups.SelectedGroupItem.GroupName = "Forehead";
+            groups.SearchString = "Fore";
+            GroupItem added = null;
+            groups.GroupAdded += (sender, e) => added = e.ObjectItem;
+
+            groups.AddGroup();
+
+            // The readings that follow go to the new group, not to the one the search shows.
+            Assert.Same(added, groups.SelectedGroupItem);
+        }
+
+        [Fact]
+        public void ValidValuesKeepTwoIdenticalReadings()
+        {
+            // Two identical readings have no spread at all, so they are the pair kept.
+            var readings = new List<ISkinData> { Reading("R1", Skin), Reading("R2", Skin), Reading("R3", Skin.Select(r => r * 0.9).ToArray()) };
+
+            new ValidValuesExtractor(ValidValuesParameter.Lab, 2).CheckValidData(readings, D65);
+
+            Assert.Equal(new[] { true, true, false }, readings.Select(r => r.IsCheckedData));
+        }
+
+        [Fact]
+        public void DeletingTheImageOfAnSciAndSceReadingKeepsBothSpectra()
+        {
+            var info = new SensorInfo { Name = new DeviceModel("CM-700d"), Variation = new DeviceVariation("0"), Serial = new DeviceSerial("1001"), FirmwareVersion = new DeviceFirmwareVersion(1, 0, 0) };
+            var builder = new CM700dDataBuilder(DataAttribute.Measured, info);
+            var properties = new CM700dDataBuilder.MeasuredDataProperties { MeasurementArea = MeasurementArea._8mm, MeasurementDateTime = DateTimeOffset.Now };
+            builder.NewSpectrum(properties, SensorUserCalibrationMode.False).Data(Skin).Property(SpecularComponent.SCI);
+            builder.NewSpectrum(properties, SensorUserCalibrationMode.False).Data(Skin.Select(r => r * 0.9).ToArray()).Property(SpecularComponent.SCE);
+            builder.Property(new SampleImage(new System.Drawing.Bitmap(4, 4), 2));
+            var reading = new RealSkinData(builder.Build(), SkinMeasurementAreaEnum.MAV, GroupTrait.NoTrait, new MeasuredDataName("R1"), new MeasuredDataComment(""), "CM-700d", SkinDataTypeEnum.MeasuredSkinData);
+
+            reading.DeleteImageIfExist();
+
+            Assert.False(reading.HasSampleImage);
+            Assert.Equal(new[] { 58.0, 58 * 0.9 }, reading.MeasData.Spectrums.Select(s => s[30]));
+        }
     }
 }
