@@ -107,5 +107,19 @@ namespace CMSA.Tests
             Assert.Same(diagram.Panes[0], lPoints.Pane);
             Assert.Equal(0.5d, chart.Series.Single(s => s.Name == "Sample").Points.Single().Argument);
         }
+
+        [Fact]
+        public void MultiChannelGraph_ShowsItsChartAndDrawsTheJudgementScale()
+        {
+            var form = new MultiChannelGraphForm();
+            var scale = new HtScale();
+            scale.MainScale.GridColor = Color.Red;
+
+            form.DrawJudgementXAxis(Axis(0, 10), scale);
+
+            var chart = form.GraphFormChartControl;
+            Assert.Contains(chart, form.Controls.Cast<System.Windows.Forms.Control>());
+            Assert.All(Diagram(chart).SecondaryAxesX, axis => Assert.Equal(Color.Red, axis.GridLines.Color));
+        }
     }
 }
