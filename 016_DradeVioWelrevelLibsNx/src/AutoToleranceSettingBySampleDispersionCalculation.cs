@@ -347,7 +347,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             // A hue gap over 180 degrees means the two hues straddle 0/360, so 360 is added before
             // averaging. For example, 350 and 10 average to 0 (shown as 360) instead of 180.
-            if ((targetHph - targetHp) > 180)
+            if (Math.Abs(targetHph - targetHp) > 180)
             {
                 HBar = (targetHp + targetHph + 360.0) / 2.0;
             }
