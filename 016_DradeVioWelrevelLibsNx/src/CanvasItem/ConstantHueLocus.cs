@@ -80,24 +80,23 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }
                 else
                 {
-                    // Zero slope: a horizontal line at y = 0 across the full X range; the Y offset
-                    // is not applied here.
+                    // Zero slope: a horizontal line through the Y offset across the full X range.
                     ax1 = hueXMinValue;
-                    ay1 = 0;
+                    ay1 = yOffset;
                     ax2 = hueXMaxValue;
-                    ay2 = 0;
+                    ay2 = yOffset;
                 }
             }
             else
             {
-                // Pure b target: a vertical line at x = 0 across the full Y range; with a and b
+                // Pure b target: a vertical line through the X offset across the full Y range; with a and b
                 // both zero there is no hue and every point is the origin.
                 pk = 0;
                 if (targetB != 0)
                 {
-                    ax1 = 0;
+                    ax1 = xOffset;
                     ay1 = hueYMinValue;
-                    ax2 = 0;
+                    ax2 = xOffset;
                     ay2 = hueYMaxValue;
                 }
                 else
