@@ -45,6 +45,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.HunterLabGraph
         [JsonIgnore]
         public int Version => _version;
 
+        [JsonConstructor]
+        private ObservationConditionStyleInfoDTO_V1()
+        {
+        }
+
         /// <summary>
         /// Each collection is converted once, so its keys and values come from the same snapshot
         /// and stay paired.
