@@ -39,6 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // These members are dereferenced without a null check, so the model must supply
             // non-null axis titles, scales, axis, title, background, pane and legend label, or
             // construction throws.
+            this.AxisX = itaGraphModel.AxisX.ToDTO();
             this.AxisTitleX = itaGraphModel.AxisTitleX.ToDTO();
             this.ScaleX = itaGraphModel.ScaleX.ToDTO();
             this.AxisY = itaGraphModel.AxisY.ToDTO();
