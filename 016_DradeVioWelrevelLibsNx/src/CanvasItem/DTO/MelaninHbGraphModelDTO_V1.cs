@@ -364,6 +364,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             PositionY_Px = melaninHbGraphModel.PositionY_Px;
             Height_Px = melaninHbGraphModel.Height_Px;
             Width_Px = melaninHbGraphModel.Width_Px;
+            AxisX = melaninHbGraphModel.AxisX.ToDTO();
             AxisTitleX = melaninHbGraphModel.AxisTitleX.ToDTO();
             ScaleX = melaninHbGraphModel.ScaleX.ToDTO();
             AxisY = melaninHbGraphModel.AxisY.ToDTO();
