@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     {
         private string _assemblyName = typeof(DeltaHunterLabGraphModelDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(DeltaHunterLabGraphModelDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "DeltaHunterLabGraphModelDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
