@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     {
         private string _assemblyName = typeof(HueValueGraphModelDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(HueValueGraphModelDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "HueValueGraphModelDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
