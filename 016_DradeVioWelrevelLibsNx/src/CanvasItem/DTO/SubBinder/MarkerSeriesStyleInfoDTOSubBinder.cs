@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     {
         private string _assemblyName = typeof(MarkerSeriesStyleInfoDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(MarkerSeriesStyleInfoDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "MarkerSeriesStyleInfoDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
