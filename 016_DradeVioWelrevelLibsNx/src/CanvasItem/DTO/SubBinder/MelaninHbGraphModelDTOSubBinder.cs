@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     {
         private string _assemblyName = typeof(MelaninHbGraphModelDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(MelaninHbGraphModelDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "MelaninHbGraphModelDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
