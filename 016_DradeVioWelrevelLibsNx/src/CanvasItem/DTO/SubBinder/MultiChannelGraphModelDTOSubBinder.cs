@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.SubBinder
     {
         private string _assemblyName = typeof(MultiChannelGraphModelDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(MultiChannelGraphModelDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "MultiChannelGraphModelDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
