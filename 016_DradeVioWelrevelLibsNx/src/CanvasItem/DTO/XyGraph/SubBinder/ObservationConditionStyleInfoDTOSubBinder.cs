@@ -12,7 +12,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.XyGraph.SubBinder
     {
         private string _assemblyName = typeof(ObservationConditionStyleInfoDTOSubBinder).Assembly.GetName().Name;
 
-        public string BaseTypeName { get { return typeof(ObservationConditionStyleInfoDTOSubBinder).Namespace; } }
+        public string BaseTypeName { get { return "ObservationConditionStyleInfoDTO"; } }
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
             t = null;
