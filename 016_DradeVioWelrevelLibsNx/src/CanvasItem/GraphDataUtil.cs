@@ -330,12 +330,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         
         public static Bitmap CreateBitmap(byte[] binary)
         {
-            // The stream is disposed as soon as the Bitmap is built, although GDI+ bitmaps
-            // normally need their source stream to stay open for their lifetime.
-            using (MemoryStream memoryStream = new MemoryStream(binary))
-            {
-                return new Bitmap(memoryStream);
-            }
+            // The stream is left open, because GDI+ bitmaps normally need their source stream to
+            // stay open for their lifetime.
+            MemoryStream memoryStream = new MemoryStream(binary);
+            return new Bitmap(memoryStream);
         }
         
         /// <summary>
