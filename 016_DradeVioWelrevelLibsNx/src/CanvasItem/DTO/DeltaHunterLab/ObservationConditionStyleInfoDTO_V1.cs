@@ -87,6 +87,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaHunterLab
         [JsonIgnore]
         public int Version { get { return _version; } }
 
+        [JsonConstructor]
+        private ObservationConditionStyleInfoDTO_V1()
+        {
+        }
+
         /// <summary>
         /// Every collection argument is dereferenced with ToDTO, so none of them may be null. An
         /// empty collection yields empty Key and Value lists.

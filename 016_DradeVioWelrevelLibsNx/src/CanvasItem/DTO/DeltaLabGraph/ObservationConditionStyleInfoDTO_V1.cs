@@ -40,10 +40,15 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.DeltaLabGraph
         private IList<IGroupTraitDTO> masterWarningMarkerStyleInfoKey;
         private IList<ILineSeriesStyleInfoDTO> masterWarningMarkerStyleInfoValue;
         /// <summary>
-        /// Not serialized (see Version), so it is 1 only when built through the constructor; if
-        /// Newtonsoft.Json creates the object another way, it keeps the default 0.
+        /// Not serialized (see Version), so each constructor sets it to 1.
         /// </summary>
         private readonly int version;
+
+        [JsonConstructor]
+        private ObservationConditionStyleInfoDTO_V1()
+        {
+            this.version = 1;
+        }
 
         /// <summary>
         /// コンストラクタ

@@ -49,6 +49,11 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.LabGraph
         [JsonIgnore]
         public int Version => _version;
 
+        [JsonConstructor]
+        private ObservationConditionStyleInfoDTO_V1()
+        {
+        }
+
         /// <summary>
         /// Each collection is converted once, so its keys and values come from the same snapshot
         /// and keep their pairing.

@@ -35,6 +35,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO.XyGraph
         [JsonIgnore]
         public int Version => _Version;
 
+        [JsonConstructor]
+        private ObservationConditionStyleInfoDTO_V1()
+        {
+            this._Version = 1;
+        }
+
         /// <summary>
         /// The parameters come in target, sample, unselected order, unlike the property order;
         /// swapping arguments silently mixes up the styles. None of the three may be null.
