@@ -35,9 +35,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <param name="hueValueGraphModel">HueValueGraphModel</param>
         public HueValueGraphModelDTO_V1(HueValueGraphModel hueValueGraphModel)
         {
-            // The constructor copies values in one direction only; AxisX, the marker style lists,
-            // the grid settings and the sub-scale flags are not assigned here and keep their
-            // defaults until a caller sets them.
+            // The constructor copies values in one direction only; the marker style lists, the
+            // grid settings and the sub-scale flags are not assigned here and keep their defaults
+            // until a caller sets them.
             ItemType = hueValueGraphModel.ItemType;
             // Assigned through the readonly field because ObjectType has no setter; this
             // constructor is the only place in the class that gives it a value.
@@ -49,6 +49,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             Width_Px = hueValueGraphModel.Width_Px;
             // Each chart part is turned into its own DTO here, so the stored JSON holds DTO
             // objects rather than the live chart objects.
+            AxisX = hueValueGraphModel.AxisX.ToDTO();
             AxisTitleX = hueValueGraphModel.AxisTitleX.ToDTO();
             ScaleX = hueValueGraphModel.ScaleX.ToDTO();
             AxisY = hueValueGraphModel.AxisY.ToDTO();
