@@ -35,9 +35,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         /// <param name="hueValueGraphModel">HueValueGraphModel</param>
         public HueValueGraphModelDTO_V1(HueValueGraphModel hueValueGraphModel)
         {
-            // The constructor copies values in one direction only; the marker style lists, the
-            // grid settings and the sub-scale flags are not assigned here and keep their defaults
-            // until a caller sets them.
             ItemType = hueValueGraphModel.ItemType;
             // Assigned through the readonly field because ObjectType has no setter; this
             // constructor is the only place in the class that gives it a value.
@@ -71,6 +68,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // DTO must accept a null here.
             ListItemX = hueValueGraphModel.ListItemX?.ToIListItemDTO();
             ListItemY = hueValueGraphModel.ListItemY?.ToIListItemDTO();
+            var targetMarkerStyleInfo = hueValueGraphModel.TargetMarkerStyleInfo.ToDTO();
+            TargetMarkerStyleInfoKey = new List<IGroupTraitDTO>(targetMarkerStyleInfo.Keys);
+            TargetMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(targetMarkerStyleInfo.Values);
+            var sampleMarkerStyleInfo = hueValueGraphModel.SampleMarkerStyleInfo.ToDTO();
+            SampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(sampleMarkerStyleInfo.Keys);
+            SampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(sampleMarkerStyleInfo.Values);
+            var unselectedSampleMarkerStyleInfo = hueValueGraphModel.UnselectedSampleMarkerStyleInfo.ToDTO();
+            UnselectedSampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(unselectedSampleMarkerStyleInfo.Keys);
+            UnselectedSampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(unselectedSampleMarkerStyleInfo.Values);
+            GridVisible = hueValueGraphModel.GridVisible;
+            GridColor = hueValueGraphModel.GridColor;
+            SubScaleXVisible = hueValueGraphModel.SubScaleXVisible;
+            SubScaleYVisible = hueValueGraphModel.SubScaleYVisible;
         }
 
         #endregion

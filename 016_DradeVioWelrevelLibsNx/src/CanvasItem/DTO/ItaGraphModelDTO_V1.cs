@@ -63,6 +63,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // is written as null rather than throwing.
             this.ListItemX = itaGraphModel.ListItemX?.ToIListItemDTO();
             this.ListItemY = itaGraphModel.ListItemY?.ToIListItemDTO();
+            var targetMarkerStyleInfo = itaGraphModel.TargetMarkerStyleInfo.ToDTO();
+            this.TargetMarkerStyleInfoKey = new List<IGroupTraitDTO>(targetMarkerStyleInfo.Keys);
+            this.TargetMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(targetMarkerStyleInfo.Values);
+            var sampleMarkerStyleInfo = itaGraphModel.SampleMarkerStyleInfo.ToDTO();
+            this.SampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(sampleMarkerStyleInfo.Keys);
+            this.SampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(sampleMarkerStyleInfo.Values);
+            var unselectedSampleMarkerStyleInfo = itaGraphModel.UnselectedSampleMarkerStyleInfo.ToDTO();
+            this.UnselectedSampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(unselectedSampleMarkerStyleInfo.Keys);
+            this.UnselectedSampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(unselectedSampleMarkerStyleInfo.Values);
+            this.GridVisible = itaGraphModel.GridVisible;
+            this.GridColor = itaGraphModel.GridColor;
+            this.SubScaleXVisible = itaGraphModel.SubScaleXVisible;
+            this.SubScaleYVisible = itaGraphModel.SubScaleYVisible;
         }
 
         /// <summary>

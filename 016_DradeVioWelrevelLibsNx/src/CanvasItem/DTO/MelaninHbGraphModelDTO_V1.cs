@@ -387,6 +387,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // pane or legend on the model throws NullReferenceException.
             ListItemX = melaninHbGraphModel.ListItemX?.ToIListItemDTO();
             ListItemY = melaninHbGraphModel.ListItemY?.ToIListItemDTO();
+            var targetMarkerStyleInfo = melaninHbGraphModel.TargetMarkerStyleInfo.ToDTO();
+            TargetMarkerStyleInfoKey = new List<IGroupTraitDTO>(targetMarkerStyleInfo.Keys);
+            TargetMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(targetMarkerStyleInfo.Values);
+            var sampleMarkerStyleInfo = melaninHbGraphModel.SampleMarkerStyleInfo.ToDTO();
+            SampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(sampleMarkerStyleInfo.Keys);
+            SampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(sampleMarkerStyleInfo.Values);
+            var unselectedSampleMarkerStyleInfo = melaninHbGraphModel.UnselectedSampleMarkerStyleInfo.ToDTO();
+            UnselectedSampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(unselectedSampleMarkerStyleInfo.Keys);
+            UnselectedSampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(unselectedSampleMarkerStyleInfo.Values);
+            GridVisible = melaninHbGraphModel.GridVisible;
+            GridColor = melaninHbGraphModel.GridColor;
+            SubScaleXVisible = melaninHbGraphModel.SubScaleXVisible;
+            SubScaleYVisible = melaninHbGraphModel.SubScaleYVisible;
 
             // Version is set here and nowhere else, so every instance reports 1.
             _version = 1;
