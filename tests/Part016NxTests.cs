@@ -87,5 +87,40 @@ namespace CMSA.Tests
             // Closing this one would cross its second edge.
             Assert.False(judgement.IsPossibleToDrawLineAddPoint(Polygon(0, 0, 4, 1, 0, 3, 4, 5)));
         }
+
+        [Fact]
+        public void GraphsAreSavedAndReadBackWithTheirAxesAndStyles()
+        {
+            var ita = new ItaGraphModel();
+            ita.AxisX.Max.ManualValue = 40;
+            ita.GridVisible = true;
+            var melaninHb = new MelaninHbGraphModel();
+            melaninHb.AxisX.Max.ManualValue = 2.5;
+            var canvas = new CanvasModel("Graphs");
+            canvas.Items.Add(ita);
+            canvas.Items.Add(melaninHb);
+            canvas.Items.Add(new HueValueGraphModel());
+            canvas.Items.Add(new HunterLabGraphModel());
+            canvas.Items.Add(new LabGraphModel());
+
+            var serializer = new JsonSerializer<ICanvasModelDTO>();
+            var items = ((CanvasModelDTO_V4)serializer.Deserialize(serializer.Serialize(canvas.ToDTO()))).Items;
+            var itaRead = ItaGraphModel.FromDTO(items.OfType<IItaGraphModelDTO>().Single(), null);
+            Assert.Equal(40, itaRead.AxisX.Max.ManualValue);
+            Assert.True(itaRead.GridVisible);
+            Assert.Equal(2.5, MelaninHbGraphModel.FromDTO(items.OfType<IMelaninHbGraphModelDTO>().Single(), null).AxisX.Max.ManualValue);
+            // Each graph reads back its X axis and its marker styles without throwing.
+            HueValueGraphModel.FromDTO(items.OfType<IHueValueGraphModelDTO>().Single(), null);
+            HunterLabGraphModel.FromDTO(items.OfType<IHunterLabGraphModelDTO>().Single());
+            LabGraphModel.FromDTO(items.OfType<ILabGraphModelDTO>().Single());
+        }
+
+        [Fact]
+        public void HueLocusLinesPassThroughTheMasterOffset()
+        {
+            // A pure +a target gives a horizontal line, a pure +b target a vertical one.
+            Assert.Equal((-10.0, 3.0, 10.0, 3.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 5, 0));
+            Assert.Equal((2.0, -10.0, 2.0, 10.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 0, 5));
+        }
     }
 }
