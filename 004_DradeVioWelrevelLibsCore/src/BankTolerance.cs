@@ -131,16 +131,15 @@ namespace DradeVio.Welrevel.Libs.Core
             // Iterates over snapshots of keys and values taken before any change, because the loop
             // removes and adds entries. Enumerating the dictionary itself while doing that would
             // throw.
-            for (var i = 0; i < _tolerances.Count; i++)
+            for (var i = 0; i < keys.Count; i++)
             {
                 if (keys[i] is UserEquationListItem item && item.EquationData.ID == userEquation.ID)
                 {
                     var tolerance = values[i];
                     _tolerances.Remove(keys[i]);
                     // Every matching key is replaced by this one shared instance and keeps its old
-                    // tolerance. If two keys match, the second Add throws on the duplicate key
-                    // unless the first has already been removed.
-                    _tolerances.Add(newItem, tolerance);
+                    // tolerance. If two keys match, the last match's tolerance is kept.
+                    _tolerances[newItem] = tolerance;
                 }
             }
         }
