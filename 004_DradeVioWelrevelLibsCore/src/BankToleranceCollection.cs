@@ -473,9 +473,19 @@ namespace DradeVio.Welrevel.Libs.Core
 
 				case EllipseToleranceBuilder eb:
 					EllipseTolerance et = (EllipseTolerance)this._bankTolerances[groupTrait].Tolerances[listItem];   // 判定項目 [listItem] の公差
-					// Unlike the multi-group path, this assigns the source ellipse object itself,
-					// so the copy and this instance share it.
-					eb.AxisLength = (ToleranceEllipseItem)et.EllipseItem;
+					// As in the multi-group path, ellipse values are copied field by field, so
+					// the copy does not share the ellipse with the source.
+					eb.AxisLength.AxisL = et.EllipseItem.AxisL;
+					eb.AxisLength.AxisA = et.EllipseItem.AxisA;
+					eb.AxisLength.AxisB = et.EllipseItem.AxisB;
+					eb.AxisLength.CenterPositionL = et.EllipseItem.CenterPositionL;
+					eb.AxisLength.CenterPositionA = et.EllipseItem.CenterPositionA;
+					eb.AxisLength.CenterPositionB = et.EllipseItem.CenterPositionB;
+					eb.AxisLength.AngleOfLaFromA = et.EllipseItem.AngleOfLaFromA;
+					eb.AxisLength.AngleOfLbFromB = et.EllipseItem.AngleOfLbFromB;
+					eb.AxisLength.AngleOfAbFromA = et.EllipseItem.AngleOfAbFromA;
+					eb.AxisLength.Enabled = et.EllipseItem.Enabled;
+					eb.AxisLength.CanEdit = et.EllipseItem.CanEdit;
 					eb.Warning.Value = et.Warning.Value;
 					eb.Warning.Enabled = et.Warning.Enabled;
 					break;
