@@ -141,8 +141,8 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
             {
                 var sample = evaluations.First().Sample;
                 // When colour bank data exists, the L*, a*, b* items are rebuilt with the first
-                // observation condition of the first sample in this combination; otherwise the
-                // previous items are kept.
+                // observation condition of the first sample in this combination; otherwise they
+                // are rebuilt with the default observation condition.
                 if (sample.Data.HasColorBankData())
                 {
                     var observationConditionItem = sample.Data.Colors.First().GetObservationConditionList(null).First();
@@ -150,6 +150,13 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
                     _calcItems.Add(new ColorListItem(1101, observationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
                     _calcItems.Add(new ColorListItem(1102, observationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
                     _calcItems.Add(new ColorListItem(1103, observationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
+                }
+                else
+                {
+                    _calcItems.Clear();
+                    _calcItems.Add(new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
+                    _calcItems.Add(new ColorListItem(1102, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
+                    _calcItems.Add(new ColorListItem(1103, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
                 }
 
                 bool sdValidInThisCombination = true;
