@@ -309,7 +309,7 @@ namespace DradeVio.Welrevel.Libs.Core
                 SpecularComponent,
                 UvCondition,
                 CalibrationType,
-                CalibratedDate.Value,
+                CalibratedDate,
                 CreateDate,
                 UpdateDate,
                 User.ToDTO(),

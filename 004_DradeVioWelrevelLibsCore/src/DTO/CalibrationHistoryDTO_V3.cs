@@ -60,7 +60,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO
         /// Parameters follow the version 2 order, with temperature and humidity added at the end.
         /// </summary>
         public CalibrationHistoryDTO_V3(Guid id, string instName, string serialNum, int measMode, int measType, int measArea, int specComponent, int uvCondition,
-            int calibrationType, DateTimeOffset calibrationDate, DateTimeOffset createDate, DateTimeOffset updateDate, IUserNameDTO user,
+            int calibrationType, DateTimeOffset? calibrationDate, DateTimeOffset createDate, DateTimeOffset updateDate, IUserNameDTO user,
             bool isAvailable, string calibEnvironmentTemperature, string calibEnvironmentHumidity)
         {
 
