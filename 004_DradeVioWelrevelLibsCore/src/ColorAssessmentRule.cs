@@ -122,10 +122,12 @@ namespace DradeVio.Welrevel.Libs.Core
             ColorCode_SaturationEvaluationMoreSaturated_DisplayText = TheGlobalization.Default.T("SATURATION_EVALUATING_MORESATURATED");
             ColorCode_HueEvaluatingByRed_DisplayText = TheGlobalization.Default.T("HUE_EVALUATING_BYRED");
             ColorCode_HueEvaluatingByYellow_DisplayText = TheGlobalization.Default.T("HUE_EVALUATING_BYYELLOW");
+            ColorCode_HueEvaluatingByGreen_DisplayText = TheGlobalization.Default.T("HUE_EVALUATING_BYGREEN");
+            ColorCode_HueEvaluatingByBlue_DisplayText = TheGlobalization.Default.T("HUE_EVALUATING_BYBLUE");
             ColorCode_AStarEvaluatingRed_DisplayText = TheGlobalization.Default.T("A*_EVALUATING_BYRED");
-            ColorCode_AStarEvaluatingGreen_DisplayText = TheGlobalization.Default.T("A*_EVALUATING_BYRED");
-            ColorCode_BStarEvaluatingYellow_DisplayText = TheGlobalization.Default.T("A*_EVALUATING_BYRED");
-            ColorCode_BStarEvaluatingBlue_DisplayText = TheGlobalization.Default.T("A*_EVALUATING_BYRED");
+            ColorCode_AStarEvaluatingGreen_DisplayText = TheGlobalization.Default.T("A*_EVALUATING_BYGREEN");
+            ColorCode_BStarEvaluatingYellow_DisplayText = TheGlobalization.Default.T("B*_EVALUATING_BYYELLOW");
+            ColorCode_BStarEvaluatingBlue_DisplayText = TheGlobalization.Default.T("B*_EVALUATING_BYBLUE");
         }
     }
 }
