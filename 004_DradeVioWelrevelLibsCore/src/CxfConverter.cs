@@ -742,8 +742,8 @@ namespace DradeVio.Welrevel.Libs.Core
             }
 
             // Colour banks use a different order from spectra: UV cut becomes 1, 0 and UV adj
-            // becomes 2, 0, 1. Import assumes one fixed order for both, so changing either side
-            // changes which bank is restored where.
+            // becomes 2, 0, 1. Import undoes each order by the kind of data, so changing either
+            // side changes which bank is restored where.
             if (type == ColorValuesTypeEnum.UvCut)
             {
                 colorBankList.Add(banks[1]);
@@ -1485,9 +1485,9 @@ namespace DradeVio.Welrevel.Libs.Core
         private List<ResourcsObject> GetObjectList(XmlDocument xmlDoc, XmlNamespaceManager manager)
         {
             var objectList = new List<ResourcsObject>();
-            // Objects are read only under a Rendition element, while export writes Object directly
-            // under ObjectCollection. The two paths are not the same.
-            var list = xmlDoc.SelectNodes("/cxf:CxfLit/cxf:ResourceCollection/cxf:ObjectCollection/cxf:Rendition/cxf:Object", manager);
+            // Objects are read both directly under ObjectCollection, where export writes them, and
+            // under a Rendition element.
+            var list = xmlDoc.SelectNodes("/cxf:CxfLit/cxf:ResourceCollection/cxf:ObjectCollection/cxf:Object | /cxf:CxfLit/cxf:ResourceCollection/cxf:ObjectCollection/cxf:Rendition/cxf:Object", manager);
             foreach (XmlNode node in list)
             {
                 var objectData = new ResourcsObject();
@@ -1587,10 +1587,13 @@ namespace DradeVio.Welrevel.Libs.Core
             if (type == ColorValuesTypeEnum.UvAdj)
             {
                 // This reordering has to stay in step with the export order. Export writes UV adj
-                // spectra as banks 1, 2, 0 and UV cut colour banks as 1, 0.
-                return new List<ColorValues>() { valuesList[1], valuesList[2], valuesList[0] };
+                // spectra as banks 1, 2, 0, UV adj colour banks as 2, 0, 1 and UV cut colour banks
+                // as 1, 0.
+                return valuesList[0].SpecColor == SpecColorEnum.Spec
+                    ? new List<ColorValues>() { valuesList[2], valuesList[0], valuesList[1] }
+                    : new List<ColorValues>() { valuesList[1], valuesList[2], valuesList[0] };
             }
-            else if (type == ColorValuesTypeEnum.UvCut)
+            else if (type == ColorValuesTypeEnum.UvCut && valuesList[0].SpecColor == SpecColorEnum.Color)
             {
                 return new List<ColorValues>() { valuesList[1], valuesList[0] };
             }
@@ -1608,7 +1611,7 @@ namespace DradeVio.Welrevel.Libs.Core
         private bool IsLoadData(string name)
         {
             var ret = false;
-            var loadDataList = new[] { "NonLuminousReflectanceSpectralValues", "NonLuminousTransmittanceSpectralValues", "NonLuminousReflectanceColorimetricValues", "NonLuminousColorimetricValuesCIELAB", "NonLuminousTransmittanceColorimetricValues", "NonLuminousColorimetricValuesXYZ", "NonLuminousColorimetricValuesCIELUV" };
+            var loadDataList = new[] { "NonLuminousReflectanceSpectralValues", "NonLuminousTransmittanceSpectralValues", "NonLuminousReflectanceColorimetricValues", "NonLuminousColorimetricValuesCIELAB", "NonLuminousTransmittanceColorimetricValues", "NonLuminousColorimetricValuesXYZ", "NonLuminousColorimetricValuesCIELUV", "NonLuminousColorimetricValuesCIELCHuv" };
             foreach (var dataName in loadDataList)
             {
                 if (dataName == name)
@@ -1757,6 +1760,7 @@ namespace DradeVio.Welrevel.Libs.Core
                     break;
 
                 case "NonLuminousTransmittanceColorimetricValues":
+                case "NonLuminousColorimetricValuesCIELCHuv":
                     colorSpace = ColorSpaceEnum.LCh;
                     break;
 
@@ -1784,7 +1788,7 @@ namespace DradeVio.Welrevel.Libs.Core
         private List<ColorSpecification> GetColorSpecificationList(XmlDocument xmlDoc, XmlNamespaceManager manager)
         {
             var specificationList = new List<ColorSpecification>();
-            var list = xmlDoc.SelectNodes("/cxf:CxfLit/cxf:ResourceCollection/cxf:ObjectCollection/cxf:ColorSpecificationCollection/cxf:ColorSpecification", manager);
+            var list = xmlDoc.SelectNodes("/cxf:CxfLit/cxf:ResourceCollection/cxf:ColorSpecificationCollection/cxf:ColorSpecification | /cxf:CxfLit/cxf:ResourceCollection/cxf:ObjectCollection/cxf:ColorSpecificationCollection/cxf:ColorSpecification", manager);
             foreach (XmlNode node in list)
             {
                 var data = new ColorSpecification();
@@ -1859,17 +1863,16 @@ namespace DradeVio.Welrevel.Libs.Core
             var items = xmlDoc.SelectNodes("//tole:StandardCustomResources", manager);
             foreach (XmlNode item in items)
             {
-                foreach (XmlNode node in item.ChildNodes)
+                foreach (var (node, childNode) in item.ChildNodes.Cast<XmlNode>()
+                    .SelectMany(n => n.SelectNodes("descendant-or-self::*[local-name()='NonStandardContentItemExtension']").Cast<XmlNode>(), (n, c) => (n, c)))
                 {
                     var data = new ToleranceSet();
-                    // GetChildNode searches depth-first, so each child of StandardCustomResources
-                    // yields its first extension only. externalid is read from
-                    // StandardCustomResources rather than from the item.
-                    var childNode = GetChildNode(node, "NonStandardContentItemExtension");
+                    // Each extension found under a child of StandardCustomResources yields its own
+                    // set. externalid is read from that child.
                     if (childNode != null)
                     {
                         data.ColorSpecificationId = GetInnerText(childNode.Attributes["colorspecification"]);
-                        data.StandardRef = GetInnerText(item.Attributes["externalid"]);
+                        data.StandardRef = GetInnerText(node.Attributes["externalid"]);
                         var labValTolNode = GetChildNode(childNode, "LabValueTolerances");
                         if (labValTolNode != null && labValTolNode.ChildNodes.Count > 0)
                         {
@@ -1923,11 +1926,11 @@ namespace DradeVio.Welrevel.Libs.Core
         private List<SampleSet> GetSampleSetList(XmlDocument xmlDoc, XmlNamespaceManager manager)
         {
             var sampleList = new List<SampleSet>();
-            var items = xmlDoc.SelectNodes("//tole:StandardCustomResources", manager);
+            var items = xmlDoc.SelectNodes("//tole:StandardCustomResources/*", manager);
             foreach (XmlNode item in items)
             {
-                // Each StandardCustomResources element produces one SampleSet, even when it has no
-                // samples.
+                // Each child of a StandardCustomResources element produces one SampleSet, even when
+                // it has no samples.
                 var data = new SampleSet();
                 data.IdList = new List<string>();
                 data.StandardRef = GetInnerText(item.Attributes["externalid"]);
