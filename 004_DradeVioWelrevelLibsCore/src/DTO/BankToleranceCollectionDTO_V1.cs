@@ -37,8 +37,15 @@ namespace DradeVio.Welrevel.Libs.Core.DTO
             IsGroupJudgeableKeys = new List<IGroupTraitDTO>(isGroupJudgeable.Keys.Select(item => item.ToDTO()));
             IsGroupJudgeableValues = new List<bool>(isGroupJudgeable.Values);
             IsTotalJudgeable = isTotalJudgeable;
-            // There is no parameterless constructor, so the serializer must bind the JSON to this
-            // constructor's parameters.
+            Version = 1;
+        }
+
+        /// <summary>
+        /// Used by the serializer, which then sets the properties from the JSON.
+        /// </summary>
+        [JsonConstructor]
+        private BankToleranceCollectionDTO_V1()
+        {
             Version = 1;
         }
 
