@@ -27,6 +27,15 @@ namespace DradeVio.Welrevel.Libs.Core.DTO
         }
 
         /// <summary>
+        /// Used by the serializer, which then sets the properties from the JSON.
+        /// </summary>
+        [JsonConstructor]
+        private BankToleranceDTO_V1()
+        {
+            Version = 1;
+        }
+
+        /// <summary>
         /// Tableau des clés de tolérance
         /// </summary>
         [JsonProperty("TolerancesKey")]
