@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "MasterDBIDDTO_V1" give "Mast", so any short name
-            // starting with "Mast" passes the prefix check.
+            // The part of "MasterDBIDDTO_V1" before the version suffix gives "MasterDBIDDTO", so only
+            // names starting with "MasterDBIDDTO" pass the prefix check.
             get {
-                return nameof(MasterDBIDDTO_V1).Substring(0, "NULL".Length);
+                return nameof(MasterDBIDDTO_V1).Split('_')[0];
             }
         }
         /// <summary>
