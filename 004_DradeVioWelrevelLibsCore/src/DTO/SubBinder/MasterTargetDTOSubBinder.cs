@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "MasterTargetDTO_V1" give "Mast", so any short name
-            // starting with "Mast" passes the prefix check.
+            // The version suffix is dropped from "MasterTargetDTO_V1", giving "MasterTargetDTO", so any
+            // short name starting with "MasterTargetDTO" passes the prefix check.
             get {
-                return nameof(MasterTargetDTO_V1).Substring(0, "NULL".Length);
+                return nameof(MasterTargetDTO_V1).Split('_')[0];
             }
         }
         /// <summary>
