@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "MeasuredColorBaseDTO_V1" give "Meas", so any short
-            // name starting with "Meas" passes the prefix check.
+            // "MeasuredColorBaseDTO_V1" without its version suffix gives "MeasuredColorBaseDTO",
+            // so only names starting with the full base name pass the prefix check.
             get {
-                return nameof(MeasuredColorBaseDTO_V1).Substring(0, "NULL".Length);
+                return nameof(MeasuredColorBaseDTO_V1).Substring(0, nameof(MeasuredColorBaseDTO_V1).Length - "_V1".Length);
             }
         }
         /// <summary>
