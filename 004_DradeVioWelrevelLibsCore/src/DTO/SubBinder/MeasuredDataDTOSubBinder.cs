@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "MeasuredDataDTO_V1" give "Meas", so any short name
-            // starting with "Meas" passes the prefix check.
+            // "MeasuredDataDTO_V1" without its version suffix gives "MeasuredDataDTO", so only
+            // names starting with "MeasuredDataDTO" pass the prefix check.
             get {
-                return nameof(MeasuredDataDTO_V1).Substring(0, "NULL".Length);
+                return nameof(MeasuredDataDTO_V1).Substring(0, nameof(MeasuredDataDTO_V1).Length - "_V1".Length);
             }
         }
         /// <summary>
