@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "MeasuredDataUUIDDTO_V1" give "Meas", so any short name
-            // starting with "Meas" passes the prefix check.
+            // The name of "MeasuredDataUUIDDTO_V1" without its version suffix gives "MeasuredDataUUIDDTO",
+            // so any versioned name of this DTO passes the prefix check.
             get {
-                return nameof(MeasuredDataUUIDDTO_V1).Substring(0, "NULL".Length);
+                return nameof(MeasuredDataUUIDDTO_V1).Substring(0, nameof(MeasuredDataUUIDDTO_V1).LastIndexOf('_'));
             }
         }
         /// <summary>
