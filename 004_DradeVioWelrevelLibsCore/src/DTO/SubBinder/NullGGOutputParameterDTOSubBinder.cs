@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "NullGGOutputParameterDTO_V1" give "Null", so any short
-            // name starting with "Null" passes the prefix check.
+            // "NullGGOutputParameterDTO_V1" without its "_V1" suffix gives "NullGGOutputParameterDTO",
+            // so only names starting with that base pass the prefix check.
             get {
-                return nameof(NullGGOutputParameterDTO_V1).Substring(0, "NULL".Length);
+                return nameof(NullGGOutputParameterDTO_V1).Substring(0, nameof(NullGGOutputParameterDTO_V1).Length - "_V1".Length);
             }
         }
         /// <summary>
