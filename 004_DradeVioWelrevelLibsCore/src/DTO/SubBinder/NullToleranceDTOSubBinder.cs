@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "NullToleranceDTO_V1" give "Null", so any short name
-            // starting with "Null" passes the prefix check.
+            // The characters of "NullToleranceDTO_V1" before the '_' give "NullToleranceDTO", so any
+            // short name starting with "NullToleranceDTO" passes the prefix check.
             get {
-                return nameof(NullToleranceDTO_V1).Substring(0, "NULL".Length);
+                return nameof(NullToleranceDTO_V1).Substring(0, nameof(NullToleranceDTO_V1).IndexOf('_'));
             }
         }
         /// <summary>
