@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "NullUvFilterDataDTO_V1" give "Null", so any short name
-            // starting with "Null" passes the prefix check.
+            // Dropping the "_V1" suffix from "NullUvFilterDataDTO_V1" gives "NullUvFilterDataDTO", so any
+            // short name starting with "NullUvFilterDataDTO" passes the prefix check.
             get {
-                return nameof(NullUvFilterDataDTO_V1).Substring(0, "NULL".Length);
+                return nameof(NullUvFilterDataDTO_V1).Substring(0, nameof(NullUvFilterDataDTO_V1).Length - "_V1".Length);
             }
         }
         /// <summary>
