@@ -142,7 +142,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                         {
                             // すべてのデータに XYZ がある場合にだけ平均する
                             var builder = NewColor();
-                            if (TryAverageXYZData(bankNum, xyz.Observer, xyz.Illuminant, out var averagedXYZ))
+                            if (TryAverageXYZData(RetrieveColors(bankNum), xyz.Observer, xyz.Illuminant, out var averagedXYZ))
                             {
                                 builder.X(averagedXYZ[0]);
                                 builder.Y(averagedXYZ[1]);
@@ -152,30 +152,31 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                                 // AttachProperties recomputes the same-model and same-device flags
                                 // from this bank's colours, so the device properties below depend
                                 // on the readings for this bank only.
-                                AttachProperties(bankNum, builder, _datalist.Count, measurementDate);
+                                AttachProperties(RetrieveColors(bankNum), builder, _datalist.Count, measurementDate);
                             }
                         }
 
                         bankNum++;
                     }
                     // The counter is reset because no-sample-backing banks are numbered
-                    // independently from zero. Averaging still looks up Colors[bankNum] in every
-                    // reading, not NoSampleBackingColors.
+                    // independently from zero. Averaging looks up NoSampleBackingColors at that
+                    // number in every reading.
                     bankNum = 0;
                     foreach (var bank in baseData.NoSampleBackingColors)
                     {
+                        var noSampleBanks = _datalist.Select(data => data.NoSampleBackingColors[bankNum]).ToList();
                         foreach (var xyz in bank)
                         {
                             // すべてのデータに XYZ がある場合にだけ平均する
                             var builder = NewNoSampleColor();
-                            if (TryAverageXYZData(bankNum, xyz.Observer, xyz.Illuminant, out var averagedXYZ))
+                            if (TryAverageXYZData(noSampleBanks, xyz.Observer, xyz.Illuminant, out var averagedXYZ))
                             {
                                 builder.X(averagedXYZ[0]);
                                 builder.Y(averagedXYZ[1]);
                                 builder.Z(averagedXYZ[2]);
                                 builder.Observer(xyz.Observer);
                                 builder.Illuminant(xyz.Illuminant);
-                                AttachProperties(bankNum, builder, _datalist.Count, measurementDate);
+                                AttachProperties(noSampleBanks, builder, _datalist.Count, measurementDate);
                             }
                         }
                         bankNum++;
@@ -279,9 +280,8 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             }
         }
 
-        private void AttachProperties(int bankNum, XYZBuilder xyzBuilder, int averageTimes, DateTimeOffset measurementDateTime)
+        private void AttachProperties(IEnumerable<ColorBank> colors, XYZBuilder xyzBuilder, int averageTimes, DateTimeOffset measurementDateTime)
         {
-            var colors = RetrieveColors(bankNum);
             UpdateMeasuredBySameModelAndDevice(colors);
 
             foreach (var property in _propertyListToBeAttached)
@@ -518,16 +518,16 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// This returns false as soon as any reading lacks the pair in this bank, so a pair is
         /// averaged only when every reading has it. The three components are averaged separately.
         /// </summary>
-        private bool TryAverageXYZData(int bankNum, ObserverEnum observer, IlluminantEnum illuminant, out double[] averagedXYZ)
+        private bool TryAverageXYZData(IEnumerable<ColorBank> banks, ObserverEnum observer, IlluminantEnum illuminant, out double[] averagedXYZ)
         {
             averagedXYZ = new double[3];
             var xValues = new List<double>();
             var yValues = new List<double>();
             var zValues = new List<double>();
-            foreach (var item in _datalist)
+            foreach (var bank in banks)
             {
                 // すべてのデータに XYZ が あるか確認
-                if (!item.Colors[bankNum].TryGetXYZ(observer, illuminant, "", out var xyz))
+                if (!bank.TryGetXYZ(observer, illuminant, "", out var xyz))
                 {
                     return false;
                 }
