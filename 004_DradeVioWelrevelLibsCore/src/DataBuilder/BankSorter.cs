@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                 return false;
             }
 
-            if (spectrumGroupByProperty.Select(group => group.Key).Any(property => colorGroupByProperty.Any(colorGroup => property == colorGroup.Key)))
+            if (spectrumGroupByProperty.Select(group => group.Key).Any(property => colorGroupByProperty.Any(colorGroup => property.Equals(colorGroup.Key))))
             {
                 return false;
             }
@@ -118,7 +118,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                     mappings = new Dictionary<GroupTrait, int> { { GroupTrait.NoTrait, 0 } };
                     return true;
                 }
-                else if (joined.Any(item => item.Item1 == default))
+                else if (joined.Any(item => item.Item1.Item1 == null || item.Item1.Item2 == null))
                 {
                     return false;
                 }
