@@ -244,7 +244,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             // swapped for a numbered placeholder such as [_0_], [_1_], so the stored formula
             // refers to placeholders and the parsed items live in _colorValueList under the same
             // keys.
-            Regex regex = new Regex(@"\[[a-zA-Z_0-9\+]+\s*(\([-+]?[0-9]*\.?[0-9]+(,[-+]?[0-9]*\.?[0-9]*)*\))*\s*(\{[1-3]{1}*/[a-zA-Z_0-9]+\})*\s*(<[a-z0-9]+>)*\]");
+            Regex regex = new Regex(@"\[[a-zA-Z_0-9\+]+\s*(\([-+]?[0-9]*\.?[0-9]+(,[-+]?[0-9]*\.?[0-9]*)*\))*\s*(\{[0-9]+/[a-zA-Z_0-9]+\})*\s*(<[a-z0-9]+>)*\]");
             MatchCollection matches = regex.Matches(equation);
             int i = 0;
             foreach (Match match in matches)
