@@ -109,7 +109,15 @@ namespace DradeVio.Welrevel.Libs.Core
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                return HashOf(this.DeviceModel.Value) * 31 + HashOf(this.DeviceSerial.Value);
+            }
+        }
+
+        private static int HashOf<T>(T value)
+        {
+            return value == null ? 0 : value.GetHashCode();
         }
     }// end of DeviceIdentifier
 }// end of namespace
