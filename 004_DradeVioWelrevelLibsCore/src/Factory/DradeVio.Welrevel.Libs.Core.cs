@@ -505,7 +505,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
         }
         private static bool IsJudgeListItem(ListItemCode listItemCode)
         {
-            return ((listItemCode == ListItemCode.VisualJudgement) || ((listItemCode == ListItemCode.VisualJudgement2) || (listItemCode == ListItemCode.VisualJudgement3)));
+            return ((listItemCode == ListItemCode.Judgement) || (listItemCode == ListItemCode.BankJudgement) || (listItemCode == ListItemCode.VisualJudgement) || ((listItemCode == ListItemCode.VisualJudgement2) || (listItemCode == ListItemCode.VisualJudgement3)));
         }
         private static bool IsGroupTraitListItem(ListItemCode listItemCode)
         {
