@@ -188,7 +188,7 @@ namespace DradeVio.Welrevel.Libs.Core
             // Geometry trait and a UV trait sort by the difference of their codes alone.
             int cmpRes = (int)this.Property.ID - (int)others.Property.ID;
             if (cmpRes == 0)
-                return GetCompararer(others.Property.ID).Compare(this.Property, others.Property);
+                return GetCompararer(others.Property.ID)?.Compare(this.Property, others.Property) ?? 0;
 
             return cmpRes;
         }
