@@ -125,7 +125,7 @@ namespace DradeVio.Welrevel.Libs.Core.Inspection
                 }
                 
                 // _selectedN_th は1始まり
-                if (_selectedN_th - 1 < MyResults.Count )
+                if (_selectedN_th > 0 && _selectedN_th - 1 < MyResults.Count )
                 {
                     // Reassigns only when the result at that position has a different N_th, so a
                     // matching selection is not replaced by an equal item.
