@@ -180,6 +180,10 @@ namespace DradeVio.Welrevel.Libs.Core
                 (Item as ICalcColorListItem).ObservationConditionItem.UserIlluminant = item;
                 // 表示文字列を更新する
                 DispString = Item.DispString_Selected();
+                if ((GroupTrait.IsNoTrait == false) && (NeedDispGroupTrait() == true))
+                {
+                    DispString += _groupTraitConverter[GroupTrait_];
+                }
             }
         }
 
