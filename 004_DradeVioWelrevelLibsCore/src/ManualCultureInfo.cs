@@ -18,7 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core
         {
             // Always builds a new CultureInfo from the fixed name, so comparisons use the same
             // culture regardless of the machine's current culture.
-            return new CultureInfo("jp-JP");
+            return new CultureInfo("ja-JP");
         }
     }
 }
