@@ -4,8 +4,7 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 namespace DradeVio.Welrevel.Libs.Core.Property.DTO
 {
     /// <summary>
-    /// When deserialized, a missing "ID" keeps the constructor default PropertyCode.DeviceSerialNo,
-    /// not a code named after this type.
+    /// When deserialized, a missing "ID" keeps the constructor default PropertyCode.SensorCategory.
     /// </summary>
     [JsonObject("SensorCategory")]
     public class SensorCategoryDTO_V1 : IPropertyDTO, IWelrevelSerializable, ISensorCategoryDTO
@@ -69,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property.DTO
         /// Default constructor for SensorCategoryDTO_V1
         /// for deserialization
         /// </summary>
-        public SensorCategoryDTO_V1() : this(PropertyCode.DeviceSerialNo, PropertyScope.Component, 0)
+        public SensorCategoryDTO_V1() : this(PropertyCode.SensorCategory, PropertyScope.Component, 0)
         {
         }
 
