@@ -11,11 +11,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property.DTO
     public class UVCalibrationDataIDDTO_V1 : IPropertyDTO, IWelrevelSerializable, IUVCalibrationDataIDDTO
     {
         /// <summary>
-        /// Parameterless constructor for deserializing; the seeded code is DeviceModel, not a UV
-        /// code, so a record with no ID field reads back under that code.
+        /// Parameterless constructor for deserializing; the seeded code is UVCalibrationDataID,
+        /// so a record with no ID field reads back under that code.
         /// </summary>
         [SuppressMessage("Usage", "CA2214:Do not call overridable methods in constructors", Justification = "Serialzer/Desiralizer")]
-        public UVCalibrationDataIDDTO_V1() : this(PropertyCode.DeviceModel, PropertyScope.Component, 0) 
+        public UVCalibrationDataIDDTO_V1() : this(PropertyCode.UVCalibrationDataID, PropertyScope.Component, 0) 
         {
         }
 
