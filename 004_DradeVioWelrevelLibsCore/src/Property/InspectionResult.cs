@@ -55,8 +55,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         // IComparable<InspectionResult> 成员
         public int CompareTo(InspectionResult other)
         {
-            // Orders by the hash codes of the two objects, not by Value.
-            return this.GetHashCode().CompareTo(other.GetHashCode());
+            // Orders by Value.
+            return this._inspectionResult.CompareTo(other._inspectionResult);
         }
 
         public IPropertyDTO ToIPropertyDTO()
