@@ -527,9 +527,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <param name="targetDataID">ターゲットデータID</param>
         public IDataTreeNode SearchNode(int dataTreeNodeTypeID, int parentTreeNodeTypeID, DataGUID sampleDataID, DataGUID targetDataID)
         {
-            // Parent is dereferenced here, so a node built with a null parent throws when this
-            // check runs with a matching type.
-            if (dataTreeNodeTypeID == NodeType && parentTreeNodeTypeID == Parent.NodeType)
+            // Parent is checked before use, so a node built with a null parent does not match
+            // here and its children are searched instead.
+            if (dataTreeNodeTypeID == NodeType && HasParent && parentTreeNodeTypeID == Parent.NodeType)
             {
                 return this;
             }
