@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // Only the first four characters of the class name are kept, so
-            // "GGOutputParameterDTO_V1" gives "GGOu".
+            // The class name without its version suffix, the name this sub-binder is registered
+            // under, so only names of this DTO pass the prefix check.
             get {
-                return nameof(GGOutputParameterDTO_V1).Substring(0, "NULL".Length);
+                return nameof(GGOutputParameterDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

@@ -18,10 +18,10 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// 基底クラス名
         /// </summary>
         public string BaseTypeName {
-            // The first four characters of "NormToleranceDTO_V1" give "Norm", which is all the
-            // prefix check compares.
+            // The class name without its version suffix, the name this sub-binder is registered
+            // under, so only names of this DTO pass the prefix check.
             get {
-                return nameof(NormToleranceDTO_V1).Substring(0, "NULL".Length);
+                return nameof(NormToleranceDTO_V1).Split('_')[0];
             }
         }
         /// <summary>
