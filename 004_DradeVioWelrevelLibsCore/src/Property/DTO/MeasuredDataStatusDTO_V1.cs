@@ -20,7 +20,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property.DTO
         /// <summary>
         /// MeasuredDataStatus
         /// </summary>
-        public MeasuredDataStatusDTO_V1() : this(PropertyCode.MeasurementType, PropertyScope.Component, MeasuredDataStatusEnum.Unknown)
+        public MeasuredDataStatusDTO_V1() : this(PropertyCode.MeasuredDataStatus, PropertyScope.Component, MeasuredDataStatusEnum.Unknown)
         {
         }
 
