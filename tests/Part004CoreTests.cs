@@ -180,5 +180,62 @@ namespace CMSA.Tests
             Assert.Equal(ColorAssessmentEnum.GreenerLessGreen, new ColorAssessmentEvaluationResult("1.2 (-H)+", false).ColorAssess);
             Assert.Equal(ColorAssessmentEnum.RedderLessRed, new ColorAssessmentEvaluationResult("1.2 (H)+", false).ColorAssess);
         }
+
+        [Fact]
+        public void SavedTolerancesAndPendingCalibrationReadBack()
+        {
+            var builder = new ToleranceSetCollectionBuilder();
+            var upperLower = (UpperLowerToleranceBuilder)builder.ToleranceFor(GroupTrait.Sci).Add(ListItemFactory.Create(ListItemCode.Spectral_550));
+            upperLower.Upper.Value = 1.5;
+            upperLower.Upper.Enabled = true;
+            builder.SetWarningLevel(70);
+            var tolerances = builder.Build();
+            var toleranceSerializer = new JsonSerializer<IBankToleranceCollectionDTO>();
+
+            var readTolerances = BankToleranceCollection.FromDTO(toleranceSerializer.Deserialize(toleranceSerializer.Serialize(tolerances.ToDTO())));
+            Assert.True(readTolerances.IsSame(tolerances));
+            Assert.Equal(70, readTolerances.WarningLevel);
+
+            // A calibration that has started but not finished has no date yet, and keeps none.
+            var pending = new CalibrationHistory { InstrumentName = "CM-2600d", SerialNumber = "1001" };
+            var historySerializer = new JsonSerializer<ICalibrationHistoryDTO>();
+
+            var readHistory = CalibrationHistory.FromDTO(historySerializer.Deserialize(historySerializer.Serialize(pending.ToDTO())));
+            Assert.Equal("1001", readHistory.SerialNumber);
+            Assert.Null(readHistory.CalibratedDate);
+        }
+
+        [Fact]
+        public void UserEquationAndJudgementItemsAreBuilt()
+        {
+            var item = new UserEquationSettingItem { Equation = "[Lab_L{10/D65}] * 2", DataName = "L2" };
+            var equation = new UserEquationBuilder(new NcalcUserEquationCalculator(), new UserIlluminantCollection()).SetUserEquationItem(item).Build();
+
+            var content = equation.ColorValueList.Values.Single();
+            Assert.Equal(ObserverEnum.Deg10, ((ICalcColorListItem)content.Item).ObservationConditionItem.Observer);
+
+            Assert.Equal(ListItemScope.Data, ListItemFactory.Create(ListItemCode.Judgement).Scope);
+            Assert.Equal(ListItemScope.EachBank, ListItemFactory.Create(ListItemCode.BankJudgement).Scope);
+        }
+
+        [Fact]
+        public void AveragingKeepsNoSampleBackingReadingsApart()
+        {
+            var average = new AverageDataBuilder(AverageDataBuilder.AverageMethod.OnlyAverage);
+            foreach (var offset in new[] { 0.0, 2.0 })
+            {
+                var reading = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+                reading.NewColor().XYZ(10 + offset, 20 + offset, 30 + offset);
+                reading.NewNoSampleColor().Illuminant(IlluminantEnum.A).Observer(ObserverEnum.Deg2).XYZ(80 + offset, 85 + offset, 90 + offset);
+                average.AddData(reading.Build());
+            }
+
+            var averaged = average.Build();
+
+            Assert.Equal(11.0, averaged.Colors[0][0].X, 9);
+            Assert.True(averaged.NoSampleBackingColors[0].TryGetXYZ(ObserverEnum.Deg2, IlluminantEnum.A, "", out var noSample));
+            Assert.Equal(81.0, noSample.X, 9);
+            Assert.Equal(91.0, noSample.Z, 9);
+        }
     }
 }
