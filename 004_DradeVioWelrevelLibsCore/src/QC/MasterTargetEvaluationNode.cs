@@ -442,7 +442,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
                     if (removeNode != null)
                     {
-                        break;
+                        return ((GroupFolderNode)target).RemoveEvaluationNode(relation);
                     }
                 }
             }
@@ -452,6 +452,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 int index = Children.IndexOf(removeNode);
                 _childrenCollection.Remove(removeNode);
                 removeNode.EndProcess();
+                UpdateStatisticsEvaluation();
 
                 if (index > 0)
                 {
@@ -525,6 +526,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             UnregisterMasterTargetEvaluationNodeEvent();
             foreach (var childNode in Children)
             {
+                // Working nodes that a folder has taken over when this master was deleted stay in
+                // the tree, so they are not ended.
+                if (childNode is WorkingTargetEvaluationNode && childNode.Parent != this)
+                {
+                    continue;
+                }
                 childNode.EndProcess();
             }
         }
@@ -857,6 +864,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 foreach (var child in folder.Children)
                 {
+                    if (collection.Children.Contains(child))
+                    {
+                        continue;
+                    }
+
                     child.ChangeParent(this);
                     collection.Add(child);
                 }

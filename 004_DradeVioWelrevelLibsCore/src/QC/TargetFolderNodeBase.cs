@@ -159,8 +159,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 // moved up to this folder first.
                 if (node is MasterTargetEvaluationNode)
                 {
-                    foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode))
-                        _childrenCollection.Add(n);
+                    foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode).ToList())
+                        AddTargetNode(n);
                 }
 
                 // The index is read before removal so the previous sibling can be returned, for
@@ -193,8 +193,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 {
                     if(node is MasterTargetEvaluationNode)
                     {
-                        foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode))
-                            _childrenCollection.Add(n);
+                        foreach (var n in node.Children.Where(n => n is WorkingTargetEvaluationNode).ToList())
+                            AddTargetNode(n);
                     }
 
                     return groupNode.RemoveEvaluationNode(node.Evaluation);
@@ -262,6 +262,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 foreach (var child in node.Children)
                 {
+                    // A node that matched several folders is added back once.
+                    if (_childrenCollection.Children.Contains(child))
+                        continue;
                     child.ChangeParent(this);
                     _childrenCollection.Add(child);
                 }

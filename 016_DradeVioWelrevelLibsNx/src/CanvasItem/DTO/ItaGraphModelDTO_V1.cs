@@ -39,6 +39,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // These members are dereferenced without a null check, so the model must supply
             // non-null axis titles, scales, axis, title, background, pane and legend label, or
             // construction throws.
+            this.AxisX = itaGraphModel.AxisX.ToDTO();
             this.AxisTitleX = itaGraphModel.AxisTitleX.ToDTO();
             this.ScaleX = itaGraphModel.ScaleX.ToDTO();
             this.AxisY = itaGraphModel.AxisY.ToDTO();
@@ -62,6 +63,19 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
             // is written as null rather than throwing.
             this.ListItemX = itaGraphModel.ListItemX?.ToIListItemDTO();
             this.ListItemY = itaGraphModel.ListItemY?.ToIListItemDTO();
+            var targetMarkerStyleInfo = itaGraphModel.TargetMarkerStyleInfo.ToDTO();
+            this.TargetMarkerStyleInfoKey = new List<IGroupTraitDTO>(targetMarkerStyleInfo.Keys);
+            this.TargetMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(targetMarkerStyleInfo.Values);
+            var sampleMarkerStyleInfo = itaGraphModel.SampleMarkerStyleInfo.ToDTO();
+            this.SampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(sampleMarkerStyleInfo.Keys);
+            this.SampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(sampleMarkerStyleInfo.Values);
+            var unselectedSampleMarkerStyleInfo = itaGraphModel.UnselectedSampleMarkerStyleInfo.ToDTO();
+            this.UnselectedSampleMarkerStyleInfoKey = new List<IGroupTraitDTO>(unselectedSampleMarkerStyleInfo.Keys);
+            this.UnselectedSampleMarkerStyleInfoValue = new List<IMarkerSeriesStyleInfoDTO>(unselectedSampleMarkerStyleInfo.Values);
+            this.GridVisible = itaGraphModel.GridVisible;
+            this.GridColor = itaGraphModel.GridColor;
+            this.SubScaleXVisible = itaGraphModel.SubScaleXVisible;
+            this.SubScaleYVisible = itaGraphModel.SubScaleYVisible;
         }
 
         /// <summary>
