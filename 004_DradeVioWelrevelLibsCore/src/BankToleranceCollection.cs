@@ -427,17 +427,7 @@ namespace DradeVio.Welrevel.Libs.Core
 					EllipseTolerance et = (EllipseTolerance)this._bankTolerances[groupTrait].Tolerances[listItem];   // 判定項目 [listItem] の公差
 					// Ellipse values are copied field by field into the builder's own object, so
 					// the copy does not share the ellipse with the source.
-					eb.AxisLength.AxisL = et.EllipseItem.AxisL;
-					eb.AxisLength.AxisA = et.EllipseItem.AxisA;
-					eb.AxisLength.AxisB = et.EllipseItem.AxisB;
-					eb.AxisLength.CenterPositionL = et.EllipseItem.CenterPositionL;
-					eb.AxisLength.CenterPositionA = et.EllipseItem.CenterPositionA;
-					eb.AxisLength.CenterPositionB = et.EllipseItem.CenterPositionB;
-					eb.AxisLength.AngleOfLaFromA = et.EllipseItem.AngleOfLaFromA;
-					eb.AxisLength.AngleOfLbFromB = et.EllipseItem.AngleOfLbFromB;
-					eb.AxisLength.AngleOfAbFromA = et.EllipseItem.AngleOfAbFromA;
-					eb.AxisLength.Enabled = et.EllipseItem.Enabled;
-					eb.AxisLength.CanEdit = et.EllipseItem.CanEdit;
+					CopyEllipseValues(et.EllipseItem, eb.AxisLength);
 					eb.Warning.Value = et.Warning.Value;
 					eb.Warning.Enabled = et.Warning.Enabled;
 					break;
@@ -450,6 +440,24 @@ namespace DradeVio.Welrevel.Libs.Core
 					WelrevelAssert.Assert(false, "I know not tolerance item.", "BankToleranceCollection", 242);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Copies the ellipse values field by field into the builder's own ellipse object.
+		/// </summary>
+		private static void CopyEllipseValues(IToleranceEllipseItem source, ToleranceEllipseItem target)
+		{
+			target.AxisL = source.AxisL;
+			target.AxisA = source.AxisA;
+			target.AxisB = source.AxisB;
+			target.CenterPositionL = source.CenterPositionL;
+			target.CenterPositionA = source.CenterPositionA;
+			target.CenterPositionB = source.CenterPositionB;
+			target.AngleOfLaFromA = source.AngleOfLaFromA;
+			target.AngleOfLbFromB = source.AngleOfLbFromB;
+			target.AngleOfAbFromA = source.AngleOfAbFromA;
+			target.Enabled = source.Enabled;
+			target.CanEdit = source.CanEdit;
 		}
 
 		/// <summary>
@@ -473,19 +481,9 @@ namespace DradeVio.Welrevel.Libs.Core
 
 				case EllipseToleranceBuilder eb:
 					EllipseTolerance et = (EllipseTolerance)this._bankTolerances[groupTrait].Tolerances[listItem];   // 判定項目 [listItem] の公差
-					// As in the multi-group path, ellipse values are copied field by field, so
-					// the copy does not share the ellipse with the source.
-					eb.AxisLength.AxisL = et.EllipseItem.AxisL;
-					eb.AxisLength.AxisA = et.EllipseItem.AxisA;
-					eb.AxisLength.AxisB = et.EllipseItem.AxisB;
-					eb.AxisLength.CenterPositionL = et.EllipseItem.CenterPositionL;
-					eb.AxisLength.CenterPositionA = et.EllipseItem.CenterPositionA;
-					eb.AxisLength.CenterPositionB = et.EllipseItem.CenterPositionB;
-					eb.AxisLength.AngleOfLaFromA = et.EllipseItem.AngleOfLaFromA;
-					eb.AxisLength.AngleOfLbFromB = et.EllipseItem.AngleOfLbFromB;
-					eb.AxisLength.AngleOfAbFromA = et.EllipseItem.AngleOfAbFromA;
-					eb.AxisLength.Enabled = et.EllipseItem.Enabled;
-					eb.AxisLength.CanEdit = et.EllipseItem.CanEdit;
+					// As in the multi-group path, ellipse values are copied into the builder's own
+					// object, so the copy does not share the ellipse with the source.
+					CopyEllipseValues(et.EllipseItem, eb.AxisLength);
 					eb.Warning.Value = et.Warning.Value;
 					eb.Warning.Enabled = et.Warning.Enabled;
 					break;
