@@ -138,11 +138,12 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                     // need at least as many colour banks as the base.
                     foreach (var bank in baseData.Colors)
                     {
+                        var colorBanks = RetrieveColors(bankNum);
                         foreach (var xyz in bank)
                         {
                             // すべてのデータに XYZ がある場合にだけ平均する
                             var builder = NewColor();
-                            if (TryAverageXYZData(RetrieveColors(bankNum), xyz.Observer, xyz.Illuminant, out var averagedXYZ))
+                            if (TryAverageXYZData(colorBanks, xyz.Observer, xyz.Illuminant, out var averagedXYZ))
                             {
                                 builder.X(averagedXYZ[0]);
                                 builder.Y(averagedXYZ[1]);
@@ -152,7 +153,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                                 // AttachProperties recomputes the same-model and same-device flags
                                 // from this bank's colours, so the device properties below depend
                                 // on the readings for this bank only.
-                                AttachProperties(RetrieveColors(bankNum), builder, _datalist.Count, measurementDate);
+                                AttachProperties(colorBanks, builder, _datalist.Count, measurementDate);
                             }
                         }
 
