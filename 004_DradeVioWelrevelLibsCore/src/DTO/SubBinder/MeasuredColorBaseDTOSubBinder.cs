@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // "MeasuredColorBaseDTO_V1" without its version suffix gives "MeasuredColorBaseDTO",
             // so only names starting with the full base name pass the prefix check.
             get {
-                return nameof(MeasuredColorBaseDTO_V1).Substring(0, nameof(MeasuredColorBaseDTO_V1).Length - "_V1".Length);
+                return nameof(MeasuredColorBaseDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // "MeasuredDataDTO_V1" without its version suffix gives "MeasuredDataDTO", so only
             // names starting with "MeasuredDataDTO" pass the prefix check.
             get {
-                return nameof(MeasuredDataDTO_V1).Substring(0, nameof(MeasuredDataDTO_V1).Length - "_V1".Length);
+                return nameof(MeasuredDataDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // The name of "MeasuredDataUUIDDTO_V1" without its version suffix gives "MeasuredDataUUIDDTO",
             // so any versioned name of this DTO passes the prefix check.
             get {
-                return nameof(MeasuredDataUUIDDTO_V1).Substring(0, nameof(MeasuredDataUUIDDTO_V1).LastIndexOf('_'));
+                return nameof(MeasuredDataUUIDDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // "NullGGOutputParameterDTO_V1" without its "_V1" suffix gives "NullGGOutputParameterDTO",
             // so only names starting with that base pass the prefix check.
             get {
-                return nameof(NullGGOutputParameterDTO_V1).Substring(0, nameof(NullGGOutputParameterDTO_V1).Length - "_V1".Length);
+                return nameof(NullGGOutputParameterDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

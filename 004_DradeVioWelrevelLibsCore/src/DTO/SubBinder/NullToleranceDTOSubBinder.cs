@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // The characters of "NullToleranceDTO_V1" before the '_' give "NullToleranceDTO", so any
             // short name starting with "NullToleranceDTO" passes the prefix check.
             get {
-                return nameof(NullToleranceDTO_V1).Substring(0, nameof(NullToleranceDTO_V1).IndexOf('_'));
+                return nameof(NullToleranceDTO_V1).Split('_')[0];
             }
         }
         /// <summary>

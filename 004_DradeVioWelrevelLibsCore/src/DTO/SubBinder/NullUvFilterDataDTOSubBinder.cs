@@ -21,7 +21,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // Dropping the "_V1" suffix from "NullUvFilterDataDTO_V1" gives "NullUvFilterDataDTO", so any
             // short name starting with "NullUvFilterDataDTO" passes the prefix check.
             get {
-                return nameof(NullUvFilterDataDTO_V1).Substring(0, nameof(NullUvFilterDataDTO_V1).Length - "_V1".Length);
+                return nameof(NullUvFilterDataDTO_V1).Split('_')[0];
             }
         }
         /// <summary>
