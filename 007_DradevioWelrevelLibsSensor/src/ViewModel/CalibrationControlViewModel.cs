@@ -312,24 +312,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.ViewModel
             });
             MeasurementConditionCollection = collection;
 
-            // Moves to the next step. Skipping the last step finishes the run, as with a
-            // message-only last step: IsCompletedCalibration is set and CloseView is raised.
-            SkipCommand = new DelegateCommand(() =>
-            {
-                _currentStepNumber++;
-                if (_calibrationSteps.Count > _currentStepNumber)
-                {
-                    CurrentStep = _calibrationSteps[_currentStepNumber];
-                }
-                else
-                {
-                    IsCompletedCalibration = true;
-                    if (CloseView != null)
-                    {
-                        CloseView(this, EventArgs.Empty);
-                    }
-                }
-            });
+            // Moves to the next step as the OK of a message-only step does, so skipping the last
+            // step finishes the run: IsCompletedCalibration is set and CloseView is raised.
+            SkipCommand = new DelegateCommand(() => MessageOkCommand.Execute(null));
 
             IrregularCloseCommand = new DelegateCommand(() =>
             {
