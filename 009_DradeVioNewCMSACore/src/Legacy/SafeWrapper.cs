@@ -109,10 +109,10 @@ namespace DradeVio.NewCMSA.Core.Legacy
             return new ManagedMeasuredData
             {
                 // 文字列のコピーを作成
-                Name = _data.Name == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Name)),
-                Comment = _data.Comment == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Comment)),
-                Instrument = _data.Instrument == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.Instrument)),
-                BodyNumber = _data.BodyNumber == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_data.BodyNumber)),
+                Name = CMSANativeWrapper.PtrToString(_data.Name) ?? string.Empty,
+                Comment = CMSANativeWrapper.PtrToString(_data.Comment) ?? string.Empty,
+                Instrument = CMSANativeWrapper.PtrToString(_data.Instrument) ?? string.Empty,
+                BodyNumber = CMSANativeWrapper.PtrToString(_data.BodyNumber) ?? string.Empty,
                 MeasureArea = measureArea,
                 SpecularComponent = specularComponent,
                 Time = TryConvertDateTime(),
@@ -300,7 +300,7 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // A zero group name pointer yields an empty name, as in measured data.
             var manageData = new ManagedGroupData
             {
-                Name = _group.Name == IntPtr.Zero ? string.Empty : String.Copy(Marshal.PtrToStringAnsi(_group.Name))
+                Name = CMSANativeWrapper.PtrToString(_group.Name) ?? string.Empty
             };
 
             // 換装したデータを追加
@@ -474,7 +474,7 @@ namespace DradeVio.NewCMSA.Core.Legacy
 
         #region Helper Methods
 
-        private static string PtrToString(IntPtr ptr)
+        internal static string PtrToString(IntPtr ptr)
         {
             if (ptr == IntPtr.Zero) return null;
             return Marshal.PtrToStringAnsi(ptr);
