@@ -41,16 +41,10 @@ namespace DradeVio.NewCMSA.Core
         {
             // Each spectrum of the original gets its own builder, so each loop pass sets
             // From, Pitch, Size and Data on the builder of that spectrum.
-            SpectrumBuilder spectrumBuilder = this.NewSpectrum();
-            bool firstSpectrum = true;
+            SpectrumBuilder spectrumBuilder = null;
             foreach (var spectrum in _originalData.Spectrums)
             {
-                if (!firstSpectrum)
-                {
-                    spectrumBuilder = this.NewSpectrum();
-                }
-
-                firstSpectrum = false;
+                spectrumBuilder = this.NewSpectrum();
                 // The result of this lookup is discarded; the line has no effect on what the
                 // builder receives.
                 _ = spectrum.GetPropertyOrDefault(CM2600dPropertyCode.TristimulusReflectValues, null);
@@ -67,8 +61,8 @@ namespace DradeVio.NewCMSA.Core
             }
 
             // The caller receives the builder, not a built spectrum, so it can still change it
-            // before Build is called.
-            return spectrumBuilder;
+            // before Build is called. With no spectrum, a new empty builder is returned.
+            return spectrumBuilder ?? this.NewSpectrum();
         }
     }
 }
