@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         break;
                     }
                     else if (Math.Round(_dataList[dataCount], 4, MidpointRounding.AwayFromZero) <= ClassValue[iCount + 1]
-                        && Math.Round(_dataList[dataCount], 4, MidpointRounding.AwayFromZero) == _maxValue)
+                        && Math.Round(_dataList[dataCount], 4, MidpointRounding.AwayFromZero) == Math.Round(_maxValue, 4, MidpointRounding.AwayFromZero))
                     {
                         Freq[iCount]++;
                         break;
