@@ -311,8 +311,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region "Axis Property"
         /// <summary>
         /// X axis title, scale limits, main scale spacing, sub scale, decimal places and number of
-        /// divisions. The manual X min and max must be created before the main scale spacing, which
-        /// reads them.
+        /// divisions.
         /// </summary>
         private void CreateAxisProperty(HistogramModel histogram)
         {
@@ -382,15 +381,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 Width = GraphDataUtil.NumericalFiveDigitsTwoDecimalPointWidth
             },
                 (WelrevelNumericalValue d) => { histogram.AxisX.Max.ManualValue = Convert.ToDouble(d.EditValue); }));
-            // The upper bound for the X main scale spacing is the X range, max manual value minus
-            // min manual value, read from the two properties built just above. With max 100 and
-            // min 20 the spacing may go from 0.01 to 80. This line must stay after the X min and
-            // max manual properties are created, or those properties are still null here. The
-            // bound is worked out once, from the values held when the panel is built.
+            // The upper bound for the X main scale spacing is the full span that the X min and max
+            // manual entries allow, so it does not depend on the values held when the panel is
+            // built. The spacing may go from 0.01 up to that span.
             AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = 0.01m,
-                MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
+                MaxValue = MaxScaleValue - MinScaleValue,
                 Mask = GraphDataUtil.SpinEditFiveDigitsTwoDecimalPointMask,
                 Width = GraphDataUtil.NumericalFiveDigitsTwoDecimalPointWidth
             },
@@ -471,14 +468,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 Width = GraphDataUtil.NumericalFiveDigitsTwoDecimalPointWidth
             },
                 (WelrevelNumericalValue d) => { histogram.AxisY1.Max.ManualValue = Convert.ToDouble(d.EditValue); }));
-            // The upper bound for the Y main scale spacing is the Y max manual value, read from
-            // the property built just above, so it must stay after that property is created. With
-            // a Y max of 50 the spacing may go from 1 to 50. Like the X bound, it is worked out
-            // once at construction.
+            // The upper bound for the Y main scale spacing is the largest Y max the entry allows,
+            // so, like the X bound, it does not depend on the values held when the panel is built.
             AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(histogram.ScaleY1.MainScale.GridSpacing.ManualValue, GraphDataUtil.DecimalPlaceSpinEditIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = MinScaleValue,
-                MaxValue = (decimal)Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue),
+                MaxValue = MaxScaleValue,
                 Mask = GraphDataUtil.SpinEditFiveDigitsMask,
                 Width = GraphDataUtil.NumericalFiveDigitsTwoDecimalPointWidth
             },
