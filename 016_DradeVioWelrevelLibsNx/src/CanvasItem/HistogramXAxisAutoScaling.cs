@@ -154,6 +154,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     {
                         axisMajorUnit = ketaN;
                     }
+
+                    // The step is kept no finer than the displayed decimals, as in DataRange.
+                    if (!(axisMajorUnit >= Math.Pow(10, -Math.Min(_decimalPlace, 2))))
+                    {
+                        axisMajorUnit = Math.Pow(10, -Math.Min(_decimalPlace, 2));
+                    }
                 }
                 else
                 {
