@@ -767,7 +767,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             PointSeries.AddRange(GraphPointData.CreatePointSeries(UnselectedSampleMarkerStyleInfo, unselectedSampleDataList, numberOfPlot10, false, 0));
             PointSeries.AddRange(GraphPointData.CreatePointSeries(TargetMarkerStyleInfo, targetDataList, MAX_PLOT,
                   LegendLabel.Label.Visible, GraphDataUtil.LegendDataMaxCount));
-            PointSeries.AddRange(GraphPointData.CreatePointSeries(CheckedAverageMeasDataMarkerStyleInfo, sampleDataList, sampleNumberOfPlot,
+            PointSeries.AddRange(GraphPointData.CreatePointSeries(SampleMarkerStyleInfo, sampleDataList, sampleNumberOfPlot,
               LegendLabel.Label.Visible, GraphDataUtil.LegendDataMaxCount));
         }
 
