@@ -1126,7 +1126,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 GraphDataUtil.LegendDataMaxCount));
             // 全サンプル、他条件,他データソース選択(各試験データ)のシリーズ作成 
             _pointSeries.AddRange(GraphPointData.CreatePointSeries(
-                CheckedAverageMeasDataMarkerStyleInfo,
+                SampleMarkerStyleInfo,
                 sampleDataList,
                 allSampleAverageSize,
                 _legendLabel.Label.Visible,
