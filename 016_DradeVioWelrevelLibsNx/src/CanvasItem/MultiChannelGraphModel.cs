@@ -787,12 +787,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         }
 
         /// <summary>
-        /// One bar series is made per judgement entry, colored by its result. The visible argument
-        /// is not read in this method; only the per-group style's Visible flag can hide a bar.
+        /// One bar series is made per judgement entry, colored by its result. No bars are made when
+        /// visible is false, and the per-group style's Visible flag can also hide a bar.
         /// </summary>
         private void CreateJudgementLineData(LineSeriesStyleInfoCollection styleInfo, IList<MultiChannelData.MultiChannelJudgementData> dataList, bool visible = true)
         {
-            if (!dataList.Any()) { return; }
+            if (!visible || !dataList.Any()) { return; }
 
             foreach (var data in dataList)
             {
