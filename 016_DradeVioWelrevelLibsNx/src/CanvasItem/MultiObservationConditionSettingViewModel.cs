@@ -306,10 +306,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
 
             // Duplicate test: the active rows are grouped by observer, illuminant and user
-            // illuminant together, so any two active rows with the same triple collapse into one
+            // illuminant (counted only for User) together, so any two active rows with the same triple collapse into one
             // group. Example: three active rows where two share (10 degree, C, null) give 2 groups
             // against a count of 3, so this returns true.
-            return this.ConditionItemList.Where(x => x.IsObservationCondition).GroupBy(x => (x.SelectedObserverItem, x.SelectedIlluminantItem,x.SelectedUserIlluminantItem)).ToList().Count
+            return this.ConditionItemList.Where(x => x.IsObservationCondition).GroupBy(x => (x.SelectedObserverItem, x.SelectedIlluminantItem, x.SelectedIlluminantItem == IlluminantEnum.USER ? x.SelectedUserIlluminantItem : null)).ToList().Count
                                     != observationConditionCount;
         }
         #endregion
