@@ -445,14 +445,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 if (!string.IsNullOrEmpty(value)) {
                     resultValue = value;
                 }
-                // The gloss item gets no label, and its value text is blanked too, so neither
-                // caption part shows for it.
+                // The gloss item gets no label; its value text is still shown.
                 if (NumericItem.ListItem.Id != (int)ListItemCode.Gloss_8deg) {
                     labelString = NumericItem.ListItem.DispString_Selected();
                 }
                 else {
                     //do not show label for "gloss" item
-                    resultValue = string.Empty;
+                    labelString = string.Empty;
                 }
             }
             else {
