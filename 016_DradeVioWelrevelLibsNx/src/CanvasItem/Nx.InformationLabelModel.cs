@@ -182,9 +182,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         }
         private void SetInformationDisplay()
         {
-            // The version is read from the file named by the app domain's friendly name, so it
-            // depends on that name resolving to the executable.
-            var fv = FileVersionInfo.GetVersionInfo(AppDomain.CurrentDomain.FriendlyName);
+            // The version is read from the file named by the app domain's friendly name in the
+            // application's base directory, so it depends on that name matching the executable.
+            var fv = FileVersionInfo.GetVersionInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppDomain.CurrentDomain.FriendlyName));
             var win_version = fv.ProductVersion;
             var rallelor_version = ConvertVersionInfoForRALLELOR(win_version);
             if (this.InformationDisplay.InformationItem == InformationItemEnum.SoftwareVersion)
