@@ -348,12 +348,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
 
             var calcStatisticsData = new List<double>();
-            // The list is never cleared between rows, so values gathered for earlier rows stay in
-            // the sample for later rows.
+            // The list is also cleared at the start of each row, so every row's sample holds
+            // only that row's values.
             calcStatisticsData.Clear();
 
             for (var i = 0; i < parentTargetNode.Evaluation.Rows; i++)
             {
+                calcStatisticsData.Clear();
                 GroupTrait groupTrait;
                 var parentGroupTrait = parentTargetNode.Evaluation.GetGroupTrait(i);
                 // Rows whose group trait is not enabled in GroupList are skipped.
@@ -393,8 +394,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 {
                     continue;
                 }
-                // Recomputed on each contributing row, so the final value covers all data
-                // collected up to the last such row.
+                // Recomputed on each contributing row, so the final value covers the data
+                // collected for the last such row.
                 StatisticalData = CalcStatistics.Exec(calcStatisticsData);
             }
         }
