@@ -1646,6 +1646,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             GraphPointData.ExtractNodeData(signalColorParameters, GroupList, listItemX, listItemY,
                 out targetDataList);
 
+            // 観察条件のオブサーバー、光源、色空間の文字列を作成する。
+            int availableObservationConditionCount =
+                GraphDataUtil.GetAvailableObservationConditionListCount(ObservationConditionList);
+            string observationConditionString =
+                GraphDataUtil.GetObservationLegendString(availableObservationConditionCount,
+                    ObservationListItems[observationConditionNo].ObservationCondition.ObservationConditionItem);
+            //凡例表示可能数
+            var legendMaxCount = GraphDataUtil.GetAvailabLelegendMaxCount(availableObservationConditionCount);
+
+            CreateGraphData(new List<GraphPointData.MeasuredPointDataUnit>(), targetDataList,
+                new List<GraphPointData.MeasuredPointDataUnit>(), observationConditionNo,
+                observationConditionString, legendMaxCount);
+
+            // The signal colour area's outline (xy slot) is drawn as before.
             CreateGraphData(signalColorParameters, ObservationListItems, 1);
         }
 
