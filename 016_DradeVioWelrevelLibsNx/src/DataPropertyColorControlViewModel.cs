@@ -422,10 +422,10 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             string value = "";
             // With exactly two distinct conditions the Full one comes first. If neither is Full,
-            // uvfull is null and reading uvfull.Value throws.
+            // they are shown in the order first met.
             if (conditions.Count() == 2)
             {
-                var uvfull = conditions.FirstOrDefault(o => o.Value == UvConditionEnum.Full);
+                var uvfull = conditions.FirstOrDefault(o => o.Value == UvConditionEnum.Full) ?? conditions.First();
                 var uvadjust = conditions.FirstOrDefault(o => o.Value != uvfull.Value);
                 value = uvfull.DispString + IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(8704) + uvadjust.DispString;
             }
