@@ -38,10 +38,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             this._measurementTypeControlViews =
                 new ReadOnlyObservableCollection<IMeasurementTypeControlViewModel>(
                     CreateMeasurementTypeControlViews(sample));
-            // This indexes the first tab without checking the count. A sample with no color, gloss
-            // or image data gives an empty collection, and this line then throws
-            // ArgumentOutOfRangeException.
-            this.SelectMeasurementType = this.MeasurementTypeControlViews[0];
+            // This selects the first tab. A sample with no color, gloss or image data gives an
+            // empty collection, and no tab is then selected.
+            this.SelectMeasurementType = this.MeasurementTypeControlViews.FirstOrDefault();
             this._deviceManufacture = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
                 PropertyCode.DeviceManufacture);
             this._deviceModel = DataPropertyViewModelUtils.GetDisplayStringOfProperty(propertyDictionary,
