@@ -474,9 +474,12 @@ namespace DradeVio.Welrevel.Libs.Nx
                 BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                 encoder.Frames.Add(BitmapFrame.Create(bitmapsource));
                 encoder.Save(stream);
-                // The new bitmap is made while the stream is still open, before the using block
-                // disposes it.
-                bitmap = new System.Drawing.Bitmap(stream);
+                // The bitmap is copied while the stream is still open, so the copy does not depend
+                // on the stream the using block disposes.
+                using (System.Drawing.Bitmap temp = new System.Drawing.Bitmap(stream))
+                {
+                    bitmap = new System.Drawing.Bitmap(temp);
+                }
             }
 
             return bitmap;
