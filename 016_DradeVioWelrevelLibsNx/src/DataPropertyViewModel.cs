@@ -119,6 +119,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             SensorPluginCollection = sensorPluginCollection;
 
             userDefinedInformationList = userDefInfoList;
+            UserIlluminantCollection = userIlluminant;
+            _isEnableToDeleteFromuserDefList = isEnableToDeleteFromUserDefList;
 
             _onOtherLoad = onOtherLoad;
             _otherLoad = otherLoad;
@@ -128,9 +130,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             // null, which is why UpdateTagInfo uses ?. there.
             DataTagControlViewModelData = new DataTagControlViewModel(_dataTags.Value, new List<object>(), tagCandidates);
 
-            Update(dataTree);
-
             PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(PropertyChanged_This);
+
+            Update(dataTree);
         }
 
         public bool IsSelecteddata
