@@ -137,7 +137,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 _isUserDefinitionFieldSelected = !value;
                 // OK is enabled only when the newly chosen list has at least one entry, for
                 // example false when the tag list is empty.
-                CanOk = _hasTagCandidate;
+                CanOk = value ? _hasTagCandidate : _hasUserDefinedCandidate;
                 RaisePropertyChanged(nameof(IsUserDefinitionFieldSelected));
                 RaisePropertyChanged(nameof(IsTagSelected));
             }
