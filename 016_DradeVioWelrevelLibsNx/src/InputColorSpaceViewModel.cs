@@ -206,12 +206,11 @@ namespace DradeVio.Welrevel.Libs.Nx
 
                     // When there is no user illuminant, an empty name is passed.
                     var iuname = colorItem.ObservationConditionItem.UserIlluminant != null ? colorItem.ObservationConditionItem.UserIlluminant.GUID : string.Empty;
-                    // The TryGetXYZ result is ignored; if it fails, the values come from whatever
-                    // xyz holds.
-                    collection[idx].TryGetXYZ(colorItem.ObservationConditionItem.Observer, colorItem.ObservationConditionItem.Illuminant, iuname, out ColorXYZ xyz);
+                    // If TryGetXYZ fails, xyz is not used and the cell keeps the value 0.
+                    bool hasXyz = collection[idx].TryGetXYZ(colorItem.ObservationConditionItem.Observer, colorItem.ObservationConditionItem.Illuminant, iuname, out ColorXYZ xyz);
 
                     // Ids not listed here keep the value 0.
-                    switch (item.Id)
+                    switch (hasXyz ? item.Id : 0)
                     {
                         case 1001: // X
                             value = xyz.X;
@@ -272,8 +271,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         }
 
         /// <summary>
-        /// An empty current column list counts as changed. Only the last item decides the result,
-        /// because each iteration overwrites result.
+        /// An empty current column list counts as changed. Any changed item makes the result true.
         /// </summary>
         public bool IsItemChanged(IEnumerable<IListItem> items)
         {
@@ -290,7 +288,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 {
                     // Uses Contains, which compares with the item's Equals, so by reference unless
                     // Equals is overridden.
-                    result = !DisplayListItems.Contains(item);
+                    result |= !DisplayListItems.Contains(item);
                 }
                 else if (item is ColorListItem)
                 {
@@ -304,7 +302,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     {
                         // Compares against this view model's single ObservationConditionItem, not
                         // the old item's condition.
-                        result = IsObervationItemChanged((oldItem as ColorListItem).ObservationConditionItem);
+                        result |= IsObervationItemChanged((oldItem as ColorListItem).ObservationConditionItem);
                     }
                 }
             }
