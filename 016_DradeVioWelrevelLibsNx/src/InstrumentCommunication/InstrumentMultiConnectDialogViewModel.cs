@@ -51,6 +51,8 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
 
         private List<InstrumentCommunicationSetting> _selectedNumberList;
 
+        private InstrumentCommunicationSetting _changedSetting;
+
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -266,7 +268,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         private void UpdateAllButtonstVisibility()
         {
             var isSelectedSetting = false;
-            foreach (var outerKey in InstrumentCommunicationSettings)
+            foreach (var outerKey in InstrumentCommunicationSettings ?? Enumerable.Empty<InstrumentCommunicationSetting>())
             {
                 if (outerKey.IsSelected)
                 {
@@ -275,7 +277,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 }
             }
 
-            // An empty list leaves the connect button disabled even if the loop above found
+            // A null or empty list leaves the connect button disabled even if the loop above found
             // nothing.
             if (InstrumentCommunicationSettings == null || !InstrumentCommunicationSettings.Any())
             {
@@ -298,6 +300,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
 
             if (e.PropertyName == "IsSelected")
             {
+                _changedSetting = ins;
                 UpdateSelectedNum(ins.IsSelected);
                 UpdateAllButtonstVisibility();
             }
@@ -387,25 +390,25 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         }
 
         /// <summary>
-        /// This works on SelectedInstrumentCommunicationSetting, not on the row that raised the
-        /// event, so the highlighted row must be the one whose check box changed.
+        /// This works on the row that raised the IsSelected event, whatever row is
+        /// highlighted.
         /// </summary>
         private void UpdateSelectedNum(bool isSelected)
         {
             // SelectedNumberList keeps the order in which instruments were checked; its first
             // entry is the main, and a repeated selection is not added twice.
-            if (isSelected && !SelectedNumberList.Contains(SelectedInstrumentCommunicationSetting))
+            if (isSelected && !SelectedNumberList.Contains(_changedSetting))
             {
-                SelectedNumberList.Add(SelectedInstrumentCommunicationSetting);
+                SelectedNumberList.Add(_changedSetting);
             }
             else
             {
                 // 解除対象がメインの場合は解除前にフラグを外しておく
-                if (SelectedNumberList.FirstOrDefault().Equals(SelectedInstrumentCommunicationSetting))
+                if (SelectedNumberList.FirstOrDefault().Equals(_changedSetting))
                 {
-                    SelectedInstrumentCommunicationSetting.IsMain = false;
+                    _changedSetting.IsMain = false;
                 }
-                SelectedNumberList.Remove(SelectedInstrumentCommunicationSetting);
+                SelectedNumberList.Remove(_changedSetting);
             }
 
             if (SelectedNumberList.Any())
@@ -463,11 +466,10 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 var isOK = false;
                 var slaveSposr = _model.GetSensorPlugin(slave);
                 if (isSameEntity) { isOK = true; }
-                // The flag named for the model is checked against the series, and the flag named
-                // for the series against the instrument name; a slave passes if any one of the
-                // enabled checks holds.
-                if (isSameModel && seriesName == slaveSposr.SensorSeries) {  isOK = true; }
-                if (isSameSeries && instrumentName== slaveSposr.InstrumentName) { isOK = true; }
+                // The model flag is checked against the instrument name, and the series flag
+                // against the series; a slave passes if any one of the enabled checks holds.
+                if (isSameModel && instrumentName == slaveSposr.InstrumentName) {  isOK = true; }
+                if (isSameSeries && seriesName == slaveSposr.SensorSeries) { isOK = true; }
                 // A single instrument that fails every enabled check rejects the whole
                 // combination.
                 if ( isOK == false) { return false; }
