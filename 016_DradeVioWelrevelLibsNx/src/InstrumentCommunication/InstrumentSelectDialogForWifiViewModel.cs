@@ -78,9 +78,9 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             // SD3075が検出されない場合、台数0として選択用ComboBoxを作る
             CreateComboBox(outCount);
             _myMessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
-            // ObservesProperty re-queries CanExecute whenever IsWifiConnect changes, so the button
-            // follows the number of devices found.
-            _connectCommand = new DelegateCommand(WifiConnect, ()=>IsWifiConnect).ObservesProperty(()=>IsWifiConnect);
+            // ObservesProperty re-queries CanExecute whenever IsWifiConnect or SelectedIndex changes,
+            // so the button follows the number of devices found and the current selection.
+            _connectCommand = new DelegateCommand(WifiConnect, ()=>IsWifiConnect && SelectedIndex >= 0).ObservesProperty(()=>IsWifiConnect).ObservesProperty(()=>SelectedIndex);
             _cancelCommand = new DelegateCommand(Cancel, () => true);
             // This assignment repeats the one made earlier in the constructor.
             _wifiSetting = wifiSetting;
