@@ -249,11 +249,11 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// </summary>
         private void OpenInstrumentSettingDialog()
         {
-            // Unlike Connect, this uses the selection and the lookup result without a null check,
-            // so it needs a selected port that exists in DeviceList.
-            var deviceInfo = DeviceList.FirstOrDefault(i => i.PortNumber == _selectedPortNum.Value);
+            // With no port selected, the settings dialog opens with an empty setting, so the
+            // instrument can still be set up by hand.
+            var deviceInfo = DeviceList.FirstOrDefault(i => i.PortNumber == _selectedPortNum?.Value);
             //設定用クラスインスタンス化
-            var _setting = new InstrumentCommunicationSetting()
+            var _setting = deviceInfo == null ? new InstrumentCommunicationSetting() : new InstrumentCommunicationSetting()
             {
                 InstrumentName = deviceInfo.InstrumentName,
                 ComPortNumber = deviceInfo.PortNumber.ToString(),
