@@ -101,8 +101,9 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             var original = OriginalItem as JudgementSearchEvaluationItem;
 
-            // A modified flag clears when the user reselects the saved judgement.
-            EvaluationModified = SelectedSelectList.Value != original.JudgementSearchCondition;
+            // A modified flag clears when the user reselects the saved judgement; with no
+            // selection the saved criterion is kept.
+            EvaluationModified = SelectedSelectList != null && SelectedSelectList.Value != original.JudgementSearchCondition;
         }
 
         /// <summary>
