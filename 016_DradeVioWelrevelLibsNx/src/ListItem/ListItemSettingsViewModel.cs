@@ -543,9 +543,9 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             ListItemSettingParameterViewModel.ParamaterChanged -= OnParameterViewModelPropertyChanged;
             ListItemSettingDigitViewModel.PropertyChanged -= OnDigitPropertyChanged;
             ListItemSettingSignalColorViewModel.PropertyChanged -= OnSignalColorPropertyChanged;
-            // This throws when no equation list was given, because the equation view model is only
-            // created in that case.
-            ListItemSettingUserEquationViewModel.PropertyChanged -= ListItemSettingUserEquationViewModel_PropertyChanged;
+            // The equation view model exists only when an equation list was given.
+            if (ListItemSettingUserEquationViewModel != null)
+                ListItemSettingUserEquationViewModel.PropertyChanged -= ListItemSettingUserEquationViewModel_PropertyChanged;
         }
 
         public ListItemCollection Result { get; private set; }
@@ -1041,7 +1041,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             {
                 OnListItemSettingItemObservationConditionViewModelPropertyChanged_Multi(vm, e.PropertyName);
             }
-            else if (this.ListItemSettingUserEquationViewModel.Visibility)
+            else if (this.ListItemSettingUserEquationViewModel?.Visibility == true)
             {
             }
         }
@@ -1717,10 +1717,10 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                     if (result == true)
                     {
                         // The item being added was already inserted by
-                        // AddAfterAndSelectAddedItemList, so it is taken back out here. It stays
-                        // in SelectedListItems, though, and the scroll in the caller can look up
-                        // its index.
+                        // AddAfterAndSelectAddedItemList, so it is taken back out here, from both
+                        // the list and SelectedListItems.
                         AddedItemListViewModel.ListItems.Remove(addItem);
+                        AddedItemListViewModel.SelectedListItems.Remove(addItem);
                         return true;
                     }
                 }
@@ -2083,8 +2083,11 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             if (listItemSetting == null)
             {
                 VisibilitySettingAreaUserDefInfo = false;
-                ListItemSettingUserDefInfoViewModel.Visibility = false;
-                ListItemSettingUserDefInfoViewModel.Enabled = false;
+                if (ListItemSettingUserDefInfoViewModel != null)
+                {
+                    ListItemSettingUserDefInfoViewModel.Visibility = false;
+                    ListItemSettingUserDefInfoViewModel.Enabled = false;
+                }
                 return;
             }
 
@@ -2111,8 +2114,11 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
             if (listItemSetting == null)
             {
                 VisibilitySettingAreaUserEquation = false;
-                ListItemSettingUserEquationViewModel.Visibility = false;
-                ListItemSettingUserEquationViewModel.Enabled = false;
+                if (ListItemSettingUserEquationViewModel != null)
+                {
+                    ListItemSettingUserEquationViewModel.Visibility = false;
+                    ListItemSettingUserEquationViewModel.Enabled = false;
+                }
                 return;
             }
 
