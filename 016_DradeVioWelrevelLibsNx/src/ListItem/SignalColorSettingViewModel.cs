@@ -1384,6 +1384,8 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                         // and the loop skips it. Both are recomputed for the new observer, because
                         // the same wavelength maps to different xy on each observer's boundary.
                         var tmp = ConvertSignalCollectionToXypoints(ConvertWavelengthToXY(XYPointsForBind[index].Wavelength, XYPointsForBind[index + 1].Wavelength, SelectedObserverItem.Value.Value));
+                        tmp[0].Upper = XYPointsForBind[index].Upper;
+                        tmp[1].Upper = XYPointsForBind[index + 1].Upper;
                         XYPointsForBind[index] = tmp[0];
                         XYPointsForBind[index + 1] = tmp[1];
                         index++;
