@@ -201,12 +201,18 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             if (this.UserDataModified == true)
             {
-                // SelectedItems is overwritten with at most the single combo selection, so entries
-                // added via AddItem are discarded whenever a new item is built.
-                this.SelectedItems.Clear();
-                if (this.SelectedSelectList != null)
+                // The combo selection stands in for the first selected entry; the other selected
+                // entries, including those added via AddItem, are kept.
+                if (this.SelectedSelectList != null && this.SelectedItems.Contains(this.SelectedSelectList.Value) == false)
                 {
-                    this.SelectedItems.Add(this.SelectedSelectList.Value);
+                    if (this.SelectedItems.Count > 0)
+                    {
+                        this.SelectedItems[0] = this.SelectedSelectList.Value;
+                    }
+                    else
+                    {
+                        this.SelectedItems.Add(this.SelectedSelectList.Value);
+                    }
                 }
                 return new Core.QC.ListItemUserDefinedInfoItem(this.Name, this.ItemList, this.SelectedItems, this._record);
             }
