@@ -48,8 +48,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         private int _smcVaildDataNumber; //有効データ数（SMC有効測定数）
         private ObservableCollection<WelrevelComboBoxItem<ManualAverageMethod>> _manualAverageMethodList; // 手動平均化測定方法（画面で選択されている平均化方法）
         /// <summary>
-        /// Starts as true, so the pointer image checkbox is editable from the start only once this
-        /// property raises a change event.
+        /// Starts as true, so the pointer image checkbox starts editable to match.
         /// </summary>
         private bool _enableSaveImage = true; // 各種測定値保存チェックボックス状態
         private bool _isSavePointerImage = false; // 測定位置チェックボックス状態
@@ -70,7 +69,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         private bool _isVisibilityAutoAverageTimes = true;
         private bool _isSMCThresholdToolTip;
         private bool _canEditSaveSampleTemperature;
-        private bool _canEditSavePointerImage;
+        private bool _canEditSavePointerImage = true;
         private readonly bool _isOnManualMeasurementView;
         #endregion
 
@@ -495,7 +494,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             this.IsSaveSampleImage = measurementOptionsCondition.IsSaveSampleImage;
             this.IsViewFinder = measurementOptionsCondition.IsViewFinder;
             this.IsSaveSampleTemperature = measurementOptionsCondition.IsSaveSampleTemperature;
-            this.IsSavePointerImage = measurementOptionsCondition.IsSavePointerImage;
+            this.IsSavePointerImage = measurementOptionsCondition.IsSavePointerImage && this.IsSaveSampleImage;
         }
 
         /// <summary>
@@ -551,9 +550,9 @@ namespace DradeVio.Welrevel.Libs.Nx
             base.OnPropertyChanged(args);
             // This keeps a rule: the pointer image can only be saved along with the sample image.
             // Clearing the sample image also clears and locks the pointer checkbox. The rule also
-            // runs while a condition is being loaded, so a loaded pointer flag of true paired with
-            // a sample flag of false ends up false. That holds only if IsSaveSampleImage actually
-            // changes, because SetProperty raises no event when the value is the same.
+            // runs while a condition is being loaded, and the load method applies it to the loaded
+            // pointer flag as well, so a pointer flag of true paired with a sample flag of false
+            // ends up false even when IsSaveSampleImage does not change.
             if(args.PropertyName == nameof(this.IsSaveSampleImage))
             {
                 if(this.IsSaveSampleImage)
