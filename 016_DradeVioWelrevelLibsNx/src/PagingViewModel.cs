@@ -178,12 +178,11 @@ namespace DradeVio.Welrevel.Libs.Nx
 				this.Pages.Add(pageInfo);
 			}
 
-			// With an empty list GetLastPageNumber returns 0, so CurrentPage becomes 0, which
-			// makes the start index negative by one page; nothing is shown because there is
-			// nothing to show.
+			// With an empty list GetLastPageNumber returns 0, so CurrentPage is kept at 1;
+			// nothing is shown because there is nothing to show.
 			if (CurrentPage > GetLastPageNumber())
 			{
-				CurrentPage = GetLastPageNumber();
+				CurrentPage = Math.Max(1, GetLastPageNumber());
 			}
 
 			// The predicate runs once per item per refresh and IndexOf is a linear scan, so
@@ -342,7 +341,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 			}
 			// Both checks can pass at once, and on a single page neither does, so all four buttons
 			// stay disabled.
-			if (this.CurrentPage != GetLastPageNumber())
+			if (this.CurrentPage < GetLastPageNumber())
 			{
 				this.CanExecuteNext = true;
 				this.CanExecuteLast = true;
