@@ -50,8 +50,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // itself pairs wavelength points in order.
                 if (signalColor.Wavelength != 0)
                 {
-                    // The conversion edits the list passed in, so the caller's collection now
-                    // holds the expanded points too.
+                    // The conversion works on a copy, so the caller's collection keeps its own
+                    // points.
                     signalColorParameterCollection = ConvertWavelengthToPoints(signalColorParameterCollection);
                     break;
                 }
@@ -262,11 +262,9 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <returns>ID Int value.</returns>
         public int GetAvailablePointsId(SignalColorParameterCollection signalColorParameterCollection, ObserverEnum observerEnum)
         {
-            // Read before conversion, so num ranges over the original, unexpanded point count.
+            // num ranges over the original, unexpanded point count, because the caller reads the
+            // result as an index into its own points.
             int parametersCount = signalColorParameterCollection.Parameters.Count;
-            // After this, signalColorParameterCollection is the expanded list and keeps no nonzero
-            // wavelengths.
-            signalColorParameterCollection = ConvertWavelengthToPoints(signalColorParameterCollection);
 
             for (int num = 0; num < parametersCount; num++)
             {
@@ -285,8 +283,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                     // can become one curve.
                     if (WLCcount % 2 == 0)
                     {
-                        // Converts a second time on a prefix copy; the wavelengths are already
-                        // zero, so this leaves the prefix unchanged.
+                        // The prefix is cut from the original points and then converted, so
+                        // each whole wavelength pair in it becomes its curve points.
                         SignalColorParameterCollection points = ConvertWavelengthToPoints(new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, num)));
 
                         int parametersCountECo = points.Parameters.Count();
@@ -314,8 +312,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                             int j = 1;
                             foreach (var intersection in intersectionA)
                             {
-                                if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, 0, count - 1) &&
-                                    JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
+                                if (JudgeInterceptionOnLine(points, intersection, 0, count - 1) &&
+                                    JudgeInterceptionOnLine(points, intersection, j, j + 1))
                                 {
                                     // Returns the original-point index num whose prefix first
                                     // shows a crossing.
@@ -332,8 +330,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                             j = 0;
                             foreach (var intersection in intersectionZ)
                             {
-                                if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, count - 1, count) &&
-                                    JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
+                                if (JudgeInterceptionOnLine(points, intersection, parametersCountECo - 2, parametersCountECo - 1) &&
+                                    JudgeInterceptionOnLine(points, intersection, j, j + 1))
                                 {
                                     return num;
                                 }
@@ -439,6 +437,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             
             //The WLC to TC.
+            signalColorParameterCollection = new SignalColorParameterCollection(signalColorParameterCollection.Parameters.ToList());
             int test = 0;
             for (int i = 0; i < wavelengthMaxAndMin.Count(); i++)
             {
