@@ -1461,7 +1461,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             else
             {
                 // Remove the selected item in the list
-                this.EvaluationItems.Remove(SelectedEvaluationItem);
+                this.DeleteListItem(SelectedEvaluationItem);
             }
         }
 
@@ -2691,7 +2691,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 }
                 else
                 {
-                    this.SelectedMode = DataTreeDisplayMode.First(i => i.Value.ItemValue == setting.SearchRange.ItemValue && i.Value.Guid.Equals(setting.SearchRange.Guid));
+                    this.SelectedMode = DataTreeDisplayMode.FirstOrDefault(i => i.Value.ItemValue == setting.SearchRange.ItemValue && i.Value.Guid.Equals(setting.SearchRange.Guid)) ?? DataTreeDisplayMode.FirstOrDefault(i => i.Value.ItemValue == SearchRangeAreaEnum.AllData);
                 }
             }
             else
