@@ -120,6 +120,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
 		private void Cancel()
 		{
+			_result = null;
 			CloseHandler?.Invoke(this, new EventArgs());
 		}
 
