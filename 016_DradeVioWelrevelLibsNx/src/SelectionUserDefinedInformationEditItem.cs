@@ -159,10 +159,10 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             if (selinfo.Item.HasItemDefaultValue())
             {
-                // Matched by the entry's ValueName; if no entry has that name FirstOrDefault
-                // yields null and reading .Value throws.
+                // Matched by the entry's ValueName; if no entry has that name the current value
+                // is kept.
                 this.Value = _selectList.Where(i => i.Value.ValueName == selinfo.Item.ItemDefaultValue)
-                                .FirstOrDefault().Value;
+                                .FirstOrDefault()?.Value ?? this.Value;
             }
         }
 
