@@ -151,7 +151,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 						throw new WelrevelApplicationException(TheGlobalization.Default.T(Properties.Resources.ERR_MSG_DATA_BROKEN), "");
 					}
 				}
-				else if (values[8] == "" && double.TryParse(values[10], NumberStyles.Any, CultureInfo.InvariantCulture, out value))
+				else if (values[8] == "" && values.Length > 10 && double.TryParse(values[10], NumberStyles.Any, CultureInfo.InvariantCulture, out value))
 				{
 					led_c = value;
 				}
