@@ -11,7 +11,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 {
     /// <summary>
     /// View model for editing spectral reflectance: one tab per trait, or two switchable lists of
-    /// six tabs when there are more than six traits.
+    /// six tabs for the twelve-trait layout.
     /// </summary>
     public class SpectrumTabControlViewModel : BindableBase, ISpectrumDataCopyControl
     {
@@ -79,8 +79,8 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             SetWaveLengthParameter();
 
-            // Any trait count above six takes the switchable path, but the two lists are only
-            // filled for the twelve-trait layout; otherwise they stay empty.
+            // Only the twelve-trait layout takes the switchable path; other trait lists get one
+            // tab per trait.
             if (NeedSwitchableTabStyle(((Sample)target).Data.Traits))
             {
                 SetSwitchableValue(((Sample)target).Data.Traits);
@@ -174,6 +174,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                     SetTab(((Sample)_target).Data.Spectrums);
                 }
             }
+
+            RaisePropertyChanged(nameof(FirstItemList));
+            RaisePropertyChanged(nameof(SecondItemList));
         }
 
         public double[] GetSpectralData(GroupTrait trait)
@@ -380,7 +383,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         private bool NeedSwitchableTabStyle(IEnumerable<GroupTrait> traits)
         {
-            if (traits.Count() > 6)
+            if (IsGroupTraitLR(traits))
                 return true;
 
             return false;
