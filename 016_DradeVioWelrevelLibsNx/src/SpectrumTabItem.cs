@@ -72,9 +72,8 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Leading padding: 360 nm start gives 6 empty rows, 400 nm gives 10.
             CreateEmptyItem((startspectrum - 300) / 10);
             CreateSpectrumItem();
-            // For ends below 790 this count is zero or negative, so no trailing rows are added;
-            // the grid ends at the last wavelength.
-            CreateEmptyItem((endspectrum - 790) / 10);
+            // Trailing padding up to 780 nm: a 700 nm end gives 8 empty rows, 780 nm gives none.
+            CreateEmptyItem((780 - endspectrum) / 10);
         }
 
         private void CreateTabItem(Spectrum spectrum)
@@ -82,7 +81,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             InputItems = new List<SpectrumInputItem>();
             CreateEmptyItem((startspectrum - 300) / 10);
             CreateSpectrumItem(spectrum);
-            CreateEmptyItem((endspectrum - 790) / 10);
+            CreateEmptyItem((780 - endspectrum) / 10);
         }
 
         private void CreateSpectrumItem()
