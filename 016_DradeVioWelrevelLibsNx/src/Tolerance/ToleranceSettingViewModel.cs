@@ -216,7 +216,9 @@ namespace DradeVio.Welrevel.Libs.Nx.Tolerance
 
         public void UpdateEditingToleranceSet(EditingToleranceSet newEditingToleranceSet)
         {
+            EditingToleranceSet.PropertyChanged -= EditingToleranceSet_PropertyChanged;
             EditingToleranceSet = newEditingToleranceSet;
+            EditingToleranceSet.PropertyChanged += EditingToleranceSet_PropertyChanged;
         }
 
         private BankToleranceCollection CreateBankToleranceCollection(IEnumerable<IListItem> listItems)
