@@ -215,9 +215,9 @@ namespace DradeVio.Welrevel.Libs.Nx.Tolerance
         /// <returns></returns>
         public bool IsLowerValueGreaterThanUpperValue()
         {
-            // Equal values count as a conflict. Only the upper Enabled is checked, so a disabled
-            // lower value still takes part in the comparison.
-            return Upper.Enabled.Value && Lower.Value.Value >= Upper.Value.Value;
+            // Equal values count as a conflict. Both upper and lower Enabled are checked, so a
+            // disabled value does not take part in the comparison.
+            return Upper.Enabled.Value && Lower.Enabled.Value && Lower.Value.Value >= Upper.Value.Value;
         }
 
         private decimal CalcMinValue(decimal value, decimal increamentCount)
