@@ -341,18 +341,16 @@ namespace DradeVio.Welrevel.Libs.Nx
                 graph.ScaleX.MainScale.GridSpacing.Auto = b;
             }));
 
-            // The upper bound for grid spacing is the span between the manual maximum and minimum,
-            // read once when this property is built. For example, a minimum of -20 and a maximum
-            // of 100 give a bound of 120. Editing the minimum or maximum later does not change
-            // this bound. This statement must stay after the minimum and maximum properties are
-            // created, because it reads their current values.
+            // The upper bound for grid spacing is the widest span the manual minimum and maximum
+            // can have, so it stays correct when the minimum or maximum is edited later. The
+            // spacing is checked against the current range by ValidateAxisXProperty.
             AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(
                                                                                                                         graph.ScaleX.MainScale.GridSpacing.ManualValue,
                                                                                                                         GraphDataUtil.SpinEditFourDecimalPointIncrement,
                                                                                                                         WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0001m,
-                MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
+                MaxValue = MaxValue - MinValue,
                 Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth
 
@@ -470,16 +468,16 @@ namespace DradeVio.Welrevel.Libs.Nx
                 graph.ScaleY.MainScale.GridSpacing.Auto = b;
             }));
 
-            // The bound here is worked out the same way as for X: the Y manual maximum minus the Y
-            // manual minimum, taken once at construction. It reads AxisScaleYMaxManualValue and
-            // AxisScaleYMinManualValue, so those two properties must be created above this one.
+            // The bound here is worked out the same way as for X: the widest span the Y manual
+            // minimum and maximum can have. The spacing is checked against the current range by
+            // ValidateAxisYProperty.
             AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(
                                                                                                             graph.ScaleY.MainScale.GridSpacing.ManualValue,
                                                                                                             GraphDataUtil.SpinEditFourDecimalPointIncrement,
                                                                                                             WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0001m,
-                MaxValue = (decimal)(Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleYMinManualValue.Value.EditValue)),
+                MaxValue = MaxValue - MinValue,
                 Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth
 
