@@ -562,6 +562,11 @@ namespace DradeVio.Welrevel.Libs.Nx
             // For new entry
             if (!IsDuplicateRecordRegistered(SelectedMasterRecord))
             {
+                if (!CanAddUserDefinedInformationList())
+                {
+                    return;
+                }
+
                 // A new field is inserted at the top of the right list as a deep clone, so later
                 // edits never change the master record.
                 UserDefinedInformationList.Insert(0,SelectedMasterRecord.DeepClone());
