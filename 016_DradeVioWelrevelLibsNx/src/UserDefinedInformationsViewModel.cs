@@ -397,8 +397,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                 {
                     SelectionUserDefinedInformationEditItem select = item as SelectionUserDefinedInformationEditItem;
                     // Only selection items are compared, by the GUID of the chosen value; a
-                    // selection item with a null Value would throw here.
-                    if (select != null && select.Value.GUID.Equals(selectinfo.Value.GUID))
+                    // selection item with a null Value is skipped.
+                    if (select != null && select.Value != null && select.Value.GUID.Equals(selectinfo.Value.GUID))
                     {
                         return true;
                     }
