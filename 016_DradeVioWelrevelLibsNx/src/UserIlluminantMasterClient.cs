@@ -72,7 +72,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // The table name is spelled UserIlluminanMaster. Every query in this class uses
                 // that exact spelling, so a rename must change all of them together.
                 jsb.AppendLine("CREATE TABLE UserIlluminanMaster (");
-                jsb.AppendLine("[Id] INTEGER NOT NULL,");
+                jsb.AppendLine("[Id] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT,");
 
                 jsb.AppendLine("[GUID] TEXT NOT NULL,");
 
