@@ -77,7 +77,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 var jsb = new StringBuilder();
 
                 jsb.AppendLine("CREATE TABLE UserInfo (");
-                jsb.AppendLine("[User_ID] INTEGER, ");
+                jsb.AppendLine("[User_ID] INTEGER PRIMARY KEY AUTOINCREMENT, ");
                 // UserName is UNIQUE, so inserting or renaming to a name that already exists is
                 // rejected by SQLite. Callers can check first with IsExistName.
                 jsb.AppendLine("[UserName] TEXT NOT NULL UNIQUE, ");
