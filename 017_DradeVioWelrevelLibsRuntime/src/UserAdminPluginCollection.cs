@@ -122,7 +122,7 @@ namespace DradeVio.Welrevel.Libs.Runtime
 			{
 				//IWelrevelUserAdminPluginを実装しているクラスを
 				var types = Assembly.LoadFile(fullname).GetTypes()
-					.Where(i => i.GetInterfaces().Any(t => t == typeof(IWelrevelUserAdminPlugin)));
+					.Where(i => !i.IsAbstract && i.GetInterfaces().Any(t => t == typeof(IWelrevelUserAdminPlugin)));
 				// Every matching type in a DLL is added, so one DLL may add several plugins; each
 				// type needs a public parameterless constructor or CreateInstance throws, and that
 				// exception is rethrown below.
