@@ -104,7 +104,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 TheLogger.Error(ex.Message, "RemoteMeasureTask");
                 TheLogger.Error(ex.StackTrace, "RemoteMeasureTask");
-                throw;
+                return;
             }
             catch (AggregateException ex)
             {
@@ -116,7 +116,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     if (ex2 is WelrevelRuntimeException ex3 && _onRemoteMeasuredError != null)
                     {
                         _onRemoteMeasuredError(ex3);
-                        break;
+                        return;
                     }
                     // A cancellation caused by this task's own token ends handling. One from
                     // another token is rethrown.
@@ -402,15 +402,18 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     list.Add(item2.ToleranceId);
                 }
             }
-            // When bankToleranceCollection is null the list stays empty, so the selected tolerance
-            // list is written as all zeros.
+            // When bankToleranceCollection is null the selected tolerance list is not written, so
+            // the stored list stays in place.
             CMMISDK_ToleranceList toleranceList = default(CMMISDK_ToleranceList);
             toleranceList.selected = new int[14];
             int[] array = list.Distinct().Cast<int>().ToArray();
             int num = ((array.Length <= toleranceList.selected.Length) ? array.Length : toleranceList.selected.Length);
             Array.Copy(array, toleranceList.selected, num);
-            result = _sdk.SetSelectedToleranceForTarget(toleranceList);
-            SetWarningStatus(result);
+            if (bankToleranceCollection != null)
+            {
+                result = _sdk.SetSelectedToleranceForTarget(toleranceList);
+                SetWarningStatus(result);
+            }
             foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient item3 in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
             {
                 result = _sdk.SetParametricForTarget(item3.ToleranceType, item3.ParametricId, item3.ParametricCoef);
