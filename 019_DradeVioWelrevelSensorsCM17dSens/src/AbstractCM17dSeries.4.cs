@@ -605,7 +605,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                     // テーブルもそのように設定されている
 
                     yield return _CMMISDK_DataType.DATATYPE_BACKBLACK;
-                    // This mode yields colour data only, so no spectral entry is read for it.
+                    yield return _CMMISDK_DataType.DATATYPE_SPEC;
                     break;
 
             }
