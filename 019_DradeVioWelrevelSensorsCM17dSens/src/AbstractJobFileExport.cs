@@ -259,8 +259,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         protected AbstractJobFileExport()
         {
-            // Nothing shown clears these lists. Entries from an earlier ExportJobFile call on the
-            // same instance are therefore still present in a later call and get written again.
+            // CreateOutputData clears these lists at the start of each export, so entries from an
+            // earlier ExportJobFile call on the same instance are not written again.
             _fileStepList = new List<JobFileFormat.FILE_JOBINFO_STEP>();
             _fileImageList = new List<JobFileFormat.FILE_JOBINFO_IMAGE>();
             _fileTargetList = new List<JobFileFormat.FILE_JOB_TARGET>();
@@ -404,6 +404,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// <param name="sensorUserIlluminantData">センサに保存されているユーザー照明情報</param>
         private void CreateOutputData(in JobInfo jobInfo, bool isProtectedTarget, UserIlluminantCollection userIlluminantCollection, SensorUserIlluminantData sensorUserIlluminantData)
         {
+            _fileStepList.Clear();
+            _fileImageList.Clear();
+            _fileTargetList.Clear();
+
             CreateJobFileHeader(in jobInfo, isProtectedTarget);
 
             var imageList = jobInfo.ImageList;
@@ -1425,7 +1429,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             foreach (var item in listItems)
             {
-                // Only the first two items carrying a condition are examined. Items without a
+                // Items are examined until a second, different condition is found. Items without a
                 // condition are skipped.
                 if (item.ObservationConditionItem != null)
                 {
@@ -1439,11 +1443,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
                     if (obsIllSecondary == null)
                     {
-                        // If the second condition repeats the first, Ill2 stays null even when a
-                        // later item has a different condition.
+                        // An item repeating the first condition is skipped, so a later item with a
+                        // different condition can still become Ill2.
                         if (obsIllPrimary.Observer == item.ObservationConditionItem.Observer && obsIllPrimary.Illuminant == item.ObservationConditionItem.Illuminant)
                         {
-                            break;
+                            continue;
                         }
 
                         obsIllSecondary = item.ObservationConditionItem.DeepClone();
