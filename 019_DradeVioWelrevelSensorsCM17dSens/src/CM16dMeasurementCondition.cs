@@ -78,9 +78,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 throw new InvalidCastException("fail to cast dto_V1");
             }
 
-            // IsOutputMinus is always restored as false, whatever the saved DTO holds, so a save
-            // and restore does not round-trip that flag.
-            var ret = new CM16dMeasurementCondition(dto_V1.MeasurementArea, dto_V1.SpecularComponent, dto_V1.MeasurementMode, false);
+            // IsOutputMinus is restored from the saved DTO, so a save
+            // and restore round-trips that flag.
+            var ret = new CM16dMeasurementCondition(dto_V1.MeasurementArea, dto_V1.SpecularComponent, dto_V1.MeasurementMode, dto_V1.IsOutputMinus);
             return ret;
         }
 
