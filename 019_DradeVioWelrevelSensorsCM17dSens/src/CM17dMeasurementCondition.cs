@@ -101,9 +101,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         throw new InvalidCastException("DTO is not CM17dMeasurementConditionDTO_V1");
       }
 
-      // IsOutputMinus is always restored as false here, even though ToDTO passes the current value
-      // into the record.
-      return new CM17dMeasurementCondition(dtoV1.MeasurementArea, dtoV1.SpecularComponent, dtoV1.MeasurementMode, false);
+      // IsOutputMinus is restored from the record, as ToDTO passes the current value into it.
+      return new CM17dMeasurementCondition(dtoV1.MeasurementArea, dtoV1.SpecularComponent, dtoV1.MeasurementMode, dtoV1.IsOutputMinus);
     }
 
     /// <summary>
