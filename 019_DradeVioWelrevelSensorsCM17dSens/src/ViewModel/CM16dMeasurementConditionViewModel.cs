@@ -818,6 +818,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             MessageWindowRequest = new WelrevelInteractionRequest<MessageWindowRequest>();
             CreatePropertyListForEditMeasurementCondition(analyzer, isUseOpacityAndHaze, editItems);
+            IsOutputMinus = new ApplicableProperty<bool>(_measurementCondition.IsOutputMinus);
 
             // SetSpecularComponent is skipped when the sensor is not a CM16dCore. In that case the
             // option list built from the bank count stays as it is.
