@@ -134,7 +134,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel {
         public DradeVio.Welrevel.Libs.Core.IMeasurementCondition GetMeasurementCondition() {
             if (_isOnlySpecularComponent) {
                 _measurementCondition.SpecularComponent = SpecularComponent.Value.Value;
-            } else {
+            } else if (!_isReadOnly) {
                 _measurementCondition.MeasurementArea = MeasurementArea.Value.Value;
                 _measurementCondition.MeasurementMode = MeasurementMode.Value.Value;
                 _measurementCondition.SpecularComponent = SpecularComponent.Value.Value;
@@ -149,7 +149,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel {
             CM17dMeasurementCondition measurementcondition = _measurementCondition.DeepClone();
             if (_isOnlySpecularComponent) {
                 measurementcondition.SpecularComponent = SpecularComponent.Value.Value;
-            } else {
+            } else if (!_isReadOnly) {
                 measurementcondition.MeasurementArea = MeasurementArea.Value.Value;
                 measurementcondition.MeasurementMode = MeasurementMode.Value.Value;
                 measurementcondition.SpecularComponent = SpecularComponent.Value.Value;
