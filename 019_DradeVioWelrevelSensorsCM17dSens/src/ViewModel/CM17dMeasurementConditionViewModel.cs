@@ -418,7 +418,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             deepCloned.MeasurementArea = this.MeasurementArea.Value.Value;
             deepCloned.MeasurementMode = this.MeasurementMode.Value.Value;
             deepCloned.SpecularComponent = this.SpecularComponent.Value.Value;
-            deepCloned.IsOutputMinus = this.IsOutputMinus.Value;
+            if (this.IsOutputMinus != null) deepCloned.IsOutputMinus = this.IsOutputMinus.Value;
 
             return deepCloned;
         }
@@ -443,7 +443,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             this.MeasurementArea.ChangeValue(measurementCondition.MeasurementArea);
             this.MeasurementMode.ChangeValue(measurementCondition.MeasurementMode);
             this.SpecularComponent.ChangeValue(measurementCondition.SpecularComponent);
-            this.IsOutputMinus.Value = measurementCondition.IsOutputMinus;
+            if (this.IsOutputMinus != null) this.IsOutputMinus.Value = measurementCondition.IsOutputMinus;
         }
 
         public bool CanApplyMeasurementCondition(IMeasurementCondition condition, out CannotApplyCause cause)
@@ -481,7 +481,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
             // example SCE gives de8.
             result.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, ConvertToGeometry(this.SpecularComponent.Value.Value)));
             result.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From360_To740));
-            result.Add(new CompareMeasurementCondition(CompareItemEnum.IsOutputMinus, this.IsOutputMinus.Value));
+            result.Add(new CompareMeasurementCondition(CompareItemEnum.IsOutputMinus, this.IsOutputMinus != null ? this.IsOutputMinus.Value : _measurementCondition.IsOutputMinus));
 
             return result;
         }
@@ -520,7 +520,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
                         IsDiscordWavelengthRange = targetItemList.IsDiscordItem(item, CompareWavelengthRangeEnum.From360_To740);
                         break;
                     case CompareItemEnum.IsOutputMinus:
-                        IsDiscordIsOutputMinus = targetItemList.IsDiscordItem(item, this.IsOutputMinus.Value);
+                        IsDiscordIsOutputMinus = targetItemList.IsDiscordItem(item, this.IsOutputMinus != null ? this.IsOutputMinus.Value : _measurementCondition.IsOutputMinus);
                         break;
                 }
             }
