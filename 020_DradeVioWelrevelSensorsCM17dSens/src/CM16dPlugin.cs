@@ -137,7 +137,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         /// <summary>
         /// 機器名称
         /// </summary>
-        public string InstrumentName { get { return TheGlobalization.Default.T("@Concerto8DLL-3E29-489C-87FD-F268473017F1 CM-17d");  } }
+        public string InstrumentName { get { return TheGlobalization.Default.T("@Concerto8DLL-3E29-489C-87FD-F26847301731 CM-16d");  } }
 
         /// <summary>
         /// 機器の画像
