@@ -353,13 +353,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
                         // 機種共通の上下限値チェック(-10～250)
                         if (s[i] < -10.0 || 250.0 < s[i])
                         {
-                            result = false;
-                            break;
+                            return false;
                         }
                     }
-                    // A spectrum that passed both checks moves on. A range failure also continues,
-                    // but a later passing spectrum sets result back to true, so only the last
-                    // non-zero spectrum's range check decides the outcome.
+                    // A spectrum that passed both checks moves on. A range failure returns false
+                    // at once, so no later spectrum can override it.
                     continue;
                 }
                 // 0以外の値はない
