@@ -188,9 +188,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 else //日本語以外の場合
                 {
                     source_datetime = Regex.Match(comment, @"(20\d{2}[/]\d{2}[/]\d{2})").Value;
-                    // Outside Japanese, a yyyy/xx/xx date is read as year/day/month, so
-                    // "2023/05/11" becomes 5 November 2023, not 11 May.
-                    parse_datetime = @"yyyy\/dd\/MM";
+                    // Outside Japanese, a yyyy/xx/xx date is also read as year/month/day, so
+                    // "2023/05/11" becomes 11 May 2023.
+                    parse_datetime = @"yyyy\/MM\/dd";
                 }
             }
             else if (Regex.IsMatch(comment, @"(20\d{2}[年]\d{1,2}[月]\d{1,2}[日])"))     //xxxx年xx月xx日の一致を判定
