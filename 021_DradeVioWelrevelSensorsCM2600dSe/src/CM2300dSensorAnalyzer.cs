@@ -25,7 +25,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		/// <summary>
 		/// Usable Characters for Sensor
 		/// </summary>
-		private readonly string UsableCharactorsPatternJp = "[ぁ-んァ-ンa-zA-Z0-9/ +-＿-／]";
+		private readonly string UsableCharactorsPatternJp = "[ぁ-んァ-ンa-zA-Z0-9/ +\\-＿\\-／]";
 
 		/// <summary>
 		/// Printable ASCII from space to tilde; used for every language except Japanese.
