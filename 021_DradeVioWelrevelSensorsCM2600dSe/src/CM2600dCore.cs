@@ -531,7 +531,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         }
                         catch (NoDataSensorException)
                         {
-                            _availaibleUvMeasurementConditionList.Add((cm2600dMeasurementArea, cm2600dSpecularComponent), false);
+                            _availaibleUvMeasurementConditionList[(cm2600dMeasurementArea, cm2600dSpecularComponent)] = false;
                             _ggParameterConditionList.Add((cm2600dSpecularComponent, cm2600dMeasurementArea), (IGGOutputParameter)NullGGOutputParameter.GetNullGGOutput);
                             continue;
                         }
