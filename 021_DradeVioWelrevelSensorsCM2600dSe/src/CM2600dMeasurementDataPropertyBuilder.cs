@@ -408,7 +408,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     }
 
                     // The third dot-separated field must contain a space followed by the time,
-                    // because commentArray2[1] is read unconditionally.
+                    // otherwise false is returned.
+                    if (commentArray2.Length < 2)
+                    {
+                        return false;
+                    }
                     string[] commentArray3 = commentArray2[1].Split(':'); // 時間文字列を分割準備
                     // A time without exactly one colon, or a part that fails to parse, leaves hour
                     // and minute at 0. TryParse writes 0 on failure, so the date still succeeds at
