@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // calls must match the field order of the reply, because parsing walks RecvParams in
             // sequence.
             RecvParams.Add(Recv_Illum1PosDeltaAValueSci = IntCommandParameter.CreateFixedLength(3, false, string.Empty));
-            Recv_Illum1PosDeltaAValueSci.Max = 200;
+            Recv_Illum1PosDeltaAValueSci.Max = 999;
             RecvParams.Add(Recv_Illum1NegDeltaAValueSci = IntCommandParameter.CreateFixedLength(3, false, string.Empty));
             RecvParams.Add(Recv_Illum1PosDeltaBValueSci = IntCommandParameter.CreateFixedLength(3, false, string.Empty));
             RecvParams.Add(Recv_Illum1NegDeltaBValueSci = IntCommandParameter.CreateFixedLength(3, false, string.Empty));
