@@ -423,7 +423,7 @@ CompareItemEnum.WavelengthRange,
                         IsDiscordUvCondition = targetItemList.IsDiscordItem(itemid, ConvertToUvCondition(UvCondition.Value.Value));
                         break;
                     case CompareItemEnum.UvCut:
-                        IsDiscordUvCut = targetItemList.IsDiscordItem(itemid, ConvertToUvCut(UvCut.Value.Value));
+                        IsDiscordUvCut = UvCut != null && targetItemList.IsDiscordItem(itemid, ConvertToUvCut(UvCut.Value.Value));
                         break;
                     case CompareItemEnum.Geometry:
                         IsDiscordGeometry = targetItemList.IsDiscordItem(itemid, ConvertToGeometry(SpecularComponent.Value.Value));
@@ -467,7 +467,7 @@ CompareItemEnum.WavelengthRange,
                         str = UvCondition.Value.DispString;
                         break;
                     case nameof(UvCut):
-                        str = UvCut.Value.DispString;
+                        str = UvCut?.Value.DispString;
                         break;
                 }
 
