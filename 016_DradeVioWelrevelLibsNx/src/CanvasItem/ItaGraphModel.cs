@@ -940,7 +940,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             PointSeries.AddRange(GraphPointData.CreatePointSeries(this.TargetMarkerStyleInfo, targetDataList, MAX_PLOT, LegendLabel.Label.Visible, GraphDataUtil.LegendDataMaxCount));
 
             //  指定したデータの色付きで表示
-            PointSeries.AddRange(GraphPointData.CreatePointSeries(this.CheckedAverageMeasDataMarkerStyleInfo, sampleDataList, numPlot1, LegendLabel.Label.Visible, GraphDataUtil.LegendDataMaxCount));
+            PointSeries.AddRange(GraphPointData.CreatePointSeries(this.SampleMarkerStyleInfo, sampleDataList, numPlot1, LegendLabel.Label.Visible, GraphDataUtil.LegendDataMaxCount));
         }
 
   
