@@ -764,14 +764,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }, num => { graph.LAxisY.Max.ManualValue = Convert.ToDouble(num.EditValue); });
             AddProperty(LAxisScaleYMaxManualValue);
             AddProperty(LAxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.LScaleY.MainScale.GridSpacing.Auto, b => { graph.LScaleY.MainScale.GridSpacing.Auto = b; }));
-            // Unlike the min and max spins, the main-scale spin has no fixed range: its lower
-            // bound is the decimal 0.0001, built from scale 4, and its upper bound is the span
-            // between the manual max and min read here. For example, a min of -5 and a max of 5
-            // allow a spacing from 0.0001 up to 10.
+            // The main-scale spin's lower bound is the decimal 0.0001, built from scale 4, and its
+            // upper bound is the widest span the min and max spins allow, so it stays right when
+            // min or max is edited later; the current span is checked by the axis validator.
             LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue)
             {
                 MinValue = new decimal(1, 0, 0, false, 4),
-                MaxValue = Convert.ToDecimal(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)),
+                MaxValue = maxValue - minValue,
                 Mask = GraphDataUtil.SpinEditFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFourDecimalPointWidth
             }, num => { graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(num.EditValue); });

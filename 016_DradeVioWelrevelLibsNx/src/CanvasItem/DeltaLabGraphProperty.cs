@@ -248,18 +248,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // L axis main-scale spacing is held on LScaleY, not on LAxisY where min, max and
             // decimal places live.
             AddProperty(LAxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.LScaleY.MainScale.GridSpacing.Auto, b => graph.LScaleY.MainScale.GridSpacing.Auto = b));
-            // The manual main-scale spacing is capped at the L axis span, taken from the manual
-            // max minus the manual min as they stand when the panel is built. For example, min -10
-            // and max 10 allow a spacing of up to 20. This reads LAxisScaleYMaxManualValue and
-            // LAxisScaleYMinManualValue, so both must be created above this line or construction
-            // fails with a null reference. The cap is fixed at this point and does not follow
-            // later edits to min or max. The cross-check against edited values is left to
-            // ValidateLAxisYProperty.
+            // The manual main-scale spacing is capped at the widest L axis span that the min and
+            // max entries allow, so the cap stays right when min or max is edited later. The
+            // cross-check against the current min and max is left to ValidateLAxisYProperty.
             AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(
                 new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement)
                 {
                     MinValue = 0.0001m,
-                    MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)),
+                    MaxValue = LAxisMaxVal - LAxisMinVal,
                     Mask = GraphDataUtil.SpinEditFourDecimalPointMask,
                     Width = GraphDataUtil.NumericalFourDecimalPointWidth
                 }, d => graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));

@@ -315,12 +315,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(LAxisScaleYMaxAuto = new ApplicableProperty<bool>(graph.LAxisY.Max.Auto, b => graph.LAxisY.Max.Auto = b));
             AddProperty(LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LAxisY.Max.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LAxisY.Max.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(LAxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.LScaleY.MainScale.GridSpacing.Auto, b => graph.LScaleY.MainScale.GridSpacing.Auto = b));
-            // The manual grid-spacing ceiling is the manual span, read once here from the two
-            // editors built just above, so these lines must keep their order. Example: min 20, max
-            // 80 gives a ceiling of 60, while the floor stays 0.0001. The ceiling is not
-            // recomputed when min or max are edited later, and if the stored max is below the
-            // stored min the ceiling comes out negative.
-            AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0.0001M, MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)), Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
+            // The manual grid-spacing ceiling is the widest span the min and max editors allow, so
+            // it stays right when min or max is edited later; the floor stays 0.0001. The current
+            // span is checked by the axis validator.
+            AddProperty(LAxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.LScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0.0001M, MaxValue = maxWidth, Mask = GraphDataUtil.SpinEditFourDecimalPointMask, Width = GraphDataUtil.NumericalFourDecimalPointWidth }, d => graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(d.EditValue)));
             AddProperty(LAxisScaleYSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleLVisible, b => graph.SubScaleLVisible = b));
             // The decimal place is stored as an int, so the edited decimal is converted with
             // Convert.ToInt32, which rounds to the nearest even number on halves rather than

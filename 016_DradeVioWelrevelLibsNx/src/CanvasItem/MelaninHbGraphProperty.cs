@@ -345,15 +345,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleXMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleX.MainScale.GridSpacing.Auto,
                                                                                    b => graph.ScaleX.MainScale.GridSpacing.Auto = b));
 
-            // The upper bound for the manual grid spacing is taken from the current manual max
-            // minus manual min, read from the two properties built just above, so this must stay
-            // after them. Example: min -10 and max 40 allow a spacing of at most 50. The bound is
-            // fixed here and is not recomputed when the user later edits min or max.
+            // The upper bound for the manual grid spacing is the widest span the manual min and
+            // max allow, so it stays right when the user later edits min or max. The current span
+            // is checked by the axis validator.
             this.AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                                    (new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                         {
                                                                             MinValue = (decimal)0.0001,
-                                                                            MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
+                                                                            MaxValue = NUM_MAX_VALUE - NUM_MIN_VALUE,
                                                                             Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
                                                                             Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth
                                                                         },
@@ -449,14 +448,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             this.AddProperty(AxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleY.MainScale.GridSpacing.Auto,
                                                                                    b => graph.ScaleY.MainScale.GridSpacing.Auto = b));
 
-            // Same rule as the X axis: the spacing ceiling is the manual max minus the manual min
-            // at construction time, so this property must be created after both range properties.
-            // If max equals min the ceiling is 0, which is below the 0.0001 floor.
+            // Same rule as the X axis: the spacing ceiling is the widest span the manual min and
+            // max allow.
             this.AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
                                                                    (new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
                                                                         {
                                                                             MinValue = (decimal)0.0001,
-                                                                            MaxValue = (decimal)(Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleYMinManualValue.Value.EditValue)),
+                                                                            MaxValue = NUM_MAX_VALUE - NUM_MIN_VALUE,
                                                                             Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask,
                                                                             Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth
                                                                         },

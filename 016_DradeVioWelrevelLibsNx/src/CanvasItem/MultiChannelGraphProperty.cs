@@ -239,12 +239,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The main-scale auto flag and spacing live on ScaleY, while min and max live on
             // AxisY.
             AddProperty(AxisScaleYMainScaleAuto = new ApplicableProperty<bool>(graph.ScaleY.MainScale.GridSpacing.Auto, b => graph.ScaleY.MainScale.GridSpacing.Auto = b));
-            // The main-scale spacing upper bound is the manual max minus the manual min, read once
-            // here; for example min -10 and max 50 give 60. It is not recomputed when those values
-            // are later edited, so the axis validator is what checks the final combination. This
-            // line must stay after both manual min and max properties are created, because it
-            // reads their current values.
-            AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0.0001m, MaxValue = (decimal)(System.Convert.ToDouble(AxisScaleYMaxManualValue.Value.EditValue) - System.Convert.ToDouble(AxisScaleYMinManualValue.Value.EditValue)), Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask, Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth }, d => graph.ScaleY.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue)));
+            // The main-scale spacing upper bound is the widest span the manual min and max allow,
+            // so it stays right when those values are later edited; the axis validator is what
+            // checks the final combination.
+            AddProperty(AxisScaleYMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>(new WelrevelNumericalValue(graph.ScaleY.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.WaitForValidValue) { MinValue = 0.0001m, MaxValue = AXIS_MAX_VALUE - AXIS_MIN_VALUE, Mask = GraphDataUtil.SpinEditFiveDigitsFourDecimalPointMask, Width = GraphDataUtil.NumericalFiveDigitsFourDecimalPointWidth }, d => graph.ScaleY.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleYSubScaleVisible = new ApplicableProperty<bool>(graph.SubScaleYVisible, b => graph.SubScaleYVisible = b));
             // Decimal places reuse the numeric editor with its own increment and mask, and are
             // written back as an integer through Convert.ToInt32.

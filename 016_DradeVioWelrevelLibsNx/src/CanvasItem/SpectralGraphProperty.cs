@@ -515,15 +515,14 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }, d => graph.AxisX.Max.ManualValue = System.Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleXMainScaleAuto = new ApplicableProperty<Boolean>
                (graph.ScaleX.MainScale.GridSpacing.Auto, b => graph.ScaleX.MainScale.GridSpacing.Auto = b));
-            // The upper limit of the main-scale spacing is the span between the current manual max
-            // and min, read once when the panel is built. For example, with min 300 and max 800
-            // the spacing may be 0.01..500. This requires the min and max properties to be created
-            // before this one.
+            // The upper limit of the main-scale spacing is the widest span the manual min and max
+            // allow, so it stays right when they are edited later. For example, with the 300..800
+            // entry range the spacing may be 0.01..500.
             AddProperty(AxisScaleXMainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
                 (new WelrevelNumericalValue(graph.ScaleX.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement)
                 {
                     MinValue = 0.01m,
-                    MaxValue = (decimal)(Convert.ToDouble(AxisScaleXMaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleXMinManualValue.Value.EditValue)),
+                    MaxValue = YAxisMax - YAxisMin,
                     Mask = GraphDataUtil.SpinEditTwoDecimalPointMask,
                     Width = GraphDataUtil.NumericalTwoDecimalPointWidth,
                 }, d => graph.ScaleX.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue)));
@@ -589,13 +588,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }, d => graph.AxisY1.Max.ManualValue = System.Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleY1MainScaleAuto = new ApplicableProperty<Boolean>
                (graph.ScaleY1.MainScale.GridSpacing.Auto, b => graph.ScaleY1.MainScale.GridSpacing.Auto = b));
-            // The spacing limit is the manual max minus the manual min at build time. For example,
-            // with -20 and 300 it is 320. Min and max must be created first.
+            // The spacing limit is the widest span the manual min and max allow. For example,
+            // with -20 and 300 it is 320.
             AddProperty(AxisScaleY1MainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
                 (new WelrevelNumericalValue(graph.ScaleY1.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement)
                 {
                     MinValue = 0.01m,
-                    MaxValue = (decimal)(Convert.ToDouble(AxisScaleY1MaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleY1MinManualValue.Value.EditValue)),
+                    MaxValue = YAxisMax - YAxisMin,
                     Mask = GraphDataUtil.SpinEditTwoDecimalPointMask,
                     Width = GraphDataUtil.NumericalTwoDecimalPointWidth,
                 }, d => graph.ScaleY1.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue)));
@@ -660,13 +659,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 }, d => graph.AxisY2.Max.ManualValue = System.Convert.ToDouble(d.EditValue)));
             AddProperty(AxisScaleY2MainScaleAuto = new ApplicableProperty<Boolean>
                (graph.ScaleY2.MainScale.GridSpacing.Auto, b => graph.ScaleY2.MainScale.GridSpacing.Auto = b));
-            // The spacing limit is the manual max minus the manual min at build time. For example,
+            // The spacing limit is the widest span the manual min and max allow. For example,
             // with -300 and 300 it is 600.
             AddProperty(AxisScaleY2MainScaleManualValue = new ApplicableProperty<WelrevelNumericalValue>
                 (new WelrevelNumericalValue(graph.ScaleY2.MainScale.GridSpacing.ManualValue, GraphDataUtil.SpinEditTwoDecimalPointIncrement)
                 {
                     MinValue = 0.01m,
-                    MaxValue = (decimal)(Convert.ToDouble(AxisScaleY2MaxManualValue.Value.EditValue) - Convert.ToDouble(AxisScaleY2MinManualValue.Value.EditValue)),
+                    MaxValue = YAxisMax - YAxisMin,
                     Mask = GraphDataUtil.SpinEditTwoDecimalPointMask,
                     Width = GraphDataUtil.NumericalTwoDecimalPointWidth,
                 }, d => graph.ScaleY2.MainScale.GridSpacing.ManualValue = System.Convert.ToDouble(d.EditValue)));

@@ -552,9 +552,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 Mask = GraphDataUtil.SpinEditFourDigitsFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFourDecimalPointWidth
             };
-            // This must be added before the main-scale value below, because that value reads
-            // LAxisScaleYMinManualValue to compute its upper bound. Moving it later would leave
-            // the property null at that point.
             AddProperty(LAxisScaleYMinManualValue = new ApplicableProperty<WelrevelNumericalValue>(minManualValue, d =>
             {
                 // The value is stored as a double in the model. The editor limits it to the range
@@ -576,8 +573,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 Mask = GraphDataUtil.SpinEditFourDigitsFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFourDecimalPointWidth
             };
-            // This must also be created before the Y main-scale value, because that value's upper
-            // bound reads the maximum from LAxisScaleYMaxManualValue.
             AddProperty(LAxisScaleYMaxManualValue = new ApplicableProperty<WelrevelNumericalValue>(maxManualValue, d =>
             {
                 graph.LAxisY.Max.ManualValue = Convert.ToDouble(d.EditValue);
@@ -596,7 +591,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 GraphDataUtil.SpinEditFourDecimalPointIncrement, WelrevelNumericalInvalidBehavior.AutoCorrectByValidValue)
             {
                 MinValue = 0.0001m,
-                MaxValue = (decimal)(Convert.ToDouble(LAxisScaleYMaxManualValue.Value.EditValue) - Convert.ToDouble(LAxisScaleYMinManualValue.Value.EditValue)),
+                MaxValue = ManualValueMax,
                 Mask = GraphDataUtil.SpinEditFourDigitsFourDecimalPointMask,
                 Width = GraphDataUtil.NumericalFourDecimalPointWidth
             };
@@ -605,8 +600,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                                                                 m =>
                                                                 {
                                                                     // The main-scale spacing is stored as a double. Its
-                                                                    // range was fixed from the min and max values
-                                                                    // present when the panel was built.
+                                                                    // range is the widest span the min and max allow.
                                                                     graph.LScaleY.MainScale.GridSpacing.ManualValue = Convert.ToDouble(m.EditValue);
                                                                 }));
 
