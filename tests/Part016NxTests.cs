@@ -122,5 +122,18 @@ namespace CMSA.Tests
             Assert.Equal((-10.0, 3.0, 10.0, 3.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 5, 0));
             Assert.Equal((2.0, -10.0, 2.0, 10.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 0, 5));
         }
+
+        [Fact]
+        public void HistogramAxisOfEqualSamplesHasAFiniteRangeAndStep()
+        {
+            // A histogram's default X axis: all auto, no decimals.
+            var histogram = new HistogramModel();
+            foreach (var value in new[] { 1.0, 0.0 })
+            {
+                var scaling = new HistogramXAxisAutoScaling(new List<double> { value, value, value }, 0, histogram.AxisX, histogram.ScaleX, false);
+                Assert.True(scaling.ScaleMainInterval >= 1, "step for " + value + ": " + scaling.ScaleMainInterval);
+                Assert.True(scaling.ScaleMinValue <= value && value < scaling.ScaleMaxValue, "range for " + value + ": " + scaling.ScaleMinValue + ".." + scaling.ScaleMaxValue);
+            }
+        }
     }
 }
