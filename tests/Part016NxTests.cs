@@ -135,5 +135,28 @@ namespace CMSA.Tests
                 Assert.True(scaling.ScaleMinValue <= value && value < scaling.ScaleMaxValue, "range for " + value + ": " + scaling.ScaleMinValue + ".." + scaling.ScaleMaxValue);
             }
         }
+
+        [Fact]
+        public void SignalColourGraphShowsItsPointsAndItsOutline()
+        {
+            var graph = new XyGraphModel { PlotType = XyGraphModel.PlotTypeEnum.Plot_xy };
+            graph.ObservationConditionList = new List<MultiObservationConditionItem>
+            {
+                new MultiObservationConditionItem
+                {
+                    ObservationConditionItem = new ObservationConditionItem { Observer = ObserverEnum.Deg2, Illuminant = IlluminantEnum.D65 },
+                    IsObservationCondition = true,
+                },
+            };
+            var area = new SignalColorParameterCollection(new List<SignalColorParameter>
+            {
+                new SignalColorParameter(0.30, 0.30), new SignalColorParameter(0.40, 0.32), new SignalColorParameter(0.35, 0.40),
+            });
+
+            graph.UpdateData(area, new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, AnonymousUser.SuperUser));
+
+            Assert.Equal(3, graph.PointSeries.Count);
+            Assert.NotEmpty(graph.SCIDomiPointLineSeries[1]);
+        }
     }
 }
