@@ -203,5 +203,16 @@ namespace CMSA.Tests
             public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentMultiConnectSettingRequest> MultiConnectRequest => throw new NotImplementedException();
             public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentCommunicationSettingRequest> InstrumentCommunicationSettingRequest => throw new NotImplementedException();
         }
+
+        [Fact]
+        public void ASavedJudgementCriterionNotOfferedForItsItemOpensAndIsKept()
+        {
+            // The choices for a colour item hold no warning, so a saved warning criterion opens
+            // with no selection and is saved unchanged.
+            var saved = new JudgementSearchEvaluationItem("Judgement", Judgement.Warning, DradeVio.Welrevel.Libs.Core.Factory.ListItemFactory.CreateDisplayedPseudoColorItem());
+            var criterion = new JudgementSearchEvaluationItemViewModel(saved, null);
+            Assert.Null(criterion.SelectedSelectList);
+            Assert.Same(saved, criterion.GetItem());
+        }
     }
 }
