@@ -214,5 +214,21 @@ namespace CMSA.Tests
             Assert.Null(criterion.SelectedSelectList);
             Assert.Same(saved, criterion.GetItem());
         }
+
+        [Fact]
+        public void ASavedListFilterKeepsEverySelectedEntry()
+        {
+            var record = new UserDefinedInformationRecord("Line", UserDefinedInformationFieldTypeEnum.Selection, true);
+            foreach (var name in new[] { "A", "B", "C" })
+            {
+                record.SelectListEntities.Add(new SelectListEntity(name, false, null, 0));
+            }
+            var entries = record.SelectListEntities.SelectList.Values.ToList();
+            var saved = new ListItemUserDefinedInfoItem("Line", entries, new List<SelectListEntity> { entries[0], entries[2] }, record);
+
+            // Opening the saved filter and taking it back unchanged keeps both entries.
+            var filter = (ListItemUserDefinedInfoItem)new ListItemUserDefinedInfoItemViewModel(saved).GetItem();
+            Assert.Equal(new[] { "A", "C" }, filter.SelectedItems.Select(i => i.ValueName));
+        }
     }
 }
