@@ -230,5 +230,23 @@ namespace CMSA.Tests
             var filter = (ListItemUserDefinedInfoItem)new ListItemUserDefinedInfoItemViewModel(saved).GetItem();
             Assert.Equal(new[] { "A", "C" }, filter.SelectedItems.Select(i => i.ValueName));
         }
+
+        [Fact]
+        public void ALegacySignalColourFileWithoutCIsRead()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "p016-signal-" + Guid.NewGuid().ToString("N") + ".otr");
+            // Field 8 is empty and field 10 is missing, so c stays 0.
+            File.WriteAllLines(path, new[] { "header", "Index", "1", "1 x 0.31 x x 0.33 x x " });
+            try
+            {
+                var info = new SignalColorResultDataImporter(null).ReadResultData(path);
+                var point = info.SignalColorParameterCollection.Parameters.Single();
+                Assert.Equal(new[] { 0.31, 0.33, 0 }, new[] { point.X, point.Y, point.Wavelength });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
