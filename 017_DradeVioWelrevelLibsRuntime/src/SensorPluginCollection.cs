@@ -124,7 +124,7 @@ namespace DradeVio.Welrevel.Libs.Runtime
             try
             {
                 // アセンブリの読み込みに失敗した時の例外を防ぐ
-                var pluginTypes = DradeVio.Welrevel.Libs.Infrastructure.WelrevelSerializationBinder.LoadableTypes(Assembly.LoadFile(fullname)).Where(i => i.GetInterfaces().Any(t => t == typeof(ISensorPlugin)));
+                var pluginTypes = DradeVio.Welrevel.Libs.Infrastructure.WelrevelSerializationBinder.LoadableTypes(Assembly.LoadFile(fullname)).Where(i => !i.IsAbstract && i.GetInterfaces().Any(t => t == typeof(ISensorPlugin)));
                 foreach (var pluginType in pluginTypes)
                 {
                     // Requires a public parameterless constructor. A type that lacks one throws,
