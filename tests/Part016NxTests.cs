@@ -248,5 +248,27 @@ namespace CMSA.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void UserDatabaseFindsUpdatesAndDeletesUsersByTheirId()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "p016-userid-" + Guid.NewGuid().ToString("N") + ".db");
+            // An empty file, as in UserDatabaseAddsAndFindsUsers: the table is built without Windows ACLs.
+            File.WriteAllBytes(path, new byte[0]);
+            try
+            {
+                var client = new UserManageDBClient(path);
+                int id = client.InsertRecord("Alice", "Operator");
+                Assert.True(client.IsExistRecord(id));
+                client.UpdateRecord(id.ToString(), "Bob", "Operator");
+                Assert.True(client.IsExistName("Bob"));
+                client.DeleteRecord(id);
+                Assert.False(client.IsExistName("Bob"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
