@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Runtime;
 using Xunit;
@@ -76,6 +78,32 @@ namespace CMSA.Tests
 
                 Assert.Empty(plugins.Items);
                 Assert.Throws<NotSupportedException>(() => plugins.ConnectDemo(1, null));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void PluginScanSkipsPluginTypesThatCannotBeCreated()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Part017_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // A plug-in DLL holding only interfaces derived from the plug-in interfaces.
+                var name = new AssemblyName("Plugins" + Guid.NewGuid().ToString("N"));
+                var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, dir);
+                var module = assembly.DefineDynamicModule(name.Name, "Plugins.dll");
+                foreach (var plugin in new[] { typeof(IWelrevelUserAdminPlugin), typeof(ISensorPlugin) })
+                {
+                    module.DefineType("I" + plugin.Name, TypeAttributes.Public | TypeAttributes.Interface | TypeAttributes.Abstract, null, new[] { plugin }).CreateType();
+                }
+                assembly.Save("Plugins.dll");
+
+                Assert.Single(new UserAdminPluginCollection(dir).Items);
+                Assert.Empty(new SensorPluginCollection(dir, new DummyLicenseService(false)).Items);
             }
             finally
             {
