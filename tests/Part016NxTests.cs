@@ -270,5 +270,26 @@ namespace CMSA.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ApplyingUserInformationWithAnEmptyChoiceCountsDownTheRemovedChoice()
+        {
+            var colour = new UserDefinedInformationRecord("Colour", UserDefinedInformationFieldTypeEnum.Selection, true);
+            var red = new SelectListEntity("Red", false, null, 1);
+            colour.AddNewSelectionListItem(red);
+            // A selection field with no choices yet, so its edit item has no value.
+            var size = new UserDefinedInformationRecord("Size", UserDefinedInformationFieldTypeEnum.Selection, true);
+            var stored = new UserDefinedInformations();
+            stored.Add(new UserDefinedSelectionInfo(colour, red.GUID));
+            var sizeInfo = new UserDefinedSelectionInfo(size);
+            stored.Add(sizeInfo);
+            var vm = new UserDefinedInformationsViewModel(stored, new UserDefinedInformationList(), 5, false);
+
+            // Colour is removed; Size stays without a value.
+            vm.UnitTest_ApplyUserDefinedInformation(new[] { new SelectionUserDefinedInformationEditItem(sizeInfo, false) });
+
+            Assert.Equal(0, red.RefCount);
+            Assert.Single(stored.Values);
+        }
     }
 }
