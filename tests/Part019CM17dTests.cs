@@ -39,8 +39,7 @@ namespace CMSA.Tests
             Assert.Equal(Area.SAV, back.MeasurementArea);
             Assert.Equal(Specular.SCE, back.SpecularComponent);
             Assert.Equal(Mode.OPACITY, back.MeasurementMode);
-            // The reader restores the minus output as off, whatever was saved.
-            Assert.False(back.IsOutputMinus);
+            Assert.True(back.IsOutputMinus);
             Assert.Throws<ArgumentNullException>(() => CM17dMeasurementCondition.FromDTO(null));
         }
 
