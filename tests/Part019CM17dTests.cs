@@ -152,5 +152,27 @@ namespace CMSA.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ConditionEditorOfAReadingAppliesClonesAndComparesItsCondition()
+        {
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 31).Select(i => 40 + i / 10.0)).Property(SpecularComponent.SCI).Property(MeasurementArea.MAV_8mm);
+            var analyzer = new DradeVio.Welrevel.Libs.Sensor.Analyzer.MeasuredDataAnalyzer(CM17dSensorAnalyzer.Instance).SetMeasuredData(builder.Build());
+            var saved = new CM17dMeasurementCondition(Area.SAV, Specular.SCE, Mode.COLOR_ONLY, isOutputMinus: true);
+
+            // The editor of a reading's condition (the edit constructor) makes no minus-output control.
+            var cm17d = new CM17dMeasurementConditionViewModel(new CM17dMeasurementCondition(Area.MAV, Specular.SCI, Mode.COLOR_ONLY), analyzer, new[] { true, true }, false, null);
+            cm17d.SetMeasurementCondition(saved);
+            Assert.Equal(Area.SAV, ((CM17dMeasurementCondition)cm17d.GetMeasurementConditionDeepCloned()).MeasurementArea);
+            cm17d.CompareMeasurementConditionItem(cm17d.GetCompareItemList());
+            Assert.False(cm17d.IsDiscordIsOutputMinus);
+
+            var cm16d = new CM16dMeasurementConditionViewModel(new CM16dMeasurementCondition(), analyzer, new[] { true, true }, false, null);
+            cm16d.SetMeasurementCondition(new CM16dMeasurementCondition(Area.MAV, Specular.SCE, Mode.COLOR_ONLY, isOutputMinus: true));
+            Assert.True(((CM16dMeasurementCondition)cm16d.GetMeasurementConditionDeepCloned()).IsOutputMinus);
+            cm16d.CompareMeasurementConditionItem(cm16d.GetCompareItemList());
+            Assert.False(cm16d.IsDiscordIsOutputMinus);
+        }
     }
 }
