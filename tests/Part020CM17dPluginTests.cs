@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
+using DradeVio.Welrevel.Libs.Core.Exceptions;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
@@ -57,6 +61,19 @@ namespace CMSA.Tests
 
             Assert.Throws<NoConnectSensorException>(() => plugin.Connect(new SerialSensorArg { ComPort = "COM3" }));
             Assert.Throws<NoConnectSensorException>(() => plugin.ConnectDemo(SensorMode.Sensor()));
+        }
+
+        [Fact]
+        public void TargetWithAnOutOfRangeSpectrumBeforeAGoodOneIsNotWritten()
+        {
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Repeat(300.0, 31)).Property(SpecularComponent.SCI).Property(MeasurementArea.MAV_8mm).Property(MeasuredType.Reflectance);
+            builder.NewSpectrum().Data(Enumerable.Repeat(50.0, 31)).Property(SpecularComponent.SCE).Property(MeasurementArea.MAV_8mm).Property(MeasuredType.Reflectance);
+            var target = new TargetBuilderForTest(builder).BuildTargetForTest();
+
+            var refused = Assert.Throws<CannotWriteTargetException>(() => new CM17dPlugin().CanWriteTarget(target, NullSensor.Instance));
+            Assert.False(refused.CanModifiedCause);
+            Assert.Single(refused.CannotWriteItems);
         }
     }
 }
