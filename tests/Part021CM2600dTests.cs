@@ -6,9 +6,11 @@ using System.Text;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor;
+using DradeVio.Welrevel.Libs.Sensor.Analyzer;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d;
+using DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel;
 using Xunit;
 using static DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.CM2600dConst;
 
@@ -164,6 +166,25 @@ namespace CMSA.Tests
 
             var e = Assert.Throws<TargetInvocationException>(() => Identify(core));
             Assert.IsType<ConnectFailedSensorException>(e.InnerException);
+        }
+
+        [Fact]
+        public void AConditionOpenedForEditingIsComparedAndDescribed()
+        {
+            var sensor = DemoCM2600dCore.Connect(SensorMode.Sensor());
+            sensor.DarkCalibration();
+            sensor.WhiteCalibration();
+            sensor.Status.CalibrationHistories.SetRepository(new NoCalibrationHistory());
+            var analyzer = new MeasuredDataAnalyzer(CM2600dSensorAnalyzer.Instance).SetMeasuredData(sensor.MeasureByCurrentMeasurementCondition());
+            var condition = (CM2600dMeasurementCondition)analyzer.GetMeasurementConditionForEdit();
+            var saved = new CM2600dMeasurementConditionViewModel(condition.DeepClone(), false, null).GetCompareItemList();
+
+            var edit = new CM2600dMeasurementConditionViewModel(condition, analyzer, new[] { true, true, true }, false, null);
+            edit.CompareMeasurementConditionItem(saved);
+
+            Assert.False(edit.IsDiscordMeasurementArea);
+            Assert.False(edit.IsDiscordUvCut);
+            Assert.NotEmpty(edit.GetSaveMeasurementConditionToolTipString());
         }
     }
 }
