@@ -122,5 +122,174 @@ namespace CMSA.Tests
             Assert.Equal((-10.0, 3.0, 10.0, 3.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 5, 0));
             Assert.Equal((2.0, -10.0, 2.0, 10.0), ConstantHueLocus.CalculateHueLineValue(10, -10, 10, -10, 2, 3, 0, 5));
         }
+
+        [Fact]
+        public void HistogramAxisOfEqualSamplesHasAFiniteRangeAndStep()
+        {
+            // A histogram's default X axis: all auto, no decimals.
+            var histogram = new HistogramModel();
+            foreach (var value in new[] { 1.0, 0.0 })
+            {
+                var scaling = new HistogramXAxisAutoScaling(new List<double> { value, value, value }, 0, histogram.AxisX, histogram.ScaleX, false);
+                Assert.True(scaling.ScaleMainInterval >= 1, "step for " + value + ": " + scaling.ScaleMainInterval);
+                Assert.True(scaling.ScaleMinValue <= value && value < scaling.ScaleMaxValue, "range for " + value + ": " + scaling.ScaleMinValue + ".." + scaling.ScaleMaxValue);
+            }
+        }
+
+        [Fact]
+        public void SignalColourGraphShowsItsPointsAndItsOutline()
+        {
+            var graph = new XyGraphModel { PlotType = XyGraphModel.PlotTypeEnum.Plot_xy };
+            graph.ObservationConditionList = new List<MultiObservationConditionItem>
+            {
+                new MultiObservationConditionItem
+                {
+                    ObservationConditionItem = new ObservationConditionItem { Observer = ObserverEnum.Deg2, Illuminant = IlluminantEnum.D65 },
+                    IsObservationCondition = true,
+                },
+            };
+            var area = new SignalColorParameterCollection(new List<SignalColorParameter>
+            {
+                new SignalColorParameter(0.30, 0.30), new SignalColorParameter(0.40, 0.32), new SignalColorParameter(0.35, 0.40),
+            });
+
+            graph.UpdateData(area, new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, AnonymousUser.SuperUser));
+
+            Assert.Equal(3, graph.PointSeries.Count);
+            Assert.NotEmpty(graph.SCIDomiPointLineSeries[1]);
+        }
+
+        [Fact]
+        public void GroupingByAnEmptyUserDefinedListCannotBeConfirmed()
+        {
+            var vm = new DradeVio.Welrevel.Libs.Gui.WPF.DataGroupingSettingsViewModel(new List<string> { "Lot" }, new UserDefinedInformationList(), new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, null));
+            Assert.True(vm.CanOk);
+
+            vm.IsTagSelected = false;
+
+            Assert.False(vm.CanOk);
+        }
+
+        [Fact]
+        public void MultiConnectDialogOpensOnADefaultSettingAndTakesTheCheckedRow()
+        {
+            var highlighted = new DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting { SerialNumber = "1", IsDefaultConnect = true };
+            var other = new DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting { SerialNumber = "2" };
+            var vm = new DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.InstrumentMultiConnectDialogViewModel(
+                new DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.InstrumentCommunicationModel(new ConnectingUser(), null), new[] { highlighted, other });
+            Assert.Same(highlighted, vm.SelectedInstrumentCommunicationSetting);
+
+            other.IsSelected = true;
+
+            Assert.Same(other, vm.SelectedNumberList.Single());
+            Assert.True(other.IsMain);
+            Assert.True(vm.CanExecuteConnect);
+        }
+
+        /// <summary>The communication user of a session that may connect instruments; nothing else is called.</summary>
+        private class ConnectingUser : DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.IInstrumentCommunicationUser
+        {
+            public bool IsConnectSensorFeatureAvailable() => true;
+            public DradeVio.Welrevel.Libs.Sensor.ISensor Connect(IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> communicationSettings) => throw new NotImplementedException();
+            public void DisconnectFromSensor() => throw new NotImplementedException();
+            public void DisconnectIrregularCase() => throw new NotImplementedException();
+            public bool IsDemoMode() => throw new NotImplementedException();
+            public IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> GetRecentInstrumentCommunicationSettings() => throw new NotImplementedException();
+            public void UpdateCommunicationSettings(IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> setting) => throw new NotImplementedException();
+            public DradeVio.Welrevel.Libs.Runtime.SessionInfo SessionInfo => throw new NotImplementedException();
+            public DradeVio.Welrevel.Libs.Runtime.SensorPluginCollection Plugins => throw new NotImplementedException();
+            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest> MyMessageWindowRequest => throw new NotImplementedException();
+            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Request.SelectInstrumentDialogRequest> SelectInstrumentRequest => throw new NotImplementedException();
+            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentMultiConnectSettingRequest> MultiConnectRequest => throw new NotImplementedException();
+            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentCommunicationSettingRequest> InstrumentCommunicationSettingRequest => throw new NotImplementedException();
+        }
+
+        [Fact]
+        public void ASavedJudgementCriterionNotOfferedForItsItemOpensAndIsKept()
+        {
+            // The choices for a colour item hold no warning, so a saved warning criterion opens
+            // with no selection and is saved unchanged.
+            var saved = new JudgementSearchEvaluationItem("Judgement", Judgement.Warning, DradeVio.Welrevel.Libs.Core.Factory.ListItemFactory.CreateDisplayedPseudoColorItem());
+            var criterion = new JudgementSearchEvaluationItemViewModel(saved, null);
+            Assert.Null(criterion.SelectedSelectList);
+            Assert.Same(saved, criterion.GetItem());
+        }
+
+        [Fact]
+        public void ASavedListFilterKeepsEverySelectedEntry()
+        {
+            var record = new UserDefinedInformationRecord("Line", UserDefinedInformationFieldTypeEnum.Selection, true);
+            foreach (var name in new[] { "A", "B", "C" })
+            {
+                record.SelectListEntities.Add(new SelectListEntity(name, false, null, 0));
+            }
+            var entries = record.SelectListEntities.SelectList.Values.ToList();
+            var saved = new ListItemUserDefinedInfoItem("Line", entries, new List<SelectListEntity> { entries[0], entries[2] }, record);
+
+            // Opening the saved filter and taking it back unchanged keeps both entries.
+            var filter = (ListItemUserDefinedInfoItem)new ListItemUserDefinedInfoItemViewModel(saved).GetItem();
+            Assert.Equal(new[] { "A", "C" }, filter.SelectedItems.Select(i => i.ValueName));
+        }
+
+        [Fact]
+        public void ALegacySignalColourFileWithoutCIsRead()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "p016-signal-" + Guid.NewGuid().ToString("N") + ".otr");
+            // Field 8 is empty and field 10 is missing, so c stays 0.
+            File.WriteAllLines(path, new[] { "header", "Index", "1", "1 x 0.31 x x 0.33 x x " });
+            try
+            {
+                var info = new SignalColorResultDataImporter(null).ReadResultData(path);
+                var point = info.SignalColorParameterCollection.Parameters.Single();
+                Assert.Equal(new[] { 0.31, 0.33, 0 }, new[] { point.X, point.Y, point.Wavelength });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void UserDatabaseFindsUpdatesAndDeletesUsersByTheirId()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "p016-userid-" + Guid.NewGuid().ToString("N") + ".db");
+            // An empty file, as in UserDatabaseAddsAndFindsUsers: the table is built without Windows ACLs.
+            File.WriteAllBytes(path, new byte[0]);
+            try
+            {
+                var client = new UserManageDBClient(path);
+                int id = client.InsertRecord("Alice", "Operator");
+                Assert.True(client.IsExistRecord(id));
+                client.UpdateRecord(id.ToString(), "Bob", "Operator");
+                Assert.True(client.IsExistName("Bob"));
+                client.DeleteRecord(id);
+                Assert.False(client.IsExistName("Bob"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ApplyingUserInformationWithAnEmptyChoiceCountsDownTheRemovedChoice()
+        {
+            var colour = new UserDefinedInformationRecord("Colour", UserDefinedInformationFieldTypeEnum.Selection, true);
+            var red = new SelectListEntity("Red", false, null, 1);
+            colour.AddNewSelectionListItem(red);
+            // A selection field with no choices yet, so its edit item has no value.
+            var size = new UserDefinedInformationRecord("Size", UserDefinedInformationFieldTypeEnum.Selection, true);
+            var stored = new UserDefinedInformations();
+            stored.Add(new UserDefinedSelectionInfo(colour, red.GUID));
+            var sizeInfo = new UserDefinedSelectionInfo(size);
+            stored.Add(sizeInfo);
+            var vm = new UserDefinedInformationsViewModel(stored, new UserDefinedInformationList(), 5, false);
+
+            // Colour is removed; Size stays without a value.
+            vm.UnitTest_ApplyUserDefinedInformation(new[] { new SelectionUserDefinedInformationEditItem(sizeInfo, false) });
+
+            Assert.Equal(0, red.RefCount);
+            Assert.Single(stored.Values);
+        }
     }
 }
