@@ -51,8 +51,6 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
 
         private List<InstrumentCommunicationSetting> _selectedNumberList;
 
-        private InstrumentCommunicationSetting _changedSetting;
-
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -300,8 +298,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
 
             if (e.PropertyName == "IsSelected")
             {
-                _changedSetting = ins;
-                UpdateSelectedNum(ins.IsSelected);
+                UpdateSelectedNum(ins, ins.IsSelected);
                 UpdateAllButtonstVisibility();
             }
         }
@@ -393,22 +390,22 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// This works on the row that raised the IsSelected event, whatever row is
         /// highlighted.
         /// </summary>
-        private void UpdateSelectedNum(bool isSelected)
+        private void UpdateSelectedNum(InstrumentCommunicationSetting changedSetting, bool isSelected)
         {
             // SelectedNumberList keeps the order in which instruments were checked; its first
             // entry is the main, and a repeated selection is not added twice.
-            if (isSelected && !SelectedNumberList.Contains(_changedSetting))
+            if (isSelected && !SelectedNumberList.Contains(changedSetting))
             {
-                SelectedNumberList.Add(_changedSetting);
+                SelectedNumberList.Add(changedSetting);
             }
             else
             {
                 // 解除対象がメインの場合は解除前にフラグを外しておく
-                if (SelectedNumberList.FirstOrDefault().Equals(_changedSetting))
+                if (SelectedNumberList.FirstOrDefault().Equals(changedSetting))
                 {
-                    _changedSetting.IsMain = false;
+                    changedSetting.IsMain = false;
                 }
-                SelectedNumberList.Remove(_changedSetting);
+                SelectedNumberList.Remove(changedSetting);
             }
 
             if (SelectedNumberList.Any())
