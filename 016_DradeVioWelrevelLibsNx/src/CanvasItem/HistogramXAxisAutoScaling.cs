@@ -156,10 +156,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     }
 
                     // The step is kept no finer than the displayed decimals, as in DataRange.
-                    if (!(axisMajorUnit >= Math.Pow(10, -Math.Min(_decimalPlace, 2))))
-                    {
-                        axisMajorUnit = Math.Pow(10, -Math.Min(_decimalPlace, 2));
-                    }
+                    axisMajorUnit = Math.Max(axisMajorUnit, Math.Pow(10, -Math.Min(_decimalPlace, 2)));
                 }
                 else
                 {
