@@ -176,7 +176,7 @@ namespace CMSA.Tests
             var highlighted = new DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting { SerialNumber = "1", IsDefaultConnect = true };
             var other = new DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting { SerialNumber = "2" };
             var vm = new DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.InstrumentMultiConnectDialogViewModel(
-                new DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.InstrumentCommunicationModel(new ConnectingUser(), null), new[] { highlighted, other });
+                new DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.InstrumentCommunicationModel(new DradeVio.NewCMSA.Core.CmsaInstrumentConnectionUser(null), null), new[] { highlighted, other });
             Assert.Same(highlighted, vm.SelectedInstrumentCommunicationSetting);
 
             other.IsSelected = true;
@@ -184,24 +184,6 @@ namespace CMSA.Tests
             Assert.Same(other, vm.SelectedNumberList.Single());
             Assert.True(other.IsMain);
             Assert.True(vm.CanExecuteConnect);
-        }
-
-        /// <summary>The communication user of a session that may connect instruments; nothing else is called.</summary>
-        private class ConnectingUser : DradeVio.Welrevel.Libs.Nx.InstrumentCommunication.IInstrumentCommunicationUser
-        {
-            public bool IsConnectSensorFeatureAvailable() => true;
-            public DradeVio.Welrevel.Libs.Sensor.ISensor Connect(IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> communicationSettings) => throw new NotImplementedException();
-            public void DisconnectFromSensor() => throw new NotImplementedException();
-            public void DisconnectIrregularCase() => throw new NotImplementedException();
-            public bool IsDemoMode() => throw new NotImplementedException();
-            public IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> GetRecentInstrumentCommunicationSettings() => throw new NotImplementedException();
-            public void UpdateCommunicationSettings(IEnumerable<DradeVio.Welrevel.Libs.Sensor.InstrumentCommunicationSetting> setting) => throw new NotImplementedException();
-            public DradeVio.Welrevel.Libs.Runtime.SessionInfo SessionInfo => throw new NotImplementedException();
-            public DradeVio.Welrevel.Libs.Runtime.SensorPluginCollection Plugins => throw new NotImplementedException();
-            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Infrastructure.Request.MessageWindowRequest> MyMessageWindowRequest => throw new NotImplementedException();
-            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Request.SelectInstrumentDialogRequest> SelectInstrumentRequest => throw new NotImplementedException();
-            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentMultiConnectSettingRequest> MultiConnectRequest => throw new NotImplementedException();
-            public WelrevelInteractionRequest<DradeVio.Welrevel.Libs.Nx.Requests.InstrumentCommunicationSettingRequest> InstrumentCommunicationSettingRequest => throw new NotImplementedException();
         }
 
         [Fact]
