@@ -609,10 +609,10 @@ namespace Selretec.ColorCore
             {
                 // Offsets are computed with ToInt32 here, since this path serves only the 32-bit
                 // process. With a 40-byte struct, element 3 starts 120 bytes into the block.
-                var stupidlyLockedDownSillyClass = new System.IntPtr(Buff.ToInt32() + (value * arraySize));
+                var elementPtr = new System.IntPtr(Buff.ToInt32() + (value * arraySize));
                 // fDeleteOld is false because freshly allocated memory holds no earlier structure
                 // whose fields would need releasing.
-                Marshal.StructureToPtr(arry[value], stupidlyLockedDownSillyClass, false);
+                Marshal.StructureToPtr(arry[value], elementPtr, false);
             }
             return Buff;
         }
@@ -627,8 +627,8 @@ namespace Selretec.ColorCore
             var index = Enumerable.Range(0, count);
             foreach (var value in index)
             {
-                var OmgWhatINeedToDoBecauseOfALockedDownSilyClass = new System.IntPtr(ptr.ToInt32() + (value * arraySize));
-                arry[value] = (T)Marshal.PtrToStructure(OmgWhatINeedToDoBecauseOfALockedDownSilyClass, typeof(T));
+                var elementPtr = new System.IntPtr(ptr.ToInt32() + (value * arraySize));
+                arry[value] = (T)Marshal.PtrToStructure(elementPtr, typeof(T));
             }
         }
 
@@ -645,8 +645,8 @@ namespace Selretec.ColorCore
             {
                 // Element offset equals index times marshaled size, added to the 64-bit base
                 // address.
-                var stupidlyLockedDownSillyClass = new System.IntPtr(Buff.ToInt64() + (value * arraySize));
-                Marshal.StructureToPtr(arry[value], stupidlyLockedDownSillyClass, false);
+                var elementPtr = new System.IntPtr(Buff.ToInt64() + (value * arraySize));
+                Marshal.StructureToPtr(arry[value], elementPtr, false);
             }
             return Buff;
         }
@@ -661,8 +661,8 @@ namespace Selretec.ColorCore
             var index = Enumerable.Range(0, count);
             foreach (var value in index)
             {
-                var OmgWhatINeedToDoBecauseOfALockedDownSilyClass = new System.IntPtr(ptr.ToInt64() + (value * arraySize));
-                arry[value] = (T)Marshal.PtrToStructure(OmgWhatINeedToDoBecauseOfALockedDownSilyClass, typeof(T));
+                var elementPtr = new System.IntPtr(ptr.ToInt64() + (value * arraySize));
+                arry[value] = (T)Marshal.PtrToStructure(elementPtr, typeof(T));
             }
         }
 
