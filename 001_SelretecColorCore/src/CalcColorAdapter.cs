@@ -32,9 +32,9 @@ namespace Selretec.ColorCore
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
         public extern static int Calc_GetObserverAndIlluminant(short obsIllCount, ref short observer, ref short illuminant);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
-        public extern static int Calc_ClearUserIlluminant(short idIlluinant);
+        public extern static int Calc_ClearUserIlluminant(short idIlluminant);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
-        public unsafe extern static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
+        public unsafe extern static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
         public extern static int Calc_GetObserverListCount();
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
@@ -117,9 +117,9 @@ namespace Selretec.ColorCore
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
         public extern static int Calc_GetObserverAndIlluminant(short obsIllCount, ref short observer, ref short illuminant);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
-        public extern static int Calc_ClearUserIlluminant(short idIlluinant);
+        public extern static int Calc_ClearUserIlluminant(short idIlluminant);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
-        public unsafe extern static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
+        public unsafe extern static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
         public extern static int Calc_GetObserverListCount();
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
@@ -298,15 +298,15 @@ namespace Selretec.ColorCore
             }
         }
 
-        public static int Calc_ClearUserIlluminant(short idIlluinant)
+        public static int Calc_ClearUserIlluminant(short idIlluminant)
         {
             if (Is64Bit)
             {
-                return CalcColor64BitImporter.Calc_ClearUserIlluminant(idIlluinant);
+                return CalcColor64BitImporter.Calc_ClearUserIlluminant(idIlluminant);
             }
             else
             {
-                return CalcColor32BitImporter.Calc_ClearUserIlluminant(idIlluinant);
+                return CalcColor32BitImporter.Calc_ClearUserIlluminant(idIlluminant);
             }
         }
 
@@ -314,15 +314,15 @@ namespace Selretec.ColorCore
         /// The pointer is passed through unchanged, so the caller must keep the data fixed in
         /// memory for the length of the call.
         /// </summary>
-        public unsafe static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData)
+        public unsafe static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData)
         {
             if (Is64Bit)
             {
-                return CalcColor64BitImporter.Calc_SetUserIlluminant(idIlluinant, userIlluminantData);
+                return CalcColor64BitImporter.Calc_SetUserIlluminant(idIlluminant, userIlluminantData);
             }
             else
             {
-                return CalcColor32BitImporter.Calc_SetUserIlluminant(idIlluinant, userIlluminantData);
+                return CalcColor32BitImporter.Calc_SetUserIlluminant(idIlluminant, userIlluminantData);
             }
         }
         public static int Calc_GetObserverListCount()
