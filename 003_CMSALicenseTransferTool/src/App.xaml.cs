@@ -142,11 +142,11 @@ namespace CMSALicenseTransferTool
             Application.Current.Resources.MergedDictionaries.Add(dict);
 
             //ユーザー
-            string dir1 = AppDomain.CurrentDomain.BaseDirectory + "Resource/";
-            string filePath1 = dir1 + languageCode + ".Resource.xaml";
-            ResourceDictionary dict1 = new ResourceDictionary();
-            dict1.Source = new Uri(filePath1, UriKind.Absolute);
-            Application.Current.Resources.MergedDictionaries.Add(dict1);
+            string userDir = AppDomain.CurrentDomain.BaseDirectory + "Resource/";
+            string userFilePath = userDir + languageCode + ".Resource.xaml";
+            ResourceDictionary userDict = new ResourceDictionary();
+            userDict.Source = new Uri(userFilePath, UriKind.Absolute);
+            Application.Current.Resources.MergedDictionaries.Add(userDict);
         }
     }
 }
