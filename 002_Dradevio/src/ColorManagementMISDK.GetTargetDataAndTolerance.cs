@@ -758,16 +758,16 @@ namespace Dradevio
                 }
 
                 // The selection list must hold exactly 14 entries, one per device slot in order.
-                if (tolerance.Count != 14)
+                if (tolerance.Count != ColorManagementMISDK.ToleranceIdMax)
                 {
                     result = 25;  // 25:入力パラメータエラー
                     goto End;
                 }
 
                 var apiToleranceList = new CMMISDK_ToleranceList {
-                    selected = new int[14],
+                    selected = new int[ColorManagementMISDK.ToleranceIdMax],
                 };
-                for (int i = 0; i < 14; ++i)
+                for (int i = 0; i < ColorManagementMISDK.ToleranceIdMax; ++i)
                 {
                     apiToleranceList.selected[i] = Convert.ToInt32(tolerance[i]);
                 }
@@ -838,7 +838,7 @@ namespace Dradevio
                     tolerance = new List<ToleranceId>();
                     // Always returns 14 entries when the read succeeds, matching the count that
                     // SetSelectedToleranceForTarget requires.
-                    for (int i = 0; i < 14; ++i)
+                    for (int i = 0; i < ColorManagementMISDK.ToleranceIdMax; ++i)
                     {
                         tolerance.Add((ToleranceId)apiTolerance.selected[i]);
                     }

@@ -46,23 +46,23 @@ namespace Dradevio
                 // so that each one runs only if the previous call returned a normal code.
                 nError = CMMISDK_API.CMMISDK_LoadTargetInfo((int)instrumentNumber, num);
                 if (ErrorDefine.IsNormalCode(nError)) {
-                    // Each coefficient set passes 3 as the count to ArrayFromList. The index in
+                    // Each coefficient set passes ParametricCoefCount as the count to ArrayFromList. The index in
                     // the set call selects the formula: 0 is CMC, 1 is ΔE94, 2 is ΔE00 and 3 is
                     // ΔE94SP.
-                    CMMISDK_ParametricCoef tParaPSP = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.CMC, 3)};
+                    CMMISDK_ParametricCoef tParaPSP = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.CMC, ColorManagementMISDK.ParametricCoefCount)};
                     nError = CMMISDK_API.CMMISDK_SetParametricForTarget((int)instrumentNumber, (int)toleranceType, 0, ref tParaPSP);
                     if (ErrorDefine.IsNormalCode(nError)) {
-                        CMMISDK_ParametricCoef tParaC = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE94, 3)};
+                        CMMISDK_ParametricCoef tParaC = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE94, ColorManagementMISDK.ParametricCoefCount)};
                         nError = CMMISDK_API.CMMISDK_SetParametricForTarget((int)instrumentNumber, (int)toleranceType, 1, ref tParaC);
                         if (ErrorDefine.IsNormalCode(nError)) {
-                            CMMISDK_ParametricCoef tParaS = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE00, 3)};
+                            CMMISDK_ParametricCoef tParaS = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE00, ColorManagementMISDK.ParametricCoefCount)};
                             nError = CMMISDK_API.CMMISDK_SetParametricForTarget((int)instrumentNumber, (int)toleranceType, 2, ref tParaS);
                             if (ErrorDefine.IsNormalCode(nError)) {
                                 // Only CM_26d and CM_26dG take the fourth (ΔE94SP) coefficient
                                 // set.
                                 if (IsParametricE94SP(instrumentModel))
                                 {
-                                    CMMISDK_ParametricCoef tCoef = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE94SP, 3)};
+                                    CMMISDK_ParametricCoef tCoef = new CMMISDK_ParametricCoef() {coef = ArrayFromList(parametric.DeltaE94SP, ColorManagementMISDK.ParametricCoefCount)};
                                     nError = CMMISDK_API.CMMISDK_SetParametricForTarget((int)instrumentNumber, (int)toleranceType, 3, ref tCoef);
                                     if (!ErrorDefine.IsNormalCode(nError))
                                     {
@@ -214,8 +214,8 @@ namespace Dradevio
                     goto CMMISDK_NET_END;
                 }
                 
-                // The group array is built by passing 5 as the size to ArrayFromList.
-                CMMISDK_GroupList tGroup = new CMMISDK_GroupList() { @group = ArrayFromList(numGroup, 5) };
+                // The group array is built by passing MaxGrupeListSize as the size to ArrayFromList.
+                CMMISDK_GroupList tGroup = new CMMISDK_GroupList() { @group = ArrayFromList(numGroup, ColorManagementMISDK.MaxGrupeListSize) };
 
                 nError = CMMISDK_API.CMMISDK_SetTargetFilter((int)instrumentNumber, (int)index, ref tGroup);
                 ErrorDefine.IsNormalCode(nError);
