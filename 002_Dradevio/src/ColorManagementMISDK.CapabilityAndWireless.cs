@@ -507,7 +507,7 @@ namespace Dradevio
                 // not range-checked.
                 if (ipaddress.IpAddress.Count != 4)
                 {
-                    ret = 25;
+                    ret = ErrorDefine.KmErInvalidParameter;
                 }
                 else
                 {

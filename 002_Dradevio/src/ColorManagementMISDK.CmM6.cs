@@ -508,7 +508,7 @@ namespace Dradevio
                 {
                     // The numbered user-illuminant slots are only sent for CM_17d and CM_16d;
                     // every other model gets error 30 without a device call.
-                    errorCode = 30;
+                    errorCode = ErrorDefine.KmErCannotCommand;
                 }
                 else
                 {
@@ -631,7 +631,7 @@ namespace Dradevio
                 {
                     // Same model gate as the numbered setter; other models get error 30 and name
                     // stays empty.
-                    errorCode = 30;
+                    errorCode = ErrorDefine.KmErCannotCommand;
                 }
                 else
                 {

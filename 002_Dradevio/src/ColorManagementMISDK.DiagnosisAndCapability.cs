@@ -485,7 +485,7 @@ namespace Dradevio
             {
                 // The value 25 is replaced on both branches. It is the same initial code the later
                 // methods return when no call is made.
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -537,7 +537,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
 
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
@@ -575,7 +575,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -628,7 +628,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -651,14 +651,14 @@ namespace Dradevio
                             // once.
                             info[(MetricsId)keyValue] = count;
                         }
-                        else if (errorCode != 25)
+                        else if (errorCode != ErrorDefine.KmErInvalidParameter)
                         {
                             break;
                         }
                     }
                     // A skipped metric at the end of the loop counts as success. After a break on
                     // another error, that error is returned with a possibly partial dictionary.
-                    if (errorCode == 25)
+                    if (errorCode == ErrorDefine.KmErInvalidParameter)
                     {
                         errorCode = 0;
                     }
@@ -691,7 +691,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -725,7 +725,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -758,7 +758,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -812,7 +812,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -870,7 +870,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -942,7 +942,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -981,7 +981,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -1018,7 +1018,7 @@ namespace Dradevio
         {
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -1055,7 +1055,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -1098,7 +1098,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
@@ -1151,7 +1151,7 @@ namespace Dradevio
 
             try
             {
-                int errorCode = 25;
+                int errorCode = ErrorDefine.KmErInvalidParameter;
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {

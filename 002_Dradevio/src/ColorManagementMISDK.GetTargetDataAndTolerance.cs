@@ -53,7 +53,7 @@ namespace Dradevio
                 // unknown one, returns 30.
                 if (model != InstrumentModel.CM_25cG && model != InstrumentModel.CM_M6)
                 {
-                    result = 30;  // 30:この装置はこの処理に対応していないため処理できません。
+                    result = ErrorDefine.KmErCannotCommand;  // 30:この装置はこの処理に対応していないため処理できません。
                     goto End;
                 }
 
@@ -61,7 +61,7 @@ namespace Dradevio
                 // target on the device.
                 if (target.ColorData == null)
                 {
-                    result = 25;  // 25:文引数エラーです。
+                    result = ErrorDefine.KmErInvalidParameter;  // 25:文引数エラーです。
                     goto End;
                 }
                 // 指定した標準文書番号のデータを装置に転送する．
@@ -150,7 +150,7 @@ namespace Dradevio
                     // CM-M6 needs DataForm to choose which data type to read.
                     if (target.DataForm == null)
                     {
-                        result = 25;  // 25:文引数エラーです。
+                        result = ErrorDefine.KmErInvalidParameter;  // 25:文引数エラーです。
                         goto End;
                     }
 
@@ -158,7 +158,7 @@ namespace Dradevio
                     var apiDataType = ToApiDataTypeM6(target.DataForm.DataType, target.DataForm.IrradiationDirection);
                     if (apiDataType == null)
                     {
-                        result = 25;  // 25:文引数エラーです。
+                        result = ErrorDefine.KmErInvalidParameter;  // 25:文引数エラーです。
                         goto End;
                     }
 
@@ -234,7 +234,7 @@ namespace Dradevio
                 // below.
                 if (model == null)
                 {
-                    result = 30;  // 30:この装置はこの処理に対応していないため処理できません。
+                    result = ErrorDefine.KmErCannotCommand;  // 30:この装置はこの処理に対応していないため処理できません。
                     goto End;
                 }
                 // 指定した標準文書番号のデータを装置に転送する．
@@ -352,7 +352,7 @@ namespace Dradevio
                         {
                             return new
                             {
-                                result     = 200,  // 200:COM処理エラー
+                                result     = ErrorDefine.KmEr,  // 200:COM処理エラー
                                 observer   = colorObserver,
                                 illuminant = colorIllValue,
                                 data       = dataTable,
@@ -362,7 +362,7 @@ namespace Dradevio
 
                     if (colorDatas.Length < 2)
                     {
-                        result = 200;  // 200:処理エラー
+                        result = ErrorDefine.KmEr;  // 200:処理エラー
                         goto End;
                     }
 
@@ -425,13 +425,13 @@ namespace Dradevio
                 var model = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                 if (model != InstrumentModel.CM_M6)
                 {
-                    result = 30;  // 30:この装置はこの処理に対応していないため処理できません。
+                    result = ErrorDefine.KmErCannotCommand;  // 30:この装置はこの処理に対応していないため処理できません。
                     goto End;
                 }
 
                 if (target.ColorData == null)
                 {
-                    result = 25;  // 25:文引数エラーです。
+                    result = ErrorDefine.KmErInvalidParameter;  // 25:文引数エラーです。
                     goto End;
                 }
 
@@ -467,7 +467,7 @@ namespace Dradevio
                 var apiDataTypes = ToApiDataTypesM6(irradiationDirection);
                 if (apiDataTypes == null)
                 {
-                    result = 25;  // 25:文引数エラーです。
+                    result = ErrorDefine.KmErInvalidParameter;  // 25:文引数エラーです。
                     goto End;
                 }
 
@@ -578,10 +578,10 @@ namespace Dradevio
                 }
 
                 // This starting code is overwritten on every path that reaches the device.
-                result = 200;  // 200:処理エラー
+                result = ErrorDefine.KmEr;  // 200:処理エラー
                 if (tolerance.Tolerance == null || tolerance.Tolerance.Any() == false)
                 {
-                     result = 25;  // 25:入力パラメータエラー
+                     result = ErrorDefine.KmErInvalidParameter;  // 25:入力パラメータエラー
                      goto End;
                 }
 
@@ -591,7 +591,7 @@ namespace Dradevio
                 var toleranceType = CreateToleranceType(model.Value, dataForm);
                 if (toleranceType == null)
                 {
-                    result = 25;  // IrradiationDirection に設定できない値が指定された。
+                    result = ErrorDefine.KmErInvalidParameter;  // IrradiationDirection に設定できない値が指定された。
                     goto End;
                 }
                     
@@ -612,7 +612,7 @@ namespace Dradevio
                 // resolution are also rejected.
                 if (apiTolerance.Where(pair => pair.Value.lower_enable != 0 && pair.Value.upper_enable != 0 && pair.Value.lower_value == pair.Value.upper_value).Any())
                 {
-                    result = 25;
+                    result = ErrorDefine.KmErInvalidParameter;
                     goto End;
                 }
 
@@ -681,7 +681,7 @@ namespace Dradevio
                 }
                 if (tolerance.Tolerance == null || tolerance.Tolerance.Any() == false)
                 {
-                    result = 25;  // 25:入力パラメータエラー
+                    result = ErrorDefine.KmErInvalidParameter;  // 25:入力パラメータエラー
                     goto End;
                 }
 
@@ -689,7 +689,7 @@ namespace Dradevio
                 var toleranceType = CreateToleranceType(model.Value, dataForm);
                 if (toleranceType == null)
                 {
-                  result = 25;  // IrradiationDirection に設定できない値が指定された。
+                  result = ErrorDefine.KmErInvalidParameter;  // IrradiationDirection に設定できない値が指定された。
                   goto End;
                 }
 
@@ -760,7 +760,7 @@ namespace Dradevio
                 // The selection list must hold exactly 14 entries, one per device slot in order.
                 if (tolerance.Count != ColorManagementMISDK.ToleranceIdMax)
                 {
-                    result = 25;  // 25:入力パラメータエラー
+                    result = ErrorDefine.KmErInvalidParameter;  // 25:入力パラメータエラー
                     goto End;
                 }
 

@@ -889,7 +889,7 @@ namespace Dradevio
 					// limit is left to ByteArrayFromString.
 					if (info.name.Length > 32)
 					{
-						returnCode = 25;
+						returnCode = ErrorDefine.KmErInvalidParameter;
 					}
 					else
 					{

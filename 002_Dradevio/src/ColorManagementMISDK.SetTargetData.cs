@@ -214,7 +214,7 @@ namespace Dradevio
                                 // with error 25 before the device is touched.
                                 if (leftDirectionData.Count != 6)
                                 {
-                                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                                    return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter, instrumentNumber);
                                 }
                             }
                             if (target.Data.TryGetValue(IrradiationDirection.RIGHT_DIRECTION, out var rightDirectionData))
@@ -222,7 +222,7 @@ namespace Dradevio
                                 prop.meas_ldirection |= 0x02;
                                 if (rightDirectionData.Count != 6)
                                 {
-                                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                                    return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter, instrumentNumber);
                                 }
                             }
                             if (target.Data.TryGetValue(IrradiationDirection.AVERAGE, out var avaterageData))
@@ -230,14 +230,14 @@ namespace Dradevio
                                 prop.meas_ldirection |= 0x04;
                                 if (avaterageData.Count != 6)
                                 {
-                                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                                    return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter, instrumentNumber);
                                 }
                             }
                             // A mask of right only (0x02) is rejected. Right is accepted only
                             // together with left or average.
                             if (prop.meas_ldirection == 0x02)
                             {
-                                return ReturnMessageFromErrorCode(25, instrumentNumber);
+                                return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter, instrumentNumber);
                             }
                         }
                         // The existing target info is cleared before the new property is written.
@@ -313,14 +313,14 @@ namespace Dradevio
                                     {
                                         if (!(ToApiDataTypesM6(data.Key) is CMMISDK.API._CMMISDK_DataType[] dataTypes))
                                         {
-                                            result = 25;
+                                            result = ErrorDefine.KmErInvalidParameter;
                                             break;
                                         }
                                         foreach (var pair in dataTypes.Select((dataType, index) => new { dataType, index }))
                                         {
                                             if (!(data.Value.ElementAtOrDefault(pair.index) is List<double> list))
                                             {
-                                                result = 25;
+                                                result = ErrorDefine.KmErInvalidParameter;
                                                 break;
                                             }
                                             var apiData = new CMMISDK.API.CMMISDK_Data
@@ -354,7 +354,7 @@ namespace Dradevio
                         }
                         return ReturnMessageFromErrorCode(result, instrumentNumber);
                     }
-                    return ReturnMessageFromErrorCode(30, instrumentNumber);
+                    return ReturnMessageFromErrorCode(ErrorDefine.KmErCannotCommand, instrumentNumber);
                 }
                 // When the port resolves to no instrument, the error is taken from the port
                 // lookup.
@@ -452,7 +452,7 @@ namespace Dradevio
                                 // already been sent but not saved.
                                 if (!(ToApiColorSpace(target.data_attr) is CMMISDK.API._CMMISDK_ColorSpace colorSpace))
                                 {
-                                    return ReturnMessageFromErrorCode(25, instrumentNumber);
+                                    return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter, instrumentNumber);
                                 }
                                 if (target.data_color != null)
                                 {
@@ -645,7 +645,7 @@ namespace Dradevio
                         // returns error 200.
                         if (color.Length < 3)
                         {
-                            return ReturnMessageFromErrorCode(200, instrumentNumber);
+                            return ReturnMessageFromErrorCode(ErrorDefine.KmEr, instrumentNumber);
                         }
                         // The keys depend on colorSpace. Any space not listed leaves the
                         // dictionary empty but still reports success.
@@ -718,7 +718,7 @@ namespace Dradevio
             }
             if (colorValue.ColorModeId == ColorSpace.COLOR_MUNSELL_C)
             {
-                return ReturnMessageFromErrorCode(25);
+                return ReturnMessageFromErrorCode(ErrorDefine.KmErInvalidParameter);
             }
             var result = SpecDataToColorData(out var value, colorValue.ColorModeId, specData, comPort);
             if (ErrorDefine.IsNormalCode(result.errorCode))

@@ -33,7 +33,7 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
@@ -42,7 +42,7 @@ namespace Dradevio
                         // 30, the same code as an unknown model.
                         if (instrumentModel != InstrumentModel.CM_25cG && instrumentModel != InstrumentModel.CM_M6)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
@@ -52,7 +52,7 @@ namespace Dradevio
 
                             if (datatype == null)
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -61,7 +61,7 @@ namespace Dradevio
                                 // before anything is sent to the instrument.
                                 if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                                 {
-                                    status = 25;
+                                    status = ErrorDefine.KmErInvalidParameter;
                                 }
                                 else
                                 {
@@ -105,13 +105,13 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {
@@ -150,20 +150,20 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (instrumentModel != InstrumentModel.CM_25cG && instrumentModel != InstrumentModel.CM_M6)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
                             _CMMISDK_CalDataType? datatype = ToApiCalDataType(instrumentModel.Value, area, dataForm);
                             if (datatype == null)
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -337,14 +337,14 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel != InstrumentModel.CM_25cG)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         CalDataType? datatype = ToCalDataType25cG(area);
                         if (datatype == null)
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {
@@ -387,19 +387,19 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (instrumentModel == InstrumentModel.CM_M6 || instrumentModel == InstrumentModel.CM_23d)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
                             if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -439,14 +439,14 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel != InstrumentModel.CM_25cG)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         CalDataType? datatype = ToCalDataType25cG(area);
                         if (datatype == null)
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {

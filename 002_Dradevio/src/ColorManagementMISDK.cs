@@ -187,10 +187,10 @@ namespace Dradevio
         /// </summary>
         protected ReturnMessage ReturnMessageFromException(Exception ex)
         {
-            int retCode = 200;
+            int retCode = ErrorDefine.KmEr;
             if (ex is NullReferenceException || ex is CMMISDKException || ex is ArgumentNullException || ex is ArgumentOutOfRangeException || ex is KeyNotFoundException)
             {
-                retCode = 25;
+                retCode = ErrorDefine.KmErInvalidParameter;
             }
             return new ReturnMessage()
             {
@@ -784,7 +784,7 @@ namespace Dradevio
                 // The version comes from this library's assembly, not from the instrument.
                 if (ver == null)
                 {
-                    retCode = 200;
+                    retCode = ErrorDefine.KmEr;
                 }
                 else
                 {
