@@ -355,12 +355,12 @@ namespace Dradevio
             try
             {
                 // A null result means the port has no known instrument. The native call is then
-                // skipped, and the error comes from ErrorCodeFromFomPort instead.
+                // skipped, and the error comes from ErrorCodeFromComPort instead.
                 var instNo = InstrumentNumberFromComPort(comPort);
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -397,7 +397,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -437,7 +437,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -470,7 +470,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -633,7 +633,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -686,7 +686,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -738,7 +738,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -797,7 +797,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -852,7 +852,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -893,7 +893,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -932,7 +932,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -971,7 +971,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1010,7 +1010,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1046,7 +1046,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1085,7 +1085,7 @@ namespace Dradevio
                 int ret;
                 if (!instNo.HasValue)
                 {
-                    ret = ErrorCodeFromFomPort(comPort);
+                    ret = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

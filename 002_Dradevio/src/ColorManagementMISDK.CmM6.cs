@@ -29,7 +29,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -69,7 +69,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -110,7 +110,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -157,7 +157,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -199,7 +199,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -272,7 +272,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -308,7 +308,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -349,7 +349,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -391,7 +391,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -427,7 +427,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -462,7 +462,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -501,7 +501,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else if (InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_17d &&
                          InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d)
@@ -542,7 +542,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -581,7 +581,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -624,7 +624,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else if (InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_17d &&
                          InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d)
@@ -666,7 +666,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -696,7 +696,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -731,7 +731,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -763,7 +763,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -802,7 +802,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -839,7 +839,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -879,7 +879,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -911,7 +911,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -951,7 +951,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -993,7 +993,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1032,7 +1032,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1078,7 +1078,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1121,7 +1121,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1157,7 +1157,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1190,7 +1190,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1224,7 +1224,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1263,7 +1263,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1303,7 +1303,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1339,7 +1339,7 @@ namespace Dradevio
                 int? instNumber = InstrumentNumberFromComPort(comPort);
                 if (instNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

@@ -32,7 +32,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -93,7 +93,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -145,7 +145,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -224,7 +224,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -269,7 +269,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -320,7 +320,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -362,7 +362,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -413,7 +413,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -489,7 +489,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -542,7 +542,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -579,7 +579,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -632,7 +632,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -695,7 +695,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -729,7 +729,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -762,7 +762,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -816,7 +816,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -874,7 +874,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -946,7 +946,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -985,7 +985,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1022,7 +1022,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1059,7 +1059,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1102,7 +1102,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1155,7 +1155,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

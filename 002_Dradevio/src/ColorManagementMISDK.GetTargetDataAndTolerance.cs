@@ -44,7 +44,7 @@ namespace Dradevio
                 {
                     // The code returned depends on why the port could not be resolved to an
                     // instrument.
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
 
@@ -225,7 +225,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
 
@@ -418,7 +418,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
 
@@ -573,7 +573,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
 
@@ -676,7 +676,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
                 if (tolerance.Tolerance == null || tolerance.Tolerance.Any() == false)
@@ -753,7 +753,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
 
@@ -823,7 +823,7 @@ namespace Dradevio
                 var instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    result = ErrorCodeFromFomPort(comPort);
+                    result = ErrorCodeFromComPort(comPort);
                     goto End;
                 }
                 result = CMMISDK_API.CMMISDK_LoadTargetInfo(instrumentNumber.Value, num);

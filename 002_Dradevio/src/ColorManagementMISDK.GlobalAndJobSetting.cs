@@ -47,7 +47,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				// The instance number is passed along with the code, so the message can tell which
 				// instrument the code came from. It is null when the port lookup failed.
@@ -80,7 +80,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -115,7 +115,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -150,7 +150,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -183,7 +183,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -211,7 +211,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -244,7 +244,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -272,7 +272,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -303,7 +303,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -331,7 +331,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -363,7 +363,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -391,7 +391,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -424,7 +424,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -452,7 +452,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -483,7 +483,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -511,7 +511,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -544,7 +544,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -572,7 +572,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -605,7 +605,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -638,7 +638,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -666,7 +666,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -699,7 +699,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -727,7 +727,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -760,7 +760,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -791,7 +791,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -822,7 +822,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -858,7 +858,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -906,7 +906,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -946,7 +946,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -981,7 +981,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1033,7 +1033,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1090,7 +1090,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1135,7 +1135,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1185,7 +1185,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1233,7 +1233,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1284,7 +1284,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1318,7 +1318,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1347,7 +1347,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}
@@ -1390,7 +1390,7 @@ namespace Dradevio
 				}
 				else
 				{
-					returnCode = ErrorCodeFromFomPort(comPort);
+					returnCode = ErrorCodeFromComPort(comPort);
 				}
 				return ReturnMessageFromErrorCode(returnCode, instNum);
 			}

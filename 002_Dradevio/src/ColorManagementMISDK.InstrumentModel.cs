@@ -49,7 +49,7 @@ namespace Dradevio
                 }
                 else
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 // instrumentNumber can be null here, which happens when the port lookup failed.
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
@@ -81,7 +81,7 @@ namespace Dradevio
                 }
                 else
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }
@@ -115,7 +115,7 @@ namespace Dradevio
                 }
                 else
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                 }
                 return ReturnMessageFromErrorCode(errorCode, instrumentNumber);
             }

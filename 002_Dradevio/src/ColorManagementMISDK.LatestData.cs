@@ -35,7 +35,7 @@ namespace Dradevio
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 
@@ -213,7 +213,7 @@ RETURN:
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 
@@ -314,7 +314,7 @@ EXIT:
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 
@@ -379,7 +379,7 @@ EXIT:
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 
@@ -490,7 +490,7 @@ EXIT:
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 
@@ -611,7 +611,7 @@ EXIT:
                 var num = InstrumentNumberFromComPort(comPort);
                 if (!num.HasValue)
                 {
-                    errorCode = ErrorCodeFromFomPort(comPort);
+                    errorCode = ErrorCodeFromComPort(comPort);
                     goto EXIT;
                 }
 

@@ -358,7 +358,7 @@ namespace Dradevio
                 }
                 // When the port resolves to no instrument, the error is taken from the port
                 // lookup.
-                return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort), InstrumentNumberFromComPort(comPort));
+                return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort), InstrumentNumberFromComPort(comPort));
             }
             catch (Exception e)
             {
@@ -508,7 +508,7 @@ namespace Dradevio
                     }
                     return ReturnMessageFromErrorCode(result, instrumentNumber);
                 }
-                return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort), InstrumentNumberFromComPort(comPort));
+                return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort), InstrumentNumberFromComPort(comPort));
             }
             catch (Exception e)
             {
@@ -682,7 +682,7 @@ namespace Dradevio
                 }
                 return result;
             }
-            return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort), InstrumentNumberFromComPort(comPort));
+            return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort), InstrumentNumberFromComPort(comPort));
         }
         /// <summary>
         /// For COLOR_MUNSELL_C, fixed "0" strings are returned and specData is not read. Other
@@ -703,7 +703,7 @@ namespace Dradevio
                 }
                 return ReturnMessageFromErrorCode(0, instrumentNumber);
             }
-            return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort), InstrumentNumberFromComPort(comPort));
+            return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort), InstrumentNumberFromComPort(comPort));
         }
 
         /// <summary>

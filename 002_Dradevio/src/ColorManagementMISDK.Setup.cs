@@ -26,7 +26,7 @@ namespace Dradevio
                 {
                     // When no instrument is linked to the port, the port-specific error code is
                     // returned instead of a fixed code.
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -98,7 +98,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -143,7 +143,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -207,7 +207,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -244,7 +244,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -269,7 +269,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -330,7 +330,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -379,7 +379,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -432,7 +432,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -494,7 +494,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -537,7 +537,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -562,7 +562,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -594,7 +594,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -621,7 +621,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -652,7 +652,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -680,7 +680,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -713,7 +713,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -746,7 +746,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -777,7 +777,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -808,7 +808,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -838,7 +838,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -863,7 +863,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -891,7 +891,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -922,7 +922,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -955,7 +955,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -985,7 +985,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1013,7 +1013,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1041,7 +1041,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1074,7 +1074,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1105,7 +1105,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

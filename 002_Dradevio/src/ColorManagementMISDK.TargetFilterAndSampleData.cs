@@ -27,7 +27,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError =  ErrorCodeFromFomPort(comPort);
+                    nError =  ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -108,7 +108,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -195,7 +195,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -251,7 +251,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -300,7 +300,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -334,7 +334,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -372,7 +372,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -405,7 +405,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -446,7 +446,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -597,7 +597,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError = ErrorCodeFromFomPort(comPort);
+                    nError = ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 
@@ -877,7 +877,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    nError =  ErrorCodeFromFomPort(comPort);
+                    nError =  ErrorCodeFromComPort(comPort);
                     goto CMMISDK_NET_END;
                 }
 

@@ -25,7 +25,7 @@ namespace Dradevio
                 {
                     // This early return omits the instrument number, because none is known for the
                     // port.
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // Only value and tolerance are copied into the native structure. data itself is
                 // not changed by the call.
@@ -64,7 +64,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustIndex param = new CMMISDK.API.CMMISDK_UvAdjustIndex();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetTintForUvAdjust(instrumentNumber.Value, ref param);
@@ -100,7 +100,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustIndex param = new CMMISDK.API.CMMISDK_UvAdjustIndex();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetEachTintForUvAdjust(instrumentNumber.Value, (int)uvtype, ref param);
@@ -134,7 +134,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 var outData = new Dradevio.CMMISDK.API.CMMISDK_UvAdjustIndex
                 {
@@ -168,7 +168,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 var outData = new Dradevio.CMMISDK.API.CMMISDK_UvAdjustIndex
                 {
@@ -201,7 +201,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustIndex param = new CMMISDK.API.CMMISDK_UvAdjustIndex();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetIsoBrightnessForUvAdjust(instrumentNumber.Value, ref param);
@@ -237,7 +237,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustIndex param = new CMMISDK.API.CMMISDK_UvAdjustIndex();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetEachIsoBrightnessForUvAdjust(instrumentNumber.Value, (int)uvtype,
@@ -272,7 +272,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 var outData = new Dradevio.CMMISDK.API.CMMISDK_UvAdjustGG
                 {
@@ -308,7 +308,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 var outData = new Dradevio.CMMISDK.API.CMMISDK_UvAdjustGG
                 {
@@ -341,7 +341,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustGG param = new CMMISDK.API.CMMISDK_UvAdjustGG();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetGanzForUvAdjust(instrumentNumber.Value, ref param);
@@ -380,7 +380,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_UvAdjustGG param = new CMMISDK.API.CMMISDK_UvAdjustGG();
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetEachGanzForUvAdjust(instrumentNumber.Value, (int)uvtype, ref param);
@@ -417,7 +417,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // Both spectra are sent as fixed 39-element arrays, the same length
                 // GetDataForUvAdjust returns for each list.
@@ -459,7 +459,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 CMMISDK.API.CMMISDK_Data dataOutFull = new CMMISDK.API.CMMISDK_Data();
                 CMMISDK.API.CMMISDK_Data dataOutCut = new CMMISDK.API.CMMISDK_Data();
@@ -495,7 +495,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // Runs the adjustment on the instrument itself. PerformUvAdjustUsingData below
                 // instead works from data stored earlier by SetDataForUvAdjust.
@@ -523,7 +523,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // Relies on the reference and specimen data already written with
                 // SetDataForUvAdjust. This method does not check that any was set.
@@ -550,7 +550,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // Clears every UV-adjust coefficient on the instrument. No area or type is
                 // selected, so nothing set earlier with SetCoefForUvAdjust survives.
@@ -582,7 +582,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // The timestamp travels as six integers in the order year, month, day, hour,
                 // minute, second. Fractional seconds are dropped, so 10:15:30.750 is stored as
@@ -638,7 +638,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
 
                 // The starting value of -1 is never exposed. cond only takes iCond after a normal
@@ -685,7 +685,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // OnOff is sent as its integer value, so its numbering must match the instrument's
                 // on and off codes.
@@ -714,7 +714,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetOutputMinus(instrumentNumber.Value, ref outvalue);
@@ -747,7 +747,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // MeasArea is sent as its integer value. Renumbering the enum changes the area the
                 // instrument applies.
@@ -778,7 +778,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetMeasurementArea(instrumentNumber.Value, ref outvalue);
@@ -808,7 +808,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // The enum's integer value is what the instrument receives, so the MeasType
                 // numbering must match the instrument's.
@@ -838,7 +838,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int iType = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetMeasurementType(instrumentNumber.Value, ref iType);
@@ -869,7 +869,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // MeasAngle is sent as its integer value. Renumbering the enum changes the angle
                 // the instrument applies.
@@ -900,7 +900,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetMeasurementAngle(instrumentNumber.Value, ref outvalue);
@@ -931,7 +931,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // OnOff is sent as its integer value, so its numbering must match the instrument's
                 // on and off codes.
@@ -961,7 +961,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetTiltDetection(instrumentNumber.Value, ref outvalue);
@@ -992,7 +992,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // MeasCondMode is sent as its integer value. Renumbering the enum changes the mode
                 // the instrument applies.
@@ -1022,7 +1022,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetMeasurementMode(instrumentNumber.Value, ref outvalue);
@@ -1052,7 +1052,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // MeasCondScie is sent as its integer value. Renumbering the enum changes the
                 // condition the instrument applies.
@@ -1082,7 +1082,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetSpecularComponent(instrumentNumber.Value, ref outvalue);
@@ -1113,7 +1113,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // MeasCondUv is sent as its integer value. Renumbering the enum changes the
                 // condition the instrument applies.
@@ -1143,7 +1143,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetUv(instrumentNumber.Value, ref outvalue);
@@ -1175,7 +1175,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // uv is a raw position number passed through without a range check here. An
                 // out-of-range value is reported back through the result code.
@@ -1206,7 +1206,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 int outvalue = 0;
                 iResult = CMMISDK.API.CMMISDK_API.CMMISDK_GetUvFilter(instrumentNumber.Value, ref outvalue);
@@ -1239,7 +1239,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // times is passed through unchecked. Per the summary, values of 2 or more enable
                 // multi measurement, and the instrument decides what smaller values do.
@@ -1269,7 +1269,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // times is passed by reference straight into the native call. Its value after
                 // return is whatever the call left there, whatever the result code. The early
@@ -1298,7 +1298,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // times is passed through unchecked. The instrument reports any rejection through
                 // the result code.
@@ -1329,7 +1329,7 @@ namespace Dradevio
                 int? instrumentNumber = InstrumentNumberFromComPort(comPort);
                 if (!instrumentNumber.HasValue)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort));
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort));
                 }
                 // times is passed by reference straight into the native call. Its value after
                 // return is whatever the call left there, whatever the result code. The early

@@ -233,7 +233,7 @@ namespace Dradevio
         /// The "not connected" code depends on the mode: 100 when no port is given (auto mode), 10
         /// for an explicit port.
         /// </summary>
-        protected int ErrorCodeFromFomPort(int comPort)
+        protected int ErrorCodeFromComPort(int comPort)
         {
             if(comPort == 0)
             {
@@ -600,7 +600,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    return ReturnMessageFromErrorCode(ErrorCodeFromFomPort(comPort), null);
+                    return ReturnMessageFromErrorCode(ErrorCodeFromComPort(comPort), null);
                 }
                 var code = CMMISDK_API.CMMISDK_Disconnect(instrumentNumber.Value);
                 var result = ReturnMessageFromErrorCode(code, instrumentNumber);
@@ -741,7 +741,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -814,7 +814,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -845,7 +845,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -872,7 +872,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -899,7 +899,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -926,7 +926,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -953,7 +953,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -982,7 +982,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1013,7 +1013,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    retCode = ErrorCodeFromFomPort(comPort);
+                    retCode = ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

@@ -18,7 +18,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     switch (InstrumentModelFromInstrumentNumber(instrumentNumber.Value)) {
                     case null:
@@ -66,7 +66,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     switch (InstrumentModelFromInstrumentNumber(instrumentNumber.Value)) {
                     case null:
@@ -109,7 +109,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     // The name is encoded into a buffer of GroupNameBufferSize bytes. The meaning
                     // of the true flag depends on ByteArrayFromString.
@@ -137,7 +137,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     CMMISDK_Group apiData= new CMMISDK_Group();
                     result= CMMISDK_API.CMMISDK_GetGroupName(instrumentNumber.Value, numGroup, ref apiData);
@@ -166,7 +166,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     switch (InstrumentModelFromInstrumentNumber(instrumentNumber.Value)) {
                     case null:
@@ -245,7 +245,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     switch (InstrumentModelFromInstrumentNumber(instrumentNumber.Value)) {
                     case null:
@@ -310,7 +310,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     result= ColorManagementMISDK.InternalError;
 
@@ -397,7 +397,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else if ((tolerance.Tolerance == null) || !tolerance.Tolerance.Any()) {
                     result= ColorManagementMISDK.NoParameterError;
                 } else {
@@ -457,7 +457,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else if (tolerance.Count < ColorManagementMISDK.ToleranceIdMax) {
                     result= ColorManagementMISDK.NoParameterError;
                 } else {
@@ -502,7 +502,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     // デフォルト情報読み込み
                     result= CMMISDK_API.CMMISDK_LoadDefaultInfo(instrumentNumber.Value);
@@ -540,7 +540,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     // デフォルト情報読み込み
                     result= CMMISDK_API.CMMISDK_LoadDefaultInfo(instrumentNumber.Value);
@@ -608,7 +608,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     // デフォルト情報読み込み
                     result= CMMISDK_API.CMMISDK_LoadDefaultInfo(instrumentNumber.Value);
@@ -666,7 +666,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     result= CMMISDK_API.CMMISDK_SetWarningLevel(instrumentNumber.Value, level);
                 }
@@ -691,7 +691,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     result= CMMISDK_API.CMMISDK_GetWarningLevel(instrumentNumber.Value, ref level);
                 }
@@ -714,7 +714,7 @@ namespace Dradevio {
 
                 int? instrumentNumber= InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null) {
-                    result= ErrorCodeFromFomPort(comPort);
+                    result= ErrorCodeFromComPort(comPort);
                 } else {
                     // The enum is sent as its int value, so InstrumentMode values must match the
                     // native codes.
