@@ -401,9 +401,9 @@ EXIT:
 
                 var dataTypes = ToMeasDataTypes(model.Value).ToArray();
 
-                bool isGlossCalclated = false;
+                bool isGlossCalculated = false;
 
-                bool isAllSucceeded = true;
+                bool noDataTaken = true;
 
                 foreach (var dataType in dataTypes)
                 {
@@ -422,9 +422,9 @@ EXIT:
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // 光源データ 10~15は 1 回目が正常終了した場合は格納しない
-                        if (!isGlossCalclated || (int)dataType < 10 || (int)dataType > 15)
+                        if (!isGlossCalculated || (int)dataType < 10 || (int)dataType > 15)
                         {
-                            isAllSucceeded = false;
+                            noDataTaken = false;
 
                             measurementData[dataType] = data.data.ToList();
 
@@ -442,7 +442,7 @@ EXIT:
                         {
                             if (dataType == MeasDataType.DTYPE_SPEC || dataType == MeasDataType.DTYPE_SCE)
                             {
-                                isGlossCalclated = true;
+                                isGlossCalculated = true;
                             }
                         }
                     }
@@ -457,9 +457,9 @@ EXIT:
                     errorCode = (int)ErrorDefineCode.SUCCESS;
                 }
 
-                // Despite its name, this flag is still true only when nothing was stored. In that
+                // This flag stays true only when nothing was stored. In that
                 // case the call reports ERROR_MEASCOND_MISMATCH instead of success.
-                if (isAllSucceeded)
+                if (noDataTaken)
                 {
                     errorCode = (int)ErrorDefineCode.ERROR_MEASCOND_MISMATCH;
                 }
@@ -531,8 +531,8 @@ EXIT:
                     ill = ily
                 };
 
-                bool isGlossCalclated = false;
-                bool isAllSucceeded = true;
+                bool isGlossCalculated = false;
+                bool noDataTaken = true;
 
                 foreach (var data in datas)
                 {
@@ -547,9 +547,9 @@ EXIT:
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
                         // 光源データ 10~15は 1 回目が正常終了した場合は格納しない
-                        if (!((int)data >= 10 && (int)data <= 15 && isGlossCalclated))
+                        if (!((int)data >= 10 && (int)data <= 15 && isGlossCalculated))
                         {
-                            isAllSucceeded = false;
+                            noDataTaken = false;
 
                             // This always holds, since the range was already checked above.
                             if (ColorSpace.COLOR_LAB <= measurementData.color && measurementData.color <= ColorSpace.COLOR_XYZ)
@@ -568,7 +568,7 @@ EXIT:
                         {
                             if (data == MeasDataType.DTYPE_SPEC || data == MeasDataType.DTYPE_SCE)
                             {
-                                isGlossCalclated = true;
+                                isGlossCalculated = true;
                             }
                         }
                     }
@@ -581,7 +581,7 @@ EXIT:
                     errorCode = (int)ErrorDefineCode.SUCCESS;
                 }
 
-                if (isAllSucceeded)
+                if (noDataTaken)
                 {
                     errorCode = (int)ErrorDefineCode.ERROR_MEASCOND_MISMATCH;
                 }
@@ -630,7 +630,7 @@ EXIT:
 
                 var dataTypes = ToMeasDataTypes(model.Value).ToArray();
 
-                bool isAllSucceeded = true;
+                bool noDataTaken = true;
 
                 foreach (var dataType in dataTypes)
                 {
@@ -661,7 +661,7 @@ EXIT:
                     // other types mark success but add no entry.
                     if (ErrorDefine.IsNormalCode(errorCode))
                     {
-                        isAllSucceeded = false;
+                        noDataTaken = false;
 
                         switch (dataType)
                         {
@@ -683,7 +683,7 @@ EXIT:
                     errorCode = (int)ErrorDefineCode.SUCCESS;
                 }
 
-                if (isAllSucceeded)
+                if (noDataTaken)
                 {
                     errorCode = (int)ErrorDefineCode.ERROR_MEASCOND_MISMATCH;
                 }
