@@ -191,7 +191,7 @@ namespace DradeVio.NewCMSA.Core
         public IAppSettingDTO ToDTO()
         {
             // Always writes version 1, so FromDTO can read back what this produces.
-            return new AppSettingDTO_V1(ListItemCollectionAppHistory.ToDTO(), ObservationConditionAppHistory.ToDTO(), InstrumentMeasurementParametersAppHistory.ToDTO(), GraphSettingParametersAppHistory.ToDTO(), ValidValuesExtractor.ToDTO(), FolderPath, LanguageSetting); ;
+            return new AppSettingDTO_V1(ListItemCollectionAppHistory.ToDTO(), ObservationConditionAppHistory.ToDTO(), InstrumentMeasurementParametersAppHistory.ToDTO(), GraphSettingParametersAppHistory.ToDTO(), ValidValuesExtractor.ToDTO(), FolderPath, LanguageSetting);
         }
 
         private static AppSetting FromDTO_V1(IAppSettingDTO dto)

@@ -26,7 +26,7 @@ namespace DradeVio.NewCMSA.Core
         {
             // Only data that is ICalculableData has an editable name and comment; for other data
             // both stay null and completing the dialog writes nothing back.
-            if (skinData as ICalculableData  is ICalculableData)
+            if (skinData is ICalculableData)
             {
                 DataName = (skinData as ICalculableData).SkinDataName.DisplayedString.ToString();
                 Comment = (skinData as ICalculableData).SkinDataComment.DisplayedString.ToString();
@@ -164,14 +164,12 @@ namespace DradeVio.NewCMSA.Core
             IEvaluationResult instrumentNameResult = skinData.GetCalculateResult(new SkinListItem(instrumentName), null);
             var converterToString = instrumentNameResult as StringEvaluationResult;
             // Any result that is not a StringEvaluationResult, including null, shows as "----".
-            string tmpInstrumentName = converterToString != null ? converterToString.Value : "----";
-            InstrumentName = tmpInstrumentName;
+            InstrumentName = converterToString != null ? converterToString.Value : "----";
 
             IListItem instrumentSerialName = ListItemFactory.Create(ListItemCode.SerialNumber);
             IEvaluationResult instrumentSerialNameResult = skinData.GetCalculateResult(new SkinListItem(instrumentSerialName), null);
             var converterToSerial = instrumentSerialNameResult as StringEvaluationResult;
-            string tmpInstrumentSerialNumber = converterToSerial != null ? converterToSerial.Value : "----";
-            InstrumentSerialNumber = tmpInstrumentSerialNumber;
+            InstrumentSerialNumber = converterToSerial != null ? converterToSerial.Value : "----";
 
             IListItem dataPropertyMeasuredDateTime = ListItemFactory.Create(ListItemCode.MeasurementDate);
             IEvaluationResult measuredDateTimeResult = skinData.GetCalculateResult(new SkinListItem(dataPropertyMeasuredDateTime), null);
@@ -192,14 +190,12 @@ namespace DradeVio.NewCMSA.Core
             IListItem specularComponent = ListItemFactory.Create(ListItemCode.SpecularComponent);
             IEvaluationResult specularComponentResult = skinData.GetCalculateResult(new SkinListItem(specularComponent), null);
             var converterToSc = specularComponentResult as StringEvaluationResult;
-            string tmpSpecularComponent = converterToSc != null ? converterToSc.Value : "----";
-            SpecularComponent = tmpSpecularComponent;
+            SpecularComponent = converterToSc != null ? converterToSc.Value : "----";
 
             IListItem measurementArea = ListItemFactory.Create(ListItemCode.MeasurementArea);
             IEvaluationResult measuredAreaResult = skinData.GetCalculateResult(new SkinListItem(measurementArea), null);
             var converterToMea = measuredAreaResult as StringEvaluationResult;
-            string tmpMeasurementArea = converterToMea != null ? converterToMea.Value : "----";
-            MeasurementArea = tmpMeasurementArea;
+            MeasurementArea = converterToMea != null ? converterToMea.Value : "----";
         }
         #endregion
     }

@@ -198,11 +198,10 @@ namespace DradeVio.NewCMSA.Core
                     aResult is NumericalEvaluationResult numericalA &&
                     bResult is NumericalEvaluationResult numericalB)
                 {
-                    var pair = Tuple.Create(
+                    return Tuple.Create(
                         numericalL.Value,
                         numericalA.Value,
                         numericalB.Value);
-                    return pair;
                 }
             }
 

@@ -198,10 +198,10 @@ namespace DradeVio.NewCMSA.Core
                     return new StringEvaluationResult(MeasArea.ToString());
 
                 case ((int)ListItemCode.DataName):
-                    return new StringEvaluationResult((string)(this.SkinDataName.DisplayedString));
+                    return new StringEvaluationResult(this.SkinDataName.DisplayedString);
                     
                 case ((int)ListItemCode.DataComment):
-                    return new StringEvaluationResult((string)(this.SkinDataComment.DisplayedString));
+                    return new StringEvaluationResult(this.SkinDataComment.DisplayedString);
 
                 case ((int)ListItemCode.InstrumentName):
                     return new StringEvaluationResult(this.SensorName);
@@ -221,8 +221,7 @@ namespace DradeVio.NewCMSA.Core
             IProperty property = null;
             // True means an image property is present, which is the case where the rebuild is
             // needed.
-            var NoImage = this.MeasData.Properties.TryGetValue(PropertyCode.SampleImage,out property);
-            if(NoImage)
+            if (this.MeasData.Properties.TryGetValue(PropertyCode.SampleImage, out property))
             {
                 MeasuredImageRefresher build = new MeasuredImageRefresher(this.MeasData);
                 build.CopySpectrumData();

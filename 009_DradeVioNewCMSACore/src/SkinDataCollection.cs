@@ -272,7 +272,7 @@ namespace DradeVio.NewCMSA.Core
                     {
                         // Only real readings with a sample image property are returned; other
                         // readings are skipped.
-                        ret.Add(new MeasuredImageData((object)skinprop as SampleImage, sd.SkinDataName.DisplayedString));
+                        ret.Add(new MeasuredImageData(skinprop as SampleImage, sd.SkinDataName.DisplayedString));
                     }
                 }
             }
@@ -363,8 +363,7 @@ namespace DradeVio.NewCMSA.Core
             var dto = collectionDto as SkinDataCollectionDTO_V1;
             if (dto != null)
             {
-                var obj = new SkinDataCollection(GetSkinDataListFromDTO(dto));
-                return obj;
+                return new SkinDataCollection(GetSkinDataListFromDTO(dto));
             }
             throw new System.NotSupportedException();
         }

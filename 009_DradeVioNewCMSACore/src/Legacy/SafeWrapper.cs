@@ -102,8 +102,6 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // Copies again so the caller never gets a reference to the pinned array, which is
             // unpinned on Dispose.
             Array.Copy(GetReflectanceArray(), reflectance, WAVE_LENGTH);
-            int measureArea = _data.MeasureArea;
-            int specularComponent = _data.SpecularComponent;
 
             // A zero Name, Comment, Instrument or BodyNumber pointer yields an empty string.
             return new ManagedMeasuredData
@@ -113,8 +111,8 @@ namespace DradeVio.NewCMSA.Core.Legacy
                 Comment = CMSANativeWrapper.PtrToString(_data.Comment) ?? string.Empty,
                 Instrument = CMSANativeWrapper.PtrToString(_data.Instrument) ?? string.Empty,
                 BodyNumber = CMSANativeWrapper.PtrToString(_data.BodyNumber) ?? string.Empty,
-                MeasureArea = measureArea,
-                SpecularComponent = specularComponent,
+                MeasureArea = _data.MeasureArea,
+                SpecularComponent = _data.SpecularComponent,
                 Time = TryConvertDateTime(),
                 Reflectance = reflectance,
             };
