@@ -160,7 +160,7 @@ namespace DradeVio.NewCMSA.Core
         /// <param name="measuredDate"></param>
         public string GetName(string measuredDate)
         {
-            string str = string.Empty;
+            string name = string.Empty;
 
             // measureDateの型変換に失敗した場合は現在日時を使用
             if(!DateTimeOffset.TryParse(measuredDate, out DateTimeOffset date))
@@ -172,18 +172,18 @@ namespace DradeVio.NewCMSA.Core
             // it.
             if (_autoNamingMode == AutoNamingMode.INDEX)
             {
-                str = CreateNameToIndexFormat();
+                name = CreateNameToIndexFormat();
             }
             else if(_autoNamingMode == AutoNamingMode.DATE)
             {
-                str = CreateNameToDateFormat(date);
+                name = CreateNameToDateFormat(date);
             }
             else if(_autoNamingMode == AutoNamingMode.USER)
             {
-                str = CreateNameToUserFormat(date);
+                name = CreateNameToUserFormat(date);
             }
 
-            return str;
+            return name;
         }
 
         public void IncrementIndex()

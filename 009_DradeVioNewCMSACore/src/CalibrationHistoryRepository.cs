@@ -134,11 +134,11 @@ namespace DradeVio.NewCMSA.Core
         {
             if (System.IO.File.Exists(_calibrationHistoryFilePath))
             {
-                string str = new WelrevelDataFileReader().Read(_calibrationHistoryFilePath, false);
+                string json = new WelrevelDataFileReader().Read(_calibrationHistoryFilePath, false);
 
                 var jsonConvert = new CMSAJsonSerializer<ICalibrationHistoriesDTO>();
                 // Anything other than a V1 DTO leaves the list empty rather than failing.
-                var dto_v1 = jsonConvert.Deserialize(str) as CalibrationHistoriesDTO_V1;
+                var dto_v1 = jsonConvert.Deserialize(json) as CalibrationHistoriesDTO_V1;
 
                 if (dto_v1 != null)
                 {
@@ -156,9 +156,9 @@ namespace DradeVio.NewCMSA.Core
             var dto = new CalibrationHistoriesDTO_V1(_calibrationHistories.Select(x => x.ToDTO()).ToList());
 
             var jsonConvert = new CMSAJsonSerializer<ICalibrationHistoriesDTO>();
-            string str = jsonConvert.Serialize(dto);
+            string json = jsonConvert.Serialize(dto);
 
-            new WelrevelDataFileWriter().Write(_calibrationHistoryFilePath, str);
+            new WelrevelDataFileWriter().Write(_calibrationHistoryFilePath, json);
         }
     }
 }

@@ -135,13 +135,13 @@ namespace DradeVio.NewCMSA.Core
                 {
                     SkinDataCollection.SelectedData = null;
                     SetProperty(ref _selectedRowSkinData, value);
-                    SetOneDataFuncActivationSatatus();
+                    SetOneDataFuncActivationStatus();
                 }
                 else if (value.Original is RealSkinData realData)
                 {
                     SkinDataCollection.SelectedData = realData;
                     SetProperty(ref _selectedRowSkinData, value);
-                    SetOneDataFuncActivationSatatus();
+                    SetOneDataFuncActivationStatus();
                 }
                 else if (value.Original is GroupAverageSkinData ||
                          value.Original is StandardDeviationSkinData ||
@@ -150,7 +150,7 @@ namespace DradeVio.NewCMSA.Core
                 {
                     SkinDataCollection.SelectedData = null;
                     SetProperty(ref _selectedRowSkinData, value);
-                    SetOneDataFuncActivationSatatus();
+                    SetOneDataFuncActivationStatus();
                 }
             }
         }
@@ -191,10 +191,10 @@ namespace DradeVio.NewCMSA.Core
             set => SetProperty(ref _selectedItems, value);
         }
 
-        public void SetMultiDataFuncAcvtivationStatus()
+        public void SetMultiDataFuncActivationStatus()
         {
             // With zero or one selected item, the single-row rules from
-            // SetOneDataFuncActivationSatatus stay in force.
+            // SetOneDataFuncActivationStatus stay in force.
             if (SelectedItems.Count <= 1)
             {
                 return;
@@ -284,7 +284,7 @@ namespace DradeVio.NewCMSA.Core
             set => SetProperty(ref _canDeleteImage, value);
         }
 
-        private void SetOneDataFuncActivationSatatus()
+        private void SetOneDataFuncActivationStatus()
         {
             // Single-row actions are allowed only for real data and manual averages.
             // CanDeleteImage is updated only when SelectedData is non-null, so for a manual
@@ -484,9 +484,9 @@ namespace DradeVio.NewCMSA.Core
                             new SkinRowData(x, DispHeaderList, _observationCondition, (i + 1).ToString(), outlierCalculator.IsOutOfRange(skinDataCollection.SkinDataList[0], x, _observationCondition))));
 
             SkinRowData averageRowData = new SkinRowData(skinDataCollection.AverageData, DispHeaderList, _observationCondition, SkinDataTypeEnum.AverageData.ToDispString());
-            SkinRowData valueRowData = new SkinRowData(skinDataCollection.StandardDeviationData, DispHeaderList, _observationCondition, SkinDataTypeEnum.StandardDeviationData.ToDispString());
+            SkinRowData standardDeviationRowData = new SkinRowData(skinDataCollection.StandardDeviationData, DispHeaderList, _observationCondition, SkinDataTypeEnum.StandardDeviationData.ToDispString());
             displayedSkinDatalist.Insert(0, averageRowData);
-            displayedSkinDatalist.Insert(1, valueRowData);
+            displayedSkinDatalist.Insert(1, standardDeviationRowData);
             // Handlers are detached from the current rows before the list is cleared, so rows
             // removed from the list no longer trigger recalculation.
             if (DispSkinDataList != null)

@@ -23,7 +23,7 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         public GraphSettingParameters(
             bool shrinkMode,
-            bool isDisplayFindeImage,
+            bool isDisplayFinderImage,
             bool isDisplayHueValue,
             bool isDisplayMelaninHb,
             bool isDisplayIta,
@@ -41,7 +41,7 @@ namespace DradeVio.NewCMSA.Core
             )
         {
              this.ShrinkMode = shrinkMode;
-            this.IsDisplayFInderImage = isDisplayFindeImage;
+            this.IsDisplayFInderImage = isDisplayFinderImage;
             this.IsDisplayHueValueGraph = isDisplayHueValue;
             this.IsDisplayMelaninHbGraph = isDisplayMelaninHb;
             this.IsDisplayItaGraph = isDisplayIta;
@@ -66,7 +66,7 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         public GraphSettingParameters(
             bool shrinkMode,
-            bool isDisplayFindeImage,
+            bool isDisplayFinderImage,
             bool isDisplayHueValue,
             bool isDisplayMelaninHb,
             bool isDisplayIta,
@@ -85,7 +85,7 @@ namespace DradeVio.NewCMSA.Core
             )
         {
             this.ShrinkMode = shrinkMode;
-            this.IsDisplayFInderImage = isDisplayFindeImage;
+            this.IsDisplayFInderImage = isDisplayFinderImage;
             this.IsDisplayHueValueGraph = isDisplayHueValue;
             this.IsDisplayMelaninHbGraph = isDisplayMelaninHb;
             this.IsDisplayItaGraph = isDisplayIta;
@@ -184,27 +184,27 @@ namespace DradeVio.NewCMSA.Core
         {
             // The Version value is not enough on its own. The concrete type must also match, or
             // NotSupportedException is thrown even when Version is 1.
-            if (dto is GraphSetting_V1 _dto)
+            if (dto is GraphSetting_V1 dtoV1)
             {
                 // The 16-argument constructor is used, so IsMinimize is set to false for settings
                 // loaded from version 1.
                 return new GraphSettingParameters(
-                    _dto.ShrinkMode,
-                    _dto.IsDisplayFinderImage,
-                    _dto.IsDisplayHueValueGraph,
-                    _dto.IsDisplayMelaninHbGraph,
-                    _dto.IsDisplayItaGraph,
-                    _dto.IsDisplayTwoAxisGraph1,
-                    _dto.IsDisplayTwoAxisGraph2,
-                    _dto.IsDisplayTwoAxisGraph3,
-                    _dto.IsDisplayReliabilityEllipseHueValueGraph,
-                    _dto.IsDisplayReliabilityEllipseMelaninHbGraph,
-                    _dto.IsAutoRangeAjustTwoAxisGraph1,
-                    _dto.IsAutoRangeAjustTwoAxisGraph2,
-                    _dto.IsAutoRangeAjustTwoAxisGraph3,
-                    _dto.TwoAxisGraph1Category,
-                    _dto.TwoAxisGraph2Category,
-                    _dto.TwoAxisGraph3Category);
+                    dtoV1.ShrinkMode,
+                    dtoV1.IsDisplayFinderImage,
+                    dtoV1.IsDisplayHueValueGraph,
+                    dtoV1.IsDisplayMelaninHbGraph,
+                    dtoV1.IsDisplayItaGraph,
+                    dtoV1.IsDisplayTwoAxisGraph1,
+                    dtoV1.IsDisplayTwoAxisGraph2,
+                    dtoV1.IsDisplayTwoAxisGraph3,
+                    dtoV1.IsDisplayReliabilityEllipseHueValueGraph,
+                    dtoV1.IsDisplayReliabilityEllipseMelaninHbGraph,
+                    dtoV1.IsAutoRangeAjustTwoAxisGraph1,
+                    dtoV1.IsAutoRangeAjustTwoAxisGraph2,
+                    dtoV1.IsAutoRangeAjustTwoAxisGraph3,
+                    dtoV1.TwoAxisGraph1Category,
+                    dtoV1.TwoAxisGraph2Category,
+                    dtoV1.TwoAxisGraph3Category);
             }
             throw new NotSupportedException();
         }
@@ -212,26 +212,26 @@ namespace DradeVio.NewCMSA.Core
         {
             // As with V1, a DTO that reports version 2 but is not a GraphSetting_V2 throws
             // NotSupportedException.
-            if (dto is GraphSetting_V2 _dto)
+            if (dto is GraphSetting_V2 dtoV2)
             {
                 return new GraphSettingParameters(
-                    _dto.ShrinkMode,
-                    _dto.IsDisplayFinderImage,
-                    _dto.IsDisplayHueValueGraph,
-                    _dto.IsDisplayMelaninHbGraph,
-                    _dto.IsDisplayItaGraph,
-                    _dto.IsDisplayTwoAxisGraph1,
-                    _dto.IsDisplayTwoAxisGraph2,
-                    _dto.IsDisplayTwoAxisGraph3,
-                    _dto.IsDisplayReliabilityEllipseHueValueGraph,
-                    _dto.IsDisplayReliabilityEllipseMelaninHbGraph,
-                    _dto.IsAutoRangeAjustTwoAxisGraph1,
-                    _dto.IsAutoRangeAjustTwoAxisGraph2,
-                    _dto.IsAutoRangeAjustTwoAxisGraph3,
-                    _dto.TwoAxisGraph1Category,
-                    _dto.TwoAxisGraph2Category,
-                    _dto.TwoAxisGraph3Category,
-                    _dto.IsMinimize);
+                    dtoV2.ShrinkMode,
+                    dtoV2.IsDisplayFinderImage,
+                    dtoV2.IsDisplayHueValueGraph,
+                    dtoV2.IsDisplayMelaninHbGraph,
+                    dtoV2.IsDisplayItaGraph,
+                    dtoV2.IsDisplayTwoAxisGraph1,
+                    dtoV2.IsDisplayTwoAxisGraph2,
+                    dtoV2.IsDisplayTwoAxisGraph3,
+                    dtoV2.IsDisplayReliabilityEllipseHueValueGraph,
+                    dtoV2.IsDisplayReliabilityEllipseMelaninHbGraph,
+                    dtoV2.IsAutoRangeAjustTwoAxisGraph1,
+                    dtoV2.IsAutoRangeAjustTwoAxisGraph2,
+                    dtoV2.IsAutoRangeAjustTwoAxisGraph3,
+                    dtoV2.TwoAxisGraph1Category,
+                    dtoV2.TwoAxisGraph2Category,
+                    dtoV2.TwoAxisGraph3Category,
+                    dtoV2.IsMinimize);
             }
             throw new NotSupportedException();
         }

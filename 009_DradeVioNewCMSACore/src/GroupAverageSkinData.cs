@@ -73,12 +73,12 @@ namespace DradeVio.NewCMSA.Core
             // localized text.
             if (updateItem.OriginalItem.Id == (int)ListItemCode.ITA_Category)
             {
-                var res = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.ITA)) as NumericalEvaluationResult;
+                var itaResult = this.SkinEvaluator.Evaluate(GroupTrait.NoTrait, ListItemFactory.Create(ListItemCode.ITA)) as NumericalEvaluationResult;
                 // The ITA angle may not evaluate to a numeric result. In that case no category is
                 // given and the result is reported as not available.
-                if(res != null)
+                if(itaResult != null)
                 {
-                    return new StringEvaluationResult(TheGlobalization.Default.T((IDString)ITAConverter.ConvertToCategory(res.Value)));
+                    return new StringEvaluationResult(TheGlobalization.Default.T((IDString)ITAConverter.ConvertToCategory(itaResult.Value)));
                 }
                 return new NotAvailableEvaluationResult();
             }

@@ -223,12 +223,12 @@ namespace DradeVio.NewCMSA.Core
             // needed.
             if (this.MeasData.Properties.TryGetValue(PropertyCode.SampleImage, out property))
             {
-                MeasuredImageRefresher build = new MeasuredImageRefresher(this.MeasData);
-                build.CopySpectrumData();
+                MeasuredImageRefresher refresher = new MeasuredImageRefresher(this.MeasData);
+                refresher.CopySpectrumData();
 
                 // MeasData is replaced rather than changed in place. The evaluator is rebuilt next
                 // so that results come from the new data.
-                this.MeasData = build.Build();
+                this.MeasData = refresher.Build();
 
                 SkinEvaluator = new SkinEvaluator(MeasData);
                 this.HasSampleImage = false;
@@ -273,19 +273,19 @@ namespace DradeVio.NewCMSA.Core
         {
             // Version 1 is claimed but the object is not a SkinDataDTO_V1. That case falls through
             // to NotSupportedException.
-            var convOrigin = dataDto as SkinDataDTO_V1;
-            if (convOrigin != null)
+            var skinDataDto = dataDto as SkinDataDTO_V1;
+            if (skinDataDto != null)
             {
                 var retObj = new RealSkinData(
-                    MeasuredData.FromDTO(convOrigin.SkinMeasuredData),
-                    convOrigin.MeasuredArea,
-                    GroupTrait.FromDTO(convOrigin.GroupTrait),
-                    MeasuredDataName.FromDTO(convOrigin.SkinDataName),
-                    MeasuredDataComment.FromDTO(convOrigin.SkinDataComment),
-                    convOrigin.Id,
-                    convOrigin.SensorName,
+                    MeasuredData.FromDTO(skinDataDto.SkinMeasuredData),
+                    skinDataDto.MeasuredArea,
+                    GroupTrait.FromDTO(skinDataDto.GroupTrait),
+                    MeasuredDataName.FromDTO(skinDataDto.SkinDataName),
+                    MeasuredDataComment.FromDTO(skinDataDto.SkinDataComment),
+                    skinDataDto.Id,
+                    skinDataDto.SensorName,
                     SkinDataTypeEnum.MeasuredSkinData);
-                retObj.IsCheckedData = convOrigin.IsChecked;
+                retObj.IsCheckedData = skinDataDto.IsChecked;
 
                 return retObj;
             }

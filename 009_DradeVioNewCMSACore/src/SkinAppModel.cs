@@ -272,19 +272,19 @@ namespace DradeVio.NewCMSA.Core
         /// <returns>校准是否成功</returns>
         public bool Calibration()
         {
-            var calrequest = new DradeVio.NewCMSA.Core.Requests.CalibrationRequest(_user.ConnectedSensor, Plugin, DisconnectIrregularly, new CalibrationHistories(), new LastCalibrationDate());
+            var calibrationRequest = new DradeVio.NewCMSA.Core.Requests.CalibrationRequest(_user.ConnectedSensor, Plugin, DisconnectIrregularly, new CalibrationHistories(), new LastCalibrationDate());
             // Re-raises the calibration dialog until it reports success or cancel; a request that
             // ends neither way shows the dialog again, so the dialog handler must always set one
             // of the two flags.
-            while (!calrequest.IsSuccess && !calrequest.IsCanceled)
+            while (!calibrationRequest.IsSuccess && !calibrationRequest.IsCanceled)
             {
-                CalibrationRequest.Raise(calrequest);
+                CalibrationRequest.Raise(calibrationRequest);
             }
-            if (calrequest.IsSuccess)
+            if (calibrationRequest.IsSuccess)
             {
                 return VerifyMeasurementCondition(false, InstrumentMeasurementSettingFactory.ConvertToSensorMeasurementCondition(this.Plugin, this.DocumentSetting.InstrumentMeasurementParametersDocHistory));
             }
-            return calrequest.IsSuccess;
+            return calibrationRequest.IsSuccess;
         }
 
         /// <summary>
@@ -577,8 +577,8 @@ namespace DradeVio.NewCMSA.Core
             {
                 // Only SensorStatus exposes firmware support; other status types skip the warning,
                 // and an unsupported firmware only warns and does not disconnect.
-                var stat = ConnectedSensor.Status as SensorStatus;
-                if (stat != null && !stat.IsFirmwareVersionSupported)
+                var sensorStatus = ConnectedSensor.Status as SensorStatus;
+                if (sensorStatus != null && !sensorStatus.IsFirmwareVersionSupported)
                 {
                     MyMessageWindowRequest.Raise(MessageWindowRequest.Warning(TheGlobalization.Default.T("IDS_SENSOR_NOT_SUPPORT_FIRMWAREVERSION"), TheGlobalization.Default.T("IDS_COMMON_WARNING")));
                 }

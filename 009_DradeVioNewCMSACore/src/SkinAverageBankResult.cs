@@ -146,9 +146,9 @@ namespace DradeVio.NewCMSA.Core
                 {
                     // The full result list is rebuilt on every pass of the loop, so the cost grows
                     // with the square of the item count.
-                    var ss = GetIEvaluationResult(dto_v1.Results);
+                    var evaluationResults = GetIEvaluationResult(dto_v1.Results);
                     results.Add(IListItemModelerFromDTO.FromDTO(dto_v1.SkinAverageTotalListItems[i], null), 
-                        ss[i]);
+                        evaluationResults[i]);
                 }
                 return new SkinAverageTotalResult(results);
             }

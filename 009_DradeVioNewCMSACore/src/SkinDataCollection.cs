@@ -374,16 +374,16 @@ namespace DradeVio.NewCMSA.Core
             foreach (var data in dto.DataCollection)
             {
                 // Items of any other DTO type are silently dropped.
-                var comput = data as ISkinDataDTO;
-                if (comput != null)
+                var skinDto = data as ISkinDataDTO;
+                if (skinDto != null)
                 {
-                    skinDataList.Add(RealSkinData.FromDTO(comput));
+                    skinDataList.Add(RealSkinData.FromDTO(skinDto));
                     continue;
                 }
-                var aveDate = data as IManualAverageDataDTO;
-                if (aveDate != null)
+                var averageDto = data as IManualAverageDataDTO;
+                if (averageDto != null)
                 {
-                    skinDataList.Add(ManualAverageData.FromDTO(aveDate));
+                    skinDataList.Add(ManualAverageData.FromDTO(averageDto));
                     continue;
                 }
             }

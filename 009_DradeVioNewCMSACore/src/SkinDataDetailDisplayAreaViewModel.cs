@@ -72,7 +72,7 @@ namespace DradeVio.NewCMSA.Core
         /// <summary>
         /// IsFInderImage
         /// </summary>
-        private bool _isFInderImage;
+        private bool _isFinderImage;
         /// <summary>
         /// IsMinimize
         /// </summary>
@@ -198,8 +198,8 @@ namespace DradeVio.NewCMSA.Core
             SetShrinkModeCommand = new DelegateCommand(SetShrinkMode);
             SetScalingModeCommand = new DelegateCommand(SetScalingMode);
             CopyFinderImageCommand = new DelegateCommand(CopyToClipBoard);
-            ExcuteMinimizeCommand = new DelegateCommand(ExcuteMinimize);
-            ExcuteMaximizeCommand = new DelegateCommand(ExcuteMaximize);
+            ExcuteMinimizeCommand = new DelegateCommand(ExecuteMinimize);
+            ExcuteMaximizeCommand = new DelegateCommand(ExecuteMaximize);
             GraphItems = new ObservableCollection<ICanvasItemModel>();
             // This runs last, after GraphItems and the commands exist. The graph models are still
             // unassigned at this point, so the first reset relies on all display flags being
@@ -410,8 +410,8 @@ namespace DradeVio.NewCMSA.Core
         /// </summary>
         public bool IsFinderImage
         {
-            get { return _isFInderImage; }
-            set { SetProperty(ref _isFInderImage, value); }
+            get { return _isFinderImage; }
+            set { SetProperty(ref _isFinderImage, value); }
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace DradeVio.NewCMSA.Core
             }
 
             // A two-axis chart is centred only while its range is manual. Only AxisX.Max.Auto is
-            // checked, because SetAuotAjustSetting always sets all four Auto flags together.
+            // checked, because SetAutoAdjustSetting always sets all four Auto flags together.
             if (IsDisplayTwoAxisGraph1 && !TwoAxisGraphModel1.AxisX.Max.Auto)
                 TwoAxisGraphModel1.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
 
@@ -724,9 +724,9 @@ namespace DradeVio.NewCMSA.Core
         }
 
         /// <summary>
-        /// ExcuteMinimize
+        /// ExecuteMinimize
         /// </summary>
-        private void ExcuteMinimize()
+        private void ExecuteMinimize()
         {
             // The parameters are changed along with the bound flags so that the state survives a
             // save and a reload.
@@ -736,9 +736,9 @@ namespace DradeVio.NewCMSA.Core
         }
 
         /// <summary>
-        /// ExcuteMaximize
+        /// ExecuteMaximize
         /// </summary>
-        private void ExcuteMaximize()
+        private void ExecuteMaximize()
         {
             _graphSettingParameters.IsMinimize = false;
             IsMinimize = false;
@@ -792,7 +792,7 @@ namespace DradeVio.NewCMSA.Core
                         // The auto-range flags are applied after the category defaults have been
                         // loaded. When auto is on, the chart uses its own range instead of those
                         // defaults.
-                        SetAuotAjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel1);
+                        SetAutoAdjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel1);
                         _graphSettingParameters.IsDisplayTwoAxisGraph1 = item.IsDisplay;
                         _graphSettingParameters.IsAutoRangeAjustTwoAxisGraph1 = item.IsAutoAjustEnable;
                         _graphSettingParameters.TwoAxisGraph1Category = item.SelectedTwoAxisGraphCategory.Value;
@@ -804,7 +804,7 @@ namespace DradeVio.NewCMSA.Core
                         IsDisplayTwoAxisGraph2 = item.IsDisplay;
                         SetListItemForTwoAxisGraph(item.SelectedTwoAxisGraphCategory.Value, TwoAxisGraphModel2);
                         item.SetTwoAxisGraphCategory = item.SelectedTwoAxisGraphCategory.Value;
-                        SetAuotAjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel2);
+                        SetAutoAdjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel2);
                         _graphSettingParameters.IsDisplayTwoAxisGraph2 = item.IsDisplay;
                         _graphSettingParameters.IsAutoRangeAjustTwoAxisGraph2 = item.IsAutoAjustEnable;
                         _graphSettingParameters.TwoAxisGraph2Category = item.SelectedTwoAxisGraphCategory.Value;
@@ -814,7 +814,7 @@ namespace DradeVio.NewCMSA.Core
                         IsDisplayTwoAxisGraph3 = item.IsDisplay;
                         SetListItemForTwoAxisGraph(item.SelectedTwoAxisGraphCategory.Value, TwoAxisGraphModel3);
                         item.SetTwoAxisGraphCategory = item.SelectedTwoAxisGraphCategory.Value;
-                        SetAuotAjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel3);
+                        SetAutoAdjustSetting(item.IsAutoAjustEnable, TwoAxisGraphModel3);
                         _graphSettingParameters.IsDisplayTwoAxisGraph3 = item.IsDisplay;
                         _graphSettingParameters.IsAutoRangeAjustTwoAxisGraph3 = item.IsAutoAjustEnable;
                         _graphSettingParameters.TwoAxisGraph3Category = item.SelectedTwoAxisGraphCategory.Value;
@@ -954,18 +954,18 @@ namespace DradeVio.NewCMSA.Core
         }
 
         /// <summary>
-        /// SetAuotAjustSetting
+        /// SetAutoAdjustSetting
         /// </summary>
-        /// <param name="isAutoAjust">bool</param>
+        /// <param name="isAutoAdjust">bool</param>
         /// <param name="twoAxisGraphModel">TwoAxisGraphModel</param>
-        private void SetAuotAjustSetting(bool isAutoAjust, TwoAxisGraphModel twoAxisGraphModel)
+        private void SetAutoAdjustSetting(bool isAutoAdjust, TwoAxisGraphModel twoAxisGraphModel)
         {
             // All four limits always switch together, which is why other code tests only
             // AxisX.Max.Auto.
-            twoAxisGraphModel.AxisX.Max.Auto = isAutoAjust;
-            twoAxisGraphModel.AxisX.Min.Auto = isAutoAjust;
-            twoAxisGraphModel.AxisY.Max.Auto = isAutoAjust;
-            twoAxisGraphModel.AxisY.Min.Auto = isAutoAjust;
+            twoAxisGraphModel.AxisX.Max.Auto = isAutoAdjust;
+            twoAxisGraphModel.AxisX.Min.Auto = isAutoAdjust;
+            twoAxisGraphModel.AxisY.Max.Auto = isAutoAdjust;
+            twoAxisGraphModel.AxisY.Min.Auto = isAutoAdjust;
             // The chart is redrawn so that the new auto or manual limits take effect at once.
             twoAxisGraphModel.DpiChangedUpdate();
         }

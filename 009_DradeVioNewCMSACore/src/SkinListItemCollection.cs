@@ -71,9 +71,9 @@ namespace DradeVio.NewCMSA.Core
             {
                 var defaultActiveSkinList = GetDefaultActiveSkinList();
 
-                foreach (var skinListItemDtO in dtoV1.ActiveSkinListItems)
+                foreach (var skinListItemDto in dtoV1.ActiveSkinListItems)
                 {
-                    defaultActiveSkinList.Add(SkinListItem.FromDTO(skinListItemDtO));
+                    defaultActiveSkinList.Add(SkinListItem.FromDTO(skinListItemDto));
                 }
                 return new SkinListItemCollection(defaultActiveSkinList);
             }
@@ -88,9 +88,9 @@ namespace DradeVio.NewCMSA.Core
             if (dto is SkinListItemCollectionDTO_V2 dtoV2)
             {
                 var activeSkinList = new List<SkinListItem>();
-                foreach (var skinListItemDtO in dtoV2.ActiveSkinListItems)
+                foreach (var skinListItemDto in dtoV2.ActiveSkinListItems)
                 {
-                    activeSkinList.Add(SkinListItem.FromDTO(skinListItemDtO));
+                    activeSkinList.Add(SkinListItem.FromDTO(skinListItemDto));
                 }
                 return new SkinListItemCollection(activeSkinList);
             }

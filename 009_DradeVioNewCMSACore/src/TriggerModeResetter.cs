@@ -11,7 +11,7 @@ namespace DradeVio.NewCMSA.Core
     public class TriggerModeResetter : IDisposable
     {
         private ISensor _sensor;
-        private bool _triggerMode_store;
+        private bool _wasRemoteTriggerMode;
         private Action _restoreTriggerAction;
         private IWaiterFactory _waiterFactory;
 
@@ -32,8 +32,8 @@ namespace DradeVio.NewCMSA.Core
                 // if the call throws.
                 using (_waiterFactory.CreateInstance())
                 {
-                    _triggerMode_store = _sensor.Status.IsRemoteTriggerMode;
-                    if (_triggerMode_store)
+                    _wasRemoteTriggerMode = _sensor.Status.IsRemoteTriggerMode;
+                    if (_wasRemoteTriggerMode)
                     {
                         _sensor.EndSensorTriggerMeasurementMode();
                     }
@@ -68,7 +68,7 @@ namespace DradeVio.NewCMSA.Core
                 {
                     // Restores only if trigger mode was on before and the real sensor is still
                     // connected.
-                    if (_triggerMode_store && _sensor != null && !(_sensor is NullSensor) && _sensor.CheckConnection())
+                    if (_wasRemoteTriggerMode && _sensor != null && !(_sensor is NullSensor) && _sensor.CheckConnection())
                     {
                         _restoreTriggerAction.Invoke();
                     }

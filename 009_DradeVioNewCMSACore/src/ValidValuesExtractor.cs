@@ -40,9 +40,9 @@ namespace DradeVio.NewCMSA.Core
         /// fewer readings than ValidDataCount, no subset qualifies and every reading is left
         /// unchecked.
         /// </summary>
-        public void CheckValidData(IEnumerable<ISkinData> checkedDataList, ObservationConditionItem ObsCon)
+        public void CheckValidData(IEnumerable<ISkinData> checkedDataList, ObservationConditionItem obsCon)
         {
-            _obsCon = ObsCon;
+            _obsCon = obsCon;
 
             if(ValidValuesParameter == ValidValuesParameter.Lab)
             {
@@ -57,8 +57,8 @@ namespace DradeVio.NewCMSA.Core
             }
             else
             {
-                var towTargetDataList = GetTwoTargetDataList(checkedDataList.ToList());
-                var checkedIndex = GetMinTwoDimVarianceIndexCombination(towTargetDataList);
+                var twoTargetDataList = GetTwoTargetDataList(checkedDataList.ToList());
+                var checkedIndex = GetMinTwoDimVarianceIndexCombination(twoTargetDataList);
 
                 UpdateCheckedList(checkedDataList.ToList(), checkedIndex);
             }
@@ -121,9 +121,9 @@ namespace DradeVio.NewCMSA.Core
                         // then scaled by aspect ratios so they weigh comparably in the spread.
                         if (hue is StringEvaluationResult hueAns && value is NumericalEvaluationResult valueAns)
                         {
-                            var HueNum = HueConverter.ConvertStringToNumber(hueAns.Value) * CalculationConstHelper.HueAspectRatio;
+                            var hueNum = HueConverter.ConvertStringToNumber(hueAns.Value) * CalculationConstHelper.HueAspectRatio;
                             var valueNum = valueAns.Value * CalculationConstHelper.ValueAspectRatio;
-                            return new Tuple<double, double>(HueNum, valueNum);
+                            return new Tuple<double, double>(hueNum, valueNum);
                         }
 
                         // ここに来ることはない
@@ -134,10 +134,10 @@ namespace DradeVio.NewCMSA.Core
                         var melaninListItem = new SkinListItem(ListItemFactory.Create(ListItemCode.MELANIN));
                         var melanin = data.GetCalculateResult(melaninListItem, _obsCon);
 
-                        if (hb is NumericalEvaluationResult hbAns && melanin is NumericalEvaluationResult melaninans)
+                        if (hb is NumericalEvaluationResult hbAns && melanin is NumericalEvaluationResult melaninAns)
                         {
                             var hbNum = hbAns.Value * CalculationConstHelper.HbAspectRatio;
-                            var melaninNum= melaninans.Value * CalculationConstHelper.MelaninAspectRatio;
+                            var melaninNum= melaninAns.Value * CalculationConstHelper.MelaninAspectRatio;
                             return new Tuple<double, double>(hbNum, melaninNum);
                         }
 
@@ -169,9 +169,9 @@ namespace DradeVio.NewCMSA.Core
                     var a = data.GetCalculateResult(labListItems[1], _obsCon);
                     var b = data.GetCalculateResult(labListItems[2], _obsCon);
 
-                    if (l is NumericalEvaluationResult lab && a is NumericalEvaluationResult aab && b is NumericalEvaluationResult bab)
+                    if (l is NumericalEvaluationResult lAns && a is NumericalEvaluationResult aAns && b is NumericalEvaluationResult bAns)
                     {
-                        return new Tuple<double, double, double>(lab.Value, aab.Value, bab.Value);
+                        return new Tuple<double, double, double>(lAns.Value, aAns.Value, bAns.Value);
                     }
 
                     // ここに来ることはない

@@ -228,7 +228,7 @@ namespace DradeVio.NewCMSA.WPF
 
             _dispSkinDataListVM.SetSelectedItems();     // キャンセルコマンド用に、選択データをバインディングソースに更新
 
-            _dispSkinDataListVM.SetMultiDataFuncAcvtivationStatus();  // データリスト画面から複数測定データ機能を起動する
+            _dispSkinDataListVM.SetMultiDataFuncActivationStatus();  // データリスト画面から複数測定データ機能を起動する
         }
         private void SwitchContextMenu()               // コンテキストメニューを変更する
         {

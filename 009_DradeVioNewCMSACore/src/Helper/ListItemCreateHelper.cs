@@ -42,11 +42,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
             borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_a)));
             borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_b)));
 
-            List<SkinListItem> skinListItemWihtOC = new List<SkinListItem>();
+            List<SkinListItem> skinListItemsWithObsCon = new List<SkinListItem>();
             // The called method empties borderOriginalItems. The new list only takes its value
             // from the out parameter.
-            ApplyObservationConditionToListItems(borderOriginalItems, condition, out skinListItemWihtOC);
-            return skinListItemWihtOC;
+            ApplyObservationConditionToListItems(borderOriginalItems, condition, out skinListItemsWithObsCon);
+            return skinListItemsWithObsCon;
         }
 
         /// <summary>

@@ -32,14 +32,14 @@ namespace DradeVio.NewCMSA.Core.Helper {
         /// type, including new ones, is treated as statistical.
         /// </summary>
         public static bool IsStatisticValue(this ISkinData data) {
-            bool isStatic = true;
+            bool isStatistic = true;
             if (data is RealSkinData) {
-                isStatic = false;
+                isStatistic = false;
             }
             if (data is ManualAverageData) {
-                isStatic = false;
+                isStatistic = false;
             }
-            return isStatic;
+            return isStatistic;
         }
 
         /// <summary>

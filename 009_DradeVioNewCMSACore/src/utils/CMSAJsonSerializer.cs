@@ -22,11 +22,11 @@ namespace DradeVio.NewCMSA.Core.utils
         /// Returns default(T), which is null for reference types, when the inner exception shows no
         /// serializable class matched. Other JSON errors are rethrown.
         /// </summary>
-        public T Deserialize(string desirialized)
+        public T Deserialize(string serialized)
         {
             try
             {
-                return _serializer.Deserialize(desirialized);
+                return _serializer.Deserialize(serialized);
 
             }
             catch (JsonSerializationException ex)
