@@ -909,8 +909,8 @@ namespace DradeVio.NewCMSA.Core
             switch (listItem)
             {
                 case TwoAxisGraphCategoryEnum.a_L:
-                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem((int)ListItemCode.Lab_a, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
+                        new ColorListItem((int)ListItemCode.Lab_L, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     // Any() guards against FirstOrDefault returning null. CanSetCenterValue
                     // already implies a single selection.
@@ -919,32 +919,32 @@ namespace DradeVio.NewCMSA.Core
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.b_L:
-                    model.UpdateListItem(new ColorListItem(1103, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem((int)ListItemCode.Lab_b, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"),
+                        new ColorListItem((int)ListItemCode.Lab_L, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.a_b:
-                    model.UpdateListItem(new ColorListItem(1102, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
-                        new ColorListItem(1103, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"));
+                    model.UpdateListItem(new ColorListItem((int)ListItemCode.Lab_a, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_A", "IDS_LISTITEM_LAB_A_SELECTED"),
+                        new ColorListItem((int)ListItemCode.Lab_b, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_B", "IDS_LISTITEM_LAB_B_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.C_L:
-                    model.UpdateListItem(new ColorListItem(1202, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_C", "IDS_CALCCOLOR_PARAMETER_C"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem((int)ListItemCode.LCh_C, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_C", "IDS_CALCCOLOR_PARAMETER_C"),
+                        new ColorListItem((int)ListItemCode.Lab_L, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
                     model.DpiChangedUpdate();
                     break;
                 case TwoAxisGraphCategoryEnum.h_L:
-                    model.UpdateListItem(new ColorListItem(1203, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_H", "IDS_CALCCOLOR_PARAMETER_H"),
-                        new ColorListItem(1101, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
+                    model.UpdateListItem(new ColorListItem((int)ListItemCode.LCh_h, _observationConditionItem, ListItemScope.EachBank, "IDS_CALCCOLOR_PARAMETER_H", "IDS_CALCCOLOR_PARAMETER_H"),
+                        new ColorListItem((int)ListItemCode.Lab_L, _observationConditionItem, ListItemScope.EachBank, "IDS_LISTITEM_LAB_L", "IDS_LISTITEM_LAB_L_SELECTED"));
                     InitializeTwoAxisData(listItem, model);
                     if (model.IsCenterValueSetting && CanSetCenterValue && SkinDataCollection.SelectedEvaluations.Any())
                         model.SetCenterValue(SkinDataCollection.SelectedEvaluations.FirstOrDefault());
