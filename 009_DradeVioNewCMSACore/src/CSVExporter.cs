@@ -192,7 +192,7 @@ namespace DradeVio.NewCMSA.Core
             // them.
             return Enum.GetValues(typeof(ListItemCode))
                    .Cast<ListItemCode>()
-                   .Where(code => 400 <= (int)code && (int)code <= 700)
+                   .Where(code => ListItemCode.Spectral_400 <= code && code <= ListItemCode.Spectral_700)
                    .Select(code => new SkinListItem(ListItemFactory.Create(code)));
         }
     }

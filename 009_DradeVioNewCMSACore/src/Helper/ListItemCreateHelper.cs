@@ -128,7 +128,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
         private static IEnumerable<SkinListItem> CreateSpectrumListItems() {
             // Picks every ListItemCode whose numeric value is in the range 400 to 700 inclusive,
             // in enum declaration order. A new code added in that range becomes a spectral column.
-            return Enum.GetValues(typeof(ListItemCode)).Cast<ListItemCode>().Where((code) => 400 <= (int)code && (int)code <= 700).Select((code) => new SkinListItem(ListItemFactory.Create(code)));
+            return Enum.GetValues(typeof(ListItemCode)).Cast<ListItemCode>().Where((code) => ListItemCode.Spectral_400 <= code && code <= ListItemCode.Spectral_700).Select((code) => new SkinListItem(ListItemFactory.Create(code)));
         }
         /// <summary>
         /// 観察条件の値を表すSkinListItemのリストを作成する
