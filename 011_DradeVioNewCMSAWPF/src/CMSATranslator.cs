@@ -30,8 +30,8 @@ namespace DradeVio.NewCMSA.WPF
       // returned as the display text.
       if (Application.Current != null)
       {
-        var ret = Application.Current.TryFindResource(id.Value) as string;
-        return ret == null ? id.Value : ret;
+        var text = Application.Current.TryFindResource(id.Value) as string;
+        return text == null ? id.Value : text;
       }
       else
         return id.Value;

@@ -77,7 +77,7 @@ namespace DradeVio.NewCMSA.WPF
             if (vm != null)
             {
                 _dispSkinDataListVM = vm;
-                _dispSkinDataListVM.PropertyChanged += _vm_PropertyChanged;
+                _dispSkinDataListVM.PropertyChanged += VM_PropertyChanged;
 
                 // 測定データ更新時
                 _dispSkinDataListVM.MeasuredDataChanging += VM_MeasuredDataChanging;
@@ -117,7 +117,7 @@ namespace DradeVio.NewCMSA.WPF
             RestoreHorizontalScrollbarPosition();   // 最後の操作による水平スクロールバーの値を呼び出し、表示する
         }
 
-        private void _vm_PropertyChanged(object sender, PropertyChangedEventArgs e)             // VMのプロパティが変わったら
+        private void VM_PropertyChanged(object sender, PropertyChangedEventArgs e)             // VMのプロパティが変わったら
         {
             switch (e.PropertyName)
             {
@@ -383,7 +383,7 @@ namespace DradeVio.NewCMSA.WPF
             }
         }
 
-        private PrintableControlLink SetPrintSettings(PaperKindEnum paperKind, bool isHorizonal, System.Drawing.Printing.Margins margins)       // 印刷設定を行う
+        private PrintableControlLink SetPrintSettings(PaperKindEnum paperKind, bool isHorizontal, System.Drawing.Printing.Margins margins)       // 印刷設定を行う
         {
             // 印刷データを作る
             PrintListControl.View.PrintRowIndentWidth = 0;                                        // 印刷する際、データ行ー左側が空かないように設定する
@@ -394,7 +394,7 @@ namespace DradeVio.NewCMSA.WPF
             component.PaperKind = System.Drawing.Printing.PaperKind.A4;	                                    // 用紙サイズ
 
             component.PageHeaderTemplate = this.FindResource("Header") as DataTemplate;	                    // 印刷するときのヘッダーテンプレート
-            component.Landscape = isHorizonal;	                                                            // 印刷する際の方向
+            component.Landscape = isHorizontal;	                                                            // 印刷する際の方向
             // A zero minimum lets the caller's margins be used down to zero instead of being
             // raised to a larger minimum.
             component.MinMargins = new System.Drawing.Printing.Margins(0, 0, 0, 0);	                    // 印刷部分の余白の有効範囲(最小)を設定する

@@ -87,7 +87,7 @@ namespace DradeVio.NewCMSA.WPF
         /// </summary>
         private HueValueGraphModel _hueValueGraphModel;
 
-        private MelaninHbGraphModel _melainHbGraphModel;
+        private MelaninHbGraphModel _melaninHbGraphModel;
 
         private ItaGraphModel _itaGraphModel;
 
@@ -163,7 +163,7 @@ namespace DradeVio.NewCMSA.WPF
         private void SetGraph()
         {
             var hueValueGraphView = new HueValueGraphView();
-            var melanimHbGraphView = new MelaninHbGraphView();
+            var melaninHbGraphView = new MelaninHbGraphView();
             var itaGraphView = new ItaGraphView();
             var twoAxisGraphView1 = new TwoAxisGraphView();
             var twoAxisGraphView2 = new TwoAxisGraphView();
@@ -201,8 +201,8 @@ namespace DradeVio.NewCMSA.WPF
 
             hueValueGraphView.Tag = hueValueGraphItem;
             hueValueGraphView.BorderThickness = new Thickness(0.5);
-            melanimHbGraphView.Tag = melaninHbGraphItem;
-            melanimHbGraphView.BorderThickness = new Thickness(0.5);
+            melaninHbGraphView.Tag = melaninHbGraphItem;
+            melaninHbGraphView.BorderThickness = new Thickness(0.5);
             itaGraphView.Tag = itaGraphItem;
             itaGraphView.BorderThickness = new Thickness(0.5);
             twoAxisGraphView1.Tag = twoAxisGraphItem1;
@@ -213,7 +213,7 @@ namespace DradeVio.NewCMSA.WPF
             twoAxisGraphView3.BorderThickness = new Thickness(0.5);
 
             this.HueValue.Content = hueValueGraphView;
-            this.MelaninHb.Content = melanimHbGraphView;
+            this.MelaninHb.Content = melaninHbGraphView;
             this.Ita.Content = itaGraphView;
             this.TwoAxis1.Content = twoAxisGraphView1;
             this.TwoAxis2.Content = twoAxisGraphView2;
@@ -227,11 +227,11 @@ namespace DradeVio.NewCMSA.WPF
             this._viewModel.HueValueGraphModel = this._hueValueGraphModel;
             this._viewModel.GraphItems.Add(this._hueValueGraphModel);
 
-            this._melainHbGraphModel = melaninHbGraphItem.CanvasItemModel as MelaninHbGraphModel;
-            this._melainHbGraphModel.Height_Px = 350;
-            this._melainHbGraphModel.Width_Px = 480;
-            this._viewModel.MelaninHbGraphModel = this._melainHbGraphModel;
-            this._viewModel.GraphItems.Add(this._melainHbGraphModel);
+            this._melaninHbGraphModel = melaninHbGraphItem.CanvasItemModel as MelaninHbGraphModel;
+            this._melaninHbGraphModel.Height_Px = 350;
+            this._melaninHbGraphModel.Width_Px = 480;
+            this._viewModel.MelaninHbGraphModel = this._melaninHbGraphModel;
+            this._viewModel.GraphItems.Add(this._melaninHbGraphModel);
 
             this._itaGraphModel = itaGraphItem.CanvasItemModel as ItaGraphModel;
             // Must stay equal to the values RevertGraphSizeForExportPDF restores for the ITA
@@ -334,32 +334,32 @@ namespace DradeVio.NewCMSA.WPF
             {
                 this._hueValueGraphModel.Height_Px = 350;
                 this._hueValueGraphModel.Width_Px = 480;
-                this._melainHbGraphModel.Height_Px = 350;
-                this._melainHbGraphModel.Width_Px = 480;
+                this._melaninHbGraphModel.Height_Px = 350;
+                this._melaninHbGraphModel.Width_Px = 480;
 
                 // Called after both sizes are set so each model redraws with its new pixel size.
                 this._hueValueGraphModel.DpiChangedUpdate();
-                this._melainHbGraphModel.DpiChangedUpdate();
+                this._melaninHbGraphModel.DpiChangedUpdate();
             }
             else if (this._viewModel.DetailInfo.Where(x => x.IsDisplay).Count() < 3)
             {
                 this._hueValueGraphModel.Height_Px = 400;
                 this._hueValueGraphModel.Width_Px = 700;
-                this._melainHbGraphModel.Height_Px = 400;
-                this._melainHbGraphModel.Width_Px = 700;
+                this._melaninHbGraphModel.Height_Px = 400;
+                this._melaninHbGraphModel.Width_Px = 700;
 
                 this._hueValueGraphModel.DpiChangedUpdate();
-                this._melainHbGraphModel.DpiChangedUpdate();
+                this._melaninHbGraphModel.DpiChangedUpdate();
             }
             else
             {
                 this._hueValueGraphModel.Height_Px = 350;
                 this._hueValueGraphModel.Width_Px = 480;
-                this._melainHbGraphModel.Height_Px = 350;
-                this._melainHbGraphModel.Width_Px = 480;
+                this._melaninHbGraphModel.Height_Px = 350;
+                this._melaninHbGraphModel.Width_Px = 480;
 
                 this._hueValueGraphModel.DpiChangedUpdate();
-                this._melainHbGraphModel.DpiChangedUpdate();
+                this._melaninHbGraphModel.DpiChangedUpdate();
             }
         }
 
@@ -368,7 +368,7 @@ namespace DradeVio.NewCMSA.WPF
         /// </summary>
         private ICanvasItemModel CreateCanvasItemModel(CanvasItemCode diagramContentItemId)
         {
-            double dpi = VisualTreeHelper.GetDpi(this).DpiScaleX;
+            double dpiScale = VisualTreeHelper.GetDpi(this).DpiScaleX;
 
             ICanvasItemModel itemModel = CanvasItemModelFactory.Create(diagramContentItemId);
 
@@ -378,8 +378,8 @@ namespace DradeVio.NewCMSA.WPF
             // Placeholder size only; SetGraph overwrites it for every model. DpiScaleX is a scale
             // factor, not a DPI: with MinWidth_Px 100 at scale 1.25, the width is (100 + 100) /
             // 1.25 = 160.
-            itemModel.Width_Px = (itemModel.MinWidth_Px + itemModel.MinWidth_Px) / dpi;
-            itemModel.Height_Px = itemModel.MinHeight_Px / dpi;
+            itemModel.Width_Px = (itemModel.MinWidth_Px + itemModel.MinWidth_Px) / dpiScale;
+            itemModel.Height_Px = itemModel.MinHeight_Px / dpiScale;
 
             return itemModel;
         }
@@ -410,14 +410,14 @@ namespace DradeVio.NewCMSA.WPF
             object sender,
             RoutedEventArgs e)
         {
-            double height_Px = this._melainHbGraphModel.Height_Px;
-            double width_Px = this._melainHbGraphModel.Width_Px;
+            double height_Px = this._melaninHbGraphModel.Height_Px;
+            double width_Px = this._melaninHbGraphModel.Width_Px;
 
-            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._melainHbGraphModel, TwoAxisGraphCategoryEnum.None);
+            var graphPopupDialogRequest = new GraphPopupDialogRequest(this._melaninHbGraphModel, TwoAxisGraphCategoryEnum.None);
             this._viewModel.GraphPopupDialogRequest.Raise(graphPopupDialogRequest);
 
-            this._melainHbGraphModel.Height_Px = height_Px;
-            this._melainHbGraphModel.Width_Px = width_Px;
+            this._melaninHbGraphModel.Height_Px = height_Px;
+            this._melaninHbGraphModel.Width_Px = width_Px;
         }
 
         /// <summary>
@@ -563,8 +563,8 @@ namespace DradeVio.NewCMSA.WPF
         {
             this._hueValueGraphModel.Height_Px = 320;
             this._hueValueGraphModel.Width_Px = 420;
-            this._melainHbGraphModel.Height_Px = 320;
-            this._melainHbGraphModel.Width_Px = 420;
+            this._melaninHbGraphModel.Height_Px = 320;
+            this._melaninHbGraphModel.Width_Px = 420;
 
             this._itaGraphModel.Height_Px = 430;
             this._itaGraphModel.Width_Px = 310;
@@ -614,7 +614,7 @@ namespace DradeVio.NewCMSA.WPF
             }
             if (this._viewModel.IsDisplayMelaninHbGraph)
             {
-                this.SetPrintDiagramItems(this._melainHbGraphModel, _upperGraphPoint, graphCount);
+                this.SetPrintDiagramItems(this._melaninHbGraphModel, _upperGraphPoint, graphCount);
                 graphCount++;
             }
             if (this._viewModel.IsDisplayItaGraph)

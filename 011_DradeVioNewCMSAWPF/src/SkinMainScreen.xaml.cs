@@ -420,13 +420,13 @@ namespace DradeVio.NewCMSA.WPF
         /// MeasCondiWizardUIを呼び出す
         /// </summary>
         /// <param name="measurementCondition">測定条件項目 Measurement condition for update </param>
-        /// <param name="trriger">Setting save when setting ok</param>
+        /// <param name="trigger">Setting save when setting ok</param>
         /// <returns></returns>
         bool PerformHardwareCheckInMeasCondiSettingMethod(ISensor sensor, ISensorPlugin sensorPlugin,
-            IMeasurementCondition condition, bool trriger, HardwareCheckStep step)
+            IMeasurementCondition condition, bool trigger, HardwareCheckStep step)
         {
             return sensorPlugin.WindowFactory.Cast()
-                .PerformHardwareSettingWizard(sensor, condition, trriger, step);
+                .PerformHardwareSettingWizard(sensor, condition, trigger, step);
         }
 
         /// <summary>

@@ -81,12 +81,12 @@ namespace DradeVio.NewCMSA.WPF
             try
             {
                 string ver = "ver. ";
-                string[] vn = win_version.Split('.');
-                ver = ver + vn[0] + "."; //master
-                ver = ver + vn[1] + vn[2] + "."; // release
+                string[] versionParts = win_version.Split('.');
+                ver = ver + versionParts[0] + "."; //master
+                ver = ver + versionParts[1] + versionParts[2] + "."; // release
 
                 //0000
-                ver += vn[3].PadLeft(4, '0');
+                ver += versionParts[3].PadLeft(4, '0');
 
                 return ver;
             }

@@ -132,12 +132,12 @@ namespace DradeVio.NewCMSA.WPF
         {
             var ossFolderName = @"\OSS_License";
             var currentprocessFolder = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
-            var appool = $@"{currentprocessFolder}{ossFolderName}";
+            var ossFolderPath = $@"{currentprocessFolder}{ossFolderName}";
             
-            if (System.IO.Directory.Exists(appool))
+            if (System.IO.Directory.Exists(ossFolderPath))
             {
                 // Passing a folder path to Process.Start opens it through the shell.
-                Process.Start(appool);
+                Process.Start(ossFolderPath);
             }
             else
             {
@@ -153,12 +153,12 @@ namespace DradeVio.NewCMSA.WPF
             var eulaName = "EULA\\" + _languageToEulaFileNameTable[_languageSetting.ToLanguageCode()];
             
             var currentprocessFolder = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
-            var appool = $@"{currentprocessFolder}\{eulaName}";
+            var eulaPath = $@"{currentprocessFolder}\{eulaName}";
 
-            if (File.Exists(appool))
+            if (File.Exists(eulaPath))
             {
                 var proc = new Process();
-                proc.StartInfo.FileName = appool;
+                proc.StartInfo.FileName = eulaPath;
                 proc.StartInfo.UseShellExecute = true;
                 proc.Start();
             }

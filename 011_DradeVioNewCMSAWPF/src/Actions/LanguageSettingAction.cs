@@ -22,13 +22,13 @@ namespace DradeVio.NewCMSA.WPF.Actions
             if (args != null && args.Request is LanguageSettingRequest request)
             {
                 LanguageSettingViewModel viewModel = new LanguageSettingViewModel(request.LanguageSetting);
-                LanguageSettingView displayedColumnSettingView = new LanguageSettingView(viewModel)
+                LanguageSettingView languageSettingView = new LanguageSettingView(viewModel)
                 {
                     Owner = Application.Current.MainWindow,
                     WindowStartupLocation = WindowStartupLocation.CenterOwner,
                 };
 
-                displayedColumnSettingView.ShowDialog();
+                languageSettingView.ShowDialog();
 
                 request.IsCompleted = viewModel.IsCompleted;
                 // LanguageSetting is overwritten whatever IsCompleted says. SelectedLanguage must

@@ -91,15 +91,15 @@ namespace DradeVio.NewCMSA.WPF.InstrumentConditionSettingView
         private void LoadActiveView()
         {
             var activeControl = InstrumentConditionSettingViewFactory.GetActiveUserControl(_baseVM.MeasurementParameters, _baseVM.Plugin);
-            if (activeControl is UserControl oldView)
+            if (activeControl is UserControl userControl)
             {
                 //load view
-                ActiveUserControl.Content = oldView;
+                ActiveUserControl.Content = userControl;
             }
 
-            if (activeControl is IInstrumentSettingConditionView newView)
+            if (activeControl is IInstrumentSettingConditionView settingView)
             {
-                _activeView = newView;
+                _activeView = settingView;
             }
         }
 

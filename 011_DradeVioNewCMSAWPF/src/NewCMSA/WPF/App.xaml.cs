@@ -311,8 +311,8 @@ namespace NewCMSA.WPF
         {
             // For a language code X, this loads Resource/X.CMSA.Resource.xaml and then
             // Resource/X.Resource.xaml from the base directory.
-            var csvPath = AppDomain.CurrentDomain.BaseDirectory + @"Resource/" + $"{languageCode}.CMSA.Resource.xaml";
-            ResourceDictionary resource = new ResourceDictionary() { Source = new Uri(csvPath, UriKind.Absolute) };
+            var cmsaPath = AppDomain.CurrentDomain.BaseDirectory + @"Resource/" + $"{languageCode}.CMSA.Resource.xaml";
+            ResourceDictionary resource = new ResourceDictionary() { Source = new Uri(cmsaPath, UriKind.Absolute) };
             Application.Current.Resources.MergedDictionaries.Add(resource);
 
             var nxPath = AppDomain.CurrentDomain.BaseDirectory + @"Resource/" + $"{languageCode}.Resource.xaml";
@@ -326,8 +326,8 @@ namespace NewCMSA.WPF
             LoggerAggregate loggers = new LoggerAggregate();
 
             string homeDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            Log4NetLogger.Log4NetLogger logger1 = new Log4NetLogger.Log4NetLogger(homeDirectory + "log4net.CMSA2.config.xml", false);
-            loggers.Append(logger1);
+            Log4NetLogger.Log4NetLogger log4NetLogger = new Log4NetLogger.Log4NetLogger(homeDirectory + "log4net.CMSA2.config.xml", false);
+            loggers.Append(log4NetLogger);
 
             DebugOutputLogger debugLogger = new DebugOutputLogger();
             loggers.Append(debugLogger);
