@@ -155,11 +155,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
             foreach (ObserverEnum observer in new ObserverEnum[] { ObserverEnum.Deg2, ObserverEnum.Deg10 }) {
                 foreach (IlluminantEnum illuminant in new IlluminantEnum[] { IlluminantEnum.D50, IlluminantEnum.D65 }) {
                     foreach (SkinListItem item in borderOriginalItems) {
-                        List<SkinListItem> tmp = new List<SkinListItem>();
-                        // Passes a one-item list so each column gets its own clone. tmp[0] is that
+                        List<SkinListItem> appliedItems = new List<SkinListItem>();
+                        // Passes a one-item list so each column gets its own clone. appliedItems[0] is that
                         // single result.
-                        ApplyObservationConditionToListItems(new List<SkinListItem> { item }, new ObservationConditionItem() { Observer = observer, Illuminant = illuminant }, out tmp);
-                        skinListItems.Add(tmp[0]);
+                        ApplyObservationConditionToListItems(new List<SkinListItem> { item }, new ObservationConditionItem() { Observer = observer, Illuminant = illuminant }, out appliedItems);
+                        skinListItems.Add(appliedItems[0]);
                     }
                 }
             }
