@@ -199,18 +199,18 @@ namespace DradeVio.NewCMSA.Core
             foreach (var indexList in combinations)
             {
                 var varianceDataList = new List<double>();
-                var seVarianceDataList = new List<double>();
+                var secondVarianceDataList = new List<double>();
 
                 foreach (var index in indexList)
                 {
                     varianceDataList.Add(targetDataList[index].Item1);
-                    seVarianceDataList.Add(targetDataList[index].Item2);
+                    secondVarianceDataList.Add(targetDataList[index].Item2);
                 }
 
                 var datas = new List<List<double>>
                 {
                     varianceDataList,
-                    seVarianceDataList
+                    secondVarianceDataList
                 };
 
                 var means = datas.Select(list => list.Average()).ToList();
@@ -239,20 +239,20 @@ namespace DradeVio.NewCMSA.Core
             foreach (var indexList in combinations)
             {
                 var varianceDataList = new List<double>();
-                var seVarianceDataList = new List<double>();
+                var secondVarianceDataList = new List<double>();
                 var thirdVarianceDataList = new List<double>();
 
                 foreach (var index in indexList)
                 {
                     varianceDataList.Add(targetDataList[index].Item1);
-                    seVarianceDataList.Add(targetDataList[index].Item2);
+                    secondVarianceDataList.Add(targetDataList[index].Item2);
                     thirdVarianceDataList.Add(targetDataList[index].Item3);
                 }
 
                 var datas = new List<List<double>>
                     {
                         varianceDataList,
-                        seVarianceDataList,
+                        secondVarianceDataList,
                         thirdVarianceDataList
                     };
 

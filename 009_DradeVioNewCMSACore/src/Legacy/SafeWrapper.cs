@@ -296,7 +296,7 @@ namespace DradeVio.NewCMSA.Core.Legacy
         public ManagedGroupData ToManaged()
         {
             // A zero group name pointer yields an empty name, as in measured data.
-            var manageData = new ManagedGroupData
+            var managedData = new ManagedGroupData
             {
                 Name = CMSANativeWrapper.PtrToString(_group.Name) ?? string.Empty
             };
@@ -304,10 +304,10 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // 換装したデータを追加
             foreach (var wrapper in _dataWrappers)
             {
-                manageData.MeasuredData.Add(wrapper.ToManaged());
+                managedData.MeasuredData.Add(wrapper.ToManaged());
             }
 
-            return manageData;
+            return managedData;
         }
 
         /// <summary>
@@ -389,14 +389,14 @@ namespace DradeVio.NewCMSA.Core.Legacy
         /// </summary>
         public ManagedDocument ToManaged()
         {
-            var manageData = new ManagedDocument();
+            var managedData = new ManagedDocument();
 
             foreach (var wrapper in _groupWrappers)
             {
-                manageData.Groups.Add(wrapper.ToManaged());
+                managedData.Groups.Add(wrapper.ToManaged());
             }
 
-            return manageData;
+            return managedData;
         }
 
         /// <summary>
