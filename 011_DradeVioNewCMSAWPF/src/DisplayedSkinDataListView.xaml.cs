@@ -344,15 +344,15 @@ namespace DradeVio.NewCMSA.WPF
         private void CreatePrintData(SkinDataListPrintEvenArgs e)       // 印刷データを作る
         {
             PrintListControl.Columns.Clear();
-            foreach (DataGridColumn header in DataGrid.Columns)     // データリスト画面の表示列を取り出す
+            foreach (DataGridColumn column in DataGrid.Columns)     // データリスト画面の表示列を取り出す
             {
                 // Columns are identified by translated header text, so this comparison and the
                 // dictionary keys depend on the current language.
-                if (header.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_CORE_SKINLISTITEMNAME_OBSERVATION_CONDITION"))
+                if (column.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_CORE_SKINLISTITEMNAME_OBSERVATION_CONDITION"))
                 {
                     continue;   //観察条件列は印刷しない
                 }
-                if (header.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_DISPLAY_CHELCK_COLUMN_HEADER"))
+                if (column.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_DISPLAY_CHELCK_COLUMN_HEADER"))
                 {
                     // チェック列は幅を既定値にする
 
@@ -368,15 +368,15 @@ namespace DradeVio.NewCMSA.WPF
                 else
                 {
                     // A header missing from the width table leaves width at 0.
-                    _skinListItemColumnsWidth.TryGetValue(header.Header.ToString(), out double width);
+                    _skinListItemColumnsWidth.TryGetValue(column.Header.ToString(), out double width);
 
                     var printHeaderColumn = new GridColumn()	                // データリスト画面の表示列ごとに列を作る
                     {
                         Width = width,                                          // データリスト画面の表示列幅設定値
                         UnboundType = DevExpress.Data.UnboundColumnType.Object,      // 列の値の型は不定なので、Object型を使う
-                        FieldName = header.Header.ToString(),               // 列名
-                        Header = header.Header.ToString(),                  // 表示名
-                        Binding = new Binding($"[{header.Header}]")         // リスト画面の表示列リバインディング
+                        FieldName = column.Header.ToString(),               // 列名
+                        Header = column.Header.ToString(),                  // 表示名
+                        Binding = new Binding($"[{column.Header}]")         // リスト画面の表示列リバインディング
                     };
                     PrintListControl.Columns.Add(printHeaderColumn);	    // 印刷用データに列を追加する
                 }
