@@ -330,7 +330,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
         /// <summary>
         /// Yields one tolerance record per tolerance group of the target (the builder of the older
-        /// GetTTSCommand copy in .16.cs, which is left out).
+        /// GetTTSCommand copy in .GetTTSCommand.cs, which is left out).
         /// </summary>
         private IEnumerable<TTS_Command> CreateTTSCommand(int targetNumber, Target target, SensorObserverIlluminant[] sensorObserverIlluminants, LegacyParametricCoefficientCollection legacyParametricCoefficientCollection, ECR_Command ecrCommand)
         {
