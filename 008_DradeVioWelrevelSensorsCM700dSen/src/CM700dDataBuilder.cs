@@ -5,7 +5,6 @@ using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
-using MsgCore = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -50,7 +49,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // describe the data that is passed in.
             if (spectrumValue.Length != _info.WavelengthSize.Value)
             {
-                throw new WelrevelApplicationException(MsgCore.INVALID_ARGUMENT, $"");
+                throw new WelrevelApplicationException(Resources.INVALID_ARGUMENT, $"");
             }
 
             SpectrumBuilder sb = base.NewSpectrum();

@@ -6,7 +6,6 @@ using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using MsgCore = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -350,7 +349,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 default:
                     // Any value other than SCI or SCE, NONE included, asserts and leaves the
                     // geometry null.
-                    WelrevelAssert.Assert2(false, MsgCore.ARGUMENT_INVALID + specularComponent.ToString());
+                    WelrevelAssert.Assert2(false, Resources.ARGUMENT_INVALID + specularComponent.ToString());
                     break;
             }
             return geom;
@@ -406,7 +405,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 // An unknown area asserts and returns null. The calibration lookup then fails when
                 // it reads measurementArea.Value.
                 default:
-                    WelrevelAssert.Assert2(false, MsgCore.ARGUMENT_INVALID + measurementArea.ToString());
+                    WelrevelAssert.Assert2(false, Resources.ARGUMENT_INVALID + measurementArea.ToString());
                     break;
             }
             return ma;
@@ -438,7 +437,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     break;
 
                 default:
-                    WelrevelAssert.Assert2(false, MsgCore.ARGUMENT_INVALID + specularComponent.ToString());
+                    WelrevelAssert.Assert2(false, Resources.ARGUMENT_INVALID + specularComponent.ToString());
                     break;
             }
             return sc;
@@ -470,7 +469,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     break;
 
                 default:
-                    WelrevelAssert.Assert2(false, MsgCore.ARGUMENT_INVALID + colorSpace.ToString());
+                    WelrevelAssert.Assert2(false, Resources.ARGUMENT_INVALID + colorSpace.ToString());
                     break;
             }
             return cspc;
