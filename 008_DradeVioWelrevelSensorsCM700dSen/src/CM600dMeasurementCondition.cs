@@ -8,7 +8,6 @@ using Prism;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.DTO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using IDSString = DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.Resources;
 
 namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 {
@@ -106,7 +105,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         [JsonIgnore]
         public string SensorName
         {
-            get { return TheGlobalization.Default.T(IDSString.CM700dSensorName); }
+            get { return TheGlobalization.Default.T(Resources.CM700dSensorName); }
         }
 
         /// <summary>
@@ -138,7 +137,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             if (dto == null)
             {
-                throw new ArgumentNullException(IDSString.NotNullArgument_Dto);
+                throw new ArgumentNullException(Resources.NotNullArgument_Dto);
             }
 
             // Version 1 data predates the measurement type field and version 2 carries it; any
@@ -162,7 +161,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var cm600 = dto as CM600dMeasurementConditionDTO_V2;
             if (cm600 == null)
             {
-                throw new InvalidCastException(IDSString.CM600dMeasurementCondition_InstanceUnmatched);
+                throw new InvalidCastException(Resources.CM600dMeasurementCondition_InstanceUnmatched);
             }
             return new CM600dMeasurementCondition(cm600.MeasurementArea, cm600.MeasurementMode, cm600.MeasurementType);
         }
@@ -171,7 +170,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             var cm600 = dto as CM600dMeasurementConditionDTO_V1;
             if (cm600 == null)
             {
-                throw new InvalidCastException(IDSString.CM600dMeasurementCondition_InstanceUnmatched);
+                throw new InvalidCastException(Resources.CM600dMeasurementCondition_InstanceUnmatched);
             }
             // Version 1 DTOs hold no measurement type, so restored conditions always fall back to
             // Reflectance and never come back as OPACITY.
