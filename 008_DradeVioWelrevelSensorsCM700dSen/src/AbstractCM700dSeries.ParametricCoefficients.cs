@@ -296,7 +296,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // Property 9014 is read as the specular component. If it is absent, the model's
                 // default collection is returned immediately.
-                var scet = this.GetProperties<SpecularComponent>(target, (PropertyCode)9014);
+                var scet = this.GetProperties<SpecularComponent>(target, PropertyCode.SpecularComponent);
                 if (!scet.Any())
                 {
                     //何もなければ、機種デフォルトを返す。

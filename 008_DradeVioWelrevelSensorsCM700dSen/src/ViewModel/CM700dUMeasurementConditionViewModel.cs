@@ -752,7 +752,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
 
             // Flags the area as modified when the analyzer's area values do not include USAV_24mm.
             // The displayed text stays the fixed USAV 24 mm label.
-            if (!analyzer.GetProperties<MeasurementArea>((PropertyCode)9015)
+            if (!analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea)
                 .Contains(Libs.Core.Property.MeasurementArea.USAV_24mm))
             {
                 this.MeasurementArea.SetModified();
@@ -766,7 +766,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
             this.UvCondition = uvCondition;
             this.AddProperty(uvCondition);
 
-            var uvProp = analyzer.GetProperties<UvCondition>((PropertyCode)9027);
+            var uvProp = analyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
             // An empty list, or any value other than Full, marks the UV row as modified. A
             // non-empty all-Full list counts as matching.
             if (!uvProp.Any() || !uvProp.All(p => p == Libs.Core.Property.UvCondition.Full))
