@@ -494,7 +494,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       }
       // An empty measured-type list counts as a failure, the same as a list that has no
       // Reflectance entry. One Reflectance entry is enough, even if other types are also present.
-      if (!measuredDataAnalyzer.GetProperties<MeasuredType>((PropertyCode) 9012).Any<MeasuredType>() || !measuredDataAnalyzer.GetProperties<MeasuredType>((PropertyCode) 9012).Any<MeasuredType>((Func<MeasuredType, bool>) (p => MeasuredType.Reflectance == p)))
+      if (!measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>() || !measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>((Func<MeasuredType, bool>) (p => MeasuredType.Reflectance == p)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseMeasuredType"));
       if (!this.CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUsePARM"));
@@ -532,18 +532,18 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       }
       // The only accepted area is USAV_24mm, which matches MeasAreas. A target with no area
       // property is rejected.
-      if (!measuredDataAnalyzer.GetProperties<MeasurementArea>((PropertyCode) 9015).Any<MeasurementArea>() || !measuredDataAnalyzer.GetProperties<MeasurementArea>((PropertyCode) 9015).Any<MeasurementArea>((Func<MeasurementArea, bool>) (p => new MeasurementArea[1]
+      if (!measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>() || !measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>((Func<MeasurementArea, bool>) (p => new MeasurementArea[1]
       {
         MeasurementArea.USAV_24mm
       }.Contains<MeasurementArea>(p))))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseMeasurementArea"));
-      if (!measuredDataAnalyzer.GetProperties<SpecularComponent>((PropertyCode) 9014).Any<SpecularComponent>() || !measuredDataAnalyzer.GetProperties<SpecularComponent>((PropertyCode) 9014).Any<SpecularComponent>((Func<SpecularComponent, bool>) (p => new SpecularComponent[2]
+      if (!measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>() || !measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>((Func<SpecularComponent, bool>) (p => new SpecularComponent[2]
       {
         SpecularComponent.SCI,
         SpecularComponent.SCE
       }.Contains<SpecularComponent>(p))))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseSCI_SCE"));
-      IEnumerable<UvCondition> properties = measuredDataAnalyzer.GetProperties<UvCondition>((PropertyCode) 9027);
+      IEnumerable<UvCondition> properties = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
       // Data with no UV condition passes. If UV conditions are present, all of them must be None.
       if (properties.Any<UvCondition>() && !properties.All<UvCondition>((Func<UvCondition, bool>) (p => p == UvCondition.None)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseUV_EXAD_EX"));
@@ -589,7 +589,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     /// <summary>
     /// Rewrites the data's area and specular properties to match the given condition, and drops
-    /// properties 9027 and 9049. The caller's MeasuredData is changed in place, and that same
+    /// the UVCondition and UvCut properties. The caller's MeasuredData is changed in place, and that same
     /// instance is returned.
     /// </summary>
     public MeasuredData EditMeasuredData(
@@ -602,7 +602,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       CM700dUMeasurementCondition measurementCondition1 = measurementCondition as CM700dUMeasurementCondition;
       MeasurementArea measurementArea = windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea);
       dataEditor.ReplaceDataProperty(measuredData, (DradeVio.Welrevel.Libs.Core.Property.IProperty) measurementArea);
-      List<SpecularComponent> list1 = measuredDataAnalyzer.GetProperties<SpecularComponent>((PropertyCode) 9014).ToList<SpecularComponent>();
+      List<SpecularComponent> list1 = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).ToList<SpecularComponent>();
       List<SpecularComponent> list2 = windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode).ToList<SpecularComponent>();
       // When the data has no specular component, or the condition yields exactly one, a single
       // replace uses the first converted value. Otherwise the values are replaced pairwise by
@@ -616,8 +616,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         for (int index = 0; index < list1.Count; ++index)
           dataEditor.ReplaceDataProperty(measuredData, (DradeVio.Welrevel.Libs.Core.Property.IProperty) list1[index], (DradeVio.Welrevel.Libs.Core.Property.IProperty) list2[index]);
       }
-      dataEditor.RemoveDataProperty(measuredData, (PropertyCode) 9027);
-      dataEditor.RemoveDataProperty(measuredData, (PropertyCode) 9049);
+      dataEditor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
+      dataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
       return measuredData;
     }
 
@@ -631,7 +631,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       bool flag = true;
       GroupTraitType type = measuredData.Traits.Type;
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
-      IEnumerable<SpecularComponent> properties = measuredDataAnalyzer.GetProperties<SpecularComponent>((PropertyCode) 9014);
+      IEnumerable<SpecularComponent> properties = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
       if (!properties.Any<SpecularComponent>() || !properties.Any<SpecularComponent>((Func<SpecularComponent, bool>) (p => new SpecularComponent[2]
       {
         SpecularComponent.SCI,
