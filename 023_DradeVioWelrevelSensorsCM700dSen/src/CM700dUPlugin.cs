@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     /// These inclusive (min, max) bounds are the colour values that can be written to the device.
     /// CanWriteTarget checks them only for colour spaces present in the target data.
     /// </summary>
-    private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary = (IDictionary<ColorSpaceEnum, Tuple<double, double>>) new Dictionary<ColorSpaceEnum, Tuple<double, double>>()
+    private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary = new Dictionary<ColorSpaceEnum, Tuple<double, double>>()
     {
       {
         ColorSpaceEnum.XYZ,
@@ -108,7 +108,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public string SensorSeries => this.SensorSeriesString;
 
-    public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = (ISensorWindowFactory) new CM700dUSensorWindowFactory());
+    public ISensorWindowFactory WindowFactory => _windowFactory ?? (_windowFactory = new CM700dUSensorWindowFactory());
     private ISensorWindowFactory _windowFactory; // The window factory is made on first use (WindowFactory): its WPF views can't load where WPF is missing, as under Mono.
 
     public IReadOnlyCollection<string> DeviceVariations => throw new NotImplementedException();
@@ -159,19 +159,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public string HazeWhiteDescription => string.Empty;
 
-    public Bitmap HazeWhiteImage => (Bitmap) null;
+    public Bitmap HazeWhiteImage => null;
 
     public string HazeWhiteCriteriaDescription => string.Empty;
 
-    public Bitmap HazeWhiteCriteriaImage => (Bitmap) null;
+    public Bitmap HazeWhiteCriteriaImage => null;
 
     public string HazeBlackDescription => string.Empty;
 
-    public Bitmap HazeBlackImage => (Bitmap) null;
+    public Bitmap HazeBlackImage => null;
 
     public string HazeBlackCriteriaDescription => string.Empty;
 
-    public Bitmap HazeBlackCriteriaImage => (Bitmap) null;
+    public Bitmap HazeBlackCriteriaImage => null;
 
     public IEnumerable<SpecularComponent> AvailableSpecularComponents => this._specularComponents;
 
@@ -217,7 +217,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         if (string.IsNullOrEmpty(serialSensorArg.ComPort))
           throw new ArgumentNullException();
         this._hasUserCalibration = AbstractCM700dSeries.HasUserCalibration();
-        this.CurrentSensorArg = (ISensorArg) serialSensorArg;
+        this.CurrentSensorArg = serialSensorArg;
         // The 5000 here is passed straight to CM700dUCore.Connect.
         return CM700dUCore.Connect(serialSensorArg.ComPort, 5000, true);
       }
@@ -257,7 +257,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       foreach (string portNum in portNums)
       {
         if (CM700dUCore.SearchDevice(portNum, out sensorInfo) && sensorInfo != null)
-          availableSensors.Add((ISensorArg) new SerialSensorArg()
+          availableSensors.Add(new SerialSensorArg()
           {
             ComPort = portNum,
             Baudrate = 9600,
@@ -267,24 +267,24 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             StopBits = StopBits.One
           }, sensorInfo);
       }
-      return (IReadOnlyDictionary<ISensorArg, ISensorInfo>) availableSensors;
+      return availableSensors;
     }
 
     /// <summary>
     /// The negative IDs mark built-in default colour lists. All four share the default observation
     /// condition and the default scope.
     /// </summary>
-    public ListItemCollection DefaultListItems() => new ListItemCollection((IEnumerable<IListItem>) new IListItem[4]
+    public ListItemCollection DefaultListItems() => new ListItemCollection(new IListItem[4]
     {
-      (IListItem) new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName1", "CM700d.Common.ColorListName1_2", 2),
-      (IListItem) new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName2", "CM700d.Common.ColorListName2_2", 2),
-      (IListItem) new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName3", "CM700d.Common.ColorListName3_2", 2),
-      (IListItem) new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName4", "CM700d.Common.ColorListName4_2", 2)
+      new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName1", "CM700d.Common.ColorListName1_2", 2),
+      new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName2", "CM700d.Common.ColorListName2_2", 2),
+      new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName3", "CM700d.Common.ColorListName3_2", 2),
+      new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "CM700d.Common.ColorListName4", "CM700d.Common.ColorListName4_2", 2)
     });
 
     public ListItemCollection DefaultListItemsWithCurrentCondition(ISensor sensor) => new ListItemCollection();
 
-    public IMeasurementCondition GetDefaultMeasurementCondition() => (IMeasurementCondition) new CM700dUMeasurementCondition(CM700dConst.CM700dMeasurementAreaEnum.MAV, CM700dConst.CM700dMeasurementModeEnum.SCI_SCE, CM700dConst.CM700dMeasurementTypeEnum.Reflectance);
+    public IMeasurementCondition GetDefaultMeasurementCondition() => new CM700dUMeasurementCondition(CM700dConst.CM700dMeasurementAreaEnum.MAV, CM700dConst.CM700dMeasurementModeEnum.SCI_SCE, CM700dConst.CM700dMeasurementTypeEnum.Reflectance);
 
     public bool HasInstrumentDisplayInteval() => true;
 
@@ -356,7 +356,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       WelrevelAssert.Assert(measurementCondition != null, "lastMeasurementCondition as CM700dUMeasurementCondition != null", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 342);
       if (measurementCondition.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY && this.CanSetOpacityWithCurrentMeasurementCondition(condition, measurementCondition))
         condition.MeasCondMode = measurementCondition.MeasCondMode;
-      return (IMeasurementCondition) condition;
+      return condition;
     }
 
     public IMeasurementCondition ConvertMeasurementConditionForSensor(
@@ -370,7 +370,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     /// </summary>
     public int PermissionConnectSensors => 3;
 
-    public ISensorAnalyzer SensorAnalyzer => (ISensorAnalyzer) CM700dUSensorAnalyzer.Instance;
+    public ISensorAnalyzer SensorAnalyzer => CM700dUSensorAnalyzer.Instance;
 
     public List<SensorMeasModeEnumForWhiteCalibrationSetting> MeasModesForWhiteCalibrationSetting => throw new NotSupportedException();
 
@@ -494,13 +494,13 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       }
       // An empty measured-type list counts as a failure, the same as a list that has no
       // Reflectance entry. One Reflectance entry is enough, even if other types are also present.
-      if (!measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>() || !measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>((Func<MeasuredType, bool>) (p => MeasuredType.Reflectance == p)))
+      if (!measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>() || !measuredDataAnalyzer.GetProperties<MeasuredType>(PropertyCode.MeasurementType).Any<MeasuredType>(p => MeasuredType.Reflectance == p))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseMeasuredType"));
       if (!this.CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUsePARM"));
       // The illuminant check only applies when XYZ data carries illuminants. One illuminant the
       // connected sensor does not list is enough to reject the target.
-      if (measuredDataAnalyzer.GetColorXYZIlluminants().Any<IlluminantEnum>() && measuredDataAnalyzer.GetColorXYZIlluminants().Any<IlluminantEnum>((Func<IlluminantEnum, bool>) (x => !sensor.GetAvailableIlluminantList().Contains<IlluminantEnum>(x))))
+      if (measuredDataAnalyzer.GetColorXYZIlluminants().Any<IlluminantEnum>() && measuredDataAnalyzer.GetColorXYZIlluminants().Any<IlluminantEnum>(x => !sensor.GetAvailableIlluminantList().Contains<IlluminantEnum>(x)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseTCS"));
       // XYZ data with no observers passes this check. Otherwise it must carry exactly one
       // observer, so mixed 2°/10° data is rejected.
@@ -527,25 +527,25 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
           CanModifiedCause = false
         };
-        exception.AddCannotWriteItems((IEnumerable<string>) cannotWriteCauses);
+        exception.AddCannotWriteItems(cannotWriteCauses);
         throw exception;
       }
       // The only accepted area is USAV_24mm, which matches MeasAreas. A target with no area
       // property is rejected.
-      if (!measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>() || !measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>((Func<MeasurementArea, bool>) (p => new MeasurementArea[1]
+      if (!measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>() || !measuredDataAnalyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea).Any<MeasurementArea>(p => new MeasurementArea[1]
       {
         MeasurementArea.USAV_24mm
-      }.Contains<MeasurementArea>(p))))
+      }.Contains<MeasurementArea>(p)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseMeasurementArea"));
-      if (!measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>() || !measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>((Func<SpecularComponent, bool>) (p => new SpecularComponent[2]
+      if (!measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>() || !measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).Any<SpecularComponent>(p => new SpecularComponent[2]
       {
         SpecularComponent.SCI,
         SpecularComponent.SCE
-      }.Contains<SpecularComponent>(p))))
+      }.Contains<SpecularComponent>(p)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseSCI_SCE"));
       IEnumerable<UvCondition> properties = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
       // Data with no UV condition passes. If UV conditions are present, all of them must be None.
-      if (properties.Any<UvCondition>() && !properties.All<UvCondition>((Func<UvCondition, bool>) (p => p == UvCondition.None)))
+      if (properties.Any<UvCondition>() && !properties.All<UvCondition>(p => p == UvCondition.None))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseUV_EXAD_EX"));
       if (!this.SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseTargetName"));
@@ -555,7 +555,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         {
           CanModifiedCause = true
         };
-        exception.AddCannotWriteItems((IEnumerable<string>) cannotWriteCauses);
+        exception.AddCannotWriteItems(cannotWriteCauses);
         throw exception;
       }
       return true;
@@ -585,7 +585,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       "---.-"
     };
 
-    public ISensorToleranceDataCreator GetSensorToleranceDataCreator() => (ISensorToleranceDataCreator) null;
+    public ISensorToleranceDataCreator GetSensorToleranceDataCreator() => null;
 
     /// <summary>
     /// Rewrites the data's area and specular properties to match the given condition, and drops
@@ -601,7 +601,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       CM700dUSensorWindowFactory windowFactory = this.WindowFactory as CM700dUSensorWindowFactory;
       CM700dUMeasurementCondition measurementCondition1 = measurementCondition as CM700dUMeasurementCondition;
       MeasurementArea measurementArea = windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea);
-      dataEditor.ReplaceDataProperty(measuredData, (DradeVio.Welrevel.Libs.Core.Property.IProperty) measurementArea);
+      dataEditor.ReplaceDataProperty(measuredData, measurementArea);
       List<SpecularComponent> list1 = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).ToList<SpecularComponent>();
       List<SpecularComponent> list2 = windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode).ToList<SpecularComponent>();
       // When the data has no specular component, or the condition yields exactly one, a single
@@ -609,12 +609,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       // index, which assumes the converted list is at least as long as the existing one.
       if (list1.Count == 0 || list2.Count == 1)
       {
-        dataEditor.ReplaceDataProperty(measuredData, (DradeVio.Welrevel.Libs.Core.Property.IProperty) list2[0]);
+        dataEditor.ReplaceDataProperty(measuredData, list2[0]);
       }
       else
       {
         for (int index = 0; index < list1.Count; ++index)
-          dataEditor.ReplaceDataProperty(measuredData, (DradeVio.Welrevel.Libs.Core.Property.IProperty) list1[index], (DradeVio.Welrevel.Libs.Core.Property.IProperty) list2[index]);
+          dataEditor.ReplaceDataProperty(measuredData, list1[index], list2[index]);
       }
       dataEditor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
       dataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
@@ -632,11 +632,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       GroupTraitType type = measuredData.Traits.Type;
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
       IEnumerable<SpecularComponent> properties = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
-      if (!properties.Any<SpecularComponent>() || !properties.Any<SpecularComponent>((Func<SpecularComponent, bool>) (p => new SpecularComponent[2]
+      if (!properties.Any<SpecularComponent>() || !properties.Any<SpecularComponent>(p => new SpecularComponent[2]
       {
         SpecularComponent.SCI,
         SpecularComponent.SCE
-      }.Contains<SpecularComponent>(p))))
+      }.Contains<SpecularComponent>(p)))
       {
         flag = false;
         editItems[1] = true;
@@ -658,7 +658,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     /// </summary>
     private bool CheckSpectrumValue(SpectrumCollection spectrums, DeviceFirmwareVersion firmwareVersion)
     {
-      return spectrums.Count == 0 || spectrums.SelectMany<Spectrum, double>((Func<Spectrum, IEnumerable<double>>) (s => s.RawData())).All<double>((Func<double, bool>) (x => 0.0 <= x && x <= 300.0));
+      return spectrums.Count == 0 || spectrums.SelectMany<Spectrum, double>(s => s.RawData()).All<double>(x => 0.0 <= x && x <= 300.0);
     }
 
     /// <summary>
