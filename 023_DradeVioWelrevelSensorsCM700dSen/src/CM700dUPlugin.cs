@@ -239,10 +239,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     /// </summary>
     public ISensor ConnectDemo(ISensorMode sensorMode)
     {
-      SensorMode sensorMode1 = sensorMode as SensorMode;
-      WelrevelAssert.Assert(sensorMode1 != null, "modeNum.GetType() == typeof(SensorMode)", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConnectDemo(ISensorMode sensorMode)", 212);
+      SensorMode mode = sensorMode as SensorMode;
+      WelrevelAssert.Assert(mode != null, "modeNum.GetType() == typeof(SensorMode)", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConnectDemo(ISensorMode sensorMode)", 212);
       this._hasUserCalibration = DemoAbstractCM700dSeries.HasUserCalibration();
-      return DemoCM700dUCore.Connect(sensorMode1);
+      return DemoCM700dUCore.Connect(mode);
     }
 
     /// <summary>
@@ -334,9 +334,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       string serialNumber,
       IMeasurementCondition measurementCondition)
     {
-      CM700dUMeasurementCondition measurementCondition1 = measurementCondition as CM700dUMeasurementCondition;
+      CM700dUMeasurementCondition condition = measurementCondition as CM700dUMeasurementCondition;
       CM700dUSensorWindowFactory windowFactory = this.WindowFactory as CM700dUSensorWindowFactory;
-      return histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, (int) windowFactory.ConvertMeasuredType(measurementCondition1.MeasCondMode).Value, (int) windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea).Value, windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode), 0);
+      return histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, (int) windowFactory.ConvertMeasuredType(condition.MeasCondMode).Value, (int) windowFactory.ConvertMeasurementArea(condition.MeasurementArea).Value, windowFactory.ConvertSpecularComponent(condition.MeasurementMode), 0);
     }
 
     /// <summary>
@@ -352,10 +352,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         return currentMeasurementCondition;
       CM700dUMeasurementCondition condition = currentMeasurementCondition as CM700dUMeasurementCondition;
       WelrevelAssert.Assert(condition != null, "val is CM700dUMeasurementCondition", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 340);
-      CM700dUMeasurementCondition measurementCondition = lastMeasurementCondition as CM700dUMeasurementCondition;
-      WelrevelAssert.Assert(measurementCondition != null, "lastMeasurementCondition as CM700dUMeasurementCondition != null", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 342);
-      if (measurementCondition.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY && this.CanSetOpacityWithCurrentMeasurementCondition(condition, measurementCondition))
-        condition.MeasCondMode = measurementCondition.MeasCondMode;
+      CM700dUMeasurementCondition lastCondition = lastMeasurementCondition as CM700dUMeasurementCondition;
+      WelrevelAssert.Assert(lastCondition != null, "lastMeasurementCondition as CM700dUMeasurementCondition != null", "DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF.CM700dUPlugin.ConvertMeasurementConditionWithLastData (IMeasurementCondition currentMeasurementCondition,\n              IMeasurementCondition lastMeasurementCondition)", 342);
+      if (lastCondition.MeasCondMode == CM700dConst.CM700dMeasurementTypeEnum.OPACITY && this.CanSetOpacityWithCurrentMeasurementCondition(condition, lastCondition))
+        condition.MeasCondMode = lastCondition.MeasCondMode;
       return condition;
     }
 
@@ -400,20 +400,20 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     {
       outSubMesCond = subMesCnd.DeepClone();
       CM700dUMeasurementCondition measurementCondition = outSubMesCond as CM700dUMeasurementCondition;
-      if (mainMesCnd is CM600dMeasurementCondition mesCnd1)
+      if (mainMesCnd is CM600dMeasurementCondition cm600dCondition)
       {
-        measurementCondition.MeasurementMode = mesCnd1.MeasurementMode;
+        measurementCondition.MeasurementMode = cm600dCondition.MeasurementMode;
       }
       else
       {
-        if (!(mainMesCnd is CM700dMeasurementCondition mesCnd2))
+        if (!(mainMesCnd is CM700dMeasurementCondition cm700dCondition))
         {
-          if (!(mainMesCnd is CM700dUMeasurementCondition mesCnd3))
+          if (!(mainMesCnd is CM700dUMeasurementCondition cm700dUCondition))
             return;
-          measurementCondition.MeasurementMode = mesCnd3.MeasurementMode;
+          measurementCondition.MeasurementMode = cm700dUCondition.MeasurementMode;
           return;
         }
-        measurementCondition.MeasurementMode = mesCnd2.MeasurementMode;
+        measurementCondition.MeasurementMode = cm700dCondition.MeasurementMode;
       }
     }
 
@@ -571,10 +571,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       SensorCustomIndexEnum sensorCustomIndex,
       IlluminantEnum illuminant)
     {
-      string empty = string.Empty;
+      string dispStr = string.Empty;
       if (this._sensorCustomIndexDispStringTable.ContainsKey(sensorCustomIndex))
-        empty = this._sensorCustomIndexDispStringTable[sensorCustomIndex];
-      return empty;
+        dispStr = this._sensorCustomIndexDispStringTable[sensorCustomIndex];
+      return dispStr;
     }
 
     /// <summary>
@@ -599,22 +599,22 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       MeasuredDataEditor dataEditor = new MeasuredDataEditor();
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
       CM700dUSensorWindowFactory windowFactory = this.WindowFactory as CM700dUSensorWindowFactory;
-      CM700dUMeasurementCondition measurementCondition1 = measurementCondition as CM700dUMeasurementCondition;
-      MeasurementArea measurementArea = windowFactory.ConvertMeasurementArea(measurementCondition1.MeasurementArea);
+      CM700dUMeasurementCondition condition = measurementCondition as CM700dUMeasurementCondition;
+      MeasurementArea measurementArea = windowFactory.ConvertMeasurementArea(condition.MeasurementArea);
       dataEditor.ReplaceDataProperty(measuredData, measurementArea);
-      List<SpecularComponent> list1 = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).ToList<SpecularComponent>();
-      List<SpecularComponent> list2 = windowFactory.ConvertSpecularComponent(measurementCondition1.MeasurementMode).ToList<SpecularComponent>();
+      List<SpecularComponent> specComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent).ToList<SpecularComponent>();
+      List<SpecularComponent> specComponentsForConvert = windowFactory.ConvertSpecularComponent(condition.MeasurementMode).ToList<SpecularComponent>();
       // When the data has no specular component, or the condition yields exactly one, a single
       // replace uses the first converted value. Otherwise the values are replaced pairwise by
       // index, which assumes the converted list is at least as long as the existing one.
-      if (list1.Count == 0 || list2.Count == 1)
+      if (specComponents.Count == 0 || specComponentsForConvert.Count == 1)
       {
-        dataEditor.ReplaceDataProperty(measuredData, list2[0]);
+        dataEditor.ReplaceDataProperty(measuredData, specComponentsForConvert[0]);
       }
       else
       {
-        for (int index = 0; index < list1.Count; ++index)
-          dataEditor.ReplaceDataProperty(measuredData, list1[index], list2[index]);
+        for (int index = 0; index < specComponents.Count; ++index)
+          dataEditor.ReplaceDataProperty(measuredData, specComponents[index], specComponentsForConvert[index]);
       }
       dataEditor.RemoveDataProperty(measuredData, PropertyCode.UVCondition);
       dataEditor.RemoveDataProperty(measuredData, PropertyCode.UvCut);
@@ -628,7 +628,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     public bool CanAutoEditMeasurementCondition(MeasuredData measuredData, out bool[] editItems)
     {
       editItems = new bool[3];
-      bool flag = true;
+      bool isSpecularComponentUsable = true;
       GroupTraitType type = measuredData.Traits.Type;
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
       IEnumerable<SpecularComponent> properties = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
@@ -638,10 +638,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         SpecularComponent.SCE
       }.Contains<SpecularComponent>(p)))
       {
-        flag = false;
+        isSpecularComponentUsable = false;
         editItems[1] = true;
       }
-      return flag || type == GroupTraitType.SpecularComponents && measuredDataAnalyzer.GetBankCount() == 2;
+      return isSpecularComponentUsable || type == GroupTraitType.SpecularComponents && measuredDataAnalyzer.GetBankCount() == 2;
     }
 
     private bool CanSetOpacityWithCurrentMeasurementCondition(
