@@ -543,9 +543,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         SpecularComponent.SCE
       }.Contains<SpecularComponent>(p)))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseSCI_SCE"));
-      IEnumerable<UvCondition> properties = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
+      IEnumerable<UvCondition> uvConditions = measuredDataAnalyzer.GetProperties<UvCondition>(PropertyCode.UVCondition);
       // Data with no UV condition passes. If UV conditions are present, all of them must be None.
-      if (properties.Any<UvCondition>() && !properties.All<UvCondition>(p => p == UvCondition.None))
+      if (uvConditions.Any<UvCondition>() && !uvConditions.All<UvCondition>(p => p == UvCondition.None))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseUV_EXAD_EX"));
       if (!this.SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
         cannotWriteCauses.Add(TheGlobalization.Default.T((IDString) "CM700d.ErrorMessage.NotUseTargetName"));
@@ -631,8 +631,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
       bool isSpecularComponentUsable = true;
       GroupTraitType type = measuredData.Traits.Type;
       MeasuredDataAnalyzer measuredDataAnalyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
-      IEnumerable<SpecularComponent> properties = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
-      if (!properties.Any<SpecularComponent>() || !properties.Any<SpecularComponent>(p => new SpecularComponent[2]
+      IEnumerable<SpecularComponent> specularComponents = measuredDataAnalyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
+      if (!specularComponents.Any<SpecularComponent>() || !specularComponents.Any<SpecularComponent>(p => new SpecularComponent[2]
       {
         SpecularComponent.SCI,
         SpecularComponent.SCE
