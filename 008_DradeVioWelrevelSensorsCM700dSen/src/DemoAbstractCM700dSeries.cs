@@ -479,9 +479,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 Date = DateTimeOffset.Now
             };
 
-            var ret = (MeasuredData) creator.CreateMeasuredDataForMeasure(_info, _status,
+            return creator.CreateMeasuredDataForMeasure(_info, _status,
                 _warnings, measuredDataProperty, dataPropertyDataList);
-            return ret;
         }
 
         /// <summary>
