@@ -399,9 +399,8 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
             MeasuredType type = plugin.ConvertMeasuredType(cond.MeasCondMode);
             MeasurementArea area = plugin.ConvertMeasurementArea(cond.MeasurementArea);
             IEnumerable<SpecularComponent> component = plugin.ConvertSpecularComponent(cond.MeasurementMode);
-            LastCalibrationDate ret = histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, 
+            return histories.LastCalibrationHistoryDateForSingle(sensorName, serialNumber, 
                 (int)type.Value, (int)area.Value, component, 0);
-            return ret;
         }
 
         /// <summary>
