@@ -71,8 +71,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         // If any group has no stored target tolerance, the whole result falls back
                         // to the default groups, discarding anything built so far for other
                         // groups.
-                        var defaultBankToleranceCollection = new ToleranceBuilderForCmmisdk().DefaultGroup(targetGroupTraits).Build();
-                        return defaultBankToleranceCollection;
+                        return new ToleranceBuilderForCmmisdk().DefaultGroup(targetGroupTraits).Build();
                     }
 
                     GetListItemCodes(ttrCommand, observationConditionItem, out var toleranceEquationArray, out var deltaF, out var deltaI);
@@ -412,8 +411,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 calcClorParameter.Add(new CalcColorParameter(CalcColorParameterEnum.H, 1));
             }
 
-            var calcColorParameters = new CalcColorParameterCollection(calcClorParameter);
-            return calcColorParameters;
+            return new CalcColorParameterCollection(calcClorParameter);
         }
     }
 }
