@@ -397,7 +397,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 return new CalcColorParameterCollection(Enumerable.Empty<CalcColorParameter>());
             }
 
-            var calcClorParameter = new List<CalcColorParameter>
+            var calcColorParameterList = new List<CalcColorParameter>
             {
                 new CalcColorParameter(CalcColorParameterEnum.L, 1),
                 new CalcColorParameter(CalcColorParameterEnum.C, 1)
@@ -408,10 +408,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // The hue factor is added only when the device reports a DE1994 or DE2000
                 // equation; a null command gives just the two lightness parameters.
-                calcClorParameter.Add(new CalcColorParameter(CalcColorParameterEnum.H, 1));
+                calcColorParameterList.Add(new CalcColorParameter(CalcColorParameterEnum.H, 1));
             }
 
-            return new CalcColorParameterCollection(calcClorParameter);
+            return new CalcColorParameterCollection(calcColorParameterList);
         }
     }
 }
