@@ -103,7 +103,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                         toleranceBaseDataDic.Add((listItemE, groupTrait), toleranceBaseDataE);
                         if (!totalListItemDic.Any(kvp => kvp.Key.Id == listItemE.Id))
                         {
-                            totalListItemDic = AddtotalListItemDic(totalListItemDic, listItemE, toleranceBaseDataE);
+                            totalListItemDic = AddTotalListItemDic(totalListItemDic, listItemE, toleranceBaseDataE);
                         }
 
                         if (deltaI != default(ListItemCode))

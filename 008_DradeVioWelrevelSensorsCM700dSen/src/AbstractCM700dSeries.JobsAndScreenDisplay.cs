@@ -277,7 +277,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             DisplayClear(out SensorErrorCodeEnum serialErrorCode);
         }
 
-        private string GetJudgementStringForInstrumentScrean(DradeVio.Welrevel.Libs.Core.QC.Judgement judgement)
+        private string GetJudgementStringForInstrumentScreen(DradeVio.Welrevel.Libs.Core.QC.Judgement judgement)
         {
             string judgementString = string.Empty;
             switch (judgement)
@@ -427,7 +427,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// False when the sequence is empty. Otherwise true only if every trait is NoTrait, Sci or
         /// Sce.
         /// </summary>
-        private bool IsUsableGroupTrais(IEnumerable<GroupTrait> groupTraits)
+        private bool IsUsableGroupTraits(IEnumerable<GroupTrait> groupTraits)
         {
             var usableGroupTraits = new GroupTrait[] { GroupTrait.NoTrait, GroupTrait.Sci, GroupTrait.Sce };
 

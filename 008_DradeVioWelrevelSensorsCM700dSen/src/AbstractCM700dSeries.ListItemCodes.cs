@@ -393,7 +393,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <param name="listItem">For initialization when creating a new list</param>
         /// <param name="toleranceBaseData">For initialization when creating a new list</param>
         /// <returns>Generated new list</returns>
-        private IDictionary<IListItem, ToleranceBaseData> AddtotalListItemDic(IDictionary<IListItem, ToleranceBaseData> totalListItemDic, ColorListItem listItem, ToleranceBaseData toleranceBaseData)
+        private IDictionary<IListItem, ToleranceBaseData> AddTotalListItemDic(IDictionary<IListItem, ToleranceBaseData> totalListItemDic, ColorListItem listItem, ToleranceBaseData toleranceBaseData)
         {
             IDictionary<IListItem, ToleranceBaseData> newTotalListItemDic = null;
             // Keys are filtered the same way as in AddTotalListItemList. The deferred query runs

@@ -436,7 +436,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <param name="commandresponce">SendResponse の結果で包含された Status のキー</param>
         private void CommandResponseStatusUpdate(string commandresponce)
         {
-            if (_responsCodeToWarningTable.TryGetValue(commandresponce, out Action value))
+            if (_responseCodeToWarningTable.TryGetValue(commandresponce, out Action value))
             {
                 value();
             }
@@ -471,7 +471,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 全警告クリア
         /// </summary>
-        private void ClearWarnning()
+        private void ClearWarning()
         {
             // Warnings already at Error are left as they are; only lesser levels are reset to Ok,
             // so clearing never downgrades an error.
@@ -489,7 +489,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 照度不足警告
         /// </summary>
-        private void SetWarnningOk02()
+        private void SetWarningOk02()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
             if (_warnings.LampPowerForColorIsLow != SensorWarning.Warning)
@@ -502,7 +502,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 電池切れ警告
         /// </summary>
-        private void SetWarnningOk03()
+        private void SetWarningOk03()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
             if (_warnings.BatteryLow != SensorWarning.Warning)
@@ -514,19 +514,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// OK02と03用
         /// </summary>
-        private void SetWarnningOk04()
+        private void SetWarningOk04()
         {
             // This code carries both low-light and low-battery warnings, so both setters are
             // applied.
-            SetWarnningOk02();
-            SetWarnningOk03();
+            SetWarningOk02();
+            SetWarningOk03();
         }
 
 
         /// <summary>
         /// 指定反射率範囲外　（仕様にそった処理（上限値下限値算出部分））
         /// </summary>
-        private void SetWarnningOk09()
+        private void SetWarningOk09()
         {
             // Like the other warning setters, an existing Error level is kept.
             if (_warnings.SpecifiedReflectanceOver != SensorWarning.Warning)
@@ -538,7 +538,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 電池切れ警告
         /// </summary>
-        private void SetWarnningEr02()
+        private void SetWarningEr02()
         {
             // アラーム出力中４，５の優先度が一番高いので書き換え不可に。
             if (_warnings.BatteryLow != SensorWarning.Warning)

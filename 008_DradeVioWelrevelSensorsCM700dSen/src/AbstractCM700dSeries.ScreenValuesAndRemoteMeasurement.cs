@@ -46,11 +46,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     if (listItem.Id == 9003)
                     {
                         evalResult = evaluation.GetOrCalculateResult(evalRow, listItem);
-                        text = GetJudgementStringForInstrumentScrean(evalResult.Judgement);
+                        text = GetJudgementStringForInstrumentScreen(evalResult.Judgement);
                     }
                     else if (listItem is JudgeListItem)
                     {
-                        text = GetJudgementStringForInstrumentScrean(evaluation.TotalJudgement);
+                        text = GetJudgementStringForInstrumentScreen(evaluation.TotalJudgement);
                     }
                     else
                     {
@@ -61,7 +61,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                 else if (listItem is JudgeListItem)
                 {
                     evalResult = evaluation.GetOrCalculateResult(evalRow, listItem);
-                    text = GetJudgementStringForInstrumentScrean(evalResult.Judgement);
+                    text = GetJudgementStringForInstrumentScreen(evalResult.Judgement);
                 }
                 else if (listItem is SignalColorListItem)
                 {

@@ -81,7 +81,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             // Traits this driver cannot use produce an empty collection, and no commands are sent
             // to the device.
-            if (!this.IsUsableGroupTrais(measuredData.Traits))
+            if (!this.IsUsableGroupTraits(measuredData.Traits))
             {
                 return new ToleranceSetCollectionBuilder().Build();
             }

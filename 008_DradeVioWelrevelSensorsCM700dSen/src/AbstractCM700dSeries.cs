@@ -41,7 +41,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// This is filled per instance because its values are delegates bound to this object's
         /// warning setters.
         /// </summary>
-        private readonly Dictionary<string, Action> _responsCodeToWarningTable;
+        private readonly Dictionary<string, Action> _responseCodeToWarningTable;
         private readonly Dictionary<DFR_DateFormatEnum, CM700dDateFormatEnum> _recvDateFormat;
         private readonly Dictionary<CM700dDateFormatEnum, DFS_DateFormatEnum> _sendDateFormat;
         private readonly Dictionary<CM700dMeasCondModeEnum, TOR_MeasCondModeEnum> _measCondModeToTorMeasCondMode;
@@ -371,12 +371,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // warning. The default string comparer is ordinal and case-sensitive, so codes must
             // match these spellings exactly.
             _serialCommandRunner = serialCommandRunner;
-            _responsCodeToWarningTable = new Dictionary<string, Action> {
-    { "OK02", SetWarnningOk02 },
-    { "OK03", SetWarnningOk03 },
-    { "OK04", SetWarnningOk04 },
-    { "OK09", SetWarnningOk09 },
-    { "ER02", SetWarnningEr02 },
+            _responseCodeToWarningTable = new Dictionary<string, Action> {
+    { "OK02", SetWarningOk02 },
+    { "OK03", SetWarningOk03 },
+    { "OK04", SetWarningOk04 },
+    { "OK09", SetWarningOk09 },
+    { "ER02", SetWarningEr02 },
             };
 
             _info = new SensorInfo();
