@@ -420,23 +420,23 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// SendResponse が成功しているか確認する
         /// </summary>
-        /// <param name="commandresponce">SendResponse の結果</param>
-        private void CommandResponseValidate(string commandresponce)
+        /// <param name="commandResponse">SendResponse の結果</param>
+        private void CommandResponseValidate(string commandResponse)
         {
             //エラーを含むレスポンスコードに応じて値を更新し、必要なら例外を投げる
-            CommandResponseStatusUpdate(commandresponce);
+            CommandResponseStatusUpdate(commandResponse);
             // Status update runs before the exception check so warnings mapped to a code are
             // recorded even when that code also throws.
-            CommandResponseExceptionNotify(commandresponce);
+            CommandResponseExceptionNotify(commandResponse);
         }
 
         /// <summary>
         /// SendResponce の内容に応じて Status を更新する
         /// </summary>
-        /// <param name="commandresponce">SendResponse の結果で包含された Status のキー</param>
-        private void CommandResponseStatusUpdate(string commandresponce)
+        /// <param name="commandResponse">SendResponse の結果で包含された Status のキー</param>
+        private void CommandResponseStatusUpdate(string commandResponse)
         {
-            if (_responseCodeToWarningTable.TryGetValue(commandresponce, out Action value))
+            if (_responseCodeToWarningTable.TryGetValue(commandResponse, out Action value))
             {
                 value();
             }
@@ -445,12 +445,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// SendResponce の内容に応じて 例外の処理 を行う
         /// </summary>
-        /// <param name="commandresponce">SendResponce の結果で包含された 例外情報 のキー</param>
+        /// <param name="commandResponse">SendResponce の結果で包含された 例外情報 のキー</param>
         /// <param name="callerMemberName">例外が発生したメンバーの名称</param>
         /// <param name="callerFilePath">例外が発生したファイルのパス</param>
         /// <param name="callerLineNumber">例外が発生した行</param>
 #pragma warning disable IDE1006 // Naming Styles
-        private void CommandResponseExceptionNotify(string commandresponce,
+        private void CommandResponseExceptionNotify(string commandResponse,
 #pragma warning restore IDE1006 // Naming Styles
             [CallerMemberName] string callerMemberName = "",
             [CallerFilePath] string callerFilePath = "",
@@ -459,7 +459,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // A new exception of the same concrete type is created so the caller's file, member
             // and line are appended to the message while MessageId and ErrorCode are kept; the
             // derived type must have a constructor taking message, id and code.
-            if (_errorCodeTable.TryGetValue(commandresponce, out WelrevelSensorException he))
+            if (_errorCodeTable.TryGetValue(commandResponse, out WelrevelSensorException he))
             {
                 //WelrevelSensorException を継承した型を指定して新たに生成して再送
                 throw (WelrevelSensorException)Activator.CreateInstance(he.GetType(),

@@ -66,12 +66,12 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			// Set after the common status so it applies only to firmware that reports it.
 			_calibrationWarningStatus = (CM700dCalibrationWarningStatusEnum)((int)calibrationWarningStatus);
 		}
-		private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum whiteCalibrationExistance) {
+		private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum whiteCalibrationExistence) {
 			_status.LastDarkCalibration = _calibrationDateTable.GetLastDarkCalibrationDate();
 			_status.LastWhiteCalibration = _calibrationDateTable.GetLastWhiteCalibrationDate();
 			_status.LastUserCalibration = _calibrationDateTable.GetLastUserCalibrationDate();
 			// Any other calibration value leaves CalibrationStatus at its previous value.
-			switch (whiteCalibrationExistance) {
+			switch (whiteCalibrationExistence) {
 			case STR_WhiteCalibrationExistenceEnum.DarkCalInvalid_WhiteCalInvalid_UserCalInvalid:
 				_status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
 				break;
@@ -193,19 +193,19 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			}
 			return true;
 		}
-		private MeasuredData BuildMeasuredData(List<ISerialCommand> measurementRecieveDataList, SensorInfo info, SensorStatus status, SensorWarningStatus warnings, CM700dMeasurementAreaEnum measurementArea) {
+		private MeasuredData BuildMeasuredData(List<ISerialCommand> measurementReceiveDataList, SensorInfo info, SensorStatus status, SensorWarningStatus warnings, CM700dMeasurementAreaEnum measurementArea) {
 			// At least one received command is required; an empty list fails the assertion.
-			WelrevelAssert.Assert(measurementRecieveDataList.Count > 0, "SD0003", "Assertion error measurement receive data Count", 1912);
+			WelrevelAssert.Assert(measurementReceiveDataList.Count > 0, "SD0003", "Assertion error measurement receive data Count", 1912);
 			List<CM700dMeasurementReceiveData> receiveDataList = new List<CM700dMeasurementReceiveData>();
-			foreach (ISerialCommand measurementRecieveData in measurementRecieveDataList) {
+			foreach (ISerialCommand measurementReceiveData in measurementReceiveDataList) {
 				CM700dSpecularComponentEnum measurementResult = CM700dSpecularComponentEnum.NONE;
 				string getBaseResult = string.Empty;
-				if (measurementRecieveData is MDR_Command) {
-					measurementResult = ((((MDR_Command)measurementRecieveData).Send_MeasCondMode.Value == MDR_MeasCondModeEnum.Sci) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
-					getBaseResult = ((MDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
-				} else if (measurementRecieveData is RDR_Command) {
-					measurementResult = ((((RDR_Command)measurementRecieveData).Send_MeasCondMode.Value == RDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
-					getBaseResult = ((RDR_Command)measurementRecieveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
+				if (measurementReceiveData is MDR_Command) {
+					measurementResult = ((((MDR_Command)measurementReceiveData).Send_MeasCondMode.Value == MDR_MeasCondModeEnum.Sci) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
+					getBaseResult = ((MDR_Command)measurementReceiveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
+				} else if (measurementReceiveData is RDR_Command) {
+					measurementResult = ((((RDR_Command)measurementReceiveData).Send_MeasCondMode.Value == RDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE);
+					getBaseResult = ((RDR_Command)measurementReceiveData).Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				}
 				// Each entry must be an MDR_Command or RDR_Command; any other command leaves the
 				// component NONE and fails here.
@@ -216,7 +216,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				receiveData.Errcode = getBaseResult;
 				// Anything that is not an MDR_Command is cast to RDR_Command, which relies on the
 				// assertion above.
-				receiveData.SetReflectanceValue((measurementRecieveData is MDR_Command) ? ((MDR_Command)measurementRecieveData).Recv_Ref : ((RDR_Command)measurementRecieveData).Recv_Ref);
+				receiveData.SetReflectanceValue((measurementReceiveData is MDR_Command) ? ((MDR_Command)measurementReceiveData).Recv_Ref : ((RDR_Command)measurementReceiveData).Recv_Ref);
 				receiveDataList.Add(receiveData);
 			}
 			CM700dDataPropertyCreator propertyCreator = null;

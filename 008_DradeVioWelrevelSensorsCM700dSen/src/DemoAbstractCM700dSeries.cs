@@ -814,22 +814,22 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// コマンド応答がエラーコードに該当するかどうか検証する
         /// </summary>
-        /// <param name="commandresponce">コマンド応答</param>
-        private void CommandResponseValidate(string commandresponce)
+        /// <param name="commandResponse">コマンド応答</param>
+        private void CommandResponseValidate(string commandResponse)
         {
-            CommandResponseExceptionNotify(commandresponce);
+            CommandResponseExceptionNotify(commandResponse);
         }
 
         /// <summary>
         /// 各機種共通のエラーチェック
         /// エラーだった場合はエラー出力
         /// </summary>
-        /// <param name="commandresponce">コマンド応答</param>
+        /// <param name="commandResponse">コマンド応答</param>
         /// <param name="callerMemberName">呼び出しメソッドの名前</param>
         /// <param name="callerFilePath">呼び出しメソッドのファイルパス</param>
         /// <param name="callerLineNumber">呼び出しメソッドの行番</param>
         /// <exception cref="WelrevelSensorException"></exception>
-        private void CommandResponseExceptionNotify(string commandresponce,
+        private void CommandResponseExceptionNotify(string commandResponse,
             [CallerMemberName] string callerMemberName = "",
             [CallerFilePath] string callerFilePath = "",
             [CallerLineNumber] int callerLineNumber = 0)
@@ -837,7 +837,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             WelrevelSensorException error = null;
             // Only responses listed in the error table throw; any other string, including unknown
             // codes, passes silently.
-            if (_errorCodeTable.TryGetValue(commandresponce, out error))
+            if (_errorCodeTable.TryGetValue(commandResponse, out error))
             {
                 // A fresh exception of the table entry's own type is built on every throw so the
                 // shared table entry is never thrown or changed; the text gets the caller's file,
@@ -918,7 +918,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _status.CanMeasure = _status.CalibrationStatus == SensorCalibrationStatus.CalibrationExecuted;
         }
 
-        private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum whiteCalibrationExistance)
+        private void CalibrationStatusUpdate(STR_WhiteCalibrationExistenceEnum whiteCalibrationExistence)
         {
             // Dates are copied from the table on every status update, which overwrites values set
             // directly on _status by the Update*CalibrationDate methods.
@@ -927,7 +927,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _status.LastUserCalibration = _calibrationDateTable.GetLastUserCalibrationDate();
 
             // A value outside the four listed cases leaves CalibrationStatus as it was.
-            switch (whiteCalibrationExistance)
+            switch (whiteCalibrationExistence)
             {
                 case STR_WhiteCalibrationExistenceEnum.DarkCalInvalid_WhiteCalInvalid_UserCalInvalid:
                     _status.CalibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
@@ -1044,7 +1044,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         {
             var currentAutoAverageTimes = AutoAverageTimes;
             var currentManualAverageTimes = ManualAverageTimes;
-            var currentWatingTime = WaitingTime;
+            var currentWaitingTime = WaitingTime;
 
             // This goes through SetMeasurementCondition, so it also re-sends area and mode to the
             // SDK, reloads calibration dates, refreshes status and rereads the white plate ID
@@ -1066,7 +1066,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             {
                 // Restoring repeats the full condition update, so a failure inside the restore
                 // replaces any exception thrown by the measurement.
-                SetAverageTimes(currentAutoAverageTimes, currentManualAverageTimes, currentWatingTime);
+                SetAverageTimes(currentAutoAverageTimes, currentManualAverageTimes, currentWaitingTime);
             }
 
             return ret;
