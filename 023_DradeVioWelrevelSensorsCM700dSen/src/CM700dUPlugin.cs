@@ -95,7 +95,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
     private readonly IEnumerable<HazeBacking> _hazeBackings = CM700dUCore.GetAvailableHazeBackings();
     private readonly bool _hasUserCalibrationPlateID = AbstractCM700dSeries.HasUserCalibrationPlateID();
     private readonly bool _hasWhiteCalibrationforCR400 = AbstractCM700dSeries.HasWhiteCalibrationForCR400();
-    private readonly bool _hasBlutooth = AbstractCM700dSeries.HasBlutoothConnect();
+    private readonly bool _hasBluetooth = AbstractCM700dSeries.HasBlutoothConnect();
 
     /// <summary>
     /// Registers the DTO factory under InstrumentName, so conditions saved under this localized
@@ -189,7 +189,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
     public bool HasWhiteCalibrationForCR400 => this._hasWhiteCalibrationforCR400;
 
-    public bool HasBlutoothConnect => this._hasBlutooth;
+    public bool HasBlutoothConnect => this._hasBluetooth;
 
     public bool HasParametricCoefficientForEachData => true;
 
