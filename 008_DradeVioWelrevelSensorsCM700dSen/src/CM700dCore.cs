@@ -316,12 +316,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         public override void SetMeasurementCondition(IMeasurementCondition measurementCondition)
         {
             // A condition of any other type becomes null here and fails the assertion below.
-            var measurementCondition2 = measurementCondition as CM700dMeasurementCondition;
-            WelrevelAssert.Assert(!(measurementCondition2 is null));
-            var mCond = measurementCondition2;
+            var cm700dMeasurementCondition = measurementCondition as CM700dMeasurementCondition;
+            WelrevelAssert.Assert(!(cm700dMeasurementCondition is null));
             // Only the area and mode come from the given condition; waiting time and both average
             // counts keep their current values.
-            SetMeasurementConditionMain(mCond.MeasurementArea, mCond.MeasurementMode, WaitingTime, AutoAverageTimes, ManualAverageTimes);
+            SetMeasurementConditionMain(cm700dMeasurementCondition.MeasurementArea, cm700dMeasurementCondition.MeasurementMode, WaitingTime, AutoAverageTimes, ManualAverageTimes);
         }
 
         internal override DeviceModel GetSensorName(DeviceVariation variation)
