@@ -718,32 +718,32 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         public bool CanAutoEditMeasurementCondition(MeasuredData measuredData, out bool[] editItems)
         {
             editItems = new bool[3];
-            var result1 = true;
-            var result2 = true;
+            var isMeasurementAreaUsable = true;
+            var isSpecularComponentUsable = true;
 
             var groupTraitType = measuredData.Traits.Type;
             var analyzer = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(measuredData);
             var measurementAreas = analyzer.GetProperties<MeasurementArea>(PropertyCode.MeasurementArea);
             if (!measurementAreas.Any() || !measurementAreas.Any(p => new[] { MeasurementArea.SAV_3mm, MeasurementArea.MAV_8mm }.Contains(p)))
             {
-                result1 = false;
+                isMeasurementAreaUsable = false;
                 editItems[0] = true;
             }
 
             var specularComponents = analyzer.GetProperties<SpecularComponent>(PropertyCode.SpecularComponent);
             if (!specularComponents.Any() || !specularComponents.Any(p => new[] { SpecularComponent.SCI, SpecularComponent.SCE }.Contains(p)))
             {
-                result2 = false;
+                isSpecularComponentUsable = false;
                 editItems[1] = true;
             }
 
-            if (result1 == true && result2 == true)
+            if (isMeasurementAreaUsable == true && isSpecularComponentUsable == true)
             {
                 return true;
             }
             else
             {
-                if (((groupTraitType == GroupTraitType.SpecularComponents && analyzer.GetBankCount() == 2) && result1 == true) && !result2)
+                if (((groupTraitType == GroupTraitType.SpecularComponents && analyzer.GetBankCount() == 2) && isMeasurementAreaUsable == true) && !isSpecularComponentUsable)
                 {
                     return true;
                 }
