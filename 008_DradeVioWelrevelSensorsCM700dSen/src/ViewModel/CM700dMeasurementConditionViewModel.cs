@@ -527,46 +527,46 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 base.AddProperty(MeasCondMode);
             }
 
-            var modes2 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>();
+            var specularComponentModes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>();
             // SCI+SCE is offered only for spectral reflectance and ellipsometry. The Reflectance
             // branch of MeasCondMode_PropertyChanged uses the same test when it adds the item
             // back.
             if (_type == GroupTraitType.None || _type == GroupTraitType.SpecularComponents)
             {
-                modes2 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>()
+                specularComponentModes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>()
                 {
                     _specularComponentSci,
                     new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>(CM700dConst.CM700dMeasurementModeEnum.SCE, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCE)),
                     _specularComponentSciSce,
                 };
 
-                ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> mode2 = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, modes2);
-                mode2.Editable = GetActualEditable(true);
-                MeasurementMode = mode2;
+                ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> specularComponentMode = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, specularComponentModes);
+                specularComponentMode.Editable = GetActualEditable(true);
+                MeasurementMode = specularComponentMode;
                 base.AddProperty(MeasurementMode);
             }
             else
             {
-                modes2 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>()
+                specularComponentModes = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>>()
                 {
                     _specularComponentSci,
                     new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>(CM700dConst.CM700dMeasurementModeEnum.SCE, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCE)),
                 };
 
-                ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> mode2 = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, modes2);
-                mode2.Editable = GetActualEditable(true);
-                MeasurementMode = mode2;
+                ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> specularComponentMode = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, specularComponentModes);
+                specularComponentMode.Editable = GetActualEditable(true);
+                MeasurementMode = specularComponentMode;
                 base.AddProperty(MeasurementMode);
             }
 
-            var modes3 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>>()
+            var measurementAreas = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>>()
             {
                 new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>(CM700dConst.CM700dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
                 new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>(CM700dConst.CM700dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV))
             };
-            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum> boolCondition = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum>(measurementCondition.MeasurementArea, modes3);
-            boolCondition.Editable = GetActualEditable(true);
-            MeasurementArea = boolCondition;
+            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum> measurementArea = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum>(measurementCondition.MeasurementArea, measurementAreas);
+            measurementArea.Editable = GetActualEditable(true);
+            MeasurementArea = measurementArea;
             base.AddProperty(MeasurementArea);
 
             ApplicableProperty<WelrevelBindableTextPanel> uvCondition = new ApplicableProperty<WelrevelBindableTextPanel>(TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_UV_CONDITION_FULL)); // UV: Fullは固定
@@ -646,9 +646,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 modes.Add(new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementModeEnum>(CM700dConst.CM700dMeasurementModeEnum.SCE, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_SPECULAR_COMPONENT_SCE)));
             }
 
-            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> mode2 = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, modes);
-            mode2.Editable = GetActualEditable(true);
-            MeasurementMode = mode2;
+            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum> specularComponentMode = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementModeEnum>(measurementCondition.MeasurementMode, modes);
+            specularComponentMode.Editable = GetActualEditable(true);
+            MeasurementMode = specularComponentMode;
             base.AddProperty(MeasurementMode);
 
             // If the stored specular setting counts as a none value, the first listed option is
@@ -663,21 +663,21 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d.ViewModel
                 MeasurementMode.Editable = GetActualEditable(editItems[1]);
             }
 
-            var modes3 = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>>()
+            var measurementAreas = new ObservableCollection<WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>>()
             {
                 new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>(CM700dConst.CM700dMeasurementAreaEnum.MAV, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_MAV)),
                 new WelrevelComboBoxItem<CM700dConst.CM700dMeasurementAreaEnum>(CM700dConst.CM700dMeasurementAreaEnum.SAV, TheGlobalization.Default.T(IDS.IDS_SENSORS_PLUGIN_CM700D_MEASUREMENT_SETTINGS_MEASUREMENT_AREA_SAV))
             };
-            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum> boolCondition = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum>(measurementCondition.MeasurementArea, modes3);
-            boolCondition.Editable = GetActualEditable(true);
-            MeasurementArea = boolCondition;
+            ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum> measurementArea = new ApplicableWelrevelComboBoxProperty<CM700dConst.CM700dMeasurementAreaEnum>(measurementCondition.MeasurementArea, measurementAreas);
+            measurementArea.Editable = GetActualEditable(true);
+            MeasurementArea = measurementArea;
             base.AddProperty(MeasurementArea);
 
             // Follows the same rule for the area: a none value falls back to the first option
             // (MAV), and otherwise editItems[0] decides editability.
             if (analyzer.IsNoneValue((int)measurementCondition.MeasurementArea))
             {
-                MeasurementArea.Value = modes3.FirstOrDefault();
+                MeasurementArea.Value = measurementAreas.FirstOrDefault();
             }
             else
             {
