@@ -303,10 +303,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				target = BuildTargetForReadTargetSpectrum(tprCommand, tdrCommandList);
 			} else if (tprCommand.Recv_DataAttr.Value == TPR_DataAttrEnum.COLORIMETRIC) {
 				List<TDR_1_Command> tdr1CommandList = new List<TDR_1_Command>();
-				foreach (TDR_MeasCondModeEnum measMode2 in _measCondModeToMeasModeList[tprCommand.Recv_MeasCondMode.Value]) {
+				foreach (TDR_MeasCondModeEnum measMode in _measCondModeToMeasModeList[tprCommand.Recv_MeasCondMode.Value]) {
 					TDR_1_Command tdr1Command = new TDR_1_Command();
 					tdr1Command.Send_TargetNo.Value = info.Id;
-					tdr1Command.Send_MeasCondMode.Value = measMode2;
+					tdr1Command.Send_MeasCondMode.Value = measMode;
 					_serialCommandRunner.Execute(tdr1Command);
 					CommandResponseValidate(tdr1Command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 					tdr1CommandList.Add(tdr1Command);
