@@ -128,10 +128,10 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             CommandResponseValidate(command.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // Execution result storage
-            double[] calDataList = new double[31];
+            double[] calDataList = new double[CM700dVariables.SpectrumDataCount];
 
             // The response holds 31 calibration values, and they are copied in index order.
-            foreach (int i in Enumerable.Range(0, 31))
+            foreach (int i in Enumerable.Range(0, CM700dVariables.SpectrumDataCount))
             {
                 calDataList[i] = command.Recv_WhiteCalData[i].Value;
             }
@@ -156,7 +156,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             command.Send_MeasCondArea.Value = _measAreaToCdsMeasCondArea[measurementArea];
             command.Send_MeasCondMode.Value = _measCondModeToCdsMeasCondMode[measCondMode];
             // CalData must hold at least 31 values. Only the first 31 are sent.
-            for (int i = 0; i < 31; ++i)
+            for (int i = 0; i < CM700dVariables.SpectrumDataCount; ++i)
             {
                 command.Send_WhiteCalData[i].Value = whiteCalData.CalData[i];
             }
@@ -400,7 +400,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _serialCommandRunner.Execute(command);
 
             // Execution result storage
-            double[] calDataList = new double[31];
+            double[] calDataList = new double[CM700dVariables.SpectrumDataCount];
             // The array is allocated before the try, so the zero-fill path and the success path
             // both hand back an array of exactly 31 entries.
             try
@@ -410,7 +410,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
                 // The values are copied only after the response check passes. A failed check
                 // reaches the catch before any partial copy.
-                foreach (int i in Enumerable.Range(0, 31))
+                foreach (int i in Enumerable.Range(0, CM700dVariables.SpectrumDataCount))
                 {
                     calDataList[i] = command.Recv_UserCalData[i].Value;
                 }
@@ -418,7 +418,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             catch (NoDataSensorException e)
             {
                 TheLogger.Info(e.Message);
-                for (int i = 0; i < 31; ++i)
+                for (int i = 0; i < CM700dVariables.SpectrumDataCount; ++i)
                 {
                     calDataList[i] = 0;
                 }
@@ -444,7 +444,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             // Exactly 31 values are sent, so data must hold at least 31 entries or indexing
             // throws. Any extra entries are ignored.
-            for (int i = 0; i < 31; ++i)
+            for (int i = 0; i < CM700dVariables.SpectrumDataCount; ++i)
             {
                 command.Send_UserCalData[i].Value = data[i];
             }

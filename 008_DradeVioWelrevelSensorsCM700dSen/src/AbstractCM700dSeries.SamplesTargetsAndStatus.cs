@@ -581,7 +581,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             _info.WavelengthTo = new SensorWavelengthTo(idrcommand.Recv_WavelengthUpper.Value);
             _info.WavelengthPitch = new SensorWavelengthPitch(idrcommand.Recv_WavelengthPitch.Value);
             // Size is fixed at 31 regardless of the reported wavelength range and pitch.
-            _info.WavelengthSize = new SensorWavelengthSize(31); //固定値
+            _info.WavelengthSize = new SensorWavelengthSize(CM700dVariables.SpectrumDataCount); //固定値
         }
 
         /// <summary>

@@ -212,7 +212,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 				WelrevelAssert.Assert(measurementResult != CM700dSpecularComponentEnum.NONE, "SD0003", "Assertion error measurement receive data Count", 1929);
 				// Each reading holds 31 reflectance values, the same count used for stored
 				// targets.
-				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(31, measurementResult);
+				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(CM700dVariables.SpectrumDataCount, measurementResult);
 				receiveData.Errcode = getBaseResult;
 				// Anything that is not an MDR_Command is cast to RDR_Command, which relies on the
 				// assertion above.
@@ -337,7 +337,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
 			List<DataPropertyData> dataPropertyList = new List<DataPropertyData>();
 			foreach (TDR_Command tdrCommand in tdrCommandList) {
 				CM700dSpecularComponentEnum specularComponent = (tdrCommand.Send_MeasCondMode.Value == TDR_MeasCondModeEnum.SCI) ? CM700dSpecularComponentEnum.SCI : CM700dSpecularComponentEnum.SCE;
-				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(31, specularComponent);
+				CM700dMeasurementReceiveData receiveData = new CM700dMeasurementReceiveData(CM700dVariables.SpectrumDataCount, specularComponent);
 				receiveData.Errcode = tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII);
 				receiveData.SetReflectanceValue(tdrCommand.Recv_ReflectanceData);
 				// Stored targets are never flagged out of range, unlike live measurements.
