@@ -627,7 +627,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         [Execute]
         public Target ReadTarget(TargetInfo info)
         {
-            return (Target)this.ReadTargetMain(info);
+            return this.ReadTargetMain(info);
         }
 
     }
