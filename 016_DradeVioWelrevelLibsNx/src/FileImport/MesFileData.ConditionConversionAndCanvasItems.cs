@@ -474,7 +474,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// Convert canvas item model
         /// </summary>
         public static ICanvasItemModel ConvertCanvasItemModel(
-            Graph obj,
+            Graph graph,
             List<IListItem> listItems,
             int bankCnt,
             ObservationConditionItem obsConditionPrimary,
@@ -492,99 +492,99 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             // carries more than one entry is converted by the earliest check only, so the order of
             // these checks sets the priority.
             ICanvasItemModel canvasModel = null;
-            if (obj.label != null)
+            if (graph.label != null)
             {
                 // numericalMode 0 gives plain text. Any other value makes a label bound to list
                 // items.
-                canvasModel = obj.label.numericalMode == 0 ?
-                                ConvertStringLabelModel(obj) :
-                                ConvertListItemLabelModel(obj, listItems, bankCnt, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, userDefinedInformationRecords, mesFileData, groupTraits);
+                canvasModel = graph.label.numericalMode == 0 ?
+                                ConvertStringLabelModel(graph) :
+                                ConvertListItemLabelModel(graph, listItems, bankCnt, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, userDefinedInformationRecords, mesFileData, groupTraits);
                 return canvasModel;
             }
 
-            if (obj.kMSpectralGraph != null)
+            if (graph.kMSpectralGraph != null)
             {
-                canvasModel = ConvertSpectralGraphModel(obj);
+                canvasModel = ConvertSpectralGraphModel(graph);
                 return canvasModel;
             }
 
-            if (obj.colorDiffGraph != null)
+            if (graph.colorDiffGraph != null)
             {
                 // Only labMode 1 selects the Lab difference graph; every other value gives the
                 // Hunter Lab variant.
-                canvasModel = (obj.colorDiffGraph.labMode == 1) ?
-                              ConvertDeltaLabGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo) :
-                              ConvertDeltaHunterLabGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
+                canvasModel = (graph.colorDiffGraph.labMode == 1) ?
+                              ConvertDeltaLabGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo) :
+                              ConvertDeltaHunterLabGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
                 return canvasModel;
             }
 
-            if (obj.colorAbsGraph != null)
+            if (graph.colorAbsGraph != null)
             {
                 // Here the test is inverted: templateNumber 0 gives Lab, and any non-zero value
                 // gives Hunter Lab.
-                canvasModel = (obj.colorAbsGraph.templateNumber == 0) ?
-                              ConvertLabGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo) :
-                              ConvertHunterLabGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
+                canvasModel = (graph.colorAbsGraph.templateNumber == 0) ?
+                              ConvertLabGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo) :
+                              ConvertHunterLabGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
                 return canvasModel;
             }
 
-            if (obj.trendGraph != null)
+            if (graph.trendGraph != null)
             {
                 // The statistics-only flag is checked before isTrend, so when it is set, isTrend
                 // is never read.
-                if (obj.trendGraph.statisticalOnlyMode == 1)
+                if (graph.trendGraph.statisticalOnlyMode == 1)
                 {
-                    canvasModel = ConvertStatisticLabelModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, userDefinedInformationRecords, mesFileData);
+                    canvasModel = ConvertStatisticLabelModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, userDefinedInformationRecords, mesFileData);
                     return canvasModel;
                 }
 
-                canvasModel = (obj.trendGraph.isTrend == 1) ?
-                            ConvertTrendGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData) :
-                            ConvertHistogramModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
+                canvasModel = (graph.trendGraph.isTrend == 1) ?
+                            ConvertTrendGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData) :
+                            ConvertHistogramModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
                 return canvasModel;
             }
 
-            if (obj.kMXYGraph != null)
+            if (graph.kMXYGraph != null)
             {
-                canvasModel = ConvertXyGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
+                canvasModel = ConvertXyGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo);
                 return canvasModel;
             }
 
-            if (obj.kMNXYGraph != null)
+            if (graph.kMNXYGraph != null)
             {
-                canvasModel = ConvertTwoAxisGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
+                canvasModel = ConvertTwoAxisGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
                 return canvasModel;
             }
 
-            if (obj.kMLineGraph != null)
+            if (graph.kMLineGraph != null)
             {
-                canvasModel = ConvertLineGraphModel(obj, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
+                canvasModel = ConvertLineGraphModel(graph, obsConditionPrimary, obsConditionSecondary, obsConditionTertiary, dataTree, sessionInfo, userDefinedInformationRecords, mesFileData);
                 return canvasModel;
             }
 
-            if (obj.dataListGraph != null)
+            if (graph.dataListGraph != null)
             {
-                canvasModel = ConvertDataListModel(obj);
+                canvasModel = ConvertDataListModel(graph);
                 return canvasModel;
             }
 
-            if (obj.ralleLorPseudoColor != null)
+            if (graph.ralleLorPseudoColor != null)
             {
-                canvasModel = ConvertPseudoColorModel(obj, bankCnt, groupTraits);
+                canvasModel = ConvertPseudoColorModel(graph, bankCnt, groupTraits);
                 return canvasModel;
             }
 
-            if (obj.pictureViewer != null)
+            if (graph.pictureViewer != null)
             {
-                canvasModel = ConvertImageObjectModel(obj, path);
+                canvasModel = ConvertImageObjectModel(graph, path);
                 return canvasModel;
             }
 
             // This is the last kind checked. If no entry is set, the method returns null, so
             // callers must handle a null model.
-            if (obj.rectGraph != null)
+            if (graph.rectGraph != null)
             {
-                canvasModel = ConvertShapeRectangleModel(obj);
+                canvasModel = ConvertShapeRectangleModel(graph);
             }
 
             return canvasModel;

@@ -61,7 +61,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             return observationConditions;
         }
 
-        private static ICanvasItemModel ConvertLabGraphModel(Graph obj,
+        private static ICanvasItemModel ConvertLabGraphModel(Graph graph,
                                                             ObservationConditionItem obsConditionPrimary,
                                                             ObservationConditionItem obsConditionSecondary,
                                                             ObservationConditionItem obsConditionTertiary,
@@ -71,21 +71,21 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             var labGraphModel = new LabGraphModel();
 
             // set positions and sizes in px
-            labGraphModel.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
+            labGraphModel.PositionX_Px = graph.oCXSerialization.rectHeaderLeft;
             // The stored top is negated, so a file top of 120 becomes a Y position of -120. The
             // height below is taken from the raw top and bottom, not from this negated value.
-            labGraphModel.PositionY_Px = obj.oCXSerialization.rectHeaderTop *-1;
-            labGraphModel.Height_Px = obj.oCXSerialization.rectHeaderBottom - obj.oCXSerialization.rectHeaderTop;
+            labGraphModel.PositionY_Px = graph.oCXSerialization.rectHeaderTop *-1;
+            labGraphModel.Height_Px = graph.oCXSerialization.rectHeaderBottom - graph.oCXSerialization.rectHeaderTop;
             // The height can come out negative when bottom lies above top in the file's
             // coordinates. It is flipped to positive, so top 100 and bottom 40 give a height of
             // 60. Width has no such correction and keeps whatever sign right minus left gives.
             if (labGraphModel.Height_Px < 0)
                 labGraphModel.Height_Px *= -1.0;
-            labGraphModel.Width_Px = obj.oCXSerialization.rectHeaderRight - obj.oCXSerialization.rectHeaderLeft;
+            labGraphModel.Width_Px = graph.oCXSerialization.rectHeaderRight - graph.oCXSerialization.rectHeaderLeft;
 
             // Modes 1 to 3 choose the two-axis plots. 0 and any unknown mode fall back to the full
             // three-axis plot rather than failing the import.
-            switch (obj.colorAbsGraph.graphMode)
+            switch (graph.colorAbsGraph.graphMode)
             {
                 case 1: labGraphModel.PlotType = LabGraphModel.PlotTypeEnum.AbsoluteAB; break;
                 case 2: labGraphModel.PlotType = LabGraphModel.PlotTypeEnum.AbsoluteAL; break;
@@ -95,103 +95,103 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
             // A zero flag means the background is filled. Any other value leaves the model's
             // default background colour untouched.
-            if (obj.colorAbsGraph.noneFillBack == 0)
+            if (graph.colorAbsGraph.noneFillBack == 0)
             {
-                labGraphModel.BackGround.BackColor = ConvertColorCodeToHex(obj.colorAbsGraph.bkColor);
+                labGraphModel.BackGround.BackColor = ConvertColorCodeToHex(graph.colorAbsGraph.bkColor);
             }
 
             // The same rule applies to the plot area fill: only a zero flag copies the stored
             // colour.
-            if (obj.colorAbsGraph.noneFillPlotAreaBack == 0)
+            if (graph.colorAbsGraph.noneFillPlotAreaBack == 0)
             {
-                labGraphModel.Pane.BackColor = ConvertColorCodeToHex(obj.colorAbsGraph.plotAreaColor);
+                labGraphModel.Pane.BackColor = ConvertColorCodeToHex(graph.colorAbsGraph.plotAreaColor);
             }
 
-            labGraphModel.Pane.BorderColor = ConvertColorCodeToHex(obj.colorAbsGraph.plotAreaFrmColor);
-            labGraphModel.GridColor = ConvertColorCodeToHex(obj.colorAbsGraph.gridColor);
-            labGraphModel.GridVisible = obj.colorAbsGraph.hasGrid == 1;
-            labGraphModel.Title.Label.Text = obj.colorAbsGraph.graphTitle;
-            labGraphModel.Title.Label.Visible = obj.colorAbsGraph.hasGraphTitle == 1;
-            labGraphModel.Title.Label.Font.SizeInPoints = obj.colorAbsGraph.titleFontSize;
+            labGraphModel.Pane.BorderColor = ConvertColorCodeToHex(graph.colorAbsGraph.plotAreaFrmColor);
+            labGraphModel.GridColor = ConvertColorCodeToHex(graph.colorAbsGraph.gridColor);
+            labGraphModel.GridVisible = graph.colorAbsGraph.hasGrid == 1;
+            labGraphModel.Title.Label.Text = graph.colorAbsGraph.graphTitle;
+            labGraphModel.Title.Label.Visible = graph.colorAbsGraph.hasGraphTitle == 1;
+            labGraphModel.Title.Label.Font.SizeInPoints = graph.colorAbsGraph.titleFontSize;
             // The italic byte is cast straight to the style enum, so the enum's numeric values
             // must line up with the file's italic flag.
-            labGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.titleFont.lfItalic;
+            labGraphModel.Title.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.titleFont.lfItalic;
             // Only a weight exactly equal to bold counts as bold. Heavier or in-between weights
             // are imported as regular.
-            labGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            labGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.graphTitleColor);
+            labGraphModel.Title.Label.Font.Weight = (graph.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            labGraphModel.Title.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.graphTitleColor);
 
             // Leading line breaks are stripped first so the comparison with the resource string is
             // not thrown off by them. When the label equals that resource string, the graph's own
             // item label is shown instead of the stored text.
-            var axisTitleText = obj.colorAbsGraph.strFstAxisLabel.TrimStart(new[]{'\r', '\n'});
-            labGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText;
-            labGraphModel.LAxisTitleY.Label.Visible = obj.colorAbsGraph.showFstAxisTitle == 1;
-            labGraphModel.LAxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.fstLabelFontSize;
-            labGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.fstLabelFont.lfItalic;
-            labGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            labGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.firstItemLabelColor);
+            var axisTitleText = graph.colorAbsGraph.strFstAxisLabel.TrimStart(new[]{'\r', '\n'});
+            labGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.firstItemLabel : axisTitleText;
+            labGraphModel.LAxisTitleY.Label.Visible = graph.colorAbsGraph.showFstAxisTitle == 1;
+            labGraphModel.LAxisTitleY.Label.Font.SizeInPoints = graph.colorAbsGraph.fstLabelFontSize;
+            labGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.fstLabelFont.lfItalic;
+            labGraphModel.LAxisTitleY.Label.Font.Weight = (graph.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            labGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.firstItemLabelColor);
             // The left Y axis and the main Y axis below are both filled from the same first-item
             // range, auto flags and decimal places, so the two start in step.
-            labGraphModel.LAxisY.Min.ManualValue = obj.colorAbsGraph.firstItemMin;
-            labGraphModel.LAxisY.Min.Auto = obj.colorAbsGraph.autoFirstItemMin == 1;
-            labGraphModel.LAxisY.Max.ManualValue = obj.colorAbsGraph.firstItemMax;
-            labGraphModel.LAxisY.Max.Auto = obj.colorAbsGraph.autoFirstItemMax == 1;
+            labGraphModel.LAxisY.Min.ManualValue = graph.colorAbsGraph.firstItemMin;
+            labGraphModel.LAxisY.Min.Auto = graph.colorAbsGraph.autoFirstItemMin == 1;
+            labGraphModel.LAxisY.Max.ManualValue = graph.colorAbsGraph.firstItemMax;
+            labGraphModel.LAxisY.Max.Auto = graph.colorAbsGraph.autoFirstItemMax == 1;
             // Decimal places are capped at 2: a stored 3 or more becomes 2, and values below 3 are
             // used as they are.
-            labGraphModel.LAxisY.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            labGraphModel.LAxisY.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
+                : graph.colorAbsGraph.fstDecimalDigit;
             // Grid spacing is rounded half away from zero to 4 decimals, so 0.12345 becomes
             // 0.1235.
-            labGraphModel.LScaleY.MainScale.GridSpacing.ManualValue = Math.Round(obj.colorAbsGraph.firstItemMajorUnit, 4, MidpointRounding.AwayFromZero);
-            labGraphModel.LScaleY.MainScale.GridSpacing.Auto = obj.colorAbsGraph.autoFirstItemMajorUnit == 1;
+            labGraphModel.LScaleY.MainScale.GridSpacing.ManualValue = Math.Round(graph.colorAbsGraph.firstItemMajorUnit, 4, MidpointRounding.AwayFromZero);
+            labGraphModel.LScaleY.MainScale.GridSpacing.Auto = graph.colorAbsGraph.autoFirstItemMajorUnit == 1;
 
-            labGraphModel.AxisY.Min.ManualValue = obj.colorAbsGraph.firstItemMin;
-            labGraphModel.AxisY.Min.Auto = obj.colorAbsGraph.autoFirstItemMin == 1;
-            labGraphModel.AxisY.Max.ManualValue = obj.colorAbsGraph.firstItemMax;
-            labGraphModel.AxisY.Max.Auto = obj.colorAbsGraph.autoFirstItemMax == 1;
-            labGraphModel.AxisY.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            labGraphModel.AxisY.Min.ManualValue = graph.colorAbsGraph.firstItemMin;
+            labGraphModel.AxisY.Min.Auto = graph.colorAbsGraph.autoFirstItemMin == 1;
+            labGraphModel.AxisY.Max.ManualValue = graph.colorAbsGraph.firstItemMax;
+            labGraphModel.AxisY.Max.Auto = graph.colorAbsGraph.autoFirstItemMax == 1;
+            labGraphModel.AxisY.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
-            labGraphModel.CenterPointData.ManualValue.CenterX = obj.colorAbsGraph.scdItemCenter;
+                : graph.colorAbsGraph.fstDecimalDigit;
+            labGraphModel.CenterPointData.ManualValue.CenterX = graph.colorAbsGraph.scdItemCenter;
             // The centre Y is taken from the third item's maximum, not from a centre value. Only
             // the X centre uses a centre field.
-            labGraphModel.CenterPointData.ManualValue.CenterY = obj.colorAbsGraph.trdItemMax;
-            labGraphModel.CenterPointData.Auto = obj.colorAbsGraph.autoScdTrdItemCenterPt == 1;
-            labGraphModel.MaxWidthData.ManualValue = obj.colorAbsGraph.scdTrdItemRangeMax;
-            labGraphModel.MaxWidthData.Auto = obj.colorAbsGraph.autoScdTrdItemRangeMax == 1;
-            labGraphModel.ScaleX.MainScale.GridSpacing.ManualValue = Math.Round(obj.colorAbsGraph.scdTrdItemMajorUnit, 4, MidpointRounding.AwayFromZero);
-            labGraphModel.ScaleX.MainScale.GridSpacing.Auto = obj.colorAbsGraph.autoScdTrdItemMajorUnit == 1;
+            labGraphModel.CenterPointData.ManualValue.CenterY = graph.colorAbsGraph.trdItemMax;
+            labGraphModel.CenterPointData.Auto = graph.colorAbsGraph.autoScdTrdItemCenterPt == 1;
+            labGraphModel.MaxWidthData.ManualValue = graph.colorAbsGraph.scdTrdItemRangeMax;
+            labGraphModel.MaxWidthData.Auto = graph.colorAbsGraph.autoScdTrdItemRangeMax == 1;
+            labGraphModel.ScaleX.MainScale.GridSpacing.ManualValue = Math.Round(graph.colorAbsGraph.scdTrdItemMajorUnit, 4, MidpointRounding.AwayFromZero);
+            labGraphModel.ScaleX.MainScale.GridSpacing.Auto = graph.colorAbsGraph.autoScdTrdItemMajorUnit == 1;
             // The X axis also takes its decimal places from the first item's setting, with the
             // same cap at 2.
-            labGraphModel.AxisX.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            labGraphModel.AxisX.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
+                : graph.colorAbsGraph.fstDecimalDigit;
 
-            axisTitleText = obj.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            labGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
-            labGraphModel.AxisTitleX.Label.Visible = obj.colorAbsGraph.showScdAxisTitle == 1;
-            labGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.colorAbsGraph.scdLabelFontSize;
-            labGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.scdLabelFont.lfItalic;
-            labGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            labGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.scdTrdItemLabelColor);
+            axisTitleText = graph.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
+            labGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.secondItemLabel : axisTitleText;
+            labGraphModel.AxisTitleX.Label.Visible = graph.colorAbsGraph.showScdAxisTitle == 1;
+            labGraphModel.AxisTitleX.Label.Font.SizeInPoints = graph.colorAbsGraph.scdLabelFontSize;
+            labGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.scdLabelFont.lfItalic;
+            labGraphModel.AxisTitleX.Label.Font.Weight = (graph.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            labGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.scdTrdItemLabelColor);
 
-            axisTitleText = obj.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            labGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText; ;
-            labGraphModel.AxisTitleY.Label.Visible = obj.colorAbsGraph.showTrdAxisTitle == 1;
-            labGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.trdLabelFontSize;
-            labGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.trdLabelFont.lfItalic;
-            labGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            labGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.trdItemLabelColor);
+            axisTitleText = graph.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
+            labGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.thirdItemLabel : axisTitleText; ;
+            labGraphModel.AxisTitleY.Label.Visible = graph.colorAbsGraph.showTrdAxisTitle == 1;
+            labGraphModel.AxisTitleY.Label.Font.SizeInPoints = graph.colorAbsGraph.trdLabelFontSize;
+            labGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.trdLabelFont.lfItalic;
+            labGraphModel.AxisTitleY.Label.Font.Weight = (graph.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            labGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.trdItemLabelColor);
 
-            labGraphModel.AllSampleVisible = obj.colorAbsGraph.allData == 1;
-            labGraphModel.ColorSpaceTemplateVisible = obj.colorAbsGraph.hasTempImage == 1;
+            labGraphModel.AllSampleVisible = graph.colorAbsGraph.allData == 1;
+            labGraphModel.ColorSpaceTemplateVisible = graph.colorAbsGraph.hasTempImage == 1;
 
             // The drawing object's mode and illuminant flags decide which of the three supplied
             // conditions the graph plots.
-            var observationConditions = CreateObservationConditionList(obj.colorAbsGraph.drawOleCrmObj.multiMode,
-                obj.colorAbsGraph.drawOleCrmObj.illuminantNo, obj.colorAbsGraph.drawOleCrmObj.secondaryIlluminant, obj.colorAbsGraph.drawOleCrmObj.tertiaryIlluminant,
+            var observationConditions = CreateObservationConditionList(graph.colorAbsGraph.drawOleCrmObj.multiMode,
+                graph.colorAbsGraph.drawOleCrmObj.illuminantNo, graph.colorAbsGraph.drawOleCrmObj.secondaryIlluminant, graph.colorAbsGraph.drawOleCrmObj.tertiaryIlluminant,
                 obsConditionPrimary, obsConditionSecondary, obsConditionTertiary);
 
             // Data is loaded only after every display setting above has been applied. The legend
@@ -208,7 +208,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// template image visibility. Changes to one of the two methods usually need to be made in
         /// the other as well.
         /// </summary>
-        private static ICanvasItemModel ConvertHunterLabGraphModel(Graph obj,
+        private static ICanvasItemModel ConvertHunterLabGraphModel(Graph graph,
                                                             ObservationConditionItem obsConditionPrimary,
                                                             ObservationConditionItem obsConditionSecondary,
                                                             ObservationConditionItem obsConditionTertiary,
@@ -218,18 +218,18 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             var hunterLabGraphModel = new HunterLabGraphModel();
 
             // set positions and sizes in px
-            hunterLabGraphModel.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
+            hunterLabGraphModel.PositionX_Px = graph.oCXSerialization.rectHeaderLeft;
             // The same position and size rules apply here: the top is negated and a negative
             // height is flipped, while width is left as computed.
-            hunterLabGraphModel.PositionY_Px = obj.oCXSerialization.rectHeaderTop * -1;
-            hunterLabGraphModel.Height_Px = obj.oCXSerialization.rectHeaderBottom - obj.oCXSerialization.rectHeaderTop;
+            hunterLabGraphModel.PositionY_Px = graph.oCXSerialization.rectHeaderTop * -1;
+            hunterLabGraphModel.Height_Px = graph.oCXSerialization.rectHeaderBottom - graph.oCXSerialization.rectHeaderTop;
             if (hunterLabGraphModel.Height_Px < 0)
                 hunterLabGraphModel.Height_Px *= -1.0;
-            hunterLabGraphModel.Width_Px = obj.oCXSerialization.rectHeaderRight - obj.oCXSerialization.rectHeaderLeft;
+            hunterLabGraphModel.Width_Px = graph.oCXSerialization.rectHeaderRight - graph.oCXSerialization.rectHeaderLeft;
 
             // As for the colour-space graph, mode 0 and any unknown mode fall back to the full
             // three-axis plot.
-            switch (obj.colorAbsGraph.graphMode)
+            switch (graph.colorAbsGraph.graphMode)
             {
                 case 1: hunterLabGraphModel.PlotType = HunterLabGraphModel.PlotTypeEnum.AbsoluteAB; break;
                 case 2: hunterLabGraphModel.PlotType = HunterLabGraphModel.PlotTypeEnum.AbsoluteAL; break;
@@ -237,85 +237,85 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 case 0: default: hunterLabGraphModel.PlotType = HunterLabGraphModel.PlotTypeEnum.AbsoluteLAB; break;
             }
 
-            if (obj.colorAbsGraph.noneFillBack == 0)
+            if (graph.colorAbsGraph.noneFillBack == 0)
             {
-                hunterLabGraphModel.BackGround.BackColor = ConvertColorCodeToHex(obj.colorAbsGraph.bkColor);
+                hunterLabGraphModel.BackGround.BackColor = ConvertColorCodeToHex(graph.colorAbsGraph.bkColor);
             }
 
-            if (obj.colorAbsGraph.noneFillPlotAreaBack == 0)
+            if (graph.colorAbsGraph.noneFillPlotAreaBack == 0)
             {
-                hunterLabGraphModel.Pane.BackColor = ConvertColorCodeToHex(obj.colorAbsGraph.plotAreaColor);
+                hunterLabGraphModel.Pane.BackColor = ConvertColorCodeToHex(graph.colorAbsGraph.plotAreaColor);
             }
 
-            hunterLabGraphModel.Pane.BorderColor = ConvertColorCodeToHex(obj.colorAbsGraph.plotAreaFrmColor);
-            hunterLabGraphModel.GridColor = ConvertColorCodeToHex(obj.colorAbsGraph.gridColor);
-            hunterLabGraphModel.GridVisible = obj.colorAbsGraph.hasGrid == 1;
-            hunterLabGraphModel.Title.Label.Text = obj.colorAbsGraph.graphTitle;
-            hunterLabGraphModel.Title.Label.Visible = obj.colorAbsGraph.hasGraphTitle == 1;
-            hunterLabGraphModel.Title.Label.Font.SizeInPoints = obj.colorAbsGraph.titleFontSize;
-            hunterLabGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.titleFont.lfItalic;
-            hunterLabGraphModel.Title.Label.Font.Weight = (obj.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            hunterLabGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.graphTitleColor);
+            hunterLabGraphModel.Pane.BorderColor = ConvertColorCodeToHex(graph.colorAbsGraph.plotAreaFrmColor);
+            hunterLabGraphModel.GridColor = ConvertColorCodeToHex(graph.colorAbsGraph.gridColor);
+            hunterLabGraphModel.GridVisible = graph.colorAbsGraph.hasGrid == 1;
+            hunterLabGraphModel.Title.Label.Text = graph.colorAbsGraph.graphTitle;
+            hunterLabGraphModel.Title.Label.Visible = graph.colorAbsGraph.hasGraphTitle == 1;
+            hunterLabGraphModel.Title.Label.Font.SizeInPoints = graph.colorAbsGraph.titleFontSize;
+            hunterLabGraphModel.Title.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.titleFont.lfItalic;
+            hunterLabGraphModel.Title.Label.Font.Weight = (graph.colorAbsGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            hunterLabGraphModel.Title.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.graphTitleColor);
 
             // When the stripped axis text equals the resource string, the item label replaces it,
             // exactly as in the colour-space graph.
-            var axisTitleText = obj.colorAbsGraph.strFstAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.firstItemLabel : axisTitleText; ;
-            hunterLabGraphModel.LAxisTitleY.Label.Visible = obj.colorAbsGraph.showFstAxisTitle == 1;
-            hunterLabGraphModel.LAxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.fstLabelFontSize;
-            hunterLabGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.fstLabelFont.lfItalic;
-            hunterLabGraphModel.LAxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            hunterLabGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.firstItemLabelColor);
-            hunterLabGraphModel.LAxisY.Min.ManualValue = obj.colorAbsGraph.firstItemMin;
-            hunterLabGraphModel.LAxisY.Min.Auto = obj.colorAbsGraph.autoFirstItemMin == 1;
-            hunterLabGraphModel.LAxisY.Max.ManualValue = obj.colorAbsGraph.firstItemMax;
-            hunterLabGraphModel.LAxisY.Max.Auto = obj.colorAbsGraph.autoFirstItemMax == 1;
-            hunterLabGraphModel.LAxisY.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            var axisTitleText = graph.colorAbsGraph.strFstAxisLabel.TrimStart(new[] { '\r', '\n' });
+            hunterLabGraphModel.LAxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.firstItemLabel : axisTitleText; ;
+            hunterLabGraphModel.LAxisTitleY.Label.Visible = graph.colorAbsGraph.showFstAxisTitle == 1;
+            hunterLabGraphModel.LAxisTitleY.Label.Font.SizeInPoints = graph.colorAbsGraph.fstLabelFontSize;
+            hunterLabGraphModel.LAxisTitleY.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.fstLabelFont.lfItalic;
+            hunterLabGraphModel.LAxisTitleY.Label.Font.Weight = (graph.colorAbsGraph.fstLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            hunterLabGraphModel.LAxisTitleY.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.firstItemLabelColor);
+            hunterLabGraphModel.LAxisY.Min.ManualValue = graph.colorAbsGraph.firstItemMin;
+            hunterLabGraphModel.LAxisY.Min.Auto = graph.colorAbsGraph.autoFirstItemMin == 1;
+            hunterLabGraphModel.LAxisY.Max.ManualValue = graph.colorAbsGraph.firstItemMax;
+            hunterLabGraphModel.LAxisY.Max.Auto = graph.colorAbsGraph.autoFirstItemMax == 1;
+            hunterLabGraphModel.LAxisY.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
+                : graph.colorAbsGraph.fstDecimalDigit;
             // Spacing is rounded half away from zero to 4 decimals.
-            hunterLabGraphModel.LScaleY.MainScale.GridSpacing.ManualValue = Math.Round(obj.colorAbsGraph.firstItemMajorUnit, 4, MidpointRounding.AwayFromZero);
-            hunterLabGraphModel.LScaleY.MainScale.GridSpacing.Auto = obj.colorAbsGraph.autoFirstItemMajorUnit == 1;
+            hunterLabGraphModel.LScaleY.MainScale.GridSpacing.ManualValue = Math.Round(graph.colorAbsGraph.firstItemMajorUnit, 4, MidpointRounding.AwayFromZero);
+            hunterLabGraphModel.LScaleY.MainScale.GridSpacing.Auto = graph.colorAbsGraph.autoFirstItemMajorUnit == 1;
 
-            hunterLabGraphModel.AxisY.Min.ManualValue = obj.colorAbsGraph.firstItemMin;
-            hunterLabGraphModel.AxisY.Min.Auto = obj.colorAbsGraph.autoFirstItemMin == 1;
-            hunterLabGraphModel.AxisY.Max.ManualValue = obj.colorAbsGraph.firstItemMax;
-            hunterLabGraphModel.AxisY.Max.Auto = obj.colorAbsGraph.autoFirstItemMax == 1;
-            hunterLabGraphModel.AxisY.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            hunterLabGraphModel.AxisY.Min.ManualValue = graph.colorAbsGraph.firstItemMin;
+            hunterLabGraphModel.AxisY.Min.Auto = graph.colorAbsGraph.autoFirstItemMin == 1;
+            hunterLabGraphModel.AxisY.Max.ManualValue = graph.colorAbsGraph.firstItemMax;
+            hunterLabGraphModel.AxisY.Max.Auto = graph.colorAbsGraph.autoFirstItemMax == 1;
+            hunterLabGraphModel.AxisY.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
-            hunterLabGraphModel.CenterPointData.ManualValue.CenterX = obj.colorAbsGraph.scdItemCenter;
+                : graph.colorAbsGraph.fstDecimalDigit;
+            hunterLabGraphModel.CenterPointData.ManualValue.CenterX = graph.colorAbsGraph.scdItemCenter;
             // As before, the centre Y comes from the third item's maximum.
-            hunterLabGraphModel.CenterPointData.ManualValue.CenterY = obj.colorAbsGraph.trdItemMax;
-            hunterLabGraphModel.CenterPointData.Auto = obj.colorAbsGraph.autoScdTrdItemCenterPt == 1;
-            hunterLabGraphModel.MaxWidthData.ManualValue = obj.colorAbsGraph.scdTrdItemRangeMax;
-            hunterLabGraphModel.MaxWidthData.Auto = obj.colorAbsGraph.autoScdTrdItemRangeMax == 1;
-            hunterLabGraphModel.ScaleX.MainScale.GridSpacing.ManualValue = Math.Round(obj.colorAbsGraph.scdTrdItemMajorUnit, 4, MidpointRounding.AwayFromZero);
-            hunterLabGraphModel.ScaleX.MainScale.GridSpacing.Auto = obj.colorAbsGraph.autoScdTrdItemMajorUnit == 1;
-            hunterLabGraphModel.AxisX.DecimalPlace = obj.colorAbsGraph.fstDecimalDigit >= 3
+            hunterLabGraphModel.CenterPointData.ManualValue.CenterY = graph.colorAbsGraph.trdItemMax;
+            hunterLabGraphModel.CenterPointData.Auto = graph.colorAbsGraph.autoScdTrdItemCenterPt == 1;
+            hunterLabGraphModel.MaxWidthData.ManualValue = graph.colorAbsGraph.scdTrdItemRangeMax;
+            hunterLabGraphModel.MaxWidthData.Auto = graph.colorAbsGraph.autoScdTrdItemRangeMax == 1;
+            hunterLabGraphModel.ScaleX.MainScale.GridSpacing.ManualValue = Math.Round(graph.colorAbsGraph.scdTrdItemMajorUnit, 4, MidpointRounding.AwayFromZero);
+            hunterLabGraphModel.ScaleX.MainScale.GridSpacing.Auto = graph.colorAbsGraph.autoScdTrdItemMajorUnit == 1;
+            hunterLabGraphModel.AxisX.DecimalPlace = graph.colorAbsGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.colorAbsGraph.fstDecimalDigit;
+                : graph.colorAbsGraph.fstDecimalDigit;
 
-            axisTitleText = obj.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.secondItemLabel : axisTitleText;
-            hunterLabGraphModel.AxisTitleX.Label.Visible = obj.colorAbsGraph.showScdAxisTitle == 1;
-            hunterLabGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.colorAbsGraph.scdLabelFontSize;
-            hunterLabGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.scdLabelFont.lfItalic;
-            hunterLabGraphModel.AxisTitleX.Label.Font.Weight = (obj.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            hunterLabGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.scdTrdItemLabelColor);
+            axisTitleText = graph.colorAbsGraph.strScdAxisLabel.TrimStart(new[] { '\r', '\n' });
+            hunterLabGraphModel.AxisTitleX.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.secondItemLabel : axisTitleText;
+            hunterLabGraphModel.AxisTitleX.Label.Visible = graph.colorAbsGraph.showScdAxisTitle == 1;
+            hunterLabGraphModel.AxisTitleX.Label.Font.SizeInPoints = graph.colorAbsGraph.scdLabelFontSize;
+            hunterLabGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.scdLabelFont.lfItalic;
+            hunterLabGraphModel.AxisTitleX.Label.Font.Weight = (graph.colorAbsGraph.scdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            hunterLabGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.scdTrdItemLabelColor);
 
-            axisTitleText = obj.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
-            hunterLabGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? obj.colorAbsGraph.thirdItemLabel : axisTitleText;
-            hunterLabGraphModel.AxisTitleY.Label.Visible = obj.colorAbsGraph.showTrdAxisTitle == 1;
-            hunterLabGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.colorAbsGraph.trdLabelFontSize;
-            hunterLabGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.colorAbsGraph.trdLabelFont.lfItalic;
-            hunterLabGraphModel.AxisTitleY.Label.Font.Weight = (obj.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            hunterLabGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.colorAbsGraph.trdItemLabelColor);
+            axisTitleText = graph.colorAbsGraph.strTrdAxisLabel.TrimStart(new[] { '\r', '\n' });
+            hunterLabGraphModel.AxisTitleY.Label.Text = (axisTitleText == Properties.Resources.ID_KSTR_14) ? graph.colorAbsGraph.thirdItemLabel : axisTitleText;
+            hunterLabGraphModel.AxisTitleY.Label.Visible = graph.colorAbsGraph.showTrdAxisTitle == 1;
+            hunterLabGraphModel.AxisTitleY.Label.Font.SizeInPoints = graph.colorAbsGraph.trdLabelFontSize;
+            hunterLabGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)graph.colorAbsGraph.trdLabelFont.lfItalic;
+            hunterLabGraphModel.AxisTitleY.Label.Font.Weight = (graph.colorAbsGraph.trdLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            hunterLabGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(graph.colorAbsGraph.trdItemLabelColor);
 
-            hunterLabGraphModel.AllSampleVisible = obj.colorAbsGraph.allData == 1;
+            hunterLabGraphModel.AllSampleVisible = graph.colorAbsGraph.allData == 1;
 
-            var observationConditions = CreateObservationConditionList(obj.colorAbsGraph.drawOleCrmObj.multiMode,
-                obj.colorAbsGraph.drawOleCrmObj.illuminantNo, obj.colorAbsGraph.drawOleCrmObj.secondaryIlluminant, obj.colorAbsGraph.drawOleCrmObj.tertiaryIlluminant,
+            var observationConditions = CreateObservationConditionList(graph.colorAbsGraph.drawOleCrmObj.multiMode,
+                graph.colorAbsGraph.drawOleCrmObj.illuminantNo, graph.colorAbsGraph.drawOleCrmObj.secondaryIlluminant, graph.colorAbsGraph.drawOleCrmObj.tertiaryIlluminant,
                 obsConditionPrimary, obsConditionSecondary, obsConditionTertiary);
 
             // The legend is hidden after data is loaded, matching the colour-space graph.
@@ -330,7 +330,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// single list item built from the graph's colour id rather than a list of observation
         /// conditions.
         /// </summary>
-        private static ICanvasItemModel ConvertTrendGraphModel(Graph obj, 
+        private static ICanvasItemModel ConvertTrendGraphModel(Graph graph, 
             ObservationConditionItem obsConditionPrimary, 
             ObservationConditionItem obsConditionSecondary, 
             ObservationConditionItem obsConditionTertiary,
@@ -342,74 +342,74 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             var trendGraphModel = new TrendGraphModel();
 
             // set positions and sizes in px
-            trendGraphModel.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
+            trendGraphModel.PositionX_Px = graph.oCXSerialization.rectHeaderLeft;
             // The same position and size rules apply: the top is negated and only the height is
             // forced positive.
-            trendGraphModel.PositionY_Px = obj.oCXSerialization.rectHeaderTop * -1;
-            trendGraphModel.Height_Px = obj.oCXSerialization.rectHeaderBottom - obj.oCXSerialization.rectHeaderTop;
+            trendGraphModel.PositionY_Px = graph.oCXSerialization.rectHeaderTop * -1;
+            trendGraphModel.Height_Px = graph.oCXSerialization.rectHeaderBottom - graph.oCXSerialization.rectHeaderTop;
             if (trendGraphModel.Height_Px < 0)
                 trendGraphModel.Height_Px *= -1.0;
-            trendGraphModel.Width_Px = obj.oCXSerialization.rectHeaderRight - obj.oCXSerialization.rectHeaderLeft;
+            trendGraphModel.Width_Px = graph.oCXSerialization.rectHeaderRight - graph.oCXSerialization.rectHeaderLeft;
 
             // Plot type 1 gives a bar chart. 0 and any other value give a line chart.
-            switch (obj.trendGraph.plotType)
+            switch (graph.trendGraph.plotType)
             {
                 case 1: trendGraphModel.PlotType = TrendGraphModel.PlotTypeEnum.Bar; break;
                 case 0: default: trendGraphModel.PlotType = TrendGraphModel.PlotTypeEnum.Line; break;
             }
 
-            trendGraphModel.TargetVisible = obj.trendGraph.hasTarget == 1;
-            trendGraphModel.ToleranceUpperVisible = obj.trendGraph.hasUpperLimit == 1;
-            trendGraphModel.ToleranceLowerVisible = obj.trendGraph.hasLowerLimit == 1;
+            trendGraphModel.TargetVisible = graph.trendGraph.hasTarget == 1;
+            trendGraphModel.ToleranceUpperVisible = graph.trendGraph.hasUpperLimit == 1;
+            trendGraphModel.ToleranceLowerVisible = graph.trendGraph.hasLowerLimit == 1;
 
             // A zero flag means the background and plot area are filled. Any other value keeps the
             // model's defaults.
-            if (obj.trendGraph.noneFillBack == 0)
+            if (graph.trendGraph.noneFillBack == 0)
             {
-                trendGraphModel.BackGround.BackColor = ConvertColorCodeToHex(obj.trendGraph.backColor);
+                trendGraphModel.BackGround.BackColor = ConvertColorCodeToHex(graph.trendGraph.backColor);
             }
 
-            if (obj.trendGraph.noneFillPlotAreaBack == 0)
+            if (graph.trendGraph.noneFillPlotAreaBack == 0)
             {
-                trendGraphModel.Pane.BackColor = ConvertColorCodeToHex(obj.trendGraph.plotAreaColor);
+                trendGraphModel.Pane.BackColor = ConvertColorCodeToHex(graph.trendGraph.plotAreaColor);
             }
 
-            trendGraphModel.Pane.BorderColor = ConvertColorCodeToHex(obj.trendGraph.plotAreaFrmColor);
-            trendGraphModel.GridColor = ConvertColorCodeToHex(obj.trendGraph.gridColor);
-            trendGraphModel.GridVisible = obj.trendGraph.hasGrid == 1;
-            trendGraphModel.Title.Label.Text = obj.trendGraph.graphTitle;
-            trendGraphModel.Title.Label.Visible = obj.trendGraph.hasGraphTitle == 1;
-            trendGraphModel.Title.Label.Font.SizeInPoints = obj.trendGraph.titleFontSize;
-            trendGraphModel.Title.Label.Font.Style = (HtFontStyle)obj.trendGraph.titleFont.lfItalic;
-            trendGraphModel.Title.Label.Font.Weight = (obj.trendGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            trendGraphModel.Title.Label.Color = ConvertColorCodeToHex(obj.trendGraph.graphTitleColor);
-            trendGraphModel.AxisTitleX.Label.Visible = obj.trendGraph.showXAxisTitle == 1;
+            trendGraphModel.Pane.BorderColor = ConvertColorCodeToHex(graph.trendGraph.plotAreaFrmColor);
+            trendGraphModel.GridColor = ConvertColorCodeToHex(graph.trendGraph.gridColor);
+            trendGraphModel.GridVisible = graph.trendGraph.hasGrid == 1;
+            trendGraphModel.Title.Label.Text = graph.trendGraph.graphTitle;
+            trendGraphModel.Title.Label.Visible = graph.trendGraph.hasGraphTitle == 1;
+            trendGraphModel.Title.Label.Font.SizeInPoints = graph.trendGraph.titleFontSize;
+            trendGraphModel.Title.Label.Font.Style = (HtFontStyle)graph.trendGraph.titleFont.lfItalic;
+            trendGraphModel.Title.Label.Font.Weight = (graph.trendGraph.titleFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            trendGraphModel.Title.Label.Color = ConvertColorCodeToHex(graph.trendGraph.graphTitleColor);
+            trendGraphModel.AxisTitleX.Label.Visible = graph.trendGraph.showXAxisTitle == 1;
             // The X axis title font comes from the trend label settings, while the Y axis title
             // font below comes from the data label settings.
-            trendGraphModel.AxisTitleX.Label.Font.SizeInPoints = obj.trendGraph.trendFontSize;
-            trendGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)obj.trendGraph.trendLabelFont.lfItalic;
-            trendGraphModel.AxisTitleX.Label.Font.Weight = (obj.trendGraph.trendLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            trendGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(obj.trendGraph.trendLabelColor);
-            trendGraphModel.AxisTitleY.Label.Visible = obj.trendGraph.showYAxisTitle == 1;
-            trendGraphModel.AxisTitleY.Label.Font.SizeInPoints = obj.trendGraph.dataLabelFontSize;
-            trendGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)obj.trendGraph.dataLabelFont.lfItalic;
-            trendGraphModel.AxisTitleY.Label.Font.Weight = (obj.trendGraph.dataLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
-            trendGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(obj.trendGraph.dataLabelColor);
+            trendGraphModel.AxisTitleX.Label.Font.SizeInPoints = graph.trendGraph.trendFontSize;
+            trendGraphModel.AxisTitleX.Label.Font.Style = (HtFontStyle)graph.trendGraph.trendLabelFont.lfItalic;
+            trendGraphModel.AxisTitleX.Label.Font.Weight = (graph.trendGraph.trendLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            trendGraphModel.AxisTitleX.Label.Color = ConvertColorCodeToHex(graph.trendGraph.trendLabelColor);
+            trendGraphModel.AxisTitleY.Label.Visible = graph.trendGraph.showYAxisTitle == 1;
+            trendGraphModel.AxisTitleY.Label.Font.SizeInPoints = graph.trendGraph.dataLabelFontSize;
+            trendGraphModel.AxisTitleY.Label.Font.Style = (HtFontStyle)graph.trendGraph.dataLabelFont.lfItalic;
+            trendGraphModel.AxisTitleY.Label.Font.Weight = (graph.trendGraph.dataLabelFont.lfWeight == DradeVio.Welrevel.Libs.Core.LOGFONT.FW_BOLD) ? HtFontweight.Bold : HtFontweight.Normal;
+            trendGraphModel.AxisTitleY.Label.Color = ConvertColorCodeToHex(graph.trendGraph.dataLabelColor);
             // The trend range is rounded half away from zero to 2 decimals, so 12.345 becomes
             // 12.35. This is coarser than the 4 decimals used for colour graph spacing.
-            trendGraphModel.AxisY.Min.ManualValue = Math.Round(obj.trendGraph.axisMin, 2, MidpointRounding.AwayFromZero);
-            trendGraphModel.AxisY.Min.Auto = obj.trendGraph.autoRangeMin == 1;
-            trendGraphModel.AxisY.Max.ManualValue = Math.Round(obj.trendGraph.axisMax, 2, MidpointRounding.AwayFromZero);
-            trendGraphModel.AxisY.Max.Auto = obj.trendGraph.autoRangeMax == 1;
-            trendGraphModel.AxisY.DecimalPlace = obj.trendGraph.fstDecimalDigit >= 3
+            trendGraphModel.AxisY.Min.ManualValue = Math.Round(graph.trendGraph.axisMin, 2, MidpointRounding.AwayFromZero);
+            trendGraphModel.AxisY.Min.Auto = graph.trendGraph.autoRangeMin == 1;
+            trendGraphModel.AxisY.Max.ManualValue = Math.Round(graph.trendGraph.axisMax, 2, MidpointRounding.AwayFromZero);
+            trendGraphModel.AxisY.Max.Auto = graph.trendGraph.autoRangeMax == 1;
+            trendGraphModel.AxisY.DecimalPlace = graph.trendGraph.fstDecimalDigit >= 3
                 ? 2
-                : obj.trendGraph.fstDecimalDigit;
+                : graph.trendGraph.fstDecimalDigit;
             // Spacing is rounded to 2 decimals, and any result of zero or below becomes 0.01, so a
             // manual spacing is never zero or negative. A stored 0.004 rounds to 0 and is
             // therefore stored as 0.01.
-            var gridSpacing = Math.Round(obj.trendGraph.axisMajorUnit, 2, MidpointRounding.AwayFromZero);
+            var gridSpacing = Math.Round(graph.trendGraph.axisMajorUnit, 2, MidpointRounding.AwayFromZero);
             trendGraphModel.ScaleY.MainScale.GridSpacing.ManualValue = gridSpacing > 0 ? gridSpacing : 0.01;
-            trendGraphModel.ScaleY.MainScale.GridSpacing.Auto = obj.trendGraph.autoRangeMajorUnit == 1;
+            trendGraphModel.ScaleY.MainScale.GridSpacing.Auto = graph.trendGraph.autoRangeMajorUnit == 1;
             // Unlike the colour graphs, the trend graph hides its legend before the data is
             // loaded.
             trendGraphModel.LegendLabel.Label.Visible = false;
@@ -418,7 +418,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             // with all three conditions and the user-defined records.
             var observationList = new List<IListItem>
             {
-                CreateListItem(obj.oCXSerialization.colorId, obsConditionPrimary, obsConditionSecondary,
+                CreateListItem(graph.oCXSerialization.colorId, obsConditionPrimary, obsConditionSecondary,
                     obsConditionTertiary,
                     userDefinedInformationRecords, mesFileData)
             };

@@ -274,18 +274,18 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
         }
 
-        private static ICanvasItemModel ConvertStringLabelModel(Graph obj)
+        private static ICanvasItemModel ConvertStringLabelModel(Graph graph)
         {
             StringLabelModel model = new StringLabelModel();
 
-            model.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
+            model.PositionX_Px = graph.oCXSerialization.rectHeaderLeft;
             // The imported top coordinate is negated to get the canvas Y position, so a top of 120
             // becomes -120.
-            model.PositionY_Px = obj.oCXSerialization.rectHeaderTop * -1;
+            model.PositionY_Px = graph.oCXSerialization.rectHeaderTop * -1;
             // Height is bottom minus top and may come out negative when the imported Y axis runs
             // the other way; the sign is dropped below. For example, top 120 and bottom 80 give
             // -40, which becomes 40.
-            model.Height_Px = obj.oCXSerialization.rectHeaderBottom - obj.oCXSerialization.rectHeaderTop;
+            model.Height_Px = graph.oCXSerialization.rectHeaderBottom - graph.oCXSerialization.rectHeaderTop;
 
             if (model.Height_Px < 0)
             {
@@ -294,21 +294,21 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
             // Width is not sign-corrected like height, so a right edge left of the left edge
             // yields a negative width.
-            model.Width_Px = obj.oCXSerialization.rectHeaderRight - obj.oCXSerialization.rectHeaderLeft;
-            model.CaptionLabel.Label.Text = obj.label.itemName;
-            model.CaptionLabel.Label.Font.SizeInPoints = obj.label.labelFontSize;
+            model.Width_Px = graph.oCXSerialization.rectHeaderRight - graph.oCXSerialization.rectHeaderLeft;
+            model.CaptionLabel.Label.Text = graph.label.itemName;
+            model.CaptionLabel.Label.Font.SizeInPoints = graph.label.labelFontSize;
             // The italic flag is cast straight to HtFontStyle, so its numeric value must match the
             // enum's members.
-            model.CaptionLabel.Label.Font.Style = (HtFontStyle)obj.label.labelFont.lfItalic;
+            model.CaptionLabel.Label.Font.Style = (HtFontStyle)graph.label.labelFont.lfItalic;
 
             // Only a weight of exactly 700 maps to bold; any other weight, including heavier ones,
             // becomes normal.
-            model.CaptionLabel.Label.Font.Weight = obj.label.labelFont.lfWeight == 700 ?
+            model.CaptionLabel.Label.Font.Weight = graph.label.labelFont.lfWeight == 700 ?
                                                         HtFontweight.Bold : HtFontweight.Normal;
 
-            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(obj.label.stringColor);
+            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(graph.label.stringColor);
 
-            switch (obj.label.textAlign)
+            switch (graph.label.textAlign)
             {
                 case 2:
                     model.CaptionLabel.TextHorizontalAlignment = HtAlignment.Right;
@@ -324,23 +324,23 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
             // A zero in noneFill means the label has a fill. With any other value the model keeps
             // its default background.
-            if (obj.label.noneFill == 0)
+            if (graph.label.noneFill == 0)
             {
-                model.BackGround.BackColor = ConvertColorCodeToHex(obj.label.bkColor);
+                model.BackGround.BackColor = ConvertColorCodeToHex(graph.label.bkColor);
             }
 
             // A zero in noneFrame means the label has a frame, so the colour and thickness are
             // copied only then.
-            if (obj.label.noneFrame == 0)
+            if (graph.label.noneFrame == 0)
             {
-                model.Border.BorderColor = ConvertColorCodeToHex(obj.label.frameColor);
-                model.Border.BorderThickness.EditValue = obj.label.frameSize;
+                model.Border.BorderColor = ConvertColorCodeToHex(graph.label.frameColor);
+                model.Border.BorderThickness.EditValue = graph.label.frameSize;
             }
 
             // This compares the raw imported alignment code with the HtAlignment.Center value, not
             // with the case value 1 used in the switch above. The two only agree if that enum
             // member equals 1.
-            if (obj.label.textAlign == (int)HtAlignment.Center)
+            if (graph.label.textAlign == (int)HtAlignment.Center)
             {
                 model.Margin = 0;
             }
@@ -348,7 +348,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             {
                 // Non-centred text gets a margin that scales with the font size. For example, 10
                 // pt gives 10 × 2.78 = 27.8, which rounds to 28.
-                model.Margin = Math.Round(obj.label.labelFontSize * 2.78);
+                model.Margin = Math.Round(graph.label.labelFontSize * 2.78);
             }
 
             return model;
@@ -360,7 +360,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// it.
         /// </summary>
         private static ICanvasItemModel ConvertListItemLabelModel(
-            Graph obj,
+            Graph graph,
             List<IListItem> listItems,
             int bankCnt,
             ObservationConditionItem obsConditionPrimary,
@@ -372,7 +372,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         {
             NumericLabelModel model = new NumericLabelModel();
             model.NumericItem.ListItem = CreateListItem(
-                                            obj.oCXSerialization.colorId,
+                                            graph.oCXSerialization.colorId,
                                             obsConditionPrimary,
                                             obsConditionSecondary,
                                             obsConditionTertiary,
@@ -383,25 +383,25 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 return null;
             }
 
-            model.PositionX_Px = obj.oCXSerialization.rectHeaderLeft;
-            model.PositionY_Px = obj.oCXSerialization.rectHeaderTop * -1;
-            model.Height_Px = obj.oCXSerialization.rectHeaderBottom - obj.oCXSerialization.rectHeaderTop;
+            model.PositionX_Px = graph.oCXSerialization.rectHeaderLeft;
+            model.PositionY_Px = graph.oCXSerialization.rectHeaderTop * -1;
+            model.Height_Px = graph.oCXSerialization.rectHeaderBottom - graph.oCXSerialization.rectHeaderTop;
 
             if (model.Height_Px < 0)
             {
                 model.Height_Px = model.Height_Px * -1;
             }
 
-            model.Width_Px = obj.oCXSerialization.rectHeaderRight - obj.oCXSerialization.rectHeaderLeft;
-            model.CaptionLabel.Label.Font.SizeInPoints = obj.label.labelFontSize;
-            model.CaptionLabel.Label.Font.Style = (HtFontStyle)obj.label.labelFont.lfItalic;
+            model.Width_Px = graph.oCXSerialization.rectHeaderRight - graph.oCXSerialization.rectHeaderLeft;
+            model.CaptionLabel.Label.Font.SizeInPoints = graph.label.labelFontSize;
+            model.CaptionLabel.Label.Font.Style = (HtFontStyle)graph.label.labelFont.lfItalic;
 
-            model.CaptionLabel.Label.Font.Weight = obj.label.labelFont.lfWeight == 700 ?
+            model.CaptionLabel.Label.Font.Weight = graph.label.labelFont.lfWeight == 700 ?
                                                         HtFontweight.Bold : HtFontweight.Normal;
 
-            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(obj.label.stringColor);
+            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(graph.label.stringColor);
 
-            switch (obj.label.textAlign)
+            switch (graph.label.textAlign)
             {
                 case 2:
                     model.CaptionLabel.TextHorizontalAlignment = HtHorizontalAlignment.Right;
@@ -416,27 +416,27 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
 
             // Caption visibility follows hasItemName; only the value 1 shows it.
-            model.CaptionLabel.Label.Visible = obj.label.hasItemName == 1;
-            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(obj.label.stringColor);
+            model.CaptionLabel.Label.Visible = graph.label.hasItemName == 1;
+            model.CaptionLabel.Label.Color = ConvertColorCodeToHex(graph.label.stringColor);
 
-            if (obj.label.noneFill == 0)
+            if (graph.label.noneFill == 0)
             {
-                model.BackGround.BackColor = ConvertColorCodeToHex(obj.label.bkColor);
+                model.BackGround.BackColor = ConvertColorCodeToHex(graph.label.bkColor);
             }
 
-            if (obj.label.noneFrame == 0)
+            if (graph.label.noneFrame == 0)
             {
-                model.Border.BorderColor = ConvertColorCodeToHex(obj.label.frameColor);
-                model.Border.BorderThickness.EditValue = obj.label.frameSize;
+                model.Border.BorderColor = ConvertColorCodeToHex(graph.label.frameColor);
+                model.Border.BorderThickness.EditValue = graph.label.frameSize;
             }
 
             // The tolerance type is derived from the colour id. It decides both whether a
             // non-sample label is a target and the default display item.
-            MesFileData.ToleranceType toleranceType = CheckToleranceListItem(obj.oCXSerialization.colorId);
+            MesFileData.ToleranceType toleranceType = CheckToleranceListItem(graph.oCXSerialization.colorId);
 
             // A sample label is never marked as a target, and its master-target flag is left as it
             // is. Only non-sample labels read masterFlag.
-            if (obj.label.drawOleLabelObj.sampleFlag == 1)
+            if (graph.label.drawOleLabelObj.sampleFlag == 1)
             {
                 model.NumericItem.MeasurementType.IsSample = true;
                 model.NumericItem.MeasurementType.IsTarget = false;
@@ -448,12 +448,12 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // item.
                 model.NumericItem.MeasurementType.IsTarget =
                     toleranceType == ToleranceType.None;
-                model.NumericItem.MeasurementType.HasMasterTarget = obj.label.drawOleLabelObj.masterFlag == 1;
+                model.NumericItem.MeasurementType.HasMasterTarget = graph.label.drawOleLabelObj.masterFlag == 1;
             }
 
             // Format flag 1 shows the judgement only and 2 shows numeric plus judgement. Any other
             // value falls back to a display derived from the tolerance type.
-            switch (obj.label.drawOleLabelObj.formatFlag)
+            switch (graph.label.drawOleLabelObj.formatFlag)
             {
                 case 1:
                     model.NumericItem.DisplayItem = DisplayItemEnum.Judgement;
@@ -475,16 +475,16 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             else
             {
-                model.UpdateGroupList(ConvertGroupTraits(obj, groupTraits));
+                model.UpdateGroupList(ConvertGroupTraits(graph, groupTraits));
             }
 
-            if (obj.label.textAlign == (int)HtAlignment.Center)
+            if (graph.label.textAlign == (int)HtAlignment.Center)
             {
                 model.Margin = 0;
             }
             else
             {
-                model.Margin = Math.Round(obj.label.labelFontSize * 2.78);
+                model.Margin = Math.Round(graph.label.labelFontSize * 2.78);
             }
 
             return model;
@@ -495,7 +495,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         /// otherwise) to one enabled trait. In the CMYK and CIELCh modes, any other id yields an
         /// empty dictionary. An empty groupTraits list also yields an empty result.
         /// </summary>
-        private static Dictionary<GroupTrait, bool> ConvertGroupTraits(Graph obj, List<GroupTrait> groupTraits)
+        private static Dictionary<GroupTrait, bool> ConvertGroupTraits(Graph graph, List<GroupTrait> groupTraits)
         {
             Dictionary<GroupTrait, bool> result = new Dictionary<GroupTrait, bool>();
 
@@ -504,19 +504,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Core.Property.PropertyCode.Cmyk)
             {
                 // CMYK参照モードの定義
-                if (obj.oCXSerialization.groupId == 1)
+                if (graph.oCXSerialization.groupId == 1)
                 {
                     result.Add(groupTraits[0], false);
                     result.Add(groupTraits[1], true);
                     result.Add(groupTraits[2], false);
                 }
-                else if (obj.oCXSerialization.groupId == 2)
+                else if (graph.oCXSerialization.groupId == 2)
                 {
                     result.Add(groupTraits[0], false);
                     result.Add(groupTraits[1], false);
                     result.Add(groupTraits[2], true);
                 }
-                else if (obj.oCXSerialization.groupId == 4)
+                else if (graph.oCXSerialization.groupId == 4)
                 {
                     result.Add(groupTraits[0], true);
                     result.Add(groupTraits[1], false);
@@ -526,19 +526,19 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             else if (groupTraits.Count == 3 && groupTraits[0].Property.ID == Core.Property.PropertyCode.Cielch)
             {
                 // CIELCh参照モードの定義
-                if (obj.oCXSerialization.groupId == 1)
+                if (graph.oCXSerialization.groupId == 1)
                 {
                     result.Add(groupTraits[0], true);
                     result.Add(groupTraits[1], false);
                     result.Add(groupTraits[2], false);
                 }
-                else if (obj.oCXSerialization.groupId == 2)
+                else if (graph.oCXSerialization.groupId == 2)
                 {
                     result.Add(groupTraits[0], false);
                     result.Add(groupTraits[1], true);
                     result.Add(groupTraits[2], false);
                 }
-                else if (obj.oCXSerialization.groupId == 4)
+                else if (graph.oCXSerialization.groupId == 4)
                 {
                     result.Add(groupTraits[0], false);
                     result.Add(groupTraits[1], false);
@@ -552,7 +552,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 // throw.
                 for (int i = 0; i < groupTraits.Count; i++)
                 {
-                    if (obj.oCXSerialization.groupId == i + 1)
+                    if (graph.oCXSerialization.groupId == i + 1)
                     {
                         result.Add(groupTraits[i], true);
                     }
