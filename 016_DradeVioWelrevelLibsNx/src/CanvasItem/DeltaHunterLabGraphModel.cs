@@ -955,34 +955,34 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 throw new InvalidReadDataApplicationException("V1 Failed to Deserialize DeltaHunterLabModelCreator.");
             }
 
-            var obj = new DeltaHunterLabGraphModel();
+            var model = new DeltaHunterLabGraphModel();
             //基底クラスメンバのデシリアライズ処理
-            obj.SetCanvasItemInfoProperties(source.ZOrder,
+            model.SetCanvasItemInfoProperties(source.ZOrder,
                 source.PositionX_Px, source.PositionY_Px,
                 source.Height_Px, source.Width_Px);
 
             //xUnitHunterGraphDataModelのプロパティとして員数館家なプロパティのみ復元
-            obj.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
-            obj.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
-            obj.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
-            obj.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
-            obj.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
-            obj.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
-            obj.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
-            obj.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
-            obj.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
-            obj.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
-            obj.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
-            obj.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
-            obj.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
-            obj.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
-            obj.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
-            obj.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
-            obj.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
-            obj.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
-            obj.AllSampleVisible = source.AllSampleVisible;
-            obj.ToleranceVisible = source.ToleranceVisible;
-            obj.MasterToleranceVisible = source.MasterToleranceVisible;
+            model.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
+            model.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
+            model.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
+            model.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
+            model.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
+            model.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
+            model.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
+            model.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
+            model.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
+            model.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
+            model.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
+            model.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
+            model.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
+            model.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
+            model.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
+            model.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
+            model.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
+            model.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
+            model.AllSampleVisible = source.AllSampleVisible;
+            model.ToleranceVisible = source.ToleranceVisible;
+            model.MasterToleranceVisible = source.MasterToleranceVisible;
 
             // XCGグループの値を読み込み
             var groupSetting = new Dictionary<GroupTrait, bool>();
@@ -994,7 +994,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 groupSetting.Add(key, source.GroupSettingItemsValue[i]);
             }
 
-            obj.GroupSetting = groupSetting;
+            model.GroupSetting = groupSetting;
 
             // Version 1 always has three condition slots. The first starts from the default
             // condition and the other two start undefined, then they are overwritten from the
@@ -1020,7 +1020,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 observationConditionList[i].IsObservationCondition = isObservation;
             }
 
-            obj.ObservationConditionList = observationConditionList;
+            model.ObservationConditionList = observationConditionList;
 
             var observationConditionStyleInfoList = new List<ObservationConditionStyleInfo>();
             // Version 1 stored a single style set, so every condition slot gets its own copy built
@@ -1091,25 +1091,25 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 );
             }
 
-            obj.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
+            model.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
 
             // These setters run after the scales have been restored, and they rewrite the grid and
             // tick settings on ScaleX and ScaleY. PlotType comes last because it sets
             // HueColorVisible, which rewrites the tick marks again.
-            obj.GridVisible = source.GridVisible;
-            obj.GridColor = source.GridColor;
-            obj.SubScaleABVisible = source.SubScaleABVisible;
-            obj.SubScaleLVisible = source.SubScaleLVisible;
-            obj.PlotType = source.PlotType;
+            model.GridVisible = source.GridVisible;
+            model.GridColor = source.GridColor;
+            model.SubScaleABVisible = source.SubScaleABVisible;
+            model.SubScaleLVisible = source.SubScaleLVisible;
+            model.PlotType = source.PlotType;
 
             // Stored label texts are passed through translation after restoring, so saved default
             // titles appear in the current language.
-            obj.Title.Label.Text = TheGlobalization.Default.T(obj.Title.Label.Text);
-            obj.AxisTitleX.Label.Text = TheGlobalization.Default.T(obj.AxisTitleX.Label.Text);
-            obj.AxisTitleY.Label.Text = TheGlobalization.Default.T(obj.AxisTitleY.Label.Text);
-            obj.LAxisTitleY.Label.Text = TheGlobalization.Default.T(obj.LAxisTitleY.Label.Text);
+            model.Title.Label.Text = TheGlobalization.Default.T(model.Title.Label.Text);
+            model.AxisTitleX.Label.Text = TheGlobalization.Default.T(model.AxisTitleX.Label.Text);
+            model.AxisTitleY.Label.Text = TheGlobalization.Default.T(model.AxisTitleY.Label.Text);
+            model.LAxisTitleY.Label.Text = TheGlobalization.Default.T(model.LAxisTitleY.Label.Text);
 
-            return obj;
+            return model;
         }
 
         /// <summary>
@@ -1124,34 +1124,34 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 throw new InvalidReadDataApplicationException("V2 Failed to Deserialize DeltaHunterLabModelCreator.");
             }
 
-            var obj = new DeltaHunterLabGraphModel();
+            var model = new DeltaHunterLabGraphModel();
             //基底クラスメンバのデシリアライズ処理
-            obj.SetCanvasItemInfoProperties(source.ZOrder,
+            model.SetCanvasItemInfoProperties(source.ZOrder,
                 source.PositionX_Px, source.PositionY_Px,
                 source.Height_Px, source.Width_Px);
 
             //xUnitHunterGraphDataModelのプロパティとして員数館家なプロパティのみ復元
-            obj.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
-            obj.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
-            obj.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
-            obj.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
-            obj.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
-            obj.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
-            obj.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
-            obj.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
-            obj.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
-            obj.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
-            obj.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
-            obj.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
-            obj.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
-            obj.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
-            obj.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
-            obj.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
-            obj.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
-            obj.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
-            obj.AllSampleVisible = source.AllSampleVisible;
-            obj.ToleranceVisible = source.ToleranceVisible;
-            obj.MasterToleranceVisible = source.MasterToleranceVisible;
+            model.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
+            model.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
+            model.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
+            model.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
+            model.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
+            model.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
+            model.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
+            model.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
+            model.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
+            model.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
+            model.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
+            model.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
+            model.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
+            model.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
+            model.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
+            model.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
+            model.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
+            model.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
+            model.AllSampleVisible = source.AllSampleVisible;
+            model.ToleranceVisible = source.ToleranceVisible;
+            model.MasterToleranceVisible = source.MasterToleranceVisible;
 
             // XCGグループの値を読み込み
             var groupSetting = new Dictionary<GroupTrait, bool>();
@@ -1161,7 +1161,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 groupSetting.Add(key, source.GroupSettingItemsValue[i]);
             }
 
-            obj.GroupSetting = groupSetting;
+            model.GroupSetting = groupSetting;
 
             // From version 2 on, the condition list is stored with its own length instead of three
             // fixed slots. An illuminant of None is still read as an unused slot.
@@ -1181,7 +1181,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 });
             }
 
-            obj.ObservationConditionList = observationConditionList;
+            model.ObservationConditionList = observationConditionList;
             var observationConditionStyleInfoList = new List<ObservationConditionStyleInfo>();
             foreach (var dtoObservationConditionStyleInfo in source.ObservationConditionStyleInfoList)
             {
@@ -1218,20 +1218,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 );
             }
 
-            obj.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
+            model.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
 
-            obj.GridVisible = source.GridVisible;
-            obj.GridColor = source.GridColor;
-            obj.SubScaleABVisible = source.SubScaleABVisible;
-            obj.SubScaleLVisible = source.SubScaleLVisible;
-            obj.PlotType = source.PlotType;
+            model.GridVisible = source.GridVisible;
+            model.GridColor = source.GridColor;
+            model.SubScaleABVisible = source.SubScaleABVisible;
+            model.SubScaleLVisible = source.SubScaleLVisible;
+            model.PlotType = source.PlotType;
 
-            obj.Title.Label.Text = TheGlobalization.Default.T(obj.Title.Label.Text);
-            obj.AxisTitleX.Label.Text = TheGlobalization.Default.T(obj.AxisTitleX.Label.Text);
-            obj.AxisTitleY.Label.Text = TheGlobalization.Default.T(obj.AxisTitleY.Label.Text);
-            obj.LAxisTitleY.Label.Text = TheGlobalization.Default.T(obj.LAxisTitleY.Label.Text);
+            model.Title.Label.Text = TheGlobalization.Default.T(model.Title.Label.Text);
+            model.AxisTitleX.Label.Text = TheGlobalization.Default.T(model.AxisTitleX.Label.Text);
+            model.AxisTitleY.Label.Text = TheGlobalization.Default.T(model.AxisTitleY.Label.Text);
+            model.LAxisTitleY.Label.Text = TheGlobalization.Default.T(model.LAxisTitleY.Label.Text);
 
-            return obj;
+            return model;
         }
 
         /// <summary>
@@ -1246,34 +1246,34 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 throw new InvalidReadDataApplicationException("V3 Failed to Deserialize DeltaHunterLabModelCreator.");
             }
 
-            var obj = new DeltaHunterLabGraphModel();
+            var model = new DeltaHunterLabGraphModel();
             //基底クラスメンバのデシリアライズ処理
-            obj.SetCanvasItemInfoProperties(source.ZOrder,
+            model.SetCanvasItemInfoProperties(source.ZOrder,
                 source.PositionX_Px, source.PositionY_Px,
                 source.Height_Px, source.Width_Px);
 
             //xUnitHunterGraphDataModelのプロパティとして員数館家なプロパティのみ復元
-            obj.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
-            obj.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
-            obj.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
-            obj.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
-            obj.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
-            obj.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
-            obj.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
-            obj.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
-            obj.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
-            obj.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
-            obj.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
-            obj.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
-            obj.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
-            obj.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
-            obj.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
-            obj.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
-            obj.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
-            obj.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
-            obj.AllSampleVisible = source.AllSampleVisible;
-            obj.ToleranceVisible = source.ToleranceVisible;
-            obj.MasterToleranceVisible = source.MasterToleranceVisible;
+            model.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
+            model.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
+            model.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
+            model.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
+            model.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
+            model.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
+            model.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
+            model.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
+            model.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
+            model.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
+            model.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
+            model.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
+            model.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
+            model.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
+            model.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
+            model.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
+            model.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
+            model.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
+            model.AllSampleVisible = source.AllSampleVisible;
+            model.ToleranceVisible = source.ToleranceVisible;
+            model.MasterToleranceVisible = source.MasterToleranceVisible;
 
             // XCGグループの値を読み込み
             var groupSetting = new Dictionary<GroupTrait, bool>();
@@ -1283,7 +1283,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 groupSetting.Add(key, source.GroupSettingItemsValue[i]);
             }
 
-            obj.GroupSetting = groupSetting;
+            model.GroupSetting = groupSetting;
 
             // From version 3 on, the condition items carry their own used flag, so they are
             // restored directly.
@@ -1293,7 +1293,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 observationConditionList.Add(MultiObservationConditionItem.FromDTO(dtoObservationConditionItem));
             }
 
-            obj.ObservationConditionList = observationConditionList;
+            model.ObservationConditionList = observationConditionList;
             var observationConditionStyleInfoList = new List<ObservationConditionStyleInfo>();
             foreach (var dtoObservationConditionStyleInfo in source.ObservationConditionStyleInfoList)
             {
@@ -1330,20 +1330,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 );
             }
 
-            obj.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
+            model.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
 
-            obj.GridVisible = source.GridVisible;
-            obj.GridColor = source.GridColor;
-            obj.SubScaleABVisible = source.SubScaleABVisible;
-            obj.SubScaleLVisible = source.SubScaleLVisible;
-            obj.PlotType = source.PlotType;
+            model.GridVisible = source.GridVisible;
+            model.GridColor = source.GridColor;
+            model.SubScaleABVisible = source.SubScaleABVisible;
+            model.SubScaleLVisible = source.SubScaleLVisible;
+            model.PlotType = source.PlotType;
 
-            obj.Title.Label.Text = TheGlobalization.Default.T(obj.Title.Label.Text);
-            obj.AxisTitleX.Label.Text = TheGlobalization.Default.T(obj.AxisTitleX.Label.Text);
-            obj.AxisTitleY.Label.Text = TheGlobalization.Default.T(obj.AxisTitleY.Label.Text);
-            obj.LAxisTitleY.Label.Text = TheGlobalization.Default.T(obj.LAxisTitleY.Label.Text);
+            model.Title.Label.Text = TheGlobalization.Default.T(model.Title.Label.Text);
+            model.AxisTitleX.Label.Text = TheGlobalization.Default.T(model.AxisTitleX.Label.Text);
+            model.AxisTitleY.Label.Text = TheGlobalization.Default.T(model.AxisTitleY.Label.Text);
+            model.LAxisTitleY.Label.Text = TheGlobalization.Default.T(model.LAxisTitleY.Label.Text);
 
-            return obj;
+            return model;
         }
 
         /// <summary>
@@ -1358,37 +1358,37 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 throw new InvalidReadDataApplicationException("V4 Failed to Deserialize DeltaHunterLabModelCreator.");
             }
 
-            var obj = new DeltaHunterLabGraphModel();
+            var model = new DeltaHunterLabGraphModel();
             //基底クラスメンバのデシリアライズ処理
-            obj.SetCanvasItemInfoProperties(source.ZOrder,
+            model.SetCanvasItemInfoProperties(source.ZOrder,
                 source.PositionX_Px, source.PositionY_Px,
                 source.Height_Px, source.Width_Px);
 
             //xUnitHunterGraphDataModelのプロパティとして員数館家なプロパティのみ復元
-            obj.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
-            obj.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
-            obj.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
-            obj.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
-            obj.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
-            obj.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
-            obj.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
-            obj.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
-            obj.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
-            obj.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
-            obj.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
-            obj.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
-            obj.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
-            obj.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
-            obj.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
-            obj.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
-            obj.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
-            obj.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
-            obj.AllSampleVisible = source.AllSampleVisible;
-            obj.ToleranceVisible = source.ToleranceVisible;
-            obj.MasterToleranceVisible = source.MasterToleranceVisible;
+            model.Title.CopyFrom(HtGraphTitle.FromDTO(source.Title));
+            model.AxisTitleX.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleX));
+            model.AxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.AxisTitleY));
+            model.AxisX.CopyFrom(HtAxis.FromDTO(source.AxisX));
+            model.AxisY.CopyFrom(HtAxis.FromDTO(source.AxisY));
+            model.ScaleX.CopyFrom(HtScale.FromDTO(source.ScaleX));
+            model.ScaleY.CopyFrom(HtScale.FromDTO(source.ScaleY));
+            model.AxisX2.CopyFrom(HtAxis.FromDTO(source.AxisX2));
+            model.AxisY2.CopyFrom(HtAxis.FromDTO(source.AxisY2));
+            model.CenterPointData.CopyFrom(CenterPointDataFromDTO(source.CenterPointData));
+            model.MaxWidthData.CopyFrom(HtAutoOrManual<double>.FromDTO(source.MaxWidthData));
+            model.BackGround.CopyFrom(HtBackGround.FromDTO(source.BackGround));
+            model.Pane.CopyFrom(HtPane.FromDTO(source.Pane));
+            model.LegendLabel.CopyFrom(HtLegendLabel.FromDTO(source.LegendLabel));
+            model.LAxisX.CopyFrom(HtAxis.FromDTO(source.LAxisX));
+            model.LAxisY.CopyFrom(HtAxis.FromDTO(source.LAxisY));
+            model.LScaleY.CopyFrom(HtScale.FromDTO(source.LScaleY));
+            model.LAxisTitleY.CopyFrom(HtAxisTitle.FromDTO(source.LAxisTitleY));
+            model.AllSampleVisible = source.AllSampleVisible;
+            model.ToleranceVisible = source.ToleranceVisible;
+            model.MasterToleranceVisible = source.MasterToleranceVisible;
             // Only version 4 stores the data-number flag. Older versions keep the constructor
             // default of false.
-            obj.SampleDataNoVisible = source.SampleDataNoVisible;
+            model.SampleDataNoVisible = source.SampleDataNoVisible;
 
             // XCGグループの値を読み込み
             var groupSetting = new Dictionary<GroupTrait, bool>();
@@ -1398,7 +1398,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 groupSetting.Add(key, source.GroupSettingItemsValue[i]);
             }
 
-            obj.GroupSetting = groupSetting;
+            model.GroupSetting = groupSetting;
 
             var observationConditionList = new List<MultiObservationConditionItem>();
             foreach (var dtoObservationConditionItem in source.ObservationConditionList)
@@ -1406,7 +1406,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 observationConditionList.Add(MultiObservationConditionItem.FromDTO(dtoObservationConditionItem));
             }
 
-            obj.ObservationConditionList = observationConditionList;
+            model.ObservationConditionList = observationConditionList;
             var observationConditionStyleInfoList = new List<ObservationConditionStyleInfo>();
             foreach (var dtoObservationConditionStyleInfo in source.ObservationConditionStyleInfoList)
             {
@@ -1443,20 +1443,20 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 );
             }
 
-            obj.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
+            model.ObservationConditionStyleInfoList = observationConditionStyleInfoList;
 
-            obj.GridVisible = source.GridVisible;
-            obj.GridColor = source.GridColor;
-            obj.SubScaleABVisible = source.SubScaleABVisible;
-            obj.SubScaleLVisible = source.SubScaleLVisible;
-            obj.PlotType = source.PlotType;
+            model.GridVisible = source.GridVisible;
+            model.GridColor = source.GridColor;
+            model.SubScaleABVisible = source.SubScaleABVisible;
+            model.SubScaleLVisible = source.SubScaleLVisible;
+            model.PlotType = source.PlotType;
 
-            obj.Title.Label.Text = TheGlobalization.Default.T(obj.Title.Label.Text);
-            obj.AxisTitleX.Label.Text = TheGlobalization.Default.T(obj.AxisTitleX.Label.Text);
-            obj.AxisTitleY.Label.Text = TheGlobalization.Default.T(obj.AxisTitleY.Label.Text);
-            obj.LAxisTitleY.Label.Text = TheGlobalization.Default.T(obj.LAxisTitleY.Label.Text);
+            model.Title.Label.Text = TheGlobalization.Default.T(model.Title.Label.Text);
+            model.AxisTitleX.Label.Text = TheGlobalization.Default.T(model.AxisTitleX.Label.Text);
+            model.AxisTitleY.Label.Text = TheGlobalization.Default.T(model.AxisTitleY.Label.Text);
+            model.LAxisTitleY.Label.Text = TheGlobalization.Default.T(model.LAxisTitleY.Label.Text);
 
-            return obj;
+            return model;
         }
 
         /// <summary>
