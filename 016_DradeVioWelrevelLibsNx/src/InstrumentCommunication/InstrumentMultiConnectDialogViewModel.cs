@@ -213,11 +213,11 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             // The padded collection is built from the same list as OriginalConeectedDeviceList,
             // but padding goes only into the new collection.
             InstrumentCommunicationSettings = new ObservableCollection<InstrumentCommunicationSetting>(communicationSettings);
-            foreach (var obj in InstrumentCommunicationSettings)
+            foreach (var setting in InstrumentCommunicationSettings)
             {
                 // Every listed setting is watched for IsSelected changes. EventCancele must be
                 // called on close to detach these handlers from settings that outlive the dialog.
-                obj.PropertyChanged += SelectedInstrumentCommunicationSetting_PropertyChanged;
+                setting.PropertyChanged += SelectedInstrumentCommunicationSetting_PropertyChanged;
             }
             MeargeCommunicationSettingModels();
 
@@ -231,9 +231,9 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// </summary>
         public void EventCancele()
         {
-            foreach (var obj in InstrumentCommunicationSettings)
+            foreach (var setting in InstrumentCommunicationSettings)
             {
-                obj.PropertyChanged -= SelectedInstrumentCommunicationSetting_PropertyChanged;
+                setting.PropertyChanged -= SelectedInstrumentCommunicationSetting_PropertyChanged;
             }
         }
 
