@@ -218,14 +218,14 @@ namespace DradeVio.Welrevel.Libs.Nx
             // condition; the illuminant is then set to A in place on the caller's item.
             foreach (var observation in observationConditionList)
             {
-                bool flag = (observation.Illuminant != IlluminantEnum.NONE);
-                if (!flag)
+                bool isObservationCondition = (observation.Illuminant != IlluminantEnum.NONE);
+                if (!isObservationCondition)
                 {
                     observation.Illuminant = IlluminantEnum.A;
                 }
 
                 MultiObservationList.Add(
-                    new MultiObservationConditionItem() { ObservationConditionItem = observation, IsObservationCondition = flag }
+                    new MultiObservationConditionItem() { ObservationConditionItem = observation, IsObservationCondition = isObservationCondition }
                 );
             }
 

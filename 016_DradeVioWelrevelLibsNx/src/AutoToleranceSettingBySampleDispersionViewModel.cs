@@ -1255,7 +1255,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             }
             else
             {
-                bool flag = false;
+                bool found = false;
                 foreach (var item in ObserverAndIlluminatItems)
                 {
                     // A previous selection is kept when an equal condition still exists, so
@@ -1263,12 +1263,12 @@ namespace DradeVio.Welrevel.Libs.Nx
                     if (item.Value.Equals(SelectedObserverAndIlluminantItem.Value))
                     {
                         SelectedObserverAndIlluminantItem = item;
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!found)
                 {
                     SelectedObserverAndIlluminantItem = ObserverAndIlluminatItems.First();
                 }

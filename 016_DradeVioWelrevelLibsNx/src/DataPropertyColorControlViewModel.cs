@@ -173,25 +173,25 @@ namespace DradeVio.Welrevel.Libs.Nx
             IEnumerable<Geometry> enumerable = properties.Where(p => p.ContainsKey(PropertyCode.Geometry)).Select(q => q[PropertyCode.Geometry]).Cast<Geometry>();
             if (!enumerable.Any(g => g.IsDirection()))
                 return DataPropertyViewModelUtils.UNKNOWN;
-            bool flag1 = false;
-            bool flag2 = false;
-            bool flag3 = false;
+            bool hasLeft = false;
+            bool hasRight = false;
+            bool hasDP = false;
             foreach (Geometry geometry in enumerable)
             {
                 if (geometry.IsDP())
-                    flag3 = true;
+                    hasDP = true;
                 if (geometry.IsLeft())
-                    flag1 = true;
+                    hasLeft = true;
                 if (geometry.IsRight())
-                    flag2 = true;
+                    hasRight = true;
             }
             // The priority is DP first, then left and right together, then left alone. A sample
             // that is right-only shows unknown even though it passed the direction check.
-            if (flag3)
+            if (hasDP)
                 return TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7792));
-            if (flag1 & flag2)
+            if (hasLeft & hasRight)
                 return TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7872));
-            if (flag1)
+            if (hasLeft)
                 return TheGlobalization.Default.T(IDF7bUHhwpNH74YDIV.svIUPp2oSmEbJoULQV.C0g6cNfKm(7952));
             return DataPropertyViewModelUtils.UNKNOWN;
         }

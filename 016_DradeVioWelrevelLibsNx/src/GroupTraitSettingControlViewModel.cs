@@ -327,11 +327,11 @@ namespace DradeVio.Welrevel.Libs.Nx
                 // Only entries saved as true check an item. Entries saved as false, or traits
                 // missing from the saved set, leave it unchecked, and this never unchecks
                 // anything.
-                KeyValuePair<GroupTrait, bool> flag = groups.Where(g => g.Key.Equals(model.Value) && g.Value == true).FirstOrDefault();
+                KeyValuePair<GroupTrait, bool> savedEntry = groups.Where(g => g.Key.Equals(model.Value) && g.Value == true).FirstOrDefault();
                 // A match always has Value true, while the default pair has Value false. Comparing
                 // against the default therefore reliably means "not found", even if a default
                 // GroupTrait could be a real key.
-                if (!flag.Equals(default(KeyValuePair<GroupTrait, bool>)))
+                if (!savedEntry.Equals(default(KeyValuePair<GroupTrait, bool>)))
                 {
                     model.IsChecked = true;
                 }

@@ -219,28 +219,28 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 		/// </summary>
 		public static List<HtPointSeries> CreatePointSeries(MarkerSeriesStyleInfoCollection markerStyleInfo, IList<MeasuredPointDataUnit> dataList, bool legendVisible, string observationConditionString, int numOfPlot, int legendMaxCount)
 		{
-			int num = 0;
-			int num2 = 0;
-			bool flag = true;
+			int unitCount = 0;
+			int plotCount = 0;
+			bool labelAllowed = true;
 			List<HtPointSeries> list = new List<HtPointSeries>();
 			foreach (MeasuredPointDataUnit data in dataList)
 			{
-				num++;
-				// Once the unit count passes legendMaxCount, flag stays false for every later
+				unitCount++;
+				// Once the unit count passes legendMaxCount, labelAllowed stays false for every later
 				// unit.
-				if (num > legendMaxCount)
+				if (unitCount > legendMaxCount)
 				{
-					flag = false;
+					labelAllowed = false;
 				}
 				foreach (PointData point in data.Points)
 				{
 					// The cap is tested before counting, and hidden points count too, so a style
 					// with Visible false still uses up part of numOfPlot.
-					if (num2 >= numOfPlot)
+					if (plotCount >= numOfPlot)
 					{
 						return list;
 					}
-					num2++;
+					plotCount++;
 					MarkerSeriesStyleInfo markerSeriesStyleInfo = GraphDataUtil.GetMarkerSeriesStyleInfo(point.GroupTrait, markerStyleInfo);
 					if (markerSeriesStyleInfo.Visible)
 					{
@@ -257,7 +257,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 						};
 						// The label shows only when legends are enabled and this unit is still
 						// within legendMaxCount.
-						bool showLabel = legendVisible && flag;
+						bool showLabel = legendVisible && labelAllowed;
 						string text;
 						// Points with no trait get an empty series name, so the legend text rests
 						// on the data name and observation condition only.
