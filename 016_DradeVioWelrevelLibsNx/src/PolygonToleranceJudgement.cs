@@ -130,14 +130,14 @@ namespace DradeVio.Welrevel.Libs.Nx
             signalColorParameterCollection = ConvertWavelengthToPoints(signalColorParameterCollection);
 
             int parametersCount = signalColorParameterCollection.Parameters.Count;
-            // Checks every prefix, starting from the count before the new entry. num reaches
+            // Checks every prefix, starting from the count before the new entry. prefixLength reaches
             // parametersCount, one past the last valid prefix length, and GetRange throws there.
-            for (int num = signalColorParameterCount; num <= parametersCount; num++)
+            for (int prefixLength = signalColorParameterCount; prefixLength <= parametersCount; prefixLength++)
             {
-                SignalColorParameterCollection points = new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, num));
+                SignalColorParameterCollection points = new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, prefixLength));
 
                 //line AZ
-                Tuple<double, double> parametersAZ = _calculator.CalSlopeAndIntercept(points.Parameters.First(), points.Parameters[num - 1]);
+                Tuple<double, double> parametersAZ = _calculator.CalSlopeAndIntercept(points.Parameters.First(), points.Parameters[prefixLength - 1]);
                 //other line
                 List<Tuple<double, double>> parametersOthers = new List<Tuple<double, double>>();
                 for (int i = 0; i < points.Parameters.Count; i++)
@@ -156,9 +156,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                 int j = 1;
                 foreach (var intersection in intersectionA)
                 {
-                    // The bounds are taken from the full expanded list; for the first num points,
-                    // index num - 1 is the prefix's last point.
-                    if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, 0, num - 1) &&
+                    // The bounds are taken from the full expanded list; for the first prefixLength points,
+                    // index prefixLength - 1 is the prefix's last point.
+                    if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, 0, prefixLength - 1) &&
                         JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
                     {
                         return false;
@@ -174,7 +174,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 j = 0;
                 foreach (var intersection in intersectionZ)
                 {
-                    if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, num - 2, num - 1) &&
+                    if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, prefixLength - 2, prefixLength - 1) &&
                         JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
                     {
                         return false;
@@ -197,16 +197,16 @@ namespace DradeVio.Welrevel.Libs.Nx
             signalColorParameterCollection = ConvertWavelengthToPoints(signalColorParameterCollection);
             int parametersCount = signalColorParameterCollection.Parameters.Count;
 
-            for (int num = selectedID - 1; num <= parametersCount; num++)
+            for (int prefixLength = selectedID - 1; prefixLength <= parametersCount; prefixLength++)
             {
                 // Prefixes of three points or fewer form at most a triangle, which cannot cross
                 // itself.
-                if (num > 3)
+                if (prefixLength > 3)
                 {
-                    SignalColorParameterCollection points = new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, num));
+                    SignalColorParameterCollection points = new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, prefixLength));
 
                     //line AZ
-                    Tuple<double, double> parametersAZ = _calculator.CalSlopeAndIntercept(points.Parameters.First(), points.Parameters[num - 1]);
+                    Tuple<double, double> parametersAZ = _calculator.CalSlopeAndIntercept(points.Parameters.First(), points.Parameters[prefixLength - 1]);
                     //other line
                     List<Tuple<double, double>> parametersOthers = new List<Tuple<double, double>>();
                     for (int i = 0; i < points.Parameters.Count; i++)
@@ -225,7 +225,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     int j = 1;
                     foreach (var intersection in intersectionA)
                     {
-                        if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, 0, num - 1) &&
+                        if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, 0, prefixLength - 1) &&
                             JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
                         {
                             return false;
@@ -241,7 +241,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     j = 0;
                     foreach (var intersection in intersectionZ)
                     {
-                        if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, num - 2, num - 1) &&
+                        if (JudgeInterceptionOnLine(signalColorParameterCollection, intersection, prefixLength - 2, prefixLength - 1) &&
                             JudgeInterceptionOnLine(signalColorParameterCollection, intersection, j, j + 1))
                         {
                             return false;
@@ -262,13 +262,13 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <returns>ID Int value.</returns>
         public int GetAvailablePointsId(SignalColorParameterCollection signalColorParameterCollection, ObserverEnum observerEnum)
         {
-            // num ranges over the original, unexpanded point count, because the caller reads the
+            // prefixLength ranges over the original, unexpanded point count, because the caller reads the
             // result as an index into its own points.
             int parametersCount = signalColorParameterCollection.Parameters.Count;
 
-            for (int num = 0; num < parametersCount; num++)
+            for (int prefixLength = 0; prefixLength < parametersCount; prefixLength++)
             {
-                if (num >= 3)
+                if (prefixLength >= 3)
                 {
                     int WLCcount = 0;
                     foreach (SignalColorParameter signalColor in signalColorParameterCollection.Parameters)
@@ -285,7 +285,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                     {
                         // The prefix is cut from the original points and then converted, so
                         // each whole wavelength pair in it becomes its curve points.
-                        SignalColorParameterCollection points = ConvertWavelengthToPoints(new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, num)));
+                        SignalColorParameterCollection points = ConvertWavelengthToPoints(new SignalColorParameterCollection(signalColorParameterCollection.Parameters.GetRange(0, prefixLength)));
 
                         int parametersCountECo = points.Parameters.Count();
                         // Here the closing edge runs from the first point to point count - 1, so
@@ -315,9 +315,9 @@ namespace DradeVio.Welrevel.Libs.Nx
                                 if (JudgeInterceptionOnLine(points, intersection, 0, count - 1) &&
                                     JudgeInterceptionOnLine(points, intersection, j, j + 1))
                                 {
-                                    // Returns the original-point index num whose prefix first
+                                    // Returns the original-point index prefixLength whose prefix first
                                     // shows a crossing.
-                                    return num;
+                                    return prefixLength;
                                 }
                                 j++;
                             }
@@ -333,7 +333,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                                 if (JudgeInterceptionOnLine(points, intersection, parametersCountECo - 2, parametersCountECo - 1) &&
                                     JudgeInterceptionOnLine(points, intersection, j, j + 1))
                                 {
-                                    return num;
+                                    return prefixLength;
                                 }
                                 j++;
                             }

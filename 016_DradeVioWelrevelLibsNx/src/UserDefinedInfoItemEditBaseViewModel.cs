@@ -420,11 +420,11 @@ namespace DradeVio.Welrevel.Libs.Nx
 			{
 				return 1;
 			}
-			int num = 0;
+			int digits = 0;
 			// A negative value is negated before Log10, because Log10 of a negative number is NaN.
 			// For example, -12345 becomes 12345, giving (int)4.09 + 1 = 5.
-			num = ((val <= 0) ? ((int)Math.Log10(val * -1) + 1) : ((int)Math.Log10(val) + 1));
-			return num;
+			digits = ((val <= 0) ? ((int)Math.Log10(val * -1) + 1) : ((int)Math.Log10(val) + 1));
+			return digits;
 		}
 
 		public int GetDecimalLength(double val)
@@ -434,10 +434,10 @@ namespace DradeVio.Welrevel.Libs.Nx
 			// IndexOf finds nothing and the result is 0. Values small or large enough to print in
 			// exponent form are not measured as decimal places either.
 			string text = val.ToString().TrimEnd('0');
-			int num = text.IndexOf('.');
-			if (num != -1)
+			int dotIndex = text.IndexOf('.');
+			if (dotIndex != -1)
 			{
-				result = text.Substring(num + 1).Length;
+				result = text.Substring(dotIndex + 1).Length;
 			}
 			return result;
 		}
@@ -477,9 +477,9 @@ namespace DradeVio.Welrevel.Libs.Nx
 			ComboBoxItemList = new ObservableCollection<WelrevelComboBoxItem<int>>();
 			foreach (UserDefinedInformationFieldTypeEnum value in Enum.GetValues(typeof(UserDefinedInformationFieldTypeEnum)))
 			{
-				string value2 = value.DispString();
-				int value3 = (int)value;
-				ComboBoxItemList.Add(new WelrevelComboBoxItem<int>(value3, value2));
+				string displayText = value.DispString();
+				int fieldTypeValue = (int)value;
+				ComboBoxItemList.Add(new WelrevelComboBoxItem<int>(fieldTypeValue, displayText));
 			}
 		}
 

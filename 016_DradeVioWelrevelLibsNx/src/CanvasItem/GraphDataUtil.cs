@@ -248,17 +248,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <returns></returns>
         public static string GetGroupLegendText(GroupTrait group, string text)
         {
-            string text1;
+            string groupText;
             if (!group.IsNoTrait)
             {
-                text1 = GroupTraitSettingModel.GetGroupDispString(group) ?? "";
+                groupText = GroupTraitSettingModel.GetGroupDispString(group) ?? "";
             }
             else
             {
-                text1 = string.Empty;
+                groupText = string.Empty;
             }
 
-            return GraphDataUtil.GetLegendText(text1, TheGlobalization.Default.T(text));
+            return GraphDataUtil.GetLegendText(groupText, TheGlobalization.Default.T(text));
         }
 
         /// <summary>

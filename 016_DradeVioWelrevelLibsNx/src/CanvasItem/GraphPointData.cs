@@ -291,17 +291,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				{
 					continue;
 				}
-				double value = 0.0;
-				double value2 = 0.0;
+				double valueX = 0.0;
+				double valueY = 0.0;
 				// A delta axis keeps 0.0 instead of reading the list item, so the target sits at
 				// zero on that axis. CheckListItem still applies to both axes either way.
-				if ((!isDeltaTargetX && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemX, out value)) || (!isDeltaTargetY && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemY, out value2)) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemX) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemY))
+				if ((!isDeltaTargetX && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemX, out valueX)) || (!isDeltaTargetY && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemY, out valueY)) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemX) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemY))
 				{
 					continue;
 				}
 				// The point takes groupNameTrait, not groupTrait, so its marker style and legend
 				// follow the name trait.
-				list.Add(new PointData(groupNameTrait, new HtPoint(value, value2), GraphDataUtil.GetListItemDataName(evaluationNode.Evaluation), evaluationNode.IsSelected, string.Empty));
+				list.Add(new PointData(groupNameTrait, new HtPoint(valueX, valueY), GraphDataUtil.GetListItemDataName(evaluationNode.Evaluation), evaluationNode.IsSelected, string.Empty));
 			}
 			if (list.Count <= 0)
 			{
@@ -377,9 +377,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			}
 			for (int i = 0; i < dataTreeNode.Evaluation.Rows; i++)
 			{
-				if (GraphDataUtil.TryGetGroupTrait(dataTreeNode.Evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemX, out double value) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemY, out double value2))
+				if (GraphDataUtil.TryGetGroupTrait(dataTreeNode.Evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemX, out double valueX) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemY, out double valueY))
 				{
-					HtPoint lab = new HtPoint(value, value2);
+					HtPoint lab = new HtPoint(valueX, valueY);
 					if (dataTreeNode.IsSelected)
 					{
 						// Selected points carry the data name for the legend and the sample
@@ -401,9 +401,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			points = new List<PointData>();
 			for (int i = 0; i < evaluation.Rows; i++)
 			{
-				if (GraphDataUtil.TryGetGroupTrait(evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemX, out double value) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemY, out double value2))
+				if (GraphDataUtil.TryGetGroupTrait(evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemX, out double valueX) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemY, out double valueY))
 				{
-					HtPoint lab = new HtPoint(value, value2);
+					HtPoint lab = new HtPoint(valueX, valueY);
 					// Points here are never marked selected. The label is whatever SampleCounter
 					// was last set to.
 					points.Add(new PointData(groupNameTrait, lab, GraphDataUtil.GetListItemDataName(evaluation), isSelected: false, evaluation.Sample.SampleCounter.ToString()));
