@@ -297,8 +297,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             AutoToleranceSettingBySampleDispersionDefinision.CellType cellType = AutoToleranceSettingBySampleDispersionDefinision.CellType.Norm
         )
         {
-            double result = _calculator.CalculateTolerance(listItem, groupTrait, Samples, Target, cellType);
-            return result;
+            return _calculator.CalculateTolerance(listItem, groupTrait, Samples, Target, cellType);
         }
         #endregion
         /// <summary>

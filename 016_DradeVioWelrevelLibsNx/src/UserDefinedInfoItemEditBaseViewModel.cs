@@ -299,8 +299,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 		{
 			set
 			{
-				bool value2 = !value;
-				SetProperty(ref _isReadOnlyItemName, value2, "IsReadOnlyItemName");
+				SetProperty(ref _isReadOnlyItemName, !value, "IsReadOnlyItemName");
 			}
 		}
 

@@ -269,8 +269,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 						{
 							text = string.Empty;
 						}
-						string text2 = text;
-						list.Add(new HtPointSeries(text2, points, true, dataLabel, new HtSeriesLegendLabel(showLabel, GraphDataUtil.GetLegendText(showLabel, text2, point.DataName, observationConditionString))));
+						list.Add(new HtPointSeries(text, points, true, dataLabel, new HtSeriesLegendLabel(showLabel, GraphDataUtil.GetLegendText(showLabel, text, point.DataName, observationConditionString))));
 					}
 				}
 			}

@@ -130,8 +130,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             // Always writes the version 1 layout, which matches the only version FromDTO accepts,
             // so a saved item reads back.
-            NumericItemSettingDTO_V1 value = new NumericItemSettingDTO_V1(this.ListItem, this.MeasurementType, this.DisplayItem);
-            return value;
+            return new NumericItemSettingDTO_V1(this.ListItem, this.MeasurementType, this.DisplayItem);
         }
 
         /// <summary>

@@ -85,8 +85,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
         {
             // The Auto flag and both the manual and the automatic centre are kept. Switching mode
             // after loading then finds the other value still present.
-            var res = new HtAutoOrManualDTO_V1<IGraphCenterDataDTO>(centerPointData.Auto, centerPointData.ManualValue.ToDTO(), centerPointData.AutoValue.ToDTO());
-            return res;
+            return new HtAutoOrManualDTO_V1<IGraphCenterDataDTO>(centerPointData.Auto, centerPointData.ManualValue.ToDTO(), centerPointData.AutoValue.ToDTO());
         }
 
 
