@@ -79,7 +79,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// An unknown or missing enum name falls back to Empty instead of failing the whole canvas
     /// load.
     /// </summary>
-    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasItemCode.None})]
+    [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasItemCode.None)]
     [JsonProperty("ItemType")]
     public CanvasItemCode ItemType { get; set; }
 
@@ -88,7 +88,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// and stays at the enum default; only serialization uses the stored value.
     /// </summary>
     [JsonProperty("ObjectType")]
-    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) CanvasObjectType.Graph})]
+    [JsonConverter(typeof(StringEnumConverterWithDefault), CanvasObjectType.Graph)]
     public CanvasObjectType ObjectType { get; }
 
     [JsonProperty("ZOrder")]
@@ -195,7 +195,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem.DTO
     /// <summary>
     /// A plot type name this build does not know loads as AbsoluteLAB.
     /// </summary>
-    [JsonConverter(typeof (StringEnumConverterWithDefault), new object[] {(object) HunterLabGraphModel.PlotTypeEnum.AbsoluteLAB})]
+    [JsonConverter(typeof(StringEnumConverterWithDefault), HunterLabGraphModel.PlotTypeEnum.AbsoluteLAB)]
     [JsonProperty("PlotType")]
     public HunterLabGraphModel.PlotTypeEnum PlotType { get; set; }
 
