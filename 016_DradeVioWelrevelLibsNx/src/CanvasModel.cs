@@ -172,12 +172,12 @@ namespace DradeVio.Welrevel.Libs.Nx
             PageMarginLeft = 20.00f;
             PageMarginRight = 20.00f;
             // Opaque white. The channel order for FromArgb is A, R, G, B.
-            CanvasBackground = System.Drawing.Color.FromArgb((int)255, (int)255, (int)255, (int)255);
+            CanvasBackground = System.Drawing.Color.FromArgb(255, 255, 255, 255);
             PageSetting = PageSettingEnum.Multi;
 
             IsShowGridLine = true;
             // Opaque light grey for the grid lines.
-            GridLineColor = System.Drawing.Color.FromArgb((int)255, (int)230, (int)230, (int)230);
+            GridLineColor = System.Drawing.Color.FromArgb(255, 230, 230, 230);
             GridSize = 10;
 
             IsShowHeader = false;
@@ -186,7 +186,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             IsShowFooter = false;
             FooterText = "";
             // Opaque black for the header and footer text.
-            HeaderFooterFontColor = System.Drawing.Color.FromArgb((int)255, (int)0, (int)0, (int)0);
+            HeaderFooterFontColor = System.Drawing.Color.FromArgb(255, 0, 0, 0);
             IsPageNumber = true;
 
             //NOTE: ヘッダー、フッター文字数に制限を設けないため、フォントサイズは15で固定にしておく
