@@ -98,333 +98,333 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         #region Graph表示条件
 
-        private ApplicableProperty<bool> gco;
+        private ApplicableProperty<bool> _displayAllSample;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION","IDS_LIBS_NX_GRAPH_DISPLAY_ALL_SAMPLE")]
         public ApplicableProperty<bool> DisplayAllSample
         {
-            get { return gco; }
-            private set { gco = value; }
+            get { return _displayAllSample; }
+            private set { _displayAllSample = value; }
         }
 
-        private ApplicableProperty<bool> gcp;
+        private ApplicableProperty<bool> _gridVisible;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION","IDS_LIBS_NX_GRAPH_DISPLAY_GRID")]
         public ApplicableProperty<bool> GridVisible
         {
-            get { return gcp; }
-            private set { gcp = value; }
+            get { return _gridVisible; }
+            private set { _gridVisible = value; }
         }
 
-        private ApplicableProperty<bool> gcq;
+        private ApplicableProperty<bool> _legendVisible;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_DISPLAY", "IDS_LIBS_NX_GRAPH_DISPLAY_OPTION", "IDS_LIBS_NX_GRAPH_DISPLAY_LEGEND")]
         public ApplicableProperty<bool> LegendVisible
         {
-            get { return gcq; }
-            private set { gcq = value; }
+            get { return _legendVisible; }
+            private set { _legendVisible = value; }
         }
 
         #endregion
 
         #region X表示条件
 
-        private ApplicableProperty<bool> gcr;
+        private ApplicableProperty<bool> _axisTitleXVisible;
 
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE")]
         public ApplicableProperty<bool> AxisTitleXVisible
         {
-            get { return gcr; }
-            private set { gcr = value; }
+            get { return _axisTitleXVisible; }
+            private set { _axisTitleXVisible = value; }
         }
 
-        private ApplicableProperty<WelrevelEditableText> gcs;
+        private ApplicableProperty<WelrevelEditableText> _axisTitleX;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
         public ApplicableProperty<WelrevelEditableText> AxisTitleX
         {
-            get { return gcs; }
-            private set { gcs = value; }
+            get { return _axisTitleX; }
+            private set { _axisTitleX = value; }
         }
 
-        private ApplicableProperty<FontFamily> gct;
+        private ApplicableProperty<FontFamily> _axisTitleXFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
         public ApplicableProperty<FontFamily> AxisTitleXFont
         {
-            get { return gct; }
-            private set { gct = value; }
+            get { return _axisTitleXFont; }
+            private set { _axisTitleXFont = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gcu;
+        private ApplicableProperty<WelrevelColor> _axisTitleXColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR")]
         public ApplicableProperty<WelrevelColor> AxisTitleXColor
         {
-            get { return gcu; }
-            private set { gcu = value; }
+            get { return _axisTitleXColor; }
+            private set { _axisTitleXColor = value; }
         }
 
-        private ApplicableProperty<bool> gcv;
+        private ApplicableProperty<bool> _axisScaleXMinAuto;
 
         [WelrevelCategory( "IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO")]
         public ApplicableProperty<bool> AxisScaleXMinAuto
         {
-            get { return gcv; }
-            private set { gcv = value; }
+            get { return _axisScaleXMinAuto; }
+            private set { _axisScaleXMinAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gcw;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleXMinManualValue;
 
         [WelrevelCategory( "IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMinManualValue
         {
-            get { return gcw; }
-            private set { gcw = value; }
+            get { return _axisScaleXMinManualValue; }
+            private set { _axisScaleXMinManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gcx;
+        private ApplicableProperty<bool> _axisScaleXMaxAuto;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO")]
         public ApplicableProperty<bool> AxisScaleXMaxAuto
         {
-            get { return gcx; }
-            private set { gcx = value; }
+            get { return _axisScaleXMaxAuto; }
+            private set { _axisScaleXMaxAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gcy;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleXMaxManualValue;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMaxManualValue
         {
-            get { return gcy; }
-            private set { gcy = value; }
+            get { return _axisScaleXMaxManualValue; }
+            private set { _axisScaleXMaxManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gcz;
+        private ApplicableProperty<bool> _axisScaleXMainScaleAuto;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO")]
         public ApplicableProperty<bool> AxisScaleXMainScaleAuto
         {
-            get { return gcz; }
-            private set { gcz = value; }
+            get { return _axisScaleXMainScaleAuto; }
+            private set { _axisScaleXMainScaleAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gda;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleXMainScaleManualValue;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleXMainScaleManualValue
         {
-            get { return gda; }
-            private set { gda = value; }
+            get { return _axisScaleXMainScaleManualValue; }
+            private set { _axisScaleXMainScaleManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gdb;
+        private ApplicableProperty<bool> _axisScaleXSubScaleVisible;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE")]
         public ApplicableProperty<bool> AxisScaleXSubScaleVisible
         {
-            get { return gdb; }
-            private set { gdb = value; }
+            get { return _axisScaleXSubScaleVisible; }
+            private set { _axisScaleXSubScaleVisible = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gdc;
+        private ApplicableProperty<WelrevelNumericalValue> _axisXDecimalPlace;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisXDecimalPlace
         {
-            get { return gdc; }
-            private set { gdc = value; }
+            get { return _axisXDecimalPlace; }
+            private set { _axisXDecimalPlace = value; }
         }
 
         #endregion
 
         #region Y表示条件
 
-        private ApplicableProperty<bool> gdd;
+        private ApplicableProperty<bool> _axisTitleYVisible;
 
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_VISIBLE")]
         public ApplicableProperty<bool> AxisTitleYVisible
         {
-            get { return gdd; }
-            private set { gdd = value; }
+            get { return _axisTitleYVisible; }
+            private set { _axisTitleYVisible = value; }
         }
 
-        private ApplicableProperty<WelrevelEditableText> gde;
+        private ApplicableProperty<WelrevelEditableText> _axisTitleY;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_TEXT")]
         public ApplicableProperty<WelrevelEditableText> AxisTitleY
         {
-            get { return gde; }
-            private set { gde = value; }
+            get { return _axisTitleY; }
+            private set { _axisTitleY = value; }
         }
 
-        private ApplicableProperty<FontFamily> gdf;
+        private ApplicableProperty<FontFamily> _axisTitleYFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
         public ApplicableProperty<FontFamily> AxisTitleYFont
         {
-            get { return gdf; }
-            private set { gdf = value; }
+            get { return _axisTitleYFont; }
+            private set { _axisTitleYFont = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gdg;
+        private ApplicableProperty<WelrevelColor> _axisTitleYColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_COLOR")]
         public ApplicableProperty<WelrevelColor> AxisTitleYColor
         {
-            get { return gdg; }
-            private set { gdg = value; }
+            get { return _axisTitleYColor; }
+            private set { _axisTitleYColor = value; }
         }
 
-        private ApplicableProperty<bool> gdh;
+        private ApplicableProperty<bool> _axisScaleYMinAuto;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_AUTO")]
         public ApplicableProperty<bool> AxisScaleYMinAuto
         {
-            get { return gdh; }
-            private set { gdh = value; }
+            get { return _axisScaleYMinAuto; }
+            private set { _axisScaleYMinAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gdi;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleYMinManualValue;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MIN_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMinManualValue
         {
-            get { return gdi; }
-            private set { gdi = value; }
+            get { return _axisScaleYMinManualValue; }
+            private set { _axisScaleYMinManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gdj;
+        private ApplicableProperty<bool> _axisScaleYMaxAuto;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_AUTO")]
         public ApplicableProperty<bool> AxisScaleYMaxAuto
         {
-            get { return gdj; }
-            private set { gdj = value; }
+            get { return _axisScaleYMaxAuto; }
+            private set { _axisScaleYMaxAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gdk;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleYMaxManualValue;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAX_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMaxManualValue
         {
-            get { return gdk; }
-            private set { gdk = value; }
+            get { return _axisScaleYMaxManualValue; }
+            private set { _axisScaleYMaxManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gdl;
+        private ApplicableProperty<bool> _axisScaleYMainScaleAuto;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_AUTO")]
         public ApplicableProperty<bool> AxisScaleYMainScaleAuto
         {
-            get { return gdl; }
-            private set { gdl = value; }
+            get { return _axisScaleYMainScaleAuto; }
+            private set { _axisScaleYMainScaleAuto = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gdm;
+        private ApplicableProperty<WelrevelNumericalValue> _axisScaleYMainScaleManualValue;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_MAINSCALE_MANUAL_VALUE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisScaleYMainScaleManualValue
         {
-            get { return gdm; }
-            private set { gdm = value; }
+            get { return _axisScaleYMainScaleManualValue; }
+            private set { _axisScaleYMainScaleManualValue = value; }
         }
 
-        private ApplicableProperty<bool> gdn;
+        private ApplicableProperty<bool> _axisScaleYSubScaleVisible;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_SUBSCALE_VISIBLE")]
         public ApplicableProperty<bool> AxisScaleYSubScaleVisible
         {
-            get { return gdn; }
-            private set { gdn = value; }
+            get { return _axisScaleYSubScaleVisible; }
+            private set { _axisScaleYSubScaleVisible = value; }
         }
 
-        private ApplicableProperty<WelrevelNumericalValue> gdo;
+        private ApplicableProperty<WelrevelNumericalValue> _axisYDecimalPlace;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_AXIS", "IDS_LIBS_NX_GRAPH_AXIS_DECIMAL_PLACE")]
         public ApplicableProperty<WelrevelNumericalValue> AxisYDecimalPlace
         {
-            get { return gdo; }
-            private set { gdo = value; }
+            get { return _axisYDecimalPlace; }
+            private set { _axisYDecimalPlace = value; }
         }
 
         #endregion
 
         #region その他
 
-        private ApplicableProperty<bool> gdp;
+        private ApplicableProperty<bool> _titleVisible;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_VISIBLE")]
         public ApplicableProperty<bool> TitleVisible
         {
-            get { return gdp; }
-            private set { gdp = value; }
+            get { return _titleVisible; }
+            private set { _titleVisible = value; }
         }
 
-        private ApplicableProperty<WelrevelEditableText> gdq;
+        private ApplicableProperty<WelrevelEditableText> _title;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_TEXT")]
         public ApplicableProperty<WelrevelEditableText> Title
         {
-            get { return gdq; }
-            private set { gdq = value; }
+            get { return _title; }
+            private set { _title = value; }
         }
 
-        private ApplicableProperty<FontFamily> gdr;
+        private ApplicableProperty<FontFamily> _titleFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_FONT")]
         public ApplicableProperty<FontFamily> TitleFont
         {
-            get { return gdr; }
-            private set { gdr = value; }
+            get { return _titleFont; }
+            private set { _titleFont = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gds;
+        private ApplicableProperty<WelrevelColor> _titleColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_COLOR")]
         public ApplicableProperty<WelrevelColor> TitleColor
         {
-            get { return gds; }
-            private set { gds = value; }
+            get { return _titleColor; }
+            private set { _titleColor = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gdt;
+        private ApplicableProperty<WelrevelColor> _backGroundColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_BACKGROUND", "IDS_LIBS_NX_GRAPH_BACKGROUND_COLOR")]
         public ApplicableProperty<WelrevelColor> BackGroundColor
         {
-            get { return gdt; }
-            private set { gdt = value; }
+            get { return _backGroundColor; }
+            private set { _backGroundColor = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gdu;
+        private ApplicableProperty<WelrevelColor> _paneBackGroundColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_PANE", "IDS_LIBS_NX_GRAPH_PANE_COLOR")]
         public ApplicableProperty<WelrevelColor> PaneBackGroundColor
         {
-            get { return gdu; }
-            private set { gdu = value; }
+            get { return _paneBackGroundColor; }
+            private set { _paneBackGroundColor = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gdv;
+        private ApplicableProperty<WelrevelColor> _paneBorderColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_PANE", "IDS_LIBS_NX_GRAPH_PANE_BORDER_COLOR")]
         public ApplicableProperty<WelrevelColor> PaneBorderColor
         {
-            get { return gdv; }
-            private set { gdv = value; }
+            get { return _paneBorderColor; }
+            private set { _paneBorderColor = value; }
         }
 
-        private ApplicableProperty<WelrevelColor> gdw;
+        private ApplicableProperty<WelrevelColor> _paneGridColor;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_GRID", "IDS_LIBS_NX_GRAPH_PANE_GRID_COLOR")]
         public ApplicableProperty<WelrevelColor> PaneGridColor
         {
-            get { return gdw; }
-            private set { gdw = value; }
+            get { return _paneGridColor; }
+            private set { _paneGridColor = value; }
         }
 
         #endregion
@@ -661,12 +661,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
             {
                 var info = graph.TargetMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
-                gdx = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
-                gdy = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
-                gdz = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
-                Properties.Add(gdx);
-                Properties.Add(gdy);
-                Properties.Add(gdz);
+                _targetMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _targetMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _targetMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_targetMarkerColorProperty);
+                Properties.Add(_targetMarkerTypeProperty);
+                Properties.Add(_targetMarkerSizeProperty);
             }
 
             public override void Suspend()
@@ -675,28 +675,28 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             #region ターゲット
 
-            private readonly ApplicableProperty<WelrevelColor> gdx;
+            private readonly ApplicableProperty<WelrevelColor> _targetMarkerColorProperty;
 
             /// <summary>
             /// ターゲットマーカーの色プロパティ
             /// </summary>
             [WelrevelCategory( "IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
-            public ApplicableProperty<WelrevelColor> TargetMarkerColorProperty => gdx;
+            public ApplicableProperty<WelrevelColor> TargetMarkerColorProperty => _targetMarkerColorProperty;
             
-            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gdy;
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> _targetMarkerTypeProperty;
             /// <summary>
             /// ターゲットマーカーの種類プロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
-            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> TargetMarkerTypeProperty => gdy;
+            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> TargetMarkerTypeProperty => _targetMarkerTypeProperty;
             
-            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gdz;
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _targetMarkerSizeProperty;
             /// <summary>
             /// ターゲットマーカーの大きさプロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_TARGET", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> TargetMarkerSizeProperty =>
-                gdz;
+                _targetMarkerSizeProperty;
             #endregion
         }
 
@@ -709,12 +709,12 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
             {
                 var info = graph.SampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
-                ged = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
-                gee = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
-                gef = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
-                Properties.Add(ged);
-                Properties.Add(gee);
-                Properties.Add(gef);
+                _sampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _sampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                _sampleMarkerSizeProperty = new ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>(MarkerSize.ConvertDoubleToMarkerSizeData(info.Size), MarkerSize.MarkerSizeComboBoxList, s => info.Size = s.MarkerSize);
+                Properties.Add(_sampleMarkerColorProperty);
+                Properties.Add(_sampleMarkerTypeProperty);
+                Properties.Add(_sampleMarkerSizeProperty);
             }
 
             public override void Suspend()
@@ -723,28 +723,28 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             #region サンプル
 
-            private readonly ApplicableProperty<WelrevelColor> ged;
+            private readonly ApplicableProperty<WelrevelColor> _sampleMarkerColorProperty;
 
             /// <summary>
             /// サンプルマーカーの色プロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
-            public ApplicableProperty<WelrevelColor> SampleMarkerColorProperty => ged;
+            public ApplicableProperty<WelrevelColor> SampleMarkerColorProperty => _sampleMarkerColorProperty;
             
-            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gee;
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> _sampleMarkerTypeProperty;
             /// <summary>
             /// サンプルマーカーの種類プロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
-            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> SampleMarkerTypeProperty => gee;
+            public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> SampleMarkerTypeProperty => _sampleMarkerTypeProperty;
             
-            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gef;
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _sampleMarkerSizeProperty;
             /// <summary>
             /// サンプルマーカーの大きさプロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> SampleMarkerSizeProperty =>
-                gef;
+                _sampleMarkerSizeProperty;
             #endregion
         }
 
@@ -757,10 +757,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 : base(GroupTraitSettingModel.GetGroupDispString(groupTrait))
             {
                 var info = graph.UnselectedSampleMarkerStyleInfo[groupTrait].MarkerSeriesStyleInfo;
-                gej = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
-                gek = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
-                Properties.Add(gej);
-                Properties.Add(gek);
+                _unselectedSampleMarkerColorProperty = new ApplicableProperty<WelrevelColor>(new WelrevelColor(info.Color), c => info.Color = c);
+                _unselectedSampleMarkerTypeProperty = new ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle>(info.MarkerStyle, GraphPointData.MarkerStyleList1, m => info.MarkerStyle = m);
+                Properties.Add(_unselectedSampleMarkerColorProperty);
+                Properties.Add(_unselectedSampleMarkerTypeProperty);
             }
 
             public override void Suspend()
@@ -769,30 +769,30 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             #region サンプル
 
-            private readonly ApplicableProperty<WelrevelColor> gej;
+            private readonly ApplicableProperty<WelrevelColor> _unselectedSampleMarkerColorProperty;
 
             /// <summary>
             /// 非選択サンプルマーカーの色プロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_COLOR")]
-            public ApplicableProperty<WelrevelColor> UnselectedSampleMarkerColorProperty => gej;
+            public ApplicableProperty<WelrevelColor> UnselectedSampleMarkerColorProperty => _unselectedSampleMarkerColorProperty;
             
-            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> gek;
+            private readonly ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> _unselectedSampleMarkerTypeProperty;
             /// <summary>
             /// 非選択サンプルマーカーの種類プロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE", "IDS_LIBS_NX_GRAPH_MARKER_TYPE")]
             public ApplicableWelrevelComboBoxWithIconProperty<HtMarkerStyle> UnselectedSampleMarkerTypeProperty =>
-                gek;
+                _unselectedSampleMarkerTypeProperty;
             
-            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> gel;
+            private readonly ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData> _unselectedSampleMarkerSizeProperty;
             /// <summary>
             /// 非選択サンプルマーカーの大きさプロパティ
             /// </summary>
             [WelrevelCategory("IDS_LIBS_NX_GRAPH_MARKER", "IDS_LIBS_NX_GRAPH_UNSELECTED_SAMPLE",
                 "IDS_LIBS_NX_GRAPH_MARKER_SIZE")]
             public ApplicableWelrevelComboBoxProperty<MarkerSize.MarkerSizeData>
-                UnselectedSampleMarkerSizeProperty => gel;
+                UnselectedSampleMarkerSizeProperty => _unselectedSampleMarkerSizeProperty;
             #endregion
         }
 
