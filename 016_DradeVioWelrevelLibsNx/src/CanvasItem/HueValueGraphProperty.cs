@@ -5,7 +5,6 @@ using DradeVio.Welrevel.Libs.Gui.CanvasElements;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Runtime;
 using Convert = System.Convert;
-using FontFamily = DradeVio.Welrevel.Libs.Infrastructure.WelrevelFont;
 
 namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 {
@@ -148,10 +147,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private set { _axisTitleX = value; }
         }
 
-        private ApplicableProperty<FontFamily> _axisTitleXFont;
+        private ApplicableProperty<WelrevelFont> _axisTitleXFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_X", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
-        public ApplicableProperty<FontFamily> AxisTitleXFont
+        public ApplicableProperty<WelrevelFont> AxisTitleXFont
         {
             get { return _axisTitleXFont; }
             private set { _axisTitleXFont = value; }
@@ -261,10 +260,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private set { _axisTitleY = value; }
         }
 
-        private ApplicableProperty<FontFamily> _axisTitleYFont;
+        private ApplicableProperty<WelrevelFont> _axisTitleYFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_AXIS_Y", "IDS_LIBS_NX_GRAPH_LABEL", "IDS_LIBS_NX_GRAPH_AXIS_TITLE_FONT")]
-        public ApplicableProperty<FontFamily> AxisTitleYFont
+        public ApplicableProperty<WelrevelFont> AxisTitleYFont
         {
             get { return _axisTitleYFont; }
             private set { _axisTitleYFont = value; }
@@ -373,10 +372,10 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             private set { _title = value; }
         }
 
-        private ApplicableProperty<FontFamily> _titleFont;
+        private ApplicableProperty<WelrevelFont> _titleFont;
 
         [WelrevelCategory("IDS_LIBS_NX_GRAPH_OTHERS", "IDS_LIBS_NX_GRAPH_TITLE", "IDS_LIBS_NX_GRAPH_TITLE_FONT")]
-        public ApplicableProperty<FontFamily> TitleFont
+        public ApplicableProperty<WelrevelFont> TitleFont
         {
             get { return _titleFont; }
             private set { _titleFont = value; }
@@ -464,7 +463,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // The model keeps the family name, style, weight and size separately. They are merged
             // into one font for editing and split back on apply, so style and weight pass through
             // the HtFont converters in both directions.
-            AddProperty(AxisTitleXFont = new ApplicableProperty<FontFamily>(new FontFamily(
+            AddProperty(AxisTitleXFont = new ApplicableProperty<WelrevelFont>(new WelrevelFont(
                 new System.Drawing.FontFamily(graph.AxisTitleX.Label.Font.Font),
                 HtFont.ConvertHtFontStyleToFontStyle(graph.AxisTitleX.Label.Font.Style,
                     graph.AxisTitleX.Label.Font.Weight),
@@ -551,7 +550,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     c => graph.AxisTitleY.Label.Color = c));
             // Same font round trip as the X title: the family name plus style, weight and point
             // size are rebuilt into one font and split back on apply.
-            AddProperty(AxisTitleYFont = new ApplicableProperty<FontFamily>(new FontFamily(
+            AddProperty(AxisTitleYFont = new ApplicableProperty<WelrevelFont>(new WelrevelFont(
                 new System.Drawing.FontFamily(graph.AxisTitleY.Label.Font.Font),
                 HtFont.ConvertHtFontStyleToFontStyle(graph.AxisTitleY.Label.Font.Style,
                     graph.AxisTitleY.Label.Font.Weight),
@@ -622,8 +621,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             AddProperty(TitleColor =
                 new ApplicableProperty<WelrevelColor>(graph.Title.Label.Color, c => graph.Title.Label.Color = c));
             // Same font round trip as the axis titles.
-            AddProperty(TitleFont = new ApplicableProperty<FontFamily>(
-                new FontFamily(new System.Drawing.FontFamily(graph.Title.Label.Font.Font),
+            AddProperty(TitleFont = new ApplicableProperty<WelrevelFont>(
+                new WelrevelFont(new System.Drawing.FontFamily(graph.Title.Label.Font.Font),
                     HtFont.ConvertHtFontStyleToFontStyle(graph.Title.Label.Font.Style, graph.Title.Label.Font.Weight),
                     (float) graph.Title.Label.Font.SizeInPoints), f =>
                 {
