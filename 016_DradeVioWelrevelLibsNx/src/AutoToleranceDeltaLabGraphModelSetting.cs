@@ -17,13 +17,13 @@ namespace DradeVio.Welrevel.Libs.Nx
             _markerStyleInfo = new CanvasItem.MarkerSeriesStyleInfoCollection();
             _markerStyleInfoForTarget = new CanvasItem.MarkerSeriesStyleInfoCollection();
             var i = 0;
-            string gameName = string.Empty;// タイトルは空白
+            string legendString = string.Empty;// タイトルは空白
             foreach (var groupTrait in Core.GroupTraitCollection.AllGroupTrait())
             {
                 if (groupTrait.IsNoTrait || ! GroupTraitSettingModel.IsMultiAngle6AnglesDP(groupTrait.Property))
                 {
-                    _markerStyleInfo.Add(new CanvasItem.MarkerSeriesStyleInfoItem(groupTrait, new CanvasItem.MarkerSeriesStyleInfo(Gui.CanvasElements.HtMarkerStyle.Circle, CanvasItem.MarkerSize.MarkerSizeConvertList[2].MarkerSize, CanvasItem.CanvasItemDefaultValues.SampleLineColorOfGraph_RGB[i], System.Drawing.Color.Transparent, true, gameName)));
-                    _markerStyleInfoForTarget.Add(new CanvasItem.MarkerSeriesStyleInfoItem(groupTrait, new CanvasItem.MarkerSeriesStyleInfo(Gui.CanvasElements.HtMarkerStyle.Square, CanvasItem.MarkerSize.MarkerSizeConvertList[2].MarkerSize, CanvasItem.CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[i], System.Drawing.Color.Transparent, true, gameName)));
+                    _markerStyleInfo.Add(new CanvasItem.MarkerSeriesStyleInfoItem(groupTrait, new CanvasItem.MarkerSeriesStyleInfo(Gui.CanvasElements.HtMarkerStyle.Circle, CanvasItem.MarkerSize.MarkerSizeConvertList[2].MarkerSize, CanvasItem.CanvasItemDefaultValues.SampleLineColorOfGraph_RGB[i], System.Drawing.Color.Transparent, true, legendString)));
+                    _markerStyleInfoForTarget.Add(new CanvasItem.MarkerSeriesStyleInfoItem(groupTrait, new CanvasItem.MarkerSeriesStyleInfo(Gui.CanvasElements.HtMarkerStyle.Square, CanvasItem.MarkerSize.MarkerSizeConvertList[2].MarkerSize, CanvasItem.CanvasItemDefaultValues.TargetLineColorOfGraph_RGB[i], System.Drawing.Color.Transparent, true, legendString)));
                     i++;
                 }
             }
@@ -31,23 +31,23 @@ namespace DradeVio.Welrevel.Libs.Nx
         
         public static CanvasItem.MarkerSeriesStyleInfo GetMarkerSeriesStyleInfo(Core.GroupTrait groupTrait)
         {
-            var selectinItems = _markerStyleInfo.Where(item => item.GroupTrait.Equals(groupTrait));
-            if (!selectinItems.Any())
+            var matchingItems = _markerStyleInfo.Where(item => item.GroupTrait.Equals(groupTrait));
+            if (!matchingItems.Any())
             {
                 return _markerStyleInfo.First().MarkerSeriesStyleInfo;
             }
-            return selectinItems.First().MarkerSeriesStyleInfo;
+            return matchingItems.First().MarkerSeriesStyleInfo;
         }
 
         public static CanvasItem.MarkerSeriesStyleInfo
             GetMarkerSeriesStyleInfoForTarget(Core.GroupTrait groupTrait)
         {
-            var selectinItems = _markerStyleInfoForTarget.Where(item => item.GroupTrait.Equals(groupTrait));
-            if (!selectinItems.Any())
+            var matchingItems = _markerStyleInfoForTarget.Where(item => item.GroupTrait.Equals(groupTrait));
+            if (!matchingItems.Any())
             {
                 return _markerStyleInfoForTarget.First().MarkerSeriesStyleInfo;
             }
-            return selectinItems.First().MarkerSeriesStyleInfo;
+            return matchingItems.First().MarkerSeriesStyleInfo;
         }
     }
 }
