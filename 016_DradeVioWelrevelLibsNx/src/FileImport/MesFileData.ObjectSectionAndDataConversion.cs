@@ -133,7 +133,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         // Interface id -1 marks a plain drawn shape rather than a control. Its
                         // rectangle is read first, and shape 5 is followed by list data, which
                         // must be read before the next record so the reader stays aligned.
-                        if (graph.oCXSerialization.interfaceId == -1)
+                        if (graph.oCXSerialization.interfaceId == FIfIdDrawRect)
                         {
                             // Get the rectGraph
                             DrawRect drawRect = new DrawRect();
@@ -168,7 +168,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //KMSpectralGraph
-                        else if (graph.oCXSerialization.interfaceId == 1)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdKMSpecGraph)
                         {
                             #region Set KMSpectralGraph
                             // Get the kMSpectralGraph
@@ -186,7 +186,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //ColorAbsGraph
-                        else if (graph.oCXSerialization.interfaceId == 2)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdColorAbsGraph)
                         {
                             #region Set ColorAbsGraph
                             // Get the ColorAbsGraph
@@ -204,7 +204,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //ColorDiffGraph
-                        else if (graph.oCXSerialization.interfaceId == 3)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdColorDiffGraph)
                         {
                             #region Set ColorDiffGraph
                             // Get the ColorDiffGraph
@@ -222,8 +222,8 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //TrendGraph
-                        else if (graph.oCXSerialization.interfaceId == 4 ||
-                                 graph.oCXSerialization.interfaceId == 9)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdTrendGraph1 ||
+                                 graph.oCXSerialization.interfaceId == FIfIdTrendGraph2)
                         {
                             #region Set TrendGraph
                             // Get the TrendGraph
@@ -241,7 +241,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //PictureViewer
-                        else if (graph.oCXSerialization.interfaceId == 5)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdDrawOleImage)
                         {
                             #region Set PictureViewer
                             // Get the pictureViewer
@@ -259,8 +259,8 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //Label / PointInformation
-                        else if (graph.oCXSerialization.interfaceId == 0 ||
-                                 graph.oCXSerialization.interfaceId == 6)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdLabel1 ||
+                                 graph.oCXSerialization.interfaceId == FIfIdLabel2)
                         {
                             #region Set Label / PointInformation
                             // Get the label
@@ -279,7 +279,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //RALLELORPseudoColor
-                        else if (graph.oCXSerialization.interfaceId == 7)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdRALLELORPseudoColor)
                         {
                             #region Set RALLELORPseudoColor.cs
                             // Get the RALLELORPseudoColor
@@ -297,7 +297,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                             #endregion
                         }
                         //KMLineGraph
-                        else if (graph.oCXSerialization.interfaceId == 8)
+                        else if (graph.oCXSerialization.interfaceId == FIfIdKMLineGraph)
                         {
                             #region Set KMLineGraph.cs
 

@@ -283,7 +283,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 label.textAlign = mesFileDataStream.ReadInt32();
 
                 // Label Font情報はOLEオブジェクト情報とは別に保持する情報があるので丸め込まず、外出ししてあります
-                if (interfaceId == 6)
+                if (interfaceId == MesFileData.FIfIdLabel2)
                 {
                     // A separate instance is used only to call the reader; the result it returns
                     // is the object kept on the label.
