@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Gui.CanvasElements;
+using DradeVio.Welrevel.Libs.Nx.ListItem;
 using static DradeVio.Welrevel.Libs.Nx.DataSet.ItemCategoryDataSet;
 using DradeVio.Welrevel.Libs.Nx.Properties;
 
@@ -26,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             if (this._userDefinedInformationListItemSource.Records.Values.Count != 0)
             {
                 this._listItemSettingTable.Add( new DataSet.ItemCategoryDataSet.ListItem( ListItemCode.UserDefInfo ) );
-                this._relationItemCategoryListItemTable.Add( new RelationItemCategoryListItem( 3, ListItemCode.UserDefInfo ) );
+                this._relationItemCategoryListItemTable.Add( new RelationItemCategoryListItem( ListItemCategoryConst.Property_Major, ListItemCode.UserDefInfo ) );
             }
         }
 
@@ -39,7 +40,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             // Each call adds another tag item and another category 3 link, so calling it twice
             // gives duplicates.
             this._listItemSettingTable.Add(new DataSet.ItemCategoryDataSet.ListItem(ListItemCode.DataTag));
-            this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(3, ListItemCode.DataTag));
+            this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(ListItemCategoryConst.Property_Major, ListItemCode.DataTag));
         }
         /// <summary>
         /// 最近使ったリスト項目のリストをセットします。
@@ -53,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             foreach (var listItem in collection)
             {
                 // 追加
-                this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(10, (ListItemCode)listItem.Id));
+                this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(ListItemCategoryConst.RecentUse_Medium, (ListItemCode)listItem.Id));
             }
         }
         /// <summary>
@@ -77,8 +78,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                     this._listItemSettingTable.Add(listItemSetting);
                     // Each equation is linked to category 4, which IsOthersListItem checks, and
                     // also to category 18.
-                    this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(4, (ListItemCode)code));
-                    this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(18, (ListItemCode)code));
+                    this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(ListItemCategoryConst.Other_Major, (ListItemCode)code));
+                    this._relationItemCategoryListItemTable.Add(new RelationItemCategoryListItem(ListItemCategoryConst.Special_Medium, (ListItemCode)code));
                     code++;
                 }
             }
@@ -115,7 +116,7 @@ namespace DradeVio.Welrevel.Libs.Nx
                 return _itemCategoryMajorTable;
             }
             // プロパティ及びその他を含まない項目のリストを返す。（measurementのみ）
-            return _itemCategoryMajorTable.Where( c => { return c.Id != 3 && c.Id != 4; } );
+            return _itemCategoryMajorTable.Where( c => { return c.Id != ListItemCategoryConst.Property_Major && c.Id != ListItemCategoryConst.Other_Major; } );
         }
         /// <summary>
         /// 項目分類中項目のリストを返します。
@@ -199,7 +200,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <returns>プロパティ項目リストの場合はtrue</returns>
         public bool IsPropertyListItem(IListItem listItem)
         {
-            return CategoryListItems(3L).Any(i => (int)i.ListItemCode == listItem.Id);
+            return CategoryListItems(ListItemCategoryConst.Property_Major).Any(i => (int)i.ListItemCode == listItem.Id);
         }
         /// <summary>
         /// その他項目かを判定する
@@ -208,7 +209,7 @@ namespace DradeVio.Welrevel.Libs.Nx
         /// <returns>その他項目リストの場合はtrue</returns>
         public bool IsOthersListItem(IListItem listItem)
         {
-            return CategoryListItems(4L).Any(i => (int)i.ListItemCode == listItem.Id);
+            return CategoryListItems(ListItemCategoryConst.Other_Major).Any(i => (int)i.ListItemCode == listItem.Id);
         }
         /// <summary>
         /// カテゴリ毎のリスト項目を返します。

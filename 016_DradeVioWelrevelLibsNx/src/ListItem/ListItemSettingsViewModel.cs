@@ -565,7 +565,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Category 10 holds the recent-use history. Those items are built with validation and
             // the default observation condition, while other categories start as valid.
-            if (categoryId == 10)
+            if (categoryId == ListItemCategoryConst.RecentUse_Medium)
             {
                 items = CreateCurrentListItems(_history.History);
             }
@@ -576,7 +576,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Categories 3 and 4 are shown as one untitled list instead of being split into
             // absolute and difference lists.
-            if (categoryId == 3 || categoryId == 4)
+            if (categoryId == ListItemCategoryConst.Property_Major || categoryId == ListItemCategoryConst.Other_Major)
             {
                 AvailableItemListViewModels = new ObservableCollection<IItemListViewModel>()
                 {
@@ -796,7 +796,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Settings are read-only while the history category is shown, and the signal colour
             // panel is always read-only for the available list.
-            var enableFlag = CurrentCategoryID != 10;
+            var enableFlag = CurrentCategoryID != ListItemCategoryConst.RecentUse_Medium;
 
             SetVisibilitySettingAreaObservationCondition(itemSetting, _userIlluminantCollection, enableFlag);
             SetVisibilitySettingAreaMultiObservationCondition(itemSetting, enableFlag);
@@ -2196,7 +2196,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 return false;
             }
 
-            if (CurrentCategoryID == 10)
+            if (CurrentCategoryID == ListItemCategoryConst.RecentUse_Medium)
             {
                 return false;
             }
