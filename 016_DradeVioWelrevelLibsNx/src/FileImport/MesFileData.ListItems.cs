@@ -179,7 +179,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                         (itemId >= -44030)
                         )
                     {
-                        result = ListItemFactory.Create((ListItemCode)(-4000));
+                        result = ListItemFactory.Create(ListItemCode.KS_Strength_User);
                         List<CalcColorParameter> fourthCalcColorParameter = new List<CalcColorParameter>()
                         {
                             new CalcColorParameter(CalcColorParameterEnum.UserWavelength,
@@ -204,39 +204,39 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             else if (itemId == 1000)
             {
-                result = ListItemFactory.Create((ListItemCode)(9002));
+                result = ListItemFactory.Create(ListItemCode.DataName);
             }
             else if (itemId == 1001)
             {
                 // Both 1001 and 2041 map to the same code, 9505.
-                result = ListItemFactory.Create((ListItemCode)(9505));
+                result = ListItemFactory.Create(ListItemCode.DataComment);
             }
             else if (itemId == 1002)
             {
-                result = ListItemFactory.Create((ListItemCode)(9501));
+                result = ListItemFactory.Create(ListItemCode.Judgement);
             }
             else if (itemId == 1003)
             {
-                result = ListItemFactory.Create((ListItemCode)(9503));
+                result = ListItemFactory.Create(ListItemCode.Attribute);
             }
             else if (itemId == 1004)
             {
-                result = ListItemFactory.Create((ListItemCode)(9504));
+                result = ListItemFactory.Create(ListItemCode.GroupTraits);
             }
             else if (itemId == 1005)
             {
             }
             else if (itemId == 1008)
             {
-                result = ListItemFactory.Create((ListItemCode)(9001));
+                result = ListItemFactory.Create(ListItemCode.CreatedBy);
             }
             else if (itemId == 1040)
             {
-                result = ListItemFactory.Create((ListItemCode)(9003));
+                result = ListItemFactory.Create(ListItemCode.VisualJudgement);
             }
             else if (itemId == 1041)
             {
-                result = ListItemFactory.Create((ListItemCode)(9500));
+                result = ListItemFactory.Create(ListItemCode.TargetName);
             }
             else if (
                             (itemId >= 1050) &&
@@ -299,7 +299,7 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
                 (itemId <= (1800 + mesFileData.FSettings.presetDataModelNumberWithHistoryList.Count - 1))
                 )
             {
-                result = ListItemFactory.Create((ListItemCode)(9506));
+                result = ListItemFactory.Create(ListItemCode.UserDefInfo);
                 // This attaches an existing user-defined record, or a newly created one, whose
                 // title is the preset's supplementary title.
                 SetUserDefInfo(
@@ -309,64 +309,64 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
             }
             else if (itemId == 2000)
             {
-                result = ListItemFactory.Create((ListItemCode)(9034));
+                result = ListItemFactory.Create(ListItemCode.InstrumentName);
             }
             else if (itemId == 2001)
             {
-                result = ListItemFactory.Create((ListItemCode)(9035));
+                result = ListItemFactory.Create(ListItemCode.DeviceVariation);
             }
             else if (itemId == 2002)
             {
-                result = ListItemFactory.Create((ListItemCode)(9036));
+                result = ListItemFactory.Create(ListItemCode.SerialNumber);
             }
             else if (itemId == 2003)
             {
-                result = ListItemFactory.Create((ListItemCode)(9037));
+                result = ListItemFactory.Create(ListItemCode.FirmwareVersion);
             }
             else if (itemId == 2005)
             {
-                result = ListItemFactory.Create((ListItemCode)(9010));
+                result = ListItemFactory.Create(ListItemCode.MeasurementDate);
             }
             else if (itemId == 2006)
             {
-                result = ListItemFactory.Create((ListItemCode)(9046));
+                result = ListItemFactory.Create(ListItemCode.WhiteCalibratedDate);
             }
             else if (itemId == 2010)
             {
                 // This is the only fixed code in the 2000 group that maps outside the 9000 range.
-                result = ListItemFactory.Create((ListItemCode)(2110));
+                result = ListItemFactory.Create(ListItemCode.Pseudo_Color);
             }
             else if (itemId == 2011)
             {
-                result = ListItemFactory.Create((ListItemCode)(9012));
+                result = ListItemFactory.Create(ListItemCode.MeasurementType);
             }
             else if (itemId == 2012)
             {
-                result = ListItemFactory.Create((ListItemCode)(9013));
+                result = ListItemFactory.Create(ListItemCode.Geometry);
             }
             else if (itemId == 2013)
             {
-                result = ListItemFactory.Create((ListItemCode)(9014));
+                result = ListItemFactory.Create(ListItemCode.SpecularComponent);
             }
             else if (itemId == 2014)
             {
-                result = ListItemFactory.Create((ListItemCode)(9015));
+                result = ListItemFactory.Create(ListItemCode.MeasurementArea);
             }
             else if (itemId == 2015)
             {
-                result = ListItemFactory.Create((ListItemCode)(9027));
+                result = ListItemFactory.Create(ListItemCode.UvSettings);
             }
             else if (itemId == 2016)
             {
-                result = ListItemFactory.Create((ListItemCode)(9054));
+                result = ListItemFactory.Create(ListItemCode.MeasurementMethod);
             }
             else if (itemId == 2017)
             {
-                result = ListItemFactory.Create((ListItemCode)(9016));
+                result = ListItemFactory.Create(ListItemCode.IllminantArea);
             }
             else if (itemId == 2018)
             {
-                result = ListItemFactory.Create((ListItemCode)(9032));
+                result = ListItemFactory.Create(ListItemCode.InstrumentTemperature);
             }
             else if (
                 (itemId == 2022) || (itemId == 2023) || (itemId == 2024)
@@ -376,30 +376,30 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
 
             else if (itemId == 2040)
             {
-                result = ListItemFactory.Create((ListItemCode)(9045));
+                result = ListItemFactory.Create(ListItemCode.DataNumber);
             }
             else if (itemId == 2041)
             {
-                result = ListItemFactory.Create((ListItemCode)(9505));
+                result = ListItemFactory.Create(ListItemCode.DataComment);
             }
             else if (itemId == 2042)
             {
-                result = ListItemFactory.Create((ListItemCode)(9044));
+                result = ListItemFactory.Create(ListItemCode.UserCalibrationPlateID);
             }
             else if (itemId == 2045)
             {
-                result = ListItemFactory.Create((ListItemCode)(9043));
+                result = ListItemFactory.Create(ListItemCode.SampleTemperature);
             }
             else if (itemId == 2050)
             {
-                result = ListItemFactory.Create((ListItemCode)(9058));
+                result = ListItemFactory.Create(ListItemCode.MaskDetection);
             }
             else if (
          (itemId >= 3000) &&
          (itemId <= (3000 + mesFileData.FSettings.presetDataModelLabelWithHistoryList.Count - 1))
          )
             {
-                result = ListItemFactory.Create((ListItemCode)(9506));
+                result = ListItemFactory.Create(ListItemCode.UserDefInfo);
                 SetUserDefInfo(
                     (UserDefInfoListItem)result,
                     userDefinedInformationRecords,
