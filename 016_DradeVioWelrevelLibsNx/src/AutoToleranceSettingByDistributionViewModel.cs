@@ -313,7 +313,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
             // Id 8900 marks the auto-adjust item. IsAutoAdjustListItem tests for the same number,
             // so the two must be kept in step.
-            var newAutoAdjust = new AutoAdjustListItem(8900, item, ListItemScope.EachBank, true, SelectedGroupTrait.Value, null);
+            var newAutoAdjust = new AutoAdjustListItem((int)ListItemCode.Auto_Adjust, item, ListItemScope.EachBank, true, SelectedGroupTrait.Value, null);
             // An ellipsoid with no value means no fit was possible. The message then depends on
             // whether the target holds colour bank data: with it, a different-observer-condition
             // notice is shown; without it, a different-group-trait notice.
@@ -590,7 +590,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         private bool IsAutoAdjustListItem(IListItem listItem)
         {
-            return listItem.Id == 8900;
+            return listItem.Id == (int)ListItemCode.Auto_Adjust;
         }
 
         /// <summary>

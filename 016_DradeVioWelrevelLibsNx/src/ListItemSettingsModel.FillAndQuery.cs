@@ -66,7 +66,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             this._userEquationCollection = collection;
             // User equations take consecutive codes from 2501 in collection order; the first three
             // equations get 2501, 2502 and 2503.
-            var code = 2501;
+            var code = (int)ListItemCode.UserEquation1;
             if (collection.Count != 0)
             {
                 foreach (var eq in this._userEquationCollection.UserEquationList)

@@ -352,7 +352,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // When this list item has no tolerance entry, it is still reported as found, with
             // every limit set to NaN. The caller then goes on, and the NaN-guarded setters draw
             // nothing for it.
-            if (listItem.Id == 8900)
+            if (listItem.Id == (int)ListItemCode.Auto_Adjust)
             {
                 toleranceData = new ToleranceData(double.NaN, double.NaN, double.NaN, double.NaN, double.NaN, double.NaN);
                 return true;

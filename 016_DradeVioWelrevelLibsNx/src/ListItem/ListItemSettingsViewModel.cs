@@ -1509,7 +1509,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 .Where(x =>
                 {
                     // Item 8900 only appears in Search view.
-                    bool skip = (x.ListItem.Id == 8900 && _viewType != ViewTypeEnum.Search);
+                    bool skip = (x.ListItem.Id == (int)ListItemCode.Auto_Adjust && _viewType != ViewTypeEnum.Search);
                     if (skip)
                     {
                         return false;
