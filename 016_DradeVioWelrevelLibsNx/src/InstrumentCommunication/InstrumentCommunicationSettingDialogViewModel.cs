@@ -179,7 +179,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             // The model must be assigned first: the sensor feature check below and the plugin list
             // built after it both read it.
             _model = model;
-            // This is fixed for the life of the dialog. UpdateAllButtonstVisibility copies it into
+            // This is fixed for the life of the dialog. UpdateAllButtonsVisibility copies it into
             // CanExecuteConnect, so when it is false the connect button stays disabled whatever
             // the option input holds.
             _canConnectSensor = _model.IsConnectSensorFeatureAvailable();
@@ -556,7 +556,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             set
             {
                 // The handler is detached from the old view model before the swap. This keeps the
-                // old instance from still triggering UpdateAllButtonstVisibility and stops a
+                // old instance from still triggering UpdateAllButtonsVisibility and stops a
                 // handler being added twice if the same instance is assigned again.
                 if (_settingOptionViewModel != null)
                 {
@@ -693,7 +693,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         public void Initialize()
         {
             this.SetFirstSelectedInstrument();
-            this.UpdateAllButtonstVisibility();
+            this.UpdateAllButtonsVisibility();
         }
         #endregion
 
@@ -701,7 +701,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <summary>
         /// 状態更新処理
         /// </summary>
-        private void UpdateAllButtonstVisibility()
+        private void UpdateAllButtonsVisibility()
         {
             // This needs a non-null option view model. It is called from Initialize and from every
             // PropertyChanged of the option view model.
@@ -834,7 +834,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <param name="e">イベント情報。</param>
         private void SettingOptionViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            this.UpdateAllButtonstVisibility();
+            this.UpdateAllButtonsVisibility();
         }
 
         /// <summary>

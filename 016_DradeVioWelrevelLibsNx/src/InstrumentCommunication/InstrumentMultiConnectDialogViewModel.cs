@@ -219,10 +219,10 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
                 // called on close to detach these handlers from settings that outlive the dialog.
                 setting.PropertyChanged += SelectedInstrumentCommunicationSetting_PropertyChanged;
             }
-            MeargeCommunicationSettingModels();
+            MergeCommunicationSettingModels();
 
             VerticalScrollBarVisibility = IsVerticalScrollBarVisibility();
-            UpdateAllButtonstVisibility();
+            UpdateAllButtonsVisibility();
         }
 
 
@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             {
                 case "SelectedInstrumentCommunicationSetting":
                     // Changing the highlighted row also refreshes the button state.
-                    UpdateAllButtonstVisibility();
+                    UpdateAllButtonsVisibility();
                     break;
             }
         }
@@ -263,7 +263,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <summary>
         ///ボタンの表示有無を更新します
         /// </summary>
-        private void UpdateAllButtonstVisibility()
+        private void UpdateAllButtonsVisibility()
         {
             var isSelectedSetting = false;
             foreach (var outerKey in InstrumentCommunicationSettings ?? Enumerable.Empty<InstrumentCommunicationSetting>())
@@ -299,7 +299,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             if (e.PropertyName == "IsSelected")
             {
                 UpdateSelectedNum(ins, ins.IsSelected);
-                UpdateAllButtonstVisibility();
+                UpdateAllButtonsVisibility();
             }
         }
 
@@ -313,7 +313,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <summary>
         /// 通信設定モデルを足りないフィルターのモデルの分を統合して最終的に表示したい通信設定の一覧
         /// </summary>
-        private void MeargeCommunicationSettingModels()
+        private void MergeCommunicationSettingModels()
         {
             // Placeholder rows with IsAvailable false pad the list up to eight rows, so a list of
             // three gets five empty rows. They are added after the handlers are attached, so they
