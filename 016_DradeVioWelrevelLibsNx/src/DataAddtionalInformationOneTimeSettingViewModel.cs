@@ -204,8 +204,8 @@ namespace DradeVio.Welrevel.Libs.Nx
                         UserDefinedNumericInfo numericinfo = userDefInfos[i] as UserDefinedNumericInfo;
                         if (numericinfo != null)
                         {
-                            NumericUserDefinedInformationEditItem num = (NumericUserDefinedInformationEditItem)this.UserDefinedInformationsViewModel.UserDefinedInformationEditItems.Value.Where(x => x.Source.Item == userDefInfos[i].Item).FirstOrDefault();
-                            numericinfo.Value = num.Value;
+                            NumericUserDefinedInformationEditItem numeric = (NumericUserDefinedInformationEditItem)this.UserDefinedInformationsViewModel.UserDefinedInformationEditItems.Value.Where(x => x.Source.Item == userDefInfos[i].Item).FirstOrDefault();
+                            numericinfo.Value = numeric.Value;
                         }
                     }
                 }
