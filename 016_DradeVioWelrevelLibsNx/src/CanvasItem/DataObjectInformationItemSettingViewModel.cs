@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         #region Functions
 
         /// <summary>
-        /// Sets display item. [K4.CC-QC #156]In case of R4, there is only one item in InformationDisplayList.
+        /// Sets display item. In case of R4, there is only one item in InformationDisplayList.
         /// </summary>
         /// <param name="informationItem"> InformationDisplayItem. </param>
         public void SetInformationDisplayItem(InformationDisplayItem informationItem)

@@ -184,7 +184,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// </summary>
         public static readonly Color GridDefaultColor = Color.Black;
 
-        // Bug Fix (STC-24132) Start
         /// <summary>
         /// プロパティ ＞ 名前
         /// </summary>
@@ -294,7 +293,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             return dataTree.TheCurrentSelectedNode is AllTargetFolderNode || dataTree.CurrentParentNode is AllTargetFolderNode;
         }
 
-        // Bug Fix (STC-24132)
         /// <summary>
         /// 指定した行CHのGroupTraitを取得する
         /// </summary>
@@ -344,7 +342,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <returns></returns>
         public static MarkerLineSeriesStyleInfo GetMarkerLineSeriesStyleInfo(GroupTrait groupTrait, MarkerLineSeriesStyleInfoCollection styleInfoCollection)
         {
-            // add start 2016.8.15 #33993
             // CHと線の色を一致させる。
             var markerLineSeriesStyleInfos = styleInfoCollection.Where((item) => item.GroupTrait.Equals(groupTrait));
             // When no style matches the channel, the first style is used as a fallback. First
@@ -354,7 +351,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 return styleInfoCollection.First().MarkerSeriesStyleInfo;
             }
             return markerLineSeriesStyleInfos.First().MarkerSeriesStyleInfo;
-            // add end.
         }
         
         /// <summary>
@@ -365,7 +361,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <returns></returns>
         public static LineSeriesStyleInfo GetLineSeriesStyleInfo(GroupTrait groupTrait, LineSeriesStyleInfoCollection styleInfoCollection)
         {
-            // add start 2016.8.15 #33993
             // CHと線の色を一致させる。
             var seriesStyleInfos = styleInfoCollection.Where((item) => item.GroupTrait.Equals(groupTrait));
             if (!seriesStyleInfos.Any())
@@ -373,7 +368,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 return styleInfoCollection.First().LineSeriesStyleInfo;
             }
             return seriesStyleInfos.First().LineSeriesStyleInfo;
-            // add end.
         }
         
         /// <summary>
@@ -384,7 +378,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <returns></returns>
         public static MarkerSeriesStyleInfo GetMarkerSeriesStyleInfo(GroupTrait groupTrait, MarkerSeriesStyleInfoCollection styleInfoCollection)
         {
-            // add start 2016.8.15 #33993
             // CHと線の色を一致させる。
             var markerSeriesStyleInfos = styleInfoCollection.Where((item) => item.GroupTrait.Equals(groupTrait));
             if (!markerSeriesStyleInfos.Any())
@@ -392,10 +385,8 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                 return styleInfoCollection.First().MarkerSeriesStyleInfo;
             }
             return markerSeriesStyleInfos.First().MarkerSeriesStyleInfo;
-            // add end.
         }
 
-        // Bug Fix (STC-24127) Start
         /// <summary>
         /// 指定したdataTreeNodeより、Targetを取得する
         /// </summary>
@@ -436,7 +427,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
             return true;
         }
-        // Bug Fix (STC-24127) End
 
         public static bool TryGetParentTarget(DataTree dataTree, out IDataTreeNode workingTarget, out IDataTreeNode masterTarget)
         {
@@ -491,7 +481,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // can therefore be shorter than Evaluation.Rows.
             for (int i = 0; i < dataTreeNode.Evaluation.Rows; i++)
             {
-                // Bug Fix (STC-24132)
                 GroupTrait evaluationGroup;
                 GroupTrait dispGroup;
                 if (GraphDataUtil.TryGetGroupTrait(dataTreeNode.Evaluation, i, groupList, out evaluationGroup, out dispGroup))
@@ -531,7 +520,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <returns></returns>
         public static bool TryGetListItemValue(Evaluation evaluation, GroupTrait groupTrait, IListItem listItem, out double value)
         {
-            // Bug Fix (STC-24132)
             if (listItem == null)
             {
                 value = 0.0;
@@ -579,7 +567,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             try
             {
-                // Bug Fix (STC-24132)
                 if (listItem == null)
                 {
                     value = 0.0;
@@ -625,7 +612,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             return false;
         }
         
-        // Bug Fix (STC-24132)
         /// <summary>
         /// 指定したグループトレィト、指定したリストアイテムより、Evaluationクラスから結果を取り出す
         /// ListItemScopeがTargetItemの場合、グループトレィトでの絞り込みなし、その他の場合、
@@ -694,10 +680,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         /// <param name="maxY"></param>
         public static void ExtractLineMinMaxValue(IList<HtLineSeries> lineSeries, ref double minX, ref double maxX, ref double minY, ref double maxY)
         {
-            //add min max y for Graph Axis #4708
+            //add min max y for Graph Axis
             foreach (var series in lineSeries)
             {
-                // Bug Fix (STC-22934)
                 double currentMinX = series.MarkerPoints.Min((p) => p.Point.X);
                 double currentMinY = series.MarkerPoints.Min((p) => p.Point.Y);
                 double currentMaxX = series.MarkerPoints.Max((p) => p.Point.X);
@@ -714,7 +699,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public static void ExtractLineMinMaxValue(IList<HtLineSeries> lineSeries, ref double minY, ref double maxY)
         {
-            //add min max y for Graph Axis #4708
+            //add min max y for Graph Axis
             foreach (var series in lineSeries)
             {
                 double currentMinY = series.MarkerPoints.Min((p) => p.Point.Y);
@@ -727,7 +712,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public static void ExtractXLineMinMaxValue(IList<HtLineSeries> lineSeries, ref double minX, ref double maxX)
         {
-            //add min max x for Graph Axis #4962
+            //add min max x for Graph Axis
             foreach (var series in lineSeries)
             {
                 double currentMinX = series.MarkerPoints.Min((p) => p.Point.X);
@@ -778,10 +763,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         public static void ExtractLineMinMaxValue(IList<HtPointSeries> pointSeries, ref double minX, ref double maxX, ref double minY, ref double maxY)
         {
-            //add min max y for Graph Axis #4708
+            //add min max y for Graph Axis
             foreach (var series in pointSeries)
             {
-                // Bug Fix (STC-22934)
                 double currentMinX = series.MarkerPoints.Min((p) => p.Point.X);
                 double currentMinY = series.MarkerPoints.Min((p) => p.Point.Y);
                 double currentMaxX = series.MarkerPoints.Max((p) => p.Point.X);
@@ -796,7 +780,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         /// <summary>
         /// 指定したRangePointSeriesGroup内に一番小さい値と一番大きい値を探って、座標軸の計算に使う
-        /// #6643再度二次下限・上限の幅で比較する
+        /// 再度二次下限・上限の幅で比較する
         /// </summary>
         /// <param name="rangePointSeries"></param>
         /// <param name="minX"></param>
@@ -835,7 +819,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 
         /// <summary>
         /// 指定したLineSeriesGroup内に一番小さい値と一番大きい値を探って、座標軸の計算に使う
-        /// #6643再度二次下限・上限の幅で比較する
+        /// 再度二次下限・上限の幅で比較する
         /// </summary>
         /// <param name="lineSeries"></param>
         /// <param name="minX"></param>
@@ -1353,7 +1337,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                     return;
                 }
 
-                // Bug Fix (#5692) Start
                 if (tolerance.Target.Enabled && tolerance.Lower.Value < tolerance.Target.Value && tolerance.Target.Value < tolerance.Upper.Value)
                 {
                     if (tolerance.Upper.CanEdit)
@@ -1389,7 +1372,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
                         lowerWarningValue = tolerance.Lower.Value + (tolerance.Upper.Value - tolerance.Lower.Value) * (1 - tolerance.Warning.Value) / 2.0;
                     }
                 }
-                // Bug Fix (#5692) End
 
                 warningLevel = tolerance.Warning.Value;
             }
@@ -1530,7 +1512,6 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             }
         }
 
-        // Bug Fix #4707
         public static void ValidateAxisPropertyForMinFixed(bool maxAuto, bool mainScaleAuto, object minManualValueSpinEdit, object maxManualValueSpinEdit, object mainManualValueSpinEdit, out string errmsg)
         {
             errmsg = string.Empty;

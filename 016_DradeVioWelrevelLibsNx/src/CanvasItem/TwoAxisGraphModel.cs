@@ -346,7 +346,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             // used.
             result.SubScaleYVisible = dto2.SubScaleYVisible;
 
-            // LF-3101 ロケールがfrでバージョン10.00.00.4117のgdl([規定値]→[標準])のタイトル表示は日本語もしくは韓国語のみ
+            // ロケールがfrでバージョン10.00.00.4117のgdl([規定値]→[標準])のタイトル表示は日本語もしくは韓国語のみ
             result.Title.Label.Text = TheGlobalization.Default.T(result.Title.Label.Text);
             result.AxisTitleX.Label.Text = TheGlobalization.Default.T(result.AxisTitleX.Label.Text);
             result.AxisTitleY.Label.Text = TheGlobalization.Default.T(result.AxisTitleY.Label.Text);
@@ -424,7 +424,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
             result.SubScaleXVisible = dto2.SubScaleXVisible;
             result.SubScaleYVisible = dto2.SubScaleYVisible;
 
-            // LF-3101 ロケールがfrでバージョン10.00.00.4117のgdl([規定値]→[標準])のタイトル表示は日本語もしくは韓国語のみ
+            // ロケールがfrでバージョン10.00.00.4117のgdl([規定値]→[標準])のタイトル表示は日本語もしくは韓国語のみ
             result.Title.Label.Text = TheGlobalization.Default.T(result.Title.Label.Text);
             result.AxisTitleX.Label.Text = TheGlobalization.Default.T(result.AxisTitleX.Label.Text);
             result.AxisTitleY.Label.Text = TheGlobalization.Default.T(result.AxisTitleY.Label.Text);
