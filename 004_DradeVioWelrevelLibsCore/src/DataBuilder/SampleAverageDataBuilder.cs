@@ -3,7 +3,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LogInfo = DradeVio.Welrevel.Libs.Core.Resources;
 
 namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 {
@@ -74,7 +73,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             // Averaging an empty set is refused: the error is logged, then the method throws.
             if (_samples.Count == 0)
             {
-                TheLogger.Error(LogInfo.SameMessage, LogInfo.DataBuilder, Resources.Number46, 46);
+                TheLogger.Error(Resources.SameMessage, Resources.DataBuilder, Resources.Number46, 46);
                 throw new System.InvalidOperationException();
             }
 

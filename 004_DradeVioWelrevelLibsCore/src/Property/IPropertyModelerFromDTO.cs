@@ -1,7 +1,6 @@
 using System;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using IDStringOmitPragma = DradeVio.Welrevel.Libs.Infrastructure.IDString;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {
@@ -29,11 +27,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         public static readonly OpacityBacking BlackBack = new OpacityBacking(OpacityBackingEnum.BlackBack);
 
         /// <summary> IDStringディクショナリ </summary>
-        private static readonly Dictionary<OpacityBackingEnum, IDStringOmitPragma> _idsDictionary =
-            new Dictionary<OpacityBackingEnum, IDStringOmitPragma>()
+        private static readonly Dictionary<OpacityBackingEnum, IDString> _idsDictionary =
+            new Dictionary<OpacityBackingEnum, IDString>()
         {
-            { OpacityBackingEnum.WhiteBack, (IDStringOmitPragma)IDOmitPragma.DA_00306 },
-            { OpacityBackingEnum.BlackBack, (IDStringOmitPragma)IDOmitPragma.DA_00307 },
+            { OpacityBackingEnum.WhiteBack, (IDString)Resources.DA_00306 },
+            { OpacityBackingEnum.BlackBack, (IDString)Resources.DA_00307 },
         };
 
         /// <summary> 表示文字列 </summary>
@@ -43,7 +41,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // the assert before the lookup would throw KeyNotFoundException.
             get
             {
-                Infrastructure.WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), IDOmitPragma.EC_02002, IDOmitPragma.DA_00260);
+                Infrastructure.WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value), Resources.EC_02002, Resources.DA_00260);
                 // The ID is translated each time it is read, so the text follows the current
                 // globalization setting rather than the one in effect at construction.
                 return TheGlobalization.Default.T(_idsDictionary[Value]);
@@ -61,7 +59,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // IPropertyModelerFromDTO.FromDTO, which returns null for a null DTO.
             if (dto is null)
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.MA_00015);
+                throw new InvalidReadDataApplicationException(Resources.MA_00015);
             }
 
             // Only version 1 is readable; a DTO with any other version number throws
@@ -108,7 +106,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // OpacityBackingDTO_V1, or the data is rejected as unreadable.
             if (!(dto is OpacityBackingDTO_V1 model))
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.DA_00300);
+                throw new InvalidReadDataApplicationException(Resources.DA_00300);
             }
 
             // The restored value maps onto the shared static instances, so no new OpacityBacking
@@ -131,7 +129,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                     return BlackBack;
                 default:
                     // An enum value cast from an undefined integer in saved data ends up here.
-                    throw new ArgumentException(string.Format(IDOmitPragma.DA_00208, value));
+                    throw new ArgumentException(string.Format(Resources.DA_00208, value));
             }
         }
 

@@ -6,8 +6,6 @@ using DradeVio.Welrevel.Libs.Infrastructure;
 
 namespace DradeVio.Welrevel.Libs.Core.Property
 {
-    using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
-
     /// <summary>
     /// サンプルイメージプロパティ
     /// </summary>
@@ -40,7 +38,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // passed through to the constructor unchecked.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.MA_00015);
+                throw new InvalidReadDataApplicationException(Resources.MA_00015);
             }
 
             if (dto.Version == 1)
@@ -62,7 +60,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (!(dto is SampleImageDTO_V1 model))
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.DA_00300);
+                throw new InvalidReadDataApplicationException(Resources.DA_00300);
             }
 
             // The Bitmap from the DTO is used as it is, not copied, so the DTO and the property

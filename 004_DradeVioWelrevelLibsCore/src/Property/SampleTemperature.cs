@@ -1,7 +1,5 @@
 using DradeVio.Welrevel.Libs.Core.Property.DTO;
 using DradeVio.Welrevel.Libs.Infrastructure;
-using IsOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
-using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
 using System;
 
 
@@ -44,7 +42,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.MA_00015);
+                throw new InvalidReadDataApplicationException(Resources.MA_00015);
             }
 
             // Only version 1 DTOs can be read; any other version throws NotImplementedException.
@@ -67,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // version 1 is rejected as unreadable data.
             if (!(dto is SampleTemperatureDTO_V1 model))
             {
-                throw new InvalidReadDataApplicationException(IDOmitPragma.DA_00300);
+                throw new InvalidReadDataApplicationException(Resources.DA_00300);
             }
 
             return new SampleTemperature(model.Value);

@@ -1,7 +1,5 @@
 namespace DradeVio.Welrevel.Libs.Core.Property
 {
-    using IDOmitPragma = DradeVio.Welrevel.Libs.Core.Resources;
-
     /// <summary>
     /// SENSOR_CATEGORY定数クラス
     /// </summary>
