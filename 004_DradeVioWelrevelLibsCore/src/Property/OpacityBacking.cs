@@ -30,8 +30,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         private static readonly Dictionary<OpacityBackingEnum, IDString> _idsDictionary =
             new Dictionary<OpacityBackingEnum, IDString>()
         {
-            { OpacityBackingEnum.WhiteBack, (IDString)Resources.DA_00306 },
-            { OpacityBackingEnum.BlackBack, (IDString)Resources.DA_00307 },
+            { OpacityBackingEnum.WhiteBack, Resources.DA_00306 },
+            { OpacityBackingEnum.BlackBack, Resources.DA_00307 },
         };
 
         /// <summary> 表示文字列 </summary>
