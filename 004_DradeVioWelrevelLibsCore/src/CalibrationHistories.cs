@@ -294,24 +294,24 @@ namespace DradeVio.Welrevel.Libs.Core
             //Glossを取得してくる
             var GlossHistories = GlossCalibrationFindBy(instrumentName, serialNumber, measuredType, measurementArea).Where(x => x.IsAvailable);
 
-            IEnumerable<CalibrationHistory> list2 = new List<CalibrationHistory>();
+            IEnumerable<CalibrationHistory> histories = new List<CalibrationHistory>();
             foreach (var sc in specularComponent)
             {
                 foreach (var uv in uvCondition)
                 {
                     // Both nested sequences must be non-empty for any non-gloss history to be
                     // gathered; if either is empty, only gloss records reach the result.
-                    list2 = FindBy(instrumentName, serialNumber, measuredType, measurementArea, (int)sc.Value, (int)uv.Value).Where(x => x.IsAvailable);
+                    histories = FindBy(instrumentName, serialNumber, measuredType, measurementArea, (int)sc.Value, (int)uv.Value).Where(x => x.IsAvailable);
 
                     //ゼロ補正と白色補正とUv補正を取る
-                    list2 = list2.Union(UvAdustmentFindby(instrumentName, serialNumber, (int)sc.Value, measurementArea, (int)uv.Value)).ToList();
+                    histories = histories.Union(UvAdustmentFindby(instrumentName, serialNumber, (int)sc.Value, measurementArea, (int)uv.Value)).ToList();
 
 
                     // Records are merged into the result only when this combination found
                     // something; an empty combination leaves earlier results unchanged.
-                    if (list2.Any())
+                    if (histories.Any())
                     {
-                        referenceDate = referenceDate.Union(list2);
+                        referenceDate = referenceDate.Union(histories);
                     }
                 }
             }

@@ -286,12 +286,12 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
         public static string GenerateDispStringSelectedFromIDSString(ListItemCode listItemCode)
         {
             List<string> strList = new List<string>();
-            string str2 = GenerateDispStringFromIDSString(listItemCode);
-            if ((str2 == null) || (str2 == string.Empty))
+            string baseKey = GenerateDispStringFromIDSString(listItemCode);
+            if ((baseKey == null) || (baseKey == string.Empty))
             {
                 return string.Empty;
             }
-            strList.Add(str2);
+            strList.Add(baseKey);
             strList.Add("Selected");
             return string.Join(".", strList);
         }
@@ -301,12 +301,12 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
         public static string GenerateDispStringSerialPrintFromIDSString(ListItemCode listItemCode)
         {
             List<string> strList = new List<string>();
-            string str2 = GenerateDispStringFromIDSString(listItemCode);
-            if ((str2 == null) || (str2 == string.Empty))
+            string baseKey = GenerateDispStringFromIDSString(listItemCode);
+            if ((baseKey == null) || (baseKey == string.Empty))
             {
                 return string.Empty;
             }
-            strList.Add(str2);
+            strList.Add(baseKey);
             strList.Add("SerialPrint");
             return string.Join(".", strList);
         }
@@ -476,8 +476,8 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
         /// </summary>
         private static bool IsColorListItem(ListItemCode listItemCode)
         {
-            int num = Math.Abs((int)listItemCode);
-            return ((num >= 0x3e9) && (num < 0x2328)) && (num != 0x834);
+            int magnitude = Math.Abs((int)listItemCode);
+            return ((magnitude >= 0x3e9) && (magnitude < 0x2328)) && (magnitude != 0x834);
         }
         /// <summary>
         /// Magnitude 2100 marks the multi-condition color entry, for both signs of the code.

@@ -19,9 +19,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         {
             // MemberwiseClone copies the reference, so the item is replaced with its own deep
             // clone to keep the two copies separate.
-            var obj = (DataTagListItemSetting) MemberwiseClone();
-            obj.ListItem = ListItem.DeepClone();
-            return obj;
+            var clone = (DataTagListItemSetting) MemberwiseClone();
+            clone.ListItem = ListItem.DeepClone();
+            return clone;
         }
     }
 }

@@ -662,15 +662,15 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     {
       // Folder contents are counted one level deep, e.g. 2 loose nodes plus a folder of 3 gives
       // "Name 5".
-      int num = 0;
+      int sampleCount = 0;
       foreach (IDataTreeNode itemsToWorking in this.ChildrenToWorking)
       {
         if (itemsToWorking.NodeType == DataTreeNodeTypeID.GroupFolderNodeID)
-          num += itemsToWorking.Children.Count;
+          sampleCount += itemsToWorking.Children.Count;
         else
-          ++num;
+          ++sampleCount;
       }
-      this.NameOnTreeView = this.Name + " " + num.ToString();
+      this.NameOnTreeView = this.Name + " " + sampleCount.ToString();
     }
   }
 

@@ -29,12 +29,12 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
             string str = typeFullName;
             // For nested types the part after '+' is used; otherwise the last dotted segment. Only
             // the first nested level is looked at.
-            string source2 = str.Contains<char>('+') ? str.Split('+')[1] : str.Split('.').Last<string>();
-            if (!source2.StartsWith(this.BaseTypeName))
+            string className = str.Contains<char>('+') ? str.Split('+')[1] : str.Split('.').Last<string>();
+            if (!className.StartsWith(this.BaseTypeName))
                 return false;
             // Only the exact V1 name maps to V1; every other ColorListItemDTO-prefixed name falls
             // back to V2.
-            if (source2 == "ColorListItemDTO_V1")
+            if (className == "ColorListItemDTO_V1")
                 t = typeof (ColorListItemDTO_V1);
             else
                 t = typeof (ColorListItemDTO_V2);
