@@ -495,11 +495,9 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
         /// </summary>
         private static bool IsPhysicalListItem(ListItemCode listItemCode)
         {
-            bool flag = false;
             if ((listItemCode == ListItemCode.Diff_DGU60) || (listItemCode == ListItemCode.GU60))
             {
-                flag = true;
-                return flag;
+                return true;
             }
             return false;
         }

@@ -21,15 +21,14 @@ namespace DradeVio.Welrevel.Libs.Core.QC.SubBinder
 
         public bool TryBindToType(string assemblyName, string typeFullName, out Type t)
         {
-            t = (Type) null;
+            t = null;
             // Only names from this binder's own assembly are handled; anything else returns false
             // so other binders can try.
             if (assemblyName != this._assemblyName)
                 return false;
-            string str = typeFullName;
             // For nested types the part after '+' is used; otherwise the last dotted segment. Only
             // the first nested level is looked at.
-            string className = str.Contains<char>('+') ? str.Split('+')[1] : str.Split('.').Last<string>();
+            string className = typeFullName.Contains<char>('+') ? typeFullName.Split('+')[1] : typeFullName.Split('.').Last<string>();
             if (!className.StartsWith(this.BaseTypeName))
                 return false;
             // Only the exact V1 name maps to V1; every other ColorListItemDTO-prefixed name falls
