@@ -67,15 +67,15 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     this.IsEvaluateToMaster = false;
     // Computes the initial tree-view name; the handler is attached only afterwards, and only to
     // the working collection, because the displayed count is taken from working children.
-    this.OnChildrenChanged((object) this, (EventArgs) null);
-    this._childrenCollectionToWorking.OnChildrenChanged += new EventHandler(this.OnChildrenChanged);
+    this.OnChildrenChanged(this, null);
+    this._childrenCollectionToWorking.OnChildrenChanged += this.OnChildrenChanged;
     this.RegisterTargetEvaluationNodeEvent();
     this.SetPseudoColor();
   }
 
   public int NodeType => DataTreeNodeTypeID.WorkingTargetEvaluationNodeID;
 
-  public string Name => (string) this._target.Name;
+  public string Name => this._target.Name;
 
   public IDataTreeNode Parent
   {
@@ -204,29 +204,29 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     }
   }
 
-  public IDataTreeNode AddSample(Evaluation sample) => (IDataTreeNode) null;
+  public IDataTreeNode AddSample(Evaluation sample) => null;
 
-  public IDataTreeNode AddTarget(Evaluation target) => (IDataTreeNode) null;
+  public IDataTreeNode AddTarget(Evaluation target) => null;
 
-  public IDataTreeNode AddWorkingTarget(Evaluation workingTaget) => (IDataTreeNode) null;
+  public IDataTreeNode AddWorkingTarget(Evaluation workingTaget) => null;
 
   public IDataTreeNode AddMasterTarget(
     Evaluation masterTarget,
     Dictionary<DataGUID, List<Evaluation>> evaluationToWorkingSamples)
   {
-    return (IDataTreeNode) null;
+    return null;
   }
 
-  public IDataTreeNode DeleteSample(Evaluation sample) => (IDataTreeNode) null;
+  public IDataTreeNode DeleteSample(Evaluation sample) => null;
 
-  public IDataTreeNode DeleteTarget(Evaluation target) => (IDataTreeNode) null;
+  public IDataTreeNode DeleteTarget(Evaluation target) => null;
 
   public IDataTreeNode AddRelation(Evaluation relation, Evaluation absoluteToSample, bool doSort = true)
   {
     // Reference comparison: only relations whose target is this exact object are accepted; others
     // return null so callers can try other nodes.
     if ((object) relation.Target != (object) this.Target)
-      return (IDataTreeNode) null;
+      return null;
     IDataTreeNode node1 = this.AddEvaluationNodeToWorkingChildren(relation);
     // The same relation is placed under both collections here, unlike the overload below that
     // takes a separate master relation.
@@ -248,7 +248,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     bool doSort = true)
   {
     if ((object) relationToWorking.Target != (object) this.Target)
-      return (IDataTreeNode) null;
+      return null;
     // Checked only after the target match, so unrelated relations still return null without
     // throwing.
     if (!this.IsExistMasterTarget)
@@ -269,7 +269,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   public IDataTreeNode DeleteRelation(Evaluation relation, Evaluation sampleToAbsolute)
   {
     if ((object) relation.Target != (object) this.Target)
-      return (IDataTreeNode) null;
+      return null;
     IDataTreeNode dataTreeNode1 = this.RemoveSampleFromChildren(this._childrenCollectionToWorking, relation);
     // The relation is removed from both collections; the node from the shown collection is
     // returned.
@@ -285,10 +285,10 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     {
       // Two folders per condition because a node can have only one parent collection; each view
       // needs its own folder instance.
-      GroupFolderNode groupFolderNode1 = new GroupFolderNode((IDataTreeNode) this, groupingCondition1, false);
-      GroupFolderNode groupFolderNode2 = new GroupFolderNode((IDataTreeNode) this, groupingCondition1, false);
-      this._childrenCollectionToWorking.Add((IDataTreeNode) groupFolderNode1);
-      this._childrenCollectionToMaster.Add((IDataTreeNode) groupFolderNode2);
+      GroupFolderNode groupFolderNode1 = new GroupFolderNode(this, groupingCondition1, false);
+      GroupFolderNode groupFolderNode2 = new GroupFolderNode(this, groupingCondition1, false);
+      this._childrenCollectionToWorking.Add(groupFolderNode1);
+      this._childrenCollectionToMaster.Add(groupFolderNode2);
       this._groupFoldersToWorking.Add(groupFolderNode1);
       this._groupFoldersToMaster.Add(groupFolderNode2);
     }
@@ -298,7 +298,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     this.AddGroupingToChildren(this._childrenCollectionToMaster, this._groupFoldersToMaster);
     this._childrenCollectionToWorking.SortChildrenBySampleCounter();
     this._childrenCollectionToMaster.SortChildrenBySampleCounter();
-    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? (IDataTreeNode) this._groupFoldersToWorking.FirstOrDefault<GroupFolderNode>() : (IDataTreeNode) this._groupFoldersToMaster.FirstOrDefault<GroupFolderNode>();
+    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? this._groupFoldersToWorking.FirstOrDefault<GroupFolderNode>() : this._groupFoldersToMaster.FirstOrDefault<GroupFolderNode>();
   }
 
   public IDataTreeNode RemoveGrouping()
@@ -311,8 +311,8 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     this._childrenCollectionToMaster.SortChildrenBySampleCounter();
     this._groupFoldersToWorking = new List<GroupFolderNode>();
     this._groupFoldersToMaster = new List<GroupFolderNode>();
-    this._groupingCondition = (NodeGroupingCondition) null;
-    return (IDataTreeNode) this;
+    this._groupingCondition = null;
+    return this;
   }
 
   public void UpdateGrouping()
@@ -321,7 +321,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     // tags; other conditions are reused as they are.
     if (this._groupingCondition.HasGroupingTag())
     {
-      NodeGroupingCondition groupingCondition = new NodeGroupingCondition(this._groupingCondition.GroupingTag, (IDataTreeNode) this);
+      NodeGroupingCondition groupingCondition = new NodeGroupingCondition(this._groupingCondition.GroupingTag, this);
       this.RemoveGrouping();
       this.AddGrouping(groupingCondition);
     }
@@ -360,14 +360,14 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     // Matched on sampleDataID against this target's ID; targetDataID is only passed down. Parent
     // must be non-null here.
     if (dataTreeNodeTypeID == this.NodeType && this.Target.DataID.Equals(sampleDataID) && this.Parent.NodeType == parentTreeNodeTypeID)
-      return (IDataTreeNode) this;
+      return this;
     foreach (IDataTreeNode child in this.Children)
     {
       IDataTreeNode dataTreeNode = child.SearchNode(dataTreeNodeTypeID, parentTreeNodeTypeID, sampleDataID, targetDataID);
       if (dataTreeNode != null)
         return dataTreeNode;
     }
-    return (IDataTreeNode) null;
+    return null;
   }
 
   public void DebugPrint(int layerNum)
@@ -378,13 +378,13 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
 
   private IDataTreeNode AddEvaluationNodeToWorkingChildren(Evaluation e)
   {
-    IDataTreeNode node = (IDataTreeNode) null;
-    EvaluationNode en = new EvaluationNode(e, (IDataTreeNode) this);
+    IDataTreeNode node = null;
+    EvaluationNode en = new EvaluationNode(e, this);
     IDataTreeNode nodeToGroupingFolder = this.AddEvaluationNodeToGroupingFolder(this._childrenCollectionToWorking.Children.OfType<GroupFolderNode>(), en);
     if (nodeToGroupingFolder == null)
     {
-      this._childrenCollectionToWorking.Add((IDataTreeNode) en);
-      node = (IDataTreeNode) en;
+      this._childrenCollectionToWorking.Add(en);
+      node = en;
     }
     else
       node = nodeToGroupingFolder;
@@ -393,14 +393,14 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
 
   private IDataTreeNode AddEvaluationNodeToMasterChildren(Evaluation e)
   {
-    IDataTreeNode node = (IDataTreeNode) null;
+    IDataTreeNode node = null;
     // Master-side nodes are parented to this node's parent, not to this node.
     EvaluationNode en = new EvaluationNode(e, this.Parent);
     IDataTreeNode nodeToGroupingFolder = this.AddEvaluationNodeToGroupingFolder(this._childrenCollectionToMaster.Children.OfType<GroupFolderNode>(), en);
     if (nodeToGroupingFolder == null)
     {
-      this._childrenCollectionToMaster.Add((IDataTreeNode) en);
-      node = (IDataTreeNode) en;
+      this._childrenCollectionToMaster.Add(en);
+      node = en;
     }
     else
       node = nodeToGroupingFolder;
@@ -411,7 +411,6 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     IEnumerable<GroupFolderNode> groupFolders,
     EvaluationNode en)
   {
-    IDataTreeNode dataTreeNode1 = (IDataTreeNode) null;
     foreach (GroupFolderNode groupFolder in groupFolders)
     {
       // The first folder that both claims the sample and accepts it wins; null means the caller
@@ -423,7 +422,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
           return dataTreeNode2;
       }
     }
-    return (IDataTreeNode) null;
+    return null;
   }
 
   private IDataTreeNode RemoveSampleFromChildren(
@@ -432,12 +431,12 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     // Matched by sample reference, not by evaluation, so a working-side and a master-side
     // evaluation of the same sample both match.
-    EvaluationNode evaluationNode = collection.Children.OfType<EvaluationNode>().Where<EvaluationNode>((Func<EvaluationNode, bool>) (n => n.Evaluation.Sample == e.Sample)).FirstOrDefault<EvaluationNode>();
+    EvaluationNode evaluationNode = collection.Children.OfType<EvaluationNode>().Where<EvaluationNode>(n => n.Evaluation.Sample == e.Sample).FirstOrDefault<EvaluationNode>();
     if (evaluationNode == null)
     {
-      foreach (IDataTreeNode child in collection.Children.Where<IDataTreeNode>((Func<IDataTreeNode, bool>) (node => node.NodeType == DataTreeNodeTypeID.GroupFolderNodeID)))
+      foreach (IDataTreeNode child in collection.Children.Where<IDataTreeNode>(node => node.NodeType == DataTreeNodeTypeID.GroupFolderNodeID))
       {
-        evaluationNode = child.Children.OfType<EvaluationNode>().Where<EvaluationNode>((Func<EvaluationNode, bool>) (n => n.Evaluation.Sample == e.Sample)).FirstOrDefault<EvaluationNode>();
+        evaluationNode = child.Children.OfType<EvaluationNode>().Where<EvaluationNode>(n => n.Evaluation.Sample == e.Sample).FirstOrDefault<EvaluationNode>();
         if (evaluationNode != null)
           break;
       }
@@ -448,14 +447,14 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     }
     else
     {
-      int index = collection.Children.IndexOf((IDataTreeNode) evaluationNode);
-      collection.Remove((IDataTreeNode) evaluationNode);
+      int index = collection.Children.IndexOf(evaluationNode);
+      collection.Remove(evaluationNode);
       evaluationNode.EndProcess();
       // Returns the preceding sibling, or this node when the removed one was first, as the next
       // node to select.
-      return index > 0 ? collection.Children[index - 1] : (IDataTreeNode) this;
+      return index > 0 ? collection.Children[index - 1] : this;
     }
-    return (IDataTreeNode) null;
+    return null;
   }
 
   private IDataTreeNode RemoveSampleFromGroupFolder(
@@ -464,11 +463,11 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     foreach (GroupFolderNode groupFolder in groupFolders)
     {
-      EvaluationNode evaluationNode = groupFolder.Children.OfType<EvaluationNode>().Where<EvaluationNode>((Func<EvaluationNode, bool>) (n => n.Evaluation.Sample == e.Sample)).FirstOrDefault<EvaluationNode>();
+      EvaluationNode evaluationNode = groupFolder.Children.OfType<EvaluationNode>().Where<EvaluationNode>(n => n.Evaluation.Sample == e.Sample).FirstOrDefault<EvaluationNode>();
       if (evaluationNode != null)
         return groupFolder.RemoveEvaluationNode(evaluationNode.Evaluation);
     }
-    return (IDataTreeNode) null;
+    return null;
   }
 
   private void AddGroupingToChildren(
@@ -478,18 +477,18 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     List<IDataTreeNode> dataTreeNodeList = new List<IDataTreeNode>();
     foreach (EvaluationNode evaluationNode in collection.Children.OfType<EvaluationNode>())
     {
-      IDataTreeNode dataTreeNode = (IDataTreeNode) null;
+      IDataTreeNode dataTreeNode = null;
       // No break: a node claimed by several folders is added to each of them.
       foreach (GroupFolderNode groupFolder in groupFolders)
       {
         if (groupFolder.IsMyGroup(evaluationNode.Sample))
         {
           groupFolder.AddNode(evaluationNode);
-          dataTreeNode = (IDataTreeNode) evaluationNode;
+          dataTreeNode = evaluationNode;
         }
       }
       if (dataTreeNode != null)
-        dataTreeNodeList.Add((IDataTreeNode) evaluationNode);
+        dataTreeNodeList.Add(evaluationNode);
     }
     // Removal is deferred so the collection is not modified while it is being enumerated.
     foreach (IDataTreeNode child in dataTreeNodeList)
@@ -504,18 +503,18 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     foreach (GroupFolderNode groupFolder in groupFolders)
     {
       // Each child is reparented to this node before it is added back to the flat collection.
-      foreach (IDataTreeNode child in (IEnumerable) groupFolder.Children)
+      foreach (IDataTreeNode child in groupFolder.Children)
       {
         // A node that matched several folders is added back once.
         if (collection.Children.Contains(child))
           continue;
-        child.ChangeParent((IDataTreeNode) this);
+        child.ChangeParent(this);
         collection.Add(child);
       }
       groupFolderNodeList.Add(groupFolder);
     }
     foreach (GroupFolderNode child in groupFolderNodeList)
-      collection.Remove((IDataTreeNode) child);
+      collection.Remove(child);
   }
 
   private void TagCollectionChanged() => this.UpdateParentGrouping();
@@ -540,9 +539,9 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     // Handlers are kept in fields so that UnregisterTargetEvaluationNodeEvent can detach the same
     // delegates.
-    this._dataTagCollectionChanged = (EventHandler) ((sender, _e) => this.TagCollectionChanged());
+    this._dataTagCollectionChanged = (sender, _e) => this.TagCollectionChanged();
     this.Evaluation.Sample.DataTags.TagCollectionChanged += this._dataTagCollectionChanged;
-    this._userDefinedInformationChanged = (EventHandler) ((sender, e) => this.UserDefinedInformationChanged());
+    this._userDefinedInformationChanged = (sender, e) => this.UserDefinedInformationChanged();
     this.Evaluation.Sample.AdditionalInfomation.UserDefinedInformations.UserDefinedInformationChanged += this._userDefinedInformationChanged;
   }
 
@@ -559,10 +558,10 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
       return;
     // Statistics always use working-side children. With none, the previous result is kept, not
     // cleared.
-    IEnumerable<IDataTreeNode> source = this._childrenCollectionToWorking.Children.Where<IDataTreeNode>((Func<IDataTreeNode, bool>) (item => item.Evaluation != null));
+    IEnumerable<IDataTreeNode> source = this._childrenCollectionToWorking.Children.Where<IDataTreeNode>(item => item.Evaluation != null);
     if (!source.Any<IDataTreeNode>())
       return;
-    this._statisticsEvaluation = new StatisticsEvaluator((IEnumerable<Evaluation>) source.Select<IDataTreeNode, Evaluation>((Func<IDataTreeNode, Evaluation>) (item => item.Evaluation))).Evaluate();
+    this._statisticsEvaluation = new StatisticsEvaluator(source.Select<IDataTreeNode, Evaluation>(item => item.Evaluation)).Evaluate();
   }
 
   public void Rename(string name) => this._target.Name = new DataName(name);
@@ -570,7 +569,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   public IDataTreeNode GetSearchResult(SearchDataSetting setting)
   {
     if (!this.IsSearchRange(setting))
-      return (IDataTreeNode) null;
+      return null;
     List<IDataTreeNode> dataTreeNodeList1 = new List<IDataTreeNode>();
     List<IDataTreeNode> dataTreeNodeList2 = new List<IDataTreeNode>();
     foreach (IDataTreeNode child in this._childrenCollectionToMaster.Children)
@@ -587,24 +586,24 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     }
     // Kept if this target itself matches or any descendant in either view matches.
     if (!setting.IsMatch(this.Evaluation) && !dataTreeNodeList1.Any<IDataTreeNode>() && !dataTreeNodeList2.Any<IDataTreeNode>())
-      return (IDataTreeNode) null;
+      return null;
     // Result copies share this Evaluation and register their own sample event handlers, so
     // EndProcess must be called on them as well.
     WorkingTargetEvaluationNode treeNode = new WorkingTargetEvaluationNode(this.Evaluation, this.Parent, true);
     foreach (IDataTreeNode child in dataTreeNodeList1)
     {
-      child.ChangeParent((IDataTreeNode) treeNode);
+      child.ChangeParent(treeNode);
       treeNode._childrenCollectionToMaster.Add(child);
     }
     foreach (IDataTreeNode child in dataTreeNodeList2)
     {
-      child.ChangeParent((IDataTreeNode) treeNode);
+      child.ChangeParent(treeNode);
       treeNode._childrenCollectionToWorking.Add(child);
     }
     treeNode._childrenCollectionToWorking.SortChildrenBySampleCounter();
     treeNode._childrenCollectionToMaster.SortChildrenBySampleCounter();
     treeNode.UpdateStatisticsEvaluation();
-    return (IDataTreeNode) treeNode;
+    return treeNode;
   }
 
   private bool IsSearchRange(SearchDataSetting setting)
@@ -629,11 +628,11 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     ColorListItem pseudoColor = ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Deg2, IlluminantEnum.D65);
     // Without spectra or colours no pseudo colour is calculated and the brush stays null.
-    PseudoColorEvaluationResult evaluationResult = this.Target.Data.Spectrums.Count == 0 && this.Target.Data.Colors.Count == 0 ? (PseudoColorEvaluationResult) null : this._evaluation.GetOrCalculateResult(0, (IListItem) pseudoColor) as PseudoColorEvaluationResult;
+    PseudoColorEvaluationResult evaluationResult = this.Target.Data.Spectrums.Count == 0 && this.Target.Data.Colors.Count == 0 ? null : this._evaluation.GetOrCalculateResult(0, pseudoColor) as PseudoColorEvaluationResult;
     if (evaluationResult != null)
       this.PseudoColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(evaluationResult.Value.A, evaluationResult.Value.R, evaluationResult.Value.G, evaluationResult.Value.B));
     else
-      this.PseudoColor = (SolidColorBrush) null;
+      this.PseudoColor = null;
   }
 
   public void ChangeTargetRelationMode(DataTreeTargetRelationMode targetRelationMode)
