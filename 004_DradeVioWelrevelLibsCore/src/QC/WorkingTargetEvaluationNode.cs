@@ -175,16 +175,16 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     // A master parent counts only if it is this target's own master; IsSameMasterTarget throws on
     // a different master rather than returning false.
-    if (parent is MasterTargetEvaluationNode that1)
+    if (parent is MasterTargetEvaluationNode parentMaster)
     {
-      if (this.IsSameMasterTarget(that1))
+      if (this.IsSameMasterTarget(parentMaster))
         this.IsExistMasterTarget = true;
     }
     else if (parent is GroupFolderNode)
     {
       // If neither branch matches, IsExistMasterTarget keeps its previous value rather than being
       // reset.
-      if (parent.Parent is MasterTargetEvaluationNode that2 && this.IsSameMasterTarget(that2))
+      if (parent.Parent is MasterTargetEvaluationNode grandparentMaster && this.IsSameMasterTarget(grandparentMaster))
         this.IsExistMasterTarget = true;
     }
     else
@@ -227,10 +227,10 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     // return null so callers can try other nodes.
     if ((object) relation.Target != (object) this.Target)
       return null;
-    IDataTreeNode node1 = this.AddEvaluationNodeToWorkingChildren(relation);
+    IDataTreeNode workingNode = this.AddEvaluationNodeToWorkingChildren(relation);
     // The same relation is placed under both collections here, unlike the overload below that
     // takes a separate master relation.
-    IDataTreeNode node2 = this.AddEvaluationNodeToMasterChildren(relation);
+    IDataTreeNode masterNode = this.AddEvaluationNodeToMasterChildren(relation);
     if (doSort)
     {
       this._childrenCollectionToWorking.SortChildrenBySampleCounter();
@@ -238,7 +238,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     }
     this.UpdateStatisticsEvaluation();
     // Returns the node from the collection currently shown, so the caller can select it.
-    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? node1 : node2;
+    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? workingNode : masterNode;
   }
 
   public IDataTreeNode AddRelation(
@@ -253,8 +253,8 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     // throwing.
     if (!this.IsExistMasterTarget)
       throw new InvalidOperationException("master target wasn't set");
-    IDataTreeNode node1 = this.AddEvaluationNodeToWorkingChildren(relationToWorking);
-    IDataTreeNode node2 = this.AddEvaluationNodeToMasterChildren(relationToMaster);
+    IDataTreeNode workingNode = this.AddEvaluationNodeToWorkingChildren(relationToWorking);
+    IDataTreeNode masterNode = this.AddEvaluationNodeToMasterChildren(relationToMaster);
     // doSort false lets batch callers add many relations and sort once; statistics still update
     // per call unless a batch update is running.
     if (doSort)
@@ -263,34 +263,34 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
       this._childrenCollectionToMaster.SortChildrenBySampleCounter();
     }
     this.UpdateStatisticsEvaluation();
-    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? node1 : node2;
+    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? workingNode : masterNode;
   }
 
   public IDataTreeNode DeleteRelation(Evaluation relation, Evaluation sampleToAbsolute)
   {
     if ((object) relation.Target != (object) this.Target)
       return null;
-    IDataTreeNode dataTreeNode1 = this.RemoveSampleFromChildren(this._childrenCollectionToWorking, relation);
+    IDataTreeNode workingNode = this.RemoveSampleFromChildren(this._childrenCollectionToWorking, relation);
     // The relation is removed from both collections; the node from the shown collection is
     // returned.
-    IDataTreeNode dataTreeNode2 = this.RemoveSampleFromChildren(this._childrenCollectionToMaster, relation);
+    IDataTreeNode masterNode = this.RemoveSampleFromChildren(this._childrenCollectionToMaster, relation);
     this.UpdateStatisticsEvaluation();
-    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? dataTreeNode1 : dataTreeNode2;
+    return this._currentMode != DataTreeTargetRelationMode.MasterTarget ? workingNode : masterNode;
   }
 
   public IDataTreeNode AddGrouping(NodeGroupingCondition groupingCondition)
   {
     this._groupingCondition = groupingCondition;
-    foreach (IGroupingStrategy groupingCondition1 in groupingCondition.GroupingConditions)
+    foreach (IGroupingStrategy groupingStrategy in groupingCondition.GroupingConditions)
     {
       // Two folders per condition because a node can have only one parent collection; each view
       // needs its own folder instance.
-      GroupFolderNode groupFolderNode1 = new GroupFolderNode(this, groupingCondition1, false);
-      GroupFolderNode groupFolderNode2 = new GroupFolderNode(this, groupingCondition1, false);
-      this._childrenCollectionToWorking.Add(groupFolderNode1);
-      this._childrenCollectionToMaster.Add(groupFolderNode2);
-      this._groupFoldersToWorking.Add(groupFolderNode1);
-      this._groupFoldersToMaster.Add(groupFolderNode2);
+      GroupFolderNode workingFolder = new GroupFolderNode(this, groupingStrategy, false);
+      GroupFolderNode masterFolder = new GroupFolderNode(this, groupingStrategy, false);
+      this._childrenCollectionToWorking.Add(workingFolder);
+      this._childrenCollectionToMaster.Add(masterFolder);
+      this._groupFoldersToWorking.Add(workingFolder);
+      this._groupFoldersToMaster.Add(masterFolder);
     }
     // Existing children are moved into the folders only after all folders exist, so every folder
     // is a candidate.
@@ -417,9 +417,9 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
       // adds the node directly.
       if (groupFolder.IsMyGroup(en.Evaluation.Sample))
       {
-        IDataTreeNode dataTreeNode2 = groupFolder.AddNode(en);
-        if (dataTreeNode2 != null)
-          return dataTreeNode2;
+        IDataTreeNode addedNode = groupFolder.AddNode(en);
+        if (addedNode != null)
+          return addedNode;
       }
     }
     return null;
@@ -474,7 +474,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     DataTreeNodeChildrenCollection collection,
     List<GroupFolderNode> groupFolders)
   {
-    List<IDataTreeNode> dataTreeNodeList = new List<IDataTreeNode>();
+    List<IDataTreeNode> groupedNodes = new List<IDataTreeNode>();
     foreach (EvaluationNode evaluationNode in collection.Children.OfType<EvaluationNode>())
     {
       IDataTreeNode dataTreeNode = null;
@@ -488,10 +488,10 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
         }
       }
       if (dataTreeNode != null)
-        dataTreeNodeList.Add(evaluationNode);
+        groupedNodes.Add(evaluationNode);
     }
     // Removal is deferred so the collection is not modified while it is being enumerated.
-    foreach (IDataTreeNode child in dataTreeNodeList)
+    foreach (IDataTreeNode child in groupedNodes)
       collection.Remove(child);
   }
 
@@ -499,7 +499,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
     DataTreeNodeChildrenCollection collection,
     List<GroupFolderNode> groupFolders)
   {
-    List<GroupFolderNode> groupFolderNodeList = new List<GroupFolderNode>();
+    List<GroupFolderNode> foldersToRemove = new List<GroupFolderNode>();
     foreach (GroupFolderNode groupFolder in groupFolders)
     {
       // Each child is reparented to this node before it is added back to the flat collection.
@@ -511,9 +511,9 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
         child.ChangeParent(this);
         collection.Add(child);
       }
-      groupFolderNodeList.Add(groupFolder);
+      foldersToRemove.Add(groupFolder);
     }
-    foreach (GroupFolderNode child in groupFolderNodeList)
+    foreach (GroupFolderNode child in foldersToRemove)
       collection.Remove(child);
   }
 
@@ -570,32 +570,32 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     if (!this.IsSearchRange(setting))
       return null;
-    List<IDataTreeNode> dataTreeNodeList1 = new List<IDataTreeNode>();
-    List<IDataTreeNode> dataTreeNodeList2 = new List<IDataTreeNode>();
+    List<IDataTreeNode> masterResults = new List<IDataTreeNode>();
+    List<IDataTreeNode> workingResults = new List<IDataTreeNode>();
     foreach (IDataTreeNode child in this._childrenCollectionToMaster.Children)
     {
       IDataTreeNode searchResult = child.GetSearchResult(setting);
       if (searchResult != null)
-        dataTreeNodeList1.Add(searchResult);
+        masterResults.Add(searchResult);
     }
     foreach (IDataTreeNode child in this._childrenCollectionToWorking.Children)
     {
       IDataTreeNode searchResult = child.GetSearchResult(setting);
       if (searchResult != null)
-        dataTreeNodeList2.Add(searchResult);
+        workingResults.Add(searchResult);
     }
     // Kept if this target itself matches or any descendant in either view matches.
-    if (!setting.IsMatch(this.Evaluation) && !dataTreeNodeList1.Any<IDataTreeNode>() && !dataTreeNodeList2.Any<IDataTreeNode>())
+    if (!setting.IsMatch(this.Evaluation) && !masterResults.Any<IDataTreeNode>() && !workingResults.Any<IDataTreeNode>())
       return null;
     // Result copies share this Evaluation and register their own sample event handlers, so
     // EndProcess must be called on them as well.
     WorkingTargetEvaluationNode treeNode = new WorkingTargetEvaluationNode(this.Evaluation, this.Parent, true);
-    foreach (IDataTreeNode child in dataTreeNodeList1)
+    foreach (IDataTreeNode child in masterResults)
     {
       child.ChangeParent(treeNode);
       treeNode._childrenCollectionToMaster.Add(child);
     }
-    foreach (IDataTreeNode child in dataTreeNodeList2)
+    foreach (IDataTreeNode child in workingResults)
     {
       child.ChangeParent(treeNode);
       treeNode._childrenCollectionToWorking.Add(child);
