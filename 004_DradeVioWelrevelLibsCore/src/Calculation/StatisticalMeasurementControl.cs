@@ -13,9 +13,9 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
     {
         private static List<IListItem> _calcItems = new List<IListItem>()
         {
-            new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2),
-            new ColorListItem(1102, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2),
-            new ColorListItem(1103, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2)
+            new ColorListItem((int)ListItemCode.Lab_L, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2),
+            new ColorListItem((int)ListItemCode.Lab_a, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2),
+            new ColorListItem((int)ListItemCode.Lab_b, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2)
         };
 
         private readonly int _acceptableValueForValidDataNumber;
@@ -147,16 +147,16 @@ namespace DradeVio.Welrevel.Libs.Core.Calculation
                 {
                     var observationConditionItem = sample.Data.Colors.First().GetObservationConditionList(null).First();
                     _calcItems.Clear();
-                    _calcItems.Add(new ColorListItem(1101, observationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
-                    _calcItems.Add(new ColorListItem(1102, observationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
-                    _calcItems.Add(new ColorListItem(1103, observationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_L, observationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_a, observationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_b, observationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
                 }
                 else
                 {
                     _calcItems.Clear();
-                    _calcItems.Add(new ColorListItem(1101, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
-                    _calcItems.Add(new ColorListItem(1102, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
-                    _calcItems.Add(new ColorListItem(1103, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_L, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算L*", "LS_MEASUREMENT_AND_CALC_L_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_a, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算a*", "LS_MEASUREMENT_AND_CALC_A_VALUE", 2));
+                    _calcItems.Add(new ColorListItem((int)ListItemCode.Lab_b, ObservationConditionItem.DefaultObservationConditionItem, ListItemScope.EachBank, "測定・計算b*", "LS_MEASUREMENT_AND_CALC_B_VALUE", 2));
                 }
 
                 bool sdValidInThisCombination = true;

@@ -42,10 +42,10 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         {
             var items = new ListItemCollection(
                 new[] {
-                    new ColorListItem(-1101, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "L*, Lab", "ΔL*, dL", "ΔL*, ΔLab, ΔE*ab", 2),
-                        new ColorListItem(-1102, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "a*, Lab", "Δa*, da", "ΔL*, ΔLab, ΔE*ab", 2),
-                        new ColorListItem(-1103, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "b*, Lab", "Δb*, db", "ΔL*, ΔLab, ΔE*ab", 2),
-                        new ColorListItem(-6000, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "ΔE*ab", "ΔEab", "ΔL*, ΔLab, ΔE*ab", 2),
+                    new ColorListItem((int)ListItemCode.Diff_Lab_DL, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "L*, Lab", "ΔL*, dL", "ΔL*, ΔLab, ΔE*ab", 2),
+                        new ColorListItem((int)ListItemCode.Diff_Lab_Da, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "a*, Lab", "Δa*, da", "ΔL*, ΔLab, ΔE*ab", 2),
+                        new ColorListItem((int)ListItemCode.Diff_Lab_Db, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "b*, Lab", "Δb*, db", "ΔL*, ΔLab, ΔE*ab", 2),
+                        new ColorListItem((int)ListItemCode.Delta_E1976, ObservationConditionItem.DefaultObservationConditionItem, true, ListItemScope.EachBank, "ΔE*ab", "ΔEab", "ΔL*, ΔLab, ΔE*ab", 2),
                 }
             );
 

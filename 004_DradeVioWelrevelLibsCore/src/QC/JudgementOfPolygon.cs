@@ -82,8 +82,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             }
             // Codes 1302 and 1303 request the sample's x and y chromaticity under this object's
             // observation condition.
-            var calorMeasLXListItem = new ColorListItem(1302, ObservationConditionItem, ListItemScope.EachBank, "CMLXX_XXXXX_XXX_NAME", "CMLXX_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
-            var calorMeasLYlistItem = new ColorListItem(1303, ObservationConditionItem, ListItemScope.EachBank, "CMLYY_XXXXX_XXX_NAME", "CMLYY_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
+            var calorMeasLXListItem = new ColorListItem((int)ListItemCode.xy_x, ObservationConditionItem, ListItemScope.EachBank, "CMLXX_XXXXX_XXX_NAME", "CMLXX_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
+            var calorMeasLYlistItem = new ColorListItem((int)ListItemCode.xy_y, ObservationConditionItem, ListItemScope.EachBank, "CMLYY_XXXXX_XXX_NAME", "CMLYY_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
 
             var valueX = Evaluate(sample, target, calorMeasLXListItem);
             var valueY = Evaluate(sample, target, calorMeasLYlistItem);
@@ -148,8 +148,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             {
                 return new JudgeEvaluationResult(Judgement.NotApplicable);
             }
-            var calorMeasLXListItem = new ColorListItem(1302, ObservationConditionItem, ListItemScope.EachBank, "CMLXX_XXXXX_XXX_NAME", "CMLXX_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
-            var calorMeasLYlistItem = new ColorListItem(1303, ObservationConditionItem, ListItemScope.EachBank, "CMLYY_XXXXX_XXX_NAME", "CMLYY_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
+            var calorMeasLXListItem = new ColorListItem((int)ListItemCode.xy_x, ObservationConditionItem, ListItemScope.EachBank, "CMLXX_XXXXX_XXX_NAME", "CMLXX_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
+            var calorMeasLYlistItem = new ColorListItem((int)ListItemCode.xy_y, ObservationConditionItem, ListItemScope.EachBank, "CMLYY_XXXXX_XXX_NAME", "CMLYY_XXXXX_XXX_NAME", "XXXXX_UNDEFINED", digit: 2);
 
             var valueX = Evaluate(sample, target, calorMeasLXListItem, sRow, tRow);
             var valueY = Evaluate(sample, target, calorMeasLYlistItem, sRow, tRow);
