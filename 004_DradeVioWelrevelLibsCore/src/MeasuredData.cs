@@ -385,13 +385,11 @@ namespace DradeVio.Welrevel.Libs.Core
         public IBank TryGetBank(GroupTrait t)
         {
             int i;
-            IBank returnbank;
 
             // The index comes from the map built with the banks, so it is valid for _banks.
             if (TryGetIndexFromTraits(t, out i))
             {
-                returnbank = (_banks[i]);
-                return returnbank;
+                return _banks[i];
             }
             else
             {
