@@ -247,7 +247,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                         }
                     }
                 }
-                return (Object)dictionaryList;
+                return dictionaryList;
             }
             catch (Exception e) 
             {
@@ -283,7 +283,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                         }
                     }
                 }
-                return (Object)dictionaryList;
+                return dictionaryList;
             }
             catch (Exception e)
             {
