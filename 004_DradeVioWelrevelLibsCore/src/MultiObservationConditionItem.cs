@@ -33,16 +33,16 @@ namespace DradeVio.Welrevel.Libs.Core
                 this._observationCondition = value;
             }
         }
-        private bool _isObsevationCondition;
+        private bool _isObservationCondition;
         public bool IsObservationCondition
         {
             get
             {
-                return this._isObsevationCondition;
+                return this._isObservationCondition;
             }
             set
             {
-                this._isObsevationCondition = value;
+                this._isObservationCondition = value;
             }
         }
 

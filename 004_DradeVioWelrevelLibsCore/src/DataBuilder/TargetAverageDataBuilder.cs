@@ -76,7 +76,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
                        new DataTagCollection(),
                        new AdditionalInfomation(),
                        toleranceSet,
-                       CreateSampleMeasurmentCondition());
+                       CreateSampleMeasurementCondition());
         }
 
         private DataAttribute JudgeAttribute(List<Target> samples)
@@ -99,7 +99,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             return new DataHistoryCollection(new List<DataAveragedHistory> { new DataAveragedHistory(dataGUIDs, System.DateTimeOffset.Now, LoginUser.LoginUserName) });
         }
 
-        private SampleMeasurementCondition CreateSampleMeasurmentCondition()
+        private SampleMeasurementCondition CreateSampleMeasurementCondition()
         {
             IMeasurementCondition measurementCondition = RetrieveMeasurementCondition();
             MeasurementOptionCondition measurementOptionCondition = RetrieveMeasurementOptionCondition();

@@ -3484,7 +3484,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                 documentCondition |= CauseOfAddDocFailure.UserInfoSameName;
             }
 
-            var illuminants = GetUsedUserIllminantInData(sample)?.Where(i => !userIlluminantCollection.Contains(i.GUID));
+            var illuminants = GetUsedUserIlluminantInData(sample)?.Where(i => !userIlluminantCollection.Contains(i.GUID));
             if (illuminants != null &&
                 userIlluminantCollection.UserIlluminantList.Count() + illuminants.Count() > UserIlluminantCollection.MAX_ILLUMINANT_NUM)
             {
@@ -3542,7 +3542,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             return documentCondition;
         }
 
-        private IEnumerable<UserIlluminantDocumentData> GetUsedUserIllminantInData(Sample sample)
+        private IEnumerable<UserIlluminantDocumentData> GetUsedUserIlluminantInData(Sample sample)
         {
             List<UserIlluminantDocumentData> ret = new List<UserIlluminantDocumentData>();
 

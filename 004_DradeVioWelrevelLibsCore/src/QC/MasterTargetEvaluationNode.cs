@@ -491,7 +491,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public IDataTreeNode RemoveGrouping()
         {
-            RemoveGroupingToChidren(_childrenCollection, _groupFoldersToMaster);
+            RemoveGroupingToChildren(_childrenCollection, _groupFoldersToMaster);
             _childrenCollection.SortChildrenBySampleCounter();
 
             _groupFoldersToMaster = new List<GroupFolderNode>();
@@ -856,7 +856,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// Moves every node out of the folders back under this node, then drops the folders. The
         /// folders themselves are left holding their children; only this collection is changed.
         /// </summary>
-        private void RemoveGroupingToChidren(DataTreeNodeChildrenCollection collection, List<GroupFolderNode> groupFolders)
+        private void RemoveGroupingToChildren(DataTreeNodeChildrenCollection collection, List<GroupFolderNode> groupFolders)
         {
             var removeFolders = new List<GroupFolderNode>();
 

@@ -305,8 +305,8 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
   {
     // Children are moved back before the folder lists are replaced, since the old lists are what
     // locate the folders.
-    this.RemoveGroupingToChidren(this._childrenCollectionToWorking, this._groupFoldersToWorking);
-    this.RemoveGroupingToChidren(this._childrenCollectionToMaster, this._groupFoldersToMaster);
+    this.RemoveGroupingToChildren(this._childrenCollectionToWorking, this._groupFoldersToWorking);
+    this.RemoveGroupingToChildren(this._childrenCollectionToMaster, this._groupFoldersToMaster);
     this._childrenCollectionToWorking.SortChildrenBySampleCounter();
     this._childrenCollectionToMaster.SortChildrenBySampleCounter();
     this._groupFoldersToWorking = new List<GroupFolderNode>();
@@ -495,7 +495,7 @@ public class WorkingTargetEvaluationNode : BindableBase, IDataTreeNode, INotifyP
       collection.Remove(child);
   }
 
-  private void RemoveGroupingToChidren(
+  private void RemoveGroupingToChildren(
     DataTreeNodeChildrenCollection collection,
     List<GroupFolderNode> groupFolders)
   {
