@@ -8,7 +8,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
 
     public class WelrevelFont
     {
-        private static string[] _fontListOthor;
+        private static string[] _fontListOther;
         private static string[] _fontListZhCn;
         private static string[] _fontListZhTw;
 
@@ -26,7 +26,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             }
             else
             {
-                ret = GetInstalledFontFamily(_fontListOthor);
+                ret = GetInstalledFontFamily(_fontListOther);
             }
 
             WelrevelAssert.Assert(ret != null);
@@ -126,7 +126,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
             throw new NotImplementedException();
         }
 
-        private readonly static string[] FontListOthor = new string[]
+        private readonly static string[] FontListOther = new string[]
         {
             "Roboto Condensed",
             "Roboto",
@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure
 
         static WelrevelFont()
         {
-            _fontListOthor = FontListOthor;
+            _fontListOther = FontListOther;
             _fontListZhCn = FontListZhCn;
             _fontListZhTw = FontListZhTw;
         }
