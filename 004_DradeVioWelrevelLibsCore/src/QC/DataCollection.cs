@@ -1593,7 +1593,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8910)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex1)
                         {
                             f = true;
                             break;
@@ -1610,7 +1610,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8911)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex2)
                         {
                             f = true;
                             break;
@@ -1627,7 +1627,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8912)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex3)
                         {
                             f = true;
                             break;
@@ -1644,7 +1644,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8913)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex4)
                         {
                             f = true;
                             break;
@@ -1661,7 +1661,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8914)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex5)
                         {
                             f = true;
                             break;
@@ -1678,7 +1678,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8915)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex6)
                         {
                             f = true;
                             break;
@@ -1695,7 +1695,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8916)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex7)
                         {
                             f = true;
                             break;
@@ -1712,7 +1712,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
                     bool f = false;
                     foreach (var item in listItemCollection.Items)
                     {
-                        if (item.Id == 8917)
+                        if (item.Id == (int)ListItemCode.SignalColorIndex8)
                         {
                             f = true;
                             break;
