@@ -169,7 +169,7 @@ namespace DradeVio.Welrevel.Libs.Core.Factory
             }
             // This passes a fixed precision of 2, a null parameter collection and an empty
             // serial-print key, instead of the per-code defaults used by CreateColorListItem.
-            return new ColorListItem((int)listItemCode, observationConditionItem, li.IsJudgeable, li.Scope, GenerateDispStringFromIDSString(listItemCode), GenerateDispStringSelectedFromIDSString(listItemCode), 0x2, (CalcColorParameterCollection)null, "");
+            return new ColorListItem((int)listItemCode, observationConditionItem, li.IsJudgeable, li.Scope, GenerateDispStringFromIDSString(listItemCode), GenerateDispStringSelectedFromIDSString(listItemCode), 0x2, null, "");
         };
         private static readonly Func<ListItemCode, IListItem> _createCustomPhysicalListItem = listItemCode =>
         {
