@@ -287,35 +287,35 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 SetWarningStatus(_sdk.SetTargetData(item.DataType, item.Data));
             }
-            int num = 0;
-            List<SensorUserIlluminantInfo> list = new List<SensorUserIlluminantInfo>();
+            int colorDataCount = 0;
+            List<SensorUserIlluminantInfo> userIlluminantInfos = new List<SensorUserIlluminantInfo>();
             if (_userIlluminantInfoDocumentData != null)
             {
-                list = _userIlluminantInfoDocumentData;
+                userIlluminantInfos = _userIlluminantInfoDocumentData;
             }
-            foreach (CmmisdkDataBuilder.TargetDataColor item2 in cmmisdkDataBuilder.BuildTargetDataColor(list, _availableIlluminants, null))
+            foreach (CmmisdkDataBuilder.TargetDataColor item2 in cmmisdkDataBuilder.BuildTargetDataColor(userIlluminantInfos, _availableIlluminants, null))
             {
                 // Only color data for ObsIll 0 and 1 is written. Entries with higher values
                 // produced by the builder are dropped.
                 if (item2.ObsIll <= 1)
                 {
                     SetWarningStatus(_sdk.SetTargetDataColor(item2.DataType, item2.ObsIll, item2.ColorCond, item2.Data));
-                    num++;
+                    colorDataCount++;
                 }
             }
-            foreach (SensorObserverIlluminant item3 in ReadObservationIlluminantsMain())
+            foreach (SensorObserverIlluminant observerIlluminant in ReadObservationIlluminantsMain())
             {
                 string userIlluminantGuid = null;
-                if (item3.Illuminant == SensorIlluminantEnum.USER1 || item3.Illuminant == SensorIlluminantEnum.USER2 || item3.Illuminant == SensorIlluminantEnum.USER3)
+                if (observerIlluminant.Illuminant == SensorIlluminantEnum.USER1 || observerIlluminant.Illuminant == SensorIlluminantEnum.USER2 || observerIlluminant.Illuminant == SensorIlluminantEnum.USER3)
                 {
                     // For the user illuminants, a matching entry in
                     // _userIlluminantInfoDocumentData is expected. FirstOrDefault followed by
                     // .GUID assumes one exists.
-                    userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == item3.Illuminant).FirstOrDefault().GUID;
+                    userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == observerIlluminant.Illuminant).FirstOrDefault().GUID;
                 }
-                cmmisdkDataBuilder.ObserverIlluminant(item3, userIlluminantGuid);
+                cmmisdkDataBuilder.ObserverIlluminant(observerIlluminant, userIlluminantGuid);
             }
-            List<_CMMISDK_ToleranceId> list2 = new List<_CMMISDK_ToleranceId>();
+            List<_CMMISDK_ToleranceId> toleranceIds = new List<_CMMISDK_ToleranceId>();
             foreach (CmmisdkDataBuilder.TargetTolerance item4 in cmmisdkDataBuilder.BuildTargetTolerances())
             {
                 // Tolerances with ObsIll -1 are not sent, and their ids are also kept out of the
@@ -323,16 +323,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 if (item4.ObsIll != -1)
                 {
                     SetWarningStatus(_sdk.SetToleranceForTarget(item4.ToleranceType, item4.ObsIll, item4.ToleranceId, item4.ToleranceData));
-                    list2.Add(item4.ToleranceId);
+                    toleranceIds.Add(item4.ToleranceId);
                 }
             }
             CMMISDK_ToleranceList toleranceList = default(CMMISDK_ToleranceList);
             // The device's selected tolerance list has 14 slots. Distinct ids beyond 14 are cut
             // off and unused slots stay 0.
             toleranceList.selected = new int[14];
-            int[] array = list2.Distinct().Cast<int>().ToArray();
-            int num2 = ((array.Length <= toleranceList.selected.Length) ? array.Length : toleranceList.selected.Length);
-            Array.Copy(array, toleranceList.selected, num2);
+            int[] distinctToleranceIds = toleranceIds.Distinct().Cast<int>().ToArray();
+            int selectedCount = ((distinctToleranceIds.Length <= toleranceList.selected.Length) ? distinctToleranceIds.Length : toleranceList.selected.Length);
+            Array.Copy(distinctToleranceIds, toleranceList.selected, selectedCount);
             SetWarningStatus(_sdk.SetSelectedToleranceForTarget(toleranceList));
             foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient item5 in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
             {
@@ -382,7 +382,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
             result = _sdk.SetTargetPropertyAll(data);
             SetWarningStatus(result);
-            List<_CMMISDK_ToleranceId> list = new List<_CMMISDK_ToleranceId>();
+            List<_CMMISDK_ToleranceId> toleranceIds = new List<_CMMISDK_ToleranceId>();
             if (bankToleranceCollection != null)
             {
                 foreach (SensorObserverIlluminant item in ReadObservationIlluminantsMain())
@@ -399,16 +399,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 {
                     result = _sdk.SetToleranceForTarget(item2.ToleranceType, item2.ObsIll, item2.ToleranceId, item2.ToleranceData);
                     SetWarningStatus(result);
-                    list.Add(item2.ToleranceId);
+                    toleranceIds.Add(item2.ToleranceId);
                 }
             }
             // When bankToleranceCollection is null the selected tolerance list is not written, so
             // the stored list stays in place.
             CMMISDK_ToleranceList toleranceList = default(CMMISDK_ToleranceList);
             toleranceList.selected = new int[14];
-            int[] array = list.Distinct().Cast<int>().ToArray();
-            int num = ((array.Length <= toleranceList.selected.Length) ? array.Length : toleranceList.selected.Length);
-            Array.Copy(array, toleranceList.selected, num);
+            int[] distinctToleranceIds = toleranceIds.Distinct().Cast<int>().ToArray();
+            int selectedCount = ((distinctToleranceIds.Length <= toleranceList.selected.Length) ? distinctToleranceIds.Length : toleranceList.selected.Length);
+            Array.Copy(distinctToleranceIds, toleranceList.selected, selectedCount);
             if (bankToleranceCollection != null)
             {
                 result = _sdk.SetSelectedToleranceForTarget(toleranceList);
@@ -497,10 +497,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 for (int i = 0; i < jobImage.height; i++)
                 {
-                    int num = i * jobImage.width;
+                    int rowStart = i * jobImage.width;
                     for (int j = 0; j < jobImage.width; j++)
                     {
-                        if (jobImage.data[num + j] != 0)
+                        if (jobImage.data[rowStart + j] != 0)
                         {
                             result = false;
                             break;
@@ -522,47 +522,47 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             CMMISDK_SavedTargetList data = default;
             ResultCodeEnum result = _sdk.GetSavedTargetList(out data);
             SetWarningStatus(result);
-            int num = 1;
+            int freeNumber = 1;
             // This picks the lowest free target slot. Zeros are treated as empty entries and the
             // used numbers are walked in ascending order until the first gap. For example, saved
             // numbers 1, 2, 4 give 3, and 1, 2, 3 give 4. With no saved targets the result is 1.
-            foreach (int item in data.list.Where((int x) => x != 0).OrderBy((int x) => x))
+            foreach (int savedNumber in data.list.Where((int x) => x != 0).OrderBy((int x) => x))
             {
-                if (item != num)
+                if (savedNumber != freeNumber)
                 {
                     break;
                 }
-                num++;
+                freeNumber++;
             }
-            return num;
+            return freeNumber;
         }
 
         private void ConvertJobImageToBitmap(CMMISDK_JobImage jobImage, out Bitmap outImage)
         {
             outImage = new Bitmap(jobImage.width, jobImage.height);
-            int num;
+            int packedPixel;
             BitmapData bitmapData = outImage.LockBits(new Rectangle(0, 0, outImage.Width, outImage.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             try
             {
                 IntPtr scan = bitmapData.Scan0;
                 for (int i = 0; i < jobImage.height; i++)
                 {
-                    int num2 = i * jobImage.width;
+                    int sourceRowStart = i * jobImage.width;
                     // Rows are addressed by Stride rather than width times bytes per pixel,
                     // because GDI+ pads each scan line. A contiguous offset would drift on widths
                     // whose row byte count is not already aligned.
-                    int num3 = bitmapData.Stride * i;
+                    int bitmapRowStart = bitmapData.Stride * i;
                     for (int j = 0; j < jobImage.width; j++)
                     {
-                        num = jobImage.data[num2 + j];
-                        Color color = Color.FromArgb((num & MASK_RED) >> SHIFT_DIGIT_NUM_RED, (num & MASK_GREEN) >> SHIFT_DIGIT_NUM_GREEN, num & MASK_BLUE);
+                        packedPixel = jobImage.data[sourceRowStart + j];
+                        Color color = Color.FromArgb((packedPixel & MASK_RED) >> SHIFT_DIGIT_NUM_RED, (packedPixel & MASK_GREEN) >> SHIFT_DIGIT_NUM_GREEN, packedPixel & MASK_BLUE);
                         // Each source pixel is an int with red, green and blue packed into bit
                         // fields. The masks and shifts unpack it, and the channels are written to
                         // the locked 24bpp buffer in B, G, R byte order.
-                        int num4 = j * IMAGE_ADDRESS_POSITION_ADJUSTMENT + num3;
-                        Marshal.WriteByte(scan, num4, color.B);
-                        Marshal.WriteByte(scan, num4 + 1, color.G);
-                        Marshal.WriteByte(scan, num4 + 2, color.R);
+                        int pixelOffset = j * IMAGE_ADDRESS_POSITION_ADJUSTMENT + bitmapRowStart;
+                        Marshal.WriteByte(scan, pixelOffset, color.B);
+                        Marshal.WriteByte(scan, pixelOffset + 1, color.G);
+                        Marshal.WriteByte(scan, pixelOffset + 2, color.R);
                     }
                 }
             }
