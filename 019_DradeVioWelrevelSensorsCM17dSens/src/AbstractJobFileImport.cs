@@ -712,10 +712,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			binaryReader.ReadByte();
 			// Each of the 240x128 = 30720 pixels is stored as a 16-bit word here. The newer format
 			// stores one 32-bit value per pixel.
-			ushort[] array = new ushort[30720];
-			for (int i = 0; i < array.Length; i++)
+			ushort[] pixelWords = new ushort[30720];
+			for (int i = 0; i < pixelWords.Length; i++)
 			{
-				array[i] = binaryReader.ReadUInt16();
+				pixelWords[i] = binaryReader.ReadUInt16();
 			}
 			image.colorData = new int[30720];
 			// From version 3000004 on, the rows are stored top to bottom and are copied in order.
@@ -725,24 +725,24 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				for (int j = 0; j < 128; j++)
 				{
-					int num = j * 240;
+					int rowStart = j * 240;
 					for (int k = 0; k < 240; k++)
 					{
-						image.colorData[num + k] = CaluclateRGBValue(array[num + k]);
+						image.colorData[rowStart + k] = CalculateRGBValue(pixelWords[rowStart + k]);
 					}
 				}
 				return;
 			}
-			int num2 = 0;
-			for (int num3 = 127; num3 >= 0; num3--)
+			int outputRow = 0;
+			for (int storedRow = 127; storedRow >= 0; storedRow--)
 			{
-				int num4 = num3 * 240;
-				int num5 = num2 * 240;
+				int storedRowStart = storedRow * 240;
+				int outputRowStart = outputRow * 240;
 				for (int l = 0; l < 240; l++)
 				{
-					image.colorData[num5 + l] = CaluclateRGBValue(array[num4 + l]);
+					image.colorData[outputRowStart + l] = CalculateRGBValue(pixelWords[storedRowStart + l]);
 				}
-				num2++;
+				outputRow++;
 			}
 		}
 
@@ -752,12 +752,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// red 16*255/31=131, green 32*255/63=129 and blue 16*255/31=131. The channels are then
 		/// packed with the shift constants that CreateBitmapData uses to unpack them.
 		/// </summary>
-		private int CaluclateRGBValue(ushort data)
+		private int CalculateRGBValue(ushort data)
 		{
-			int num = (int)((double)((data >> 11) & 0x1F) * 255.0 / 31.0);
-			int num2 = (int)((double)((data >> 5) & 0x3F) * 255.0 / 63.0);
-			int num3 = (int)((double)(data & 0x1F) * 255.0 / 31.0);
-			return (num << AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED) | (num2 << AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN) | num3;
+			int red = (int)((double)((data >> 11) & 0x1F) * 255.0 / 31.0);
+			int green = (int)((double)((data >> 5) & 0x3F) * 255.0 / 63.0);
+			int blue = (int)((double)(data & 0x1F) * 255.0 / 31.0);
+			return (red << AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED) | (green << AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN) | blue;
 		}
 
 		private void ReadNXTargetInfo(BinaryReader binaryReader, in JobFileFormat.FILE_JOBINFO_HEADER header, out JobFileFormat.FILE_JOB_TARGET target)
@@ -1226,64 +1226,64 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		/// <summary>
 		/// GU_1 and GU_060 have no Ill2 entry. For them the Ill2 slots are replaced by
-		/// EMPTY_TOLERANCE_DATA, and num2 advances only on the other items. This way num2 walks the
+		/// EMPTY_TOLERANCE_DATA, and ill2Index advances only on the other items. This way ill2Index walks the
 		/// 36-entry Ill2 array while i walks the 38-entry Ill1 array.
 		/// </summary>
 		private int CountToleranceEnableItem(in JobFileFormat.FILE_JOB_TOLERANCE_INFO toleranceGroup1, in JobFileFormat.FILE_JOB_TOLERANCE_INFO toleranceGroup2)
 		{
-			int num = 0;
-			int num2 = 0;
+			int enabledCount = 0;
+			int ill2Index = 0;
 			for (int i = 0; i < 38; i++)
 			{
 				if (TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_B_ISO || TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_GU)
 				{
 					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA, in toleranceGroup2.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA))
 					{
-						num++;
+						enabledCount++;
 					}
 				}
 				else
 				{
-					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in toleranceGroup1.toleranceDataV100Ill2[num2], in toleranceGroup2.toleranceDataV100Ill1[i], in toleranceGroup2.toleranceDataV100Ill2[num2]))
+					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in toleranceGroup1.toleranceDataV100Ill2[ill2Index], in toleranceGroup2.toleranceDataV100Ill1[i], in toleranceGroup2.toleranceDataV100Ill2[ill2Index]))
 					{
-						num++;
+						enabledCount++;
 					}
-					num2++;
+					ill2Index++;
 				}
 			}
 			for (int j = 0; j < 2; j++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataGanzIll1[j], in toleranceGroup1.toleranceDataGanzIll2[j], in toleranceGroup2.toleranceDataGanzIll1[j], in toleranceGroup2.toleranceDataGanzIll2[j]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int k = 0; k < 3; k++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataKsStrengthIll1[k], in toleranceGroup1.toleranceDataKsStrengthIll2[k], in toleranceGroup2.toleranceDataKsStrengthIll1[k], in toleranceGroup2.toleranceDataKsStrengthIll2[k]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int l = 0; l < 1; l++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataStainTestIll1[l], in toleranceGroup1.toleranceDataStainTestIll2[l], in toleranceGroup2.toleranceDataStainTestIll1[l], in toleranceGroup2.toleranceDataStainTestIll2[l]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int m = 0; m < 4; m++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataFCM2Ill1[m], in toleranceGroup1.toleranceDataFCM2Ill2[m], in toleranceGroup2.toleranceDataFCM2Ill1[m], in toleranceGroup2.toleranceDataFCM2Ill2[m]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
-			return num;
+			return enabledCount;
 		}
 
 		/// <summary>
-		/// Unpacks each 32-bit pixel with the same masks and shifts CaluclateRGBValue used to pack
+		/// Unpacks each 32-bit pixel with the same masks and shifts CalculateRGBValue used to pack
 		/// it. The pixel is then written in B, G, R byte order, which is how Format24bppRgb lays
 		/// out its bytes.
 		/// </summary>
@@ -1296,18 +1296,18 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				IntPtr scan = bitmapData.Scan0;
 				for (int i = 0; i < 128; i++)
 				{
-					int num = i * 240;
+					int sourceRowStart = i * 240;
 					// Rows start at Stride bytes apart, which can be larger than 240*3 because of
 					// row padding.
-					int num2 = bitmapData.Stride * i;
+					int bitmapRowStart = bitmapData.Stride * i;
 					for (int j = 0; j < 240; j++)
 					{
-						int num3 = fileData[num + j];
-						Color color = Color.FromArgb((num3 & AbstractCM17dSeries.MASK_RED) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED, (num3 & AbstractCM17dSeries.MASK_GREEN) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN, num3 & AbstractCM17dSeries.MASK_BLUE);
-						int num4 = j * AbstractCM17dSeries.IMAGE_ADDRESS_POSITION_ADJUSTMENT + num2;
-						Marshal.WriteByte(scan, num4, color.B);
-						Marshal.WriteByte(scan, num4 + 1, color.G);
-						Marshal.WriteByte(scan, num4 + 2, color.R);
+						int packedPixel = fileData[sourceRowStart + j];
+						Color color = Color.FromArgb((packedPixel & AbstractCM17dSeries.MASK_RED) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED, (packedPixel & AbstractCM17dSeries.MASK_GREEN) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN, packedPixel & AbstractCM17dSeries.MASK_BLUE);
+						int pixelOffset = j * AbstractCM17dSeries.IMAGE_ADDRESS_POSITION_ADJUSTMENT + bitmapRowStart;
+						Marshal.WriteByte(scan, pixelOffset, color.B);
+						Marshal.WriteByte(scan, pixelOffset + 1, color.G);
+						Marshal.WriteByte(scan, pixelOffset + 2, color.R);
 					}
 				}
 			}
@@ -1454,34 +1454,34 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		private void CreatePropertyDatas(JobFileFormat.FILE_JOB_TARGET_PROPERTY property, out List<DataPropertyData> dataPropertyDatas)
 		{
 			dataPropertyDatas = new List<DataPropertyData>();
-			IEnumerable<_CMMISDK_DataType> enumerable = CreateDataTypes(property);
+			IEnumerable<_CMMISDK_DataType> dataTypes = CreateDataTypes(property);
 			// Type 1 targets store one full 39-value set per data type: the first type uses
 			// targetMeasData1 and the second uses targetMeasData2. Type 2 targets store colour
 			// values for two observer/illuminant conditions per data type.
 			if (property.targetMeasurementType == 1)
 			{
-				int num = 0;
+				int groupIndex = 0;
 				{
-					foreach (_CMMISDK_DataType item in enumerable)
+					foreach (_CMMISDK_DataType dataType in dataTypes)
 					{
-						CreateSdkMeasurementData(property, item, num, out var data);
-						dataPropertyDatas.Add(new DataPropertyData(item, data, false));
-						num++;
+						CreateSdkMeasurementData(property, dataType, groupIndex, out var data);
+						dataPropertyDatas.Add(new DataPropertyData(dataType, data, false));
+						groupIndex++;
 					}
 					return;
 				}
 			}
 			if (property.targetMeasurementType == 2)
 			{
-				int num2 = 0;
-				foreach (_CMMISDK_DataType item2 in enumerable)
+				int groupIndex = 0;
+				foreach (_CMMISDK_DataType dataType in dataTypes)
 				{
-					foreach (int item3 in Enumerable.Range(0, 2))
+					foreach (int obsIll in Enumerable.Range(0, 2))
 					{
-						CreateSdkMeasurementDataColor(property, item2, num2, item3, out var colorCond, out var data2);
-						dataPropertyDatas.Add(new DataPropertyDataColor(item2, colorCond, data2));
+						CreateSdkMeasurementDataColor(property, dataType, groupIndex, obsIll, out var colorCond, out var data);
+						dataPropertyDatas.Add(new DataPropertyDataColor(dataType, colorCond, data));
 					}
-					num2++;
+					groupIndex++;
 				}
 			}
 		}
@@ -1570,19 +1570,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				// Each condition takes three values: indices 0..2 for the first
 				// observer/illuminant and 3..5 for the second. For example, obsill 1 in group 0
 				// reads targetMeasData1[3], [4] and [5].
-				int num = ((obsill == 0) ? 0 : 3);
+				int measData1Index = ((obsill == 0) ? 0 : 3);
 				for (int i = 0; i < 3; i++)
 				{
-					data.data[i] = property.targetMeasData1[num];
-					num++;
+					data.data[i] = property.targetMeasData1[measData1Index];
+					measData1Index++;
 				}
 				return;
 			}
-			int num2 = ((obsill == 0) ? 0 : 3);
+			int measData2Index = ((obsill == 0) ? 0 : 3);
 			for (int j = 0; j < 3; j++)
 			{
-				data.data[j] = property.targetMeasData2[num2];
-				num2++;
+				data.data[j] = property.targetMeasData2[measData2Index];
+				measData2Index++;
 			}
 		}
 
