@@ -101,7 +101,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public BankToleranceCollection ReadDefaultTolerance(MeasuredData measuredData)
         {
             CM2600dEnvironmentConditionData environmentCondition = GetEnvironmentConditionMain(1);
-            List<GroupTrait> list = new List<GroupTrait>();
+            List<GroupTrait> groupTraits = new List<GroupTrait>();
             // Single-geometry modes yield one group with no trait. Combined Sci/Sce modes yield
             // one group per component. A geometry outside these cases leaves the list empty, so no
             // tolerances are added.
@@ -109,39 +109,39 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 case TDS_SpecularComponentEnum.MavSci:
                 case TDS_SpecularComponentEnum.SavSci:
-                    list.Add(GroupTrait.NoTrait);
+                    groupTraits.Add(GroupTrait.NoTrait);
                     break;
                 case TDS_SpecularComponentEnum.MavSce:
                 case TDS_SpecularComponentEnum.SavSce:
-                    list.Add(GroupTrait.NoTrait);
+                    groupTraits.Add(GroupTrait.NoTrait);
                     break;
                 case TDS_SpecularComponentEnum.MavSciSce:
                 case TDS_SpecularComponentEnum.SavSciSce:
-                    list.Add(GroupTrait.Sci);
-                    list.Add(GroupTrait.Sce);
+                    groupTraits.Add(GroupTrait.Sci);
+                    groupTraits.Add(GroupTrait.Sce);
                     break;
             }
-            Dictionary<(IListItem, GroupTrait), ToleranceBaseData> dictionary = new Dictionary<(IListItem, GroupTrait), ToleranceBaseData>();
-            Dictionary<IListItem, ToleranceBaseData> dictionary2 = new Dictionary<IListItem, ToleranceBaseData>();
-            SensorObserverIlluminant sensorObserverIlluminant = null;
-            SensorObserverIlluminant[] array = ReadObservationIlluminantsMain(environmentCondition).ToArray();
-            ObservationConditionItem observationConditionItem = null;
+            Dictionary<(IListItem, GroupTrait), ToleranceBaseData> toleranceByItemAndTrait = new Dictionary<(IListItem, GroupTrait), ToleranceBaseData>();
+            Dictionary<IListItem, ToleranceBaseData> totalToleranceByItem = new Dictionary<IListItem, ToleranceBaseData>();
+            SensorObserverIlluminant firstObserverIlluminant = null;
+            SensorObserverIlluminant[] observerIlluminants = ReadObservationIlluminantsMain(environmentCondition).ToArray();
+            ObservationConditionItem firstCondition = null;
             // Walks the observer/illuminant pairs in order and stops at the first pair that
             // repeats the first one seen, so a list that wraps back to its start is read only
             // once. The first pair also becomes the reference condition passed to every list item.
-            foreach (var item2 in array.Select((SensorObserverIlluminant item, int i) => (item, i)))
+            foreach (var item2 in observerIlluminants.Select((SensorObserverIlluminant item, int i) => (item, i)))
             {
                 SensorObserverIlluminant item = item2.item;
-                if (sensorObserverIlluminant == null)
+                if (firstObserverIlluminant == null)
                 {
-                    sensorObserverIlluminant = item;
-                    observationConditionItem = new ObservationConditionItem
+                    firstObserverIlluminant = item;
+                    firstCondition = new ObservationConditionItem
                     {
                         Observer = item.Observer.ConvertToObserverEnum(),
                         Illuminant = item.Illuminant.ConvertToIlluminantEnum()
                     };
                 }
-                else if (sensorObserverIlluminant.Observer == item.Observer && sensorObserverIlluminant.Illuminant == item.Illuminant)
+                else if (firstObserverIlluminant.Observer == item.Observer && firstObserverIlluminant.Illuminant == item.Illuminant)
                 {
                     break;
                 }
@@ -154,7 +154,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 for (int i = 0; i < listItemCodes.Count; i++)
                 {
                     ListItemCode listItemCode = listItemCodes[i];
-                    IListItem listItem = CreateColorListItem(listItemCode, observationCondition, observationConditionItem);
+                    IListItem listItem = CreateColorListItem(listItemCode, observationCondition, firstCondition);
                     if (!IsAvailableListItem(listItem))
                     {
                         continue;
@@ -166,51 +166,51 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     {
                         continue;
                     }
-                    if (IsMI(listItem) && !IsNecessaryMI(from observerIlluminant in array
+                    if (IsMI(listItem) && !IsNecessaryMI(from observerIlluminant in observerIlluminants
                                                          select observerIlluminant.Illuminant, item2.i))
                     {
                         continue;
                     }
-                    foreach (GroupTrait item3 in list)
+                    foreach (GroupTrait trait in groupTraits)
                     {
                         if (listItem is ColorListItem colorListItem)
                         {
-                            colorListItem.CalcColorParameters = CreateCalcColorParameters(listItemCode, environmentCondition.ColorSpace, item3, measuredData);
+                            colorListItem.CalcColorParameters = CreateCalcColorParameters(listItemCode, environmentCondition.ColorSpace, trait, measuredData);
                         }
-                        ToleranceBaseData value = new ToleranceBaseData(item, item3, SpecularComponentEnum.SCI, null, i);
+                        ToleranceBaseData value = new ToleranceBaseData(item, trait, SpecularComponentEnum.SCI, null, i);
                         // Add throws if the same item and trait pair appears twice, so
                         // CreateColorListItem must return items that are distinct per
                         // observer/illuminant pair.
-                        dictionary.Add((listItem, item3), value);
+                        toleranceByItemAndTrait.Add((listItem, trait), value);
                         // Keeps only the first tolerance per list item, found by Equals rather
                         // than by dictionary key, for the total set. Later observer/illuminant
                         // pairs or traits never replace it.
-                        if (!dictionary2.Where((KeyValuePair<IListItem, ToleranceBaseData> pair) => Equals(pair.Key, listItem)).Any())
+                        if (!totalToleranceByItem.Where((KeyValuePair<IListItem, ToleranceBaseData> pair) => Equals(pair.Key, listItem)).Any())
                         {
-                            dictionary2.Add(listItem, value);
+                            totalToleranceByItem.Add(listItem, value);
                         }
                     }
                 }
             }
             // Only traits that actually received a tolerance become groups, in first-seen order.
-            IEnumerable<GroupTrait> enumerable = from item in dictionary.Keys
+            IEnumerable<GroupTrait> usedTraits = from item in toleranceByItemAndTrait.Keys
                                                  group item by item.Item2 into item
                                                  select item.Key;
             // Union keeps the items from the total set first, then adds any others, with no
             // duplicates.
-            IEnumerable<IListItem> enumerable2 = dictionary2.Keys.Union(from item in dictionary.Keys
+            IEnumerable<IListItem> usedListItems = totalToleranceByItem.Keys.Union(from item in toleranceByItemAndTrait.Keys
                                                                         group item by item.Item1 into item
                                                                         select item.Key);
-            Dictionary<GroupTrait, int> dictionary3 = new Dictionary<GroupTrait, int>();
+            Dictionary<GroupTrait, int> countByTrait = new Dictionary<GroupTrait, int>();
             ToleranceSetCollectionBuilder toleranceSetCollectionBuilder = new ToleranceSetCollectionBuilder();
-            foreach (IListItem listItem2 in enumerable2)
+            foreach (IListItem listItem2 in usedListItems)
             {
-                foreach (GroupTrait param in enumerable)
+                foreach (GroupTrait param in usedTraits)
                 {
-                    int num = 0;
-                    if (dictionary.TryGetValue((listItem2, param), out var value2))
+                    int count = 0;
+                    if (toleranceByItemAndTrait.TryGetValue((listItem2, param), out var value2))
                     {
-                        num = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
+                        count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
                     }
                     else
                     {
@@ -218,10 +218,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         // looked up instead, so an item present for only one of Sci or Sce is not
                         // silently dropped. With a single trait, FirstOrDefault yields null and
                         // the item is skipped.
-                        GroupTrait groupTrait = enumerable.Where((GroupTrait item) => !Equals(item, param)).FirstOrDefault();
-                        if (!(groupTrait == null) && dictionary.TryGetValue((listItem2, groupTrait), out var value3))
+                        GroupTrait groupTrait = usedTraits.Where((GroupTrait item) => !Equals(item, param)).FirstOrDefault();
+                        if (!(groupTrait == null) && toleranceByItemAndTrait.TryGetValue((listItem2, groupTrait), out var value3))
                         {
-                            num = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
+                            count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
                         }
                         else
                         {
@@ -231,35 +231,35 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     // Sums the counts returned per group across all list items. The entry is
                     // removed and re-added because Add throws on a duplicate key. For example,
                     // counts of 2 and 3 for Sci leave 5.
-                    if (dictionary3.TryGetValue(param, out var value4))
+                    if (countByTrait.TryGetValue(param, out var previousCount))
                     {
-                        dictionary3.Remove(param);
-                        num += value4;
+                        countByTrait.Remove(param);
+                        count += previousCount;
                     }
-                    dictionary3.Add(param, num);
+                    countByTrait.Add(param, count);
                 }
             }
             ToleranceSetBuilder builder = toleranceSetCollectionBuilder.ToleranceForTotal();
-            foreach (IListItem listItem3 in enumerable2)
+            foreach (IListItem listItem3 in usedListItems)
             {
-                if (dictionary2.TryGetValue(listItem3, out var value5))
+                if (totalToleranceByItem.TryGetValue(listItem3, out var value5))
                 {
                     SetToleranceBuilderValue(builder.Add(listItem3), (ListItemCode)listItem3.Id, value5.TdrCommand, value5.SpecularComponent, value5.Count, value5.ObsIll.Condition);
                 }
             }
             // A group is judgeable only when its summed count is above zero. A group with no entry
             // in the running totals, or with a total of zero, is marked not judgeable.
-            Dictionary<GroupTrait, bool> dictionary4 = new Dictionary<GroupTrait, bool>();
-            foreach (GroupTrait item4 in enumerable)
+            Dictionary<GroupTrait, bool> judgeableByTrait = new Dictionary<GroupTrait, bool>();
+            foreach (GroupTrait usedTrait in usedTraits)
             {
-                bool value6 = false;
-                if (dictionary3.TryGetValue(item4, out var value7))
+                bool judgeable = false;
+                if (countByTrait.TryGetValue(usedTrait, out var totalCount))
                 {
-                    value6 = value7 > 0;
+                    judgeable = totalCount > 0;
                 }
-                dictionary4.Add(item4, value6);
+                judgeableByTrait.Add(usedTrait, judgeable);
             }
-            toleranceSetCollectionBuilder.SetGroupJudgeable(dictionary4);
+            toleranceSetCollectionBuilder.SetGroupJudgeable(judgeableByTrait);
             // The total set is filled with the first tolerance of each item but is never judged on
             // its own.
             toleranceSetCollectionBuilder.SetTotalJudgeable(false);
