@@ -208,9 +208,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 foreach (GroupTrait param in usedTraits)
                 {
                     int count = 0;
-                    if (toleranceByItemAndTrait.TryGetValue((listItem2, param), out var value2))
+                    if (toleranceByItemAndTrait.TryGetValue((listItem2, param), out var traitTolerance))
                     {
-                        count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
+                        count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, traitTolerance.TdrCommand, traitTolerance.SpecularComponent, traitTolerance.Count, traitTolerance.ObsIll.Condition);
                     }
                     else
                     {
@@ -219,9 +219,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         // silently dropped. With a single trait, FirstOrDefault yields null and
                         // the item is skipped.
                         GroupTrait groupTrait = usedTraits.Where((GroupTrait item) => !Equals(item, param)).FirstOrDefault();
-                        if (!(groupTrait == null) && toleranceByItemAndTrait.TryGetValue((listItem2, groupTrait), out var value3))
+                        if (!(groupTrait == null) && toleranceByItemAndTrait.TryGetValue((listItem2, groupTrait), out var otherTraitTolerance))
                         {
-                            count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, value2.TdrCommand, value2.SpecularComponent, value2.Count, value2.ObsIll.Condition);
+                            count = SetToleranceBuilderValue(toleranceSetCollectionBuilder.ToleranceFor(param).Add(listItem2), (ListItemCode)listItem2.Id, traitTolerance.TdrCommand, traitTolerance.SpecularComponent, traitTolerance.Count, traitTolerance.ObsIll.Condition);
                         }
                         else
                         {
@@ -242,9 +242,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             ToleranceSetBuilder builder = toleranceSetCollectionBuilder.ToleranceForTotal();
             foreach (IListItem listItem3 in usedListItems)
             {
-                if (totalToleranceByItem.TryGetValue(listItem3, out var value5))
+                if (totalToleranceByItem.TryGetValue(listItem3, out var totalTolerance))
                 {
-                    SetToleranceBuilderValue(builder.Add(listItem3), (ListItemCode)listItem3.Id, value5.TdrCommand, value5.SpecularComponent, value5.Count, value5.ObsIll.Condition);
+                    SetToleranceBuilderValue(builder.Add(listItem3), (ListItemCode)listItem3.Id, totalTolerance.TdrCommand, totalTolerance.SpecularComponent, totalTolerance.Count, totalTolerance.ObsIll.Condition);
                 }
             }
             // A group is judgeable only when its summed count is above zero. A group with no entry
