@@ -80,8 +80,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
             // IsOutputMinus is restored from the saved DTO, so a save
             // and restore round-trips that flag.
-            var ret = new CM16dMeasurementCondition(dto_V1.MeasurementArea, dto_V1.SpecularComponent, dto_V1.MeasurementMode, dto_V1.IsOutputMinus);
-            return ret;
+            return new CM16dMeasurementCondition(dto_V1.MeasurementArea, dto_V1.SpecularComponent, dto_V1.MeasurementMode, dto_V1.IsOutputMinus);
         }
 
         /*
