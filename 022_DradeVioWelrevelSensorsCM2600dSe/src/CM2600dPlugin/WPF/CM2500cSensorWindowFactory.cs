@@ -123,8 +123,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// <returns></returns>
         public Window CreateCalibrationDialog(ISensor sensor)
         {
-                var dialog = CreateDialog(sensor);
-                return dialog;
+                return CreateDialog(sensor);
         }
 
         /// <summary>

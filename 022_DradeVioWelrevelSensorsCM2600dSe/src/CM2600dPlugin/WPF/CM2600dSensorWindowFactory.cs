@@ -150,8 +150,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             // The 15 is passed as a fixed argument to every measurement-condition view this
             // factory creates.
-            var control = new MeasurementConditionControlView(viewModel, isReadOnly, columnTitleWidth, 15);
-            return control;
+            return new MeasurementConditionControlView(viewModel, isReadOnly, columnTitleWidth, 15);
         }
 
         public IInstrumentCommunicationSettingsOptionViewModel CreateInstrumentCommunicationSettingsOptionViewModel(bool isBluetooth = false)
@@ -204,8 +203,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             int whiteCalibrationWavelengthAAMsec = plugin.WhiteCalibrationWavelengthAAMsec;
 
             var model = new CalibrationControlViewModel(GetSteps(sensor), col, whiteCalibrationMsec, whiteCalibrationWavelengthAAMsec, () => sensor.IsSkipZeroCalibration());
-            var control = new CalibrationControl { DataContext = model };
-            return control;
+            return new CalibrationControl { DataContext = model };
         }
 
         public ReadSamplesSettingsViewModel CreateReadSamplesSettingsViewModel(ISensorPlugin plugin)
