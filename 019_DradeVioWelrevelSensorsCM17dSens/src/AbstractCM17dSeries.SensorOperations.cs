@@ -46,10 +46,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         /// </summary>
         private IEnumerable<int> GetSampleNumbersMain()
         {
-            int num;
-            SetWarningStatus(_sdk.GetSavedSampleDataCount(out num));
+            int sampleCount;
+            SetWarningStatus(_sdk.GetSavedSampleDataCount(out sampleCount));
 
-            return Enumerable.Range(1, num);
+            return Enumerable.Range(1, sampleCount);
         }
 
         private IEnumerable<int> GetTargetNumbersMain()

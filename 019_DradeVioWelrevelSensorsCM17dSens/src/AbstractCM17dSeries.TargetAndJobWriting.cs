@@ -283,9 +283,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 targetPropertyAll = cmmisdkDataBuilder.BuildTargetPropertyAllWithAutomaticNumberingUuid();
             }
             SetWarningStatus(_sdk.SetTargetPropertyAll(targetPropertyAll));
-            foreach (CmmisdkDataBuilder.TargetData item in cmmisdkDataBuilder.BuildTargetData(GetWaveLengthPattern()))
+            foreach (CmmisdkDataBuilder.TargetData targetData in cmmisdkDataBuilder.BuildTargetData(GetWaveLengthPattern()))
             {
-                SetWarningStatus(_sdk.SetTargetData(item.DataType, item.Data));
+                SetWarningStatus(_sdk.SetTargetData(targetData.DataType, targetData.Data));
             }
             int colorDataCount = 0;
             List<SensorUserIlluminantInfo> userIlluminantInfos = new List<SensorUserIlluminantInfo>();
@@ -293,13 +293,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 userIlluminantInfos = _userIlluminantInfoDocumentData;
             }
-            foreach (CmmisdkDataBuilder.TargetDataColor item2 in cmmisdkDataBuilder.BuildTargetDataColor(userIlluminantInfos, _availableIlluminants, null))
+            foreach (CmmisdkDataBuilder.TargetDataColor colorData in cmmisdkDataBuilder.BuildTargetDataColor(userIlluminantInfos, _availableIlluminants, null))
             {
                 // Only color data for ObsIll 0 and 1 is written. Entries with higher values
                 // produced by the builder are dropped.
-                if (item2.ObsIll <= 1)
+                if (colorData.ObsIll <= 1)
                 {
-                    SetWarningStatus(_sdk.SetTargetDataColor(item2.DataType, item2.ObsIll, item2.ColorCond, item2.Data));
+                    SetWarningStatus(_sdk.SetTargetDataColor(colorData.DataType, colorData.ObsIll, colorData.ColorCond, colorData.Data));
                     colorDataCount++;
                 }
             }
@@ -316,14 +316,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 cmmisdkDataBuilder.ObserverIlluminant(observerIlluminant, userIlluminantGuid);
             }
             List<_CMMISDK_ToleranceId> toleranceIds = new List<_CMMISDK_ToleranceId>();
-            foreach (CmmisdkDataBuilder.TargetTolerance item4 in cmmisdkDataBuilder.BuildTargetTolerances())
+            foreach (CmmisdkDataBuilder.TargetTolerance tolerance in cmmisdkDataBuilder.BuildTargetTolerances())
             {
                 // Tolerances with ObsIll -1 are not sent, and their ids are also kept out of the
                 // selected list.
-                if (item4.ObsIll != -1)
+                if (tolerance.ObsIll != -1)
                 {
-                    SetWarningStatus(_sdk.SetToleranceForTarget(item4.ToleranceType, item4.ObsIll, item4.ToleranceId, item4.ToleranceData));
-                    toleranceIds.Add(item4.ToleranceId);
+                    SetWarningStatus(_sdk.SetToleranceForTarget(tolerance.ToleranceType, tolerance.ObsIll, tolerance.ToleranceId, tolerance.ToleranceData));
+                    toleranceIds.Add(tolerance.ToleranceId);
                 }
             }
             CMMISDK_ToleranceList toleranceList = default(CMMISDK_ToleranceList);
@@ -334,9 +334,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             int selectedCount = ((distinctToleranceIds.Length <= toleranceList.selected.Length) ? distinctToleranceIds.Length : toleranceList.selected.Length);
             Array.Copy(distinctToleranceIds, toleranceList.selected, selectedCount);
             SetWarningStatus(_sdk.SetSelectedToleranceForTarget(toleranceList));
-            foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient item5 in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
+            foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient coefficient in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
             {
-                SetWarningStatus(_sdk.SetParametricForTarget(item5.ToleranceType, item5.ParametricId, item5.ParametricCoef));
+                SetWarningStatus(_sdk.SetParametricForTarget(coefficient.ToleranceType, coefficient.ParametricId, coefficient.ParametricCoef));
             }
             SetWarningStatus(_sdk.SaveTargetInfo(targetNumber));
             // The cached lookup of user illuminants in the target color data is reset, because the
@@ -385,21 +385,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             List<_CMMISDK_ToleranceId> toleranceIds = new List<_CMMISDK_ToleranceId>();
             if (bankToleranceCollection != null)
             {
-                foreach (SensorObserverIlluminant item in ReadObservationIlluminantsMain())
+                foreach (SensorObserverIlluminant observerIlluminant in ReadObservationIlluminantsMain())
                 {
                     string userIlluminantGuid = null;
-                    if (item.Illuminant == SensorIlluminantEnum.USER1 || item.Illuminant == SensorIlluminantEnum.USER2 || item.Illuminant == SensorIlluminantEnum.USER3)
+                    if (observerIlluminant.Illuminant == SensorIlluminantEnum.USER1 || observerIlluminant.Illuminant == SensorIlluminantEnum.USER2 || observerIlluminant.Illuminant == SensorIlluminantEnum.USER3)
                     {
-                        userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == item.Illuminant).FirstOrDefault().GUID;
+                        userIlluminantGuid = _userIlluminantInfoDocumentData.Where((SensorUserIlluminantInfo x) => x.IlluminantNo == observerIlluminant.Illuminant).FirstOrDefault().GUID;
                     }
-                    cmmisdkDataBuilder.ObserverIlluminant(item, userIlluminantGuid);
+                    cmmisdkDataBuilder.ObserverIlluminant(observerIlluminant, userIlluminantGuid);
                 }
                 cmmisdkDataBuilder.BankToleranceCollection(bankToleranceCollection);
-                foreach (CmmisdkDataBuilder.TargetTolerance item2 in cmmisdkDataBuilder.BuildTargetTolerances())
+                foreach (CmmisdkDataBuilder.TargetTolerance tolerance in cmmisdkDataBuilder.BuildTargetTolerances())
                 {
-                    result = _sdk.SetToleranceForTarget(item2.ToleranceType, item2.ObsIll, item2.ToleranceId, item2.ToleranceData);
+                    result = _sdk.SetToleranceForTarget(tolerance.ToleranceType, tolerance.ObsIll, tolerance.ToleranceId, tolerance.ToleranceData);
                     SetWarningStatus(result);
-                    toleranceIds.Add(item2.ToleranceId);
+                    toleranceIds.Add(tolerance.ToleranceId);
                 }
             }
             // When bankToleranceCollection is null the selected tolerance list is not written, so
@@ -414,9 +414,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 result = _sdk.SetSelectedToleranceForTarget(toleranceList);
                 SetWarningStatus(result);
             }
-            foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient item3 in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
+            foreach (CmmisdkDataBuilder.TargetToleranceParametricCoefficient coefficient in cmmisdkDataBuilder.BuildTargetParametricCoefficients())
             {
-                result = _sdk.SetParametricForTarget(item3.ToleranceType, item3.ParametricId, item3.ParametricCoef);
+                result = _sdk.SetParametricForTarget(coefficient.ToleranceType, coefficient.ParametricId, coefficient.ParametricCoef);
                 SetWarningStatus(result);
             }
             result = _sdk.SaveTargetInfo(targetNumber);
