@@ -96,7 +96,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // Parametric coefficients
-            SetParametriccoefficient(builder, selectedToleranceTypes, funcGetParametricCoef);
+            SetParametricCoefficient(builder, selectedToleranceTypes, funcGetParametricCoef);
 
             // The warning level is set after all tolerance data is added, just before Build.
             builder.WarningLevel(warningLevel);
@@ -127,7 +127,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
         }
 
-        private void SetParametriccoefficient(
+        private void SetParametricCoefficient(
             ToleranceBuilderForCmmisdk builder,
             IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes,
             Func<_CMMISDK_ToleranceType, _CMMISDK_ParametricId, CMMISDK_ParametricCoef> funcGetParametricCoef)

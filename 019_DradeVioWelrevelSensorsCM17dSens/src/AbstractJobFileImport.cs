@@ -1667,7 +1667,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)sensorObserverIlluminant2.Illuminant;
 				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, sensorObserverIlluminant2.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
 			}
-			SetParametriccoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
+			SetParametricCoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
 			toleranceBuilderForCmmisdk.WarningLevel(fileTarget.property.warningLevel);
 			toleranceSet = toleranceBuilderForCmmisdk.Build();
 		}
@@ -1786,7 +1786,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// num is again the position among usable types, matching the group index used in
 		/// SetToleranceBankData. CMC sets only two coefficients and leaves the third at zero.
 		/// </summary>
-		private void SetParametriccoefficient(ToleranceBuilderForCmmisdk builder, IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, in JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances)
+		private void SetParametricCoefficient(ToleranceBuilderForCmmisdk builder, IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, in JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances)
 		{
 			int num = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)
