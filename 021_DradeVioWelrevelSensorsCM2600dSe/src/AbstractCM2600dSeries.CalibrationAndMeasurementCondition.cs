@@ -136,7 +136,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
                 // The TDR reply length varies, so it goes through the variable-count execution
                 // path.
-                ExecuteForVariableResponsCountCommandWithRetry(tdrcommand, () => tdrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
+                ExecuteForVariableResponseCountCommandWithRetry(tdrcommand, () => tdrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                 CommandResponseValidate(tdrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
                 Target target = null;

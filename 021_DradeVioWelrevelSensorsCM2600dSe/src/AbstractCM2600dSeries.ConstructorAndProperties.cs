@@ -289,10 +289,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             return false;
         }
-        private bool IsRemoteMesured
+        private bool IsRemoteMeasured
         {
-            get => _isRemoteMesured;
-            set => _isRemoteMesured = value;
+            get => _isRemoteMeasured;
+            set => _isRemoteMeasured = value;
         }
 
 

@@ -508,7 +508,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             // The UKR reply length varies, so the variable-count runner is used. The output arrays
             // take whatever lengths the instrument returned, including zero.
-            ExecuteForVariableResponsCountCommandWithRetry(ukrcommand, () => ukrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
+            ExecuteForVariableResponseCountCommandWithRetry(ukrcommand, () => ukrcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // 返ってきた件数分レスポンスをチェック
             for (int loopcount = 0; loopcount < ukrcommand.ResponseCount; loopcount++)

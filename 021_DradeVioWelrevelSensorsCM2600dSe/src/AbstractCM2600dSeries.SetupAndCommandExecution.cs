@@ -235,7 +235,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// responses. TimeoutSensorException is not caught here, so a timeout escapes on the first
         /// attempt instead of being retried.
         /// </summary>
-        private ReceivedDataEndFuncSensorException ExecuteForVariableResponsCountCommandWithRetry(ISerialCommand command, Func<string> function, int timeout_msec = 0)
+        private ReceivedDataEndFuncSensorException ExecuteForVariableResponseCountCommandWithRetry(ISerialCommand command, Func<string> function, int timeout_msec = 0)
         {
             ReceivedDataEndFuncSensorException receivedDataEndFuncSensorException = null;
             int count = 0;

@@ -246,7 +246,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 resultDataPropertyList, ggOutputParameters);
             // The flag is set before the callback runs, so a handler that throws still leaves the
             // reading marked as received.
-            _isRemoteMesured = true;
+            _isRemoteMeasured = true;
             _onRemoteMeasured?.Invoke(measuredData);
         }
 

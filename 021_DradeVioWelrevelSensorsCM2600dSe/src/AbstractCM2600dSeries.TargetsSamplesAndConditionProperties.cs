@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // "ER" from SDR is mapped to "ND" for the retry check. Afterwards the raw "ER" is
             // taken to mean there is no sample in this slot, and null is returned. A null here
             // ends the scan in GetSampleNumbersMain.
-            ExecuteForVariableResponsCountCommandWithRetry(sdrCommand, () => sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
+            ExecuteForVariableResponseCountCommandWithRetry(sdrCommand, () => sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER" ? "ND" : sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             if (sdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII) == "ER")
             {
@@ -270,7 +270,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             var sampleProperty = new SampleDataProperty
             {   //サンプル番号算出時に使用したサンプル番号をセット
-                MeasurementArea = GerMeasurementArea(sdrCommand.Recv_MeasCondGeometry.Value),
+                MeasurementArea = GetMeasurementArea(sdrCommand.Recv_MeasCondGeometry.Value),
                 UvCondition     = _sdrMeasUvToUvCondition[sdrCommand.Recv_MeasUV.Value],
                 Date = new int[] { dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second },
                 SampleNumber    = sampleOffsetNumber
@@ -344,7 +344,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         /// <param name="measCondGeometry">サンプル用取得データの測定条件</param>
         /// <returns>測定光学条件</returns>
-        private CM2600dMeasurementAreaEnum GerMeasurementArea(SDR_MeasCondGeometryEnum measCondGeometry)
+        private CM2600dMeasurementAreaEnum GetMeasurementArea(SDR_MeasCondGeometryEnum measCondGeometry)
         {
             CM2600dMeasurementAreaEnum measurementArea;
             switch (measCondGeometry)

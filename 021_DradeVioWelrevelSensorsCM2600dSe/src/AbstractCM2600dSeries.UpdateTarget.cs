@@ -36,7 +36,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             var environment = GetEnvironmentConditionMain(1);
             var tdrCommand = new TDR_Command(_info.FirmwareVersion);
             tdrCommand.Send_TargetNo.Value = targetNumber;
-            ExecuteForVariableResponsCountCommandWithRetry(tdrCommand,
+            ExecuteForVariableResponseCountCommandWithRetry(tdrCommand,
                 () => tdrCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII), 0);
             // A bad response stops the upload before any property or data command is sent.
             CommandResponseValidate(

@@ -115,7 +115,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         private SensorStatus _status;
         private SensorWarningStatus _warnings;
         private SensorMode _mode;
-        private bool _isRemoteMesured;
+        private bool _isRemoteMeasured;
         /// <summary>
         /// Holds the pending remote measurement so that its result can be handed to
         /// _onRemoteMeasured.
