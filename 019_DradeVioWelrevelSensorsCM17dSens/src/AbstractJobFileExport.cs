@@ -738,11 +738,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 fileTargetProperty.measurementSecond = (ushort)tmpProp.Value.Value.Second;
             }
             // The UUID field is always 16 bytes. Any other UUID length leaves it all zero.
-            fileTargetProperty.uuid = new byte[16];
+            fileTargetProperty.uuid = new byte[JobFileFormat.SIZE_UUID];
             var uuid = target.Data.UUID.AsBytes();
-            if (uuid.Length == 16)
+            if (uuid.Length == JobFileFormat.SIZE_UUID)
             {
-                Array.Copy(uuid, fileTargetProperty.uuid, 16);
+                Array.Copy(uuid, fileTargetProperty.uuid, JobFileFormat.SIZE_UUID);
             }
 
             // The warning level is narrowed to short for the file.

@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			image.imageName = binaryReader.ReadBytes(21);
 			// The newer format stores each pixel as a 32-bit packed RGB value, 240x128 = 30720 of
 			// them.
-			image.colorData = new int[30720];
+			image.colorData = new int[JobFileFormat.SIZE_IMAGE_DATA];
 			for (int i = 0; i < image.colorData.Length; i++)
 			{
 				image.colorData[i] = binaryReader.ReadInt32();
@@ -523,13 +523,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			property.measurementHour = binaryReader.ReadUInt16();
 			property.measurementMinute = binaryReader.ReadUInt16();
 			property.measurementSecond = binaryReader.ReadUInt16();
-			property.uuid = binaryReader.ReadBytes(16);
-			property.targetMeasData1 = new double[39];
+			property.uuid = binaryReader.ReadBytes(JobFileFormat.SIZE_UUID);
+			property.targetMeasData1 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int i = 0; i < property.targetMeasData1.Length; i++)
 			{
 				property.targetMeasData1[i] = binaryReader.ReadDouble();
 			}
-			property.targetMeasData2 = new double[39];
+			property.targetMeasData2 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int j = 0; j < property.targetMeasData2.Length; j++)
 			{
 				property.targetMeasData2[j] = binaryReader.ReadDouble();
@@ -543,13 +543,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// Ill1 has 38 entries and Ill2 has 36 because the two gloss items GU_1 and GU_060
 			// exist only for the first illuminant. The counts must equal the lengths of
 			// TOLERANCE_V100Ill1_INFOS and TOLERANCE_V100Ill2_INFOS, or SetToleranceData throws.
-			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[38];
-			for (int i = 0; i < 38; i++)
+			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1];
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				ReadToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill1[i]);
 			}
-			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[36];
-			for (int j = 0; j < 36; j++)
+			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2];
+			for (int j = 0; j < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2; j++)
 			{
 				ReadToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill2[j]);
 			}
@@ -712,12 +712,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			binaryReader.ReadByte();
 			// Each of the 240x128 = 30720 pixels is stored as a 16-bit word here. The newer format
 			// stores one 32-bit value per pixel.
-			ushort[] pixelWords = new ushort[30720];
+			ushort[] pixelWords = new ushort[JobFileFormat.SIZE_IMAGE_DATA];
 			for (int i = 0; i < pixelWords.Length; i++)
 			{
 				pixelWords[i] = binaryReader.ReadUInt16();
 			}
-			image.colorData = new int[30720];
+			image.colorData = new int[JobFileFormat.SIZE_IMAGE_DATA];
 			// From version 3000004 on, the rows are stored top to bottom and are copied in order.
 			// Older files store the 128 rows of 240 pixels bottom to top, so the loop below copies
 			// stored row 127 to output row 0, row 126 to row 1, and so on.
@@ -817,19 +817,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			property.measurementSecond = binaryReader.ReadUInt16();
 			// The older format stores each uuid byte as a 16-bit word. The cast keeps only the low
 			// byte.
-			property.uuid = new byte[16];
+			property.uuid = new byte[JobFileFormat.SIZE_UUID];
 			for (int i = 0; i < property.uuid.Length; i++)
 			{
 				property.uuid[i] = (byte)binaryReader.ReadUInt16();
 			}
 			// Six bytes between uuid and the measured data are skipped in the older layout.
 			binaryReader.ReadBytes(6);
-			property.targetMeasData1 = new double[39];
+			property.targetMeasData1 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int j = 0; j < property.targetMeasData1.Length; j++)
 			{
 				property.targetMeasData1[j] = binaryReader.ReadDouble();
 			}
-			property.targetMeasData2 = new double[39];
+			property.targetMeasData2 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int k = 0; k < property.targetMeasData2.Length; k++)
 			{
 				property.targetMeasData2[k] = binaryReader.ReadDouble();
@@ -840,13 +840,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private void ReadNXTargetTolerane(BinaryReader binaryReader, in JobFileFormat.FILE_JOBINFO_HEADER header, ref JobFileFormat.FILE_JOB_TOLERANCE_INFO tolerance)
 		{
-			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[38];
-			for (int i = 0; i < 38; i++)
+			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1];
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill1[i]);
 			}
-			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[36];
-			for (int j = 0; j < 36; j++)
+			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2];
+			for (int j = 0; j < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2; j++)
 			{
 				ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill2[j]);
 			}
@@ -1233,7 +1233,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			int enabledCount = 0;
 			int ill2Index = 0;
-			for (int i = 0; i < 38; i++)
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				if (TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_B_ISO || TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_GU)
 				{

@@ -644,7 +644,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// Fixed-length arrays are marshalled inline at exactly SizeConst elements. Arrays
 			/// assigned before marshalling must have exactly that length.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_VARIATION_CODE)]
 			public byte[] variationCode;
 			/// <summary>
 			/// 21 bytes are SIZE_JOB_NAME 20 plus one.
@@ -658,7 +658,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// are 16-bit, so they cannot exceed 65535.
 			/// </summary>
 			public ushort stepNum;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = FILE_JOB_CONST_CM17D_TOTALIMAGE_NUM)]
 			public byte[] imageSettings;
 			public ushort targetCount;
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
@@ -672,7 +672,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			public ushort imageNumber;
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 21)]
 			public byte[] imageName;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 30720)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_IMAGE_DATA)]
 			public int[] colorData;
 		}
 		/// <summary>
@@ -717,7 +717,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// <summary>
 			/// SizeConst 7 matches SIZE_JOB_INDEX.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 7)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_JOB_INDEX)]
 			public short[] customs;
 			/// <summary>
 			/// Links the step to a FILE_JOB_TARGET with the same targetNumber.
@@ -733,7 +733,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// <summary>
 			/// Two tolerance blocks, one per tolerance set. SizeConst 2 matches SIZE_GROUP.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_GROUP)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances;
 		}
 		public struct FILE_JOB_TARGET_PROPERTY
@@ -773,15 +773,15 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// <summary>
 			/// SizeConst 16 matches SIZE_UUID.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_UUID)]
 			public byte[] uuid;
 			/// <summary>
 			/// SizeConst 39 matches SIZE_MEAS_DATA. There is one array for each observer/illuminant
 			/// condition.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 39)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_MEAS_DATA)]
 			public double[] targetMeasData1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 39)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_MEAS_DATA)]
 			public double[] targetMeasData2;
 			public double targetGuValue;
 			public short warningLevel;
@@ -803,9 +803,9 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// 38 entries for the first illuminant, but only 36 for the second, matching
 			/// SIZE_TOLERANCE_DATA_100_ILL1 and SIZE_TOLERANCE_DATA_100_ILL2.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 38)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_100_ILL1)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataV100Ill1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 36)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_100_ILL2)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataV100Ill2;
 			/// <summary>
 			/// Weighting factors for the CMC, ΔE94, ΔE00 and spectral ΔE94 colour-difference
@@ -828,21 +828,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			/// SIZE_TOLERANCE_DATA_FMC2 (4). Fields are ordered as all Ill1 arrays first, then the
 			/// Ill2 arrays, and this order fixes where each array sits in the file.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_GANZ)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataGanzIll1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_GANZ)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataGanzIll2;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_KS_STRENGTH)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataKsStrengthIll1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_STAIN_TEST)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataStainTestIll1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_FMC2)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataFCM2Ill1;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_KS_STRENGTH)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataKsStrengthIll2;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_STAIN_TEST)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataStainTestIll2;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = SIZE_TOLERANCE_DATA_FMC2)]
 			public JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDataFCM2Ill2;
 		}
 	}
