@@ -221,8 +221,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
                 // User calibration data is always 39 values. A shorter userCalibrationData.Data in
                 // the write path throws IndexOutOfRangeException.
-                double[] defCalData = new double[39];
-                for (int i = 0; i < 39; i++)
+                double[] defCalData = new double[CM2600dVariables.SpectrumDataCount];
+                for (int i = 0; i < CM2600dVariables.SpectrumDataCount; i++)
                 {
                     defCalData[i] = ucrcommand.Recv_UserCalData[i].Value;
                 }
@@ -246,7 +246,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 var ucscommand = new UCS_Command();
                 ucscommand.Send_MeasCondArea.Value = measCondArea;
                 ucscommand.Send_SpecularComponent.Value = specularComponent;
-                for (int i = 0; i < 39; i++)
+                for (int i = 0; i < CM2600dVariables.SpectrumDataCount; i++)
                 {
                     ucscommand.Send_UserCalData[i].Value = userCalibrationData.Data[i];
                 }

@@ -28,8 +28,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             WelrevelAssert.Assert(CM2600dDeviceVariationUtils.IsCM2600d(_info));
             WelrevelAssert.Assert(specularComponent != CM2600dSpecularComponentEnum.SCI_SCE);
-            WelrevelAssert.Assert(fluorescentCoefficientArray != null && fluorescentCoefficientArray.Length == 39);
-            WelrevelAssert.Assert(fluorescentReflectingRateCorrectionArray != null && fluorescentReflectingRateCorrectionArray.Length == 39);
+            WelrevelAssert.Assert(fluorescentCoefficientArray != null && fluorescentCoefficientArray.Length == CM2600dVariables.SpectrumDataCount);
+            WelrevelAssert.Assert(fluorescentReflectingRateCorrectionArray != null && fluorescentReflectingRateCorrectionArray.Length == CM2600dVariables.SpectrumDataCount);
 
             // Send Initial Data To UKS_Command
             var ukscommand1 = new UKS_Command(UKS_ProcessEnum.FluorescentCoefficient);
@@ -324,7 +324,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             _info.WavelengthPitch = new SensorWavelengthPitch(idrcommand.Recv_WavelengthPitch.Value);
             // The wavelength count is fixed at 39 whatever bounds and pitch the device reports.
             // The fluorescence arrays in SetUvAdjustData must have this same length.
-            _info.WavelengthSize = new SensorWavelengthSize(39);
+            _info.WavelengthSize = new SensorWavelengthSize(CM2600dVariables.SpectrumDataCount);
         }
 
         private CM2600dEnvironmentConditionData GetEnvironmentConditionMain(int envNumber)

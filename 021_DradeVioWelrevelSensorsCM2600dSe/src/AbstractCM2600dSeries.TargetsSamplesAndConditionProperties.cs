@@ -227,7 +227,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             sensorErrorCode = 0;
             var dataProperties = new List<DataPropertyData>();
             // Each data set from SDR carries 39 reflectance values.
-            const int dataCount = 39;
+            const int dataCount = CM2600dVariables.SpectrumDataCount;
 
             // SDR
             var (environmentNo, sampleOffsetNumber) = GetEnvironmentAndSampleNumber(sampleNumber);
