@@ -434,7 +434,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 bool stepLoop = outStep.step_loop == 1;
                 // The device name buffer is zero-padded. Every zero byte is dropped, not just
                 // trailing ones, before decoding as ASCII.
-                jobInfo = new JobInfo(jobNum, Encoding.ASCII.GetString(((IEnumerable<byte>)outStep.name).Where((byte x) => x != 0).ToArray()), stepLoop);
+                jobInfo = new JobInfo(jobNum, Encoding.ASCII.GetString(outStep.name.Where((byte x) => x != 0).ToArray()), stepLoop);
                 stepCount = outStep.step_count;
                 result = _sdk.GetJobId(jobNum, out jobId);
                 SetWarningStatus(result);
@@ -466,7 +466,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                         // from device slot numbers once an empty slot is skipped. The dictionary
                         // records device slot to list index.
                         int count = jobInfo.ImageList.Count;
-                        jobInfo.ImageList.Add(new JobImage(count, Encoding.ASCII.GetString(((IEnumerable<byte>)jobImage.name).Where((byte x) => x != 0).ToArray()), outImage));
+                        jobInfo.ImageList.Add(new JobImage(count, Encoding.ASCII.GetString(jobImage.name.Where((byte x) => x != 0).ToArray()), outImage));
                         imageNumberPairs.Add(i, count);
                     }
                     else
@@ -489,7 +489,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             // height is zero. The inner break only leaves the current row, so the scan continues
             // over later rows.
             bool result = true;
-            if (!string.IsNullOrEmpty(Encoding.ASCII.GetString(((IEnumerable<byte>)jobImage.name).Where((byte x) => x != 0).ToArray())))
+            if (!string.IsNullOrEmpty(Encoding.ASCII.GetString(jobImage.name.Where((byte x) => x != 0).ToArray())))
             {
                 result = false;
             }
