@@ -263,18 +263,18 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 case EnvironmentCondition_ColorSpaceEnum.Lab_E:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.Lab_b);
-                        items.Add((ListItemCode)ListItemCode.Lab_L);
-                        items.Add((ListItemCode)ListItemCode.Delta_E1976);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.Lab_b);
+                        items.Add(ListItemCode.Lab_L);
+                        items.Add(ListItemCode.Delta_E1976);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_E:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.LCh_C);
-                        items.Add((ListItemCode)ListItemCode.LCh_h);
-                        items.Add((ListItemCode)ListItemCode.Delta_E1976);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.LCh_C);
+                        items.Add(ListItemCode.LCh_h);
+                        items.Add(ListItemCode.Delta_E1976);
                     }
                     break;
                 // Both CMC ratios share the same items; the ratio itself is not reflected in this
@@ -282,93 +282,93 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC1_1:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.LCh_C);
-                        items.Add((ListItemCode)ListItemCode.LCh_h);
-                        items.Add((ListItemCode)ListItemCode.CMC_lc);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.LCh_C);
+                        items.Add(ListItemCode.LCh_h);
+                        items.Add(ListItemCode.CMC_lc);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.XYZ:
                     {
-                        items.Add((ListItemCode)ListItemCode.XYZ_X);
-                        items.Add((ListItemCode)ListItemCode.XYZ_Y);
-                        items.Add((ListItemCode)ListItemCode.XYZ_Z);
+                        items.Add(ListItemCode.XYZ_X);
+                        items.Add(ListItemCode.XYZ_Y);
+                        items.Add(ListItemCode.XYZ_Z);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE94:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.LCh_C);
-                        items.Add((ListItemCode)ListItemCode.LCh_h);
-                        items.Add((ListItemCode)ListItemCode.Delta_E94);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.LCh_C);
+                        items.Add(ListItemCode.LCh_h);
+                        items.Add(ListItemCode.Delta_E94);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.HunterLab:
                     {
-                        items.Add((ListItemCode)ListItemCode.LabHunter_a);
-                        items.Add((ListItemCode)ListItemCode.LabHunter_b);
-                        items.Add((ListItemCode)ListItemCode.LabHunter_L);
-                        items.Add((ListItemCode)ListItemCode.Delta_EHunter);
+                        items.Add(ListItemCode.LabHunter_a);
+                        items.Add(ListItemCode.LabHunter_b);
+                        items.Add(ListItemCode.LabHunter_L);
+                        items.Add(ListItemCode.Delta_EHunter);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.Yxy:
                     {
-                        items.Add((ListItemCode)ListItemCode.XYZ_Y);
-                        items.Add((ListItemCode)ListItemCode.xy_x);
-                        items.Add((ListItemCode)ListItemCode.xy_y);
+                        items.Add(ListItemCode.XYZ_Y);
+                        items.Add(ListItemCode.xy_x);
+                        items.Add(ListItemCode.xy_y);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.WI_ASTM_E313:
                     {
-                        items.Add((ListItemCode)ListItemCode.WI_ASTM_E313_73);
+                        items.Add(ListItemCode.WI_ASTM_E313_73);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.WI_CIE:
                     {
-                        items.Add((ListItemCode)ListItemCode.WI_CIE1982);
+                        items.Add(ListItemCode.WI_CIE1982);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_E313:
                     {
-                        items.Add((ListItemCode)ListItemCode.YI_ASTM_D1925);
+                        items.Add(ListItemCode.YI_ASTM_D1925);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.YI_ASTM_D1925:
                     {
-                        items.Add((ListItemCode)ListItemCode.YI_ASTM_E313_73);
+                        items.Add(ListItemCode.YI_ASTM_E313_73);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.B_ISO_2470:
                     {
-                        items.Add((ListItemCode)ListItemCode.B_ASTM_E313_73);
+                        items.Add(ListItemCode.B_ASTM_E313_73);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.WG_TVGG:
                     {
-                        items.Add((ListItemCode)ListItemCode.Tint_Ganz);
-                        items.Add((ListItemCode)ListItemCode.WI_Ganz);
+                        items.Add(ListItemCode.Tint_Ganz);
+                        items.Add(ListItemCode.WI_Ganz);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.WI_Tint_CIE:
                     {
-                        items.Add((ListItemCode)ListItemCode.WI_CIE1982);
-                        items.Add((ListItemCode)ListItemCode.Tint_CIE);
+                        items.Add(ListItemCode.WI_CIE1982);
+                        items.Add(ListItemCode.Tint_CIE);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.Lab_b);
-                        items.Add((ListItemCode)ListItemCode.Lab_L);
-                        items.Add((ListItemCode)ListItemCode.Delta_E00);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.Lab_b);
+                        items.Add(ListItemCode.Lab_L);
+                        items.Add(ListItemCode.Delta_E00);
                     }
                     break;
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
                     {
-                        items.Add((ListItemCode)ListItemCode.Lab_a);
-                        items.Add((ListItemCode)ListItemCode.LCh_C);
-                        items.Add((ListItemCode)ListItemCode.LCh_h);
-                        items.Add((ListItemCode)ListItemCode.Delta_E00);
+                        items.Add(ListItemCode.Lab_a);
+                        items.Add(ListItemCode.LCh_C);
+                        items.Add(ListItemCode.LCh_h);
+                        items.Add(ListItemCode.Delta_E00);
                     }
                     break;
             }
@@ -384,7 +384,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 case EnvironmentCondition_ColorSpaceEnum.Lab_CIE00:
                 case EnvironmentCondition_ColorSpaceEnum.LCh_CIE00:
                     {
-                        items.Add((ListItemCode)ListItemCode.TargetName);
+                        items.Add(ListItemCode.TargetName);
                     }
                     break;
             }
