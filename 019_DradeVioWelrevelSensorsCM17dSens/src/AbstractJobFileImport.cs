@@ -268,12 +268,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			if (strArray != null && strArray.Any((byte b) => b != 0))
 			{
-				byte[] array = Enumerable.Repeat((byte)0, strArray.Length).ToArray();
+				byte[] leadingBytes = Enumerable.Repeat((byte)0, strArray.Length).ToArray();
 				for (int i = 0; i < strArray.Length && strArray[i] != 0; i++)
 				{
-					array[i] = strArray[i];
+					leadingBytes[i] = strArray[i];
 				}
-				return Encoding.ASCII.GetString((from b in array
+				return Encoding.ASCII.GetString((from b in leadingBytes
 					where b != 0
 					select b).ToArray());
 			}
@@ -306,7 +306,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private byte[] GetByteData(string filePath)
 		{
-			byte[] array = null;
+			byte[] fileBytes = null;
 			try
 			{
 				using (FileStream fileStream = File.OpenRead(filePath))
@@ -316,10 +316,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 					{
 						throw new FileContentIsEmptyApplicationException("010501013", filePath);
 					}
-					array = new byte[fileStream.Length];
-					fileStream.Read(array, 0, array.Length);
+					fileBytes = new byte[fileStream.Length];
+					fileStream.Read(fileBytes, 0, fileBytes.Length);
 				}
-				return array;
+				return fileBytes;
 			}
 			catch (WelrevelApplicationException ex)
 			{
@@ -986,22 +986,22 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			loadJobInfo.JobName = ConvertByteArrayToString(header.jobName);
 			loadJobInfo.SetJobId(in header.jobId);
 			loadJobInfo.StepLoop = header.loopEnable == 1;
-			int num = 0;
-			Dictionary<int, int> dictionary = new Dictionary<int, int>();
+			int imageIndex = 0;
+			Dictionary<int, int> imageNumberPairs = new Dictionary<int, int>();
 			foreach (JobFileFormat.FILE_JOBINFO_IMAGE item in imageList)
 			{
 				JobFileFormat.FILE_JOBINFO_IMAGE image = item;
 				CreateBitmapData(in image.colorData, out var outImage);
-				loadJobInfo.ImageList.Add(new JobImage(num, ConvertByteArrayToString(image.imageName), outImage));
-				dictionary.Add(image.imageNumber, num);
-				num++;
+				loadJobInfo.ImageList.Add(new JobImage(imageIndex, ConvertByteArrayToString(image.imageName), outImage));
+				imageNumberPairs.Add(image.imageNumber, imageIndex);
+				imageIndex++;
 			}
 			CreateTargetList(in header, in targetList, sensorObserverIlluminants, userIlluminantInfoDocumentData, out var targets);
 			foreach (JobFileFormat.FILE_JOBINFO_STEP step in stepList)
 			{
 				if (step.stepType == 0)
 				{
-					CreateOperationStep(in header, in targets, in dictionary, in step, out var stepOperation);
+					CreateOperationStep(in header, in targets, in imageNumberPairs, in step, out var stepOperation);
 					loadJobInfo.StepList.Add(stepOperation);
 				}
 				else
@@ -1343,9 +1343,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				CM17dConst.CM17dSpecularComponentEnum specularComponent = JobFileFormat.ConvertFileToSensorSpecularComponentTarget((JobFileTargetSpecularComponentEnum)target2.property.targetSpecularComponent);
 				IMeasurementCondition cond = CreateMeasurementCondition(isResult: false, measurementMode, measurementArea, specularComponent);
 				JobFileFormat.FILE_JOB_TARGET_PROPERTY property = target2.property;
-				SensorInfo sensorInfo = fileSensorInfo;
-				SensorStatus status2 = status;
-				CreateMeasuredData(property, sensorInfo, status2, out var measuredData, sensorObserverIlluminants, userIlluminantInfoDocumentData);
+				CreateMeasuredData(property, fileSensorInfo, status, out var measuredData, sensorObserverIlluminants, userIlluminantInfoDocumentData);
 				CreateBankToleranceCollection(target2, measurementMode, specularComponent, sensorObserverIlluminants, out var toleranceSet);
 				item.targetNum = target2.property.targetNumber;
 				item.target = new SensorTargetBuilder().Name(ConvertByteArrayToString(target2.property.targetName)).MeasuredData(measuredData).Tolerances(toleranceSet)
