@@ -1388,20 +1388,20 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// Result steps always use colour-only mode and the MAV area. Only the specular
 			// component comes from the file.
 			IMeasurementCondition condition = CreateMeasurementCondition(isResult: true, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, CM17dConst.CM17dMeasurementAreaEnum.MAV, JobFileFormat.ConvertFileToSensorSpecularComponent((JobFileSpecularComponentEnum)step.specularComponent));
-			SensorObserverIlluminant sensorObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Primary, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
-			SensorIlluminantEnum sensorIlluminantEnum = JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill2);
+			SensorObserverIlluminant primaryObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Primary, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
+			SensorIlluminantEnum secondaryIlluminant = JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill2);
 			// When the second illuminant is D50, the observer is forced to ConditionA, whatever
 			// obs2 holds.
-			SensorObserverEnum observer = ((sensorIlluminantEnum == SensorIlluminantEnum.D50) ? SensorObserverEnum.Deg2 : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
-			SensorObserverIlluminant sensorObserverIlluminant2 = new SensorObserverIlluminant(ObservationCondition.Secondary, observer, sensorIlluminantEnum);
-			List<SensorCustomIndexEnum> list = new List<SensorCustomIndexEnum>();
+			SensorObserverEnum observer = ((secondaryIlluminant == SensorIlluminantEnum.D50) ? SensorObserverEnum.Deg2 : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
+			SensorObserverIlluminant secondaryObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Secondary, observer, secondaryIlluminant);
+			List<SensorCustomIndexEnum> customIndexes = new List<SensorCustomIndexEnum>();
 			// All seven custom index slots are converted, including unused ones, so the list
 			// always has seven entries.
 			for (int i = 0; i < 7; i++)
 			{
-				list.Add(ConvertFileToSensorCustomIndex(ConvertByteArrayToString(header.variationCode), step.customs[i]));
+				customIndexes.Add(ConvertFileToSensorCustomIndex(ConvertByteArrayToString(header.variationCode), step.customs[i]));
 			}
-			stepResult = new JobStepResult(step.stepNumber, condition, sensorObserverIlluminant, sensorObserverIlluminant2, list, step.previousButton == 1, step.nextButton == 1);
+			stepResult = new JobStepResult(step.stepNumber, condition, primaryObserverIlluminant, secondaryObserverIlluminant, customIndexes, step.previousButton == 1, step.nextButton == 1);
 		}
 
 		private void CreateFileSensorInfo(in JobFileFormat.FILE_JOBINFO_HEADER header, JobFileFormat.FILE_JOB_TARGET target, out SensorInfo fileSensorInfo)
@@ -1643,7 +1643,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			_CMMISDK_MeasMode mode = (_CMMISDK_MeasMode)measurementMode;
 			ToleranceBuilderForCmmisdk toleranceBuilderForCmmisdk = new ToleranceBuilderForCmmisdk().MeasMode(mode);
 			IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes = GetUsableToleranceTypes(measurementMode, specularComponent);
-			SensorObserverIlluminant sensorObserverIlluminant = null;
+			SensorObserverIlluminant firstObserverIlluminant = null;
 			// The gloss tolerance is shared across all conditions and tolerance types.
 			// SetToleranceData fills it from the first GU_060 entry that has a limit enabled.
 			CMMISDK_ToleranceData toleranceGU = default(CMMISDK_ToleranceData);
@@ -1651,19 +1651,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			toleranceGU.lower_enable = 0;
 			// The loop stops when the observer/illuminant pair of the first entry appears again.
 			// Only the leading run of distinct conditions is applied to the builder.
-			foreach (SensorObserverIlluminant sensorObserverIlluminant2 in sensorObserverIlluminants)
+			foreach (SensorObserverIlluminant observerIlluminant in sensorObserverIlluminants)
 			{
-				if (sensorObserverIlluminant == null)
+				if (firstObserverIlluminant == null)
 				{
-					sensorObserverIlluminant = sensorObserverIlluminant2;
+					firstObserverIlluminant = observerIlluminant;
 				}
-				else if (sensorObserverIlluminant.Observer == sensorObserverIlluminant2.Observer && sensorObserverIlluminant.Illuminant == sensorObserverIlluminant2.Illuminant)
+				else if (firstObserverIlluminant.Observer == observerIlluminant.Observer && firstObserverIlluminant.Illuminant == observerIlluminant.Illuminant)
 				{
 					break;
 				}
-				_CMMISDK_Observer observer = (_CMMISDK_Observer)sensorObserverIlluminant2.Observer;
-				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)sensorObserverIlluminant2.Illuminant;
-				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, sensorObserverIlluminant2.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
+				_CMMISDK_Observer observer = (_CMMISDK_Observer)observerIlluminant.Observer;
+				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)observerIlluminant.Illuminant;
+				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, observerIlluminant.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
 			}
 			SetParametricCoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
 			toleranceBuilderForCmmisdk.WarningLevel(fileTarget.property.warningLevel);
@@ -1690,28 +1690,28 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			builder.AddObserver(observer);
 			builder.AddIlluminant(illuminant);
-			// num is the position among the usable types, not the type itself. When only DIFF is
+			// typeIndex is the position among the usable types, not the type itself. When only DIFF is
 			// usable, it reads tolerances[0].
-			int num = 0;
+			int typeIndex = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)
 			{
 				if (condition == ObservationCondition.Primary)
 				{
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill1_INFOS, in tolerances[num].toleranceDataV100Ill1, ref toleranceGU);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[num].toleranceDataGanzIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[num].toleranceDataKsStrengthIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[num].toleranceDataStainTestIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[num].toleranceDataFCM2Ill1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill1_INFOS, in tolerances[typeIndex].toleranceDataV100Ill1, ref toleranceGU);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[typeIndex].toleranceDataGanzIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[typeIndex].toleranceDataKsStrengthIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[typeIndex].toleranceDataStainTestIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[typeIndex].toleranceDataFCM2Ill1);
 				}
 				else
 				{
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill2_INFOS, in tolerances[num].toleranceDataV100Ill2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[num].toleranceDataGanzIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[num].toleranceDataKsStrengthIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[num].toleranceDataStainTestIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[num].toleranceDataFCM2Ill2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill2_INFOS, in tolerances[typeIndex].toleranceDataV100Ill2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[typeIndex].toleranceDataGanzIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[typeIndex].toleranceDataKsStrengthIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[typeIndex].toleranceDataStainTestIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[typeIndex].toleranceDataFCM2Ill2);
 				}
-				num++;
+				typeIndex++;
 			}
 		}
 
