@@ -133,20 +133,20 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             CommandResponseValidate(cpsCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
-        private void SetMeasurementMode(CM2600dConst.CM2600dMeasurementModeEnum measuementMode)
+        private void SetMeasurementMode(CM2600dConst.CM2600dMeasurementModeEnum measurementMode)
         {
             var cpsCommand = new CPS_Command();
             cpsCommand.Send_MeasCondArea.Value = (CPS_MeasCondAreaEnum)_measurementArea;
-            cpsCommand.Send_MeasCondMode.Value = (CPS_MeasCondModeEnum)measuementMode;
+            cpsCommand.Send_MeasCondMode.Value = (CPS_MeasCondModeEnum)measurementMode;
             /// F1_00 Measurement Condition Setting
             ExecuteCommandWithRetry(cpsCommand, () =>
             {
-                return $"Set_measurementMode is w1:{_measurementArea}, w2:{measuementMode}";
+                return $"Set_measurementMode is w1:{_measurementArea}, w2:{measurementMode}";
             });
 
             if (!cpsCommand.Recv_ResponseCode.IsError)
             {
-                _measurementMode = measuementMode;
+                _measurementMode = measurementMode;
             }
 
             CommandResponseValidate(cpsCommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
@@ -157,9 +157,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// such as SCI_SCE, user-calibration mode holds only when both SCI and SCE flags for the
         /// area are set.
         /// </summary>
-        private void UserCalibrationModeUpdate(CM2600dConst.CM2600dMeasurementAreaEnum measuermentArea)
+        private void UserCalibrationModeUpdate(CM2600dConst.CM2600dMeasurementAreaEnum measurementArea)
         {
-            if (measuermentArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV)
+            if (measurementArea == CM2600dConst.CM2600dMeasurementAreaEnum.MAV)
             {
                 if (SpecularComponent == CM2600dConst.CM2600dSpecularComponentEnum.SCI)
                 {
@@ -455,7 +455,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             _status.WhiteCalibrationPlateID = _whiteCalibrationPlateId;
         }
 
-        protected void SetMeasurementConditionMain(CM2600dConst.CM2600dMeasurementAreaEnum measuermentArea,
+        protected void SetMeasurementConditionMain(CM2600dConst.CM2600dMeasurementAreaEnum measurementArea,
             CM2600dConst.CM2600dSpecularComponentEnum specularComponent, CM2600dConst.CM2600dUvConditionEnum uvCondition,
             CM2600dConst.CM2600dUvCutEnum uvCut,
             CM2600dConst.CM2600dMeasCondModeEnum measCondMode = CM2600dConst.CM2600dMeasCondModeEnum.Reflectance)
@@ -468,7 +468,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
 
             var cpsCommand = new CPS_Command();
-            cpsCommand.Send_MeasCondArea.Value = (CPS_MeasCondAreaEnum)measuermentArea;
+            cpsCommand.Send_MeasCondArea.Value = (CPS_MeasCondAreaEnum)measurementArea;
             cpsCommand.Send_MeasCondMode.Value = (CPS_MeasCondModeEnum)measurementMode;
             /// F1_00 Measurement Condition Setting
             ExecuteCommandWithRetry(cpsCommand, () =>
@@ -481,7 +481,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // exception is thrown.
             if (!cpsCommand.Recv_ResponseCode.IsError)
             {
-                MeasurementArea = measuermentArea;
+                MeasurementArea = measurementArea;
                 SpecularComponent = specularComponent;
                 UvCondition = uvCondition;
                 UvCut = uvCut;

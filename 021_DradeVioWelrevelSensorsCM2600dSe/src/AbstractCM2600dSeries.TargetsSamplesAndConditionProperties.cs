@@ -311,10 +311,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // until the first slot that gives no data.
             for (int environmentNo = 1; environmentNo <= 6; environmentNo++)
             {
-                int offsetSampleNmber = 1;
+                int offsetSampleNumber = 1;
                 while (true)
                 {
-                    SDR_Command sdrCommand = LoadSampleData(environmentNo, offsetSampleNmber);
+                    SDR_Command sdrCommand = LoadSampleData(environmentNo, offsetSampleNumber);
                     if (sdrCommand == null)
                     {
                         break;
@@ -324,9 +324,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                     // example, environment 3, sample 12 becomes 30012.
                     // GetEnvironmentAndSampleNumber must undo this packing. Add throws if the same
                     // key turns up twice.
-                    datas.Add(environmentNo * 10000 + offsetSampleNmber, dateTime);
+                    datas.Add(environmentNo * 10000 + offsetSampleNumber, dateTime);
                     
-                    offsetSampleNmber++;
+                    offsetSampleNumber++;
                 }
             }
 
@@ -496,13 +496,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// </summary>
         /// <param name="listItemCode"></param>
         /// <param name="conditionItem"></param>
-        /// <param name="condtionPrimary"></param>
+        /// <param name="conditionPrimary"></param>
         /// <returns></returns>
-        private IListItem CreateColorListItem(ListItemCode listItemCode, ObservationConditionItem conditionItem, ObservationConditionItem condtionPrimary)
+        private IListItem CreateColorListItem(ListItemCode listItemCode, ObservationConditionItem conditionItem, ObservationConditionItem conditionPrimary)
         {
             var item = ListItemFactory.Create(listItemCode);
             // A single-condition item takes conditionItem. A multi-condition item takes
-            // condtionPrimary as its primary condition and conditionItem as its secondary. Other
+            // conditionPrimary as its primary condition and conditionItem as its secondary. Other
             // item types are returned unchanged.
             if (item is ColorListItem colorListItem)
             {
@@ -513,8 +513,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             {
                 if (item is MultiConditionColorListItem multiConditionColorListItem)
                 {
-                    multiConditionColorListItem.PrimaryObservationConditionItem.Observer = condtionPrimary.Observer;
-                    multiConditionColorListItem.PrimaryObservationConditionItem.Illuminant = condtionPrimary.Illuminant;
+                    multiConditionColorListItem.PrimaryObservationConditionItem.Observer = conditionPrimary.Observer;
+                    multiConditionColorListItem.PrimaryObservationConditionItem.Illuminant = conditionPrimary.Illuminant;
                     multiConditionColorListItem.SecondaryObservationConditionItem.Observer = conditionItem.Observer;
                     multiConditionColorListItem.SecondaryObservationConditionItem.Illuminant = conditionItem.Illuminant;
                 }

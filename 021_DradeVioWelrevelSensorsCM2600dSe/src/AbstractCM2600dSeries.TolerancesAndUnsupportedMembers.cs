@@ -25,7 +25,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 		{
 			IDictionary<(IListItem, GroupTrait), ToleranceBaseData> baseDataDict = new Dictionary<(IListItem, GroupTrait), ToleranceBaseData>();
 			IDictionary<IListItem, ToleranceBaseData> totalBaseDataDict = new Dictionary<IListItem, ToleranceBaseData>();
-			SensorObserverIlluminant firstIlluminat = null;
+			SensorObserverIlluminant firstIlluminant = null;
 			SensorObserverIlluminant[] illuminants = ReadObservationIlluminantsMain(condData).ToArray();
 			ObservationConditionItem firstCond = null;
 
@@ -35,9 +35,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 			{
 				var illDat = illuminant.data;
 
-				if (firstIlluminat == null)
+				if (firstIlluminant == null)
 				{
-					firstIlluminat = illDat;
+					firstIlluminant = illDat;
 					firstCond = new ObservationConditionItem
 					{
 						Observer = illDat.Observer.ConvertToObserverEnum(),
@@ -49,8 +49,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 					// The illuminant list repeats once the first observer/illuminant pair comes
 					// round again, so the first repeat ends the whole loop rather than skipping
 					// one entry; every condition after that point is never read.
-					if (firstIlluminat.Observer == illDat.Observer &&
-						firstIlluminat.Illuminant == illDat.Illuminant)
+					if (firstIlluminant.Observer == illDat.Observer &&
+						firstIlluminant.Illuminant == illDat.Illuminant)
 					{
 						/// <remarks>観測条件が同じな区間は飛ばす</remarks>
 						break;

@@ -180,7 +180,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         [Execute]
         public void ReadMeasurementConditionFromSensor()
         {
-            CommandResponseValidate(DemoLegacySdk.GetMeasurementArea(out int measuermentArea));
+            CommandResponseValidate(DemoLegacySdk.GetMeasurementArea(out int measurementArea));
             CommandResponseValidate(DemoLegacySdk.GetSpecularComponent(out int specularComponent));
             CommandResponseValidate(DemoLegacySdk.GetUv(out int uvCondition));
             CommandResponseValidate(DemoLegacySdk.GetUvCut(out int uvCut));
@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 
             // The properties are assigned only after all four reads have been validated, so a
             // failing read leaves the previous condition and mode in place.
-            MeasurementArea = (CM2600dMeasurementAreaEnum)measuermentArea;
+            MeasurementArea = (CM2600dMeasurementAreaEnum)measurementArea;
             SpecularComponent = (CM2600dSpecularComponentEnum)specularComponent;
             UvCondition = (CM2600dUvConditionEnum)uvCondition;
             UvCut = (CM2600dUvCutEnum)uvCut;
