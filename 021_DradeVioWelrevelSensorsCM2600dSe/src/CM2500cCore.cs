@@ -400,9 +400,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
 
             // 色差を含むものなら、テンプレート番号が必要
-            if ((int)colorSpace >= 0 && (int)colorSpace <= 3
+            if (colorSpace >= EnvironmentCondition_ColorSpaceEnum.Lab_E && colorSpace <= EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1
                 || colorSpace == EnvironmentCondition_ColorSpaceEnum.LCh_CIE94
-                || (int)colorSpace >= 18 && (int)colorSpace <= 19) // L*a*b* CIE00, L*C*h CIE00
+                || colorSpace >= EnvironmentCondition_ColorSpaceEnum.Lab_CIE00 && colorSpace <= EnvironmentCondition_ColorSpaceEnum.LCh_CIE00) // L*a*b* CIE00, L*C*h CIE00
             {
                 // Target is always appended last, after the color-space items, so callers that
                 // rely on position see it at the end.
