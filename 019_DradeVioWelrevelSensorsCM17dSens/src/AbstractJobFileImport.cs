@@ -297,7 +297,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			}
 			foreach (JobFileFormat.FILE_JOBINFO_STEP step in stepList)
 			{
-				if (step.stepType == 0 && (step.targetNumber == 0 || step.targetNumber > 1000))
+				if (step.stepType == 0 && (step.targetNumber == 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_MAX))
 				{
 					throw new WelrevelApplicationException("010501050", "");
 				}
@@ -1018,7 +1018,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				throw new WelrevelApplicationException("010501016", "");
 			}
-			if (!ValidateString(ConvertByteArrayToString(header.jobName), 20))
+			if (!ValidateString(ConvertByteArrayToString(header.jobName), JobFileFormat.SIZE_JOB_NAME))
 			{
 				throw new WelrevelApplicationException("010501016", "");
 			}
@@ -1101,7 +1101,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			foreach (JobFileFormat.FILE_JOBINFO_IMAGE image in imageList)
 			{
-				if (!ValidateString(ConvertByteArrayToString(image.imageName), 20))
+				if (!ValidateString(ConvertByteArrayToString(image.imageName), JobFileFormat.SIZE_IMAGE_NAME))
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
@@ -1116,11 +1116,11 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				JobFileFormat.FILE_JOB_TARGET target2 = target;
 				// Target numbers must be between 1 and 1020. Duplicates are not checked here, and
 				// CreateOperationStep binds to the first match.
-				if (target2.property.targetNumber < 1 || target2.property.targetNumber > 1020)
+				if (target2.property.targetNumber < 1 || target2.property.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (!ValidateString(ConvertByteArrayToString(target2.property.targetName), 30))
+				if (!ValidateString(ConvertByteArrayToString(target2.property.targetName), JobFileFormat.SIZE_MEASUREMENT_NAME))
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}

@@ -166,13 +166,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // Manual measurement count must be 0..30 inclusive.
-            if (step.manualMeasNumber < 0 || step.manualMeasNumber > 30)
+            if (step.manualMeasNumber < 0 || step.manualMeasNumber > JobFileFormat.MANUAL_MEASURE_MAX)
             {
                 throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
 
             // Auto measurement count must be 0..10 inclusive.
-            if (step.autoMeasNumber < 0 || step.autoMeasNumber > 10)
+            if (step.autoMeasNumber < 0 || step.autoMeasNumber > JobFileFormat.AUTO_MEASURE_MAX)
             {
                 throw new WelrevelApplicationException(Resources.M3MIDF2, "");
             }
@@ -184,7 +184,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 throw new WelrevelApplicationException(Resources.M3MIDF17, "");
             }
 
-            if (!ValidateString(ConvertByteArrayToString(step.measurementName), 30))
+            if (!ValidateString(ConvertByteArrayToString(step.measurementName), JobFileFormat.SIZE_MEASUREMENT_NAME))
             {
                 throw new WelrevelApplicationException(Resources.M3MIDF17, "");
             }
@@ -196,7 +196,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // File-out formats accept targetNumber 0..1020. The header comments give 1020 for
                 // M0 files and 1019 for M1 files.
-                if (step.targetNumber < 0 || step.targetNumber > 1020)
+                if (step.targetNumber < 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
                 {
                     throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }
@@ -205,7 +205,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             {
                 // Other formats need at least one target, 1..1000, so 0 is rejected here but
                 // accepted above.
-                if (step.targetNumber <= 0 || step.targetNumber > 1000)
+                if (step.targetNumber <= 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_MAX)
                 {
                     throw new WelrevelApplicationException(Resources.M3MIDF17, "");
                 }

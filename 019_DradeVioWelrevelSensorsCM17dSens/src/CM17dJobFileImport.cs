@@ -925,14 +925,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // check manualMeasNumber 
-            if (step.manualMeasNumber < 0 || step.manualMeasNumber > 30)
+            if (step.manualMeasNumber < 0 || step.manualMeasNumber > JobFileFormat.MANUAL_MEASURE_MAX)
             {
                 // The manual measurement count must be between 0 and 30 inclusive.
                 throw new WelrevelApplicationException("1C3E", "read file job manualMeasNumber invalid");
             }
 
             // check autoMeasNumber 
-            if (step.autoMeasNumber < 0 || step.autoMeasNumber > 10)
+            if (step.autoMeasNumber < 0 || step.autoMeasNumber > JobFileFormat.AUTO_MEASURE_MAX)
             {
                 // The automatic measurement count must be between 0 and 10 inclusive, which is a
                 // smaller limit than the manual count.
@@ -947,7 +947,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             }
 
             // check measurementName 
-            if (!ValidateString(ConvertByteArrayToString(step.measurementName), 30))
+            if (!ValidateString(ConvertByteArrayToString(step.measurementName), JobFileFormat.SIZE_MEASUREMENT_NAME))
             {
                 throw new WelrevelApplicationException("1C33", "read file job  measurement name invalid");
             }
@@ -958,7 +958,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             if (IsFileOutJobId(header.fileFormatVersion))
             {
                 // check targetNumber 
-                if (step.targetNumber < 0 || step.targetNumber > 1020)
+                if (step.targetNumber < 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
                 {
                     // Zero targets is valid for this format version, unlike the branch below.
                     throw new WelrevelApplicationException("1C33", "read file job targetNumber invalid");
@@ -967,7 +967,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
             else
             {
                 // check targetNumber 
-                if (step.targetNumber <= 0 || step.targetNumber > 1000)
+                if (step.targetNumber <= 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_MAX)
                 {
                     // A step with zero targets is rejected here. For example, targetNumber 0
                     // fails, while 1000 passes and 1001 fails.
