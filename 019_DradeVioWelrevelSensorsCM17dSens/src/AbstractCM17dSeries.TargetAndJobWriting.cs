@@ -223,14 +223,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         [Execute]
         public void WriteTarget(Target target, int targetNumber, int[] groupList)
         {
-            int targetNumber2 = GetTargetNumber(targetNumber);
+            int resolvedTargetNumber = GetTargetNumber(targetNumber);
             // An automatically chosen number can exceed the device limit when every slot is taken.
             // In that case the write is silently skipped rather than reported.
-            if (targetNumber2 > Status.MaximumTargetCount)
+            if (resolvedTargetNumber > Status.MaximumTargetCount)
             {
                 return;
             }
-            WriteTargetMain(target, targetNumber2, groupList);
+            WriteTargetMain(target, resolvedTargetNumber, groupList);
         }
 
         public void WriteTargetLegacy(Target target, int targetNumber, LegacyParametricCoefficientCollection parametricCoefficientCollection)
