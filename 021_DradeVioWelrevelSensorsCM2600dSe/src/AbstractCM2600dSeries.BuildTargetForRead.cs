@@ -44,7 +44,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 // These counters are reset per group, so SCI and SCE tolerances are each numbered
                 // from zero.
                 var normToleranceIndex = 0;
-                var tolerenceIndex = 0;
+                var toleranceIndex = 0;
                 int observationConditionIndex = 0; // 表示条件のインデックス
                 GroupTrait groupTrait = group;
                 // A group without a trait takes SCI or SCE from the specular component being sent.
@@ -97,7 +97,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                         {
                             illuminantStatus = observationConditionItem.Illuminant;
                             observationConditionIndex += 1;
-                            tolerenceIndex = 0;
+                            toleranceIndex = 0;
                         }
 
                         ITolerance tolerance = tolerances.Tolerances[listItem];
@@ -111,7 +111,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                                 // The position among upper/lower tolerances under the current
                                 // illuminant selects the channel: 0 ΔL, 1 Δa*, 2 Δb*. The device
                                 // fields are named A/B/C in that order.
-                                if (tolerenceIndex == 0)
+                                if (toleranceIndex == 0)
                                 {
                                     // △L
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -125,7 +125,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                                         command.Send_Illum1NegDeltaAValueSce.Value = GetValue(listItemCode, uppeLowerTolerance.Lower.Value, -1);
                                     }
                                 }
-                                else if (tolerenceIndex == 1)
+                                else if (toleranceIndex == 1)
                                 {
                                     // △a*
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                                         command.Send_Illum1NegDeltaBValueSce.Value = GetValue(listItemCode, uppeLowerTolerance.Lower.Value, -1);
                                     }
                                 }
-                                else if (tolerenceIndex == 2)
+                                else if (toleranceIndex == 2)
                                 {
                                     // △b*
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -156,7 +156,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                             }
                             else if (observationConditionIndex == 2)
                             {
-                                if (tolerenceIndex == 0)
+                                if (toleranceIndex == 0)
                                 {
                                     // △L
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -170,7 +170,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                                         command.Send_Illum2NegDeltaAValueSce.Value = GetValue(listItemCode, uppeLowerTolerance.Lower.Value, -1);
                                     }
                                 }
-                                else if (tolerenceIndex == 1)
+                                else if (toleranceIndex == 1)
                                 {
                                     // △a*
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -184,7 +184,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                                         command.Send_Illum2NegDeltaBValueSce.Value = GetValue(listItemCode, uppeLowerTolerance.Lower.Value, -1);
                                     }
                                 }
-                                else if (tolerenceIndex == 2)
+                                else if (toleranceIndex == 2)
                                 {
                                     // △b*
                                     if (GroupTrait.Sci.Equals(groupTrait))
@@ -218,7 +218,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                             }
 
                             // ToleranceがUpperLowerの場合だけToleranceのインデックスをインクリメント
-                            tolerenceIndex++;
+                            toleranceIndex++;
                         }
                         else if (tolerance is NormTolerance normTolerance)
                         {

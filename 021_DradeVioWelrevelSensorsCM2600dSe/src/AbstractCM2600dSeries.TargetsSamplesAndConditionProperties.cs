@@ -279,15 +279,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             for (int i = 0; i < sdrCommand.DataCount; i++)
             {
                 // The geometry selects a list of specular components with one entry per data set.
-                // That list must have at least DataCount entries, or tmp[i] goes out of range.
-                var tmp = _sdrMeasCondGeometryToSpecularComponent[sdrCommand.Recv_MeasCondGeometry.Value];
+                // That list must have at least DataCount entries, or specularComponents[i] goes out of range.
+                var specularComponents = _sdrMeasCondGeometryToSpecularComponent[sdrCommand.Recv_MeasCondGeometry.Value];
                 var values = new double[dataCount];
                 for (int k = 0; k < dataCount; k++)
                 {
                     values[k] = sdrCommand.RefValue(i, k);
                 }
 
-                dataProperties.Add(new DataPropertyData(tmp[i], values, false));
+                dataProperties.Add(new DataPropertyData(specularComponents[i], values, false));
             }
             
             var measuredData = new CM2600dDataPropertyCreator().CreateMeasuredDataForSample(_info, _status, sampleProperty, dataProperties);
