@@ -644,7 +644,6 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
         {
             // CanWriteTarget never returns false: it returns true or throws
             // CannotWriteTargetException listing the failing items.
-            var scanSensor = sensor;
             List<string> cannotWriteItems = new List<string>();
             var comProp = new MeasuredDataAnalyzer(this.SensorAnalyzer).SetMeasuredData(target.Data);
 
@@ -672,7 +671,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             }
 
             // An empty spectrum collection passes; see CheckSpectrumValue.
-            if (!CheckSpectrumValue(target.Data.Spectrums, scanSensor.Info.FirmwareVersion))
+            if (!CheckSpectrumValue(target.Data.Spectrums, sensor.Info.FirmwareVersion))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T("@Concerto39C059A0-720B-4CBF-B25C-9CB12066FE5E 分光データ"));
             }
@@ -681,8 +680,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
             // Fails if any XYZ illuminant is missing from the sensor's available list, or if the
             // user illuminant is used on a sensor without user-illuminant support. No illuminants
             // at all passes.
-            if ((illuminants.Any() && illuminants.Any(x => !scanSensor.GetAvailableIlluminantList().Contains(x))) ||
-                (!scanSensor.Capability.UserIlluminant && illuminants.Any(x => x == UserIlluminantValue)))
+            if ((illuminants.Any() && illuminants.Any(x => !sensor.GetAvailableIlluminantList().Contains(x))) ||
+                (!sensor.Capability.UserIlluminant && illuminants.Any(x => x == UserIlluminantValue)))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T("@ConcertoE166E9FE-049C-47C0-99EC-428A70B30BDE 照明光源"));
             }
@@ -723,7 +722,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17dPlugin.WPF
 
             // The target name is validated against the connected sensor's text rules. Uses the
             // SensorAnalyzer singleton, so it is left bound to this sensor afterwards.
-            if (!SensorAnalyzer.SetSensor(scanSensor).IsValidText(target.Name.Value))
+            if (!SensorAnalyzer.SetSensor(sensor).IsValidText(target.Name.Value))
             {
                 cannotWriteItems.Add(TheGlobalization.Default.T("@ConcertoC57B9BA9-D93A-4869-83E8-E22EA0D49CBA ターゲット名"));
             }
