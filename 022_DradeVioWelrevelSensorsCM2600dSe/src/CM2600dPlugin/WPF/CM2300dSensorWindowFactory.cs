@@ -156,10 +156,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         /// </summary>
         public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
-            var cm2300d = sensor;
             // Reads the current condition from the device; a condition of another type gives null
             // here and the property access below then throws.
-            var cm2300dVM = cm2300d.ReadAndGetMeasurementCondition() as CM2300dMeasurementCondition;
+            var cm2300dVM = sensor.ReadAndGetMeasurementCondition() as CM2300dMeasurementCondition;
             var mcList = new List<CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition>();
 
             // One calibration condition is built per specular component, so the SCI+SCE setting
@@ -182,7 +181,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
             return new CalibrationControl
             {
-                DataContext = new CalibrationControlViewModel(GetSteps(sensor), condition, whiteCalibrationMsec, whiteCalibrationWavelengthAAMsec, () => cm2300d.IsSkipZeroCalibration())
+                DataContext = new CalibrationControlViewModel(GetSteps(sensor), condition, whiteCalibrationMsec, whiteCalibrationWavelengthAAMsec, () => sensor.IsSkipZeroCalibration())
             };
         }
 

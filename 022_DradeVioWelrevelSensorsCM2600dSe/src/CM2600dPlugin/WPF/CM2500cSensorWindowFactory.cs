@@ -233,10 +233,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
         {
             // Nothing here checks whether the sensor is a CM-25cG; it is used as plain ISensor,
             // and the cast on the next line yields null for any other condition type.
-            var cm2500c = sensor;
             // If the condition read back is not a CM2500cMeasurementCondition, scm2500C is null
             // and reading MeasurementArea below throws a NullReferenceException.
-            var scm2500C = cm2500c.ReadAndGetMeasurementCondition() as CM2500cMeasurementCondition;
+            var scm2500C = sensor.ReadAndGetMeasurementCondition() as CM2500cMeasurementCondition;
 
             // The collection always holds exactly one condition: reflectance, no specular
             // component setting, full UV, no UV cut.
@@ -263,7 +262,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             // The skip check is passed as a lambda, so it is evaluated again whenever the
             // ViewModel asks. The Skippable flag in GetSteps is read only once, when the steps are
             // built.
-            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500c), measurementConditions, darkDurationMsec, whiteDurationMsec, () => cm2500c.IsSkipZeroCalibration());
+            var viewModel = new CalibrationControlViewModel(GetSteps(sensor), measurementConditions, darkDurationMsec, whiteDurationMsec, () => sensor.IsSkipZeroCalibration());
             control.DataContext = viewModel;
 
             return control;

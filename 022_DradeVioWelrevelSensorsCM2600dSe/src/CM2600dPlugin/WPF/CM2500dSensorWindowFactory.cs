@@ -164,9 +164,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
 
         public UserControl CreateCalibrationControl(ISensorPlugin plugin, ISensor sensor, CalibrationUser user = CalibrationUser.Measurement)
         {
-            ISensor cm2500d = sensor;
 
-            var mc = cm2500d.ReadAndGetMeasurementCondition() as CM2500dMeasurementCondition;
+            var mc = sensor.ReadAndGetMeasurementCondition() as CM2500dMeasurementCondition;
             var conditions = new List<CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition>();
             // Yields one calibration condition per specular component: SCI+SCE gives two, SCI or
             // SCE alone gives one, and any other value gives none, leaving the collection empty.
@@ -194,7 +193,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600dPlugin.WPF
             var control = new CalibrationControl();
             // isSkip re-queries the sensor each time it runs, unlike the Skippable flag inside
             // each step, which GetSteps reads only once when it builds the steps.
-            var viewModel = new CalibrationControlViewModel(GetSteps(cm2500d), collection, calibratedWavelength, calibratedWavelengthAA, isSkipZeroCalibration: () => cm2500d.IsSkipZeroCalibration());
+            var viewModel = new CalibrationControlViewModel(GetSteps(sensor), collection, calibratedWavelength, calibratedWavelengthAA, isSkipZeroCalibration: () => sensor.IsSkipZeroCalibration());
             control.DataContext = viewModel;
             return control;
         }
