@@ -988,9 +988,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			loadJobInfo.StepLoop = header.loopEnable == 1;
 			int imageIndex = 0;
 			Dictionary<int, int> imageNumberPairs = new Dictionary<int, int>();
-			foreach (JobFileFormat.FILE_JOBINFO_IMAGE item in imageList)
+			foreach (JobFileFormat.FILE_JOBINFO_IMAGE image in imageList)
 			{
-				JobFileFormat.FILE_JOBINFO_IMAGE image = item;
 				CreateBitmapData(in image.colorData, out var outImage);
 				loadJobInfo.ImageList.Add(new JobImage(imageIndex, ConvertByteArrayToString(image.imageName), outImage));
 				imageNumberPairs.Add(image.imageNumber, imageIndex);
@@ -1113,67 +1112,66 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			ConvertByteArrayToString(header.variationCode);
 			foreach (JobFileFormat.FILE_JOB_TARGET target in targetList)
 			{
-				JobFileFormat.FILE_JOB_TARGET target2 = target;
 				// Target numbers must be between 1 and 1020. Duplicates are not checked here, and
 				// CreateOperationStep binds to the first match.
-				if (target2.property.targetNumber < 1 || target2.property.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
+				if (target.property.targetNumber < 1 || target.property.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (!ValidateString(ConvertByteArrayToString(target2.property.targetName), JobFileFormat.SIZE_MEASUREMENT_NAME))
+				if (!ValidateString(ConvertByteArrayToString(target.property.targetName), JobFileFormat.SIZE_MEASUREMENT_NAME))
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementType != 1 && target2.property.targetMeasurementType != 2)
+				if (target.property.targetMeasurementType != 1 && target.property.targetMeasurementType != 2)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetOutput != 1 && target2.property.targetOutput != 2)
+				if (target.property.targetOutput != 1 && target.property.targetOutput != 2)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementMode != 6 && target2.property.targetMeasurementMode != 7 && target2.property.targetMeasurementMode != 8)
+				if (target.property.targetMeasurementMode != 6 && target.property.targetMeasurementMode != 7 && target.property.targetMeasurementMode != 8)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementArea != 4 && target2.property.targetMeasurementArea != 1)
+				if (target.property.targetMeasurementArea != 4 && target.property.targetMeasurementArea != 1)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetSpecularComponent != 1 && target2.property.targetSpecularComponent != 2 && target2.property.targetSpecularComponent != 3)
+				if (target.property.targetSpecularComponent != 1 && target.property.targetSpecularComponent != 2 && target.property.targetSpecularComponent != 3)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetInputAttr < 0 || target2.property.targetInputAttr > 3)
+				if (target.property.targetInputAttr < 0 || target.property.targetInputAttr > 3)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
 				// Observer and illuminant checks apply only to type 2 targets, which store colour
 				// values per observer and illuminant. For the second condition, 0 is allowed in
 				// both obs2 and ill2.
-				if (target2.property.targetMeasurementType == 2)
+				if (target.property.targetMeasurementType == 2)
 				{
-					if (target2.property.targetObs1 != 2 && target2.property.targetObs1 != 10)
+					if (target.property.targetObs1 != 2 && target.property.targetObs1 != 10)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
-					if (target2.property.targetObs2 != 2 && target2.property.targetObs2 != 10 && target2.property.targetObs2 != 0)
+					if (target.property.targetObs2 != 2 && target.property.targetObs2 != 10 && target.property.targetObs2 != 0)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
 					// Illuminant codes 12 to 14 are not accepted, and neither is anything above
 					// 26.
-					if (target2.property.targetIll1 < 1 || target2.property.targetIll1 > 26 || (target2.property.targetIll1 > 11 && target2.property.targetIll1 < 15))
+					if (target.property.targetIll1 < 1 || target.property.targetIll1 > 26 || (target.property.targetIll1 > 11 && target.property.targetIll1 < 15))
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
-					if ((target2.property.targetIll2 < 1 || target2.property.targetIll2 > 26 || (target2.property.targetIll2 > 11 && target2.property.targetIll2 < 15)) && target2.property.targetIll2 != 0)
+					if ((target.property.targetIll2 < 1 || target.property.targetIll2 > 26 || (target.property.targetIll2 > 11 && target.property.targetIll2 < 15)) && target.property.targetIll2 != 0)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
 					// Code 26 needs user illuminant data. Codes 27 and 28 are already rejected by
 					// the range checks above.
-					if ((target2.property.targetIll1 == 26 || target2.property.targetIll2 == 26 || target2.property.targetIll1 == 27 || target2.property.targetIll2 == 27 || target2.property.targetIll1 == 28 || target2.property.targetIll2 == 28) && userIlluminantInfoDocumentData == null)
+					if ((target.property.targetIll1 == 26 || target.property.targetIll2 == 26 || target.property.targetIll1 == 27 || target.property.targetIll2 == 27 || target.property.targetIll1 == 28 || target.property.targetIll2 == 28) && userIlluminantInfoDocumentData == null)
 					{
 						throw new WelrevelApplicationException("01050100E", "");
 					}
@@ -1336,17 +1334,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			CreateFileSensorStatus(out var status);
 			foreach (JobFileFormat.FILE_JOB_TARGET target in targetList)
 			{
-				JobFileFormat.FILE_JOB_TARGET target2 = target;
 				TargetInfo item = default(TargetInfo);
-				CM17dConst.CM17dMeasurementModeEnum measurementMode = JobFileFormat.ConvertFileToSensorMeasurementModeTarget((JobFileTargetMeasurementModeEnum)target2.property.targetMeasurementMode);
-				CM17dConst.CM17dMeasurementAreaEnum measurementArea = JobFileFormat.ConvertFileToSensorMeasurementAreaTarget((JobFileTargetMeasurementAreaEnum)target2.property.targetMeasurementArea);
-				CM17dConst.CM17dSpecularComponentEnum specularComponent = JobFileFormat.ConvertFileToSensorSpecularComponentTarget((JobFileTargetSpecularComponentEnum)target2.property.targetSpecularComponent);
+				CM17dConst.CM17dMeasurementModeEnum measurementMode = JobFileFormat.ConvertFileToSensorMeasurementModeTarget((JobFileTargetMeasurementModeEnum)target.property.targetMeasurementMode);
+				CM17dConst.CM17dMeasurementAreaEnum measurementArea = JobFileFormat.ConvertFileToSensorMeasurementAreaTarget((JobFileTargetMeasurementAreaEnum)target.property.targetMeasurementArea);
+				CM17dConst.CM17dSpecularComponentEnum specularComponent = JobFileFormat.ConvertFileToSensorSpecularComponentTarget((JobFileTargetSpecularComponentEnum)target.property.targetSpecularComponent);
 				IMeasurementCondition cond = CreateMeasurementCondition(isResult: false, measurementMode, measurementArea, specularComponent);
-				JobFileFormat.FILE_JOB_TARGET_PROPERTY property = target2.property;
+				JobFileFormat.FILE_JOB_TARGET_PROPERTY property = target.property;
 				CreateMeasuredData(property, fileSensorInfo, status, out var measuredData, sensorObserverIlluminants, userIlluminantInfoDocumentData);
-				CreateBankToleranceCollection(target2, measurementMode, specularComponent, sensorObserverIlluminants, out var toleranceSet);
-				item.targetNum = target2.property.targetNumber;
-				item.target = new SensorTargetBuilder().Name(ConvertByteArrayToString(target2.property.targetName)).MeasuredData(measuredData).Tolerances(toleranceSet)
+				CreateBankToleranceCollection(target, measurementMode, specularComponent, sensorObserverIlluminants, out var toleranceSet);
+				item.targetNum = target.property.targetNumber;
+				item.target = new SensorTargetBuilder().Name(ConvertByteArrayToString(target.property.targetName)).MeasuredData(measuredData).Tolerances(toleranceSet)
 					.SampleMeasurementCondition(cond)
 					.DataTagNames(Enumerable.Empty<string>())
 					.Build();
