@@ -934,14 +934,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// When defaulted, the first FCM2 entry gets a lower value of 0 instead of -100. This
 			// matches DEFAULT_NORM_LOWER_TOLERANCE_VALUE, and the remaining three entries use the
 			// upper/lower defaults.
-			int num8 = 0;
-			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill1[num8]);
-			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill2[num8]);
-			num8++;
-			for (; num8 < 4; num8++)
+			int fmc2Index = 0;
+			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill1[fmc2Index]);
+			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill2[fmc2Index]);
+			fmc2Index++;
+			for (; fmc2Index < 4; fmc2Index++)
 			{
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill1[num8]);
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill2[num8]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill1[fmc2Index]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill2[fmc2Index]);
 			}
 		}
 
