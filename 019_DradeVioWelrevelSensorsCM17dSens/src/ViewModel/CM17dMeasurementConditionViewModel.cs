@@ -541,8 +541,8 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d.ViewModel
 
             // Reflection walks all public properties. Only the four names in the switch produce a
             // line, and everything else is skipped by continue.
-            PropertyInfo[] array = this.GetType().GetProperties();
-            foreach (var info in array)
+            PropertyInfo[] properties = this.GetType().GetProperties();
+            foreach (var info in properties)
             {
                 //項目名を取得
                 welrevelCategory = Attribute.GetCustomAttribute(info, typeof(WelrevelCategoryAttribute)) as WelrevelCategoryAttribute;
