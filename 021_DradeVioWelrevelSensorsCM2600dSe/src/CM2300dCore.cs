@@ -391,10 +391,10 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
 			bool isSceOn = false;
 
 			// SCI、SCE
-			var array = analyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Select(x => x.Value).ToArray();
+			var specularComponents = analyzer.GetProperties<SpecularComponent>(measuredData, PropertyCode.SpecularComponent).Select(x => x.Value).ToArray();
 
 			// A value other than SCI or SCE is passed over, and a repeated value changes nothing.
-			foreach (var key in array)
+			foreach (var key in specularComponents)
 			{
 				switch (key)
 				{
