@@ -21,19 +21,19 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         public CmmisdkAdaptor.ResultCodeEnum SetSelectedToleranceForTarget(
             CMMISDK_ToleranceList toleranceList)
         {
-            int num = CMMISDK_API.CMMISDK_SetSelectedToleranceForTarget(this._instrumentNo, ref toleranceList);
+            int ret = CMMISDK_API.CMMISDK_SetSelectedToleranceForTarget(this._instrumentNo, ref toleranceList);
             // Every wrapper follows the same contract: a failing status raises, and on success the
             // raw SDK code is cast to ResultCodeEnum and returned.
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1304);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1304);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetSelectedToleranceForTarget(out CMMISDK_ToleranceList toleranceList)
         {
             toleranceList = new CMMISDK_ToleranceList();
-            int num = CMMISDK_API.CMMISDK_GetSelectedToleranceForTarget(this._instrumentNo, ref toleranceList);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1317);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_GetSelectedToleranceForTarget(this._instrumentNo, ref toleranceList);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1317);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetSavedTargetList(out CMMISDK_SavedTargetList savedList)
@@ -41,10 +41,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // A fresh list is filled by the SDK and assigned to the out parameter only after the
             // status check passes.
             CMMISDK_SavedTargetList savedTargetList = new CMMISDK_SavedTargetList();
-            int num = CMMISDK_API.CMMISDK_GetSavedTargetList(this._instrumentNo, ref savedTargetList);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1332);
+            int ret = CMMISDK_API.CMMISDK_GetSavedTargetList(this._instrumentNo, ref savedTargetList);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1332);
             savedList = savedTargetList;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum SetTargetData(
@@ -70,29 +70,29 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 CMMISDK_Data data = dataList[index];
                 CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(CMMISDK_API.CMMISDK_SetTargetData(this._instrumentNo, (int)dataTypeList[index], ref data), nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1364);
             }
-            int num = CMMISDK_API.CMMISDK_SaveTargetInfo(this._instrumentNo, targetNumber);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1368);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_SaveTargetInfo(this._instrumentNo, targetNumber);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1368);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum ExistsTargetData(int targetNumber, out bool isExists)
         {
-            bool flag = false;
+            bool exists = false;
             CMMISDK_SavedTargetList savedTargetList = new CMMISDK_SavedTargetList();
-            int num1 = CMMISDK_API.CMMISDK_GetSavedTargetList(this._instrumentNo, ref savedTargetList);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num1, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1384);
+            int ret = CMMISDK_API.CMMISDK_GetSavedTargetList(this._instrumentNo, ref savedTargetList);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1384);
             // This is a linear scan of the saved list. It stops at the first match, so duplicate
             // entries do not change the result, and an empty list yields false.
-            foreach (int num2 in savedTargetList.list)
+            foreach (int savedTargetNumber in savedTargetList.list)
             {
-                if (num2 == targetNumber)
+                if (savedTargetNumber == targetNumber)
                 {
-                    flag = true;
+                    exists = true;
                     break;
                 }
             }
-            isExists = flag;
-            return (CmmisdkAdaptor.ResultCodeEnum)num1;
+            isExists = exists;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetToleranceForTarget(
@@ -105,11 +105,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // The tolerance is read from the working target, so the stored target must be loaded
             // first. This replaces whatever target the instrument had loaded before the call.
             CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(CMMISDK_API.CMMISDK_LoadTargetInfo(this._instrumentNo, targetNumber), nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1418);
-            CMMISDK_ToleranceData toleranceData1 = new CMMISDK_ToleranceData();
-            int num = CMMISDK_API.CMMISDK_GetToleranceForTarget(this._instrumentNo, (int)toleranceType, obsIll, (int)toleranceId, ref toleranceData1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1422);
-            toleranceData = toleranceData1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            CMMISDK_ToleranceData tmpToleranceData = new CMMISDK_ToleranceData();
+            int ret = CMMISDK_API.CMMISDK_GetToleranceForTarget(this._instrumentNo, (int)toleranceType, obsIll, (int)toleranceId, ref tmpToleranceData);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1422);
+            toleranceData = tmpToleranceData;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum SetParametricForTarget(
@@ -117,9 +117,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             _CMMISDK_ParametricId parametricId,
             CMMISDK_ParametricCoef parametricCoef)
         {
-            int num = CMMISDK_API.CMMISDK_SetParametricForTarget(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1441);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_SetParametricForTarget(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1441);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetParametricForTarget(
@@ -128,9 +128,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             out CMMISDK_ParametricCoef parametricCoef)
         {
             parametricCoef = new CMMISDK_ParametricCoef();
-            int num = CMMISDK_API.CMMISDK_GetParametricForTarget(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1459);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_GetParametricForTarget(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1459);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         /// <summary>
@@ -142,9 +142,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             _CMMISDK_Observer observer,
             _CMMISDK_Illuminant illuminant)
         {
-            int observerAndIlluminant = CMMISDK_API.CMMISDK_SetObserverAndIlluminant(this._instrumentNo, obsIll, (int)observer, (int)illuminant);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(observerAndIlluminant, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1477);
-            return (CmmisdkAdaptor.ResultCodeEnum)observerAndIlluminant;
+            int ret = CMMISDK_API.CMMISDK_SetObserverAndIlluminant(this._instrumentNo, obsIll, (int)observer, (int)illuminant);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1477);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetObserverAndIlluminant(
@@ -161,20 +161,20 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // The SDK exchanges plain ints, so the enum values are passed through locals and cast
             // back afterwards. A value with no matching enum member is still cast without any
             // check.
-            int observerAndIlluminant = CMMISDK_API.CMMISDK_GetObserverAndIlluminant(this._instrumentNo, obsIll, ref lObserver, ref lIlluminant);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(observerAndIlluminant, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1499);
+            int ret = CMMISDK_API.CMMISDK_GetObserverAndIlluminant(this._instrumentNo, obsIll, ref lObserver, ref lIlluminant);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1499);
             observer = (_CMMISDK_Observer)lObserver;
             illuminant = (_CMMISDK_Illuminant)lIlluminant;
-            return (CmmisdkAdaptor.ResultCodeEnum)observerAndIlluminant;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum LoadDefaultInfo()
         {
             // Reloads the instrument's default settings through the SDK. Unsaved changes to the
             // working target are not kept by this adaptor.
-            int num = CMMISDK_API.CMMISDK_LoadDefaultInfo(this._instrumentNo);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1512);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_LoadDefaultInfo(this._instrumentNo);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1512);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetTolerance(
@@ -184,12 +184,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             out CMMISDK_ToleranceData toleranceData)
         {
             toleranceData = new CMMISDK_ToleranceData();
-            int num = CMMISDK_API.CMMISDK_GetTolerance(this._instrumentNo, (int)toleranceType, obsIll, (int)toleranceId, ref toleranceData);
+            int ret = CMMISDK_API.CMMISDK_GetTolerance(this._instrumentNo, (int)toleranceType, obsIll, (int)toleranceId, ref toleranceData);
             // The status is checked inside a try block so the requested type, observer/illuminant
             // index and id get logged before the original exception is rethrown unchanged.
             try
             {
-                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1536);
+                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1536);
             }
             catch (Exception)
             {
@@ -198,16 +198,16 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 TheLogger.Error(((object)toleranceType).ToString() + (object)obsIll + (object)toleranceId, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1540);
                 throw;
             }
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetSelectedTolerance(
             out CMMISDK_ToleranceList toleranceList)
         {
             toleranceList = new CMMISDK_ToleranceList();
-            int num = CMMISDK_API.CMMISDK_GetSelectedTolerance(this._instrumentNo, ref toleranceList);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1555);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_GetSelectedTolerance(this._instrumentNo, ref toleranceList);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1555);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetParametric(
@@ -216,30 +216,30 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             out CMMISDK_ParametricCoef parametricCoef)
         {
             parametricCoef = new CMMISDK_ParametricCoef();
-            int num = CMMISDK_API.CMMISDK_GetParametric(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1573);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_GetParametric(this._instrumentNo, (int)toleranceType, (int)parametricId, ref parametricCoef);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1573);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetColorSpace(
             out _CMMISDK_ColorSpace colorSpace)
         {
-            int colorSpace1 = 0;
-            int num = CMMISDK_API.CMMISDK_GetColorSpace(this._instrumentNo, ref colorSpace1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1586);
+            int tmpColorSpace = 0;
+            int ret = CMMISDK_API.CMMISDK_GetColorSpace(this._instrumentNo, ref tmpColorSpace);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1586);
             // The int from the SDK is cast without validation, so an unknown code becomes an
             // undefined enum value instead of an error.
-            colorSpace = (_CMMISDK_ColorSpace)colorSpace1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            colorSpace = (_CMMISDK_ColorSpace)tmpColorSpace;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetEquation(out _CMMISDK_Equation equation)
         {
-            int equation1 = 0;
-            int num = CMMISDK_API.CMMISDK_GetEquation(this._instrumentNo, ref equation1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1600);
-            equation = (_CMMISDK_Equation)equation1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int tmpEquation = 0;
+            int ret = CMMISDK_API.CMMISDK_GetEquation(this._instrumentNo, ref tmpEquation);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1600);
+            equation = (_CMMISDK_Equation)tmpEquation;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetCustomIndex(
@@ -249,27 +249,27 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // Assigned before the call so the out parameter is definitely set, even though a
             // failure throws.
             customIndex = _CMMISDK_CustomIndex.CUSTOM_NONE;
-            int customIndex1 = 0;
-            int num = CMMISDK_API.CMMISDK_GetCustomIndex(this._instrumentNo, number, ref customIndex1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1616);
-            customIndex = (_CMMISDK_CustomIndex)customIndex1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int tmpCustomIndex = 0;
+            int ret = CMMISDK_API.CMMISDK_GetCustomIndex(this._instrumentNo, number, ref tmpCustomIndex);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1616);
+            customIndex = (_CMMISDK_CustomIndex)tmpCustomIndex;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetWaringLevel(out int level)
         {
-            int level1 = 0;
-            int num = CMMISDK_API.CMMISDK_GetWarningLevel(this._instrumentNo, ref level1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1630);
-            level = level1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int tmpLevel = 0;
+            int ret = CMMISDK_API.CMMISDK_GetWarningLevel(this._instrumentNo, ref tmpLevel);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1630);
+            level = tmpLevel;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum SetWaringLevel(int level)
         {
-            int num = CMMISDK_API.CMMISDK_SetWarningLevel(this._instrumentNo, level);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1643);
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_SetWarningLevel(this._instrumentNo, level);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1643);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetSDKVersion(out CMMISDK_Version version)
@@ -277,21 +277,21 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             version = new CMMISDK_Version();
             // This call takes no instrument number, so it reports the SDK's version whether or not
             // an instrument is connected.
-            int sdkVersion = CMMISDK_API.CMMISDK_GetSDKVersion(ref version);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(sdkVersion, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1656);
-            return (CmmisdkAdaptor.ResultCodeEnum)sdkVersion;
+            int ret = CMMISDK_API.CMMISDK_GetSDKVersion(ref version);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1656);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public virtual CmmisdkAdaptor.ResultCodeEnum SetFinderEnable(_CMMISDK_OnOff enableValue)
         {
-            int setFinderEnable = CMMISDK_API.CMMISDK_SetFinderEnable(this._instrumentNo, (int)enableValue);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(setFinderEnable, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1670);
+            int ret = CMMISDK_API.CMMISDK_SetFinderEnable(this._instrumentNo, (int)enableValue);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1670);
             // The local finder status is updated only after the instrument accepts the command,
             // because a failure throws first. This keeps the cached state from running ahead of
             // the device.
             this.SetFinderStatus(enableValue);
 
-            return (CmmisdkAdaptor.ResultCodeEnum)setFinderEnable;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public virtual CmmisdkAdaptor.ResultCodeEnum GetFinderImage(out CMMISDK_FinderImage finderImage)
@@ -300,35 +300,35 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // The SDK fills the image through a raw pointer, so the struct is marshalled into
             // unmanaged memory sized by Marshal.SizeOf, and copied back only after a successful
             // call.
-            IntPtr num1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
+            IntPtr buffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
             // false: the block was just allocated, so there is no earlier content to release
             // before writing.
-            Marshal.StructureToPtr((object)finderImage, num1, false);
-            int finderImage1;
+            Marshal.StructureToPtr((object)finderImage, buffer, false);
+            int ret;
             try
             {
-                finderImage1 = CMMISDK_API.CMMISDK_GetFinderImage(this._instrumentNo, num1);
-                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(finderImage1, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1691);
-                finderImage = (CMMISDK_FinderImage)Marshal.PtrToStructure(num1, typeof(CMMISDK_FinderImage));
+                ret = CMMISDK_API.CMMISDK_GetFinderImage(this._instrumentNo, buffer);
+                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1691);
+                finderImage = (CMMISDK_FinderImage)Marshal.PtrToStructure(buffer, typeof(CMMISDK_FinderImage));
             }
             finally
             {
                 // The block is freed in finally, so memory is released when the status check
                 // throws as well.
-                Marshal.FreeHGlobal(num1);
+                Marshal.FreeHGlobal(buffer);
             }
-            return (CmmisdkAdaptor.ResultCodeEnum)finderImage1;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetDetectedMask(out _CMMISDK_MeasArea outArea)
         {
-            int outArea1 = 0;
+            int tmpOutArea = 0;
             // The detected area arrives as an int and is cast to _CMMISDK_MeasArea without a range
             // check.
-            int num = CMMISDK_API.CMMISDK_GetDetectedMask(this._instrumentNo, ref outArea1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1713);
-            outArea = (_CMMISDK_MeasArea)outArea1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            int ret = CMMISDK_API.CMMISDK_GetDetectedMask(this._instrumentNo, ref tmpOutArea);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1713);
+            outArea = (_CMMISDK_MeasArea)tmpOutArea;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum CheckTargetDuplication(
@@ -338,51 +338,51 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             CMMISDK_Uuid uuid = new CMMISDK_Uuid() { uuid = uuidByteArray };
             isUuidDuplication = false;
-            int num = CMMISDK_JIG_API.CMMISDK_CheckTargetDuplication(this._instrumentNo, targetNo, ref uuid);
+            int ret = CMMISDK_JIG_API.CMMISDK_CheckTargetDuplication(this._instrumentNo, targetNo, ref uuid);
             // Status 198 is the one non-success code taken as an answer rather than an error: it
             // sets isUuidDuplication and is returned to the caller unthrown. Every other failing
             // status still raises.
-            if (num == 198)
+            if (ret == 198)
             {
                 isUuidDuplication = true;
             }
             else
             {
-                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1739);
+                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1739);
             }
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetMetrics(
             _CMMISDK_MetricsId metricsId,
             out int outValue)
         {
-            uint outValue1 = 0;
-            int metrics = CMMISDK_JIG_API.CMMISDK_GetMetrics(this._instrumentNo, (int)metricsId, ref outValue1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(metrics, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1755);
+            uint tmpOutValue = 0;
+            int ret = CMMISDK_JIG_API.CMMISDK_GetMetrics(this._instrumentNo, (int)metricsId, ref tmpOutValue);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1755);
             // The SDK returns an unsigned value, and the unchecked cast maps anything above
             // int.MaxValue to a negative int. For example, 4294967295 becomes -1.
-            outValue = (int)outValue1;
-            return (CmmisdkAdaptor.ResultCodeEnum)metrics;
+            outValue = (int)tmpOutValue;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetAnnualCalibration(
           out bool outValue)
         {
-            int outValue1 = 0;
-            int num = CMMISDK_API.CMMISDK_GetAnnualCalibration(this._instrumentNo, ref outValue1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1770);
+            int tmpOutValue = 0;
+            int ret = CMMISDK_API.CMMISDK_GetAnnualCalibration(this._instrumentNo, ref tmpOutValue);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1770);
             // Only a raw value of 1 maps to true; every other value maps to false.
-            outValue = outValue1 == 1;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            outValue = tmpOutValue == 1;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetAnnualCalibrationDate(
             out DateTime annualCalibrationDate)
         {
             CMMISDK_DateTime cmmisdkDateTime = new CMMISDK_DateTime();
-            int annualCalibrationDate1 = CMMISDK_JIG_API.CMMISDK_GetAnnualCalibrationDate(this._instrumentNo, ref cmmisdkDateTime);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(annualCalibrationDate1, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1784);
+            int ret = CMMISDK_JIG_API.CMMISDK_GetAnnualCalibrationDate(this._instrumentNo, ref cmmisdkDateTime);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1784);
             // The date parts come straight from the device. If the values do not form a valid
             // date, for example a month of 0 before the date is ever set, DateTime.MinValue is
             // returned instead of throwing. A failing SDK status still throws above.
@@ -394,7 +394,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             {
                 annualCalibrationDate = DateTime.MinValue;
             }
-            return (CmmisdkAdaptor.ResultCodeEnum)annualCalibrationDate1;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetAnnualCalibrationInterval(
@@ -403,10 +403,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             int outValue = 0;
             // The interval is passed through as the SDK reports it, with no conversion of units or
             // range.
-            int num = CMMISDK_JIG_API.CMMISDK_GetAnnualCalibrationInterval(this._instrumentNo, ref outValue);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(num, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1807);
+            int ret = CMMISDK_JIG_API.CMMISDK_GetAnnualCalibrationInterval(this._instrumentNo, ref outValue);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1807);
             annualCalibrationInterval = outValue;
-            return (CmmisdkAdaptor.ResultCodeEnum)num;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public virtual CmmisdkAdaptor.ResultCodeEnum GetMeasurementImage(
@@ -415,20 +415,20 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             measurementImage = new CMMISDK_FinderImage();
             // Same pattern as the finder image: the struct is marshalled into unmanaged memory,
             // filled by the SDK, copied back on success and freed in finally.
-            IntPtr num1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
-            Marshal.StructureToPtr((object)measurementImage, num1, false);
-            int measurementImage1;
+            IntPtr buffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
+            Marshal.StructureToPtr((object)measurementImage, buffer, false);
+            int ret;
             try
             {
-                measurementImage1 = CMMISDK_API.CMMISDK_GetMeasurementImage(this._instrumentNo, num1);
-                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(measurementImage1, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1823);
-                measurementImage = (CMMISDK_FinderImage)Marshal.PtrToStructure(num1, typeof(CMMISDK_FinderImage));
+                ret = CMMISDK_API.CMMISDK_GetMeasurementImage(this._instrumentNo, buffer);
+                CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1823);
+                measurementImage = (CMMISDK_FinderImage)Marshal.PtrToStructure(buffer, typeof(CMMISDK_FinderImage));
             }
             finally
             {
-                Marshal.FreeHGlobal(num1);
+                Marshal.FreeHGlobal(buffer);
             }
-            return (CmmisdkAdaptor.ResultCodeEnum)measurementImage1;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum SetWhiteCalibrationData(
@@ -438,9 +438,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             // calData is a value parameter passed by ref only to match the SDK signature, so the
             // caller never sees the SDK's changes to it.
-            int data = CMMISDK_API.CMMISDK_SetWhiteCalibrationData(this._instrumentNo, (int)dataType, calPlateId, ref calData);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(data, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1845);
-            return (CmmisdkAdaptor.ResultCodeEnum)data;
+            int ret = CMMISDK_API.CMMISDK_SetWhiteCalibrationData(this._instrumentNo, (int)dataType, calPlateId, ref calData);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1845);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetWhiteCalibrationData(
@@ -448,16 +448,16 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             out int calPlateId,
             out CMMISDK_Data outCalData)
         {
-            int num1 = 0;
+            int tmpCalPlateId = 0;
             CMMISDK_Data calData = new CMMISDK_Data();
             // The plate id and the data are both filled by the SDK. They are copied to the outputs
             // only after the status check, so a failure leaves the outputs at their zero/default
             // initial values and then throws.
-            int whiteCalibrationData = CMMISDK_API.CMMISDK_GetWhiteCalibrationData(this._instrumentNo, (int)calDataType, ref num1, ref calData);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(whiteCalibrationData, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1862);
-            calPlateId = num1;
+            int ret = CMMISDK_API.CMMISDK_GetWhiteCalibrationData(this._instrumentNo, (int)calDataType, ref tmpCalPlateId, ref calData);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1862);
+            calPlateId = tmpCalPlateId;
             outCalData = calData;
-            return (CmmisdkAdaptor.ResultCodeEnum)whiteCalibrationData;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum SetGlossCalibrationData(
@@ -465,9 +465,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
           int calPlateId,
           double calData)
         {
-            int calibrationData = CMMISDK_API.CMMISDK_SetGlossCalibrationData(this._instrumentNo, (int)measArea, calPlateId, calData);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(calibrationData, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1878);
-            return (CmmisdkAdaptor.ResultCodeEnum)calibrationData;
+            int ret = CMMISDK_API.CMMISDK_SetGlossCalibrationData(this._instrumentNo, (int)measArea, calPlateId, calData);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1878);
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
 
         public CmmisdkAdaptor.ResultCodeEnum GetGlossCalibrationData(
@@ -475,15 +475,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             out int calPlateId,
             out double outCalData)
         {
-            int calPlateId1 = 0;
-            double outCalData1 = 0.0;
+            int tmpCalPlateId = 0;
+            double tmpOutCalData = 0.0;
             // The measurement area selects which gloss calibration is read. The outputs are copied
             // only after a successful status.
-            int calibrationData = CMMISDK_API.CMMISDK_GetGlossCalibrationData(this._instrumentNo, (int)measArea, ref calPlateId1, ref outCalData1);
-            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(calibrationData, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1895);
-            calPlateId = calPlateId1;
-            outCalData = outCalData1;
-            return (CmmisdkAdaptor.ResultCodeEnum)calibrationData;
+            int ret = CMMISDK_API.CMMISDK_GetGlossCalibrationData(this._instrumentNo, (int)measArea, ref tmpCalPlateId, ref tmpOutCalData);
+            CmmisdkAdaptor.ThrowExceptionIfCommandIsFailed(ret, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1895);
+            calPlateId = tmpCalPlateId;
+            outCalData = tmpOutCalData;
+            return (CmmisdkAdaptor.ResultCodeEnum)ret;
         }
     }
 }
