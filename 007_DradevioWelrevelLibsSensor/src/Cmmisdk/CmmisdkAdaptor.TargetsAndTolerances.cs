@@ -195,7 +195,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             {
                 // The three values are concatenated with no separator, so the logged text is their
                 // string forms run together.
-                TheLogger.Error(((object)toleranceType).ToString() + (object)obsIll + (object)toleranceId, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1540);
+                TheLogger.Error(toleranceType.ToString() + obsIll + toleranceId, nameof(CmmisdkAdaptor), nameof(CmmisdkAdaptor), 1540);
                 throw;
             }
             return (CmmisdkAdaptor.ResultCodeEnum)ret;
@@ -303,7 +303,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             IntPtr buffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
             // false: the block was just allocated, so there is no earlier content to release
             // before writing.
-            Marshal.StructureToPtr((object)finderImage, buffer, false);
+            Marshal.StructureToPtr(finderImage, buffer, false);
             int ret;
             try
             {
@@ -416,7 +416,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // Same pattern as the finder image: the struct is marshalled into unmanaged memory,
             // filled by the SDK, copied back on success and freed in finally.
             IntPtr buffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CMMISDK_FinderImage)));
-            Marshal.StructureToPtr((object)measurementImage, buffer, false);
+            Marshal.StructureToPtr(measurementImage, buffer, false);
             int ret;
             try
             {
