@@ -45,9 +45,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
 				{
 					return _snapshotFinderImage;
 				}
-				object obj;
-				_cameraSdk.GetSnapshot(out obj);
-				return (Bitmap)obj;
+				object snapshot;
+				_cameraSdk.GetSnapshot(out snapshot);
+				return (Bitmap)snapshot;
 			}
 			private set
 			{
@@ -116,9 +116,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
 			{
 				return 0;
 			}
-			int num;
-			_cameraSdk.GetBrightness(out num);
-			return num;
+			int brightness;
+			_cameraSdk.GetBrightness(out brightness);
+			return brightness;
 		}
 		public void SetBrightness(int brightness)
 		{
@@ -134,9 +134,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
 			{
 				return 0.0;
 			}
-			double num;
-			_cameraSdk.GetScale(out num);
-			return num;
+			double scale;
+			_cameraSdk.GetScale(out scale);
+			return scale;
 		}
 		public void SetScale(double scale)
 		{
@@ -207,12 +207,12 @@ namespace DradeVio.Welrevel.Libs.Sensor
 				return;
 			}
 			bool pointerLed;
-			bool flag;
-			sensorPointerLed.GetCurrentDocumentPointerLedStatus(out pointerLed, out flag);
+			bool isTurnOnLedDocument;
+			sensorPointerLed.GetCurrentDocumentPointerLedStatus(out pointerLed, out isTurnOnLedDocument);
 			if (sensorPointerLed.GetPointerLedStatus())
 			{
 				sensorPointerLed.SetPointerLedOff();
-				if (flag)
+				if (isTurnOnLedDocument)
 				{
 					sensorPointerLed.TurnOnLed();
 					return;
@@ -268,7 +268,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 			}
 			previewFinderImageEventHandler(this, PreviewFinderImage);
 		}
-		private async Task<bool> GetFinderImageAsync(int intermalMsec, int imageAcquisitionsCount)
+		private async Task<bool> GetFinderImageAsync(int intervalMsec, int imageAcquisitionsCount)
 		{
 			_ctsCreateImage = new CancellationTokenSource();
 			_ctsGetImage = new CancellationTokenSource();
@@ -301,7 +301,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 						int num = counter;
 						counter = num + 1;
 					}
-					Thread.Sleep(intermalMsec);
+					Thread.Sleep(intervalMsec);
 				}
 				return true;
 			}, _ctsGetImage.Token);
@@ -335,28 +335,28 @@ namespace DradeVio.Welrevel.Libs.Sensor
 		/// </summary>
 		private Bitmap TrimSquare(Bitmap source)
 		{
-			int num = source.Width;
-			int num2 = source.Height;
-			int num3 = 0;
-			int num4 = 0;
-			if (num > num2)
+			int width = source.Width;
+			int height = source.Height;
+			int offsetX = 0;
+			int offsetY = 0;
+			if (width > height)
 			{
-				num3 = (num - num2) / 2;
-				num = num2;
+				offsetX = (width - height) / 2;
+				width = height;
 			}
 			else
 			{
-				if (num >= num2)
+				if (width >= height)
 				{
 					return source;
 				}
-				num4 = (num2 - num) / 2;
-				num2 = num;
+				offsetY = (height - width) / 2;
+				height = width;
 			}
-			Bitmap bitmap = new Bitmap(num, num2);
+			Bitmap bitmap = new Bitmap(width, height);
 			Graphics graphics = Graphics.FromImage(bitmap);
-			Rectangle srcRect = new Rectangle(num3, num4, num, num2);
-			Rectangle destRect = new Rectangle(0, 0, num, num2);
+			Rectangle srcRect = new Rectangle(offsetX, offsetY, width, height);
+			Rectangle destRect = new Rectangle(0, 0, width, height);
 			graphics.DrawImage(source, destRect, srcRect, GraphicsUnit.Pixel);
 			graphics.Dispose();
 			return bitmap;
@@ -372,11 +372,11 @@ namespace DradeVio.Welrevel.Libs.Sensor
 		/// </summary>
 		private void GetFinderImage()
 		{
-			bool flag = false;
+			bool isConnected = false;
 			while (!_ctsGetImage.Token.IsCancellationRequested)
 			{
-				_cameraSdk.IsConnect(out flag);
-				if (!flag)
+				_cameraSdk.IsConnect(out isConnected);
+				if (!isConnected)
 				{
 					_ctsGetImage.Cancel();
 					throw _cameraSdk.GetLastException();
