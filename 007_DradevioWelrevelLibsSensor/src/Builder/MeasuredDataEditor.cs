@@ -43,38 +43,38 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 
 		private bool ReplaceProperty(IEnumerable<IBank> banks, IProperty fromProperty, IProperty toProperty)
 		{
-			bool flag = true;
+			bool allReplaced = true;
 			foreach (IBank bank in banks)
 			{
-				bool flag2 = true;
+				bool replaced = true;
 				if (bank is Spectrum)
 				{
-					flag2 = ReplaceProperty((Spectrum)bank, fromProperty, toProperty);
+					replaced = ReplaceProperty((Spectrum)bank, fromProperty, toProperty);
 				}
 				else if (bank is ColorBank)
 				{
-					flag2 = ReplaceProperty((ColorBank)bank, fromProperty, toProperty);
+					replaced = ReplaceProperty((ColorBank)bank, fromProperty, toProperty);
 				}
-				if (flag && !flag2)
+				if (allReplaced && !replaced)
 				{
-					flag = false;
+					allReplaced = false;
 				}
 			}
-			return flag;
+			return allReplaced;
 		}
 
 		private bool ReplaceProperty(ColorBank colorBank, IProperty fromProperty, IProperty toProperty)
 		{
-			bool flag = true;
+			bool allReplaced = true;
 			foreach (ColorXYZ item in colorBank)
 			{
-				bool flag2 = ReplaceProperty(item, fromProperty, toProperty);
-				if (flag && !flag2)
+				bool replaced = ReplaceProperty(item, fromProperty, toProperty);
+				if (allReplaced && !replaced)
 				{
-					flag = false;
+					allReplaced = false;
 				}
 			}
-			return flag;
+			return allReplaced;
 		}
 
 		private bool ReplaceProperty(MeasuredColorBase measuredColorBase, IProperty fromProperty, IProperty toProperty)
@@ -89,11 +89,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 				}
 				else
 				{
-					Dictionary<PropertyCode, IProperty> obj = (Dictionary<PropertyCode, IProperty>)fieldInfo.GetValue(measuredColorBase);
+					Dictionary<PropertyCode, IProperty> properties = (Dictionary<PropertyCode, IProperty>)fieldInfo.GetValue(measuredColorBase);
 					PropertyCode? propertyCode = null;
 					// The stored value must be the same instance as fromProperty; an equal but
 					// distinct object leaves propertyCode null and the entry is not replaced.
-					if (fromProperty != null && obj.TryGetValue(fromProperty.ID, out IProperty value) && value == fromProperty)
+					if (fromProperty != null && properties.TryGetValue(fromProperty.ID, out IProperty value) && value == fromProperty)
 					{
 						propertyCode = fromProperty.ID;
 					}
@@ -109,8 +109,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 					{
 						// Remove then Add stores toProperty under the old key even when
 						// toProperty.ID differs from it.
-						obj.Remove(propertyCode.Value);
-						obj.Add(propertyCode.Value, toProperty);
+						properties.Remove(propertyCode.Value);
+						properties.Add(propertyCode.Value, toProperty);
 						result = true;
 					}
 				}
@@ -171,38 +171,38 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 
 		private bool RemoveProperty(IEnumerable<IBank> banks, PropertyCode propertyCode)
 		{
-			bool flag = true;
+			bool allRemoved = true;
 			foreach (IBank bank in banks)
 			{
-				bool flag2 = true;
+				bool removed = true;
 				if (bank is Spectrum)
 				{
-					flag2 = RemoveProperty((Spectrum)bank, propertyCode);
+					removed = RemoveProperty((Spectrum)bank, propertyCode);
 				}
 				else if (bank is ColorBank)
 				{
-					flag2 = RemoveProperty((ColorBank)bank, propertyCode);
+					removed = RemoveProperty((ColorBank)bank, propertyCode);
 				}
-				if (flag && !flag2)
+				if (allRemoved && !removed)
 				{
-					flag = false;
+					allRemoved = false;
 				}
 			}
-			return flag;
+			return allRemoved;
 		}
 
 		private bool RemoveProperty(ColorBank colorBank, PropertyCode propertyCode)
 		{
-			bool flag = true;
+			bool allRemoved = true;
 			foreach (ColorXYZ item in colorBank)
 			{
-				bool flag2 = RemoveProperty(item, propertyCode);
-				if (flag && !flag2)
+				bool removed = RemoveProperty(item, propertyCode);
+				if (allRemoved && !removed)
 				{
-					flag = false;
+					allRemoved = false;
 				}
 			}
-			return flag;
+			return allRemoved;
 		}
 
 		private bool RemoveProperty(MeasuredColorBase measuredColorBase, PropertyCode propertyCode)
@@ -247,12 +247,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 			try
 			{
 				Type type = typeof(MeasuredData).Assembly.GetType("DradeVio.Welrevel.Libs.Core.Builder.MakeBankBuilder");
-				object obj = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(new object[0]);
+				object makeBankBuilder = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(new object[0]);
 				MethodInfo method = type.GetMethod("MakeBank");
 				// MakeBank receives all spectra and every colour flattened out of its banks, with
 				// PropertyCode.Null, and returns the trait collection, the group-to-index map and
 				// the bank list.
-				Tuple<GroupTraitCollection, Dictionary<GroupTrait, int>, List<IBank>> tuple = (Tuple<GroupTraitCollection, Dictionary<GroupTrait, int>, List<IBank>>)method.Invoke(obj, new object[3]
+				Tuple<GroupTraitCollection, Dictionary<GroupTrait, int>, List<IBank>> tuple = (Tuple<GroupTraitCollection, Dictionary<GroupTrait, int>, List<IBank>>)method.Invoke(makeBankBuilder, new object[3]
 				{
 					measuredData.Spectrums,
 					measuredData.Colors.SelectMany((ColorBank x) => x.ToList()),
