@@ -175,13 +175,13 @@ namespace DradeVio.Welrevel.Libs.Camera
 
                 // カメラ情報の取得
                 StringBuilder uuidParam = new StringBuilder();
-                uint num = 0;
+                uint cameraId = 0;
                 // The builder is created with its default capacity, so a user ID longer than that
                 // capacity is limited by the buffer size passed here.
-                SensorTechnology.StCam.ReadCameraUserID(stHandle, out num, uuidParam, (uint)uuidParam.Capacity);
+                SensorTechnology.StCam.ReadCameraUserID(stHandle, out cameraId, uuidParam, (uint)uuidParam.Capacity);
 
                 // SDKリストへ追加
-                sdkList.Add(new CameraSdkAdaptorForO((int)num, uuidParam.ToString()));
+                sdkList.Add(new CameraSdkAdaptorForO((int)cameraId, uuidParam.ToString()));
             }
 
             // ハンドルが取得したものについて、開放

@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Camera
 
         internal CameraSdkAdaptorForO(
             int deviceId,
-            string deviveIdStr)
+            string deviceIdStr)
         {
             this._cameraHandler = IntPtr.Zero;
             this._settings = new CameraSettings();
