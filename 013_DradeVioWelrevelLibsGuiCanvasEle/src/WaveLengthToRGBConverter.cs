@@ -31,13 +31,13 @@ namespace DradeVio.Welrevel.Libs.Gui.CanvasElements
             // 560 <= wavelength < 650       Green from 255 => 0, Red from 255 down
             // 650 <= wavelength < 780       Red down to 180
             // 780 <= wavelength             Red is 180
-            if (wavelength < (double)380) { B = 100; G = 0; R = 0; }
-            else if (wavelength < (double)445) { B = (int)(155f / 65f * (wavelength - 380.0) + 100.0); G = 0; R = 0; }
-            else if (wavelength < (double)490) { B = 255; G = (int)(255f / 45f * (wavelength - 445.0)); R = 0; }
-            else if (wavelength < (double)545) { B = (int)(-255.0 * ((wavelength - 490.0) / (545.0 - 490.0)) + 255.0); G = 255; R = 0; }
-            else if (wavelength < (double)560) { B = 0; G = 255; R = (int)(17.0 * (wavelength - 545.0)); }
-            else if (wavelength < (double)650) { B = 0; G = (int)(-255f / 90f * (wavelength - 560.0) + 255.0); R = (int)(-75f / 220f * (wavelength - 560.0) + 255.0); }
-            else if (wavelength < (double)780) { B = 0; G = 0; R = (int)(-75f / 220f * (wavelength - 560.0) + 255.0); }
+            if (wavelength < 380) { B = 100; G = 0; R = 0; }
+            else if (wavelength < 445) { B = (int)(155f / 65f * (wavelength - 380.0) + 100.0); G = 0; R = 0; }
+            else if (wavelength < 490) { B = 255; G = (int)(255f / 45f * (wavelength - 445.0)); R = 0; }
+            else if (wavelength < 545) { B = (int)(-255.0 * ((wavelength - 490.0) / (545.0 - 490.0)) + 255.0); G = 255; R = 0; }
+            else if (wavelength < 560) { B = 0; G = 255; R = (int)(17.0 * (wavelength - 545.0)); }
+            else if (wavelength < 650) { B = 0; G = (int)(-255f / 90f * (wavelength - 560.0) + 255.0); R = (int)(-75f / 220f * (wavelength - 560.0) + 255.0); }
+            else if (wavelength < 780) { B = 0; G = 0; R = (int)(-75f / 220f * (wavelength - 560.0) + 255.0); }
             else { B = 0; G = 0; R = 180; }
 
             // Each branch keeps R, G and B inside 0 to 255 for its range, so FromArgb does not
