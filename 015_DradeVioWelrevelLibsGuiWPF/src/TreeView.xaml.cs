@@ -20,9 +20,6 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
     using DradeVio.Welrevel.Libs.Infrastructure.Request;
     using DradeVio.Welrevel.Libs.Nx;
     using DradeVio.Welrevel.Libs.Runtime;
-#pragma warning disable SA1306
-    using _STXTMSG = Properties.Resources;
-#pragma warning restore SA1306
 
     /// <summary>
     /// Interaction logic for TreeView.xaml.
@@ -415,7 +412,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             catch (InvalidOperationException invalidOperationException)
             {
                 TheLogger.Error(invalidOperationException.Message);
-                ShowErrorDialog(_STXTMSG.Error_FAIL_SEARCH);
+                ShowErrorDialog(Properties.Resources.Error_FAIL_SEARCH);
             }
             catch (Exception exception)
             {
@@ -433,12 +430,12 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             if (tree.TargetRelationMode is DataTreeTargetRelationMode.MasterTarget)
             {
                 tree.TargetRelationMode = DataTreeTargetRelationMode.None;
-                tree.MasterWorkingEvaluationSwitchToolTip = _STXTMSG.Tooltip_ShowRelationTargetToolTip;
+                tree.MasterWorkingEvaluationSwitchToolTip = Properties.Resources.Tooltip_ShowRelationTargetToolTip;
             }
             else if (tree.TargetRelationMode is DataTreeTargetRelationMode.None)
             {
                 tree.TargetRelationMode = DataTreeTargetRelationMode.MasterTarget;
-                tree.MasterWorkingEvaluationSwitchToolTip = _STXTMSG.Tooltip_HideRelationTargetToolTip;
+                tree.MasterWorkingEvaluationSwitchToolTip = Properties.Resources.Tooltip_HideRelationTargetToolTip;
             }
 
             // Separate from the mode switch: a selected working target that has a master flips its
@@ -488,11 +485,11 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             if (hasTargetRelationedToSearchNode)
             {
-                isMessageBoxResultYes = ShowWarningDialog(_STXTMSG.Message_CofirmDataDeleteWithResultSearchNode);
+                isMessageBoxResultYes = ShowWarningDialog(Properties.Resources.Message_CofirmDataDeleteWithResultSearchNode);
             }
             else
             {
-                isMessageBoxResultYes = ShowWarningDialog(_STXTMSG.Message_CofirmDataDelete);
+                isMessageBoxResultYes = ShowWarningDialog(Properties.Resources.Message_CofirmDataDelete);
             }
 
             // The dialog is shown even for an empty selection, but nothing is deleted unless the
@@ -569,7 +566,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // Rejected before the clipboard is read when the paste would reach the data limit.
             if (tree.WillReachMaxDataCollection())
             {
-                ShowErrorDialog(_STXTMSG.Error_PASTE_MAX);
+                ShowErrorDialog(Properties.Resources.Error_PASTE_MAX);
                 return;
             }
 
@@ -603,7 +600,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             }
             catch (WelrevelLogicException)
             {
-                ShowErrorDialog(_STXTMSG.Error_PASTE);
+                ShowErrorDialog(Properties.Resources.Error_PASTE);
             }
         }
 
@@ -614,7 +611,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // Data保存件数が最大の場合は操作を行わせない.
             if (tree.WillReachMaxDataCollection())
             {
-                ShowErrorDialog(_STXTMSG.Error_PASTE_MAX);
+                ShowErrorDialog(Properties.Resources.Error_PASTE_MAX);
                 return;
             }
 
@@ -672,7 +669,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             }
             catch (WelrevelLogicException)
             {
-                ShowErrorDialog(_STXTMSG.Error_PASTE);
+                ShowErrorDialog(Properties.Resources.Error_PASTE);
             }
         }
 
@@ -745,7 +742,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             }
 
             // Confirmation is asked only when working targets depend on this master target.
-            if (mtArrayNode.HasWorkingTarget() && (ShowWarningDialog(_STXTMSG.Message_CofirmChangeMasterTarget) is false))
+            if (mtArrayNode.HasWorkingTarget() && (ShowWarningDialog(Properties.Resources.Message_CofirmChangeMasterTarget) is false))
             {
                 return;
             }
@@ -784,11 +781,11 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // Data保存件数が最大の場合は操作を行わせない.
             if (tree.IsMaxDataCollection())
             {
-                ShowErrorDialog(_STXTMSG.Error_DataCollectionMax);
+                ShowErrorDialog(Properties.Resources.Error_DataCollectionMax);
                 return;
             }
 
-            if (ShowConfirmDialog(_STXTMSG.Message_ConfirmClaculateAverageData) == false)
+            if (ShowConfirmDialog(Properties.Resources.Message_ConfirmClaculateAverageData) == false)
             {
                 return;
             }
@@ -800,7 +797,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             // 平均算出するデータは、Master/Working/Sampleを混在しての平均算出は不可.
             if (tree.IsUniqueNodeType(tree.CurrentSelectedNodes) is false)
             {
-                ShowErrorDialog(_STXTMSG.Error_CalculateAveragedSample);
+                ShowErrorDialog(Properties.Resources.Error_CalculateAveragedSample);
                 return;
             }
 
@@ -815,19 +812,19 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             }
             catch (DataAverageIncludeManualInputDataException)
             {
-                ShowErrorDialog(_STXTMSG.Error_CalculateAveragedSampleManualInputData);
+                ShowErrorDialog(Properties.Resources.Error_CalculateAveragedSampleManualInputData);
             }
             catch (DataAverageDifferentGroupTraitException)
             {
-                ShowErrorDialog(_STXTMSG.Error_CalculateAveragedSampleInconformityGroup);
+                ShowErrorDialog(Properties.Resources.Error_CalculateAveragedSampleInconformityGroup);
             }
             catch (DataAverageSpectrumTristimulusMixedException)
             {
-                ShowErrorDialog(_STXTMSG.Error_CalculateAveragedSampleSpectrumTristimulus);
+                ShowErrorDialog(Properties.Resources.Error_CalculateAveragedSampleSpectrumTristimulus);
             }
             catch (DataAverageNoCommonObservationConditionException)
             {
-                ShowErrorDialog(_STXTMSG.Error_CalculateAveragedSampleObservationCondition);
+                ShowErrorDialog(Properties.Resources.Error_CalculateAveragedSampleObservationCondition);
             }
         }
 
@@ -894,7 +891,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             try
             {
-                if (ShowConfirmDialog(_STXTMSG.Message_ConfirmDeleteRelationShip) == false)
+                if (ShowConfirmDialog(Properties.Resources.Message_ConfirmDeleteRelationShip) == false)
                 {
                     return;
                 }
@@ -937,7 +934,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         {
             var errorWindow = new MessageWindow(msg, SystemIconEnum.Error)
             {
-                Title = _STXTMSG.SystemMessage_MessageWindow_ErrorTitle_Text,
+                Title = Properties.Resources.SystemMessage_MessageWindow_ErrorTitle_Text,
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             };
@@ -952,45 +949,45 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         private void ShowFailPasteSingleDataDialog(Dictionary<Sample, CauseOfAddDocFailure> failedfactor)
         {
-            var factorStr = _STXTMSG.Error_SAMPLE_EXCEPT_NO_INFO;
-            var array = _STXTMSG.Error_TARGET_EXCEPT_NO_INFO;
+            var factorStr = Properties.Resources.Error_SAMPLE_EXCEPT_NO_INFO;
+            var array = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
 
             var factor = string.Empty;
             foreach (var v in failedfactor)
             {
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTriplet))
                 {
-                    factor += string.Format(factorStr, _STXTMSG.Label_Colorimetric);
+                    factor += string.Format(factorStr, Properties.Resources.Label_Colorimetric);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1))
                 {
-                    factor += string.Format(factorStr, _STXTMSG.Label_1DensityTable);
+                    factor += string.Format(factorStr, Properties.Resources.Label_1DensityTable);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3))
                 {
-                    factor += string.Format(factorStr, _STXTMSG.Label_3DensityTable);
+                    factor += string.Format(factorStr, Properties.Resources.Label_3DensityTable);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTripletArray))
                 {
-                    factor += string.Format(array, _STXTMSG.Label_Colorimetric);
+                    factor += string.Format(array, Properties.Resources.Label_Colorimetric);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1Array))
                 {
-                    factor += string.Format(array, _STXTMSG.Label_1DensityTable);
+                    factor += string.Format(array, Properties.Resources.Label_1DensityTable);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3Array))
                 {
-                    factor += string.Format(array, _STXTMSG.Label_3DensityTable);
+                    factor += string.Format(array, Properties.Resources.Label_3DensityTable);
                     factor += Environment.NewLine;
                 }
             }
@@ -1000,7 +997,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             var errorWindow = new MessageWindow(factor, SystemIconEnum.Error)
             {
-                Title = _STXTMSG.SystemMessage_MessageWindow_ErrorTitle_Text,
+                Title = Properties.Resources.SystemMessage_MessageWindow_ErrorTitle_Text,
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             };
@@ -1016,7 +1013,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         private void ShowFailPasteMutipuleDataDialog(Dictionary<Sample, CauseOfAddDocFailure> failedDataDic)
         {
             List<string> msgContent = new ();
-            var namestr = _STXTMSG.Message_PasteOnMultipleSelect_DataName;
+            var namestr = Properties.Resources.Message_PasteOnMultipleSelect_DataName;
             foreach (var v in failedDataDic)
             {
                 msgContent.Add(string.Format(namestr, v.Key.Name.Value));
@@ -1032,7 +1029,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             var errorWindow = new MessageWindow(msgStr, SystemIconEnum.Error)
             {
-                Title = _STXTMSG.SystemMessage_MessageWindow_ErrorTitle_Text,
+                Title = Properties.Resources.SystemMessage_MessageWindow_ErrorTitle_Text,
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             };
@@ -1046,43 +1043,43 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         private string GetErrorFactorString(CauseOfAddDocFailure item)
         {
-            var factorStr = _STXTMSG.Error_SAMPLE_EXCEPT_NO_INFO;
-            var array = _STXTMSG.Error_TARGET_EXCEPT_NO_INFO;
+            var factorStr = Properties.Resources.Error_SAMPLE_EXCEPT_NO_INFO;
+            var array = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
 
             var factor = string.Empty;
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTriplet))
             {
-                factor += string.Format(factorStr, _STXTMSG.Label_Colorimetric);
+                factor += string.Format(factorStr, Properties.Resources.Label_Colorimetric);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1))
             {
-                factor += string.Format(factorStr, _STXTMSG.Label_1DensityTable);
+                factor += string.Format(factorStr, Properties.Resources.Label_1DensityTable);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3))
             {
-                factor += string.Format(factorStr, _STXTMSG.Label_3DensityTable);
+                factor += string.Format(factorStr, Properties.Resources.Label_3DensityTable);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTripletArray))
             {
-                factor += string.Format(array, _STXTMSG.Label_Colorimetric);
+                factor += string.Format(array, Properties.Resources.Label_Colorimetric);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1Array))
             {
-                factor += string.Format(array, _STXTMSG.Label_1DensityTable);
+                factor += string.Format(array, Properties.Resources.Label_1DensityTable);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3Array))
             {
-                factor += string.Format(array, _STXTMSG.Label_3DensityTable);
+                factor += string.Format(array, Properties.Resources.Label_3DensityTable);
                 factor += Environment.NewLine;
             }
 
@@ -1096,7 +1093,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         {
             var result = new MessageWindow(msg, SystemIconEnum.Question, WelrevelStandardButton.Yes | WelrevelStandardButton.No, defaultbutton, MessageWindowRequest.MessageLevel.Medium)
             {
-                Title = _STXTMSG.SystemMessage_MessageWindow_ConfirmTitle_Text,
+                Title = Properties.Resources.SystemMessage_MessageWindow_ConfirmTitle_Text,
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             }.ShowDialog();
@@ -1108,7 +1105,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         {
             var result = new MessageWindow(msg, SystemIconEnum.Warning, WelrevelStandardButton.Yes | WelrevelStandardButton.No)
             {
-                Title = _STXTMSG.SystemMessage_MessageWindow_WarningTitle_Text,
+                Title = Properties.Resources.SystemMessage_MessageWindow_WarningTitle_Text,
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             }.ShowDialog();
@@ -1137,7 +1134,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                     break;
             }
 
-            throw new WelrevelApplicationException(_STXTMSG.Error_Internal, string.Empty);
+            throw new WelrevelApplicationException(Properties.Resources.Error_Internal, string.Empty);
         }
 
         /// <summary>
@@ -1187,7 +1184,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
             catch (InvalidOperationException invalidOperationException)
             {
                 TheLogger.Error(invalidOperationException.Message);
-                ShowErrorDialog(_STXTMSG.Error_FAIL_SEARCH);
+                ShowErrorDialog(Properties.Resources.Error_FAIL_SEARCH);
             }
             catch (Exception exception)
             {
@@ -1279,7 +1276,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             if (searchNode is not null)
             {
-                var isClickYes = ShowConfirmDialog(_STXTMSG.Message_CofirmSearchNodeDelete);
+                var isClickYes = ShowConfirmDialog(Properties.Resources.Message_CofirmSearchNodeDelete);
                 if (isClickYes)
                 {
                     tree.DeleteResultSearchNode(searchNode);
@@ -1292,7 +1289,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         private bool NoMatchResultMessageFlow()
         {
-            return ShowConfirmDialog(_STXTMSG.SearchProgressDialog_NoMatchResult, WelrevelStandardButton.Yes);
+            return ShowConfirmDialog(Properties.Resources.SearchProgressDialog_NoMatchResult, WelrevelStandardButton.Yes);
         }
 
         /// <summary>
@@ -1425,7 +1422,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             try
             {
-                if (ShowConfirmDialog(_STXTMSG.Message_CofirmChangeTargetToSample))
+                if (ShowConfirmDialog(Properties.Resources.Message_CofirmChangeTargetToSample))
                 {
                     IDataTreeNode node = tree.CurrentSelectedNodes.FirstOrDefault();
 
@@ -1438,11 +1435,11 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                     {
                         if (node is MasterTargetEvaluationNode)
                         {
-                            ShowErrorDialog(_STXTMSG.Error_CantChangeToSampleMasterTargetCollection);
+                            ShowErrorDialog(Properties.Resources.Error_CantChangeToSampleMasterTargetCollection);
                         }
                         else
                         {
-                            ShowErrorDialog(_STXTMSG.Error_RelatedToTarget);
+                            ShowErrorDialog(Properties.Resources.Error_RelatedToTarget);
                         }
 
                         return;
@@ -1452,7 +1449,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                     {
                         if (CanConvertTargetSample(t.Target.Data.DataAttribute) is false)
                         {
-                            ShowErrorDialog(_STXTMSG.Error_CantChangeToSampleInSpecialSettingState);
+                            ShowErrorDialog(Properties.Resources.Error_CantChangeToSampleInSpecialSettingState);
                             return;
                         }
 
@@ -1501,7 +1498,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             try
             {
-                if (ShowConfirmDialog(_STXTMSG.Message_ConfimChangeSampleToTarget))
+                if (ShowConfirmDialog(Properties.Resources.Message_ConfimChangeSampleToTarget))
                 {
                     // Uses only the first selected node. A node that is not an evaluation node, or
                     // has no sample, does nothing.
@@ -1515,7 +1512,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
                     if (CanConvertTargetSample(sample.Data.DataAttribute) is false)
                     {
-                        ShowErrorDialog(_STXTMSG.Error_CantChangeToTargetInSpecialSettingState);
+                        ShowErrorDialog(Properties.Resources.Error_CantChangeToTargetInSpecialSettingState);
                         return;
                     }
 
