@@ -950,7 +950,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         private void ShowFailPasteSingleDataDialog(Dictionary<Sample, CauseOfAddDocFailure> failedfactor)
         {
             var factorStr = Properties.Resources.Error_SAMPLE_EXCEPT_NO_INFO;
-            var array = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
+            var arrayFactorStr = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
 
             var factor = string.Empty;
             foreach (var v in failedfactor)
@@ -975,19 +975,19 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTripletArray))
                 {
-                    factor += string.Format(array, Properties.Resources.Label_Colorimetric);
+                    factor += string.Format(arrayFactorStr, Properties.Resources.Label_Colorimetric);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1Array))
                 {
-                    factor += string.Format(array, Properties.Resources.Label_1DensityTable);
+                    factor += string.Format(arrayFactorStr, Properties.Resources.Label_1DensityTable);
                     factor += Environment.NewLine;
                 }
 
                 if (v.Value.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3Array))
                 {
-                    factor += string.Format(array, Properties.Resources.Label_3DensityTable);
+                    factor += string.Format(arrayFactorStr, Properties.Resources.Label_3DensityTable);
                     factor += Environment.NewLine;
                 }
             }
@@ -1044,7 +1044,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         private string GetErrorFactorString(CauseOfAddDocFailure item)
         {
             var factorStr = Properties.Resources.Error_SAMPLE_EXCEPT_NO_INFO;
-            var array = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
+            var arrayFactorStr = Properties.Resources.Error_TARGET_EXCEPT_NO_INFO;
 
             var factor = string.Empty;
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTriplet))
@@ -1067,19 +1067,19 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfDataTripletArray))
             {
-                factor += string.Format(array, Properties.Resources.Label_Colorimetric);
+                factor += string.Format(arrayFactorStr, Properties.Resources.Label_Colorimetric);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc1Array))
             {
-                factor += string.Format(array, Properties.Resources.Label_1DensityTable);
+                factor += string.Format(arrayFactorStr, Properties.Resources.Label_1DensityTable);
                 factor += Environment.NewLine;
             }
 
             if (item.HasFlag(CauseOfAddDocFailure.OverMaxNumberOfAcc3Array))
             {
-                factor += string.Format(array, Properties.Resources.Label_3DensityTable);
+                factor += string.Format(arrayFactorStr, Properties.Resources.Label_3DensityTable);
                 factor += Environment.NewLine;
             }
 
