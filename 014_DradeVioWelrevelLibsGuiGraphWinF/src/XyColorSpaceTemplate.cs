@@ -52,9 +52,9 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
 			// Repeats the first point to close the polygon. The list must not be empty, or
 			// indexing element 0 throws.
-			int num = (int)Math.Round(domiWaveBoundData[0].X * Scale, MidpointRounding.AwayFromZero);
-			int num2 = Scale - (int)Math.Round(domiWaveBoundData[0].Y * Scale, MidpointRounding.AwayFromZero);
-			list.Add(new Point(num, num2));
+			int firstX = (int)Math.Round(domiWaveBoundData[0].X * Scale, MidpointRounding.AwayFromZero);
+			int firstY = Scale - (int)Math.Round(domiWaveBoundData[0].Y * Scale, MidpointRounding.AwayFromZero);
+			list.Add(new Point(firstX, firstY));
 			var bitmap = new Bitmap(Scale, Scale);
 			using (var graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
 			{
