@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Builder
 			// The property's own ID is used as the key, so any existing entry with that ID is
 			// overwritten, or the property is added when absent. The rebuild runs here and again
 			// inside the overload, so it happens twice per call.
-			bool result = ReplaceDataProperty(measuredData, fromProperty: (IProperty)null, property);
+			bool result = ReplaceDataProperty(measuredData, fromProperty: null, property);
 			ChangeBank(measuredData);
 			return result;
 		}

@@ -71,7 +71,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cf300sdk
 
             var deviceNo = 0u;
             // deviceNo is filled in by the SDK and identifies this connection in every later call.
-            var r = (int)CF300SDK_API.CF300_Connect(ref p, ref deviceNo);
+            var r = CF300SDK_API.CF300_Connect(ref p, ref deviceNo);
 
             TheLogger.AnalyseDebug($"code-->{r}", "Connect", nameof(Cf300sdkAdaptor), 38);
 

@@ -494,10 +494,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 switch (sdkToleranceType)
                 {
                     case _CMMISDK_ToleranceType.TOLETYPE_SPEC:
-                        yield return new GroupTrait((IProperty)OpacityBacking.WhiteBack);
+                        yield return new GroupTrait(OpacityBacking.WhiteBack);
                         break;
                     case _CMMISDK_ToleranceType.TOLETYPE_SCE:
-                        yield return new GroupTrait((IProperty)OpacityBacking.BlackBack);
+                        yield return new GroupTrait(OpacityBacking.BlackBack);
                         break;
                     default:
                         yield return GroupTrait.NoTrait;
@@ -518,36 +518,36 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 switch (sdkToleranceType)
                 {
                     case _CMMISDK_ToleranceType.TOLETYPE_NONE:
-                        yield return new GroupTrait((IProperty)UvCondition.Full);
+                        yield return new GroupTrait(UvCondition.Full);
                         break;
                     case _CMMISDK_ToleranceType.TOLETYPE_SCE:
                         switch (this._measUv)
                         {
                             case _CMMISDK_Uv.UV_100_CUT400:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut400);
+                                yield return new GroupTrait(UvCondition.Cut400);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT420:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut420);
+                                yield return new GroupTrait(UvCondition.Cut420);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT400LOW:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut400L);
+                                yield return new GroupTrait(UvCondition.Cut400L);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT420LOW:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut420L);
+                                yield return new GroupTrait(UvCondition.Cut420L);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT400N:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut400N);
+                                yield return new GroupTrait(UvCondition.Cut400N);
                                 break;
                             // The CUT400L and CUT400LOW settings both map to Cut400L. Likewise
                             // CUT420L and CUT420LOW both map to Cut420L.
                             case _CMMISDK_Uv.UV_100_CUT400L:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut400L);
+                                yield return new GroupTrait(UvCondition.Cut400L);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT420N:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut420N);
+                                yield return new GroupTrait(UvCondition.Cut420N);
                                 break;
                             case _CMMISDK_Uv.UV_100_CUT420L:
-                                yield return new GroupTrait((IProperty)UvCondition.Cut420L);
+                                yield return new GroupTrait(UvCondition.Cut420L);
                                 break;
                             default:
                                 yield return GroupTrait.NoTrait;
@@ -788,7 +788,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         private double GetValue(_CMMISDK_ToleranceId toleranceId, int value)
         {
             // The value assigned here is always overwritten by the switch below.
-            double retValue = (double)value;
+            double retValue = value;
             decimal decimalValue = value;
             switch (toleranceId)
             {
