@@ -27,9 +27,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
       obsCondition.UserIlluminant = userIlluminantData;
       // Each component is calculated separately with its own item code, passed both as the item
       // and in CalcParam.
-      NumericalEvaluationResult lResult      = CalcColor.Calculate(xyz, 1101, obsCondition, new CalcParam(1101)) as NumericalEvaluationResult;
-      NumericalEvaluationResult aResult      = CalcColor.Calculate(xyz, 1102, obsCondition, new CalcParam(1102)) as NumericalEvaluationResult;
-      NumericalEvaluationResult bResult      = CalcColor.Calculate(xyz, 1103, obsCondition, new CalcParam(1103)) as NumericalEvaluationResult;
+      NumericalEvaluationResult lResult      = CalcColor.Calculate(xyz, (int)ListItemCode.Lab_L, obsCondition, new CalcParam((int)ListItemCode.Lab_L)) as NumericalEvaluationResult;
+      NumericalEvaluationResult aResult      = CalcColor.Calculate(xyz, (int)ListItemCode.Lab_a, obsCondition, new CalcParam((int)ListItemCode.Lab_a)) as NumericalEvaluationResult;
+      NumericalEvaluationResult bResult      = CalcColor.Calculate(xyz, (int)ListItemCode.Lab_b, obsCondition, new CalcParam((int)ListItemCode.Lab_b)) as NumericalEvaluationResult;
       // When a calculation does not return a numerical result, that component is reported as 0.0
       // and no exception is thrown, so 0.0 may mean a failure rather than a real value.
       valueX = (lResult != null) ? lResult.Value : 0.0;
@@ -51,9 +51,9 @@ namespace DradeVio.Welrevel.Libs.Sensor
       obsCondition.Illuminant = xyz.Illuminant;
       obsCondition.UserIlluminant = userIlluminantData;
       // Same procedure as the L*a*b* conversion, using the Hunter Lab item codes instead.
-      NumericalEvaluationResult lResult = CalcColor.Calculate(xyz, 1601, obsCondition, new CalcParam(1601)) as NumericalEvaluationResult;
-      NumericalEvaluationResult aResult = CalcColor.Calculate(xyz, 1602, obsCondition, new CalcParam(1602)) as NumericalEvaluationResult;
-      NumericalEvaluationResult bResult = CalcColor.Calculate(xyz, 1603, obsCondition, new CalcParam(1603)) as NumericalEvaluationResult;
+      NumericalEvaluationResult lResult = CalcColor.Calculate(xyz, (int)ListItemCode.LabHunter_L, obsCondition, new CalcParam((int)ListItemCode.LabHunter_L)) as NumericalEvaluationResult;
+      NumericalEvaluationResult aResult = CalcColor.Calculate(xyz, (int)ListItemCode.LabHunter_a, obsCondition, new CalcParam((int)ListItemCode.LabHunter_a)) as NumericalEvaluationResult;
+      NumericalEvaluationResult bResult = CalcColor.Calculate(xyz, (int)ListItemCode.LabHunter_b, obsCondition, new CalcParam((int)ListItemCode.LabHunter_b)) as NumericalEvaluationResult;
       // As above, a missing result becomes 0.0 for that component only; the other two are kept.
       valueX = (lResult != null) ? lResult.Value : 0.0;
       valueY = (aResult != null) ? aResult.Value : 0.0;
