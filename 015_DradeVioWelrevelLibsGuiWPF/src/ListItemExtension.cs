@@ -21,63 +21,63 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         /// </summary>
         static string ToDispName_(SpectralListItem i)
         {
-            return (i as SpectralListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(PropertyListItem i)
         {
-            return (i as PropertyListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(ColorListItem i)
         {
-            return (i as ColorListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(MultiConditionColorListItem i)
         {
-            return (i as MultiConditionColorListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(PhysicalListItem i)
         {
-            return (i as PhysicalListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(JudgeListItem i)
         {
-            return (i as JudgeListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(GroupTraitListItem i)
         {
-            return (i as GroupTraitListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(KsListItem i)
         {
-            return (i as KsListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(UserEquationListItem i)
         {
-            return (i as UserEquationListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(UserDefInfoListItem i)
         {
-            return (i as UserDefInfoListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(DataTagListItem i)
         {
-            return (i as DataTagListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(AutoAdjustListItem i)
         {
-            return (i as AutoAdjustListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(TargetNameListItem i)
         {
-            return (i as TargetNameListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(ColorObservationConditionListItem i)
         {
-            return (i as ColorObservationConditionListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
         static string ToDispName_(SignalColorListItem i)
         {
-            return (i as SignalColorListItem).DispString_Selected();
+            return i.DispString_Selected();
         }
     }
 }
