@@ -14,7 +14,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// <summary>文書のTurnOnLed状態</summary>
         private bool _isTurnOnLedDocument;
         /// <summary>平均化フラグ</summary>
-        private bool _isAutoAverge;
+        private bool _isAutoAverage;
 
         /// <summary>
         /// デフォルトコンストラクタ
@@ -31,13 +31,13 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// PointerLedが存在する測定器はsensorでキャストに成功しnullでないこと
         /// </summary>
         /// <param name="sensor">測定器</param>
-        /// <param name="isAutoAverge">平均が指定されているか</param>
-        public PointerLedResetter(ISensor sensor, bool isAutoAverge)
+        /// <param name="isAutoAverage">平均が指定されているか</param>
+        public PointerLedResetter(ISensor sensor, bool isAutoAverage)
         {
             // When the sensor has no pointer LED, the fields stay false, SetPointerLedOff returns
             // at once and Dispose does nothing.
             _sensor = sensor;
-            _isAutoAverge = isAutoAverge;
+            _isAutoAverage = isAutoAverage;
 
             if (!(sensor.RealSensor is ISensorPointerLed)) { return; }
 
@@ -49,7 +49,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 
             // With auto averaging, switching the light off is left to SetPointerLedOff, which is
             // called with the averaging count.
-            if (_isAutoAverge) { return; }
+            if (_isAutoAverage) { return; }
 
             if (IsPointerLedOn(_isSensorPointerLedStatusOn))
             {
@@ -79,19 +79,19 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// <summary>
         /// PointerLedを消灯する
         /// </summary>
-        /// <param name="autoAvarageCount">平均回数</param>
-        public void SetPointerLedOff(int autoAvarageCount)
+        /// <param name="autoAverageCount">平均回数</param>
+        public void SetPointerLedOff(int autoAverageCount)
         {
             // Only applies with auto averaging and when the pointer was on at construction time.
-            if (!_isAutoAverge || !IsPointerLedOn(_isSensorPointerLedStatusOn)) { return; }
+            if (!_isAutoAverage || !IsPointerLedOn(_isSensorPointerLedStatusOn)) { return; }
 
             // Count 0 switches off only when no measurement image is saved, and count 1 only when
             // one is saved. Any other count leaves the light as it is.
-            if (autoAvarageCount == 0 && !SensorPointerLed.IsMeasurementImageSaved())
+            if (autoAverageCount == 0 && !SensorPointerLed.IsMeasurementImageSaved())
             {
                 SensorPointerLed.SetPointerLedOff();
             }
-            else if (autoAvarageCount == 1 && SensorPointerLed.IsMeasurementImageSaved())
+            else if (autoAverageCount == 1 && SensorPointerLed.IsMeasurementImageSaved())
             {
                 SensorPointerLed.SetPointerLedOff();
             }

@@ -23,7 +23,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
         private DateTimeOffset? _lastUserCalibration;
         private DateTimeOffset? _lastUvAdjustment;
         private bool _canCommunicate;
-        private bool _canMeaure;
+        private bool _canMeasure;
         private bool _isRemoteMode;
         private SensorStringCharSet _currentCharset;
         private bool _isUserCalibrationMode;
@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
         /// they start at DateTime.MinValue rather than null.
         /// </summary>
         private DateTime _lastAnnualCalibrationDate;
-        private DateTime _nextAnnualCalibrattionDate;
+        private DateTime _nextAnnualCalibrationDate;
         private WhiteCalibrationPlateId _whiteCalibrationPlateID;
         private GlossCalibrationPlateId _glossCalibrationPlateID;
         private UserCalibrationPlateId _userCalibrationPlateID;
@@ -60,7 +60,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
             // capability until the sensor reports it.
             _currentCharset = SensorStringCharSet.ASCII;
             _canCommunicate = false;
-            _canMeaure = false;
+            _canMeasure = false;
             _isRemoteMode = false;
             _isUserCalibrationMode = false;
             _calibrationStatus = SensorCalibrationStatus.CalibrationUnexecuted;
@@ -168,11 +168,11 @@ namespace DradeVio.Welrevel.Libs.Sensor
         {
             get
             {
-                return _canMeaure;
+                return _canMeasure;
             }
             set
             {
-                SetProperty(ref _canMeaure, value);
+                SetProperty(ref _canMeasure, value);
             }
         }
 
@@ -294,11 +294,11 @@ namespace DradeVio.Welrevel.Libs.Sensor
         {
             get
             {
-                return _nextAnnualCalibrattionDate;
+                return _nextAnnualCalibrationDate;
             }
             set
             {
-                SetProperty(ref _nextAnnualCalibrattionDate, value);
+                SetProperty(ref _nextAnnualCalibrationDate, value);
             }
         }
         public int MaximumTargetCount

@@ -290,26 +290,26 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cf300sdk
         /// <summary>
         /// Gets the white calibration data.
         /// </summary>
-        /// <param name="inConbination">Light source-Viewing angle-Light source filter combination.</param>
+        /// <param name="inCombination">Light source-Viewing angle-Light source filter combination.</param>
         /// <param name="data">The white calibration data.</param>
         /// <returns>Response code that indicates the result of the process.</returns>
-        public CF300_Result GetWhiteCalibrationData(CF300SdkCombination inConbination, ref CF300_WhiteCalibrationData data)
+        public CF300_Result GetWhiteCalibrationData(CF300SdkCombination inCombination, ref CF300_WhiteCalibrationData data)
         {
             // The combination chooses which stored white calibration set is read; use the same
             // value with SetWhiteCalibrationData to write the same set back.
-            return (CF300_Result)CF300SDK_API.CF300_GetWhiteCalibrationData(_deviceNo, inConbination, ref data);
+            return (CF300_Result)CF300SDK_API.CF300_GetWhiteCalibrationData(_deviceNo, inCombination, ref data);
         }
 
 
         /// <summary>
         /// Sets the white calibration data.
         /// </summary>
-        /// <param name="inConbination">Light source-Viewing angle-Light source filter combination.</param>
+        /// <param name="inCombination">Light source-Viewing angle-Light source filter combination.</param>
         /// <param name="data">>The white calibration data.</param>
         /// <returns>Response code that indicates the result of the process.</returns>
-        public CF300_Result SetWhiteCalibrationData(CF300SdkCombination inConbination, ref CF300_WhiteCalibrationData data)
+        public CF300_Result SetWhiteCalibrationData(CF300SdkCombination inCombination, ref CF300_WhiteCalibrationData data)
         {
-            return (CF300_Result)CF300SDK_API.CF300_SetWhiteCalibrationData(this._deviceNo, inConbination, ref data);
+            return (CF300_Result)CF300SDK_API.CF300_SetWhiteCalibrationData(this._deviceNo, inCombination, ref data);
         }
 
 

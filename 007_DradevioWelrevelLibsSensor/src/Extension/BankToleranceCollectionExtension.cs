@@ -268,7 +268,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
         {
             // Items that no filter matches are removed; with an empty filter list every item is
             // removed.
-            Action<ToleranceSetBuilder> excution = (tSetBuilder) =>
+            Action<ToleranceSetBuilder> execution = (tSetBuilder) =>
             {
                 // フィルタを実行して、フィルタ条件に当てはまるものは削除
                 foreach (var item in tSetBuilder.Items.ToArray())
@@ -297,13 +297,13 @@ namespace DradeVio.Welrevel.Libs.Sensor.Extension
             // GroupTraitの数だけ繰り返し処理
             foreach (var groupTrait in bankToleranceCollection.Keys)
             {
-                excution(builder.ToleranceFor(groupTrait));
+                execution(builder.ToleranceFor(groupTrait));
             }
 
             // The total set is filtered the same way as each group so it lists no items absent
             // from the groups.
-            ToleranceSetBuilder tororanceSBuilder = builder.ToleranceForTotal();
-            excution(tororanceSBuilder);
+            ToleranceSetBuilder toleranceSetBuilder = builder.ToleranceForTotal();
+            execution(toleranceSetBuilder);
             return builder;
         }
 

@@ -3,13 +3,13 @@ namespace DradeVio.Welrevel.Libs.Sensor.Factory
 {
     public class SensorWavelengthCorrectionStatusFactory
     {
-        public static SensorWavelengthCorrectionStatus Create(SensorWarning wavelengthCorrection,int limitMonth,bool wavelengthCorrentionStatus)
+        public static SensorWavelengthCorrectionStatus Create(SensorWarning wavelengthCorrection,int limitMonth,bool wavelengthCorrectionStatus)
         {
             // A limit of zero months is checked first and overrides the warning state, so a loan
             // licence wins even when the warning is Normal or Warning.
             if (limitMonth == 0 )
             {
-                 if ( wavelengthCorrentionStatus == false)
+                 if ( wavelengthCorrectionStatus == false)
                  {
                      return      SensorWavelengthCorrectionStatus.LoanLicense_CorrectOff;
                  }
@@ -22,7 +22,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Factory
 
             if (wavelengthCorrection == SensorWarning.NoWarning)
             {
-                if ( wavelengthCorrentionStatus == false)
+                if ( wavelengthCorrectionStatus == false)
                 {
                     return      SensorWavelengthCorrectionStatus.InLicense_CorrectOff;
                 }
@@ -34,7 +34,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Factory
 
             if (wavelengthCorrection == SensorWarning.Warning)
             {
-                if (wavelengthCorrentionStatus == false)
+                if (wavelengthCorrectionStatus == false)
                 {
                     return SensorWavelengthCorrectionStatus.OutLicense_CorrectOff;
                 }

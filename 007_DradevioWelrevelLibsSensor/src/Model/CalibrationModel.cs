@@ -53,26 +53,26 @@ namespace DradeVio.Welrevel.Libs.Sensor.Model
         /// <param name="calibrationHistories"></param>
         /// <param name="instrumentName"></param>
         /// <param name="serialNumber"></param>
-        /// <param name="conditon1"></param>
-        /// <param name="conditon2"></param>
+        /// <param name="condition1"></param>
+        /// <param name="condition2"></param>
         /// <returns></returns>
-        public CalibrationStatusEnum GetCalibrationStatus(ICalibrationHistories calibrationHistories, string instrumentName, string serialNumber, CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition conditon1, CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition conditon2)
+        public CalibrationStatusEnum GetCalibrationStatus(ICalibrationHistories calibrationHistories, string instrumentName, string serialNumber, CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition condition1, CalibrationMeasurementConditionCollection.CalibrationMeasurementCondition condition2)
         {
-            CalibrationStatusEnum conditin1CalibStatus = GetCalibrationStatus(calibrationHistories, instrumentName, serialNumber, conditon1);
-            CalibrationStatusEnum conditin2CalibStatus = GetCalibrationStatus(calibrationHistories, instrumentName, serialNumber, conditon2);
-            if (conditin1CalibStatus == conditin2CalibStatus)
+            CalibrationStatusEnum condition1CalibStatus = GetCalibrationStatus(calibrationHistories, instrumentName, serialNumber, condition1);
+            CalibrationStatusEnum condition2CalibStatus = GetCalibrationStatus(calibrationHistories, instrumentName, serialNumber, condition2);
+            if (condition1CalibStatus == condition2CalibStatus)
             {
-                return conditin1CalibStatus;
+                return condition1CalibStatus;
             }
-            if (conditin1CalibStatus == CalibrationStatusEnum.NotCalibrate || conditin2CalibStatus == CalibrationStatusEnum.NotCalibrate)
+            if (condition1CalibStatus == CalibrationStatusEnum.NotCalibrate || condition2CalibStatus == CalibrationStatusEnum.NotCalibrate)
             {
                 return CalibrationStatusEnum.NotCalibrate;
             }
-            if (conditin1CalibStatus == CalibrationStatusEnum.Warning || conditin2CalibStatus == CalibrationStatusEnum.Warning)
+            if (condition1CalibStatus == CalibrationStatusEnum.Warning || condition2CalibStatus == CalibrationStatusEnum.Warning)
             {
                 return CalibrationStatusEnum.Warning;
             }
-            TheLogger.Error($"qwerty1:{conditin1CalibStatus.ToString()} {conditin2CalibStatus.ToString()}", "校正状態の取得", "未定義");
+            TheLogger.Error($"qwerty1:{condition1CalibStatus.ToString()} {condition2CalibStatus.ToString()}", "校正状態の取得", "未定義");
             return CalibrationStatusEnum.NotCalibrate;
         }
 

@@ -37,8 +37,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
             WelrevelAssert.Assert(intLength > 0);
 
             var leadingZero = new string('0', intLength);
-            var tailingZero = new string('0', decimalPlace);
-            _format = "{0:" + leadingZero + "." + tailingZero + "}";
+            var trailingZero = new string('0', decimalPlace);
+            _format = "{0:" + leadingZero + "." + trailingZero + "}";
         }
 
         private FixedPointNumberCommandParameter(int decimalPlace, string name = "") : base(name)

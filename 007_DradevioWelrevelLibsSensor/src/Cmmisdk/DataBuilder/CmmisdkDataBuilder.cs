@@ -486,7 +486,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
         /// 測定分光値の取得(IEnumerator)を生成
         /// </summary>
         /// <returns></returns>
-        public IEnumerable<TargetDataColor> BuildTargetDataColor(List<SensorUserIlluminantInfo> sensorUserIlluminantInfo, IEnumerable<IlluminantEnum> usableIlluminants = null, UserIlluminantDocumentData userIlluminanData = null)
+        public IEnumerable<TargetDataColor> BuildTargetDataColor(List<SensorUserIlluminantInfo> sensorUserIlluminantInfo, IEnumerable<IlluminantEnum> usableIlluminants = null, UserIlluminantDocumentData userIlluminantData = null)
         {
             WelrevelAssert.Assert(_target != null);
             string targetUserIlluminantGuid = null;
@@ -508,12 +508,12 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
             if (sensorUserIlluminantInfo != null)
             {
                 // If more than one entry matches, the last match supplies the document data. With
-                // no match, the userIlluminanData argument passed in is kept.
+                // no match, the userIlluminantData argument passed in is kept.
                 foreach (var item in sensorUserIlluminantInfo)
                 {
                     if (item.GUID == targetUserIlluminantGuid)
                     {
-                        userIlluminanData = item.DocumentData;
+                        userIlluminantData = item.DocumentData;
                     }
                 }
             }
@@ -560,7 +560,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                         // The colorSpace codes 0, 2 and 4 are the SDK values for Lab, Hunter Lab
                         // and XYZ as used here.
                         colorCond.colorSpace = 0;
-                        ColorimetricConverter.ConvertXyzToLab(xyz, out var l, out var a, out var b, userIlluminanData);
+                        ColorimetricConverter.ConvertXyzToLab(xyz, out var l, out var a, out var b, userIlluminantData);
                         data.data = new double[39];
                         data.data[0] = l;
                         data.data[1] = a;
@@ -569,7 +569,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
                     else if (xyz.OriginalColorSpace == ColorSpaceEnum.Hunter_Lab)
                     {
                         colorCond.colorSpace = 2;
-                        ColorimetricConverter.ConvertXyzToHunterLab(xyz, out var l, out var a, out var b, userIlluminanData);
+                        ColorimetricConverter.ConvertXyzToHunterLab(xyz, out var l, out var a, out var b, userIlluminantData);
                         data.data = new double[39];
                         data.data[0] = l;
                         data.data[1] = a;
