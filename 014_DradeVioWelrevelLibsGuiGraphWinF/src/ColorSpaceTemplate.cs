@@ -202,11 +202,11 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// Draws transparent image starting at startX and startY returns new bitmap
         /// </summary>
         /// <param name="startX">Startposition x</param>
-        /// <param name="stratY">Startposition y</param>
+        /// <param name="startY">Startposition y</param>
         /// <param name="width">image width</param>
         /// <param name="height">image height</param>
         /// <param name="sourceBitmap">source image</param>
-        public static Bitmap DrawImage(int startX, int stratY, int width, int height, Bitmap sourceBitmap)
+        public static Bitmap DrawImage(int startX, int startY, int width, int height, Bitmap sourceBitmap)
         {
             var newBitmap = new Bitmap(width, height);
             using (var gfx = Graphics.FromImage(newBitmap))
@@ -214,7 +214,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
                 gfx.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 // The source is drawn at its own size. Anything past width or height is cut off,
                 // and uncovered area stays transparent.
-                gfx.DrawImage(sourceBitmap, startX, stratY, sourceBitmap.Width, sourceBitmap.Height);
+                gfx.DrawImage(sourceBitmap, startX, startY, sourceBitmap.Width, sourceBitmap.Height);
             }
             return newBitmap;
         }

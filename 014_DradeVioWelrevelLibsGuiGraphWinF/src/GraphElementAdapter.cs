@@ -611,8 +611,8 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// <param name="lChartVisible"></param>
         /// <param name="legendVisible"></param>
         /// <param name="axisY"></param>
-        /// <param name="asxisLabelFontX"></param>
-        /// <param name="asxisLabelFontY"></param>
+        /// <param name="axisLabelFontX"></param>
+        /// <param name="axisLabelFontY"></param>
         /// <param name="axisTitleX"></param>
         /// <param name="axisTitleY"></param>
         /// <param name="title"></param>
@@ -625,7 +625,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// </returns>
         public static (int width, int height, double titleHeight) CalculateAbChartSize (
             IDeviceContext deviceContext, int width, int height, bool lChartVisible, bool legendVisible, 
-            HtAxis axisY, Font asxisLabelFontX, Font asxisLabelFontY, 
+            HtAxis axisY, Font axisLabelFontX, Font axisLabelFontY, 
             HtAxisTitle axisTitleX, HtAxisTitle axisTitleY, 
             HtGraphTitle title, double titleIndentInPixels)
         {
@@ -683,8 +683,8 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             string axisMinLabelText = string.Format(fmt, axisY.Min.Value);
             string axisMaxLabelText = string.Format(fmt, axisY.Max.Value);
 
-            Size maxLabelSizeY = TextRenderer.MeasureText(deviceContext, axisMinLabelText, asxisLabelFontY);
-            Size minLabelSizeY = TextRenderer.MeasureText(deviceContext, axisMaxLabelText, asxisLabelFontY);
+            Size maxLabelSizeY = TextRenderer.MeasureText(deviceContext, axisMinLabelText, axisLabelFontY);
+            Size minLabelSizeY = TextRenderer.MeasureText(deviceContext, axisMaxLabelText, axisLabelFontY);
             // The wider of the min and max labels sets the room kept for Y labels. A negative or
             // longer value can be the wider one.
             double AxisLabelWidthY = maxLabelSizeY.Width;
@@ -695,7 +695,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
             // The X labels are measured with a fixed sample text. Only their height is used, so
             // the text itself does not matter.
-            Size axisLabelSizeX = TextRenderer.MeasureText(deviceContext, "Min/Mid/Max", asxisLabelFontX);
+            Size axisLabelSizeX = TextRenderer.MeasureText(deviceContext, "Min/Mid/Max", axisLabelFontX);
             double AxisLabelHeightX = axisLabelSizeX.Height;
 
             if (title.Label.Visible == true)

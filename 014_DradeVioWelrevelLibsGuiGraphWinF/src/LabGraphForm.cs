@@ -158,7 +158,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             if (axisX.Min.Value >= -100 && axisX.Max.Value <= 100 &&
                 axisY.Min.Value >= -100 && axisY.Max.Value <= 100)
             {
-                return CreateBitmapForSamllSize(image);
+                return CreateBitmapForSmallSize(image);
             }
 
             // Otherwise the crop is drawn into a larger canvas, shifted by the part of the range
@@ -389,28 +389,28 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             _chartControl.Series.Add(series);
         }
 
-        private Bitmap CreateBitmapForSamllSize(Bitmap originalBitmap)
+        private Bitmap CreateBitmapForSmallSize(Bitmap originalBitmap)
         {
             if (originalBitmap.Width < 50 || originalBitmap.Width < 50)
             {
                 // Small crops are enlarged ten times, or fifty times below 10 pixels, so the
                 // background is not blurred when the chart stretches it.
                 var width = originalBitmap.Width * 10;
-                var herght = originalBitmap.Height * 10;
+                var height = originalBitmap.Height * 10;
                 if (originalBitmap.Width < 10 || originalBitmap.Width < 10)
                 {
                     width = originalBitmap.Width * 50;
-                    herght = originalBitmap.Height * 50;
+                    height = originalBitmap.Height * 50;
                 }
 
-                Bitmap newBitmap = new Bitmap(width, herght);
+                Bitmap newBitmap = new Bitmap(width, height);
                 using (Graphics g = Graphics.FromImage(newBitmap))
                 {
                     // Nearest-neighbour interpolation keeps hard pixel edges instead of blending
                     // neighbouring colours.
                     g.InterpolationMode = InterpolationMode.NearestNeighbor;
                     g.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                    g.DrawImage(originalBitmap, 0, 0, width, herght);
+                    g.DrawImage(originalBitmap, 0, 0, width, height);
                 }
 
                 // The input bitmap is disposed when a new one is returned, so callers must use

@@ -474,11 +474,11 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             var infos = new List<ReliabilityEllipseInfo>();
 
             infos.Add(new ReliabilityEllipseInfo(CreateEllipseTemplate(ColorTranslator.FromHtml(NinetyNinePercentReliabilityEllipseColor)),
-                CreatPointList(ninetyNinePercentReliabilityEllipseData, maxX, minX, maxY, minY)));
+                CreatePointList(ninetyNinePercentReliabilityEllipseData, maxX, minX, maxY, minY)));
             infos.Add(new ReliabilityEllipseInfo(CreateEllipseTemplate(ColorTranslator.FromHtml(NinetyFivePercentReliabilityEllipseColor)),
-                CreatPointList(ninetyFivePercentReliabilityEllipseData, maxX, minX, maxY, minY)));
+                CreatePointList(ninetyFivePercentReliabilityEllipseData, maxX, minX, maxY, minY)));
             infos.Add(new ReliabilityEllipseInfo(CreateEllipseTemplate(ColorTranslator.FromHtml(NinetyPercentReliabilityEllipseColor)),
-                CreatPointList(ninetyPercentReliabilityEllipseData, maxX, minX, maxY, minY)));
+                CreatePointList(ninetyPercentReliabilityEllipseData, maxX, minX, maxY, minY)));
 
             // 画像背景色を「透明」で描画
             // Pointは領域で表すため、描画できるPixelは Scale^2
@@ -524,7 +524,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             return templateBitmap;
         }
 
-        private static List<Point> CreatPointList(List<CanvasElements.HtPoint> ellipseData, double maxX, double minX, double maxY, double minY)
+        private static List<Point> CreatePointList(List<CanvasElements.HtPoint> ellipseData, double maxX, double minX, double maxY, double minY)
         {
             var points = new List<Point>();
             foreach (var e in ellipseData)

@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// channel pane five sixths, for example 100 px and 500 px out of 600 px.
         /// </summary>
         private static readonly int judgementPaneWeight = 1;              // judge Pane 비율
-        private static readonly int MltiChannelGraphWeight = 5;           // 멀티채널 Pane 비율
+        private static readonly int MultiChannelGraphWeight = 5;           // 멀티채널 Pane 비율
 
         private System.ComponentModel.IContainer components = null;
 
@@ -94,7 +94,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
             _diagramChartControl.PaneLayout.AutoLayoutMode = D.PaneAutoLayoutMode.Grid;
             _diagramChartControl.PaneLayout.RowDefinitions.Add(new D.LayoutDefinition { SizeMode = D.PaneSizeMode.UseWeight, Weight = judgementPaneWeight });
-            _diagramChartControl.PaneLayout.RowDefinitions.Add(new D.LayoutDefinition { SizeMode = D.PaneSizeMode.UseWeight, Weight = MltiChannelGraphWeight });
+            _diagramChartControl.PaneLayout.RowDefinitions.Add(new D.LayoutDefinition { SizeMode = D.PaneSizeMode.UseWeight, Weight = MultiChannelGraphWeight });
             _diagramChartControl.DefaultPane.LayoutOptions.Column = 0;
             // DefaultPane holds the channel lines and sits in row 1, under the judgement pane.
             _diagramChartControl.DefaultPane.LayoutOptions.Row = 1;

@@ -139,7 +139,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// <summary>
         /// カラーバーの高さ（グラフ本体の高さに対する比）
         /// </summary>
-        private static readonly double ColorBarHeightRation = 0.064;
+        private static readonly double ColorBarHeightRatio = 0.064;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -244,9 +244,9 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
             // ChartControlがシリーズを一切持たないと グラフ枠が消えてしまうので、
             // 1シリーズだけ常時保持しておくが、表示する必要は無いのでインビジブルにしておく
-            Series dumySeries = new Series(DummySeries, ViewType.Point);
-            dumySeries.ShowInLegend = false;
-            _spectralGraphView.Series.Add(dumySeries);
+            Series dummySeries = new Series(DummySeries, ViewType.Point);
+            dummySeries.ShowInLegend = false;
+            _spectralGraphView.Series.Add(dummySeries);
 
             // The cast yields the XY diagram once the point-type dummy series is present.
             _diagramChartControl = (_spectralGraphView.Diagram as XYDiagram);
@@ -352,7 +352,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             _spectralGraphView.Location = new Point(0, 0);
 
             // カラーバー描画対応の為下部のマージンを追加変更
-            _diagramChartControl.Margins.Bottom = (int)(ChartBottomMargin + hPoint * ColorBarHeightRation);
+            _diagramChartControl.Margins.Bottom = (int)(ChartBottomMargin + hPoint * ColorBarHeightRatio);
         }
 
         /// <summary>
@@ -505,7 +505,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
                 Convert.ToDouble(_diagramChartControl.AxisY.WholeRange.MaxValue));
             // This gives the pixel Y of the bottom of the plot area. It is used when no X axis
             // title is shown.
-            ControlCoordinates controlCoordinatesButtom = _diagramChartControl.DiagramToPoint(
+            ControlCoordinates controlCoordinatesBottom = _diagramChartControl.DiagramToPoint(
                 Convert.ToDouble(_diagramChartControl.AxisX.WholeRange.MaxValue), minY);
 
             // The width is in pixels between the two converted X edges. It goes negative if the
@@ -514,13 +514,13 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
             // The bar height uses the same ratio as the bottom margin set in SetGraphSize, so the
             // bar fits in that margin. For example, a 500 px chart gives a 32 px bar.
-            int height = (int)(this._spectralGraphView.Height * ColorBarHeightRation);
+            int height = (int)(this._spectralGraphView.Height * ColorBarHeightRatio);
 
             ISupportVisibilityControlElement visibilityControlElement = _diagramChartControl.AxisX.Title as
                 ISupportVisibilityControlElement;
             // When the axis title is hidden, the bar sits a fixed 60 px below the plot bottom.
             // This matches ChartBottomMargin.
-            int calcY = controlCoordinatesButtom.Point.Y + 60;
+            int calcY = controlCoordinatesBottom.Point.Y + 60;
             if (visibilityControlElement != null)
             {
                 var axisTitleX = visibilityControlElement as AxisTitleX;

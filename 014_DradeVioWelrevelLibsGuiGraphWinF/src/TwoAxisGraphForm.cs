@@ -328,12 +328,12 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 		/// <param name="pointSeriesList">点列</param>
 		private void DrawPointSeries(List<HtPointSeries> pointSeriesList, bool sampleDataNoVisible)
 		{
-			foreach (HtPointSeries pointSeriese in pointSeriesList)
+			foreach (HtPointSeries pointSeries in pointSeriesList)
 			{
-				Series series = GraphElementAdapter.ConvertPointSeries(pointSeriese);
+				Series series = GraphElementAdapter.ConvertPointSeries(pointSeries);
 				// A data label is shown only when the flag is true and the series has label text.
 				// An empty or null text leaves the converter's label settings as they are.
-				if (!string.IsNullOrEmpty(pointSeriese.DataLabel.Label.Text) && sampleDataNoVisible)
+				if (!string.IsNullOrEmpty(pointSeries.DataLabel.Label.Text) && sampleDataNoVisible)
 				{
 					series.LabelsVisibility = DefaultBoolean.True;
 					series.Label.LineVisibility = DefaultBoolean.False;
@@ -343,7 +343,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 					series.Label.TextColor = Color.Black;
 					// The text is used as a DevExpress text pattern, so placeholders inside braces
 					// are expanded per point.
-					series.Label.TextPattern = pointSeriese.DataLabel.Label.Text;
+					series.Label.TextPattern = pointSeries.DataLabel.Label.Text;
 					series.Label.ResolveOverlappingMode = ResolveOverlappingMode.None;
 				}
 
