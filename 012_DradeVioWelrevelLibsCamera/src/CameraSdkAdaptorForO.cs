@@ -396,7 +396,7 @@ namespace DradeVio.Welrevel.Libs.Camera
         {
             // The delegate is kept in a field so the garbage collector does not reclaim it while
             // native code still holds the callback pointer.
-            callbackFunc = new fStCamPreviewBitmapCallbackFunc(PreviewBitmapCollbackFunc);
+            callbackFunc = new fStCamPreviewBitmapCallbackFunc(PreviewBitmapCallbackFunc);
             UInt32 CallbackIdentifier;
             return GetCameraSdkResult(SensorTechnology.StCam.AddPreviewBitmapCallback(this._cameraHandler, callbackFunc, IntPtr.Zero, out CallbackIdentifier));
         }
@@ -409,7 +409,7 @@ namespace DradeVio.Welrevel.Libs.Camera
             return (CameraSdkResult)result;
         }
 
-        private void PreviewBitmapCollbackFunc(
+        private void PreviewBitmapCallbackFunc(
             IntPtr pbyteBitmap,
             UInt32 dwBufferSize,
             UInt32 dwWidth,
