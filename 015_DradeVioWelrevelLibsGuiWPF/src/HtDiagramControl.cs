@@ -95,7 +95,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                     }
 
                     if (this.SelectedItems[0] is CanvasContentItem selectedCanvasContentItem2 &&
-                        selectedCanvasContentItem2.CanvasItemModel is DeltaHunterLabGraphModel selecteCanvasDeltaHunterLabGraphItem)
+                        selectedCanvasContentItem2.CanvasItemModel is DeltaHunterLabGraphModel selectedCanvasDeltaHunterLabGraphItem)
                     {
                         yield return new BarItemSeparator();
 
@@ -103,7 +103,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                         {
                             Content = TheGlobalization.Default.T(StringId.MenuCaption_Canvas_OriginTypeSetting),
                             Command = CanvasMenuCommandClass.MasterTargetOrigin,
-                            IsChecked = selecteCanvasDeltaHunterLabGraphItem.IsMasterOffset
+                            IsChecked = selectedCanvasDeltaHunterLabGraphItem.IsMasterOffset
                         };
                     }
                 }

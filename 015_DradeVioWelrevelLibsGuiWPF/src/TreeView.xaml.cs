@@ -1206,8 +1206,8 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 var setting = searchNode.SearchCondition;
                 _ = setting.Name;
 
-                UserDefinedInformationList infomationList = tree.GetUserDefinedInfomationList();
-                DataTagCollection dataTageColection = GetDataTagsForSearch();
+                UserDefinedInformationList informationList = tree.GetUserDefinedInfomationList();
+                DataTagCollection dataTagCollection = GetDataTagsForSearch();
 
                 UserEquationCollection userEquationCollection = tree.GetUserEquationCollection();
                 ListItemCollection listItemCollection = tree.GetListItemCollection();
@@ -1225,7 +1225,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 }
 
                 var signalcolor = tree.GetSignalColorIndexRule();
-                var vm = new SearchDataSettingViewModel(tree, setting, infomationList, dataTageColection, userEquationCollection, signalColorListItems, userIlluminantCollection, signalcolor, listItemHistory);
+                var vm = new SearchDataSettingViewModel(tree, setting, informationList, dataTagCollection, userEquationCollection, signalColorListItems, userIlluminantCollection, signalcolor, listItemHistory);
                 var searchAgain = true;
 
                 // When the search finds nothing and the user declines to keep an empty result, the
@@ -1333,9 +1333,9 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         private void AddSearchConditionFlow()
         {
             var tree = DataContext as DataTree;
-            UserDefinedInformationList infomationList = tree.GetUserDefinedInfomationList();
+            UserDefinedInformationList informationList = tree.GetUserDefinedInfomationList();
             UserEquationCollection userEquationCollection = tree.GetUserEquationCollection();
-            DataTagCollection dataTageColection = GetDataTagsForSearch();
+            DataTagCollection dataTagCollection = GetDataTagsForSearch();
             ListItemCollection listItemCollection = tree.GetListItemCollection();
             UserIlluminantCollection userIlluminantCollection = tree.GetuserIllminantCollection();
             ListItemHistory listItemHistory = tree.GetListItemHistory();
@@ -1350,7 +1350,7 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
                 }
             }
 
-            var vm = new SearchDataSettingViewModel(tree, infomationList, dataTageColection, userEquationCollection, signalColorListItems, userIlluminantCollection, signalcolor, listItemHistory);
+            var vm = new SearchDataSettingViewModel(tree, informationList, dataTagCollection, userEquationCollection, signalColorListItems, userIlluminantCollection, signalcolor, listItemHistory);
 
             if (ShowSearchConditionSettingDialog(vm))
             {
