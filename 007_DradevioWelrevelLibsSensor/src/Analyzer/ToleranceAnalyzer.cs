@@ -43,15 +43,15 @@ namespace DradeVio.Welrevel.Libs.Sensor.Analyzer
 
             var multiUserLists = _bankToleranceCollection.JudgeItems.Items.Where(x => x is IMultiConditionColorListItem);
             var multiPrimaryObservationConditionItems = multiUserLists.Select(x => (x as IMultiConditionColorListItem).PrimaryObservationConditionItem);           
-            var multiPrimaryObservationConditionItems2 = multiPrimaryObservationConditionItems.ToArray();
+            var multiPrimaryObservationConditionItemArray = multiPrimaryObservationConditionItems.ToArray();
 
             var multiSecondaryObservationConditionItems = multiUserLists.Select(x => (x as IMultiConditionColorListItem).SecondaryObservationConditionItem);
-            var multiPrimaryObservationConditionItems3 = multiSecondaryObservationConditionItems.ToArray();
+            var multiSecondaryObservationConditionItemArray = multiSecondaryObservationConditionItems.ToArray();
 
             // Union drops duplicates using ObservationConditionItem's own equality. Results come
             // in order: calc items first, then primary, then secondary conditions.
-            calcObservationConditionItems1 = calcObservationConditionItems1.Union(multiPrimaryObservationConditionItems2);
-            calcObservationConditionItems1 = calcObservationConditionItems1.Union(multiPrimaryObservationConditionItems3);
+            calcObservationConditionItems1 = calcObservationConditionItems1.Union(multiPrimaryObservationConditionItemArray);
+            calcObservationConditionItems1 = calcObservationConditionItems1.Union(multiSecondaryObservationConditionItemArray);
 
             return calcObservationConditionItems1.ToArray();
         }
