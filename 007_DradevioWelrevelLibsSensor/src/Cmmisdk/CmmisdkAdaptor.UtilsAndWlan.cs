@@ -144,8 +144,6 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             {
                 Array.Copy(h.IpAddress, ipAddress, Math.Min(h.IpAddress.Length, ipAddress.Length));
             }
-            // The SDK code is cast to the LDAP ResultCode enum, unlike the other methods here,
-            // which return ResultCodeEnum.
             return (ResultCodeEnum) ret;
         }
 
