@@ -298,8 +298,7 @@ namespace DradeVio.Welrevel.Libs.Sensor
 						{
 							previewFinderImageEventHandler(this, PreviewFinderImage);
 						}
-						int num = counter;
-						counter = num + 1;
+						counter++;
 					}
 					Thread.Sleep(intervalMsec);
 				}
