@@ -120,9 +120,9 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             // The text ends at the first zero byte. A buffer with no zero is decoded whole, so the
             // caller must not pass null.
-            var first0IndexOrDefault = (from str in array.Select((val, index) => new { val, index })
-                                        where str.val.Equals((byte)0x00)
-                                        select str).FirstOrDefault();
+            var first0IndexOrDefault = (from item in array.Select((val, index) => new { val, index })
+                                        where item.val.Equals((byte)0x00)
+                                        select item).FirstOrDefault();
             if (first0IndexOrDefault == null)
             {
                 // 終端のNullを見つけられない
