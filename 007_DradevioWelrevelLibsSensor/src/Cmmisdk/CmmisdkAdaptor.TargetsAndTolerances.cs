@@ -342,7 +342,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // Status 198 is the one non-success code taken as an answer rather than an error: it
             // sets isUuidDuplication and is returned to the caller unthrown. Every other failing
             // status still raises.
-            if (ret == 198)
+            if (ret == (int)_error_km.KmErUuid)
             {
                 isUuidDuplication = true;
             }
