@@ -154,13 +154,13 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // Each slot in the flat name buffer is 32 bytes wide. This reshapes it into
             // SIZE_GROUP_ALL rows of 32, so element (i, j) is byte i*32 + j. For example, slot 2
             // starts at byte 64.
-            var array = ToTwoDimensionalPrimitives(outGroupAll.name, 32, SIZE_GROUP_ALL);
+            var array = ToTwoDimensionalPrimitives(outGroupAll.name, SIZE_GROUP_NAME, SIZE_GROUP_ALL);
             // Every slot is always decoded, empty ones included, so the returned array has
             // SIZE_GROUP_ALL entries no matter how many groups hold a name.
             for (int i = 0; i < SIZE_GROUP_ALL; i++)
             {
-                var name = new byte[32];
-                for (int i2 = 0; i2 < 32; i2++)
+                var name = new byte[SIZE_GROUP_NAME];
+                for (int i2 = 0; i2 < SIZE_GROUP_NAME; i2++)
                 {
                     name[i2] = (byte)array.GetValue(i, i2);
                 }
@@ -204,10 +204,10 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                     break;
                 }
                 var encodingBytes = ENCORDING.GetBytes(name);
-                Array.Copy(encodingBytes, 0, bytes, index, Math.Min(encodingBytes.Length, 32));
+                Array.Copy(encodingBytes, 0, bytes, index, Math.Min(encodingBytes.Length, SIZE_GROUP_NAME));
                 // The slot advances by a fixed 32 bytes, not by the encoded length, so each name
                 // stays aligned to its own slot. Unwritten bytes stay zero.
-                index += 32;
+                index += SIZE_GROUP_NAME;
             }
             var groupAll = new CMMISDK_GroupAll();
             groupAll.name = bytes;
@@ -264,11 +264,11 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             // A group name is a fixed 32-byte field. Bytes past 32 are dropped, and a short name
             // leaves the rest zero-filled.
-            var bytes = new byte[32];
+            var bytes = new byte[SIZE_GROUP_NAME];
             var encodingBytes = ENCORDING.GetBytes(groupName);
             // The copy is capped at 32 bytes, so a long name is cut at the byte level. With a
             // multi-byte encoding this can split a character.
-            Array.Copy(encodingBytes, bytes, Math.Min(encodingBytes.Length, 32));
+            Array.Copy(encodingBytes, bytes, Math.Min(encodingBytes.Length, SIZE_GROUP_NAME));
             var group = new CMMISDK_Group
             {
                 name = bytes,
