@@ -63,11 +63,11 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
         {
             // DataContext must be a CanvasModel. Any other value gives null here and the Editing
             // read below throws.
-            var pressRightButton = this.DataContext as CanvasModel;
+            var canvasModel = this.DataContext as CanvasModel;
 
             // Outside editing, the menu is empty unless exactly one item is selected. That item
             // gets Copy, plus an origin toggle for delta graph models.
-            if (!pressRightButton.Editing)
+            if (!canvasModel.Editing)
             {
                 if (this.SelectedItems.Count == 1)
                 {
