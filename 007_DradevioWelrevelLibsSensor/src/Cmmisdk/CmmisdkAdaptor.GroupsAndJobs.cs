@@ -203,7 +203,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 {
                     break;
                 }
-                var encodingBytes = ENCORDING.GetBytes(name);
+                var encodingBytes = ENCODING.GetBytes(name);
                 Array.Copy(encodingBytes, 0, bytes, index, Math.Min(encodingBytes.Length, SIZE_GROUP_NAME));
                 // The slot advances by a fixed 32 bytes, not by the encoded length, so each name
                 // stays aligned to its own slot. Unwritten bytes stay zero.
@@ -265,7 +265,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
             // A group name is a fixed 32-byte field. Bytes past 32 are dropped, and a short name
             // leaves the rest zero-filled.
             var bytes = new byte[SIZE_GROUP_NAME];
-            var encodingBytes = ENCORDING.GetBytes(groupName);
+            var encodingBytes = ENCODING.GetBytes(groupName);
             // The copy is capped at 32 bytes, so a long name is cut at the byte level. With a
             // multi-byte encoding this can split a character.
             Array.Copy(encodingBytes, bytes, Math.Min(encodingBytes.Length, SIZE_GROUP_NAME));

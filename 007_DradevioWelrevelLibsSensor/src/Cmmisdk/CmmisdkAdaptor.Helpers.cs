@@ -507,7 +507,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         {
             // Every zero byte is removed, not only a terminator, so text after an embedded zero is
             // joined onto the text before it.
-            return ENCORDING.GetString(bytes.Where(b => b > 0).ToArray());
+            return ENCODING.GetString(bytes.Where(b => b > 0).ToArray());
         }
 
         /// <summary>

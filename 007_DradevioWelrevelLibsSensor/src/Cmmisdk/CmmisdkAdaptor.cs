@@ -70,7 +70,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
         public const int MEAS_LIGHT_DIRECTION_THREE_ALL = 7;
         #endregion
         /// <summary>文字列エンコーディングユーティリティ</summary>
-        private static readonly Encoding ENCORDING = Encoding.GetEncoding("Shift_JIS");
+        private static readonly Encoding ENCODING = Encoding.GetEncoding("Shift_JIS");
         /// <summary>エラーコードマスタ</summary>
         private static readonly Dictionary<int, WelrevelSensorException> _errorCodeTable;
         private string _portName;
