@@ -195,17 +195,17 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms {
 
 			// Sizes are given in unscaled units and multiplied by the DPI factor. For example, a
 			// width of 400 at a factor of 1.5 gives 600 pixels.
-			double ReLize = GraphElementAdapter.GetDpiScale();
+			double dpiScale = GraphElementAdapter.GetDpiScale();
 
 			// 外形（パネル）配置
-			int ls_x = (int)(width * ReLize);
-			int ls_y = (int)(height * ReLize);
+			int ls_x = (int)(width * dpiScale);
+			int ls_y = (int)(height * dpiScale);
 
 			this.Size = new Size(ls_x , ls_y);
 
 			// With the legend visible, the chart takes only a share of the width so the legend has
 			// room beside it. The height is not reduced.
-			int _width = (int)((legendVisible ? width * LegendPanel.ChartWidthPercentage : width) * ReLize);
+			int _width = (int)((legendVisible ? width * LegendPanel.ChartWidthPercentage : width) * dpiScale);
 			_chartControl.Size = new Size(_width , ls_y);
 			_chartControl.Location = new Point(0 , 0);
 
