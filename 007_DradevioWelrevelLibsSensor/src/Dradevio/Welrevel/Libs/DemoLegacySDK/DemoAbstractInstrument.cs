@@ -183,10 +183,10 @@ namespace DradeVio.Welrevel.Libs.DemoLegacySDK
 
             // The list always has one element per '@'-separated token, so its length is the token
             // count whatever the parse results are.
-            foreach (var renum in inMeasData.Split(new[] { '@' }).ToList())
+            foreach (var token in inMeasData.Split(new[] { '@' }).ToList())
             {
                 double tmp;
-                if(!double.TryParse(renum, out tmp))
+                if(!double.TryParse(token, out tmp))
                 {
                     // A token that does not parse repeats the previous value, or 1 when nothing
                     // has been added yet. So "5@x@7" gives 5, 5, 7, "x@3" gives 1, 3, and an empty
