@@ -148,12 +148,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // Response codes that are not errors but raise a warning. "Er02" appears here and in
             // the error table, so the same code can set the battery warning and also map to a
             // battery exception.
-            _responsCodeToWarningTable = new Dictionary<string, Action>
+            _responseCodeToWarningTable = new Dictionary<string, Action>
             {
-                {"Ok02", SetWarnningOk02},
-                {"Ok03", SetWarnningOk03},
-                {"Ok04", SetWarnningOk04},
-                {"Er02", SetWarnningEr02},
+                {"Ok02", SetWarningOk02},
+                {"Ok03", SetWarningOk03},
+                {"Ok04", SetWarningOk04},
+                {"Er02", SetWarningEr02},
             };
 
             // Capabilities are derived once here, after the info and mode objects exist, and are

@@ -311,12 +311,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
         }
 
-        private void CommandResponseStatusUpdate(string commandresponce)
+        private void CommandResponseStatusUpdate(string commandResponse)
         {
             Action action = null;
             // Response codes with no warning entry are ignored here; errors are handled in
             // CommandResponseExceptionNotify.
-            if (_responsCodeToWarningTable.TryGetValue(commandresponce, out action) == false)
+            if (_responseCodeToWarningTable.TryGetValue(commandResponse, out action) == false)
             {
                 return;
             }
@@ -324,13 +324,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             action();
         }
 
-        private void CommandResponseExceptionNotify(string commandresponce,
+        private void CommandResponseExceptionNotify(string commandResponse,
             [CallerMemberName] string callerMemberName = "",
             [CallerFilePath] string callerFilePath = "",
             [CallerLineNumber] int callerLineNumber = 0)
         {
             WelrevelSensorException welrevelSensorException = null;
-            if (_errorCodeTable.TryGetValue(commandresponce, out welrevelSensorException) == false)
+            if (_errorCodeTable.TryGetValue(commandResponse, out welrevelSensorException) == false)
             {
                 return;
             }
@@ -370,16 +370,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// Warnings are updated before any exception is thrown, so a response that maps to both
         /// keeps its warning.
         /// </summary>
-        private void CommandResponseValidate(string commandresponce)
+        private void CommandResponseValidate(string commandResponse)
         {
-            CommandResponseStatusUpdate(commandresponce);
-            CommandResponseExceptionNotify(commandresponce);
+            CommandResponseStatusUpdate(commandResponse);
+            CommandResponseExceptionNotify(commandResponse);
         }
 
         /// <summary>
         /// Clears battery and lamp warnings but never an IrreplaceableError.
         /// </summary>
-        private void ClearWarnning()
+        private void ClearWarning()
         {
             if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {
@@ -391,7 +391,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
         }
 
-        private void SetWarnningOk02()
+        private void SetWarningOk02()
         {
             if (_warnings.LampPowerForColorIsLow != SensorWarning.NotAvailable)
             {
@@ -399,7 +399,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
         }
 
-        private void SetWarnningOk03()
+        private void SetWarningOk03()
         {
             if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {
@@ -410,13 +410,13 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <summary>
         /// This code warns for both lamp and battery.
         /// </summary>
-        private void SetWarnningOk04()
+        private void SetWarningOk04()
         {
-            SetWarnningOk02();
-            SetWarnningOk03();
+            SetWarningOk02();
+            SetWarningOk03();
         }
 
-        private void SetWarnningEr02()
+        private void SetWarningEr02()
         {
             if (_warnings.BatteryLow != SensorWarning.NotAvailable)
             {

@@ -92,7 +92,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         /// <summary>
         /// Maps a response code to the action that raises the matching warning.
         /// </summary>
-        private readonly Dictionary<string, Action> _responsCodeToWarningTable;
+        private readonly Dictionary<string, Action> _responseCodeToWarningTable;
         #endregion
         /// <summary>
         /// Main UnitからPCへ一度に送信できる測定データ件数

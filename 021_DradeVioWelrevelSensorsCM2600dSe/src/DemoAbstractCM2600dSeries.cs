@@ -757,14 +757,14 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         }
 
         private static void CommandResponseExceptionNotify(
-            string commandresponce,
+            string commandResponse,
             [CallerMemberName] string callerMemberName = "",
             [CallerFilePath] string callerFilePath = "",
             [CallerLineNumber] int callerLineNumber = 0)
         {
             // Only response codes listed in the error table throw. A code missing from the table,
             // including the OK code, returns silently, so callers keep going.
-            if (_errorCodeTable.TryGetValue(commandresponce, out var ex))
+            if (_errorCodeTable.TryGetValue(commandResponse, out var ex))
             {
                 // Rebuilds an exception of the same concrete type as the table entry, appending
                 // the caller's file, member and line to the message. The type must have a
@@ -837,9 +837,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             }
         }
 
-        private void CommandResponseValidate(string commandresponce)
+        private void CommandResponseValidate(string commandResponse)
         {
-            CommandResponseExceptionNotify(commandresponce);
+            CommandResponseExceptionNotify(commandResponse);
         }
 
         protected void SetPropertyWhiteCalibrationPlateIdAndData()
