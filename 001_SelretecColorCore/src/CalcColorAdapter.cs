@@ -32,9 +32,9 @@ namespace Selretec.ColorCore
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
         public extern static int Calc_GetObserverAndIlluminant(short obsIllCount, ref short observer, ref short illuminant);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
-        public extern static int Calc_ClearUserIlluminant(short idIlluinant);
+        public extern static int Calc_ClearUserIlluminant(short idIlluminant);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
-        public unsafe extern static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
+        public unsafe extern static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
         public extern static int Calc_GetObserverListCount();
         [DllImport(@"calccolordll\Win32\CalculateColor.dll")]
@@ -117,9 +117,9 @@ namespace Selretec.ColorCore
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
         public extern static int Calc_GetObserverAndIlluminant(short obsIllCount, ref short observer, ref short illuminant);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
-        public extern static int Calc_ClearUserIlluminant(short idIlluinant);
+        public extern static int Calc_ClearUserIlluminant(short idIlluminant);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
-        public unsafe extern static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
+        public unsafe extern static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData);
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
         public extern static int Calc_GetObserverListCount();
         [DllImport(@"calccolordll\x64\\CalculateColor.dll")]
@@ -298,15 +298,15 @@ namespace Selretec.ColorCore
             }
         }
 
-        public static int Calc_ClearUserIlluminant(short idIlluinant)
+        public static int Calc_ClearUserIlluminant(short idIlluminant)
         {
             if (Is64Bit)
             {
-                return CalcColor64BitImporter.Calc_ClearUserIlluminant(idIlluinant);
+                return CalcColor64BitImporter.Calc_ClearUserIlluminant(idIlluminant);
             }
             else
             {
-                return CalcColor32BitImporter.Calc_ClearUserIlluminant(idIlluinant);
+                return CalcColor32BitImporter.Calc_ClearUserIlluminant(idIlluminant);
             }
         }
 
@@ -314,15 +314,15 @@ namespace Selretec.ColorCore
         /// The pointer is passed through unchanged, so the caller must keep the data fixed in
         /// memory for the length of the call.
         /// </summary>
-        public unsafe static int Calc_SetUserIlluminant(short idIlluinant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData)
+        public unsafe static int Calc_SetUserIlluminant(short idIlluminant, CalculateColorHelper.CalcUserIlluminantData* userIlluminantData)
         {
             if (Is64Bit)
             {
-                return CalcColor64BitImporter.Calc_SetUserIlluminant(idIlluinant, userIlluminantData);
+                return CalcColor64BitImporter.Calc_SetUserIlluminant(idIlluminant, userIlluminantData);
             }
             else
             {
-                return CalcColor32BitImporter.Calc_SetUserIlluminant(idIlluinant, userIlluminantData);
+                return CalcColor32BitImporter.Calc_SetUserIlluminant(idIlluminant, userIlluminantData);
             }
         }
         public static int Calc_GetObserverListCount()
@@ -609,10 +609,10 @@ namespace Selretec.ColorCore
             {
                 // Offsets are computed with ToInt32 here, since this path serves only the 32-bit
                 // process. With a 40-byte struct, element 3 starts 120 bytes into the block.
-                var stupidlyLockedDownSillyClass = new System.IntPtr(Buff.ToInt32() + (value * arraySize));
+                var elementPtr = new System.IntPtr(Buff.ToInt32() + (value * arraySize));
                 // fDeleteOld is false because freshly allocated memory holds no earlier structure
                 // whose fields would need releasing.
-                Marshal.StructureToPtr(arry[value], stupidlyLockedDownSillyClass, false);
+                Marshal.StructureToPtr(arry[value], elementPtr, false);
             }
             return Buff;
         }
@@ -627,8 +627,8 @@ namespace Selretec.ColorCore
             var index = Enumerable.Range(0, count);
             foreach (var value in index)
             {
-                var OmgWhatINeedToDoBecauseOfALockedDownSilyClass = new System.IntPtr(ptr.ToInt32() + (value * arraySize));
-                arry[value] = (T)Marshal.PtrToStructure(OmgWhatINeedToDoBecauseOfALockedDownSilyClass, typeof(T));
+                var elementPtr = new System.IntPtr(ptr.ToInt32() + (value * arraySize));
+                arry[value] = (T)Marshal.PtrToStructure(elementPtr, typeof(T));
             }
         }
 
@@ -645,8 +645,8 @@ namespace Selretec.ColorCore
             {
                 // Element offset equals index times marshaled size, added to the 64-bit base
                 // address.
-                var stupidlyLockedDownSillyClass = new System.IntPtr(Buff.ToInt64() + (value * arraySize));
-                Marshal.StructureToPtr(arry[value], stupidlyLockedDownSillyClass, false);
+                var elementPtr = new System.IntPtr(Buff.ToInt64() + (value * arraySize));
+                Marshal.StructureToPtr(arry[value], elementPtr, false);
             }
             return Buff;
         }
@@ -661,8 +661,8 @@ namespace Selretec.ColorCore
             var index = Enumerable.Range(0, count);
             foreach (var value in index)
             {
-                var OmgWhatINeedToDoBecauseOfALockedDownSilyClass = new System.IntPtr(ptr.ToInt64() + (value * arraySize));
-                arry[value] = (T)Marshal.PtrToStructure(OmgWhatINeedToDoBecauseOfALockedDownSilyClass, typeof(T));
+                var elementPtr = new System.IntPtr(ptr.ToInt64() + (value * arraySize));
+                arry[value] = (T)Marshal.PtrToStructure(elementPtr, typeof(T));
             }
         }
 

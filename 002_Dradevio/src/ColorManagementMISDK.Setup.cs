@@ -26,14 +26,14 @@ namespace Dradevio
                 {
                     // When no instrument is linked to the port, the port-specific error code is
                     // returned instead of a fixed code.
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
@@ -42,7 +42,7 @@ namespace Dradevio
                         // 30, the same code as an unknown model.
                         if (instrumentModel != InstrumentModel.CM_25cG && instrumentModel != InstrumentModel.CM_M6)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
@@ -52,7 +52,7 @@ namespace Dradevio
 
                             if (datatype == null)
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -61,7 +61,7 @@ namespace Dradevio
                                 // before anything is sent to the instrument.
                                 if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                                 {
-                                    status = 25;
+                                    status = ErrorDefine.KmErInvalidParameter;
                                 }
                                 else
                                 {
@@ -98,20 +98,20 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {
@@ -143,27 +143,27 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (instrumentModel != InstrumentModel.CM_25cG && instrumentModel != InstrumentModel.CM_M6)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
                             _CMMISDK_CalDataType? datatype = ToApiCalDataType(instrumentModel.Value, area, dataForm);
                             if (datatype == null)
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -207,7 +207,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -244,7 +244,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -269,7 +269,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -330,21 +330,21 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel != InstrumentModel.CM_25cG)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         CalDataType? datatype = ToCalDataType25cG(area);
                         if (datatype == null)
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {
@@ -379,7 +379,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -387,19 +387,19 @@ namespace Dradevio
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel == null)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         if (instrumentModel == InstrumentModel.CM_M6 || instrumentModel == InstrumentModel.CM_23d)
                         {
-                            status = 30;
+                            status = ErrorDefine.KmErCannotCommand;
                         }
                         else
                         {
                             if (calData.Data == null || calData.Data.Count != CalibrationDataCount(instrumentModel.Value))
                             {
-                                status = 25;
+                                status = ErrorDefine.KmErInvalidParameter;
                             }
                             else
                             {
@@ -432,21 +432,21 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
                     InstrumentModel? instrumentModel = InstrumentModelFromInstrumentNumber(instrumentNumber.Value);
                     if (instrumentModel != InstrumentModel.CM_25cG)
                     {
-                        status = 30;
+                        status = ErrorDefine.KmErCannotCommand;
                     }
                     else
                     {
                         CalDataType? datatype = ToCalDataType25cG(area);
                         if (datatype == null)
                         {
-                            status = 25;
+                            status = ErrorDefine.KmErInvalidParameter;
                         }
                         else
                         {
@@ -494,7 +494,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -537,7 +537,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -562,7 +562,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -594,7 +594,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -621,7 +621,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -652,7 +652,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -680,7 +680,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -713,7 +713,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -746,7 +746,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -777,7 +777,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -808,7 +808,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -838,7 +838,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -863,7 +863,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -891,7 +891,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -922,7 +922,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -955,7 +955,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -985,7 +985,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1013,7 +1013,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1041,7 +1041,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1074,7 +1074,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {
@@ -1105,7 +1105,7 @@ namespace Dradevio
                 int? instrumentNumber = this.InstrumentNumberFromComPort(comPort);
                 if (instrumentNumber == null)
                 {
-                    status = this.ErrorCodeFromFomPort(comPort);
+                    status = this.ErrorCodeFromComPort(comPort);
                 }
                 else
                 {

@@ -272,7 +272,7 @@ namespace DradeVio.NewCMSA.Core
                     {
                         // Only real readings with a sample image property are returned; other
                         // readings are skipped.
-                        ret.Add(new MeasuredImageData((object)skinprop as SampleImage, sd.SkinDataName.DisplayedString));
+                        ret.Add(new MeasuredImageData(skinprop as SampleImage, sd.SkinDataName.DisplayedString));
                     }
                 }
             }
@@ -363,8 +363,7 @@ namespace DradeVio.NewCMSA.Core
             var dto = collectionDto as SkinDataCollectionDTO_V1;
             if (dto != null)
             {
-                var obj = new SkinDataCollection(GetSkinDataListFromDTO(dto));
-                return obj;
+                return new SkinDataCollection(GetSkinDataListFromDTO(dto));
             }
             throw new System.NotSupportedException();
         }
@@ -375,16 +374,16 @@ namespace DradeVio.NewCMSA.Core
             foreach (var data in dto.DataCollection)
             {
                 // Items of any other DTO type are silently dropped.
-                var comput = data as ISkinDataDTO;
-                if (comput != null)
+                var skinDto = data as ISkinDataDTO;
+                if (skinDto != null)
                 {
-                    skinDataList.Add(RealSkinData.FromDTO(comput));
+                    skinDataList.Add(RealSkinData.FromDTO(skinDto));
                     continue;
                 }
-                var aveDate = data as IManualAverageDataDTO;
-                if (aveDate != null)
+                var averageDto = data as IManualAverageDataDTO;
+                if (averageDto != null)
                 {
-                    skinDataList.Add(ManualAverageData.FromDTO(aveDate));
+                    skinDataList.Add(ManualAverageData.FromDTO(averageDto));
                     continue;
                 }
             }

@@ -77,7 +77,7 @@ namespace DradeVio.NewCMSA.WPF
             if (vm != null)
             {
                 _dispSkinDataListVM = vm;
-                _dispSkinDataListVM.PropertyChanged += _vm_PropertyChanged;
+                _dispSkinDataListVM.PropertyChanged += VM_PropertyChanged;
 
                 // 測定データ更新時
                 _dispSkinDataListVM.MeasuredDataChanging += VM_MeasuredDataChanging;
@@ -117,7 +117,7 @@ namespace DradeVio.NewCMSA.WPF
             RestoreHorizontalScrollbarPosition();   // 最後の操作による水平スクロールバーの値を呼び出し、表示する
         }
 
-        private void _vm_PropertyChanged(object sender, PropertyChangedEventArgs e)             // VMのプロパティが変わったら
+        private void VM_PropertyChanged(object sender, PropertyChangedEventArgs e)             // VMのプロパティが変わったら
         {
             switch (e.PropertyName)
             {
@@ -228,7 +228,7 @@ namespace DradeVio.NewCMSA.WPF
 
             _dispSkinDataListVM.SetSelectedItems();     // キャンセルコマンド用に、選択データをバインディングソースに更新
 
-            _dispSkinDataListVM.SetMultiDataFuncAcvtivationStatus();  // データリスト画面から複数測定データ機能を起動する
+            _dispSkinDataListVM.SetMultiDataFuncActivationStatus();  // データリスト画面から複数測定データ機能を起動する
         }
         private void SwitchContextMenu()               // コンテキストメニューを変更する
         {
@@ -344,15 +344,15 @@ namespace DradeVio.NewCMSA.WPF
         private void CreatePrintData(SkinDataListPrintEvenArgs e)       // 印刷データを作る
         {
             PrintListControl.Columns.Clear();
-            foreach (DataGridColumn header in DataGrid.Columns)     // データリスト画面の表示列を取り出す
+            foreach (DataGridColumn column in DataGrid.Columns)     // データリスト画面の表示列を取り出す
             {
                 // Columns are identified by translated header text, so this comparison and the
                 // dictionary keys depend on the current language.
-                if (header.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_CORE_SKINLISTITEMNAME_OBSERVATION_CONDITION"))
+                if (column.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_CORE_SKINLISTITEMNAME_OBSERVATION_CONDITION"))
                 {
                     continue;   //観察条件列は印刷しない
                 }
-                if (header.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_DISPLAY_CHELCK_COLUMN_HEADER"))
+                if (column.Header.ToString() == TheGlobalization.Default.T((IDString)"IDS_CMSA_DISPLAY_CHELCK_COLUMN_HEADER"))
                 {
                     // チェック列は幅を既定値にする
 
@@ -368,22 +368,22 @@ namespace DradeVio.NewCMSA.WPF
                 else
                 {
                     // A header missing from the width table leaves width at 0.
-                    _skinListItemColumnsWidth.TryGetValue(header.Header.ToString(), out double width);
+                    _skinListItemColumnsWidth.TryGetValue(column.Header.ToString(), out double width);
 
                     var printHeaderColumn = new GridColumn()	                // データリスト画面の表示列ごとに列を作る
                     {
                         Width = width,                                          // データリスト画面の表示列幅設定値
                         UnboundType = DevExpress.Data.UnboundColumnType.Object,      // 列の値の型は不定なので、Object型を使う
-                        FieldName = header.Header.ToString(),               // 列名
-                        Header = header.Header.ToString(),                  // 表示名
-                        Binding = new Binding($"[{header.Header}]")         // リスト画面の表示列リバインディング
+                        FieldName = column.Header.ToString(),               // 列名
+                        Header = column.Header.ToString(),                  // 表示名
+                        Binding = new Binding($"[{column.Header}]")         // リスト画面の表示列リバインディング
                     };
                     PrintListControl.Columns.Add(printHeaderColumn);	    // 印刷用データに列を追加する
                 }
             }
         }
 
-        private PrintableControlLink SetPrintSettings(PaperKindEnum paperKind, bool isHorizonal, System.Drawing.Printing.Margins margins)       // 印刷設定を行う
+        private PrintableControlLink SetPrintSettings(PaperKindEnum paperKind, bool isHorizontal, System.Drawing.Printing.Margins margins)       // 印刷設定を行う
         {
             // 印刷データを作る
             PrintListControl.View.PrintRowIndentWidth = 0;                                        // 印刷する際、データ行ー左側が空かないように設定する
@@ -394,7 +394,7 @@ namespace DradeVio.NewCMSA.WPF
             component.PaperKind = System.Drawing.Printing.PaperKind.A4;	                                    // 用紙サイズ
 
             component.PageHeaderTemplate = this.FindResource("Header") as DataTemplate;	                    // 印刷するときのヘッダーテンプレート
-            component.Landscape = isHorizonal;	                                                            // 印刷する際の方向
+            component.Landscape = isHorizontal;	                                                            // 印刷する際の方向
             // A zero minimum lets the caller's margins be used down to zero instead of being
             // raised to a larger minimum.
             component.MinMargins = new System.Drawing.Printing.Margins(0, 0, 0, 0);	                    // 印刷部分の余白の有効範囲(最小)を設定する

@@ -218,14 +218,14 @@ namespace DradeVio.Welrevel.Libs.Nx
             // condition; the illuminant is then set to A in place on the caller's item.
             foreach (var observation in observationConditionList)
             {
-                bool flag = (observation.Illuminant != IlluminantEnum.NONE);
-                if (!flag)
+                bool isObservationCondition = (observation.Illuminant != IlluminantEnum.NONE);
+                if (!isObservationCondition)
                 {
                     observation.Illuminant = IlluminantEnum.A;
                 }
 
                 MultiObservationList.Add(
-                    new MultiObservationConditionItem() { ObservationConditionItem = observation, IsObservationCondition = flag }
+                    new MultiObservationConditionItem() { ObservationConditionItem = observation, IsObservationCondition = isObservationCondition }
                 );
             }
 
@@ -297,8 +297,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             AutoToleranceSettingBySampleDispersionDefinision.CellType cellType = AutoToleranceSettingBySampleDispersionDefinision.CellType.Norm
         )
         {
-            double result = _calculator.CalculateTolerance(listItem, groupTrait, Samples, Target, cellType);
-            return result;
+            return _calculator.CalculateTolerance(listItem, groupTrait, Samples, Target, cellType);
         }
         #endregion
         /// <summary>

@@ -268,12 +268,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			if (strArray != null && strArray.Any((byte b) => b != 0))
 			{
-				byte[] array = Enumerable.Repeat((byte)0, strArray.Length).ToArray();
+				byte[] leadingBytes = Enumerable.Repeat((byte)0, strArray.Length).ToArray();
 				for (int i = 0; i < strArray.Length && strArray[i] != 0; i++)
 				{
-					array[i] = strArray[i];
+					leadingBytes[i] = strArray[i];
 				}
-				return Encoding.ASCII.GetString((from b in array
+				return Encoding.ASCII.GetString((from b in leadingBytes
 					where b != 0
 					select b).ToArray());
 			}
@@ -297,7 +297,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			}
 			foreach (JobFileFormat.FILE_JOBINFO_STEP step in stepList)
 			{
-				if (step.stepType == 0 && (step.targetNumber == 0 || step.targetNumber > 1000))
+				if (step.stepType == 0 && (step.targetNumber == 0 || step.targetNumber > JobFileFormat.TARGET_NUMBER_MAX))
 				{
 					throw new WelrevelApplicationException("010501050", "");
 				}
@@ -306,7 +306,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private byte[] GetByteData(string filePath)
 		{
-			byte[] array = null;
+			byte[] fileBytes = null;
 			try
 			{
 				using (FileStream fileStream = File.OpenRead(filePath))
@@ -316,10 +316,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 					{
 						throw new FileContentIsEmptyApplicationException("010501013", filePath);
 					}
-					array = new byte[fileStream.Length];
-					fileStream.Read(array, 0, array.Length);
+					fileBytes = new byte[fileStream.Length];
+					fileStream.Read(fileBytes, 0, fileBytes.Length);
 				}
-				return array;
+				return fileBytes;
 			}
 			catch (WelrevelApplicationException ex)
 			{
@@ -476,7 +476,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			image.imageName = binaryReader.ReadBytes(21);
 			// The newer format stores each pixel as a 32-bit packed RGB value, 240x128 = 30720 of
 			// them.
-			image.colorData = new int[30720];
+			image.colorData = new int[JobFileFormat.SIZE_IMAGE_DATA];
 			for (int i = 0; i < image.colorData.Length; i++)
 			{
 				image.colorData[i] = binaryReader.ReadInt32();
@@ -523,13 +523,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			property.measurementHour = binaryReader.ReadUInt16();
 			property.measurementMinute = binaryReader.ReadUInt16();
 			property.measurementSecond = binaryReader.ReadUInt16();
-			property.uuid = binaryReader.ReadBytes(16);
-			property.targetMeasData1 = new double[39];
+			property.uuid = binaryReader.ReadBytes(JobFileFormat.SIZE_UUID);
+			property.targetMeasData1 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int i = 0; i < property.targetMeasData1.Length; i++)
 			{
 				property.targetMeasData1[i] = binaryReader.ReadDouble();
 			}
-			property.targetMeasData2 = new double[39];
+			property.targetMeasData2 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int j = 0; j < property.targetMeasData2.Length; j++)
 			{
 				property.targetMeasData2[j] = binaryReader.ReadDouble();
@@ -543,13 +543,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// Ill1 has 38 entries and Ill2 has 36 because the two gloss items GU_1 and GU_060
 			// exist only for the first illuminant. The counts must equal the lengths of
 			// TOLERANCE_V100Ill1_INFOS and TOLERANCE_V100Ill2_INFOS, or SetToleranceData throws.
-			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[38];
-			for (int i = 0; i < 38; i++)
+			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1];
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				ReadToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill1[i]);
 			}
-			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[36];
-			for (int j = 0; j < 36; j++)
+			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2];
+			for (int j = 0; j < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2; j++)
 			{
 				ReadToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill2[j]);
 			}
@@ -712,12 +712,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			binaryReader.ReadByte();
 			// Each of the 240x128 = 30720 pixels is stored as a 16-bit word here. The newer format
 			// stores one 32-bit value per pixel.
-			ushort[] array = new ushort[30720];
-			for (int i = 0; i < array.Length; i++)
+			ushort[] pixelWords = new ushort[JobFileFormat.SIZE_IMAGE_DATA];
+			for (int i = 0; i < pixelWords.Length; i++)
 			{
-				array[i] = binaryReader.ReadUInt16();
+				pixelWords[i] = binaryReader.ReadUInt16();
 			}
-			image.colorData = new int[30720];
+			image.colorData = new int[JobFileFormat.SIZE_IMAGE_DATA];
 			// From version 3000004 on, the rows are stored top to bottom and are copied in order.
 			// Older files store the 128 rows of 240 pixels bottom to top, so the loop below copies
 			// stored row 127 to output row 0, row 126 to row 1, and so on.
@@ -725,24 +725,24 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				for (int j = 0; j < 128; j++)
 				{
-					int num = j * 240;
+					int rowStart = j * 240;
 					for (int k = 0; k < 240; k++)
 					{
-						image.colorData[num + k] = CaluclateRGBValue(array[num + k]);
+						image.colorData[rowStart + k] = CalculateRGBValue(pixelWords[rowStart + k]);
 					}
 				}
 				return;
 			}
-			int num2 = 0;
-			for (int num3 = 127; num3 >= 0; num3--)
+			int outputRow = 0;
+			for (int storedRow = 127; storedRow >= 0; storedRow--)
 			{
-				int num4 = num3 * 240;
-				int num5 = num2 * 240;
+				int storedRowStart = storedRow * 240;
+				int outputRowStart = outputRow * 240;
 				for (int l = 0; l < 240; l++)
 				{
-					image.colorData[num5 + l] = CaluclateRGBValue(array[num4 + l]);
+					image.colorData[outputRowStart + l] = CalculateRGBValue(pixelWords[storedRowStart + l]);
 				}
-				num2++;
+				outputRow++;
 			}
 		}
 
@@ -752,12 +752,12 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// red 16*255/31=131, green 32*255/63=129 and blue 16*255/31=131. The channels are then
 		/// packed with the shift constants that CreateBitmapData uses to unpack them.
 		/// </summary>
-		private int CaluclateRGBValue(ushort data)
+		private int CalculateRGBValue(ushort data)
 		{
-			int num = (int)((double)((data >> 11) & 0x1F) * 255.0 / 31.0);
-			int num2 = (int)((double)((data >> 5) & 0x3F) * 255.0 / 63.0);
-			int num3 = (int)((double)(data & 0x1F) * 255.0 / 31.0);
-			return (num << AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED) | (num2 << AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN) | num3;
+			int red = (int)((double)((data >> 11) & 0x1F) * 255.0 / 31.0);
+			int green = (int)((double)((data >> 5) & 0x3F) * 255.0 / 63.0);
+			int blue = (int)((double)(data & 0x1F) * 255.0 / 31.0);
+			return (red << AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED) | (green << AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN) | blue;
 		}
 
 		private void ReadNXTargetInfo(BinaryReader binaryReader, in JobFileFormat.FILE_JOBINFO_HEADER header, out JobFileFormat.FILE_JOB_TARGET target)
@@ -817,19 +817,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			property.measurementSecond = binaryReader.ReadUInt16();
 			// The older format stores each uuid byte as a 16-bit word. The cast keeps only the low
 			// byte.
-			property.uuid = new byte[16];
+			property.uuid = new byte[JobFileFormat.SIZE_UUID];
 			for (int i = 0; i < property.uuid.Length; i++)
 			{
 				property.uuid[i] = (byte)binaryReader.ReadUInt16();
 			}
 			// Six bytes between uuid and the measured data are skipped in the older layout.
 			binaryReader.ReadBytes(6);
-			property.targetMeasData1 = new double[39];
+			property.targetMeasData1 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int j = 0; j < property.targetMeasData1.Length; j++)
 			{
 				property.targetMeasData1[j] = binaryReader.ReadDouble();
 			}
-			property.targetMeasData2 = new double[39];
+			property.targetMeasData2 = new double[JobFileFormat.SIZE_MEAS_DATA];
 			for (int k = 0; k < property.targetMeasData2.Length; k++)
 			{
 				property.targetMeasData2[k] = binaryReader.ReadDouble();
@@ -840,13 +840,13 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private void ReadNXTargetTolerane(BinaryReader binaryReader, in JobFileFormat.FILE_JOBINFO_HEADER header, ref JobFileFormat.FILE_JOB_TOLERANCE_INFO tolerance)
 		{
-			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[38];
-			for (int i = 0; i < 38; i++)
+			tolerance.toleranceDataV100Ill1 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1];
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill1[i]);
 			}
-			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[36];
-			for (int j = 0; j < 36; j++)
+			tolerance.toleranceDataV100Ill2 = new JobFileFormat.FILE_JOB_TOLERANCE_DATA[JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2];
+			for (int j = 0; j < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL2; j++)
 			{
 				ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataV100Ill2[j]);
 			}
@@ -934,14 +934,14 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// When defaulted, the first FCM2 entry gets a lower value of 0 instead of -100. This
 			// matches DEFAULT_NORM_LOWER_TOLERANCE_VALUE, and the remaining three entries use the
 			// upper/lower defaults.
-			int num8 = 0;
-			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill1[num8]);
-			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill2[num8]);
-			num8++;
-			for (; num8 < 4; num8++)
+			int fmc2Index = 0;
+			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill1[fmc2Index]);
+			SetDefaultToleranceData(0, 100, 0, 0, ref tolerance.toleranceDataFCM2Ill2[fmc2Index]);
+			fmc2Index++;
+			for (; fmc2Index < 4; fmc2Index++)
 			{
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill1[num8]);
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill2[num8]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill1[fmc2Index]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataFCM2Ill2[fmc2Index]);
 			}
 		}
 
@@ -986,22 +986,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			loadJobInfo.JobName = ConvertByteArrayToString(header.jobName);
 			loadJobInfo.SetJobId(in header.jobId);
 			loadJobInfo.StepLoop = header.loopEnable == 1;
-			int num = 0;
-			Dictionary<int, int> dictionary = new Dictionary<int, int>();
-			foreach (JobFileFormat.FILE_JOBINFO_IMAGE item in imageList)
+			int imageIndex = 0;
+			Dictionary<int, int> imageNumberPairs = new Dictionary<int, int>();
+			foreach (JobFileFormat.FILE_JOBINFO_IMAGE image in imageList)
 			{
-				JobFileFormat.FILE_JOBINFO_IMAGE image = item;
 				CreateBitmapData(in image.colorData, out var outImage);
-				loadJobInfo.ImageList.Add(new JobImage(num, ConvertByteArrayToString(image.imageName), outImage));
-				dictionary.Add(image.imageNumber, num);
-				num++;
+				loadJobInfo.ImageList.Add(new JobImage(imageIndex, ConvertByteArrayToString(image.imageName), outImage));
+				imageNumberPairs.Add(image.imageNumber, imageIndex);
+				imageIndex++;
 			}
 			CreateTargetList(in header, in targetList, sensorObserverIlluminants, userIlluminantInfoDocumentData, out var targets);
 			foreach (JobFileFormat.FILE_JOBINFO_STEP step in stepList)
 			{
 				if (step.stepType == 0)
 				{
-					CreateOperationStep(in header, in targets, in dictionary, in step, out var stepOperation);
+					CreateOperationStep(in header, in targets, in imageNumberPairs, in step, out var stepOperation);
 					loadJobInfo.StepList.Add(stepOperation);
 				}
 				else
@@ -1018,7 +1017,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				throw new WelrevelApplicationException("010501016", "");
 			}
-			if (!ValidateString(ConvertByteArrayToString(header.jobName), 20))
+			if (!ValidateString(ConvertByteArrayToString(header.jobName), JobFileFormat.SIZE_JOB_NAME))
 			{
 				throw new WelrevelApplicationException("010501016", "");
 			}
@@ -1101,7 +1100,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			foreach (JobFileFormat.FILE_JOBINFO_IMAGE image in imageList)
 			{
-				if (!ValidateString(ConvertByteArrayToString(image.imageName), 20))
+				if (!ValidateString(ConvertByteArrayToString(image.imageName), JobFileFormat.SIZE_IMAGE_NAME))
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
@@ -1113,67 +1112,66 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			ConvertByteArrayToString(header.variationCode);
 			foreach (JobFileFormat.FILE_JOB_TARGET target in targetList)
 			{
-				JobFileFormat.FILE_JOB_TARGET target2 = target;
 				// Target numbers must be between 1 and 1020. Duplicates are not checked here, and
 				// CreateOperationStep binds to the first match.
-				if (target2.property.targetNumber < 1 || target2.property.targetNumber > 1020)
+				if (target.property.targetNumber < 1 || target.property.targetNumber > JobFileFormat.TARGET_NUMBER_WITH_JOB_MAX)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (!ValidateString(ConvertByteArrayToString(target2.property.targetName), 30))
+				if (!ValidateString(ConvertByteArrayToString(target.property.targetName), JobFileFormat.SIZE_MEASUREMENT_NAME))
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementType != 1 && target2.property.targetMeasurementType != 2)
+				if (target.property.targetMeasurementType != 1 && target.property.targetMeasurementType != 2)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetOutput != 1 && target2.property.targetOutput != 2)
+				if (target.property.targetOutput != 1 && target.property.targetOutput != 2)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementMode != 6 && target2.property.targetMeasurementMode != 7 && target2.property.targetMeasurementMode != 8)
+				if (target.property.targetMeasurementMode != 6 && target.property.targetMeasurementMode != 7 && target.property.targetMeasurementMode != 8)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetMeasurementArea != 4 && target2.property.targetMeasurementArea != 1)
+				if (target.property.targetMeasurementArea != 4 && target.property.targetMeasurementArea != 1)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetSpecularComponent != 1 && target2.property.targetSpecularComponent != 2 && target2.property.targetSpecularComponent != 3)
+				if (target.property.targetSpecularComponent != 1 && target.property.targetSpecularComponent != 2 && target.property.targetSpecularComponent != 3)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				if (target2.property.targetInputAttr < 0 || target2.property.targetInputAttr > 3)
+				if (target.property.targetInputAttr < 0 || target.property.targetInputAttr > 3)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
 				// Observer and illuminant checks apply only to type 2 targets, which store colour
 				// values per observer and illuminant. For the second condition, 0 is allowed in
 				// both obs2 and ill2.
-				if (target2.property.targetMeasurementType == 2)
+				if (target.property.targetMeasurementType == 2)
 				{
-					if (target2.property.targetObs1 != 2 && target2.property.targetObs1 != 10)
+					if (target.property.targetObs1 != 2 && target.property.targetObs1 != 10)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
-					if (target2.property.targetObs2 != 2 && target2.property.targetObs2 != 10 && target2.property.targetObs2 != 0)
+					if (target.property.targetObs2 != 2 && target.property.targetObs2 != 10 && target.property.targetObs2 != 0)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
 					// Illuminant codes 12 to 14 are not accepted, and neither is anything above
 					// 26.
-					if (target2.property.targetIll1 < 1 || target2.property.targetIll1 > 26 || (target2.property.targetIll1 > 11 && target2.property.targetIll1 < 15))
+					if (target.property.targetIll1 < 1 || target.property.targetIll1 > 26 || (target.property.targetIll1 > 11 && target.property.targetIll1 < 15))
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
-					if ((target2.property.targetIll2 < 1 || target2.property.targetIll2 > 26 || (target2.property.targetIll2 > 11 && target2.property.targetIll2 < 15)) && target2.property.targetIll2 != 0)
+					if ((target.property.targetIll2 < 1 || target.property.targetIll2 > 26 || (target.property.targetIll2 > 11 && target.property.targetIll2 < 15)) && target.property.targetIll2 != 0)
 					{
 						throw new WelrevelApplicationException("010501016", "");
 					}
 					// Code 26 needs user illuminant data. Codes 27 and 28 are already rejected by
 					// the range checks above.
-					if ((target2.property.targetIll1 == 26 || target2.property.targetIll2 == 26 || target2.property.targetIll1 == 27 || target2.property.targetIll2 == 27 || target2.property.targetIll1 == 28 || target2.property.targetIll2 == 28) && userIlluminantInfoDocumentData == null)
+					if ((target.property.targetIll1 == 26 || target.property.targetIll2 == 26 || target.property.targetIll1 == 27 || target.property.targetIll2 == 27 || target.property.targetIll1 == 28 || target.property.targetIll2 == 28) && userIlluminantInfoDocumentData == null)
 					{
 						throw new WelrevelApplicationException("01050100E", "");
 					}
@@ -1226,64 +1224,64 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		/// <summary>
 		/// GU_1 and GU_060 have no Ill2 entry. For them the Ill2 slots are replaced by
-		/// EMPTY_TOLERANCE_DATA, and num2 advances only on the other items. This way num2 walks the
+		/// EMPTY_TOLERANCE_DATA, and ill2Index advances only on the other items. This way ill2Index walks the
 		/// 36-entry Ill2 array while i walks the 38-entry Ill1 array.
 		/// </summary>
 		private int CountToleranceEnableItem(in JobFileFormat.FILE_JOB_TOLERANCE_INFO toleranceGroup1, in JobFileFormat.FILE_JOB_TOLERANCE_INFO toleranceGroup2)
 		{
-			int num = 0;
-			int num2 = 0;
-			for (int i = 0; i < 38; i++)
+			int enabledCount = 0;
+			int ill2Index = 0;
+			for (int i = 0; i < JobFileFormat.SIZE_TOLERANCE_DATA_100_ILL1; i++)
 			{
 				if (TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_B_ISO || TOLERANCE_V100Ill1_INFOS[i] == _CMMISDK_ToleranceId.TOLERANCE_ID_GU)
 				{
 					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA, in toleranceGroup2.toleranceDataV100Ill1[i], in EMPTY_TOLERANCE_DATA))
 					{
-						num++;
+						enabledCount++;
 					}
 				}
 				else
 				{
-					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in toleranceGroup1.toleranceDataV100Ill2[num2], in toleranceGroup2.toleranceDataV100Ill1[i], in toleranceGroup2.toleranceDataV100Ill2[num2]))
+					if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataV100Ill1[i], in toleranceGroup1.toleranceDataV100Ill2[ill2Index], in toleranceGroup2.toleranceDataV100Ill1[i], in toleranceGroup2.toleranceDataV100Ill2[ill2Index]))
 					{
-						num++;
+						enabledCount++;
 					}
-					num2++;
+					ill2Index++;
 				}
 			}
 			for (int j = 0; j < 2; j++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataGanzIll1[j], in toleranceGroup1.toleranceDataGanzIll2[j], in toleranceGroup2.toleranceDataGanzIll1[j], in toleranceGroup2.toleranceDataGanzIll2[j]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int k = 0; k < 3; k++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataKsStrengthIll1[k], in toleranceGroup1.toleranceDataKsStrengthIll2[k], in toleranceGroup2.toleranceDataKsStrengthIll1[k], in toleranceGroup2.toleranceDataKsStrengthIll2[k]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int l = 0; l < 1; l++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataStainTestIll1[l], in toleranceGroup1.toleranceDataStainTestIll2[l], in toleranceGroup2.toleranceDataStainTestIll1[l], in toleranceGroup2.toleranceDataStainTestIll2[l]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
 			for (int m = 0; m < 4; m++)
 			{
 				if (IsToleranceEnableOn(in toleranceGroup1.toleranceDataFCM2Ill1[m], in toleranceGroup1.toleranceDataFCM2Ill2[m], in toleranceGroup2.toleranceDataFCM2Ill1[m], in toleranceGroup2.toleranceDataFCM2Ill2[m]))
 				{
-					num++;
+					enabledCount++;
 				}
 			}
-			return num;
+			return enabledCount;
 		}
 
 		/// <summary>
-		/// Unpacks each 32-bit pixel with the same masks and shifts CaluclateRGBValue used to pack
+		/// Unpacks each 32-bit pixel with the same masks and shifts CalculateRGBValue used to pack
 		/// it. The pixel is then written in B, G, R byte order, which is how Format24bppRgb lays
 		/// out its bytes.
 		/// </summary>
@@ -1296,18 +1294,18 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				IntPtr scan = bitmapData.Scan0;
 				for (int i = 0; i < 128; i++)
 				{
-					int num = i * 240;
+					int sourceRowStart = i * 240;
 					// Rows start at Stride bytes apart, which can be larger than 240*3 because of
 					// row padding.
-					int num2 = bitmapData.Stride * i;
+					int bitmapRowStart = bitmapData.Stride * i;
 					for (int j = 0; j < 240; j++)
 					{
-						int num3 = fileData[num + j];
-						Color color = Color.FromArgb((num3 & AbstractCM17dSeries.MASK_RED) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED, (num3 & AbstractCM17dSeries.MASK_GREEN) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN, num3 & AbstractCM17dSeries.MASK_BLUE);
-						int num4 = j * AbstractCM17dSeries.IMAGE_ADDRESS_POSITION_ADJUSTMENT + num2;
-						Marshal.WriteByte(scan, num4, color.B);
-						Marshal.WriteByte(scan, num4 + 1, color.G);
-						Marshal.WriteByte(scan, num4 + 2, color.R);
+						int packedPixel = fileData[sourceRowStart + j];
+						Color color = Color.FromArgb((packedPixel & AbstractCM17dSeries.MASK_RED) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_RED, (packedPixel & AbstractCM17dSeries.MASK_GREEN) >> AbstractCM17dSeries.SHIFT_DIGIT_NUM_GREEN, packedPixel & AbstractCM17dSeries.MASK_BLUE);
+						int pixelOffset = j * AbstractCM17dSeries.IMAGE_ADDRESS_POSITION_ADJUSTMENT + bitmapRowStart;
+						Marshal.WriteByte(scan, pixelOffset, color.B);
+						Marshal.WriteByte(scan, pixelOffset + 1, color.G);
+						Marshal.WriteByte(scan, pixelOffset + 2, color.R);
 					}
 				}
 			}
@@ -1336,19 +1334,16 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			CreateFileSensorStatus(out var status);
 			foreach (JobFileFormat.FILE_JOB_TARGET target in targetList)
 			{
-				JobFileFormat.FILE_JOB_TARGET target2 = target;
 				TargetInfo item = default(TargetInfo);
-				CM17dConst.CM17dMeasurementModeEnum measurementMode = JobFileFormat.ConvertFileToSensorMeasurementModeTarget((JobFileTargetMeasurementModeEnum)target2.property.targetMeasurementMode);
-				CM17dConst.CM17dMeasurementAreaEnum measurementArea = JobFileFormat.ConvertFileToSensorMeasurementAreaTarget((JobFileTargetMeasurementAreaEnum)target2.property.targetMeasurementArea);
-				CM17dConst.CM17dSpecularComponentEnum specularComponent = JobFileFormat.ConvertFileToSensorSpecularComponentTarget((JobFileTargetSpecularComponentEnum)target2.property.targetSpecularComponent);
+				CM17dConst.CM17dMeasurementModeEnum measurementMode = JobFileFormat.ConvertFileToSensorMeasurementModeTarget((JobFileTargetMeasurementModeEnum)target.property.targetMeasurementMode);
+				CM17dConst.CM17dMeasurementAreaEnum measurementArea = JobFileFormat.ConvertFileToSensorMeasurementAreaTarget((JobFileTargetMeasurementAreaEnum)target.property.targetMeasurementArea);
+				CM17dConst.CM17dSpecularComponentEnum specularComponent = JobFileFormat.ConvertFileToSensorSpecularComponentTarget((JobFileTargetSpecularComponentEnum)target.property.targetSpecularComponent);
 				IMeasurementCondition cond = CreateMeasurementCondition(isResult: false, measurementMode, measurementArea, specularComponent);
-				JobFileFormat.FILE_JOB_TARGET_PROPERTY property = target2.property;
-				SensorInfo sensorInfo = fileSensorInfo;
-				SensorStatus status2 = status;
-				CreateMeasuredData(property, sensorInfo, status2, out var measuredData, sensorObserverIlluminants, userIlluminantInfoDocumentData);
-				CreateBankToleranceCollection(target2, measurementMode, specularComponent, sensorObserverIlluminants, out var toleranceSet);
-				item.targetNum = target2.property.targetNumber;
-				item.target = new SensorTargetBuilder().Name(ConvertByteArrayToString(target2.property.targetName)).MeasuredData(measuredData).Tolerances(toleranceSet)
+				JobFileFormat.FILE_JOB_TARGET_PROPERTY property = target.property;
+				CreateMeasuredData(property, fileSensorInfo, status, out var measuredData, sensorObserverIlluminants, userIlluminantInfoDocumentData);
+				CreateBankToleranceCollection(target, measurementMode, specularComponent, sensorObserverIlluminants, out var toleranceSet);
+				item.targetNum = target.property.targetNumber;
+				item.target = new SensorTargetBuilder().Name(ConvertByteArrayToString(target.property.targetName)).MeasuredData(measuredData).Tolerances(toleranceSet)
 					.SampleMeasurementCondition(cond)
 					.DataTagNames(Enumerable.Empty<string>())
 					.Build();
@@ -1390,20 +1385,20 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			// Result steps always use colour-only mode and the MAV area. Only the specular
 			// component comes from the file.
 			IMeasurementCondition condition = CreateMeasurementCondition(isResult: true, CM17dConst.CM17dMeasurementModeEnum.COLOR_ONLY, CM17dConst.CM17dMeasurementAreaEnum.MAV, JobFileFormat.ConvertFileToSensorSpecularComponent((JobFileSpecularComponentEnum)step.specularComponent));
-			SensorObserverIlluminant sensorObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Primary, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
-			SensorIlluminantEnum sensorIlluminantEnum = JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill2);
+			SensorObserverIlluminant primaryObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Primary, JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs1), JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill1));
+			SensorIlluminantEnum secondaryIlluminant = JobFileFormat.ConvertFileToSensorIlluminant((JobFileIlluminantEnum)step.ill2);
 			// When the second illuminant is D50, the observer is forced to ConditionA, whatever
 			// obs2 holds.
-			SensorObserverEnum observer = ((sensorIlluminantEnum == SensorIlluminantEnum.D50) ? SensorObserverEnum.Deg2 : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
-			SensorObserverIlluminant sensorObserverIlluminant2 = new SensorObserverIlluminant(ObservationCondition.Secondary, observer, sensorIlluminantEnum);
-			List<SensorCustomIndexEnum> list = new List<SensorCustomIndexEnum>();
+			SensorObserverEnum observer = ((secondaryIlluminant == SensorIlluminantEnum.D50) ? SensorObserverEnum.Deg2 : JobFileFormat.ConvertFileToSensorObserver((JobFileObserverEnum)step.obs2));
+			SensorObserverIlluminant secondaryObserverIlluminant = new SensorObserverIlluminant(ObservationCondition.Secondary, observer, secondaryIlluminant);
+			List<SensorCustomIndexEnum> customIndexes = new List<SensorCustomIndexEnum>();
 			// All seven custom index slots are converted, including unused ones, so the list
 			// always has seven entries.
 			for (int i = 0; i < 7; i++)
 			{
-				list.Add(ConvertFileToSensorCustomIndex(ConvertByteArrayToString(header.variationCode), step.customs[i]));
+				customIndexes.Add(ConvertFileToSensorCustomIndex(ConvertByteArrayToString(header.variationCode), step.customs[i]));
 			}
-			stepResult = new JobStepResult(step.stepNumber, condition, sensorObserverIlluminant, sensorObserverIlluminant2, list, step.previousButton == 1, step.nextButton == 1);
+			stepResult = new JobStepResult(step.stepNumber, condition, primaryObserverIlluminant, secondaryObserverIlluminant, customIndexes, step.previousButton == 1, step.nextButton == 1);
 		}
 
 		private void CreateFileSensorInfo(in JobFileFormat.FILE_JOBINFO_HEADER header, JobFileFormat.FILE_JOB_TARGET target, out SensorInfo fileSensorInfo)
@@ -1454,34 +1449,34 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		private void CreatePropertyDatas(JobFileFormat.FILE_JOB_TARGET_PROPERTY property, out List<DataPropertyData> dataPropertyDatas)
 		{
 			dataPropertyDatas = new List<DataPropertyData>();
-			IEnumerable<_CMMISDK_DataType> enumerable = CreateDataTypes(property);
+			IEnumerable<_CMMISDK_DataType> dataTypes = CreateDataTypes(property);
 			// Type 1 targets store one full 39-value set per data type: the first type uses
 			// targetMeasData1 and the second uses targetMeasData2. Type 2 targets store colour
 			// values for two observer/illuminant conditions per data type.
 			if (property.targetMeasurementType == 1)
 			{
-				int num = 0;
+				int groupIndex = 0;
 				{
-					foreach (_CMMISDK_DataType item in enumerable)
+					foreach (_CMMISDK_DataType dataType in dataTypes)
 					{
-						CreateSdkMeasurementData(property, item, num, out var data);
-						dataPropertyDatas.Add(new DataPropertyData(item, data, false));
-						num++;
+						CreateSdkMeasurementData(property, dataType, groupIndex, out var data);
+						dataPropertyDatas.Add(new DataPropertyData(dataType, data, false));
+						groupIndex++;
 					}
 					return;
 				}
 			}
 			if (property.targetMeasurementType == 2)
 			{
-				int num2 = 0;
-				foreach (_CMMISDK_DataType item2 in enumerable)
+				int groupIndex = 0;
+				foreach (_CMMISDK_DataType dataType in dataTypes)
 				{
-					foreach (int item3 in Enumerable.Range(0, 2))
+					foreach (int obsIll in Enumerable.Range(0, 2))
 					{
-						CreateSdkMeasurementDataColor(property, item2, num2, item3, out var colorCond, out var data2);
-						dataPropertyDatas.Add(new DataPropertyDataColor(item2, colorCond, data2));
+						CreateSdkMeasurementDataColor(property, dataType, groupIndex, obsIll, out var colorCond, out var data);
+						dataPropertyDatas.Add(new DataPropertyDataColor(dataType, colorCond, data));
 					}
-					num2++;
+					groupIndex++;
 				}
 			}
 		}
@@ -1570,19 +1565,19 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				// Each condition takes three values: indices 0..2 for the first
 				// observer/illuminant and 3..5 for the second. For example, obsill 1 in group 0
 				// reads targetMeasData1[3], [4] and [5].
-				int num = ((obsill == 0) ? 0 : 3);
+				int measData1Index = ((obsill == 0) ? 0 : 3);
 				for (int i = 0; i < 3; i++)
 				{
-					data.data[i] = property.targetMeasData1[num];
-					num++;
+					data.data[i] = property.targetMeasData1[measData1Index];
+					measData1Index++;
 				}
 				return;
 			}
-			int num2 = ((obsill == 0) ? 0 : 3);
+			int measData2Index = ((obsill == 0) ? 0 : 3);
 			for (int j = 0; j < 3; j++)
 			{
-				data.data[j] = property.targetMeasData2[num2];
-				num2++;
+				data.data[j] = property.targetMeasData2[measData2Index];
+				measData2Index++;
 			}
 		}
 
@@ -1645,7 +1640,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			_CMMISDK_MeasMode mode = (_CMMISDK_MeasMode)measurementMode;
 			ToleranceBuilderForCmmisdk toleranceBuilderForCmmisdk = new ToleranceBuilderForCmmisdk().MeasMode(mode);
 			IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes = GetUsableToleranceTypes(measurementMode, specularComponent);
-			SensorObserverIlluminant sensorObserverIlluminant = null;
+			SensorObserverIlluminant firstObserverIlluminant = null;
 			// The gloss tolerance is shared across all conditions and tolerance types.
 			// SetToleranceData fills it from the first GU_060 entry that has a limit enabled.
 			CMMISDK_ToleranceData toleranceGU = default(CMMISDK_ToleranceData);
@@ -1653,21 +1648,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			toleranceGU.lower_enable = 0;
 			// The loop stops when the observer/illuminant pair of the first entry appears again.
 			// Only the leading run of distinct conditions is applied to the builder.
-			foreach (SensorObserverIlluminant sensorObserverIlluminant2 in sensorObserverIlluminants)
+			foreach (SensorObserverIlluminant observerIlluminant in sensorObserverIlluminants)
 			{
-				if (sensorObserverIlluminant == null)
+				if (firstObserverIlluminant == null)
 				{
-					sensorObserverIlluminant = sensorObserverIlluminant2;
+					firstObserverIlluminant = observerIlluminant;
 				}
-				else if (sensorObserverIlluminant.Observer == sensorObserverIlluminant2.Observer && sensorObserverIlluminant.Illuminant == sensorObserverIlluminant2.Illuminant)
+				else if (firstObserverIlluminant.Observer == observerIlluminant.Observer && firstObserverIlluminant.Illuminant == observerIlluminant.Illuminant)
 				{
 					break;
 				}
-				_CMMISDK_Observer observer = (_CMMISDK_Observer)sensorObserverIlluminant2.Observer;
-				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)sensorObserverIlluminant2.Illuminant;
-				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, sensorObserverIlluminant2.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
+				_CMMISDK_Observer observer = (_CMMISDK_Observer)observerIlluminant.Observer;
+				_CMMISDK_Illuminant illuminant = (_CMMISDK_Illuminant)observerIlluminant.Illuminant;
+				SetToleranceBankData(toleranceBuilderForCmmisdk, usableToleranceTypes, observerIlluminant.Condition, observer, illuminant, in fileTarget.tolerances, ref toleranceGU);
 			}
-			SetParametriccoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
+			SetParametricCoefficient(toleranceBuilderForCmmisdk, usableToleranceTypes, in fileTarget.tolerances);
 			toleranceBuilderForCmmisdk.WarningLevel(fileTarget.property.warningLevel);
 			toleranceSet = toleranceBuilderForCmmisdk.Build();
 		}
@@ -1692,28 +1687,28 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		{
 			builder.AddObserver(observer);
 			builder.AddIlluminant(illuminant);
-			// num is the position among the usable types, not the type itself. When only DIFF is
+			// typeIndex is the position among the usable types, not the type itself. When only DIFF is
 			// usable, it reads tolerances[0].
-			int num = 0;
+			int typeIndex = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)
 			{
 				if (condition == ObservationCondition.Primary)
 				{
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill1_INFOS, in tolerances[num].toleranceDataV100Ill1, ref toleranceGU);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[num].toleranceDataGanzIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[num].toleranceDataKsStrengthIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[num].toleranceDataStainTestIll1);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[num].toleranceDataFCM2Ill1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill1_INFOS, in tolerances[typeIndex].toleranceDataV100Ill1, ref toleranceGU);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[typeIndex].toleranceDataGanzIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[typeIndex].toleranceDataKsStrengthIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[typeIndex].toleranceDataStainTestIll1);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[typeIndex].toleranceDataFCM2Ill1);
 				}
 				else
 				{
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill2_INFOS, in tolerances[num].toleranceDataV100Ill2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[num].toleranceDataGanzIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[num].toleranceDataKsStrengthIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[num].toleranceDataStainTestIll2);
-					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[num].toleranceDataFCM2Ill2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_V100Ill2_INFOS, in tolerances[typeIndex].toleranceDataV100Ill2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_GANZ_INFOS, in tolerances[typeIndex].toleranceDataGanzIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_KSSTRENGTH_INFOS, in tolerances[typeIndex].toleranceDataKsStrengthIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_STAINTEST_INFOS, in tolerances[typeIndex].toleranceDataStainTestIll2);
+					SetToleranceData(builder, usableToleranceType, (int)condition, in TOLERANCE_FCM2_INFOS, in tolerances[typeIndex].toleranceDataFCM2Ill2);
 				}
-				num++;
+				typeIndex++;
 			}
 		}
 
@@ -1786,7 +1781,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// num is again the position among usable types, matching the group index used in
 		/// SetToleranceBankData. CMC sets only two coefficients and leaves the third at zero.
 		/// </summary>
-		private void SetParametriccoefficient(ToleranceBuilderForCmmisdk builder, IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, in JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances)
+		private void SetParametricCoefficient(ToleranceBuilderForCmmisdk builder, IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, in JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances)
 		{
 			int num = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)

@@ -68,11 +68,13 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         {
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException("" + "Dto is null.", "");
+                // The message text begins with the libs_core_DtoIsNull_fatal id, joined directly
+                // to the plain message with no separator.
+                throw new InvalidReadDataApplicationException("libs_core_DtoIsNull_fatal" + "Dto is null.", "");
             }
 
-            // Only version 1 records can be read; a record of any other version raises
-            // NotImplementedException instead of being guessed at.
+            // Only version 1 records can be read; any other version raises
+            // NotImplementedException.
             if (dto.Version == 1)
             {
                 return FromDTO_V1(dto);
@@ -90,12 +92,12 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// </summary>
         private static MaskDetection FromDTO_V1(IMaskDetectionDTO dto)
         {
-            // The record must be the concrete V1 class, not only carry Version 1; another class
-            // reporting version 1 is refused below.
             var dtoV1 = dto as MaskDetectionDTO_V1;
+            // The record must be the concrete V1 class; another class reporting version 1 is
+            // refused, with the message starting with the libs_core_InvalidType_fatal id.
             if (!(dto is MaskDetectionDTO_V1))
             {
-                throw new InvalidReadDataApplicationException("" + "Type of dto must be " + typeof(MaskDetectionDTO_V1), "");
+                throw new InvalidReadDataApplicationException("libs_core_InvalidType_fatal" + "Type of dto must be " + typeof(MaskDetectionDTO_V1), "");
             }
 
             // Maps the stored value back onto a shared static instance, so a round trip yields the
@@ -127,8 +129,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <returns></returns>
         public IMaskDetectionDTO ToDTO()
         {
-            // Always writes version 1, the only version FromDTO accepts, so a saved record can be
-            // read back.
+            // Always writes version 1, the only version FromDTO accepts.
             return new MaskDetectionDTO_V1(ID, Scope, Value);
         }
 
@@ -140,8 +141,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <returns></returns>
         public override IPropertyDTO ToIPropertyDTO()
         {
-            // The V1 record is expected to implement IPropertyDTO; if it did not, the as cast
-            // would return null rather than throw.
+            // Relies on the V1 record implementing IPropertyDTO; otherwise the as cast yields
+            // null.
             return ToDTO() as IPropertyDTO;
         }
     }

@@ -59,10 +59,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <returns></returns>
         public static MeasuredDataStatus FromDTO(IMeasuredDataStatusDTO dto)
         {
-            // A missing record is reported as a read-data error rather than turned into Unknown.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException("" + "Dto is null.", "");
+                // A missing record is reported as a read-data error, and is not turned into
+                // Unknown; the message starts with the libs_core_DtoIsNull_fatal id.
+                throw new InvalidReadDataApplicationException("libs_core_DtoIsNull_fatal" + "Dto is null.", "");
             }
 
             // Any version other than 1 raises NotImplementedException, so a new record version
@@ -91,7 +92,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             var dtoV1 = dto as MeasuredDataStatusDTO_V1;
             if (!(dto is MeasuredDataStatusDTO_V1))
             {
-                throw new InvalidReadDataApplicationException("" + "Type of dto must be " + typeof(MeasuredDataStatusDTO_V1), "");
+                throw new InvalidReadDataApplicationException("libs_core_InvalidType_fatal" + "Type of dto must be " + typeof(MeasuredDataStatusDTO_V1), "");
             }
 
             // Returns one of the shared static instances, so a status read back from a record is
@@ -146,7 +147,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             get
             {
                 // Fails through WelrevelAssert if an enum member has no translation id; the
-                // dictionary must list every member for DispString to work.
+                // dictionary must list every member.
                 WelrevelAssert.Assert(_idsDictionary.ContainsKey(Value),
              "libs_core_UnmatchEnumIdDictionary_fatal",
              "The dictionary of id for MeasuredDataStatus is missing.");

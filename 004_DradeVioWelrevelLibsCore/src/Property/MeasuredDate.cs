@@ -46,8 +46,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
                 }
 
                 // Formatting goes through the globalization service with the format named
-                // ctSystemDateTimeFormat, so culture and time zone come from there, not from the
-                // offset stored in the value.
+                // ctSystemDateTimeFormat, so culture and time zone come from there.
                 return TheGlobalization.Default.Format(Value.Value, "ctSystemDateTimeFormat");
             }
         }
@@ -78,10 +77,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <returns></returns>
         public static MeasuredDate FromDTO(IMeasuredDateDTO dto)
         {
-            // A null record throws; it is not read as NotAvailable.
+            // A null record throws, with the message starting with the libs_core_DtoIsNull_fatal
+            // id; it is not read as NotAvailable.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException("" + "Dto is null.", "");
+                throw new InvalidReadDataApplicationException("libs_core_DtoIsNull_fatal" + "Dto is null.", "");
             }
 
             // Only version 1 records are read; others raise NotImplementedException.
@@ -101,11 +101,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // The record must be the concrete V1 class; the version number alone is not enough.
             if (!(dto is MeasuredDateDTO_V1))
             {
-                throw new InvalidReadDataApplicationException("" + "Type of dto must be " + typeof(MeasuredDateDTO_V1), "");
+                throw new InvalidReadDataApplicationException("libs_core_InvalidType_fatal" + "Type of dto must be " + typeof(MeasuredDateDTO_V1), "");
             }
 
-            // Unlike the enum properties, each read builds a new object; a null value gives a new
-            // object equal in value to NotAvailable but not the same instance.
+            // Each read builds a new object; a null value gives an object equal in value to
+            // NotAvailable but not the same instance.
             return new MeasuredDate(dtoV1.Value);
         }
 

@@ -64,10 +64,11 @@ namespace DradeVio.Welrevel.Libs.Core.Property
         /// <returns></returns>
         public static MeasuredType FromDTO(IMeasuredTypeDTO dto)
         {
-            // A null record throws; it is not read as Unknown.
+            // A null record throws, with the message starting with the libs_core_DtoIsNull_fatal
+            // id; it is not read as Unknown.
             if (dto == null)
             {
-                throw new InvalidReadDataApplicationException("" + "Dto is null.", "");
+                throw new InvalidReadDataApplicationException("libs_core_DtoIsNull_fatal" + "Dto is null.", "");
             }
 
             // Only version 1 is understood; a new record version needs its own branch here.
@@ -92,7 +93,7 @@ namespace DradeVio.Welrevel.Libs.Core.Property
             // The concrete V1 type is required as well as the version number.
             if (!(dto is MeasuredTypeDTO_V1))
             {
-                throw new InvalidReadDataApplicationException("" + "Type of dto must be " + typeof(MeasuredTypeDTO_V1), "");
+                throw new InvalidReadDataApplicationException("libs_core_InvalidType_fatal" + "Type of dto must be " + typeof(MeasuredTypeDTO_V1), "");
             }
 
             // Maps the stored value onto a shared static instance, so reference comparison with

@@ -42,11 +42,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
             borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_a)));
             borderOriginalItems.Add(new SkinListItem(ListItemFactory.Create(ListItemCode.Lab_b)));
 
-            List<SkinListItem> skinListItemWihtOC = new List<SkinListItem>();
+            List<SkinListItem> skinListItemsWithObsCon = new List<SkinListItem>();
             // The called method empties borderOriginalItems. The new list only takes its value
             // from the out parameter.
-            ApplyObservationConditionToListItems(borderOriginalItems, condition, out skinListItemWihtOC);
-            return skinListItemWihtOC;
+            ApplyObservationConditionToListItems(borderOriginalItems, condition, out skinListItemsWithObsCon);
+            return skinListItemsWithObsCon;
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace DradeVio.NewCMSA.Core.Helper {
         private static IEnumerable<SkinListItem> CreateSpectrumListItems() {
             // Picks every ListItemCode whose numeric value is in the range 400 to 700 inclusive,
             // in enum declaration order. A new code added in that range becomes a spectral column.
-            return Enum.GetValues(typeof(ListItemCode)).Cast<ListItemCode>().Where((code) => 400 <= (int)code && (int)code <= 700).Select((code) => new SkinListItem(ListItemFactory.Create(code)));
+            return Enum.GetValues(typeof(ListItemCode)).Cast<ListItemCode>().Where((code) => ListItemCode.Spectral_400 <= code && code <= ListItemCode.Spectral_700).Select((code) => new SkinListItem(ListItemFactory.Create(code)));
         }
         /// <summary>
         /// 観察条件の値を表すSkinListItemのリストを作成する
@@ -155,11 +155,11 @@ namespace DradeVio.NewCMSA.Core.Helper {
             foreach (ObserverEnum observer in new ObserverEnum[] { ObserverEnum.Deg2, ObserverEnum.Deg10 }) {
                 foreach (IlluminantEnum illuminant in new IlluminantEnum[] { IlluminantEnum.D50, IlluminantEnum.D65 }) {
                     foreach (SkinListItem item in borderOriginalItems) {
-                        List<SkinListItem> tmp = new List<SkinListItem>();
-                        // Passes a one-item list so each column gets its own clone. tmp[0] is that
+                        List<SkinListItem> appliedItems = new List<SkinListItem>();
+                        // Passes a one-item list so each column gets its own clone. appliedItems[0] is that
                         // single result.
-                        ApplyObservationConditionToListItems(new List<SkinListItem> { item }, new ObservationConditionItem() { Observer = observer, Illuminant = illuminant }, out tmp);
-                        skinListItems.Add(tmp[0]);
+                        ApplyObservationConditionToListItems(new List<SkinListItem> { item }, new ObservationConditionItem() { Observer = observer, Illuminant = illuminant }, out appliedItems);
+                        skinListItems.Add(appliedItems[0]);
                     }
                 }
             }

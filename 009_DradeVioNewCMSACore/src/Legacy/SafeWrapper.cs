@@ -102,8 +102,6 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // Copies again so the caller never gets a reference to the pinned array, which is
             // unpinned on Dispose.
             Array.Copy(GetReflectanceArray(), reflectance, WAVE_LENGTH);
-            int measureArea = _data.MeasureArea;
-            int specularComponent = _data.SpecularComponent;
 
             // A zero Name, Comment, Instrument or BodyNumber pointer yields an empty string.
             return new ManagedMeasuredData
@@ -113,8 +111,8 @@ namespace DradeVio.NewCMSA.Core.Legacy
                 Comment = CMSANativeWrapper.PtrToString(_data.Comment) ?? string.Empty,
                 Instrument = CMSANativeWrapper.PtrToString(_data.Instrument) ?? string.Empty,
                 BodyNumber = CMSANativeWrapper.PtrToString(_data.BodyNumber) ?? string.Empty,
-                MeasureArea = measureArea,
-                SpecularComponent = specularComponent,
+                MeasureArea = _data.MeasureArea,
+                SpecularComponent = _data.SpecularComponent,
                 Time = TryConvertDateTime(),
                 Reflectance = reflectance,
             };
@@ -298,7 +296,7 @@ namespace DradeVio.NewCMSA.Core.Legacy
         public ManagedGroupData ToManaged()
         {
             // A zero group name pointer yields an empty name, as in measured data.
-            var manageData = new ManagedGroupData
+            var managedData = new ManagedGroupData
             {
                 Name = CMSANativeWrapper.PtrToString(_group.Name) ?? string.Empty
             };
@@ -306,10 +304,10 @@ namespace DradeVio.NewCMSA.Core.Legacy
             // 換装したデータを追加
             foreach (var wrapper in _dataWrappers)
             {
-                manageData.MeasuredData.Add(wrapper.ToManaged());
+                managedData.MeasuredData.Add(wrapper.ToManaged());
             }
 
-            return manageData;
+            return managedData;
         }
 
         /// <summary>
@@ -391,14 +389,14 @@ namespace DradeVio.NewCMSA.Core.Legacy
         /// </summary>
         public ManagedDocument ToManaged()
         {
-            var manageData = new ManagedDocument();
+            var managedData = new ManagedDocument();
 
             foreach (var wrapper in _groupWrappers)
             {
-                manageData.Groups.Add(wrapper.ToManaged());
+                managedData.Groups.Add(wrapper.ToManaged());
             }
 
-            return manageData;
+            return managedData;
         }
 
         /// <summary>

@@ -219,28 +219,28 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 		/// </summary>
 		public static List<HtPointSeries> CreatePointSeries(MarkerSeriesStyleInfoCollection markerStyleInfo, IList<MeasuredPointDataUnit> dataList, bool legendVisible, string observationConditionString, int numOfPlot, int legendMaxCount)
 		{
-			int num = 0;
-			int num2 = 0;
-			bool flag = true;
+			int unitCount = 0;
+			int plotCount = 0;
+			bool labelAllowed = true;
 			List<HtPointSeries> list = new List<HtPointSeries>();
 			foreach (MeasuredPointDataUnit data in dataList)
 			{
-				num++;
-				// Once the unit count passes legendMaxCount, flag stays false for every later
+				unitCount++;
+				// Once the unit count passes legendMaxCount, labelAllowed stays false for every later
 				// unit.
-				if (num > legendMaxCount)
+				if (unitCount > legendMaxCount)
 				{
-					flag = false;
+					labelAllowed = false;
 				}
 				foreach (PointData point in data.Points)
 				{
 					// The cap is tested before counting, and hidden points count too, so a style
 					// with Visible false still uses up part of numOfPlot.
-					if (num2 >= numOfPlot)
+					if (plotCount >= numOfPlot)
 					{
 						return list;
 					}
-					num2++;
+					plotCount++;
 					MarkerSeriesStyleInfo markerSeriesStyleInfo = GraphDataUtil.GetMarkerSeriesStyleInfo(point.GroupTrait, markerStyleInfo);
 					if (markerSeriesStyleInfo.Visible)
 					{
@@ -257,7 +257,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 						};
 						// The label shows only when legends are enabled and this unit is still
 						// within legendMaxCount.
-						bool showLabel = legendVisible && flag;
+						bool showLabel = legendVisible && labelAllowed;
 						string text;
 						// Points with no trait get an empty series name, so the legend text rests
 						// on the data name and observation condition only.
@@ -269,8 +269,7 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 						{
 							text = string.Empty;
 						}
-						string text2 = text;
-						list.Add(new HtPointSeries(text2, points, true, dataLabel, new HtSeriesLegendLabel(showLabel, GraphDataUtil.GetLegendText(showLabel, text2, point.DataName, observationConditionString))));
+						list.Add(new HtPointSeries(text, points, true, dataLabel, new HtSeriesLegendLabel(showLabel, GraphDataUtil.GetLegendText(showLabel, text, point.DataName, observationConditionString))));
 					}
 				}
 			}
@@ -291,17 +290,17 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 				{
 					continue;
 				}
-				double value = 0.0;
-				double value2 = 0.0;
+				double valueX = 0.0;
+				double valueY = 0.0;
 				// A delta axis keeps 0.0 instead of reading the list item, so the target sits at
 				// zero on that axis. CheckListItem still applies to both axes either way.
-				if ((!isDeltaTargetX && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemX, out value)) || (!isDeltaTargetY && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemY, out value2)) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemX) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemY))
+				if ((!isDeltaTargetX && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemX, out valueX)) || (!isDeltaTargetY && !GraphDataUtil.TryGetListItemValue(evaluationNode.Evaluation, groupTrait, listItemY, out valueY)) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemX) || !CheckListItem(evaluationNode.Evaluation, groupTrait, listItemY))
 				{
 					continue;
 				}
 				// The point takes groupNameTrait, not groupTrait, so its marker style and legend
 				// follow the name trait.
-				list.Add(new PointData(groupNameTrait, new HtPoint(value, value2), GraphDataUtil.GetListItemDataName(evaluationNode.Evaluation), evaluationNode.IsSelected, string.Empty));
+				list.Add(new PointData(groupNameTrait, new HtPoint(valueX, valueY), GraphDataUtil.GetListItemDataName(evaluationNode.Evaluation), evaluationNode.IsSelected, string.Empty));
 			}
 			if (list.Count <= 0)
 			{
@@ -377,9 +376,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			}
 			for (int i = 0; i < dataTreeNode.Evaluation.Rows; i++)
 			{
-				if (GraphDataUtil.TryGetGroupTrait(dataTreeNode.Evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemX, out double value) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemY, out double value2))
+				if (GraphDataUtil.TryGetGroupTrait(dataTreeNode.Evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemX, out double valueX) && GraphDataUtil.TryGetListItemValue(dataTreeNode.Evaluation, groupTrait, listItemY, out double valueY))
 				{
-					HtPoint lab = new HtPoint(value, value2);
+					HtPoint lab = new HtPoint(valueX, valueY);
 					if (dataTreeNode.IsSelected)
 					{
 						// Selected points carry the data name for the legend and the sample
@@ -401,9 +400,9 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
 			points = new List<PointData>();
 			for (int i = 0; i < evaluation.Rows; i++)
 			{
-				if (GraphDataUtil.TryGetGroupTrait(evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemX, out double value) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemY, out double value2))
+				if (GraphDataUtil.TryGetGroupTrait(evaluation, i, groupList, out GroupTrait groupTrait, out GroupTrait groupNameTrait) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemX, out double valueX) && GraphDataUtil.TryGetListItemValue(evaluation, groupTrait, listItemY, out double valueY))
 				{
-					HtPoint lab = new HtPoint(value, value2);
+					HtPoint lab = new HtPoint(valueX, valueY);
 					// Points here are never marked selected. The label is whatever SampleCounter
 					// was last set to.
 					points.Add(new PointData(groupNameTrait, lab, GraphDataUtil.GetListItemDataName(evaluation), isSelected: false, evaluation.Sample.SampleCounter.ToString()));

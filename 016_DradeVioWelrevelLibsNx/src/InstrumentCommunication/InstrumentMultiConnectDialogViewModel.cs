@@ -213,16 +213,16 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             // The padded collection is built from the same list as OriginalConeectedDeviceList,
             // but padding goes only into the new collection.
             InstrumentCommunicationSettings = new ObservableCollection<InstrumentCommunicationSetting>(communicationSettings);
-            foreach (var obj in InstrumentCommunicationSettings)
+            foreach (var setting in InstrumentCommunicationSettings)
             {
                 // Every listed setting is watched for IsSelected changes. EventCancele must be
                 // called on close to detach these handlers from settings that outlive the dialog.
-                obj.PropertyChanged += SelectedInstrumentCommunicationSetting_PropertyChanged;
+                setting.PropertyChanged += SelectedInstrumentCommunicationSetting_PropertyChanged;
             }
-            MeargeCommunicationSettingModels();
+            MergeCommunicationSettingModels();
 
             VerticalScrollBarVisibility = IsVerticalScrollBarVisibility();
-            UpdateAllButtonstVisibility();
+            UpdateAllButtonsVisibility();
         }
 
 
@@ -231,9 +231,9 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// </summary>
         public void EventCancele()
         {
-            foreach (var obj in InstrumentCommunicationSettings)
+            foreach (var setting in InstrumentCommunicationSettings)
             {
-                obj.PropertyChanged -= SelectedInstrumentCommunicationSetting_PropertyChanged;
+                setting.PropertyChanged -= SelectedInstrumentCommunicationSetting_PropertyChanged;
             }
         }
 
@@ -251,7 +251,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             {
                 case "SelectedInstrumentCommunicationSetting":
                     // Changing the highlighted row also refreshes the button state.
-                    UpdateAllButtonstVisibility();
+                    UpdateAllButtonsVisibility();
                     break;
             }
         }
@@ -263,7 +263,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <summary>
         ///ボタンの表示有無を更新します
         /// </summary>
-        private void UpdateAllButtonstVisibility()
+        private void UpdateAllButtonsVisibility()
         {
             var isSelectedSetting = false;
             foreach (var outerKey in InstrumentCommunicationSettings ?? Enumerable.Empty<InstrumentCommunicationSetting>())
@@ -299,7 +299,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
             if (e.PropertyName == "IsSelected")
             {
                 UpdateSelectedNum(ins, ins.IsSelected);
-                UpdateAllButtonstVisibility();
+                UpdateAllButtonsVisibility();
             }
         }
 
@@ -313,7 +313,7 @@ namespace DradeVio.Welrevel.Libs.Nx.InstrumentCommunication
         /// <summary>
         /// 通信設定モデルを足りないフィルターのモデルの分を統合して最終的に表示したい通信設定の一覧
         /// </summary>
-        private void MeargeCommunicationSettingModels()
+        private void MergeCommunicationSettingModels()
         {
             // Placeholder rows with IsAvailable false pad the list up to eight rows, so a list of
             // three gets five empty rows. They are added after the handlers are attached, so they

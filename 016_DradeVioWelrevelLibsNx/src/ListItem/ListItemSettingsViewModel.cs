@@ -86,81 +86,81 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         {
             _userEquationProhibitList = new ReadOnlyCollection<ListItemCode>(new List<ListItemCode>()
             {
-                (ListItemCode)2140,
-                (ListItemCode)(-2140),
-                (ListItemCode)(-1651),
-                (ListItemCode)(-1652),
-                (ListItemCode)(-1653),
-                (ListItemCode)(-1661),
-                (ListItemCode)(-1662),
-                (ListItemCode)8900,
-                (ListItemCode)1701,
-                (ListItemCode)1801,
-                (ListItemCode)2901,
-                (ListItemCode)2902,
-                (ListItemCode)(-2901),
-                (ListItemCode)(-2902),
-                (ListItemCode)2911,
-                (ListItemCode)2912,
-                (ListItemCode)(-2911),
-                (ListItemCode)(-2912),
-                (ListItemCode)2030,
-                (ListItemCode)2031,
-                (ListItemCode)2032,
-                (ListItemCode)2033,
-                (ListItemCode)2034,
-                (ListItemCode)2035,
-                (ListItemCode)2037,
-                (ListItemCode)2038,
-                (ListItemCode)2036,
-                (ListItemCode)3051,
-                (ListItemCode)2039,
-                (ListItemCode)3052,
-                (ListItemCode)8910,
-                (ListItemCode)8911,
-                (ListItemCode)8912,
-                (ListItemCode)8913,
-                (ListItemCode)8914,
-                (ListItemCode)8915,
-                (ListItemCode)8916,
-                (ListItemCode)8917,
-                (ListItemCode)8918,
-                (ListItemCode)8919,
-                (ListItemCode)(-4235),
-                (ListItemCode)(-4236),
-                (ListItemCode)(-4245),
-                (ListItemCode)(-4246),
-                (ListItemCode)(-4115),
-                (ListItemCode)(-4252),
-                (ListItemCode)(-4254),
-                (ListItemCode)(-4262),
-                (ListItemCode)(-4264),
-                (ListItemCode)(-2130),
-                (ListItemCode)2110,
+                ListItemCode.FF,
+                ListItemCode.Diff_FF,
+                ListItemCode.Diff_ColorAssessment_Lightness,
+                ListItemCode.Diff_ColorAssessment_Saturation,
+                ListItemCode.Diff_ColorAssessment_Hue,
+                ListItemCode.Diff_ColorAssessment_AStarEvaluation,
+                ListItemCode.Diff_ColorAssessment_BStarEvaluation,
+                ListItemCode.Auto_Adjust,
+                ListItemCode.Munsell_C_Hue,
+                ListItemCode.Munsell_D65_Hue,
+                ListItemCode.Opacity_ISO_2471,
+                ListItemCode.Opacity_TAPPI_T452_89,
+                ListItemCode.Diff_Opacity_ISO_2471,
+                ListItemCode.Diff_Opacity_TAPPI_T452_89,
+                ListItemCode.Haze_ASTM_D1003_97_A,
+                ListItemCode.Haze_ASTM_D1003_97_C,
+                ListItemCode.Diff_Haze_ASTM_D1003_97_A,
+                ListItemCode.Diff_Haze_ASTM_D1003_97_C,
+                ListItemCode.Gardner,
+                ListItemCode.Hazen_APHA,
+                ListItemCode.Iodine_Color_Number,
+                ListItemCode.Ph_EU_AUTO,
+                ListItemCode.Ph_EU_B,
+                ListItemCode.Ph_EU_BY,
+                ListItemCode.Ph_EU_GY,
+                ListItemCode.Ph_EU_R,
+                ListItemCode.Ph_EU_Y,
+                ListItemCode.Dominant_Wavelength,
+                ListItemCode.US_Pharmacopeia,
+                ListItemCode.Excitation_Purity,
+                ListItemCode.SignalColorIndex1,
+                ListItemCode.SignalColorIndex2,
+                ListItemCode.SignalColorIndex3,
+                ListItemCode.SignalColorIndex4,
+                ListItemCode.SignalColorIndex5,
+                ListItemCode.SignalColorIndex6,
+                ListItemCode.SignalColorIndex7,
+                ListItemCode.SignalColorIndex8,
+                ListItemCode.SignalColorIndex9,
+                ListItemCode.SignalColorIndex10,
+                ListItemCode.Diff_StainTest_Rating_2_C,
+                ListItemCode.Diff_StainTest_Rating_10_D65,
+                ListItemCode.Diff_GreyScale_Rating,
+                ListItemCode.Diff_GreyScale_Rating_2_D65,
+                ListItemCode.KS_Strength_Max_Abs_Wl,
+                ListItemCode.NC_Grade_2_C,
+                ListItemCode.NC_Grade_10_D65,
+                ListItemCode.Ns_Grade_2_C,
+                ListItemCode.Ns_Grade_10_D65,
+                ListItemCode.ShadeSorting555,
+                ListItemCode.Pseudo_Color,
             });
 
             _userEquationAvailablePhysicalItemCodeList = new ReadOnlyCollection<ListItemCode>(new List<ListItemCode>()
             {
-                (ListItemCode)2360,
-                (ListItemCode)(-2360),
+                ListItemCode.GU60,
+                ListItemCode.Diff_DGU60,
             });
 
             _ccsListItemIDCollection = new ReadOnlyCollection<ListItemCode>(new List<ListItemCode>()
             {
-                (ListItemCode)(-6000),
-                (ListItemCode)(-6002),
-                (ListItemCode)(-6001),
-                (ListItemCode)(-6003),
-                (ListItemCode)(-6311),
-                (ListItemCode)(-6314),
-                (ListItemCode)(-6301),
-                (ListItemCode)(-6302),
-                (ListItemCode)(-6007),
-                (ListItemCode)(-6008),
-                (ListItemCode)(-6006),
-                (ListItemCode)(-6005),
-                (ListItemCode)(-6009),
-                (ListItemCode)(-6004),
+                ListItemCode.Delta_E1976,
+                ListItemCode.Delta_E94,
+                ListItemCode.CMC_lc,
+                ListItemCode.Delta_E00,
+                ListItemCode.Diff_Audi2000_dEc,
+                ListItemCode.Diff_Audi2000_dEp,
+                ListItemCode.Diff_Ec_deg,
+                ListItemCode.Diff_Ep_deg,
+                ListItemCode.NBS100,
+                ListItemCode.NBS200,
+                ListItemCode.FMC2,
+                ListItemCode.Delta_E99,
+                ListItemCode.Delta_E99o,
+                ListItemCode.Delta_EHunter,
             });
         }
 
@@ -257,32 +257,32 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         {
             _searchhiddenItemList = new ReadOnlyCollection<ListItemCode>(new List<ListItemCode>()
             {
-                (ListItemCode)9501,
-                (ListItemCode)9502,
-                (ListItemCode)2110,
-                (ListItemCode)9003,
-                (ListItemCode)9503,
-                (ListItemCode)9506,
-                (ListItemCode)9000,
-                (ListItemCode)9010,
-                (ListItemCode)9504,
-                (ListItemCode)9012,
-                (ListItemCode)9013,
-                (ListItemCode)9014,
-                (ListItemCode)9015,
-                (ListItemCode)9027,
-                (ListItemCode)9017,
-                (ListItemCode)9018,
-                (ListItemCode)9022,
-                (ListItemCode)9044,
-                (ListItemCode)9042,
-                (ListItemCode)9041,
-                (ListItemCode)9507,
-                (ListItemCode)9046,
-                (ListItemCode)9047,
-                (ListItemCode)9023,
-                (ListItemCode)9510,
-                (ListItemCode)9509,
+                ListItemCode.Judgement,
+                ListItemCode.BankJudgement,
+                ListItemCode.Pseudo_Color,
+                ListItemCode.VisualJudgement,
+                ListItemCode.Attribute,
+                ListItemCode.UserDefInfo,
+                ListItemCode.CreatedDate,
+                ListItemCode.MeasurementDate,
+                ListItemCode.GroupTraits,
+                ListItemCode.MeasurementType,
+                ListItemCode.Geometry,
+                ListItemCode.SpecularComponent,
+                ListItemCode.MeasurementArea,
+                ListItemCode.UvSettings,
+                ListItemCode.OpacityBacking,
+                ListItemCode.HazeBacking,
+                ListItemCode.WhiteCalibrationPlateID,
+                ListItemCode.UserCalibrationPlateID,
+                ListItemCode.GlossCalibrationPlateID,
+                ListItemCode.CalibratedDate,
+                ListItemCode.ColorObservationCondition,
+                ListItemCode.WhiteCalibratedDate,
+                ListItemCode.UserCalibratedDate,
+                ListItemCode.GlossCalibratedDate,
+                ListItemCode.InspectionDate,
+                ListItemCode.InspectionResult,
             });
 
             SessionInfo = param.SessionInfo;
@@ -565,7 +565,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Category 10 holds the recent-use history. Those items are built with validation and
             // the default observation condition, while other categories start as valid.
-            if (categoryId == 10)
+            if (categoryId == ListItemCategoryConst.RecentUse_Medium)
             {
                 items = CreateCurrentListItems(_history.History);
             }
@@ -576,7 +576,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Categories 3 and 4 are shown as one untitled list instead of being split into
             // absolute and difference lists.
-            if (categoryId == 3 || categoryId == 4)
+            if (categoryId == ListItemCategoryConst.Property_Major || categoryId == ListItemCategoryConst.Other_Major)
             {
                 AvailableItemListViewModels = new ObservableCollection<IItemListViewModel>()
                 {
@@ -796,7 +796,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
 
             // Settings are read-only while the history category is shown, and the signal colour
             // panel is always read-only for the available list.
-            var enableFlag = CurrentCategoryID != 10;
+            var enableFlag = CurrentCategoryID != ListItemCategoryConst.RecentUse_Medium;
 
             SetVisibilitySettingAreaObservationCondition(itemSetting, _userIlluminantCollection, enableFlag);
             SetVisibilitySettingAreaMultiObservationCondition(itemSetting, enableFlag);
@@ -1509,7 +1509,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 .Where(x =>
                 {
                     // Item 8900 only appears in Search view.
-                    bool skip = (x.ListItem.Id == 8900 && _viewType != ViewTypeEnum.Search);
+                    bool skip = (x.ListItem.Id == (int)ListItemCode.Auto_Adjust && _viewType != ViewTypeEnum.Search);
                     if (skip)
                     {
                         return false;
@@ -2196,7 +2196,7 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
                 return false;
             }
 
-            if (CurrentCategoryID == 10)
+            if (CurrentCategoryID == ListItemCategoryConst.RecentUse_Medium)
             {
                 return false;
             }
