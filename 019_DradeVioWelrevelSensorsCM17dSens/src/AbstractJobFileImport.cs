@@ -591,21 +591,21 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 			{
 				ReadToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll1[n]);
 			}
-			for (int num = 0; num < 4; num++)
+			for (int index = 0; index < 4; index++)
 			{
-				ReadToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill1[num]);
+				ReadToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill1[index]);
 			}
-			for (int num2 = 0; num2 < 3; num2++)
+			for (int index = 0; index < 3; index++)
 			{
-				ReadToleranceData(binaryReader, ref tolerance.toleranceDataKsStrengthIll2[num2]);
+				ReadToleranceData(binaryReader, ref tolerance.toleranceDataKsStrengthIll2[index]);
 			}
-			for (int num3 = 0; num3 < 1; num3++)
+			for (int index = 0; index < 1; index++)
 			{
-				ReadToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll2[num3]);
+				ReadToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll2[index]);
 			}
-			for (int num4 = 0; num4 < 4; num4++)
+			for (int index = 0; index < 4; index++)
 			{
-				ReadToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill2[num4]);
+				ReadToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill2[index]);
 			}
 		}
 
@@ -899,37 +899,37 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				{
 					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataKsStrengthIll1[n]);
 				}
-				for (int num = 0; num < 1; num++)
+				for (int index = 0; index < 1; index++)
 				{
-					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll1[num]);
+					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll1[index]);
 				}
-				for (int num2 = 0; num2 < 4; num2++)
+				for (int index = 0; index < 4; index++)
 				{
-					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill1[num2]);
+					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill1[index]);
 				}
-				for (int num3 = 0; num3 < 3; num3++)
+				for (int index = 0; index < 3; index++)
 				{
-					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataKsStrengthIll2[num3]);
+					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataKsStrengthIll2[index]);
 				}
-				for (int num4 = 0; num4 < 1; num4++)
+				for (int index = 0; index < 1; index++)
 				{
-					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll2[num4]);
+					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataStainTestIll2[index]);
 				}
-				for (int num5 = 0; num5 < 4; num5++)
+				for (int index = 0; index < 4; index++)
 				{
-					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill2[num5]);
+					ReadNXToleranceData(binaryReader, ref tolerance.toleranceDataFCM2Ill2[index]);
 				}
 				return;
 			}
-			for (int num6 = 0; num6 < 3; num6++)
+			for (int index = 0; index < 3; index++)
 			{
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataKsStrengthIll1[num6]);
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataKsStrengthIll2[num6]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataKsStrengthIll1[index]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataKsStrengthIll2[index]);
 			}
-			for (int num7 = 0; num7 < 1; num7++)
+			for (int index = 0; index < 1; index++)
 			{
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataStainTestIll1[num7]);
-				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataStainTestIll2[num7]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataStainTestIll1[index]);
+				SetDefaultToleranceData(0, 100, 0, -100, ref tolerance.toleranceDataStainTestIll2[index]);
 			}
 			// When defaulted, the first FCM2 entry gets a lower value of 0 instead of -100. This
 			// matches DEFAULT_NORM_LOWER_TOLERANCE_VALUE, and the remaining three entries use the
@@ -1038,15 +1038,15 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 
 		private void ValidateStep(in JobFileFormat.FILE_JOBINFO_HEADER header, in List<JobFileFormat.FILE_JOBINFO_STEP> stepList)
 		{
-			int num = 0;
+			int expectedStepNumber = 0;
 			foreach (JobFileFormat.FILE_JOBINFO_STEP step in stepList)
 			{
 				// Step numbers must run 0, 1, 2 ... in file order without gaps or duplicates.
-				if (step.stepNumber != num)
+				if (step.stepNumber != expectedStepNumber)
 				{
 					throw new WelrevelApplicationException("010501016", "");
 				}
-				num++;
+				expectedStepNumber++;
 				if (step.stepType != 0 && step.stepType != 1)
 				{
 					throw new WelrevelApplicationException("010501016", "");
@@ -1718,10 +1718,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 		/// </summary>
 		private void SetToleranceData(ToleranceBuilderForCmmisdk builder, _CMMISDK_ToleranceType tType, int obsIll, in List<_CMMISDK_ToleranceId> toleranceIds, in JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDatas, ref CMMISDK_ToleranceData toleranceGU)
 		{
-			int num = 0;
+			int dataIndex = 0;
 			foreach (_CMMISDK_ToleranceId toleranceId in toleranceIds)
 			{
-				if (num >= toleranceDatas.Length)
+				if (dataIndex >= toleranceDatas.Length)
 				{
 					throw new WelrevelApplicationException("010501004", "");
 				}
@@ -1732,58 +1732,58 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 				{
 					if (toleranceGU.upper_enable == 0 && toleranceGU.lower_enable == 0)
 					{
-						toleranceGU.upper_enable = toleranceDatas[num].upperEnable;
-						toleranceGU.upper_value = toleranceDatas[num].upperValue;
-						toleranceGU.lower_enable = toleranceDatas[num].lowerEnable;
-						toleranceGU.lower_value = toleranceDatas[num].lowerValue;
+						toleranceGU.upper_enable = toleranceDatas[dataIndex].upperEnable;
+						toleranceGU.upper_value = toleranceDatas[dataIndex].upperValue;
+						toleranceGU.lower_enable = toleranceDatas[dataIndex].lowerEnable;
+						toleranceGU.lower_value = toleranceDatas[dataIndex].lowerValue;
 					}
 				}
 				else
 				{
 					CMMISDK_ToleranceData data = default(CMMISDK_ToleranceData);
-					data.upper_enable = toleranceDatas[num].upperEnable;
-					data.upper_value = toleranceDatas[num].upperValue;
-					data.lower_enable = toleranceDatas[num].lowerEnable;
-					data.lower_value = toleranceDatas[num].lowerValue;
+					data.upper_enable = toleranceDatas[dataIndex].upperEnable;
+					data.upper_value = toleranceDatas[dataIndex].upperValue;
+					data.lower_enable = toleranceDatas[dataIndex].lowerEnable;
+					data.lower_value = toleranceDatas[dataIndex].lowerValue;
 					// Entries with neither limit enabled are left out of the bank entirely.
 					if (data.upper_enable == 1 || data.lower_enable == 1)
 					{
 						builder.AddToleranceBankData(obsIll, tType, toleranceId, data);
 					}
 				}
-				num++;
+				dataIndex++;
 			}
 		}
 
 		private void SetToleranceData(ToleranceBuilderForCmmisdk builder, _CMMISDK_ToleranceType tType, int obsIll, in List<_CMMISDK_ToleranceId> toleranceIds, in JobFileFormat.FILE_JOB_TOLERANCE_DATA[] toleranceDatas)
 		{
-			int num = 0;
+			int dataIndex = 0;
 			foreach (_CMMISDK_ToleranceId toleranceId in toleranceIds)
 			{
-				if (num >= toleranceDatas.Length)
+				if (dataIndex >= toleranceDatas.Length)
 				{
 					throw new WelrevelApplicationException("010501004", "");
 				}
 				CMMISDK_ToleranceData data = default(CMMISDK_ToleranceData);
-				data.upper_enable = toleranceDatas[num].upperEnable;
-				data.upper_value = toleranceDatas[num].upperValue;
-				data.lower_enable = toleranceDatas[num].lowerEnable;
-				data.lower_value = toleranceDatas[num].lowerValue;
+				data.upper_enable = toleranceDatas[dataIndex].upperEnable;
+				data.upper_value = toleranceDatas[dataIndex].upperValue;
+				data.lower_enable = toleranceDatas[dataIndex].lowerEnable;
+				data.lower_value = toleranceDatas[dataIndex].lowerValue;
 				if (data.upper_enable == 1 || data.lower_enable == 1)
 				{
 					builder.AddToleranceBankData(obsIll, tType, toleranceId, data);
 				}
-				num++;
+				dataIndex++;
 			}
 		}
 
 		/// <summary>
-		/// num is again the position among usable types, matching the group index used in
+		/// typeIndex is again the position among usable types, matching the index used in
 		/// SetToleranceBankData. CMC sets only two coefficients and leaves the third at zero.
 		/// </summary>
 		private void SetParametricCoefficient(ToleranceBuilderForCmmisdk builder, IEnumerable<_CMMISDK_ToleranceType> usableToleranceTypes, in JobFileFormat.FILE_JOB_TOLERANCE_INFO[] tolerances)
 		{
-			int num = 0;
+			int typeIndex = 0;
 			foreach (_CMMISDK_ToleranceType usableToleranceType in usableToleranceTypes)
 			{
 				_CMMISDK_ParametricId[] parametricIds = _parametricIds;
@@ -1794,28 +1794,28 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
 					switch (cMMISDK_ParametricId)
 					{
 					case _CMMISDK_ParametricId.PARAMETRIC_ID_CMC:
-						data.coef[0] = tolerances[num].parametricCMC_l;
-						data.coef[1] = tolerances[num].parametricCMC_c;
+						data.coef[0] = tolerances[typeIndex].parametricCMC_l;
+						data.coef[1] = tolerances[typeIndex].parametricCMC_c;
 						break;
 					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE94:
-						data.coef[0] = tolerances[num].parametricDE94_l;
-						data.coef[1] = tolerances[num].parametricDE94_c;
-						data.coef[2] = tolerances[num].parametricDE94_h;
+						data.coef[0] = tolerances[typeIndex].parametricDE94_l;
+						data.coef[1] = tolerances[typeIndex].parametricDE94_c;
+						data.coef[2] = tolerances[typeIndex].parametricDE94_h;
 						break;
 					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE00:
-						data.coef[0] = tolerances[num].parametricDE00_l;
-						data.coef[1] = tolerances[num].parametricDE00_c;
-						data.coef[2] = tolerances[num].parametricDE00_h;
+						data.coef[0] = tolerances[typeIndex].parametricDE00_l;
+						data.coef[1] = tolerances[typeIndex].parametricDE00_c;
+						data.coef[2] = tolerances[typeIndex].parametricDE00_h;
 						break;
 					case _CMMISDK_ParametricId.PARAMETRIC_ID_DE94SP:
-						data.coef[0] = tolerances[num].parametricDE94Sp_l;
-						data.coef[1] = tolerances[num].parametricDE94Sp_c;
-						data.coef[2] = tolerances[num].parametricDE94Sp_h;
+						data.coef[0] = tolerances[typeIndex].parametricDE94Sp_l;
+						data.coef[1] = tolerances[typeIndex].parametricDE94Sp_c;
+						data.coef[2] = tolerances[typeIndex].parametricDE94Sp_h;
 						break;
 					}
 					builder.Parametriccoefficients(usableToleranceType, cMMISDK_ParametricId, data);
 				}
-				num++;
+				typeIndex++;
 			}
 		}
 	}
