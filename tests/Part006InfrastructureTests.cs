@@ -4,6 +4,10 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Infrastructure.SqliteServer;
 using Xunit;
@@ -124,6 +128,45 @@ namespace CMSA.Tests
             public string Translate(IDString id)
             {
                 return id.Value.ToUpperInvariant();
+            }
+        }
+
+        [Fact]
+        public void ClientTakesTheReplySizeThatArrivesWithTheOk()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var peer = Task.Run(() =>
+            {
+                using (var socket = listener.AcceptTcpClient())
+                using (var stream = socket.GetStream())
+                {
+                    stream.ReadTimeout = 5000;
+                    Func<int, string> read = count =>
+                    {
+                        var b = new byte[count];
+                        for (int n = 0, r = 1; n < count && r > 0; n += r) r = stream.Read(b, n, count - n);
+                        return Encoding.UTF8.GetString(b).TrimEnd('\0');
+                    };
+                    Action<string> write = text => stream.Write(Encoding.UTF8.GetBytes(text), 0, Encoding.UTF8.GetByteCount(text));
+                    var size = new byte[16];
+                    int requestSize = int.Parse(Encoding.UTF8.GetString(size, 0, stream.Read(size, 0, size.Length)));
+                    write("OK");
+                    read(requestSize);
+                    write("OK8"); // the OK for the request and the reply's size, in one write
+                    string sizeAnswer = read(2);
+                    write("{\"rc\":0}");
+                    return sizeAnswer + read(2);
+                }
+            });
+            try
+            {
+                Assert.True(new NodeClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port).RequestConnection());
+                Assert.Equal("OKOK", peer.Result);
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
     }

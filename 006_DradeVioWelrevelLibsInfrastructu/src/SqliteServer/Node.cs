@@ -146,8 +146,8 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
             return Encoding.UTF8.GetString(ReceiveBytes(stream)).TrimEnd('\0');
         }
 
-        // recv raw bytes currently available
-        private byte[] ReceiveBytes(NetworkStream stream)
+        // recv raw bytes currently available, at most maxbytes
+        private byte[] ReceiveBytes(NetworkStream stream, int maxbytes = int.MaxValue)
         {
             try
             {
@@ -160,7 +160,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                     {
                         // Read blocks until at least one byte arrives or the peer closes the
                         // stream. A return of 0 means the peer closed.
-                        readbytes = stream.Read(recdata, 0, RECVBUFFSIZE);
+                        readbytes = stream.Read(recdata, 0, (int)Math.Min(RECVBUFFSIZE, maxbytes - ms_recv.Length));
 
                         if (readbytes == 0)
                         {
@@ -168,7 +168,7 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                         }
                         ms_recv.Write(recdata, 0, readbytes);
                         ms_recv.Flush();
-                    } while (stream.DataAvailable);
+                    } while (stream.DataAvailable && ms_recv.Length < maxbytes);
 
                     return ms_recv.ToArray();
                 }
@@ -187,11 +187,12 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
             string recvmsg = string.Empty;
             MemoryStream ms_all = new MemoryStream();
             // Keeps reading until the accumulated UTF-8 byte count equals datasize, making at most
-            // 10 reads 100 ms apart. Overshooting the size never matches and ends in failure.
+            // 10 reads 100 ms apart. No read goes past the size, so what the peer sends next stays
+            // in the stream.
             int trialCnt = 10;
             while (trialCnt > 0)
             {
-                byte[] temp = ReceiveBytes(stream);
+                byte[] temp = ReceiveBytes(stream, datasize - (int)ms_all.Length);
                 // An empty read aborts at once. This means a datasize of 0 can never succeed,
                 // because ReceiveBytes blocks or returns empty.
                 if (temp.Length == 0)
@@ -252,8 +253,8 @@ namespace DradeVio.Welrevel.Libs.Infrastructure.SqliteServer
                 return false;
             }
 
-            // check result
-            if (ReceiveMessage(stream) != SUCCESSCODE)
+            // check result: the peer may send its own request size right after the code
+            if (ReceiveMessageUntilDatasize(stream, SUCCESSCODE.Length) != SUCCESSCODE)
             {
                 TheLogger.Error("-SendRequest", "send data: no responce : OK");
                 return false;
