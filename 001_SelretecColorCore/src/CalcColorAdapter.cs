@@ -453,7 +453,9 @@ namespace Selretec.ColorCore
             // The incoming value is discarded, so the ref argument works as an output only.
             equation = null;
             CalcErrorCode result;
-            StringBuilder sb = new StringBuilder();
+            // The library takes no buffer size and writes the whole stored equation, so the
+            // buffer has room for a long one; the default 16 characters would be overrun.
+            StringBuilder sb = new StringBuilder(1024);
             if (Is64Bit)
             {
                 result = (CalcErrorCode)CalcColor64BitImporter.Calc_GetUserEquation(id, sb);
