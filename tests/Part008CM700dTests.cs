@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
+using DradeVio.Welrevel.Libs.Sensor.Extension;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
@@ -137,6 +138,20 @@ namespace CMSA.Tests
 
             // Another model's record of the same version is refused.
             Assert.Throws<InvalidCastException>(() => CM700dMeasurementCondition.FromDTO(new CM600dMeasurementConditionDTO_V2()));
+        }
+
+        [Fact]
+        public void SensorReadsATargetsColourSpaceFromItsToleranceRecord()
+        {
+            var serial = new FakeSerial();
+            var sensor = Sensor(serial);
+            serial.Replies["TPR"] = "OK00,2,2,0,2026,12,13,10,20,30,1,Apple\r\n";
+            // TTR: code, limit kind, 8 formula parameters, colour space (3 Hunter Lab), equation, index, 18 limit pairs.
+            serial.Replies["TTR"] = "OK00,0," + string.Join(",", Enumerable.Repeat("100", 8)) + ",3,1,0,"
+                + string.Join(",", Enumerable.Repeat("1,150", 18)) + "\r\n";
+
+            Assert.Equal(SensorColorSpaceEnum.HLAB, sensor.ReadColorSpace(7));
+            Assert.StartsWith("TTR,7,2", serial.Written.Last());
         }
     }
 }

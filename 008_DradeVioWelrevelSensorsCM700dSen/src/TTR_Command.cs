@@ -80,119 +80,119 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 		/// </summary>
 		public string Info => string.Empty;
 
-		public ResponseCommandParameter Recv_ResponseCode { get; }
+		public ResponseCommandParameter Recv_ResponseCode { get; } = new ResponseCommandParameter();
 
-		public IntCommandParameter Send_TargetNo { get; }
+		public IntCommandParameter Send_TargetNo { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_KindofLimitValueEnum> Recv_KindofLimitValue { get; }
+		public EnumCommandParameter<TTR_KindofLimitValueEnum> Recv_KindofLimitValue { get; } = EnumCommandParameter<TTR_KindofLimitValueEnum>.Create();
 
-		public EnumCommandParameter<TTR_MeasCondModeEnum> Send_MeasCondMode { get; }
+		public EnumCommandParameter<TTR_MeasCondModeEnum> Send_MeasCondMode { get; } = EnumCommandParameter<TTR_MeasCondModeEnum>.Create();
 
 		/// <summary>
 		/// The CMC, ΔE1994 and ΔE2000 formula parameters arrive as integers, not floating-point
 		/// values.
 		/// </summary>
-		public IntCommandParameter Recv_ToleranceCMCParaml { get; }
+		public IntCommandParameter Recv_ToleranceCMCParaml { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceCMCParamc { get; }
+		public IntCommandParameter Recv_ToleranceCMCParamc { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE1994Paraml { get; }
+		public IntCommandParameter Recv_ToleranceE1994Paraml { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE1994Paramc { get; }
+		public IntCommandParameter Recv_ToleranceE1994Paramc { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE1994Paramh { get; }
+		public IntCommandParameter Recv_ToleranceE1994Paramh { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE2000Paraml { get; }
+		public IntCommandParameter Recv_ToleranceE2000Paraml { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE2000Paramc { get; }
+		public IntCommandParameter Recv_ToleranceE2000Paramc { get; } = IntCommandParameter.Create();
 
-		public IntCommandParameter Recv_ToleranceE2000Paramh { get; }
+		public IntCommandParameter Recv_ToleranceE2000Paramh { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_DispCondColorSpaceEnum> Recv_DispCondColorSpace { get; }
+		public EnumCommandParameter<TTR_DispCondColorSpaceEnum> Recv_DispCondColorSpace { get; } = EnumCommandParameter<TTR_DispCondColorSpaceEnum>.Create();
 
-		public EnumCommandParameter<TTR_DispCondEquationEnum> Recv_DispCondEquation { get; }
+		public EnumCommandParameter<TTR_DispCondEquationEnum> Recv_DispCondEquation { get; } = EnumCommandParameter<TTR_DispCondEquationEnum>.Create();
 
-		public EnumCommandParameter<TTR_TargetIndexEnum> Recv_TargetIndex { get; }
+		public EnumCommandParameter<TTR_TargetIndexEnum> Recv_TargetIndex { get; } = EnumCommandParameter<TTR_TargetIndexEnum>.Create();
 
 		/// <summary>
 		/// Each limit below comes as a pair: a use-presence flag followed by its value, so the
 		/// value is meaningful only when its flag is on.
 		/// </summary>
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaAUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaAUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1PosDeltaAValue { get; }
+		public IntCommandParameter Recv_Illum1PosDeltaAValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaAUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaAUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1NegDeltaAValue { get; }
+		public IntCommandParameter Recv_Illum1NegDeltaAValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaBUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaBUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1PosDeltaBValue { get; }
+		public IntCommandParameter Recv_Illum1PosDeltaBValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaBUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaBUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1NegDeltaBValue { get; }
+		public IntCommandParameter Recv_Illum1NegDeltaBValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaCUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaCUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1PosDeltaCValue { get; }
+		public IntCommandParameter Recv_Illum1PosDeltaCValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaCUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaCUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1NegDeltaCValue { get; }
+		public IntCommandParameter Recv_Illum1NegDeltaCValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1DeltaEUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1DeltaEUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1DeltaEValue { get; }
+		public IntCommandParameter Recv_Illum1DeltaEValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaIUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1PosDeltaIUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1PosDeltaIValue { get; }
+		public IntCommandParameter Recv_Illum1PosDeltaIValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaIUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum1NegDeltaIUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum1NegDeltaIValue { get; }
+		public IntCommandParameter Recv_Illum1NegDeltaIValue { get; } = IntCommandParameter.Create();
 
 		/// <summary>
 		/// Illuminant 2 repeats the illuminant 1 block in the same order of positive and negative
 		/// ΔA, ΔB, ΔC, then ΔE, then positive and negative ΔI; keep both blocks aligned when adding
 		/// fields.
 		/// </summary>
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaAUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaAUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2PosDeltaAValue { get; }
+		public IntCommandParameter Recv_Illum2PosDeltaAValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaAUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaAUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2NegDeltaAValue { get; }
+		public IntCommandParameter Recv_Illum2NegDeltaAValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaBUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaBUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2PosDeltaBValue { get; }
+		public IntCommandParameter Recv_Illum2PosDeltaBValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaBUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaBUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2NegDeltaBValue { get; }
+		public IntCommandParameter Recv_Illum2NegDeltaBValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaCUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaCUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2PosDeltaCValue { get; }
+		public IntCommandParameter Recv_Illum2PosDeltaCValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaCUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaCUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2NegDeltaCValue { get; }
+		public IntCommandParameter Recv_Illum2NegDeltaCValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2DeltaEUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2DeltaEUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2DeltaEValue { get; }
+		public IntCommandParameter Recv_Illum2DeltaEValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaIUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2PosDeltaIUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2PosDeltaIValue { get; }
+		public IntCommandParameter Recv_Illum2PosDeltaIValue { get; } = IntCommandParameter.Create();
 
-		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaIUsePresence { get; }
+		public EnumCommandParameter<TTR_UsePresenceEnum> Recv_Illum2NegDeltaIUsePresence { get; } = EnumCommandParameter<TTR_UsePresenceEnum>.Create();
 
-		public IntCommandParameter Recv_Illum2NegDeltaIValue { get; }
+		public IntCommandParameter Recv_Illum2NegDeltaIValue { get; } = IntCommandParameter.Create();
 	}
 }
