@@ -53,9 +53,9 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d {
                     .Value;
                     tts_Command.Send_DispCondEquation.Value =
                         (TTS_DispCondEquationEnum)tprCommand.Recv_DispCondEquation.Value;
-                // The target index is copied from the TPR observer index by plain enum cast, so
-                // both enums must share numeric values.
-                tts_Command.Send_TargetIndex.Value = (TTS_TargetIndexEnum)tprCommand.Recv_ObserverIndex.Value;
+                // The target index is copied from the TPR display colour index by plain enum cast,
+                // so both enums must share numeric values.
+                tts_Command.Send_TargetIndex.Value = (TTS_TargetIndexEnum)tprCommand.Recv_DispCondColorIndex.Value;
 
                 for (var i = 0; i < bankToleranceCollection[item].Tolerances.Keys.Count; i++) {
                     // The observer/illuminant is looked up by the tolerance's position i, so the
