@@ -409,7 +409,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             // indexer throws, so readers need TryGetValue or ContainsKey.
             _sampleTable = new Dictionary<int, SPR_Command>();
             _ecrCommandCacheTable = new Dictionary<int, ECR_Command>();
-            _maximumDataCount = DEFAULT_RECEIVE_TIMEOUT_MSEC;
+            _maximumDataCount = TOLERANCE_DATA_LIMIT;
             _maximumSaveDataLimit = 1000;
         }
 
