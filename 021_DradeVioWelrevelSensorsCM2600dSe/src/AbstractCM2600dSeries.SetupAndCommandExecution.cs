@@ -156,15 +156,15 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             AutoAverageTimesForStore = AutoAverageTimes;
 
             var v_1_40_0 = new DeviceFirmwareVersion(1, 40, 0);
-            // Firmware older than 1.40.0 gets a maximum data count of 1700. Version 1.40.0 and
-            // newer gets 700.
+            // Firmware older than 1.40.0 gets a maximum data count of 700. Version 1.40.0 and
+            // newer gets 1700, the limits TDR_Command and SDR_Command use.
             if (0 > _info.FirmwareVersion.CompareTo(v_1_40_0))
             {
-                _maximumDataCount = 1700;
+                _maximumDataCount = 700;
             }
             else
             {
-                _maximumDataCount = 700;
+                _maximumDataCount = 1700;
             }
             GetAvailableIlluminantList();
         }
