@@ -148,6 +148,12 @@ namespace CMSA.Tests
             Assert.Equal(1101, back.Id);
             Assert.Null(back.ObservationConditionItem);
 
+            // A saved item list reads back through the JSON the serializer writes.
+            var listSerializer = new JsonSerializer<IListItemCollectionDTO>();
+            var list = new ListItemCollection(new List<IListItem> { ListItemFactory.Create(ListItemCode.Spectral_550) });
+            var readList = ListItemCollection.FromDTO(listSerializer.Deserialize(listSerializer.Serialize(list.ToDTO())), new UserDefinedInformationList());
+            Assert.Equal((int)ListItemCode.Spectral_550, readList.Items.Single().Id);
+
             var used = new UserEquationDTO_V3(Guid.NewGuid(), "L * 2", "Double L", "", false, new Dictionary<string, IListItemContentDTO>(), new Dictionary<string, Guid>(), true);
             Assert.True(UserEquation.FromDTO(UserEquation.FromDTO(used).ToDTO()).IsUsedInDocument);
         }

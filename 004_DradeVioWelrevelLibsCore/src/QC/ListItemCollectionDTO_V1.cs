@@ -18,15 +18,15 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <summary>
         /// 配列の項目情報のオブジェクトを作成する
         /// </summary>
-        /// <param name="listItemDTO_V1s">特色測色データリストアイテムのリスト</param>
-        public ListItemCollectionDTO_V1(List<IListItemDTO> listItemDTO_V1s)
+        /// <param name="items">特色測色データリストアイテムのリスト</param>
+        public ListItemCollectionDTO_V1(List<IListItemDTO> items)
         {
             // A null list is refused here, but the public setter below still lets Items be set to
             // null later, and an empty list passes this check.
-            Assertion.NotNull(listItemDTO_V1s);
+            Assertion.NotNull(items);
             // The list given is kept as is, so later changes the caller makes to it show up in
             // this collection.
-            Items = listItemDTO_V1s;
+            Items = items;
             // Version is fixed at 1 and excluded from JSON, so it comes from the class, not from
             // the stored data.
             Version = 1;
