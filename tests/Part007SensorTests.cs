@@ -331,5 +331,16 @@ namespace CMSA.Tests
             Assert.Equal("Skin 2", collection.CommunicationSettingList.Single().RegistrationName);
             Assert.Equal("Skin 2", InstrumentCommunicationSettingCollection.Load(path).CommunicationSettingList.Single().RegistrationName);
         }
+
+        [Fact]
+        public void ObservationAdaptorWithoutStatusUpdatesNoStatus()
+        {
+            // Connected with a null status object: refreshing the status after a finder switch
+            // (the SDK call itself needs the instrument) has nothing to update and must not throw.
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var ctor = typeof(CmmisdkAdaptorObservation).GetConstructors(flags).Single();
+            var adaptor = (CmmisdkAdaptorObservation)ctor.Invoke(new object[] { null, "COM3", 0, 1000.0 });
+            typeof(CmmisdkAdaptorObservation).GetMethod("UpdateSensorStatus", flags).Invoke(adaptor, null);
+        }
     }
 }

@@ -176,7 +176,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk
                 this._sensorStatus.IsViewFinderActive = (this.GetFinderStatus() == _CMMISDK_OnOff.ON);
                 return;
             }
-            this._sensorStatus.IsViewFinderActive = false;//sensorStatus is invalid
+            //sensorStatus is invalid: there is no status to update
         }
 
         private void SetFinderDisable()
