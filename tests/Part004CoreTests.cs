@@ -76,6 +76,11 @@ namespace CMSA.Tests
 
             Assert.Equal(25 + Math.PI / 2, calculator.Evaluate(), 9);
             Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().Evaluate());
+
+            // The square root of a variable with an exponent is converted, and the conversion ends.
+            var root = new NcalcUserEquationCalculator();
+            Assert.True(System.Threading.Tasks.Task.Run(() => root.SetEquation("Math.Sqrt(x^2)")).Wait(5000));
+            Assert.Equal("Sqrt(x)", root.GetOriginalEquation());
         }
 
         [Fact]
