@@ -81,6 +81,9 @@ namespace CMSA.Tests
             var root = new NcalcUserEquationCalculator();
             Assert.True(System.Threading.Tasks.Task.Run(() => root.SetEquation("Math.Sqrt(x^2)")).Wait(5000));
             Assert.Equal("Sqrt(x)", root.GetOriginalEquation());
+            // A caret in a form the conversion does not take is an invalid formula, placeholders too.
+            Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().SetEquation("Math.Sqrt([_0_]^2)"));
+            Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().SetEquation("Math.Pow(2^[_0_])"));
         }
 
         [Fact]

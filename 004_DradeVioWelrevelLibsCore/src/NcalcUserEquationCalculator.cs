@@ -114,7 +114,7 @@ namespace DradeVio.Welrevel.Libs.Core
                 // Mat.Pow or Math.Sqrtで始まる文字列を下記の変変に変換する
                 // "Math.Pow(x^x.x)" -> "Pow(x^x.x)"
                 // "Math.Sqrt(x^x.x)" -> "Sqrt(x^x.x)"
-                if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Pow\([(0-9]"))
+                if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Pow\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)"))
                 {
                     // Numeric bases and exponents only, each with at most one decimal digit, e.g.
                     // "Math.Pow(2.5^3)".
@@ -124,13 +124,13 @@ namespace DradeVio.Welrevel.Libs.Core
                     string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math.Pow\((.)+\^", "Pow(");
                     evaluationEquation = evaluationEquation.Replace(m.Value, replaceString);
                 }
-                else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([(0-9]"))
+                else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)"))
                 {
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Sqrt\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)");
                     string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math\.Sqrt", "Sqrt");
                     evaluationEquation = evaluationEquation.Replace(m.Value, replaceString);
                 }
-                else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([a-zA-z][_a-zA-Z0-9]*"))
+                else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([_a-zA-Z][_a-zA-Z0-9]*\^[0-9]+\.?[0-9]?\)"))
                 {
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Sqrt\([_a-zA-Z][_a-zA-Z0-9]*\^[0-9]+\.?[0-9]?\)");
 
