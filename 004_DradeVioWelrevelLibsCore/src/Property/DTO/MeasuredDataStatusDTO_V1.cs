@@ -29,8 +29,8 @@ namespace DradeVio.Welrevel.Libs.Core.Property.DTO
         /// </summary>
         public MeasuredDataStatusDTO_V1(PropertyCode iD, PropertyScope scope, MeasuredDataStatusEnum value)
         {
-            // The parameterless constructor passes PropertyCode.MeasurementType, not a
-            // MeasuredDataStatus code, together with Component and Unknown.
+            // The parameterless constructor passes PropertyCode.MeasuredDataStatus together with
+            // Component and Unknown.
             ID = iD;
             Scope = scope;
             Value = value;
