@@ -127,11 +127,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             //Targetデータ順に並び替え
             _sharedDataList = _sharedDataList.OrderBy(i => IsTarget(i.ActualData)).ToList();
-            //貼り付け条件の設定
-            SetPasteCondition();
-
             //件数のカウント
             Count = nodes.Count();
+
+            //貼り付け条件の設定
+            SetPasteCondition();
         }
 
         /// <summary>
@@ -154,8 +154,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         private void SetPasteCondition()
         {
-            // ExistSingle reads Count, which is still the previous copy's value here because Count
-            // is updated only after this call.
+            // ExistSingle reads Count, which the caller has already set for the new copy.
             if (ExistSingle)
             {
                 ClipBoardContent first = _sharedDataList.FirstOrDefault();
