@@ -162,6 +162,11 @@ namespace CMSA.Tests
             var readList = ListItemCollection.FromDTO(listSerializer.Deserialize(listSerializer.Serialize(list.ToDTO())), new UserDefinedInformationList());
             Assert.Equal((int)ListItemCode.Spectral_550, readList.Items.Single().Id);
 
+            // A signal colour item's own serial-print string is written and read back.
+            var signal = new SignalColorListItem(ListItemCode.SignalColorIndex1);
+            signal.SetDispstrSerialPrint("SC1");
+            Assert.Equal("SC1", ((SignalColorListItemDTO_V2)SignalColorListItem.FromDTO(signal.ToDTO()).ToDTO()).DispstrSerialPrint);
+
             var used = new UserEquationDTO_V3(Guid.NewGuid(), "L * 2", "Double L", "", false, new Dictionary<string, IListItemContentDTO>(), new Dictionary<string, Guid>(), true);
             Assert.True(UserEquation.FromDTO(UserEquation.FromDTO(used).ToDTO()).IsUsedInDocument);
         }

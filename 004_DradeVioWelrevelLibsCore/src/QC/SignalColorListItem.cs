@@ -160,8 +160,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         }
 
         /// <summary>
-        /// Version 1 and version 2 DTOs carry the same fields used here; only the concrete type
-        /// checked differs.
+        /// Version 1 carries no serial-print string, so the item keeps the key from SetDisp.
         /// </summary>
         static SignalColorListItem FromDTO_V1(ISignalColorListItemDTO dto)
         {
@@ -172,15 +171,17 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         }
 
         /// <summary>
-        /// The serial-print string carried by the DTO is not read, so a loaded item keeps the key
-        /// from SetDisp until SetDispstrSerialPrint is called.
+        /// The serial-print string carried by the DTO replaces the key from SetDisp, as ToDTO
+        /// wrote it.
         /// </summary>
         static SignalColorListItem FromDTO_V2(ISignalColorListItemDTO dto)
         {
             if (!(dto is SignalColorListItemDTO_V2 dtoV2)) { throw new InvalidReadDataApplicationException(nameof(dtoV2), ""); }
 
             //機器信号値(20250403 追加）
-            return new SignalColorListItem(dtoV2.Id, dtoV2.Scope, dtoV2.IsJudgeable, ObservationConditionItem.FromDTO(dtoV2.ObservationConditionItem), SignalColorParameterCollection.FromDTO(dtoV2.SignalColorParameterCollection), dtoV2.DispstrSelected);
+            var item = new SignalColorListItem(dtoV2.Id, dtoV2.Scope, dtoV2.IsJudgeable, ObservationConditionItem.FromDTO(dtoV2.ObservationConditionItem), SignalColorParameterCollection.FromDTO(dtoV2.SignalColorParameterCollection), dtoV2.DispstrSelected);
+            item.SetDispstrSerialPrint(dtoV2.DispstrSerialPrint);
+            return item;
         }
 
         private void SetDisp()
