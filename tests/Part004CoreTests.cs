@@ -186,6 +186,15 @@ namespace CMSA.Tests
 
             Assert.True(back.TryGetMasterTarget(working.DataID, out MasterTarget loadedMaster));
             Assert.Equal(master.DataID, loadedMaster.DataID);
+
+            // The stored creator of a master and a working target is kept through a load and save.
+            var builder = new TargetBuilderForTest(new MeasuredDataBuilderForTest());
+            var masterDto = (MasterTargetDTO_V1)builder.BuildMasterTargetForTest().ToDTO();
+            masterDto.CreatedUserID = "Operator A";
+            Assert.Equal("Operator A", ((MasterTargetDTO_V1)MasterTarget.FromDTO(masterDto, new UserDefinedInformationList()).ToDTO()).CreatedUserID);
+            var workingDto = (WorkingTargetDTO_V1)builder.BuildWorkingTargetForTest(loadedMaster).ToDTO();
+            workingDto.CreatedUserID = "Operator B";
+            Assert.Equal("Operator B", ((WorkingTargetDTO_V1)WorkingTarget.FromDTO(workingDto, new UserDefinedInformationList()).ToDTO()).CreatedUserID);
         }
 
         [Fact]

@@ -22,15 +22,17 @@ namespace DradeVio.Welrevel.Libs.Core
 		/// <param name="additionalInfomation"></param>
 		/// <param name="tolerance"></param>
 		/// <param name="sampleMesCond"></param>
+		/// <param name="user">Creating user (null: the login user)</param>
 		public MasterTarget(DataGUID dataId, CreatedDate date,
 								DataHistoryCollection history,
 								MeasuredData data,
 								DataTagCollection tags,
 								AdditionalInfomation additionalInfomation,
 								BankToleranceCollection tolerance,
-								SampleMeasurementCondition sampleMesCond
+								SampleMeasurementCondition sampleMesCond,
+								UserName user = null
 							)
-		  : base(dataId, date, history, data, tags, additionalInfomation, tolerance, sampleMesCond)
+		  : base(dataId, date, history, data, tags, additionalInfomation, tolerance, sampleMesCond, user)
 		{
 			// The data ID is checked after the base constructor has already run, so it guards the
 			// final object and does not stop base work on a null ID.
@@ -85,8 +87,8 @@ namespace DradeVio.Welrevel.Libs.Core
 			var tolerances = BankToleranceCollection.FromDTO(targetDTO.ToleranceSet);
 			var sampleMeasurementCondition = SampleMeasurementCondition.FromDTO(targetDTO.SampleMeasurementCondition);
 			var createDate = CreatedDate.FromDTO(targetDTO.CreatedDate);
-			// The stored creator ID is read but not applied to the rebuilt target.
-			var createUserID = targetDTO.CreatedUserID;   // Do NOT set
+			// The stored creator ID is applied to the rebuilt target.
+			var createUserID = new UserName(targetDTO.CreatedUserID);
 
 			var mastertarget = new MasterTarget(
 				dataId,
@@ -96,7 +98,8 @@ namespace DradeVio.Welrevel.Libs.Core
 				tags,
 				info,
 				tolerances,
-				sampleMeasurementCondition
+				sampleMeasurementCondition,
+				createUserID
 				);
 
             // Set Target Name

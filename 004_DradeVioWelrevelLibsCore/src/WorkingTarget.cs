@@ -27,6 +27,7 @@ namespace DradeVio.Welrevel.Libs.Core
 		/// <param name="tolerance">Tolerance</param>
 		/// <param name="sampleMeasurementCondition">Sample Measurement Condition</param>
 		/// <param name="masterTargetID">MasterTarget's ID</param>
+		/// <param name="user">Creating user (null: the login user)</param>
 		public WorkingTarget(DataGUID dataId,
 			CreatedDate date,
 			DataHistoryCollection history,
@@ -35,8 +36,9 @@ namespace DradeVio.Welrevel.Libs.Core
 			AdditionalInfomation additionalInfomation,
 			BankToleranceCollection tolerance,
 			SampleMeasurementCondition sampleMeasurementCondition,
-			DataGUID masterTargetID)
-	   : base(dataId, date, history, data, tags, additionalInfomation, tolerance, sampleMeasurementCondition)
+			DataGUID masterTargetID,
+			UserName user = null)
+	   : base(dataId, date, history, data, tags, additionalInfomation, tolerance, sampleMeasurementCondition, user)
 		{
 			// A working target is only meaningful with a link to its master, so a null master ID
 			// is rejected here rather than surfacing later on save.
@@ -93,13 +95,12 @@ namespace DradeVio.Welrevel.Libs.Core
 			var tolerances = BankToleranceCollection.FromDTO(targetDTO.ToleranceSet);
 			var smCond = SampleMeasurementCondition.FromDTO(targetDTO.SampleMeasurementCondition);
 			var createDate = CreatedDate.FromDTO(targetDTO.CreatedDate);
-            // The stored creator ID is read but never passed to the constructor, so it does not
-            // survive a load and save round trip through this method.
-            var createUserID = targetDTO.CreatedUserID;   // Not set.
+            // The stored creator ID is passed to the constructor, so it survives a load and save.
+            var createUserID = new UserName(targetDTO.CreatedUserID);
 			var masterId = DataGUID.FromDTO(targetDTO.MatserTargetID);
 
             var workingtarget = new WorkingTarget(
-                dataId, createDate, history, data, tags, info, tolerances, smCond, masterId);
+                dataId, createDate, history, data, tags, info, tolerances, smCond, masterId, createUserID);
 
             // Mark Target Name
             DataName name = DataName.FromDTO(targetDTO.Name);
