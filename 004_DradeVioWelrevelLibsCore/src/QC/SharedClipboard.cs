@@ -83,9 +83,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <param name="data">コピーするノードのコレクション</param>
         public void SetCopiedData(IEnumerable<IDataTreeNode> data)
         {
-            // Each call replaces the whole clipboard contents; user illuminant references are also
-            // reset per sample with colour data.
+            // Each call replaces the whole clipboard contents, user illuminant references included.
             _sharedDataList = new List<ClipBoardContent>();
+            _userilluminantDataForColorData.Clear();
 
             //コピー可能なノードのみ抜き出す(データ無しファイル/作業用イベント/作業用ライトソースを除く)
             var nodes = GetCopiableNodes(data);
@@ -238,9 +238,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             if (userIlluminantCollectionInCurrentActiveDocument == null) { return; }
 
             var list = new List<UserIlluminantDocumentData>();
-            // The list is cleared for each registered sample, so after a multi-item copy it holds
-            // only the illuminants of the last sample with colour data.
-            _userilluminantDataForColorData.Clear();
+            // The list is cleared once per copy by SetCopiedData, so after a multi-item copy it
+            // holds the illuminants of every sample with colour data.
 
             foreach (ColorBank bank in sample.Data.Colors)
             {
