@@ -225,12 +225,15 @@ namespace CMSA.Tests
             Assert.Equal(70, readTolerances.WarningLevel);
 
             // A calibration that has started but not finished has no date yet, and keeps none.
-            var pending = new CalibrationHistory { InstrumentName = "CM-2600d", SerialNumber = "1001" };
+            var pending = new CalibrationHistory { InstrumentName = "CM-2600d", SerialNumber = "1001", User = new UserName("Operator") };
             var historySerializer = new JsonSerializer<ICalibrationHistoryDTO>();
 
             var readHistory = CalibrationHistory.FromDTO(historySerializer.Deserialize(historySerializer.Serialize(pending.ToDTO())));
             Assert.Equal("1001", readHistory.SerialNumber);
             Assert.Null(readHistory.CalibratedDate);
+            Assert.Equal("Operator", readHistory.User.Value);
+            var older = new CalibrationHistoryDTO_V2(Guid.NewGuid(), "CM-2600d", "1001", 0, 1, 1, 1, 1, 0, DateTimeOffset.Now, DateTimeOffset.Now, DateTimeOffset.Now, new UserName("Operator").ToDTO(), true);
+            Assert.Equal("Operator", CalibrationHistory.FromDTO(older).User.Value);
         }
 
         [Fact]

@@ -328,9 +328,9 @@ namespace DradeVio.Welrevel.Libs.Core
             }
             else
             {
-                // V1 and V2 carry no user or environment fields, so User stays the empty name from
-                // the constructor and the temperature and humidity stay null, not the empty string
-                // the property comments describe.
+                // V1 carries no user or environment fields, so User stays the empty name from the
+                // constructor and the temperature and humidity stay null, not the empty string the
+                // property comments describe.
                 var calibHistory = new CalibrationHistory();
 
                 // Round-trips the Id through its string form; a value that does not parse is
@@ -376,6 +376,7 @@ namespace DradeVio.Welrevel.Libs.Core
                     CreateDate = castedDTO.CreateDate,
                     UpdateDate = castedDTO.UpdateDate,
                     IsAvailable = castedDTO.IsAvailable,
+                    User = UserName.FromDTO(castedDTO.User),
                 };
 
                 return calibHistory;
@@ -405,6 +406,7 @@ namespace DradeVio.Welrevel.Libs.Core
                     CreateDate = castedDTO.CreateDate,
                     UpdateDate = castedDTO.UpdateDate,
                     IsAvailable = castedDTO.IsAvailable,
+                    User = UserName.FromDTO(castedDTO.User),
                     CalibEnvironmentTemperature = castedDTO.CalibEnvironmentTemperature,
                     CalibEnvironmentHumidity = castedDTO.CalibEnvironmentHumidity
                 };
