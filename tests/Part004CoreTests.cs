@@ -54,6 +54,11 @@ namespace CMSA.Tests
             var back = WaveLengthCorrectionInfo.FromDTO(new JsonSerializer<IWaveLengthCorrectionInfoDTO>().Deserialize(old));
             Assert.Equal(30, back.ReInvokeDays);
             Assert.Equal(new DateTime(2024, 5, 31), back.GetNextInvokeDate());
+
+            var history = new CalibrationHistory { SerialNumber = "1001" };
+            var historyJson = new JsonSerializer<ICalibrationHistoryDTO>().Serialize(history.ToDTO()).Replace(typeof(CalibrationHistoryDTO_V3).FullName + ",", "Old.Place.CalibrationHistoryDTO_V3,");
+            Assert.Equal("1001", CalibrationHistory.FromDTO(new JsonSerializer<ICalibrationHistoryDTO>().Deserialize(historyJson)).SerialNumber);
+
         }
 
         [Fact]

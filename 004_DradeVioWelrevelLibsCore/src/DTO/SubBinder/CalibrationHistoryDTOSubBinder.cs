@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public CalibrationHistoryDTOSubBinder()
         {
-            _assemblyName = typeof(ICalibrationHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(ICalibrationHistoryDTO).Assembly.GetName().Name;
         }
     }
 }
