@@ -59,6 +59,8 @@ namespace CMSA.Tests
             var historyJson = new JsonSerializer<ICalibrationHistoryDTO>().Serialize(history.ToDTO()).Replace(typeof(CalibrationHistoryDTO_V3).FullName + ",", "Old.Place.CalibrationHistoryDTO_V3,");
             Assert.Equal("1001", CalibrationHistory.FromDTO(new JsonSerializer<ICalibrationHistoryDTO>().Deserialize(historyJson)).SerialNumber);
 
+            var gg = new JsonSerializer<IGGInputParameterDTO>().Serialize(new GGInputParameterDTO_V1(2, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 })).Replace(typeof(GGInputParameterDTO_V1).FullName + ",", "Old.Place.GGInputParameterDTO_V1,");
+            Assert.Equal(2, ((GGInputParameterDTO_V1)new JsonSerializer<IGGInputParameterDTO>().Deserialize(gg)).GGCount);
         }
 
         [Fact]

@@ -19,8 +19,8 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = default;
 
-            // The full name includes the version, so records from a differently versioned assembly
-            // return false.
+            // Compared with the short assembly name, which the serializer writes without version,
+            // culture or token.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public GGInputParameterDTOSubBinder()
         {
-            _assemblyName = typeof(IGGInputParameterDTO).Assembly.FullName;
+            _assemblyName = typeof(IGGInputParameterDTO).Assembly.GetName().Name;
         }
     }
 }
