@@ -58,6 +58,8 @@ namespace CMSA.Tests
             var history = new CalibrationHistory { SerialNumber = "1001" };
             var historyJson = new JsonSerializer<ICalibrationHistoryDTO>().Serialize(history.ToDTO()).Replace(typeof(CalibrationHistoryDTO_V3).FullName + ",", "Old.Place.CalibrationHistoryDTO_V3,");
             Assert.Equal("1001", CalibrationHistory.FromDTO(new JsonSerializer<ICalibrationHistoryDTO>().Deserialize(historyJson)).SerialNumber);
+            var listJson = new JsonSerializer<ICalibrationHistoriesDTO>().Serialize(new CalibrationHistoriesDTO_V1(new List<ICalibrationHistoryDTO> { history.ToDTO() })).Replace(typeof(CalibrationHistoriesDTO_V1).FullName + ",", "Old.Place.CalibrationHistoriesDTO_V1,");
+            Assert.Single(((CalibrationHistoriesDTO_V1)new JsonSerializer<ICalibrationHistoriesDTO>().Deserialize(listJson)).Histories);
 
             var gg = new JsonSerializer<IGGInputParameterDTO>().Serialize(new GGInputParameterDTO_V1(2, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 })).Replace(typeof(GGInputParameterDTO_V1).FullName + ",", "Old.Place.GGInputParameterDTO_V1,");
             Assert.Equal(2, ((GGInputParameterDTO_V1)new JsonSerializer<IGGInputParameterDTO>().Deserialize(gg)).GGCount);

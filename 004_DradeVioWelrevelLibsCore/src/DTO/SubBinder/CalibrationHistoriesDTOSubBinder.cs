@@ -19,8 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = default;
 
-            // Exact ordinal match on the full assembly name, so version, culture and key token
-            // must all agree.
+            // Exact ordinal match on the short assembly name.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -52,7 +51,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public CalibrationHistoriesDTOSubBinder()
         {
-            _assemblyName = typeof(ICalibrationHistoriesDTO).Assembly.FullName;
+            _assemblyName = typeof(ICalibrationHistoriesDTO).Assembly.GetName().Name;
         }
     }
 }

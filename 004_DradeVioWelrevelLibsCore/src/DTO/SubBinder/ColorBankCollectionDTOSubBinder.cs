@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorBankCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(IColorBankCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorBankCollectionDTO).Assembly.GetName().Name;
         }
     }
 }

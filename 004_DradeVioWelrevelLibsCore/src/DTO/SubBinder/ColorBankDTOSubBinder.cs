@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorBankDTOSubBinder()
         {
-            _assemblyName = typeof(IColorBankDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorBankDTO).Assembly.GetName().Name;
         }
     }
 }

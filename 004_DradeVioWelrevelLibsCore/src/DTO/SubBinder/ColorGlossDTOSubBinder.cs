@@ -18,8 +18,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = default;
 
-            // The assembly name must equal the cached full name exactly, version included, or no
-            // binding happens.
+            // The assembly name must equal the cached short name exactly, or no binding happens.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -58,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorGlossDTOSubBinder()
         {
-            _assemblyName = typeof(IColorGlossDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorGlossDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorHazeDTOSubBinder()
         {
-            _assemblyName = typeof(IColorHazeDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorHazeDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             // Set first so every early return leaves t null.
             t = default;
 
-            // Exact ordinal match against the cached full assembly name, including its version.
+            // Exact ordinal match against the cached short assembly name.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -57,7 +57,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorOpacityDTOSubBinder()
         {
-            _assemblyName = typeof(IColorOpacityDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorOpacityDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorXYZDTOSubBinder()
         {
-            _assemblyName = typeof(IColorXYZDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorXYZDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorimetricCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(IColorimetricCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorimetricCollectionDTO).Assembly.GetName().Name;
         }
     }
 }

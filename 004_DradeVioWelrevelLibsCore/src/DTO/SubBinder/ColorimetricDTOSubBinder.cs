@@ -65,7 +65,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public ColorimetricDTOSubBinder()
         {
-            _assemblyName = typeof(IColorimetricDTO).Assembly.FullName;
+            _assemblyName = typeof(IColorimetricDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ConvertDataHistoryDTOSubBinder()
         {
             // Read once at construction; only records from this assembly bind.
-            _assemblyName = typeof(IConvertDataHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(IConvertDataHistoryDTO).Assembly.GetName().Name;
         }
     }
 }

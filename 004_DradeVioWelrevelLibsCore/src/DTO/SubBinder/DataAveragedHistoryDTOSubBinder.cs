@@ -19,8 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = default;
 
-            // The full name carries the version, so records from a differently versioned assembly
-            // do not bind.
+            // Compared with the short name, which the serializer writes without a version.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -54,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataAveragedHistoryDTOSubBinder()
         {
-            _assemblyName = typeof(IDataAveragedHistoryDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataAveragedHistoryDTO).Assembly.GetName().Name;
         }
     }
 }

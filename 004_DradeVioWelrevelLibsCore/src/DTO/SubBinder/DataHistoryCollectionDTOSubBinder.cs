@@ -51,11 +51,11 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
             return false;
         }
         /// <summary>
-        /// The cached full assembly name is the only one TryBindToType accepts.
+        /// The cached short assembly name is the only one TryBindToType accepts.
         /// </summary>
         public DataHistoryCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(IDataHistoryCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataHistoryCollectionDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataTagDTOSubBinder()
         {
-            _assemblyName = typeof(IDataTagDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataTagDTO).Assembly.GetName().Name;
         }
     }
 }

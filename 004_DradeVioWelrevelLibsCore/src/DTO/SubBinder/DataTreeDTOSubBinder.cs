@@ -64,7 +64,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DataTreeDTOSubBinder()
         {
-            _assemblyName = typeof(IDataTreeDTO).Assembly.FullName;
+            _assemblyName = typeof(IDataTreeDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -19,8 +19,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = default;
 
-            // Exact ordinal comparison with the cached full assembly name, so version, culture and
-            // key token must all match.
+            // Exact ordinal comparison with the cached short assembly name.
             if (assemblyName != _assemblyName)
             {
                 return false;
@@ -53,7 +52,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DefaultToleranceCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(IDefaultToleranceCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IDefaultToleranceCollectionDTO).Assembly.GetName().Name;
         }
     }
 }

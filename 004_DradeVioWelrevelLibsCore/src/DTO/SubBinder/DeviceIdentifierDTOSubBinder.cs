@@ -54,7 +54,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public DeviceIdentifierDTOSubBinder()
         {
-            _assemblyName = typeof(IDeviceIdentifilerDTO).Assembly.FullName;
+            _assemblyName = typeof(IDeviceIdentifilerDTO).Assembly.GetName().Name;
         }
     }
 }

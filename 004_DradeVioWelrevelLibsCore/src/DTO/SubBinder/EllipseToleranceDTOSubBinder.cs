@@ -53,7 +53,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         }
         public EllipseToleranceDTOSubBinder()
         {
-            _assemblyName = typeof(IEllipseToleranceDTO).Assembly.FullName;
+            _assemblyName = typeof(IEllipseToleranceDTO).Assembly.GetName().Name;
         }
     }
 }

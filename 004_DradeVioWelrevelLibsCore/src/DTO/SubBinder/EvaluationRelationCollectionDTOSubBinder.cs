@@ -56,7 +56,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         /// </summary>
         public EvaluationRelationCollectionDTOSubBinder()
         {
-            _assemblyName = typeof(IEvaluationRelationCollectionDTO).Assembly.FullName;
+            _assemblyName = typeof(IEvaluationRelationCollectionDTO).Assembly.GetName().Name;
         }
     }
 }

@@ -28,9 +28,8 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Only records written under this library's exact assembly full name are bound. The
-            // comparison is ordinal and case-sensitive, so a change in assembly version or public
-            // key token also returns false.
+            // Only records written under this library's short assembly name are bound. The
+            // comparison is ordinal and case-sensitive.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -70,7 +69,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public PhysicalPropertiesCollectionDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

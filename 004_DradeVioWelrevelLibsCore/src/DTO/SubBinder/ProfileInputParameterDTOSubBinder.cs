@@ -28,8 +28,8 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The assembly full name must match exactly, including its version, culture and key
-            // token. Otherwise the name is left to other binders.
+            // The short assembly name must match exactly. Otherwise the name is left to other
+            // binders.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ProfileInputParameterDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Names from any other assembly full name, including another version of this one, are
-            // rejected before any parsing.
+            // Names from any other assembly are rejected before any parsing.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -68,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public RevisionHistoryDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The caller's assembly name must equal the full name captured in the constructor. A
+            // The caller's assembly name must equal the short name captured in the constructor. A
             // mismatch returns false with t left null.
             if (assemblyName != this._assemblyName)
             {
@@ -74,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SampleDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The full assembly name is compared ordinally, so any difference in version or token
-            // rejects the record.
+            // The short assembly name is compared ordinally; any other name rejects the record.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -75,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SignalColorFileInfoDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // A different assembly full name means the name belongs elsewhere, so false is
+            // A different assembly name means the name belongs elsewhere, so false is
             // returned and t stays null.
             if (assemblyName != this._assemblyName)
             {
@@ -68,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SignalColorIndexRuleDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

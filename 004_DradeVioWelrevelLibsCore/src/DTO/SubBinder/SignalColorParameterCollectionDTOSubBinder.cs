@@ -28,8 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Binding is restricted to the exact full name of the assembly holding this binder,
-            // including its version.
+            // Binding is restricted to the short name of the assembly holding this binder.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -68,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SignalColorParameterCollectionDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The assembly full name must match exactly. Otherwise false is returned with t null
+            // The short assembly name must match exactly. Otherwise false is returned with t null
             // so other binders can try.
             if (assemblyName != this._assemblyName)
             {
@@ -68,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SpectrumCollectionDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

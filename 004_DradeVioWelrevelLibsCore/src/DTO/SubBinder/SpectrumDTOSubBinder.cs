@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The exact assembly full name, including its version, is required.
+            // The exact short assembly name is required.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public SpectrumDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

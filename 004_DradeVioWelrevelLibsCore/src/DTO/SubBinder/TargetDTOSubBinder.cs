@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // A different assembly full name returns false, leaving t null.
+            // A different assembly name returns false, leaving t null.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public TargetDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Binding requires the assembly full name captured at construction, compared
+            // Binding requires the short assembly name captured at construction, compared
             // ordinally.
             if (assemblyName != this._assemblyName)
             {
@@ -68,7 +68,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public TintInputParameterDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Exact assembly full name equality is required. The version and key token are part of
-            // it.
+            // Exact short assembly name equality is required.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -76,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ToleranceEllipseItemDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // A mismatched assembly full name rejects the record with t null.
+            // A mismatched assembly name rejects the record with t null.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ToleranceItemDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

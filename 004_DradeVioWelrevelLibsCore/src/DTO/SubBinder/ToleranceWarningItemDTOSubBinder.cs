@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Records from another assembly full name are not bound here.
+            // Records from another assembly name are not bound here.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public ToleranceWarningItemDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

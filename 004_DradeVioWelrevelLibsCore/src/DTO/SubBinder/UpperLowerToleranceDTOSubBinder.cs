@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The assembly full name, including its version and token, must match exactly.
+            // The short assembly name must match exactly.
             // Otherwise false is returned.
             if (assemblyName != this._assemblyName)
             {
@@ -76,7 +76,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public UpperLowerToleranceDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // Binding is limited to the exact full name of this binder's assembly.
+            // Binding is limited to the short name of this binder's assembly.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -83,7 +83,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public UserEquationDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

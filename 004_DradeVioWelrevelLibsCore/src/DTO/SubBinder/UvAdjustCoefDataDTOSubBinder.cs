@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The assembly full name is compared ordinally, and any mismatch returns false with t
+            // The short assembly name is compared ordinally, and any mismatch returns false with t
             // null.
             if (assemblyName != this._assemblyName)
             {
@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public UvAdjustCoefDataDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // The exact assembly full name of this binder is required, version included.
+            // The exact short assembly name of this binder is required.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -67,7 +67,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public UvFilterDataDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         {
             t = null;
 
-            // A name from any other assembly full name returns false and is left to other binders.
+            // A name from any other assembly returns false and is left to other binders.
             if (assemblyName != this._assemblyName)
             {
                 return false;
@@ -74,7 +74,7 @@ namespace DradeVio.Welrevel.Libs.Core.DTO.SubBinder
         public UvResultDataDTOSubBinder()
         {
             /// アセンブリ名は本クラスの型から取得する
-            this._assemblyName = this.GetType().Assembly.FullName;
+            this._assemblyName = this.GetType().Assembly.GetName().Name;
         }
     }
 }
