@@ -277,5 +277,22 @@ namespace CMSA.Tests
             Assert.Equal(81.0, noSample.X, 9);
             Assert.Equal(91.0, noSample.Z, 9);
         }
+
+        [Fact]
+        public void ManualInputAndOpacityDataAreBuiltThroughBaseTypedBuilder()
+        {
+            var manual = new ManualInputDataBuilder();
+            manual.NewColor(IlluminantEnum.D65, ObserverEnum.Deg10).XYZ(10, 20, 30);
+            var data = manual.Property(new UserName("Operator")).Build();
+            Assert.Equal(10.0, data.Colors[0][0].X, 9);
+            Assert.True(data.Properties.ContainsKey(PropertyCode.CreateUserID));
+
+            var white = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            white.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(80, 85, 90);
+            var black = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            black.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(70, 75, 80);
+            MeasuredDataBuilder opacity = new MeasuredOpacityDataBuilder(white.Build(), black.Build());
+            Assert.NotEmpty(opacity.Build().Colors);
+        }
     }
 }

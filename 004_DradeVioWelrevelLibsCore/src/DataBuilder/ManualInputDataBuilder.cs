@@ -85,7 +85,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// Spectra and XYZ colours cannot be mixed; gloss, opacity and haze can be added to either
         /// one or used alone.
         /// </summary>
-        public MeasuredData Build()
+        public override MeasuredData Build()
         {
             // Throws when both spectra and colours were added, so the branches below only ever see
             // one kind.

@@ -78,7 +78,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// </summary>
         /// <returns></returns>
 
-        public new MeasuredData Build()
+        public override MeasuredData Build()
         {
             // The kind of data is chosen from the white sample reading only. The other three
             // readings are assumed to have the same kind.

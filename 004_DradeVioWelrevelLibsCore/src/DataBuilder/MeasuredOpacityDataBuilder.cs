@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// Build measured data
         /// </summary>
         /// <returns>Built measured data</returns>
-        public MeasuredData Build()
+        public override MeasuredData Build()
         {
             // The branch is chosen from the white reading alone; the constructor check guarantees
             // the black reading has the same bank kind.
