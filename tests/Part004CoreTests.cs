@@ -7,6 +7,8 @@ using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Factory;
+using DradeVio.Welrevel.Libs.Core.Inspection;
+using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
@@ -293,6 +295,42 @@ namespace CMSA.Tests
             black.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(70, 75, 80);
             MeasuredDataBuilder opacity = new MeasuredOpacityDataBuilder(white.Build(), black.Build());
             Assert.NotEmpty(opacity.Build().Colors);
+        }
+
+        [Fact]
+        public void ParentStepAnnouncesStateWhenChildResultIsChosen()
+        {
+            var child = new StepChild();
+            var parent = new StepParent(child);
+            var changed = new List<string>();
+            parent.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            child.SelectedN_th = 1;
+
+            Assert.Equal(InspectionState.OK, parent.State);
+            Assert.Contains("State", changed);
+        }
+
+        private class StepSettings : IInspectionSettings { public IInspectionSettingsDTO ToDTO() => null; }
+
+        private class StepResult : IInspectionResult
+        {
+            public InspectionState State => InspectionState.OK;
+            public DateTimeOffset? Date => null;
+            public int N_th => 1;
+            public IInspectionResultDTO ToDTO() => null;
+        }
+
+        private class StepChild : ChildStepBase<StepSettings, StepResult>
+        {
+            public StepChild() : base(1, "check", new StepSettings(), new[] { new StepResult() }, 0, true) { }
+            public override IInspectionStepDTO ToDTO() => null;
+        }
+
+        private class StepParent : ParentStepBase<StepSettings, StepResult, StepChild>
+        {
+            public StepParent(StepChild child) : base(0, "step", new StepSettings(), new[] { child }) { }
+            public override IInspectionStepDTO ToDTO() => null;
         }
     }
 }

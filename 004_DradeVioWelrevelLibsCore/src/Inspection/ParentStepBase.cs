@@ -190,14 +190,15 @@ namespace DradeVio.Welrevel.Libs.Core.Inspection
 		#region EventHander
 		private void MyChildrenPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			// A child's State change is announced under the name "MyState", not "State".
+			// A child's State change changes the computed State, which MyPropertyChanged also
+			// forwards as "MyState".
 			if ( e.PropertyName == "State" )
-				RaisePropertyChanged( "MyState" );
+				RaisePropertyChanged( "State" );
 		}
 		#endregion
 
 		/// <summary>
-		/// The step's own State change is likewise forwarded as "MyState".
+		/// The step's own State change is forwarded as "MyState".
 		/// </summary>
 		private void MyPropertyChanged( object sender, PropertyChangedEventArgs e )
 		{
