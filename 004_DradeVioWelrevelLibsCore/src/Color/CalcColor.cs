@@ -300,7 +300,10 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             }
             finally
             {
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                lock (_lock)
+                {
+                    CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                }
                 foreach (GCHandle item in handles)
                 {
                     item.Free();
@@ -363,9 +366,14 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             finally
             {
                 // Slot 40 is cleared and every pin is released here, even when a step above
-                // throws. The pins must not be freed before the native calculation has finished,
-                // because the library reads the data through pointers set earlier.
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                // throws. The clearing takes the lock again, so it cannot wipe the user illuminant
+                // of a calculation that another thread has started meanwhile. The pins must not be
+                // freed before the native calculation has finished, because the library reads the
+                // data through pointers set earlier.
+                lock (_lock)
+                {
+                    CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                }
                 foreach (GCHandle item in handles)
                 {
                     item.Free();
@@ -428,7 +436,10 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             }
             finally
             {
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                lock (_lock)
+                {
+                    CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                }
                 foreach (GCHandle item in handles)
                 {
                     item.Free();
@@ -468,7 +479,10 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             }
             finally
             {
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                lock (_lock)
+                {
+                    CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                }
                 foreach (GCHandle item in handles)
                 {
                     item.Free();
@@ -505,7 +519,10 @@ namespace DradeVio.Welrevel.Libs.Core.Color
             }
             finally
             {
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                lock (_lock)
+                {
+                    CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                }
                 foreach (GCHandle item in handles)
                 {
                     item.Free();
