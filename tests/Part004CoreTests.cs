@@ -285,9 +285,10 @@ namespace CMSA.Tests
         {
             var manual = new ManualInputDataBuilder();
             manual.NewColor(IlluminantEnum.D65, ObserverEnum.Deg10).XYZ(10, 20, 30);
-            var data = manual.Property(new UserName("Operator")).Build();
+            var data = manual.Property(new UserName("Operator")).Property(new DataName("Cheek")).Build();
             Assert.Equal(10.0, data.Colors[0][0].X, 9);
             Assert.True(data.Properties.ContainsKey(PropertyCode.CreateUserID));
+            Assert.True(data.Properties.ContainsKey(PropertyCode.DataName));
 
             var white = new MeasuredDataBuilderForTest(DataAttribute.Measured);
             white.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(80, 85, 90);

@@ -75,7 +75,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// <summary>
         /// Dictionary.Add throws on a second property with the same ID.
         /// </summary>
-        public new MeasuredDataBuilder Property(IProperty property)
+        public override MeasuredDataBuilder Property(IProperty property)
         {
             _properties.Add(property.ID, property);
             return this;

@@ -113,7 +113,7 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         /// この分光感セットに関連するデバイスやインストゥルメントなどの 
         /// PropertyはここでBuilderからMeasuredDataへ関連づける
         /// </summary>
-        public MeasuredDataBuilder Property(IProperty property)
+        public virtual MeasuredDataBuilder Property(IProperty property)
         {
             // Dictionary.Add throws ArgumentException if a property with the same ID was already
             // added. Each property code can be set only once per builder.
