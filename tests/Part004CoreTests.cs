@@ -7,6 +7,8 @@ using DradeVio.Welrevel.Libs.Core.Color;
 using DradeVio.Welrevel.Libs.Core.DataBuilder;
 using DradeVio.Welrevel.Libs.Core.DTO;
 using DradeVio.Welrevel.Libs.Core.Factory;
+using DradeVio.Welrevel.Libs.Core.Inspection;
+using DradeVio.Welrevel.Libs.Core.Inspection.DTO;
 using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Core.QC;
 using DradeVio.Welrevel.Libs.Core.QC.DTO;
@@ -54,6 +56,15 @@ namespace CMSA.Tests
             var back = WaveLengthCorrectionInfo.FromDTO(new JsonSerializer<IWaveLengthCorrectionInfoDTO>().Deserialize(old));
             Assert.Equal(30, back.ReInvokeDays);
             Assert.Equal(new DateTime(2024, 5, 31), back.GetNextInvokeDate());
+
+            var history = new CalibrationHistory { SerialNumber = "1001" };
+            var historyJson = new JsonSerializer<ICalibrationHistoryDTO>().Serialize(history.ToDTO()).Replace(typeof(CalibrationHistoryDTO_V3).FullName + ",", "Old.Place.CalibrationHistoryDTO_V3,");
+            Assert.Equal("1001", CalibrationHistory.FromDTO(new JsonSerializer<ICalibrationHistoryDTO>().Deserialize(historyJson)).SerialNumber);
+            var listJson = new JsonSerializer<ICalibrationHistoriesDTO>().Serialize(new CalibrationHistoriesDTO_V1(new List<ICalibrationHistoryDTO> { history.ToDTO() })).Replace(typeof(CalibrationHistoriesDTO_V1).FullName + ",", "Old.Place.CalibrationHistoriesDTO_V1,");
+            Assert.Single(((CalibrationHistoriesDTO_V1)new JsonSerializer<ICalibrationHistoriesDTO>().Deserialize(listJson)).Histories);
+
+            var gg = new JsonSerializer<IGGInputParameterDTO>().Serialize(new GGInputParameterDTO_V1(2, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 })).Replace(typeof(GGInputParameterDTO_V1).FullName + ",", "Old.Place.GGInputParameterDTO_V1,");
+            Assert.Equal(2, ((GGInputParameterDTO_V1)new JsonSerializer<IGGInputParameterDTO>().Deserialize(gg)).GGCount);
         }
 
         [Fact]
@@ -76,6 +87,14 @@ namespace CMSA.Tests
 
             Assert.Equal(25 + Math.PI / 2, calculator.Evaluate(), 9);
             Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().Evaluate());
+
+            // The square root of a variable with an exponent is converted, and the conversion ends.
+            var root = new NcalcUserEquationCalculator();
+            Assert.True(System.Threading.Tasks.Task.Run(() => root.SetEquation("Math.Sqrt(x^2)")).Wait(5000));
+            Assert.Equal("Sqrt(x)", root.GetOriginalEquation());
+            // A caret in a form the conversion does not take is an invalid formula, placeholders too.
+            Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().SetEquation("Math.Sqrt([_0_]^2)"));
+            Assert.Throws<WelrevelInvalidUserEquationException>(() => new NcalcUserEquationCalculator().SetEquation("Math.Pow(2^[_0_])"));
         }
 
         [Fact]
@@ -148,6 +167,17 @@ namespace CMSA.Tests
             Assert.Equal(1101, back.Id);
             Assert.Null(back.ObservationConditionItem);
 
+            // A saved item list reads back through the JSON the serializer writes.
+            var listSerializer = new JsonSerializer<IListItemCollectionDTO>();
+            var list = new ListItemCollection(new List<IListItem> { ListItemFactory.Create(ListItemCode.Spectral_550) });
+            var readList = ListItemCollection.FromDTO(listSerializer.Deserialize(listSerializer.Serialize(list.ToDTO())), new UserDefinedInformationList());
+            Assert.Equal((int)ListItemCode.Spectral_550, readList.Items.Single().Id);
+
+            // A signal colour item's own serial-print string is written and read back.
+            var signal = new SignalColorListItem(ListItemCode.SignalColorIndex1);
+            signal.SetDispstrSerialPrint("SC1");
+            Assert.Equal("SC1", ((SignalColorListItemDTO_V2)SignalColorListItem.FromDTO(signal.ToDTO()).ToDTO()).DispstrSerialPrint);
+
             var used = new UserEquationDTO_V3(Guid.NewGuid(), "L * 2", "Double L", "", false, new Dictionary<string, IListItemContentDTO>(), new Dictionary<string, Guid>(), true);
             Assert.True(UserEquation.FromDTO(UserEquation.FromDTO(used).ToDTO()).IsUsedInDocument);
         }
@@ -167,6 +197,15 @@ namespace CMSA.Tests
 
             Assert.True(back.TryGetMasterTarget(working.DataID, out MasterTarget loadedMaster));
             Assert.Equal(master.DataID, loadedMaster.DataID);
+
+            // The stored creator of a master and a working target is kept through a load and save.
+            var builder = new TargetBuilderForTest(new MeasuredDataBuilderForTest());
+            var masterDto = (MasterTargetDTO_V1)builder.BuildMasterTargetForTest().ToDTO();
+            masterDto.CreatedUserID = "Operator A";
+            Assert.Equal("Operator A", ((MasterTargetDTO_V1)MasterTarget.FromDTO(masterDto, new UserDefinedInformationList()).ToDTO()).CreatedUserID);
+            var workingDto = (WorkingTargetDTO_V1)builder.BuildWorkingTargetForTest(loadedMaster).ToDTO();
+            workingDto.CreatedUserID = "Operator B";
+            Assert.Equal("Operator B", ((WorkingTargetDTO_V1)WorkingTarget.FromDTO(workingDto, new UserDefinedInformationList()).ToDTO()).CreatedUserID);
         }
 
         [Fact]
@@ -197,12 +236,15 @@ namespace CMSA.Tests
             Assert.Equal(70, readTolerances.WarningLevel);
 
             // A calibration that has started but not finished has no date yet, and keeps none.
-            var pending = new CalibrationHistory { InstrumentName = "CM-2600d", SerialNumber = "1001" };
+            var pending = new CalibrationHistory { InstrumentName = "CM-2600d", SerialNumber = "1001", User = new UserName("Operator") };
             var historySerializer = new JsonSerializer<ICalibrationHistoryDTO>();
 
             var readHistory = CalibrationHistory.FromDTO(historySerializer.Deserialize(historySerializer.Serialize(pending.ToDTO())));
             Assert.Equal("1001", readHistory.SerialNumber);
             Assert.Null(readHistory.CalibratedDate);
+            Assert.Equal("Operator", readHistory.User.Value);
+            var older = new CalibrationHistoryDTO_V2(Guid.NewGuid(), "CM-2600d", "1001", 0, 1, 1, 1, 1, 0, DateTimeOffset.Now, DateTimeOffset.Now, DateTimeOffset.Now, new UserName("Operator").ToDTO(), true);
+            Assert.Equal("Operator", CalibrationHistory.FromDTO(older).User.Value);
         }
 
         [Fact]
@@ -236,6 +278,60 @@ namespace CMSA.Tests
             Assert.True(averaged.NoSampleBackingColors[0].TryGetXYZ(ObserverEnum.Deg2, IlluminantEnum.A, "", out var noSample));
             Assert.Equal(81.0, noSample.X, 9);
             Assert.Equal(91.0, noSample.Z, 9);
+        }
+
+        [Fact]
+        public void ManualInputAndOpacityDataAreBuiltThroughBaseTypedBuilder()
+        {
+            var manual = new ManualInputDataBuilder();
+            manual.NewColor(IlluminantEnum.D65, ObserverEnum.Deg10).XYZ(10, 20, 30);
+            var data = manual.Property(new UserName("Operator")).Property(new DataName("Cheek")).Build();
+            Assert.Equal(10.0, data.Colors[0][0].X, 9);
+            Assert.True(data.Properties.ContainsKey(PropertyCode.CreateUserID));
+            Assert.True(data.Properties.ContainsKey(PropertyCode.DataName));
+
+            var white = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            white.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(80, 85, 90);
+            var black = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            black.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(70, 75, 80);
+            MeasuredDataBuilder opacity = new MeasuredOpacityDataBuilder(white.Build(), black.Build());
+            Assert.NotEmpty(opacity.Build().Colors);
+        }
+
+        [Fact]
+        public void ParentStepAnnouncesStateWhenChildResultIsChosen()
+        {
+            var child = new StepChild();
+            var parent = new StepParent(child);
+            var changed = new List<string>();
+            parent.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            child.SelectedN_th = 1;
+
+            Assert.Equal(InspectionState.OK, parent.State);
+            Assert.Contains("State", changed);
+        }
+
+        private class StepSettings : IInspectionSettings { public IInspectionSettingsDTO ToDTO() => null; }
+
+        private class StepResult : IInspectionResult
+        {
+            public InspectionState State => InspectionState.OK;
+            public DateTimeOffset? Date => null;
+            public int N_th => 1;
+            public IInspectionResultDTO ToDTO() => null;
+        }
+
+        private class StepChild : ChildStepBase<StepSettings, StepResult>
+        {
+            public StepChild() : base(1, "check", new StepSettings(), new[] { new StepResult() }, 0, true) { }
+            public override IInspectionStepDTO ToDTO() => null;
+        }
+
+        private class StepParent : ParentStepBase<StepSettings, StepResult, StepChild>
+        {
+            public StepParent(StepChild child) : base(0, "step", new StepSettings(), new[] { child }) { }
+            public override IInspectionStepDTO ToDTO() => null;
         }
     }
 }

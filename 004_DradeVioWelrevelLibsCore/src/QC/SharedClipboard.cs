@@ -83,9 +83,9 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// <param name="data">コピーするノードのコレクション</param>
         public void SetCopiedData(IEnumerable<IDataTreeNode> data)
         {
-            // Each call replaces the whole clipboard contents; user illuminant references are also
-            // reset per sample with colour data.
+            // Each call replaces the whole clipboard contents, user illuminant references included.
             _sharedDataList = new List<ClipBoardContent>();
+            _userilluminantDataForColorData.Clear();
 
             //コピー可能なノードのみ抜き出す(データ無しファイル/作業用イベント/作業用ライトソースを除く)
             var nodes = GetCopiableNodes(data);
@@ -127,11 +127,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
             //Targetデータ順に並び替え
             _sharedDataList = _sharedDataList.OrderBy(i => IsTarget(i.ActualData)).ToList();
-            //貼り付け条件の設定
-            SetPasteCondition();
-
             //件数のカウント
             Count = nodes.Count();
+
+            //貼り付け条件の設定
+            SetPasteCondition();
         }
 
         /// <summary>
@@ -154,8 +154,7 @@ namespace DradeVio.Welrevel.Libs.Core.QC
         /// </summary>
         private void SetPasteCondition()
         {
-            // ExistSingle reads Count, which is still the previous copy's value here because Count
-            // is updated only after this call.
+            // ExistSingle reads Count, which the caller has already set for the new copy.
             if (ExistSingle)
             {
                 ClipBoardContent first = _sharedDataList.FirstOrDefault();
@@ -239,9 +238,8 @@ namespace DradeVio.Welrevel.Libs.Core.QC
             if (userIlluminantCollectionInCurrentActiveDocument == null) { return; }
 
             var list = new List<UserIlluminantDocumentData>();
-            // The list is cleared for each registered sample, so after a multi-item copy it holds
-            // only the illuminants of the last sample with colour data.
-            _userilluminantDataForColorData.Clear();
+            // The list is cleared once per copy by SetCopiedData, so after a multi-item copy it
+            // holds the illuminants of every sample with colour data.
 
             foreach (ColorBank bank in sample.Data.Colors)
             {
