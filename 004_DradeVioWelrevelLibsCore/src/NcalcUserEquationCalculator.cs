@@ -134,10 +134,8 @@ namespace DradeVio.Welrevel.Libs.Core
                 {
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Sqrt\([_a-zA-Z][_a-zA-Z0-9]*\^[0-9]+\.?[0-9]?\)");
 
-                    // Keeps the caret and exponent, then puts the text from the match start up to
-                    // the caret in front, so the whole match is replaced: "Math.Sqrt(x^2)" -> "Sqrt(x)".
-                    var stateMent = m.Value.Substring(m.Value.IndexOf('^'));
-                    stateMent = evaluationEquation.Substring(m.Index, m.Value.IndexOf('^')) + stateMent;
+                    // The whole match is replaced: "Math.Sqrt(x^2)" -> "Sqrt(x)".
+                    var stateMent = m.Value;
                     var replaceString = System.Text.RegularExpressions.Regex.Replace(stateMent, @"Math.Sqrt\(([_a-zA-Z][_a-zA-Z0-9]*)\^[0-9]+\.?[0-9]?", "Sqrt($1");
                     evaluationEquation = evaluationEquation.Replace(stateMent, replaceString);
                 }
