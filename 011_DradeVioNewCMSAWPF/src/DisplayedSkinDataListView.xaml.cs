@@ -391,7 +391,7 @@ namespace DradeVio.NewCMSA.WPF
             var component = new PrintableControlLink(PrintListTable);                                       // 印刷用データ
             // Header text is the group name and the observation condition separated by one space.
             component.PageHeaderData = _dispSkinDataListVM.CurrentGroupNameText + " " + _dispSkinDataListVM.ObservationConditionText;	// 印刷するときのヘッダー(リスト表示対象項目及び観察条件を印刷する)
-            component.PaperKind = System.Drawing.Printing.PaperKind.A4;	                                    // 用紙サイズ
+            component.PaperKind = (System.Drawing.Printing.PaperKind)Enum.Parse(typeof(System.Drawing.Printing.PaperKind), paperKind.ToString());	                                    // 用紙サイズ
 
             component.PageHeaderTemplate = this.FindResource("Header") as DataTemplate;	                    // 印刷するときのヘッダーテンプレート
             component.Landscape = isHorizontal;	                                                            // 印刷する際の方向
