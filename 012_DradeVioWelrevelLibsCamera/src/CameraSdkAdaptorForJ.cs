@@ -431,9 +431,9 @@ namespace DradeVio.Welrevel.Libs.Camera
                 // Setting scale 1 gives a 2048x2048 crop at offset 256,0, which is still cropped,
                 // so the snapshot is the full-height square and not the full 2560-wide frame.
                 SetScale(1);
-                // This loop spins until a frame arrives. It has no limit, so a camera that never
-                // delivers a frame blocks here.
-                while (image is null)
+                // Up to 10 reads of at most 100 ms each wait for a frame, about the second that the
+                // StCam adaptor's snapshot waits; a camera that delivers none gives ERROR below.
+                for (int retry = 0; image is null && retry < 10; retry++)
                 {
                     image = GetBitmapFromStream();
                 }
@@ -450,7 +450,7 @@ namespace DradeVio.Welrevel.Libs.Camera
                     StartTransfer();
                 }
 
-                ret = CameraSdkResult.SUCCESS;
+                ret = image is null ? CameraSdkResult.ERROR : CameraSdkResult.SUCCESS;
             }
             catch (PvException ex)
             {
