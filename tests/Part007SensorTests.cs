@@ -342,5 +342,28 @@ namespace CMSA.Tests
             var adaptor = (CmmisdkAdaptorObservation)ctor.Invoke(new object[] { null, "COM3", 0, 1000.0 });
             typeof(CmmisdkAdaptorObservation).GetMethod("UpdateSensorStatus", flags).Invoke(adaptor, null);
         }
+
+        /// <summary>002's SDK wrapper with one instrument of the given model connected on COM3.</summary>
+        private class ConnectedMISDK : Dradevio.ColorManagementMISDK
+        {
+            public ConnectedMISDK(string model) => ConnectedInstrumentNumbers.Add(new ConnectedInstrumentNumbersElement
+            {
+                ComPort = 3,
+                InstrumentNumber = 1,
+                InstrumentInfo = new CMMISDK_InstrumentInfo { InstrumentName = ByteArrayFromString(model, 32) },
+            });
+        }
+
+        [Fact]
+        public void NumberedUserIlluminantsAreSentToTheCmM6()
+        {
+            // The stand-in SDK has no user-illuminant calls, so a call that goes to the instrument
+            // ends as an SDK fault; only a refused model gets error 30 (cannot command).
+            var illuminant = Enumerable.Repeat(100.0, 85).ToList();
+            var m6 = new ConnectedMISDK("CM-M6");
+            Assert.NotEqual(Dradevio.ErrorDefine.KmErCannotCommand, m6.SetUserIlluminant(2, illuminant, "U2", 3).errorCode);
+            Assert.NotEqual(Dradevio.ErrorDefine.KmErCannotCommand, m6.GetUserIlluminant(2, illuminant, out _, 3).errorCode);
+            Assert.Equal(Dradevio.ErrorDefine.KmErCannotCommand, new ConnectedMISDK("CM-25d").SetUserIlluminant(2, illuminant, "U2", 3).errorCode);
+        }
     }
 }

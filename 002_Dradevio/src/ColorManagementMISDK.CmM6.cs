@@ -504,10 +504,11 @@ namespace Dradevio
                     errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else if (InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_17d &&
-                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d)
+                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d &&
+                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_M6)
                 {
-                    // The numbered user-illuminant slots are only sent for CM_17d and CM_16d;
-                    // every other model gets error 30 without a device call.
+                    // The numbered user-illuminant slots are only sent for CM_17d, CM_16d and
+                    // CM_M6; every other model gets error 30 without a device call.
                     errorCode = ErrorDefine.KmErCannotCommand;
                 }
                 else
@@ -627,7 +628,8 @@ namespace Dradevio
                     errorCode = ErrorCodeFromComPort(comPort);
                 }
                 else if (InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_17d &&
-                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d)
+                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_16d &&
+                         InstrumentModelFromInstrumentNumber(instNumber.Value) != InstrumentModel.CM_M6)
                 {
                     // Same model gate as the numbered setter; other models get error 30 and name
                     // stays empty.
