@@ -158,6 +158,33 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void UserEquationLeavesTheLibraryAloneWhileACalculationHoldsIt()
+        {
+            // A calculation under A/2° holds the library's lock; a user-equation calculation started
+            // meanwhile must not set its own observer and illuminant (D65/10°) under it.
+            var xyz = new XYZBuilder(DataAttribute.ManualInput).X(40).Y(50).Z(60).Observer(ObserverEnum.Deg2).Illuminant(IlluminantEnum.A).Build();
+            var condition = new ObservationConditionItem { Illuminant = IlluminantEnum.A, Observer = ObserverEnum.Deg2 };
+            object calcLock = typeof(CalcColor).GetField("_lock", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            var list = new[] { new CalculateColorHelper.ColorResult { Id = 11102 } };
+            double aStar;
+            var userEquation = new System.Threading.Thread(() =>
+            {
+                IEvaluationResult result = null;
+                try { CalcColor.CalculateUserEquation(1, ref result); } catch (Exception) { } // the stand-in library has no user equations
+            });
+            lock (calcLock)
+            {
+                aStar = ((NumericalEvaluationResult)CalcColor.Calculate(xyz, 1102, condition, new CalcParam(1102))).Value;
+                userEquation.Start();
+                userEquation.Join(500);
+                CalcColorAdapter.Calc_CalculateColor(CalcMode.Sample, 0, 1, ref list);
+            }
+            userEquation.Join();
+
+            Assert.Equal(aStar, list[0].ResultValue);
+        }
+
+        [Fact]
         public void SavedListItemAndEquationReadBackAsWritten()
         {
             // An item read from a version 1 record has no observation condition; saving writes it

@@ -271,32 +271,39 @@ namespace DradeVio.Welrevel.Libs.Core.Color
         /// <param name="result"></param>
         public static void CalculateUserEquation(int id, ref IEvaluationResult result)
         {
+            InitializeOnce();
+
             // The value 1 is passed unchanged as the type argument of Calc_CalculateUserEquation.
             int silType = 1;
 
             List<GCHandle> handles = new List<GCHandle>();
             try
             {
-                // 協議体を上書きするためデフォルトは読み取り計測値を設定する
-                ObservationConditionItem condition = new ObservationConditionItem()
+                // The observer and illuminant are shared library state, so setting them and
+                // calculating run under the same lock as the Calculate overloads.
+                lock (_lock)
                 {
-                    Illuminant = IlluminantEnum.D65,
-                    Observer = ObserverEnum.Deg10
-                };
-                SetObserverAndIlluminant(condition, ref handles);
+                    // 協議体を上書きするためデフォルトは読み取り計測値を設定する
+                    ObservationConditionItem condition = new ObservationConditionItem()
+                    {
+                        Illuminant = IlluminantEnum.D65,
+                        Observer = ObserverEnum.Deg10
+                    };
+                    SetObserverAndIlluminant(condition, ref handles);
 
-                Selretec.ColorCore.CalculateColorHelper.ColorResult ccResult = new Selretec.ColorCore.CalculateColorHelper.ColorResult() { Id = id };
-                Selretec.ColorCore.CalculateColorHelper.ColorResult[] list = new Selretec.ColorCore.CalculateColorHelper.ColorResult[1] { ccResult };
+                    Selretec.ColorCore.CalculateColorHelper.ColorResult ccResult = new Selretec.ColorCore.CalculateColorHelper.ColorResult() { Id = id };
+                    Selretec.ColorCore.CalculateColorHelper.ColorResult[] list = new Selretec.ColorCore.CalculateColorHelper.ColorResult[1] { ccResult };
 
-                CalcErrorCode error = CalcColorAdapter.Calc_CalculateUserEquation(CalcMode.Sample, id, silType, ref list);
-                // CCERR_IGNORE is treated as success, and the result is read from the array
-                // element that the library filled in.
-                if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
-                {
-                    throw new CalcColorException(error, error.ToString() ?? "");
+                    CalcErrorCode error = CalcColorAdapter.Calc_CalculateUserEquation(CalcMode.Sample, id, silType, ref list);
+                    // CCERR_IGNORE is treated as success, and the result is read from the array
+                    // element that the library filled in.
+                    if (error != CalcErrorCode.Success && error != CalcErrorCode.Success_UE)
+                    {
+                        throw new CalcColorException(error, error.ToString() ?? "");
+                    }
+
+                    result = list[0].ToEvaluationResult();
                 }
-
-                result = list[0].ToEvaluationResult();
             }
             finally
             {
