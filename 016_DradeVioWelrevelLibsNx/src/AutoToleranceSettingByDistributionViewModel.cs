@@ -192,7 +192,7 @@ namespace DradeVio.Welrevel.Libs.Nx
 
         public void FirstUpdateDeltaLaGraph()
         {
-            var bar = _model.DataTreeForDeltaba.DataTrees.Where(node => node is TargetClassificationRootNode).FirstOrDefault();
+            var bar = _model.DataTreeForDeltaLa.DataTrees.Where(node => node is TargetClassificationRootNode).FirstOrDefault();
             var arr = bar.Children.Where(node => node is TargetClassificationFolderNode).FirstOrDefault();
             var foo = (arr.Children.Where(node => node is TargetEvaluationNode).FirstOrDefault() as TargetEvaluationNode).Children;
 
