@@ -273,5 +273,27 @@ namespace CMSA.Tests
             Assert.Equal(0, red.RefCount);
             Assert.Single(stored.Values);
         }
+
+        [Fact]
+        public void AChartOfASpecialIlluminantItemWithoutItsFeatureIsEmptied()
+        {
+            // The line, bar and constant-line series of an earlier update, and a special
+            // illuminant item in a session without feature 10322 (no licence service).
+            var special = DradeVio.Welrevel.Libs.Core.Factory.ListItemFactory.CreateDisplayedPseudoColorItem(ObserverEnum.Deg2, IlluminantEnum.NONE);
+            var session = new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, AnonymousUser.SuperUser);
+            var options = new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtLineOptions(DradeVio.Welrevel.Libs.Gui.CanvasElements.HtLineStyle.Line, System.Drawing.Color.Black, 1);
+            var trend = new TrendGraphModel();
+            trend.LineSeries.Add(new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtLineSeries("Sample", new List<DradeVio.Welrevel.Libs.Gui.CanvasElements.HtMarkerPoint>(), true, false, options));
+            trend.BarSeries.Add(new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtBarSeries("Sample", new List<DradeVio.Welrevel.Libs.Gui.CanvasElements.HtBar>(), true));
+            trend.ConstantLineSeries.Add(new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtConstantLineSeries("Target", 50, true, options, new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtDataLabel(), new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtSeriesLegendLabel()));
+            trend.UpdateData(null, new ListItemCollection(new IListItem[] { special }), session);
+            Assert.Empty(trend.LineSeries.Concat<object>(trend.BarSeries).Concat(trend.ConstantLineSeries));
+
+            var histogram = new HistogramModel();
+            histogram.LineSeries.Add(new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtLineSeries("Sample", new List<DradeVio.Welrevel.Libs.Gui.CanvasElements.HtMarkerPoint>(), true, false, options));
+            histogram.BarSeries.Add(new DradeVio.Welrevel.Libs.Gui.CanvasElements.HtBarSeries("Sample", new List<DradeVio.Welrevel.Libs.Gui.CanvasElements.HtBar>(), true));
+            histogram.UpdateData(null, new ListItemCollection(new IListItem[] { special }), session);
+            Assert.Empty(histogram.LineSeries.Concat<object>(histogram.BarSeries));
+        }
     }
 }

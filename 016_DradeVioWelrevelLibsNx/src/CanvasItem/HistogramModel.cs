@@ -445,11 +445,13 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             var ci = ListItem as ColorListItem;
             bool useDiffColor = ci?.ObservationConditionItem?.Illuminant == Core.IlluminantEnum.NONE;
-            // For a Diff illuminant item, when session feature 10322 is not available, the
-            // tolerance and target lines and the legend are cleared and the graph is redrawn.
-            // BarSeries and LineSeries are left as they are.
+            // For a Diff illuminant item, when session feature 10322 is not available, the bars,
+            // curves, tolerance and target lines and the legend are cleared and the graph is
+            // redrawn.
             if (useDiffColor && !sessionInfo.IsFeatureAvailable(10322))
             {
+                LineSeries.Clear();
+                BarSeries.Clear();
                 ConstantLineSeries.Clear();
                 LegendDataList.Clear();
                 CallUpdateGraph(this, new EventArgs());

@@ -625,13 +625,16 @@ namespace DradeVio.Welrevel.Libs.Nx.CanvasItem
         {
             ColorListItem item = this.ListItem as ColorListItem;
             // When the item uses special illumination and the session lacks that feature, the
-            // chart is emptied and redrawn without data. Only the point series and legend are
+            // chart is emptied and redrawn without data. Every series list and the legend are
             // cleared here, and the method returns before any scaling.
             if (item?.ObservationConditionItem?.Illuminant == IlluminantEnum.NONE
                 && sessionInfo.IsFeatureAvailable(10322) == false)
             {
                 // 特色照明灯非対応機にCanvasItemに特色照明灯が含まれていたら表示しない
+                LineSeries.Clear();
                 PointSeries.Clear();
+                BarSeries.Clear();
+                ConstantLineSeries.Clear();
                 LegendDataList.Clear();
                 CallUpdateGraph(this, new EventArgs());
                 return;
