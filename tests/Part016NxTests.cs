@@ -295,5 +295,17 @@ namespace CMSA.Tests
             histogram.UpdateData(null, new ListItemCollection(new IListItem[] { special }), session);
             Assert.Empty(histogram.LineSeries.Concat<object>(histogram.BarSeries));
         }
+
+        [Fact]
+        public void TheImageTabOfASampleWithoutAnImageOpensEmpty()
+        {
+            var builder = new DradeVio.Welrevel.Libs.Core.DataBuilder.MeasuredDataBuilderForTest();
+            builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => 50 + i / 10.0)).Property(DradeVio.Welrevel.Libs.Core.Property.SpecularComponent.SCI);
+
+            var vm = new DataPropertyImageControlViewModel(new DradeVio.Welrevel.Libs.Core.DataBuilder.SensorSampleBuilder(builder.Build()).Build());
+
+            Assert.Null(vm.SampleImage);
+            Assert.Equal(0, vm.MeasurementAreaSize);
+        }
     }
 }

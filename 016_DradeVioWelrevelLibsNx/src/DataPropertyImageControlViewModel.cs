@@ -65,8 +65,10 @@ namespace DradeVio.Welrevel.Libs.Nx
             _sampleImageWidth36dG = 320;
             // Only the 240×240 case is told apart here; any other stored size, including 480×480,
             // takes the 320×320 centre, matching the shrink SetPropertyItem applies to that size.
-            sample.Data.Properties.TryGetValue(PropertyCode.SampleImage, out IProperty image);
-            if (new Bitmap((image as SampleImage).Value).Size == new System.Drawing.Size(240, 240)) {
+            // A sample without an image also takes that centre, and SetPropertyItem leaves the
+            // rest unchanged.
+            if (sample.Data.Properties.TryGetValue(PropertyCode.SampleImage, out IProperty image)
+                && new Bitmap((image as SampleImage).Value).Size == new System.Drawing.Size(240, 240)) {
                 // A 240×240 image is shown unscaled in a 240-wide canvas, so its centre is 240 / 2
                 // = 120.
                 _centerTop = (_sampleImageHeight / _imageReductionRatio);
