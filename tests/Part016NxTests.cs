@@ -307,5 +307,19 @@ namespace CMSA.Tests
             Assert.Null(vm.SampleImage);
             Assert.Equal(0, vm.MeasurementAreaSize);
         }
+
+        [Fact]
+        public void AFontFaceNameIsKeptAndReadBack()
+        {
+            var graph = new DradeVio.Welrevel.Libs.Nx.FileImport.Graph { lab3DGraph = new DradeVio.Welrevel.Libs.Nx.FileImport.Lab3DGraph() };
+            // As read from a file: the name, then NUL padding to the field's width.
+            graph.lab3DGraph.titleFont.lfFaceName = "Arial Black\0\0\0";
+            graph.lab3DGraph.axisTitleFont.lfFaceName = "ＭＳ Ｐゴシック\0\0";
+
+            var back = DradeVio.Welrevel.Libs.Nx.FileImport.Graph.DeSerializeGraph(System.Xml.Linq.XElement.Parse(DradeVio.Welrevel.Libs.Nx.FileImport.Graph.Serialize(graph)));
+
+            Assert.Equal("Arial Black", back.lab3DGraph.titleFont.lfFaceName);
+            Assert.Equal("ＭＳ Ｐゴシック", back.lab3DGraph.axisTitleFont.lfFaceName);
+        }
     }
 }

@@ -126,11 +126,11 @@ namespace DradeVio.Welrevel.Libs.Nx.FileImport
         {
             get => lffacename; set
             {
-                // Removes NUL and U+0003 padding first, then every character that is not an ASCII
-                // letter or digit, so "Arial Black" is stored as "ArialBlack". A null value throws
+                // Removes NUL and U+0003 padding first, then any other control character, so a
+                // name such as "Arial Black" or "ＭＳ ゴシック" is kept as it is. A null value throws
                 // here.
                 lffacename = value.Replace("\0", string.Empty).Replace("\u0003", string.Empty);
-                lffacename = System.Text.RegularExpressions.Regex.Replace(lffacename, @"[^a-zA-Z0-9]", string.Empty);
+                lffacename = System.Text.RegularExpressions.Regex.Replace(lffacename, @"\p{Cc}", string.Empty);
             }
         }
     }
