@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using DradeVio.Welrevel.Libs.Core;
+using DradeVio.Welrevel.Libs.Core.DataBuilder;
+using DradeVio.Welrevel.Libs.Core.Property;
 using DradeVio.Welrevel.Libs.Runtime;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Sensors.CM700dSensor.CM700d;
@@ -63,6 +66,19 @@ namespace CMSA.Tests
 
             var data = sensor.MeasureByCurrentMeasurementCondition();
             Assert.Equal(31, data.Spectrums.First().RawData().Length);
+        }
+
+        [Fact]
+        public void AGreenLabTargetCanBeWritten()
+        {
+            var plugin = new SensorPluginCollection(AppDomain.CurrentDomain.BaseDirectory).Items[SensorPluginId.CM700d];
+            var sensor = plugin.ConnectDemo(SensorMode.Sensor());
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            // D65/10 deg X 20, Y 30, Z 25: L* 62, a* -37, b* 11.
+            builder.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).OriginalColorSpace(ColorSpaceEnum.Lab).XYZ(20, 30, 25)
+                .Property(SpecularComponent.SCI).Property(MeasurementArea.MAV_8mm).Property(MeasuredType.Reflectance);
+
+            Assert.True(plugin.CanWriteTarget(new TargetBuilderForTest(builder).BuildTargetForTest(), sensor));
         }
     }
 }

@@ -32,7 +32,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
         /// </summary>
         private static readonly IDictionary<ColorSpaceEnum, Tuple<double, double>> ColorValueRangeDictionary = new Dictionary<ColorSpaceEnum, Tuple<double, double>>
         {
-            {ColorSpaceEnum.Lab, Tuple.Create<double, double>(0, 200)},
+            {ColorSpaceEnum.Lab, Tuple.Create<double, double>(-100, 200)},
             {ColorSpaceEnum.Hunter_Lab, Tuple.Create<double, double>(-100, 200)},
             {ColorSpaceEnum.LCh, Tuple.Create<double, double>(-100, 200)}
         };
@@ -778,7 +778,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700dPlugin.WPF
 
         /// <summary>
         /// colorValueList holds the minimum value in Item1 and the maximum in Item2 for each space.
-        /// For CIELAB the values must stay within 0 to 200, so a minimum of -5 fails.
+        /// For CIELAB the values must stay within -100 to 200, so a minimum of -105 fails.
         /// </summary>
         private bool CheckColorValueRange(ColorSpaceEnum colorSpace, Dictionary<ColorSpaceEnum, Tuple<double, double>> colorValueList, double min, double max)
         {
