@@ -135,6 +135,20 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void ATargetIsDeletedByItsNumberAndAFailedDeleteIsReported()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["TAD"] = "OK00";
+            var core = Core(device);
+
+            core.DeleteTarget(5);
+
+            Assert.Equal("TAD,5", device.Written.Single());
+            device.Replies["TAD"] = "Er02";
+            Assert.Throws<BatteryVolLowSensorException>(() => core.DeleteTarget(6));
+        }
+
+        [Fact]
         public void AMeasurementBecomesMeasuredDataWithTheSpectrum()
         {
             var values = Enumerable.Range(0, 39).Select(i => (0.1 + i / 100.0).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture));

@@ -100,10 +100,12 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         public void DeleteTarget(int targetNumber)
         {
             var tadcommand = new TAD_Command();
+            tadcommand.Send_TargetNo.Value = targetNumber;
 
             ExecuteCommandWithRetry(tadcommand, () => 
                 tadcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII)
             );
+            CommandResponseValidate(tadcommand.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
     }
 
     /// <summary>
-    /// Sends no parameters; the reply is kept as a raw string instead of a
+    /// Sends the number of the target to delete; the reply is kept as a raw string instead of a
     /// ResponseCommandParameter.
     /// </summary>
     internal class TAD_Command : SerialCommandBase
@@ -101,13 +101,16 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         internal TAD_Command()
             : base("TAD")
         {
+            SendParams.Add(targetNo = IntCommandParameter.Create());
             RecvParams.Add(responseCode = new StringCommandParameter(4));
         }
 
+        readonly IntCommandParameter targetNo;
         readonly StringCommandParameter responseCode;
         internal string Id
             => "TAD";
         internal string Info => string.Empty;
+        internal IntCommandParameter Send_TargetNo => targetNo;
         internal StringCommandParameter Recv_ResponseCode => responseCode;
     }
 }
