@@ -183,6 +183,19 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void TheCM2500cConditionComparesAsSpecularIncluded()
+        {
+            var included = new CM2600dMeasurementConditionViewModel(new CM2600dMeasurementCondition(CM2600dMeasurementAreaEnum.MAV, CM2600dSpecularComponentEnum.SCI, CM2600dUvConditionEnum.Full, CM2600dUvCutEnum.Zero_Copy, CM2600dMeasCondModeEnum.Reflectance), false, null);
+            var cm2500c = new CM2500cMeasurementConditionViewModel(new CM2500cMeasurementCondition(CM2600dMeasurementAreaEnum.MAV, CM2600dMeasCondModeEnum.Reflectance));
+
+            cm2500c.CompareMeasurementConditionItem(included.GetCompareItemList());
+            included.CompareMeasurementConditionItem(cm2500c.GetCompareItemList());
+
+            Assert.False(cm2500c.IsDiscordSpecularComponent);
+            Assert.False(included.IsDiscordSpecularComponent);
+        }
+
+        [Fact]
         public void AConditionOpenedForEditingIsComparedAndDescribed()
         {
             var sensor = DemoCM2600dCore.Connect(SensorMode.Sensor());

@@ -303,7 +303,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
             list.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementMode, mode));
 
             list.Add(new CompareMeasurementCondition(CompareItemEnum.MeasurementArea, MeasurementAreaEnum._6mm));
-            list.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, CompareSpecularComponentEnum.SCE));
+            list.Add(new CompareMeasurementCondition(CompareItemEnum.SpecularComponent, CompareSpecularComponentEnum.SCI));
             list.Add(new CompareMeasurementCondition(CompareItemEnum.UvCondition, new List<UvConditionEnum>() { UvConditionEnum.Full }));
             list.Add(new CompareMeasurementCondition(CompareItemEnum.Geometry, CompareGeometryEnum.Di0_De0));
             list.Add(new CompareMeasurementCondition(CompareItemEnum.WavelengthRange, CompareWavelengthRangeEnum.From400_To700));
@@ -330,7 +330,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d.ViewModel
                         this.IsDiscordMeasurementArea = targetItemList.IsDiscordItem(item, MeasurementAreaEnum._6mm);
                         break;
                     case CompareItemEnum.SpecularComponent:
-                        this.IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, CompareSpecularComponentEnum.SCE);
+                        this.IsDiscordSpecularComponent = targetItemList.IsDiscordItem(item, CompareSpecularComponentEnum.SCI);
                         break;
                     case CompareItemEnum.UvCondition:
                         // A fresh one-item list is passed in, matching the shape
