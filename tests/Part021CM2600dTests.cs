@@ -196,6 +196,20 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void TheDemoMeasuresTheSpecularComponentChosen()
+        {
+            var sensor = DemoCM2600dCore.Connect(SensorMode.Sensor());
+            sensor.DarkCalibration();
+            sensor.WhiteCalibration();
+            sensor.Status.CalibrationHistories.SetRepository(new NoCalibrationHistory());
+            sensor.SetMeasurementCondition(sensor.MeasurementArea, CM2600dSpecularComponentEnum.SCI, CM2600dUvConditionEnum.Full);
+
+            var spectrum = sensor.MeasureByCurrentMeasurementCondition().Spectrums.Single();
+
+            Assert.Equal(SpecularComponent.SCI, spectrum.Property(PropertyCode.SpecularComponent));
+        }
+
+        [Fact]
         public void AConditionOpenedForEditingIsComparedAndDescribed()
         {
             var sensor = DemoCM2600dCore.Connect(SensorMode.Sensor());

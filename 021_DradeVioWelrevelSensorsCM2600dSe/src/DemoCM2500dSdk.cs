@@ -47,10 +47,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
         {
             // All three specular settings need an entry so any selectable value converts to a
             // library component.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.SC_SCI;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCI;
+            // The SCE setting measures SCI and SCE together (mode SCI_SCE), so it takes the library's SCI+SCE.
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCE] = _CMMISDK_SpecularComponent.SC_SCIE;
             convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCIE] = _CMMISDK_SpecularComponent.SC_SCIE;
-            // SCI remains the default even though the reported position is SCE.
+            // SCI remains the default.
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI, (int)CMMISDK_MEASUREMENT_SCE, (int)CMMISDK_MEASUREMENT_SCIE };
             scie.Capability.SetProperty(scie_property);
             scie.Data = (int)CMMISDK_MEASUREMENT_SCI;

@@ -101,7 +101,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             // Only SCI is registered in the conversion table here, so a model that keeps this base
             // version cannot convert SCE or SCI+SCE requests; models that offer them override this
             // method.
-            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCE;
+            convertMeasScieTable[(int)CMMISDK_MEASUREMENT_SCI] = _CMMISDK_SpecularComponent.SC_SCI;
             // The capability list and the table keys should stay in step: every value listed as
             // selectable needs a conversion entry.
             List<int> scie_property = new List<int>() { (int)CMMISDK_MEASUREMENT_SCI };
