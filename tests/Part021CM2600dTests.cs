@@ -135,6 +135,20 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void ATargetIsDeletedByItsNumberAndAFailedDeleteIsReported()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["TAD"] = "OK00";
+            var core = Core(device);
+
+            core.DeleteTarget(5);
+
+            Assert.Equal("TAD,5", device.Written.Single());
+            device.Replies["TAD"] = "Er02";
+            Assert.Throws<BatteryVolLowSensorException>(() => core.DeleteTarget(6));
+        }
+
+        [Fact]
         public void AMeasurementBecomesMeasuredDataWithTheSpectrum()
         {
             var values = Enumerable.Range(0, 39).Select(i => (0.1 + i / 100.0).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture));
@@ -166,6 +180,33 @@ namespace CMSA.Tests
 
             var e = Assert.Throws<TargetInvocationException>(() => Identify(core));
             Assert.IsType<ConnectFailedSensorException>(e.InnerException);
+        }
+
+        [Fact]
+        public void TheCM2500cConditionComparesAsSpecularIncluded()
+        {
+            var included = new CM2600dMeasurementConditionViewModel(new CM2600dMeasurementCondition(CM2600dMeasurementAreaEnum.MAV, CM2600dSpecularComponentEnum.SCI, CM2600dUvConditionEnum.Full, CM2600dUvCutEnum.Zero_Copy, CM2600dMeasCondModeEnum.Reflectance), false, null);
+            var cm2500c = new CM2500cMeasurementConditionViewModel(new CM2500cMeasurementCondition(CM2600dMeasurementAreaEnum.MAV, CM2600dMeasCondModeEnum.Reflectance));
+
+            cm2500c.CompareMeasurementConditionItem(included.GetCompareItemList());
+            included.CompareMeasurementConditionItem(cm2500c.GetCompareItemList());
+
+            Assert.False(cm2500c.IsDiscordSpecularComponent);
+            Assert.False(included.IsDiscordSpecularComponent);
+        }
+
+        [Fact]
+        public void TheDemoMeasuresTheSpecularComponentChosen()
+        {
+            var sensor = DemoCM2600dCore.Connect(SensorMode.Sensor());
+            sensor.DarkCalibration();
+            sensor.WhiteCalibration();
+            sensor.Status.CalibrationHistories.SetRepository(new NoCalibrationHistory());
+            sensor.SetMeasurementCondition(sensor.MeasurementArea, CM2600dSpecularComponentEnum.SCI, CM2600dUvConditionEnum.Full);
+
+            var spectrum = sensor.MeasureByCurrentMeasurementCondition().Spectrums.Single();
+
+            Assert.Equal(SpecularComponent.SCI, spectrum.Property(PropertyCode.SpecularComponent));
         }
 
         [Fact]
