@@ -326,6 +326,17 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void ClonedUserIlluminantKeepsItsOwnSpectrum()
+        {
+            var points = new List<UserIlluminantData> { new UserIlluminantData { Wavelength = 400, Spectrum = 1.0 } };
+            var original = new UserIlluminantDocumentData(1, "", "g", "Lamp", points, false, DateTimeOffset.Now, DateTimeOffset.Now);
+
+            original.DeepClone().DataList[0].Spectrum = 2.0;
+
+            Assert.Equal(1.0, original.DataList[0].Spectrum);
+        }
+
+        [Fact]
         public void ParentStepAnnouncesStateWhenChildResultIsChosen()
         {
             var child = new StepChild();

@@ -148,9 +148,11 @@ namespace DradeVio.Welrevel.Libs.Core.QC
 
         public UserIlluminantDocumentData DeepClone()
         {
-            // Shallow copy: DataList and its points are shared with the original, so changes to
-            // points show in both.
-            return (UserIlluminantDocumentData)MemberwiseClone();
+            // DataList and its points are copied, so changes to the clone's points do not reach the
+            // original.
+            var clone = (UserIlluminantDocumentData)MemberwiseClone();
+            clone.DataList = DataList?.Select(d => new UserIlluminantData { Wavelength = d.Wavelength, Spectrum = d.Spectrum }).ToList();
+            return clone;
         }
     }
 }
