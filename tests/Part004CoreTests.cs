@@ -334,6 +334,11 @@ namespace CMSA.Tests
             original.DeepClone().DataList[0].Spectrum = 2.0;
 
             Assert.Equal(1.0, original.DataList[0].Spectrum);
+
+            var condition = new ObservationConditionItem { Illuminant = IlluminantEnum.USER, UserIlluminant = original };
+            condition.DeepClone().UserIlluminant.Name = "Other";
+            new MultiObservationConditionItem(condition, true).DeepClone().ObservationConditionItem.UserIlluminant.Name = "Other";
+            Assert.Equal("Lamp", original.Name);
         }
 
         [Fact]

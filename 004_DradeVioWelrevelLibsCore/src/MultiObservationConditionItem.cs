@@ -71,12 +71,14 @@ namespace DradeVio.Welrevel.Libs.Core
         }
 
         /// <summary>
-        /// Shallow copy: the clone shares the same ObservationConditionItem instance, so changing
-        /// that item changes both.
+        /// The ObservationConditionItem is cloned too, so changing the clone's item does not change
+        /// the original's.
         /// </summary>
         public MultiObservationConditionItem DeepClone()
         {
-            return (MultiObservationConditionItem)this.MemberwiseClone();
+            var clone = (MultiObservationConditionItem)this.MemberwiseClone();
+            clone.ObservationConditionItem = this.ObservationConditionItem?.DeepClone();
+            return clone;
         }
 
         /// <summary>

@@ -142,8 +142,11 @@ namespace DradeVio.Welrevel.Libs.Core
         /// </summary>
         public ObservationConditionItem DeepClone()
         {
-            // A shallow copy: the clone shares the same UserIlluminant instance with the original.
-            return (ObservationConditionItem)MemberwiseClone();
+            // The user illuminant is cloned too, so changing the clone's does not change the
+            // original's.
+            var clone = (ObservationConditionItem)MemberwiseClone();
+            clone.UserIlluminant = UserIlluminant?.DeepClone();
+            return clone;
         }
 
         public string DispString()
