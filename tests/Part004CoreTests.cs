@@ -312,8 +312,10 @@ namespace CMSA.Tests
         {
             var manual = new ManualInputDataBuilder();
             manual.NewColor(IlluminantEnum.D65, ObserverEnum.Deg10).XYZ(10, 20, 30);
+            manual.UuidFromInstrument(new byte[16]);
             var data = manual.Property(new UserName("Operator")).Property(new DataName("Cheek")).Build();
             Assert.Equal(10.0, data.Colors[0][0].X, 9);
+            Assert.Equal(MeasuredDataUuidType.KmInstrument, data.UUID.Type);
             Assert.True(data.Properties.ContainsKey(PropertyCode.CreateUserID));
             Assert.True(data.Properties.ContainsKey(PropertyCode.DataName));
 

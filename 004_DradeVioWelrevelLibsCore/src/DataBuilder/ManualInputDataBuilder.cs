@@ -12,7 +12,6 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
     public class ManualInputDataBuilder : MeasuredDataBuilder
     {
         private List<SpectrumBuilder> _spectrum;
-        private MeasuredDataUUID _uuid;
         private List<XYZBuilder> _xyz;
         private List<GlossBuilder> _gloss;
         private List<ColorOpacityBuilder> _opacity;
@@ -21,8 +20,6 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
 
         public ManualInputDataBuilder(DataAttribute at = DataAttribute.ManualInput) : base(at)
         {
-            // Invalid until set; Build then creates a new UUID.
-            _uuid = MeasuredDataUUID.Invalid;
             _spectrum = new List<SpectrumBuilder>();
             _xyz = new List<XYZBuilder>();
             _gloss = new List<GlossBuilder>();
@@ -129,17 +126,17 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
         }
 
         /// <summary>
-        /// A new UUID is made on every call while _uuid is invalid, so repeated Builds give
-        /// different UUIDs.
+        /// A new UUID is made on every call while no UUID is set (UuidFromInstrument or
+        /// GenerateUuid), so repeated Builds give different UUIDs.
         /// </summary>
         private MeasuredDataUUID GetOrGenerateUUID()
         {
-            if (!_uuid.IsValid)
+            if (!Uuid.IsValid)
             {
                 return MeasuredDataUUID.Generate();
             }
 
-            return _uuid;
+            return Uuid;
         }
     }
 }

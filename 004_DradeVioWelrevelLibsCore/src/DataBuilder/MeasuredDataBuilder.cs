@@ -52,6 +52,11 @@ namespace DradeVio.Welrevel.Libs.Core.DataBuilder
             get { return _attribute; }
         }
 
+        protected MeasuredDataUUID Uuid
+        {
+            get { return _uuid; }
+        }
+
         /// <summary>
         /// Each New* method registers the returned builder before handing it back. The caller keeps
         /// configuring it, and it is only built inside Build.
