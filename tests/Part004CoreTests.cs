@@ -185,6 +185,25 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void PrimaryAndSecondaryUserIlluminantsStayApart()
+        {
+            // A primary and a secondary condition with different user illuminants: the result is
+            // worked out under the primary's own spectrum, as with that condition alone.
+            ObservationConditionItem User(double slope) => new ObservationConditionItem
+            {
+                Observer = ObserverEnum.Deg10,
+                Illuminant = IlluminantEnum.USER,
+                UserIlluminant = new UserIlluminantDocumentData(0, "", "", "", Enumerable.Range(0, 85).Select(i => new UserIlluminantData { Wavelength = 360 + 5 * i, Spectrum = 100 + slope * i }).ToList(), false, default, default),
+            };
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => 10.0 + 2 * i)).Property(SpecularComponent.SCI);
+            var sample = builder.Build().Spectrums[0];
+
+            double alone = ((NumericalEvaluationResult)CalcColor.Calculate(sample, 1102, User(1), new CalcParam(1102))).Value;
+            Assert.Equal(alone, ((NumericalEvaluationResult)CalcColor.Calculate(sample, sample, 1102, User(1), User(-1))).Value, 9);
+        }
+
+        [Fact]
         public void SavedListItemAndEquationReadBackAsWritten()
         {
             // An item read from a version 1 record has no observation condition; saving writes it

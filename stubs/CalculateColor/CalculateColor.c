@@ -27,7 +27,8 @@
 #define SUCCESS 1
 #define FAILURE 0
 #define SLOTS 16
-#define USER_ILLUMINANT 40
+#define USER_ILLUMINANT 40 /* the first user illuminant id; there are three, 40 to 42 */
+#define USER_ILLUMINANTS 3
 #define PI 3.14159265358979323846
 
 #pragma pack(push, 4)
@@ -53,7 +54,7 @@ typedef struct { int set, type, start, pitch, count; double *data; } Data;
 typedef struct { double X, Y, Z; } XYZ;
 
 static short observer_of[2], illuminant_of[2];
-static Data targets[SLOTS], samples[SLOTS], user_illuminant;
+static Data targets[SLOTS], samples[SLOTS], user_illuminant[USER_ILLUMINANTS];
 static double de00_weights[3] = { 1, 1, 1 };
 
 static void clear(Data *d)
@@ -89,8 +90,11 @@ static double at(const Data *d, double nm)
 /* The illuminant's power at row r of the 5 nm tables; negative where it has no value. */
 static double power(short illuminant, int r)
 {
-    if (illuminant == USER_ILLUMINANT)
-        return user_illuminant.set ? at(&user_illuminant, CIE_START + r * CIE_PITCH) : -1;
+    if (illuminant >= USER_ILLUMINANT && illuminant < USER_ILLUMINANT + USER_ILLUMINANTS)
+    {
+        const Data *user = &user_illuminant[illuminant - USER_ILLUMINANT];
+        return user->set ? at(user, CIE_START + r * CIE_PITCH) : -1;
+    }
     if (illuminant < 1 || illuminant >= CIE_ILLUMINANT_CODES)
         return -1;
     return CIE_SPD[r][illuminant];
@@ -397,16 +401,16 @@ int Calc_SetObserverAndIlluminant(short index, short observer, short illuminant)
 
 int Calc_ClearUserIlluminant(short id)
 {
-    if (id == USER_ILLUMINANT)
-        clear(&user_illuminant);
+    if (id >= USER_ILLUMINANT && id < USER_ILLUMINANT + USER_ILLUMINANTS)
+        clear(&user_illuminant[id - USER_ILLUMINANT]);
     return SUCCESS;
 }
 
 int Calc_SetUserIlluminant(short id, const CalcUserIlluminantData *data)
 {
-    if (id != USER_ILLUMINANT || data == NULL)
+    if (id < USER_ILLUMINANT || id >= USER_ILLUMINANT + USER_ILLUMINANTS || data == NULL)
         return FAILURE;
-    return copy(&user_illuminant, DATA_OBJECT, data->wl_sp, data->wl_ep, data->wl_pitch, data->p_data);
+    return copy(&user_illuminant[id - USER_ILLUMINANT], DATA_OBJECT, data->wl_sp, data->wl_ep, data->wl_pitch, data->p_data);
 }
 
 void Calc_ClearTargetData(void)

@@ -489,6 +489,7 @@ namespace DradeVio.Welrevel.Libs.Core.Color
                 lock (_lock)
                 {
                     CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                    CalcColorAdapter.Calc_ClearUserIlluminant(41);
                 }
                 foreach (GCHandle item in handles)
                 {
@@ -558,13 +559,18 @@ namespace DradeVio.Welrevel.Libs.Core.Color
         private static void SetObserverAndIlluminant(ObservationConditionItem condition, ref List<GCHandle> handles, short index = 0)
         {
             CalcErrorCode error;
+            short illuminant = condition.Illuminant.MapToCalcColor();
             // A user illuminant is registered only when Illuminant is USER and spectra are
             // present. Otherwise the library receives only the observer and illuminant enums.
             if (condition.Illuminant == IlluminantEnum.USER && condition.UserIlluminant != null)
             {
-                // Slot 40 is emptied before the new user illuminant is registered, so a spectrum
+                // Each observer/illuminant slot has its own user illuminant id, 40 for slot 0 and
+                // 41 for slot 1, so a secondary user illuminant does not replace the primary one.
+                illuminant = (short)(40 + index);
+
+                // That id is emptied before the new user illuminant is registered, so a spectrum
                 // left over from an earlier call is not reused.
-                CalcColorAdapter.Calc_ClearUserIlluminant(40);
+                CalcColorAdapter.Calc_ClearUserIlluminant(illuminant);
 
                 // ユーザ照明のポインタは関数外では取り出せないので固定する必要がある
                 var pinnedArray = GCHandle.Alloc(
@@ -595,11 +601,11 @@ namespace DradeVio.Welrevel.Libs.Core.Color
                     handles.Add(pinnedStruct);
 
                     Selretec.ColorCore.CalculateColorHelper.CalcUserIlluminantData* ptrPin = (Selretec.ColorCore.CalculateColorHelper.CalcUserIlluminantData*)pinnedStruct.AddrOfPinnedObject().ToPointer();
-                    CalcColorAdapter.Calc_SetUserIlluminant(40, ptrPin);
+                    CalcColorAdapter.Calc_SetUserIlluminant(illuminant, ptrPin);
                 }
             }
 
-            error = CalcColorAdapter.Calc_SetObserverAndIlluminant(index, condition.Observer.MapToCalcColor(), condition.Illuminant.MapToCalcColor());
+            error = CalcColorAdapter.Calc_SetObserverAndIlluminant(index, condition.Observer.MapToCalcColor(), illuminant);
             if (error != CalcErrorCode.Success)
             {
                 throw new CalcColorException(error);
