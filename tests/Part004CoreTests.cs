@@ -98,6 +98,15 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void UserEquationWorksOutNumericPowers()
+        {
+            var calculator = new NcalcUserEquationCalculator();
+            calculator.SetEquation("Math.Sqrt(4^2) + Math.Pow(2^3)");
+
+            Assert.Equal(12.0, calculator.Evaluate(), 9);
+        }
+
+        [Fact]
         public void StatisticsCountPassAndFailAmongJudgedValues()
         {
             var stat = CalcStatistics.Exec(new List<(double value, Judgement judgement)>

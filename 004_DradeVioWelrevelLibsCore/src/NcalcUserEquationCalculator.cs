@@ -112,22 +112,22 @@ namespace DradeVio.Welrevel.Libs.Core
             while (evaluationEquation.Contains("^"))
             {
                 // Mat.Pow or Math.Sqrtで始まる文字列を下記の変変に変換する
-                // "Math.Pow(x^x.x)" -> "Pow(x^x.x)"
-                // "Math.Sqrt(x^x.x)" -> "Sqrt(x^x.x)"
+                // "Math.Pow(x^x.x)" -> "Pow(x,x.x)"
+                // "Math.Sqrt(x^x.x)" -> "Sqrt(Pow(x,x.x))" (NCalc reads "^" as exclusive or)
                 if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Pow\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)"))
                 {
                     // Numeric bases and exponents only, each with at most one decimal digit, e.g.
                     // "Math.Pow(2.5^3)".
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Pow\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)");
-                    // The greedy pattern drops everything from "Math.Pow(" through the last caret,
-                    // so "Math.Pow(2^3)" becomes "Pow(3)".
-                    string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math.Pow\((.)+\^", "Pow(");
+                    // The base before the caret becomes Pow's first argument, so "Math.Pow(2^3)"
+                    // becomes "Pow(2,3)".
+                    string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math.Pow\((.+)\^", "Pow($1,");
                     evaluationEquation = evaluationEquation.Replace(m.Value, replaceString);
                 }
                 else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)"))
                 {
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Sqrt\([0-9]+\.?[0-9]?\^[0-9]+\.?[0-9]?\)");
-                    string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math\.Sqrt", "Sqrt");
+                    string replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math\.Sqrt\(([0-9.]+)\^([0-9.]+)\)", "Sqrt(Pow($1,$2))");
                     evaluationEquation = evaluationEquation.Replace(m.Value, replaceString);
                 }
                 else if (System.Text.RegularExpressions.Regex.IsMatch(evaluationEquation, @"Math.Sqrt\([_a-zA-Z][_a-zA-Z0-9]*\^[0-9]+\.?[0-9]?\)"))
