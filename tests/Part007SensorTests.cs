@@ -365,5 +365,14 @@ namespace CMSA.Tests
             Assert.NotEqual(Dradevio.ErrorDefine.KmErCannotCommand, m6.GetUserIlluminant(2, illuminant, out _, 3).errorCode);
             Assert.Equal(Dradevio.ErrorDefine.KmErCannotCommand, new ConnectedMISDK("CM-25d").SetUserIlluminant(2, illuminant, "U2", 3).errorCode);
         }
+
+        [Fact]
+        public void EmptyStringFieldReadsAsAnEmptyTrimmedString()
+        {
+            var field = new VariableLengthStringCommandParameter(2);
+            field.FromPacket(Encoding.ASCII.GetBytes("AB"), 0, 2);
+            field.FromPacket(new byte[0], 0, 0);
+            Assert.Equal(string.Empty, field.AsTrimmedString(SensorStringCharSet.ASCII));
+        }
     }
 }

@@ -75,8 +75,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.SerialCommand
 
         public string AsTrimmedString(SensorStringCharSet charset)
         {
-            // This ignores the empty flag and always decodes the buffer.
-            return charset.GetString(_buffer).TrimEnd();
+            // An empty field reads as an empty string, as in AsString.
+            return AsString(charset).TrimEnd();
         }
 
         public int Length
