@@ -16,6 +16,7 @@ using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
+using DradeVio.Welrevel.Libs.Sensor.Validator;
 using Xunit;
 using Options = DradeVio.Welrevel.Libs.Sensor.ViewModel.InstrumentCommunicationSettingsOptionViewModel;
 
@@ -373,6 +374,16 @@ namespace CMSA.Tests
             field.FromPacket(Encoding.ASCII.GetBytes("AB"), 0, 2);
             field.FromPacket(new byte[0], 0, 0);
             Assert.Equal(string.Empty, field.AsTrimmedString(SensorStringCharSet.ASCII));
+        }
+
+        [Fact]
+        public void TextValidatorChecksEveryCharacterOfTheText()
+        {
+            Assert.True(new SensorTextValidator().Validate("Skin 12"));
+            Assert.True(new SensorTextValidator().Validate(string.Empty));
+            // The analyzers pass a class of usable characters, as the CM-700d does.
+            Assert.True(new SensorTextValidator("[\u0009\u000A\u000D\u0020-\u007E]").Validate("Skin 12"));
+            Assert.False(new SensorTextValidator("[\u0020-\u007E]").Validate("Skin\u00E9"));
         }
     }
 }

@@ -8,7 +8,8 @@ namespace DradeVio.Welrevel.Libs.Sensor.Validator
     public class SensorTextValidator : ITextValidator
     {
         /// <summary>
-        /// Always anchored as ^(?:pattern)$, so the whole input must match, not just a part of it.
+        /// Always anchored as ^(?:pattern)*$, so the whole input must be made of matches of the
+        /// pattern: for a character class, every character must be in it. Empty input matches.
         /// </summary>
         public string TextPattern { get { return _textPattern; } }
 
@@ -17,14 +18,13 @@ namespace DradeVio.Welrevel.Libs.Sensor.Validator
         public SensorTextValidator()
         {
             _errorMessage = "Invalid";
-            // Default pattern accepts exactly one printable ASCII character (space to tilde);
-            // longer strings fail because there is no quantifier.
-            _textPattern = string.Format("^(?:{0})$", "[\x20-\x7E]");
+            // Default pattern accepts any run of printable ASCII characters (space to tilde).
+            _textPattern = string.Format("^(?:{0})*$", "[\x20-\x7E]");
         }
         public SensorTextValidator(string textPattern)
         {
             _errorMessage = "Invalid";
-            _textPattern = string.Format("^(?:{0})$", textPattern);
+            _textPattern = string.Format("^(?:{0})*$", textPattern);
         }
 
         /// <summary>
