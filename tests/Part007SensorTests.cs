@@ -13,6 +13,7 @@ using DradeVio.Welrevel.Libs.DemoLegacySDK;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
+using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
@@ -384,6 +385,13 @@ namespace CMSA.Tests
             // The analyzers pass a class of usable characters, as the CM-700d does.
             Assert.True(new SensorTextValidator("[\u0009\u000A\u000D\u0020-\u007E]").Validate("Skin 12"));
             Assert.False(new SensorTextValidator("[\u0020-\u007E]").Validate("Skin\u00E9"));
+        }
+
+        [Fact]
+        public void DataNameLongerThanItsBufferIsCutOff()
+        {
+            var name = new CmmisdkDataBuilder().BuildDataNameArray(new string('A', 70));
+            Assert.Equal(new string('A', 64), Encoding.ASCII.GetString(name));
         }
     }
 }

@@ -1634,7 +1634,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
 
         /// <summary>
         /// The string is encoded as ASCII into a fixed-size buffer padded with zeros. Characters
-        /// outside ASCII become '?'. A string longer than the buffer makes Array.Copy throw.
+        /// outside ASCII become '?'. A string longer than the buffer is cut off at its size.
         /// </summary>
         private byte[] ConvertByteArray(string str, int size)
         {
@@ -1642,7 +1642,7 @@ namespace DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder
 
             byte[] temp = System.Text.Encoding.ASCII.GetBytes(str ?? string.Empty);
 
-            Array.Copy(temp, ret, temp.Length);
+            Array.Copy(temp, ret, Math.Min(temp.Length, size));
 
             return ret;
         }
