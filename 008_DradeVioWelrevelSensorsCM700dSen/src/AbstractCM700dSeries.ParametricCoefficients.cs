@@ -212,8 +212,11 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
             CommandResponseValidate(commandTPR.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
 
             // This replaces any cached TPR for this target number, so later GetTprCommand calls
-            // for it see the new registration.
-            _targetTable[targetNumber] = commandTPR;
+            // for it see the new registration. With no cache yet there is nothing to replace.
+            if (_targetTable != null)
+            {
+                _targetTable[targetNumber] = commandTPR;
+            }
 
             // Status is refreshed only after the TPR has been re-read and cached.
             StatusUpdate();
