@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using DradeVio.Welrevel.Libs.Core;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.Extension;
@@ -152,6 +153,30 @@ namespace CMSA.Tests
 
             Assert.Equal(SensorColorSpaceEnum.HLAB, sensor.ReadColorSpace(7));
             Assert.StartsWith("TTR,7,2", serial.Written.Last());
+        }
+
+        [Fact]
+        public void SpectralTargetWithNoDataInEitherModeIsStillRegistered()
+        {
+            var serial = new FakeSerial();
+            var sensor = Sensor(serial);
+            // As Connect does: the measurement condition, then the calibration date table that the
+            // status update at the end reads.
+            typeof(AbstractCM700dSeries).GetProperty("MeasurementMode").SetValue(sensor, CM700dConst.CM700dMeasurementModeEnum.SCI_SCE);
+            typeof(AbstractCM700dSeries).GetProperty("MeasurementArea").SetValue(sensor, CM700dConst.CM700dMeasurementAreaEnum.MAV);
+            typeof(AbstractCM700dSeries).GetMethod("SetCalibrationDateTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sensor, null);
+            serial.Replies["TPR"] = "OK00,2,3,0,2026,12,13,10,20,30,1,Apple\r\n";
+            // ER20: the instrument has no SCI data and no SCE data for the target.
+            serial.Replies["TDR"] = "ER20\r\n";
+            serial.Replies["TDS"] = "OK00\r\n";
+            serial.Replies["ENR"] = "OK00,001\r\n";
+            serial.Replies["ECR"] = "OK00,1,00.0,01,00,0,0,0,0,0,0,0\r\n";
+            serial.Replies["STR"] = "OK00,0,0,0,0,0,0,0\r\n";
+
+            sensor.UpdateTargetLegacy(null, 4, "Apple", BankToleranceCollection.Empty, null);
+
+            // Only the property record is written, no reflectance record for a mode without data.
+            Assert.Single(serial.Written, w => w.StartsWith("TDS"));
         }
     }
 }

@@ -133,7 +133,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
 
             if (tds_cmd.Send_DataAttr.Value == TDS_DataAttrEnum.REFLECTIVITY)
             {
-                if (tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCI || tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCISCE)
+                if ((tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCI || tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCISCE) && tdr0 != null)
                 {
                     TDS_Spectrum_Commnad tds_spectrum_cmd = null;
                     tds_spectrum_cmd = new TDS_Spectrum_Commnad();
@@ -146,7 +146,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
                     CommandResponseValidate(tds_spectrum_cmd.Recv_ResponseCode.AsString(SensorStringCharSet.ASCII));
                     tdsIndex++;
                 }
-                if (tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCE || tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCISCE)
+                if ((tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCE || tds_cmd.Send_MeasCondMode.Value == TDS_MeasCondModeEnum.SCISCE) && tdr1 != null)
                 {
                     TDS_Spectrum_Commnad tds_spectrum_cmd = null;
                     tds_spectrum_cmd = new TDS_Spectrum_Commnad();
