@@ -178,5 +178,19 @@ namespace CMSA.Tests
             // Only the property record is written, no reflectance record for a mode without data.
             Assert.Single(serial.Written, w => w.StartsWith("TDS"));
         }
+
+        [Fact]
+        public void EnvironmentCommentIsSentAsText()
+        {
+            var serial = new FakeSerial();
+            serial.Replies["EIS"] = "OK00\r\n";
+            var command = Command("EIS_Command");
+            ((IntCommandParameter)Get(command, "Send_EnvironmentNo")).Value = 1;
+            ((VariableLengthStringCommandParameter)Get(command, "Send_Comment")).SetFromString("Skin 3", SensorStringCharSet.ASCII);
+
+            new SerialCommandRunner(serial, 1000).Execute(command);
+
+            Assert.StartsWith("EIS,001,Skin 3", serial.Written.Single());
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace DradeVio.Welrevel.Sensors.CM700dSensor.CM700d
         /// <summary>
         /// 送信 Comment (0-20 characters)
         /// </summary>
-        public IntCommandParameter Send_Comment { get; } =
-            IntCommandParameter.Create();
+        public VariableLengthStringCommandParameter Send_Comment { get; } =
+            new VariableLengthStringCommandParameter(20);
     }
 }
