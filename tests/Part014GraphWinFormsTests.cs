@@ -109,6 +109,16 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void SpectralGraph_OffersItsSeriesCollectionsAndBindsTheLegendLabel()
+        {
+            var spectral = new SpectralGraphForm();
+            spectral.HtLegendLabel.CopyFrom(new HtLegendLabel(true, "Samples", Color.Red, new HtFont()));
+
+            Assert.Equal("Samples", spectral.GraphFormChartControl.Legend.Title.Text);
+            Assert.All(new object[] { spectral.LineSeries, spectral.DiffBarSeries, spectral.DiffLineSeries, spectral.ToleranceLineSeries }, Assert.NotNull);
+        }
+
+        [Fact]
         public void MultiChannelGraph_ShowsItsChartAndDrawsTheJudgementScale()
         {
             var form = new MultiChannelGraphForm();

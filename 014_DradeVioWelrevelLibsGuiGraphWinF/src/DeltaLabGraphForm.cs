@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 
         private static readonly string DummySeries1 = "ChartData1";
         private static readonly string DummySeries2 = "CustomAxisConfig";
-        private readonly ObservableCollection<HtPointSeries> _pointSeries;
+        private readonly ObservableCollection<HtPointSeries> _pointSeries = new ObservableCollection<HtPointSeries>();
         private static readonly int TitleIndex = 0;
 
         #endregion フィールド

@@ -17,7 +17,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms {
 	/// </summary>
 	public class HueValueGraphForm : UserControl , IHueValueGraph {
 
-		private readonly ObservableCollection<HtPointSeries> _pointSeries;
+		private readonly ObservableCollection<HtPointSeries> _pointSeries = new ObservableCollection<HtPointSeries>();
 		private readonly HtAxis _axisX;
 		private readonly HtAxisTitle _axisTitleX;
 		private readonly HtScale _scaleX;
@@ -141,6 +141,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms {
 			_chartControl.Titles[TitleIndex].Text = string.Empty;
 			_chartControl.Titles[TitleIndex].TextColor = GraphElementAdapter.TitleDefaultColor;
 			_title = GraphElementAdapter.MakeBinded(_chartControl.Titles[TitleIndex]);
+			_legendLabel = GraphElementAdapter.MakeBinded(_chartControl.Legend);
 
 			//ラベルの調整実行しない
 			_diagramChartControl.AxisX.Label.ResolveOverlappingOptions.AllowStagger = false;

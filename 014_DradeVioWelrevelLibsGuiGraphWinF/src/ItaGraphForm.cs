@@ -10,7 +10,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 	public class ItaGraphForm : UserControl, IItaGraph
 	{
 		#region Read Only Field
-		private readonly ObservableCollection<HtPointSeries> _pointSeries;
+		private readonly ObservableCollection<HtPointSeries> _pointSeries = new ObservableCollection<HtPointSeries>();
 		private readonly HtAxis _axisX;
 		private readonly HtAxisTitle _axisTitleX;
 		private readonly HtScale _scaleX;
@@ -88,6 +88,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 			_chartControl.Titles[TitleIndex].Text = string.Empty;
 			_chartControl.Titles[TitleIndex].TextColor = GraphElementAdapter.TitleDefaultColor;
 			_title = GraphElementAdapter.MakeBinded(_chartControl.Titles[TitleIndex]);
+			_legendLabel = GraphElementAdapter.MakeBinded(_chartControl.Legend);
 
 			// チャートコントロール設定
 

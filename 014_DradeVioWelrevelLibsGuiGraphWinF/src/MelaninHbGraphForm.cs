@@ -35,7 +35,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         #endregion
 
         #region private fields
-        private readonly ObservableCollection<CanvasElements.HtPointSeries> _pointSeries;
+        private readonly ObservableCollection<CanvasElements.HtPointSeries> _pointSeries = new ObservableCollection<CanvasElements.HtPointSeries>();
         private readonly CanvasElements.HtAxis _axisX;
         private readonly CanvasElements.HtAxisTitle _axisTitleX;
         private readonly CanvasElements.HtScale _scaleX;
@@ -112,6 +112,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             _chartControl.Titles[TitleIndex].TextColor = GraphElementAdapter.TitleDefaultColor;
 
             _title = GraphElementAdapter.MakeBinded(_chartControl.Titles[TitleIndex]);
+            _legendLabel = GraphElementAdapter.MakeBinded(_chartControl.Legend);
 
             _diagramChartControl.AxisX.Label.ResolveOverlappingOptions.AllowStagger = false;
             _diagramChartControl.AxisX.Label.ResolveOverlappingOptions.AllowRotate = false;

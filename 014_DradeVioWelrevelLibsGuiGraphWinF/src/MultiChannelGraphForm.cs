@@ -27,10 +27,10 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         private D.XYDiagram _diagramChartControl;
         private D.XYDiagramPane _judgementPane;
 
-        private readonly ObservableCollection<HtLineSeries> lineSeries;
-        private readonly ObservableCollection<HtPointSeries> pointSeries;
-        private readonly ObservableCollection<HtBarSeries> barSeries;
-        private readonly ObservableCollection<HtLineSeries> toleranceLineSeries;
+        private readonly ObservableCollection<HtLineSeries> lineSeries = new ObservableCollection<HtLineSeries>();
+        private readonly ObservableCollection<HtPointSeries> pointSeries = new ObservableCollection<HtPointSeries>();
+        private readonly ObservableCollection<HtBarSeries> barSeries = new ObservableCollection<HtBarSeries>();
+        private readonly ObservableCollection<HtLineSeries> toleranceLineSeries = new ObservableCollection<HtLineSeries>();
         private readonly HtAxis axisX;
         private readonly HtAxisTitle axisTitleX;
         private readonly HtScale scaleX;
@@ -127,6 +127,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             _multiChannelGraph.Titles[TitleIndex].Text = string.Empty;
             _multiChannelGraph.Titles[TitleIndex].TextColor = GraphElementAdapter.TitleDefaultColor;
             title = GraphElementAdapter.MakeBinded(_multiChannelGraph.Titles[TitleIndex]);
+            legendLabel = GraphElementAdapter.MakeBinded(_multiChannelGraph.Legend);
 
             // graph axis title, label
             _diagramChartControl.AxisX.Visibility = DU.DefaultBoolean.False;

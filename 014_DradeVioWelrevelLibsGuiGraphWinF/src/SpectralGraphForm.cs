@@ -37,22 +37,22 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
         /// <summary>
         /// 折れ線グラフシリーズ格納用のリスト
         /// </summary>
-        private readonly ObservableCollection<HtLineSeries> _lineSeries;
+        private readonly ObservableCollection<HtLineSeries> _lineSeries = new ObservableCollection<HtLineSeries>();
 
         /// <summary>
         /// 棒グラフシリーズ格納用のリスト
         /// </summary>
-        private readonly ObservableCollection<HtBarSeries> _barSeries;
+        private readonly ObservableCollection<HtBarSeries> _barSeries = new ObservableCollection<HtBarSeries>();
 
         /// <summary>
         /// 差分折れ線グラフシリーズ格納用のリスト
         /// </summary>
-        private readonly ObservableCollection<HtLineSeries> _diffLineSeries;
+        private readonly ObservableCollection<HtLineSeries> _diffLineSeries = new ObservableCollection<HtLineSeries>();
 
         /// <summary>
         /// Toleranceエリアシリーズ格納用のリスト
         /// </summary>
-        private readonly ObservableCollection<HtRangePointSeries> _toleranceAreaSeries;
+        private readonly ObservableCollection<HtRangePointSeries> _toleranceAreaSeries = new ObservableCollection<HtRangePointSeries>();
 
         /// <summary>
         /// 下側の軸
@@ -284,6 +284,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             // These wrappers are bound to the live chart parts. Copying settings into them later
             // changes the chart directly.
             _title = GraphElementAdapter.MakeBinded(_spectralGraphView.Titles[TitleIndex]);
+            _legend = GraphElementAdapter.MakeBinded(_spectralGraphView.Legend);
 
             _diagramChartControl.AxisX.Title.Text = string.Empty;
             _diagramChartControl.AxisY.Title.Text = string.Empty;

@@ -27,7 +27,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 		/// </summary>
 		private static readonly int TitleIndex = 0;
 
-		private readonly ObservableCollection<HtPointSeries> _pointSeries;
+		private readonly ObservableCollection<HtPointSeries> _pointSeries = new ObservableCollection<HtPointSeries>();
 
 		private readonly HtAxis _axisX;
 
@@ -156,6 +156,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 			// The bound objects wrap the chart elements that already exist. The chart defaults
 			// must therefore be set before each MakeBinded call, and Controls.Add comes last.
 			_title = GraphElementAdapter.MakeBinded(_chartControl.Titles[TitleIndex]);
+			_legendLabel = GraphElementAdapter.MakeBinded(_chartControl.Legend);
 			// Set the axes' overlapping options.
 			_diagramChartControl.AxisX.Label.ResolveOverlappingOptions.AllowStagger = false;
 			_diagramChartControl.AxisX.Label.ResolveOverlappingOptions.AllowRotate = false;
