@@ -109,13 +109,16 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void SpectralGraph_OffersItsSeriesCollectionsAndBindsTheLegendLabel()
+        public void SpectralAndTrendGraphs_OfferTheirSeriesCollectionsAndBindTheLegendLabel()
         {
             var spectral = new SpectralGraphForm();
+            var trend = new TrendGraphForm();
             spectral.HtLegendLabel.CopyFrom(new HtLegendLabel(true, "Samples", Color.Red, new HtFont()));
+            trend.LegendLabel.CopyFrom(new HtLegendLabel(true, "Trend", Color.Red, new HtFont()));
 
             Assert.Equal("Samples", spectral.GraphFormChartControl.Legend.Title.Text);
-            Assert.All(new object[] { spectral.LineSeries, spectral.DiffBarSeries, spectral.DiffLineSeries, spectral.ToleranceLineSeries }, Assert.NotNull);
+            Assert.Equal("Trend", trend.GraphFormChartControl.Legend.Title.Text);
+            Assert.All(new object[] { spectral.LineSeries, spectral.DiffBarSeries, spectral.DiffLineSeries, spectral.ToleranceLineSeries, trend.LineSeries }, Assert.NotNull);
         }
 
         [Fact]

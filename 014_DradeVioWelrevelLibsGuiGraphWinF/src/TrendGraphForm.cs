@@ -10,7 +10,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
 {
     public class TrendGraphForm : UserControl, ITrendGraph
     {
-        private readonly ObservableCollection<HtLineSeries> _lineSeries;
+        private readonly ObservableCollection<HtLineSeries> _lineSeries = new ObservableCollection<HtLineSeries>();
         private readonly HtAxis _axisX;
         private readonly HtAxisTitle _axisTitleX;
         private readonly HtScale _scaleX;
@@ -128,6 +128,7 @@ namespace DradeVio.Welrevel.Libs.Gui.GraphWinForms
             // The graph title is bound to the chart title object, so later changes to Title reach
             // the chart.
             _title = GraphElementAdapter.MakeBinded(_trendGraphView.Titles[TitleIndex]);
+            _labelLegend = GraphElementAdapter.MakeBinded(_trendGraphView.Legend);
 
             // X AXIS Title Init
             _diagramChartControl.AxisX.Title.Text = string.Empty;
