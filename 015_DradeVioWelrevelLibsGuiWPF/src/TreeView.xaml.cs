@@ -1542,6 +1542,13 @@ namespace DradeVio.Welrevel.Libs.Gui.WPF
 
         private void TreeListViewForTreeWindow_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
+            // While a cell editor is open, every key (Enter, Escape, Backspace and Delete too)
+            // belongs to that editor, so none of the tree's key handling below applies.
+            if ((sender as TreeListView)?.ActiveEditor is not null)
+            {
+                return;
+            }
+
             if (e.Key is Key.Delete)
             {
                 if (DataContext is DataTree { CanDeleteData: true })
