@@ -297,7 +297,7 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void TheImageTabOfASampleWithoutAnImageOpensEmpty()
+        public void TheImageTabOpensEmptyWithoutAnImageAndCentresTheCircleOnA240Image()
         {
             var builder = new DradeVio.Welrevel.Libs.Core.DataBuilder.MeasuredDataBuilderForTest();
             builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => 50 + i / 10.0)).Property(DradeVio.Welrevel.Libs.Core.Property.SpecularComponent.SCI);
@@ -306,6 +306,12 @@ namespace CMSA.Tests
 
             Assert.Null(vm.SampleImage);
             Assert.Equal(0, vm.MeasurementAreaSize);
+
+            // A 240×240 image is shown unscaled: a 60 pixel circle about the centre 120, 120.
+            builder.Property(new DradeVio.Welrevel.Libs.Core.Property.SampleImage(new System.Drawing.Bitmap(240, 240), 60));
+            vm = new DataPropertyImageControlViewModel(new DradeVio.Welrevel.Libs.Core.DataBuilder.SensorSampleBuilder(builder.Build()).Build());
+
+            Assert.Equal(new[] { 60, 90, 90 }, new[] { vm.MeasurementAreaSize, vm.MeasurementAreaCircleLeft, vm.MeasurementAreaCircleTop });
         }
 
         [Fact]

@@ -160,12 +160,12 @@ namespace DradeVio.Welrevel.Libs.Nx
                     pixelSize = (int)(pixelSize * (2.0 / 3.0));
                 }
                
-                // The 240×240 branch never sets MeasurementAreaSize, so the circle keeps its
-                // default size of zero and a position of 0, 0.
+                // A 240×240 image is shown unscaled, so the circle keeps the stored pixel size.
                 if (resizedImage.Size == new System.Drawing.Size(240, 240)) {
                     CanvasHeight = resizedImage.Height;
                     CanvasWidth = _sampleImageWidth;
                     SampleImage = new Bitmap(resizedImage, width: _sampleImageWidth, height: resizedImage.Height);
+                    MeasurementAreaSize = pixelSize;
                 }
                 else {
                     CanvasHeight = (resizedImage.Height / _imageReductionRatio);
