@@ -290,7 +290,7 @@ namespace DradeVio.Welrevel.Libs.Nx
             var item = new ObservationConditionItem();
             item.Observer = SelectedObserverItem.Value.Value;
             item.Illuminant = SelectedIlluminantItem.Value.Value;
-            if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER)
+            if (SelectedIlluminantItem.Value.Value == IlluminantEnum.USER && SelectedUserIlluminantItem != null)
             {
                 item.UserIlluminant = SelectedUserIlluminantItem.Value.Value;
             }
