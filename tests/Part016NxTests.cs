@@ -315,6 +315,20 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void AListItemSearchInLowercaseFindsTheItem()
+        {
+            // A user equation named "gloss2", searched for as typed.
+            var equation = new DradeVio.Welrevel.Libs.Core.DataBuilder.UserEquationBuilder(new NcalcUserEquationCalculator(), new UserIlluminantCollection()).SetUserEquationItem(new UserEquationSettingItem { Equation = "[Lab_L{10/D65}] * 2", DataName = "gloss2" }).Build();
+            var vm = new DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel(new DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingParameter(
+                DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel.ViewTypeEnum.Document, DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel.SelectionModeEnum.Multiple,
+                new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, AnonymousUser.SuperUser), new ListItemCollection(), new ListItemHistory(new List<IListItem>(), null),
+                new UserIlluminantCollection(), new UserEquationCollection(new[] { equation }), null, null, null));
+
+            vm.SearchAvailableItems("gloss2");
+            Assert.Equal("gloss2", vm.ActiveAvailableItemListViewModel.ListItems.Single().ListItem.DispString());
+        }
+
+        [Fact]
         public void AFontFaceNameIsKeptAndReadBack()
         {
             var graph = new DradeVio.Welrevel.Libs.Nx.FileImport.Graph { lab3DGraph = new DradeVio.Welrevel.Libs.Nx.FileImport.Lab3DGraph() };

@@ -593,9 +593,9 @@ namespace DradeVio.Welrevel.Libs.Nx.ListItem
         public void SearchAvailableItems(string text)
         {
             var keyword = text;
-            // Lowercase ASCII letters, digits and underscores are removed from the keyword before
-            // searching. For example, "ab-c1" becomes a full-width space.
-            keyword = Regex.Replace(keyword, @"[a-z0-9_]", string.Empty); // item-name, item-textの不要な文言を取り除く
+            // The words item-name and item-text are removed from the keyword before searching. For
+            // example, "ab-c1" becomes "ab　c1".
+            keyword = Regex.Replace(keyword, @"item-name|item-text", string.Empty); // item-name, item-textの不要な文言を取り除く
             // Hyphens, colons and slashes become a full-width space. The text is later split only
             // on the ASCII space, so full-width spaces stay inside the keywords.
             keyword = Regex.Replace(keyword, @"[-:/]", "　"); // "-"や":"を全角に変換
