@@ -123,7 +123,7 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
                 , measurementCondition
                 , jobStepOperation.auto_ave_times
                 , jobStepOperation.manu_ave_times
-                , jobStepOperation.relation_target == 0
+                , targetNumber == 0
                 , targetNumber
                 , target
                 , groupList
