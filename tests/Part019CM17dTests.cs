@@ -174,5 +174,17 @@ namespace CMSA.Tests
             cm16d.CompareMeasurementConditionItem(cm16d.GetCompareItemList());
             Assert.False(cm16d.IsDiscordIsOutputMinus);
         }
+
+        private class UnconnectedCM17dCore : CM17dCore
+        {
+            public UnconnectedCM17dCore() : base("COM1", SensorMode.Sensor()) { }
+        }
+
+        [Fact]
+        public void TargetNumberPastTheDeviceLimitIsRefusedNotSkipped()
+        {
+            // 1001 is past the 1000 ordinary target slots; the write must fail, not return as if saved.
+            Assert.Throws<DradeVio.Welrevel.Libs.Sensor.Exceptions.InvalidParameterSensorException>(() => new UnconnectedCM17dCore().WriteTarget(null, 1001, null));
+        }
     }
 }

@@ -225,10 +225,10 @@ namespace DradeVio.Welrevel.Sensors.CM17dSensor.CM17d
         {
             int resolvedTargetNumber = GetTargetNumber(targetNumber);
             // An automatically chosen number can exceed the device limit when every slot is taken.
-            // In that case the write is silently skipped rather than reported.
+            // In that case the write is refused as an invalid target number, as WriteTargetForJob does.
             if (resolvedTargetNumber > Status.MaximumTargetCount)
             {
-                return;
+                throw new InvalidParameterSensorException(Resources.SensorError, Resources.InvalidTargetNumber, Resources.InvalidTargetNumberFor17d);
             }
             WriteTargetMain(target, resolvedTargetNumber, groupList);
         }
