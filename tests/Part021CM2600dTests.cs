@@ -183,6 +183,25 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void CmcWeightsFollowTheColorSpaceAndDeltaE00TakesTheInstrumentsCie00Coefficients()
+        {
+            var device = new FakeCM2600d();
+            device.Replies["IPR"] = "OK00,000100,000100,000100";
+            var core = Core(device);
+            var create = typeof(AbstractCM2600dSeries).GetMethod("CreateCalcColorParameters", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            // CMC 2:1 weighs lightness 2 and chroma 1; the instrument keeps no CMC coefficients to read.
+            var cmc = (CalcColorParameterCollection)create.Invoke(core, new object[] { DradeVio.Welrevel.Libs.Core.QC.ListItemCode.CMC_lc, EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1, GroupTrait.Sci, null });
+            Assert.True(cmc.TryGetValue(CalcColorParameterEnum.L, out double l));
+            Assert.True(cmc.TryGetValue(CalcColorParameterEnum.C, out double c));
+            Assert.Equal((2.0, 1.0), (l, c));
+            Assert.Empty(device.Written);
+
+            create.Invoke(core, new object[] { DradeVio.Welrevel.Libs.Core.QC.ListItemCode.Delta_E00, EnvironmentCondition_ColorSpaceEnum.Lab_CIE00, GroupTrait.Sci, null });
+            Assert.Equal("IPR,1,0,1", device.Written.Single());
+        }
+
+        [Fact]
         public void TheCM2500cConditionComparesAsSpecularIncluded()
         {
             var included = new CM2600dMeasurementConditionViewModel(new CM2600dMeasurementCondition(CM2600dMeasurementAreaEnum.MAV, CM2600dSpecularComponentEnum.SCI, CM2600dUvConditionEnum.Full, CM2600dUvCutEnum.Zero_Copy, CM2600dMeasCondModeEnum.Reflectance), false, null);

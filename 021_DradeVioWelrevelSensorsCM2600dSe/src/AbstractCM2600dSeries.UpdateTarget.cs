@@ -311,11 +311,11 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             EnvironmentCondition_ColorSpaceEnum colorSpace,
             GroupTrait groupTrait, MeasuredData measuredData)
         {
-            if (itemCode == ListItemCode.Delta_E00)
+            if (itemCode == ListItemCode.CMC_lc)
             {
                 var list = new List<CalcColorParameter>();
-                // For LCh_CMC2_1 the ΔE00 parameters are L=2.0 and C=1.0; every other colour space
-                // uses 1.0 for both. No H parameter is added in either case.
+                // The instrument keeps no CMC coefficients: the colour space sets l:c, so LCh_CMC2_1
+                // gives L=2.0 and C=1.0 and LCh_CMC1_1 gives 1.0 for both. CMC has no H parameter.
                 if (colorSpace == EnvironmentCondition_ColorSpaceEnum.LCh_CMC2_1)
                 {
                     list.Add(new CalcColorParameter(CalcColorParameterEnum.L, 2.0));
@@ -341,7 +341,7 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 });
             }
 
-            if (itemCode == ListItemCode.CMC_lc)
+            if (itemCode == ListItemCode.Delta_E00)
             {
                 // Sci is the default, so any unmatched trait, or NoTrait with no specular property
                 // in the data, reads Sci parameters.
@@ -412,8 +412,8 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
                 cm2600dIprCommand = new IPR_Command();
                 cm2600dIprCommand.Send_EnvironmentNo.Value = 1;
                 cm2600dIprCommand.Send_SpecularComponent.Value = specularComponent;
-                // The request always asks for CIE00 parameters of environment 1, even when this is
-                // called for ΔE CMC.
+                // The request always asks for the CIE00 parameters of environment 1: ΔE00 and
+                // ReadParametricCoefficients use them.
                 cm2600dIprCommand.Send_Kind.Value = IPR_KindEnum.Cie00;
                 _serialCommandRunner.Execute(cm2600dIprCommand);
                 CommandResponseValidate(
