@@ -197,8 +197,11 @@ namespace CMSA.Tests
             Assert.Equal((2.0, 1.0), (l, c));
             Assert.Empty(device.Written);
 
-            create.Invoke(core, new object[] { DradeVio.Welrevel.Libs.Core.QC.ListItemCode.Delta_E00, EnvironmentCondition_ColorSpaceEnum.Lab_CIE00, GroupTrait.Sci, null });
+            // The coefficients come as hundredths: 000100 is 1.00.
+            var e00 = (CalcColorParameterCollection)create.Invoke(core, new object[] { DradeVio.Welrevel.Libs.Core.QC.ListItemCode.Delta_E00, EnvironmentCondition_ColorSpaceEnum.Lab_CIE00, GroupTrait.Sci, null });
             Assert.Equal("IPR,1,0,1", device.Written.Single());
+            Assert.True(e00.TryGetValue(CalcColorParameterEnum.H, out double h));
+            Assert.Equal(1.0, h);
         }
 
         [Fact]

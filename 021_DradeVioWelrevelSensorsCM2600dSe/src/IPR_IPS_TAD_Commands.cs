@@ -18,9 +18,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             SendParams.Add(specularComponent = EnumCommandParameter<IPR_SpecularComponentEnum>.Create());
             SendParams.Add(kind = EnumCommandParameter<IPR_KindEnum>.Create());
             RecvParams.Add(responseCode = new ResponseCommandParameter(4));
-            RecvParams.Add(parameterL = new PoweredFloatCommandParameter(6, -2));
-            RecvParams.Add(parameterC = new PoweredFloatCommandParameter(6, -2));
-            RecvParams.Add(parameterH = new PoweredFloatCommandParameter(6, -2));
+            RecvParams.Add(parameterL = new PoweredFloatCommandParameter(6, 2));
+            RecvParams.Add(parameterC = new PoweredFloatCommandParameter(6, 2));
+            RecvParams.Add(parameterH = new PoweredFloatCommandParameter(6, 2));
         }
 
         readonly IntCommandParameter environmentNo;
@@ -61,9 +61,9 @@ namespace DradeVio.Welrevel.Sensors.CM2600dSensor.CM2600d
             SendParams.Add(environmentNo = IntCommandParameter.Create());
             SendParams.Add(specularComponent = EnumCommandParameter<IPS_SpecularComponentEnum>.Create());
             SendParams.Add(kind = EnumCommandParameter<IPS_KindEnum>.Create());
-            SendParams.Add(parameterL = new PoweredFloatCommandParameter(6, -2));
-            SendParams.Add(parameterC = new PoweredFloatCommandParameter(6, -2));
-            SendParams.Add(parameterH = new PoweredFloatCommandParameter(6, -2));
+            SendParams.Add(parameterL = new PoweredFloatCommandParameter(6, 2));
+            SendParams.Add(parameterC = new PoweredFloatCommandParameter(6, 2));
+            SendParams.Add(parameterH = new PoweredFloatCommandParameter(6, 2));
             RecvParams.Add(responseCode = new ResponseCommandParameter(4));
         }
 
