@@ -98,6 +98,15 @@ namespace CMSA.Tests
         }
 
         [Fact]
+        public void UserEquationWorksOutNumericPowers()
+        {
+            var calculator = new NcalcUserEquationCalculator();
+            calculator.SetEquation("Math.Sqrt(4^2) + Math.Pow(2^3)");
+
+            Assert.Equal(12.0, calculator.Evaluate(), 9);
+        }
+
+        [Fact]
         public void StatisticsCountPassAndFailAmongJudgedValues()
         {
             var stat = CalcStatistics.Exec(new List<(double value, Judgement judgement)>
@@ -182,6 +191,25 @@ namespace CMSA.Tests
             userEquation.Join();
 
             Assert.Equal(aStar, list[0].ResultValue);
+        }
+
+        [Fact]
+        public void PrimaryAndSecondaryUserIlluminantsStayApart()
+        {
+            // A primary and a secondary condition with different user illuminants: the result is
+            // worked out under the primary's own spectrum, as with that condition alone.
+            ObservationConditionItem User(double slope) => new ObservationConditionItem
+            {
+                Observer = ObserverEnum.Deg10,
+                Illuminant = IlluminantEnum.USER,
+                UserIlluminant = new UserIlluminantDocumentData(0, "", "", "", Enumerable.Range(0, 85).Select(i => new UserIlluminantData { Wavelength = 360 + 5 * i, Spectrum = 100 + slope * i }).ToList(), false, default, default),
+            };
+            var builder = new MeasuredDataBuilderForTest(DataAttribute.Measured);
+            builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => 10.0 + 2 * i)).Property(SpecularComponent.SCI);
+            var sample = builder.Build().Spectrums[0];
+
+            double alone = ((NumericalEvaluationResult)CalcColor.Calculate(sample, 1102, User(1), new CalcParam(1102))).Value;
+            Assert.Equal(alone, ((NumericalEvaluationResult)CalcColor.Calculate(sample, sample, 1102, User(1), User(-1))).Value, 9);
         }
 
         [Fact]
@@ -312,8 +340,10 @@ namespace CMSA.Tests
         {
             var manual = new ManualInputDataBuilder();
             manual.NewColor(IlluminantEnum.D65, ObserverEnum.Deg10).XYZ(10, 20, 30);
+            manual.UuidFromInstrument(new byte[16]);
             var data = manual.Property(new UserName("Operator")).Property(new DataName("Cheek")).Build();
             Assert.Equal(10.0, data.Colors[0][0].X, 9);
+            Assert.Equal(MeasuredDataUuidType.KmInstrument, data.UUID.Type);
             Assert.True(data.Properties.ContainsKey(PropertyCode.CreateUserID));
             Assert.True(data.Properties.ContainsKey(PropertyCode.DataName));
 
@@ -323,6 +353,22 @@ namespace CMSA.Tests
             black.NewColor().Illuminant(IlluminantEnum.D65).Observer(ObserverEnum.Deg10).XYZ(70, 75, 80);
             MeasuredDataBuilder opacity = new MeasuredOpacityDataBuilder(white.Build(), black.Build());
             Assert.NotEmpty(opacity.Build().Colors);
+        }
+
+        [Fact]
+        public void ClonedUserIlluminantKeepsItsOwnSpectrum()
+        {
+            var points = new List<UserIlluminantData> { new UserIlluminantData { Wavelength = 400, Spectrum = 1.0 } };
+            var original = new UserIlluminantDocumentData(1, "", "g", "Lamp", points, false, DateTimeOffset.Now, DateTimeOffset.Now);
+
+            original.DeepClone().DataList[0].Spectrum = 2.0;
+
+            Assert.Equal(1.0, original.DataList[0].Spectrum);
+
+            var condition = new ObservationConditionItem { Illuminant = IlluminantEnum.USER, UserIlluminant = original };
+            condition.DeepClone().UserIlluminant.Name = "Other";
+            new MultiObservationConditionItem(condition, true).DeepClone().ObservationConditionItem.UserIlluminant.Name = "Other";
+            Assert.Equal("Lamp", original.Name);
         }
 
         [Fact]

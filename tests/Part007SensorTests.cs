@@ -13,9 +13,11 @@ using DradeVio.Welrevel.Libs.DemoLegacySDK;
 using DradeVio.Welrevel.Libs.Infrastructure;
 using DradeVio.Welrevel.Libs.Sensor;
 using DradeVio.Welrevel.Libs.Sensor.Cmmisdk;
+using DradeVio.Welrevel.Libs.Sensor.Cmmisdk.DataBuilder;
 using DradeVio.Welrevel.Libs.Sensor.Exceptions;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommand;
 using DradeVio.Welrevel.Libs.Sensor.SerialCommandRunner;
+using DradeVio.Welrevel.Libs.Sensor.Validator;
 using Xunit;
 using Options = DradeVio.Welrevel.Libs.Sensor.ViewModel.InstrumentCommunicationSettingsOptionViewModel;
 
@@ -364,6 +366,32 @@ namespace CMSA.Tests
             Assert.NotEqual(Dradevio.ErrorDefine.KmErCannotCommand, m6.SetUserIlluminant(2, illuminant, "U2", 3).errorCode);
             Assert.NotEqual(Dradevio.ErrorDefine.KmErCannotCommand, m6.GetUserIlluminant(2, illuminant, out _, 3).errorCode);
             Assert.Equal(Dradevio.ErrorDefine.KmErCannotCommand, new ConnectedMISDK("CM-25d").SetUserIlluminant(2, illuminant, "U2", 3).errorCode);
+        }
+
+        [Fact]
+        public void EmptyStringFieldReadsAsAnEmptyTrimmedString()
+        {
+            var field = new VariableLengthStringCommandParameter(2);
+            field.FromPacket(Encoding.ASCII.GetBytes("AB"), 0, 2);
+            field.FromPacket(new byte[0], 0, 0);
+            Assert.Equal(string.Empty, field.AsTrimmedString(SensorStringCharSet.ASCII));
+        }
+
+        [Fact]
+        public void TextValidatorChecksEveryCharacterOfTheText()
+        {
+            Assert.True(new SensorTextValidator().Validate("Skin 12"));
+            Assert.True(new SensorTextValidator().Validate(string.Empty));
+            // The analyzers pass a class of usable characters, as the CM-700d does.
+            Assert.True(new SensorTextValidator("[\u0009\u000A\u000D\u0020-\u007E]").Validate("Skin 12"));
+            Assert.False(new SensorTextValidator("[\u0020-\u007E]").Validate("Skin\u00E9"));
+        }
+
+        [Fact]
+        public void DataNameLongerThanItsBufferIsCutOff()
+        {
+            var name = new CmmisdkDataBuilder().BuildDataNameArray(new string('A', 70));
+            Assert.Equal(new string('A', 64), Encoding.ASCII.GetString(name));
         }
     }
 }

@@ -297,7 +297,7 @@ namespace CMSA.Tests
         }
 
         [Fact]
-        public void TheImageTabOfASampleWithoutAnImageOpensEmpty()
+        public void TheImageTabOpensEmptyWithoutAnImageAndCentresTheCircleOnA240Image()
         {
             var builder = new DradeVio.Welrevel.Libs.Core.DataBuilder.MeasuredDataBuilderForTest();
             builder.NewSpectrum().Data(Enumerable.Range(0, 40).Select(i => 50 + i / 10.0)).Property(DradeVio.Welrevel.Libs.Core.Property.SpecularComponent.SCI);
@@ -306,6 +306,26 @@ namespace CMSA.Tests
 
             Assert.Null(vm.SampleImage);
             Assert.Equal(0, vm.MeasurementAreaSize);
+
+            // A 240×240 image is shown unscaled: a 60 pixel circle about the centre 120, 120.
+            builder.Property(new DradeVio.Welrevel.Libs.Core.Property.SampleImage(new System.Drawing.Bitmap(240, 240), 60));
+            vm = new DataPropertyImageControlViewModel(new DradeVio.Welrevel.Libs.Core.DataBuilder.SensorSampleBuilder(builder.Build()).Build());
+
+            Assert.Equal(new[] { 60, 90, 90 }, new[] { vm.MeasurementAreaSize, vm.MeasurementAreaCircleLeft, vm.MeasurementAreaCircleTop });
+        }
+
+        [Fact]
+        public void AListItemSearchInLowercaseFindsTheItem()
+        {
+            // A user equation named "gloss2", searched for as typed.
+            var equation = new DradeVio.Welrevel.Libs.Core.DataBuilder.UserEquationBuilder(new NcalcUserEquationCalculator(), new UserIlluminantCollection()).SetUserEquationItem(new UserEquationSettingItem { Equation = "[Lab_L{10/D65}] * 2", DataName = "gloss2" }).Build();
+            var vm = new DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel(new DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingParameter(
+                DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel.ViewTypeEnum.Document, DradeVio.Welrevel.Libs.Nx.ListItem.ListItemSettingsViewModel.SelectionModeEnum.Multiple,
+                new DradeVio.Welrevel.Libs.Runtime.SessionInfo(null, AnonymousUser.SuperUser), new ListItemCollection(), new ListItemHistory(new List<IListItem>(), null),
+                new UserIlluminantCollection(), new UserEquationCollection(new[] { equation }), null, null, null));
+
+            vm.SearchAvailableItems("gloss2");
+            Assert.Equal("gloss2", vm.ActiveAvailableItemListViewModel.ListItems.Single().ListItem.DispString());
         }
 
         [Fact]
