@@ -135,9 +135,8 @@ namespace DradeVio.Welrevel.Libs.Core
                     var m = System.Text.RegularExpressions.Regex.Match(evaluationEquation, @"Math.Sqrt\([_a-zA-Z][_a-zA-Z0-9]*\^[0-9]+\.?[0-9]?\)");
 
                     // The whole match is replaced: "Math.Sqrt(x^2)" -> "Sqrt(x)".
-                    var stateMent = m.Value;
-                    var replaceString = System.Text.RegularExpressions.Regex.Replace(stateMent, @"Math.Sqrt\(([_a-zA-Z][_a-zA-Z0-9]*)\^[0-9]+\.?[0-9]?", "Sqrt($1");
-                    evaluationEquation = evaluationEquation.Replace(stateMent, replaceString);
+                    var replaceString = System.Text.RegularExpressions.Regex.Replace(m.Value, @"Math.Sqrt\(([_a-zA-Z][_a-zA-Z0-9]*)\^[0-9]+\.?[0-9]?", "Sqrt($1");
+                    evaluationEquation = evaluationEquation.Replace(m.Value, replaceString);
                 }
                 else
                 {
