@@ -90,8 +90,8 @@ namespace DradeVio.Welrevel.Libs.Nx
         {
             SaveReInvokeSpanCommand = new DelegateCommand(SaveInvokeSpanMethod);
             LoadComboBox();
-            // Auto mode shows the warning text and every other mode shows the alternative text, so
-            // any new mode value falls into the non-Auto branch.
+            // Warning mode shows the warning text and every other mode shows the alternative text, so
+            // any new mode value falls into the non-Warning branch.
             warningMsg = mode == WavelengthInvokeMode.Warning ? TheGlobalization.Default.T(IDString.DialogWLC_Warning) : TheGlobalization.Default.T(IDString.DialogWLC_Protention);
         }
     }
